@@ -1,0 +1,9 @@
+namespace Cake.PreservationWatch.Core.Abstractions
+{
+    public interface IWorkerExecutionController
+    {
+        void Pause();
+        void Resume();
+        bool IsPaused { get; }
+    }
+}

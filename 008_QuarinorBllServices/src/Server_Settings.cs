@@ -1,0 +1,17 @@
+using Cake.Engine;
+using Cake.Utilities.JSon;
+using Core.Constants;
+using Quarinor.Bll.Services.Properties;
+
+namespace Quarinor.Bll.Services
+{
+    /// <summary>
+    /// Host and port of the license server used for admin-rights checks.
+    /// </summary>
+    public class Server_Settings
+    {
+        public string Server_Hostname;
+
+        public int Server_Port;
+    }
+}

@@ -1,0 +1,71 @@
+using System.Text;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Quasator.Next.Services.Authentication;
+
+namespace Quasator.Next.Services.Authorization;
+
+/// <summary>
+/// Requires every listed operation. Each refusal is collected and merged into one message.
+/// </summary>
+public class CanExecuteMultipleHandler : AuthorizationHandler<CanExecuteMultipleRequirement>
+{
+    private readonly IHttpContextAccessor _httpContextAccessor;
+
+    public CanExecuteMultipleHandler(IHttpContextAccessor httpContextAccessor)
+    {
+        _httpContextAccessor = httpContextAccessor;
+    }
+
+    protected override Task HandleRequirementAsync(
+        AuthorizationHandlerContext context,
+        CanExecuteMultipleRequirement requirement)
+    {
+        var httpContext = _httpContextAccessor.HttpContext;
+        var session = httpContext?.GetSession();
+
+        if (session == null)
+        {
+            context.Fail(new AuthorizationFailureReason(this, "No active session found."));
+            return Task.CompletedTask;
+        }
+
+        // Each refusal goes on its own line. The merger finds its fields line by line, so the line
+        // breaks must stay.
+        var errors = new StringBuilder();
+
+        foreach (var operation in requirement.Operations)
+        {
+            var canExecute = session.SecurityManager.CanExecute(
+                session.QuasatorUser,
+                operation,
+                out var errorMessage,
+                false,
+                false,
+                true
+            );
+
+            if (!canExecute)
+            {
+                errors.AppendLine(errorMessage);
+            }
+        }
+
+        // Nothing appended means every check passed. The merger is called only when there is text,
+        // because it throws on blank input.
+        var mergedMessage = errors.Length > 0
+            ? SecurityPermissionMessageMerger.MergeCanExecuteFalseMessages(errors.ToString())
+            : null;
+
+        // An empty merged message would fall through to Succeed even though some operation was
+        // refused.
+        if (!string.IsNullOrEmpty(mergedMessage))
+        {
+            context.Fail(new AuthorizationFailureReason(this, mergedMessage));
+            return Task.CompletedTask;
+        }
+
+        context.Succeed(requirement);
+        return Task.CompletedTask;
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+
+namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes {
+  public partial class ArtifactType : KnowledgeManagerBaseForm {
+    public ArtifactType() {
+			InitializeComponent();
+		}
+		
+		/// <summary>
+		/// Returns the base initialisation result unchanged; this form adds no setup of its own.
+		/// </summary>
+		public bool Init( DataStore dataStore ) {
+			bool returnValue = false;
+			returnValue = base.Init( dataStore );
+			return returnValue;
+		}
+	}
+}

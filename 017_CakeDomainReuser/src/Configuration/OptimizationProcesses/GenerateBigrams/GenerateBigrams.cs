@@ -1,0 +1,21 @@
+using Cake.DomainReuser.BLL;
+
+namespace Cake.DomainReuser.Configuration.OptimizationProcesses.GenerateBigrams
+{
+    public partial class GenerateBigrams : KnowledgeManagerBaseUserControl
+    {
+        public GenerateBigrams() {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Only forwards to the base Init; returns its result unchanged.
+        /// </summary>
+        public bool Init(DataStore dataStore)
+        {
+            bool bRetVal = base.Init(dataStore);
+
+            return bRetVal;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.IndexingAndSearch.DataStore.SMM;
+using Cake.Engine;
+using Cake.Engine.Extensions;
+using KnowledgeManager.WindowManagerPL;
+using System;
+using System.Windows.Controls;
+
+namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
+{
+	/// <summary>
+	/// Interaction logic for SyntaxAnalysisViewer.xaml
+	/// </summary>
+	public partial class SyntaxAnalysisViewer : KnowledgeManagerBaseUserControlWPF, IDisposable
+{
+	#region Constructor
+	public SyntaxAnalysisViewer()
+	{
+		InitializeComponent();
+	}
+	#endregion
+	#region IDisposable Members
+
+	/// <summary>
+	/// Disposes the hosted analysis tree and clears the field, so repeated calls do nothing.
+	/// </summary>
+	public void Dispose()
+	{
+		if(syntaxAnalysisView != null)
+		{
+			syntaxAnalysisView.Dispose();
+		}
+		syntaxAnalysisView = null;
+	}
+
+	#endregion
+
+
+}
+
+
+}

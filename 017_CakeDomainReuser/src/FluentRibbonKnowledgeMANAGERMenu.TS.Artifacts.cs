@@ -1,0 +1,28 @@
+using System.Windows;
+
+using KnowledgeManager.PL.Thesaurus.Entity;
+
+using Cake.Engine;
+using System.Windows.Forms;
+using Cake.DomainReuser.CM.Thesaurus;
+using Cake.DomainReuser.CM.Utils;
+using Cake.DomainReuser.CM;
+
+using KnowledgeManager.PL.Thesaurus;
+using Cake.DomainReuser.CommonUserControls_v18.CommonUserControls_v18.WpfControls.CakeObjectDatagrid;
+using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
+using Cake.DomainReuser.Properties;
+
+namespace Cake.DomainReuser
+{
+	public partial class FluentRibbonKnowledgeMANAGERMenu
+	{
+		/// <summary>
+		/// Forwards to the parameterless overload.
+		/// </summary>
+		private void ArtifactsTBArtifacts_Click(object sender, RoutedEventArgs e)
+		{
+			ArtifactsTBArtifacts_Click();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace Cake.DomainReuser
+{
+    internal class MigratedDatabaseVerbose
+    {
+        internal string PreviousDbSchema;
+        internal string CurrentDbSchema;
+
+        internal MigratedDatabaseVerbose(string before, string now)
+        {
+            PreviousDbSchema = before;
+            CurrentDbSchema = now;
+        }
+    }
+}

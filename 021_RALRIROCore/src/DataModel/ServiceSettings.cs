@@ -1,0 +1,58 @@
+using Newtonsoft.Json;
+using System;
+using System.IO;
+
+namespace RALRIRO.Core.DataModel
+{
+    public class ServiceSettings
+    {
+        /// <summary>
+        /// The settings file is read once, on first access, and the result is cached for the life
+        /// of the process; later edits to the file are not picked up until restart.
+        /// </summary>
+        public static ServiceSettings GetInstance => lazyServiceSettings.Value;
+
+        const string SettingsFileName = "servicesettings.json";
+
+        /// <summary>
+        /// Any read or parse failure is swallowed, so the cached instance is null and stays null;
+        /// callers must check for null.
+        /// </summary>
+        private static readonly Lazy<ServiceSettings> lazyServiceSettings = new Lazy<ServiceSettings>(() => {
+            ServiceSettings serviceSettings = null;
+
+            // Here comes code to read from json file
+            try
+            {
+                if (serviceSettings == null)
+                {
+                    // The relative file name resolves against the process working directory, not
+                    // the assembly location.
+                    var jsonText = File.ReadAllText(SettingsFileName);
+                    serviceSettings = JsonConvert.DeserializeObject<ServiceSettings>(jsonText);
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return serviceSettings;
+        } );
+
+        /// <summary>
+        /// Arango Database configuration
+        /// </summary>
+        [JsonProperty("arango_configuration")]
+        public ArangoDatabaseConfiguration ArangoDatabaseConfiguration { get; set; }
+        /// <summary>
+        /// License server configuration
+        /// </summary>
+        [JsonProperty("server_license")]
+        public LicenseConfiguration LicenseConfiguration { get; set; }
+        /// <summary>
+        /// Ontology database configuration
+        /// </summary>
+        [JsonProperty("cake_properties")]
+        public OntologyDatabaseConfiguration OntologyDatabaseConfiguration { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace Garravik.RmsConnectionManager
+{
+	public partial class App
+	{
+	}
+
+}

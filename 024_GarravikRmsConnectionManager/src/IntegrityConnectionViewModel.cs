@@ -1,0 +1,12 @@
+namespace Garravik.RmsConnectionManager
+{
+	/// <summary>
+	/// View model for the Integrity connection screen; all behaviour inherited from ViewModelBase.
+	/// </summary>
+	public class  IntegrityConnectionViewModel: Trc.Windows.MVVM.ViewModels.ViewModelBase
+    {
+		public IntegrityConnectionViewModel()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Garravik.RmsConnectionManager
+{
+    public partial class IntegrityConnectionWindow : System.Windows.Window
+    {
+        public IntegrityConnectionWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace KnowledgeManager.PL.PatternGroups.PatternGroupsAndPatternSelector
+{
+    public partial class PatternAndGroupPatternSelector
+    {
+    }
+}
