@@ -1,0 +1,18 @@
+namespace Cake.Next.Domain.Core;
+
+/// <summary>
+/// An error returned by a service: a short code and a readable detail.
+/// </summary>
+public class AppError
+{
+    public string Code { get; }
+    public string Details { get; }
+
+    public AppError(string code, string details)
+    {
+        Code = code;
+        Details = details;
+    }
+
+    public override string ToString() => $"{Code}: {Details}";
+}
