@@ -12,8 +12,9 @@ namespace RALRIRO.Core.Controllers
     {
         public const string UriBingWallpaper = "bingWallpaper";
 
-        private const string BingImgUrlJsonFormat = "http://www.bing.com/HPImageArchive.aspx?format=js&idx=0&n={0}&mkt={1}";
-        private const string BingUrl = "http://www.bing.com";
+        private const string BingImgUrlJsonFormat = "{2}/HPImageArchive.aspx?format=js&idx=0&n={0}&mkt={1}";
+        // The archive's host; "bing_url" in servicesettings.json points it elsewhere.
+        private static string BingUrl => ServiceSettings.GetInstance?.BingUrl ?? "http://www.bing.com";
         private const string BingResolution = "_1920x1080.jpg";
 
         [HttpGet]
@@ -26,7 +27,7 @@ namespace RALRIRO.Core.Controllers
             {
                 // The market code comes from the installed UI culture of the server, not the
                 // caller's culture, e.g. "en-US" gives mkt=en-US.
-                var wsUrl = string.Format(BingImgUrlJsonFormat, numberOfWallpapers, CultureInfo.InstalledUICulture.Name);
+                var wsUrl = string.Format(BingImgUrlJsonFormat, numberOfWallpapers, CultureInfo.InstalledUICulture.Name, BingUrl);
 
                 // Blocks on the asynchronous send and read; a failed request surfaces here as an
                 // exception caught below.

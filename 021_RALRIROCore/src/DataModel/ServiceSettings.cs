@@ -54,5 +54,10 @@ namespace RALRIRO.Core.DataModel
         /// </summary>
         [JsonProperty("cake_properties")]
         public OntologyDatabaseConfiguration OntologyDatabaseConfiguration { get; set; }
+        /// <summary>
+        /// Host of the wallpaper archive; null means "http://www.bing.com"
+        /// </summary>
+        [JsonProperty("bing_url")]
+        public string BingUrl { get; set; }
     }
 }
