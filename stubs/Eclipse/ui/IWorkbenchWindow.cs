@@ -1,0 +1,7 @@
+// Stands in for org.eclipse.ui.IWorkbenchWindow of Eclipse (the workbench); 020 only names it, so it has no members.
+namespace org.eclipse.ui
+{
+	public interface IWorkbenchWindow
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using org.eclipse.emf.common.notify;
+
+namespace org.eclipse.Tests.Fixtures
+{
+	/// <summary>Adapts a model object that is its own adapter to that adapter.</summary>
+	public sealed class SelfAdapterFactory : AdapterFactory
+	{
+		public object adapt(object target, object type)
+		{
+			return ((System.Type)type).IsInstanceOfType(target) ? target : null;
+		}
+	}
+}
