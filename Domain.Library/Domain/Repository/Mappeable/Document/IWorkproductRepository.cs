@@ -1,0 +1,8 @@
+namespace Domain.Repository.Mappeable.Document;
+
+/// <summary>
+/// The workproducts of the modules. Its members come with the workproduct routes.
+/// </summary>
+public interface IWorkproductRepository
+{
+}

@@ -1,0 +1,50 @@
+-- Quasator.Next repository schema (MariaDB / MySQL), plainest form.
+-- Users and security profiles: read by Cake.DomainReuser.BLL (UsersRepository, Cake.Security.Security).
+CREATE TABLE IF NOT EXISTS users (
+    internal_code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(128) NOT NULL UNIQUE,
+    password VARCHAR(512) NOT NULL,
+    is_admin TINYINT NOT NULL DEFAULT 0,
+    security_profile_id INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS security_profiles (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(128) NOT NULL
+);
+
+-- The operations (e.g. OG_0500_ETO_0045_ManageTraces) a security profile may execute.
+CREATE TABLE IF NOT EXISTS security_profile_operations (
+    profile_id INT NOT NULL,
+    operation VARCHAR(128) NOT NULL,
+    PRIMARY KEY (profile_id, operation)
+);
+
+-- Module roles: read by Infrastructure (AppDbContext, SecurityRepository).
+CREATE TABLE IF NOT EXISTS security_roles (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(128) NOT NULL,
+    module_id INT NOT NULL,
+    access_level INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS security_role_users (
+    role_id INT NOT NULL,
+    user_code INT NOT NULL,
+    PRIMARY KEY (role_id, user_code)
+);
+
+CREATE TABLE IF NOT EXISTS security_rules (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    role_id INT NOT NULL,
+    rule_type INT NOT NULL,
+    rule_name VARCHAR(256) NOT NULL
+);
+
+-- Module edit locks: read by Infrastructure (AccessLevelRepository).
+CREATE TABLE IF NOT EXISTS module_access (
+    module_id INT NOT NULL PRIMARY KEY,
+    user_name VARCHAR(128) NOT NULL,
+    access_level INT NOT NULL,
+    acquired_at_utc DATETIME(6) NOT NULL
+);

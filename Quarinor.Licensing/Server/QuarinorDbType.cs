@@ -1,0 +1,12 @@
+namespace Quarinor.Licensing.Server
+{
+    /// <summary>
+    /// Kind of database the SES server names for a repository.
+    /// </summary>
+    public enum QuarinorDbType
+    {
+        MSSql = 0,
+        SqlAzure = 1,
+        MySql = 2
+    }
+}
