@@ -1,0 +1,17 @@
+// Privara.Windows: base of the program's view models, raising property change notifications (missing from the first commit).
+using System.ComponentModel;
+
+namespace Privara.Windows.MVVM.ViewModels
+{
+    public abstract class ViewModelBase : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
