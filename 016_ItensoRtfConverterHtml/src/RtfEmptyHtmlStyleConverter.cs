@@ -1,5 +1,4 @@
 using System;
-using Itenso.Rtf.Converter.Image;
 
 namespace Itenso.Rtf.Converter.Html
 {
