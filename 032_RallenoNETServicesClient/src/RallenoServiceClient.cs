@@ -69,7 +69,15 @@ namespace Ralleno.NET.Services.Client
             }
             else
             {
-                machine.status = skynet.Status;
+                try
+                {
+                    machine.status = skynet.Status;
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no service manager to ask.
+                    machine.status = ServiceControllerStatus.Stopped;
+                }
             }
 
             if (computerInfo == null)
