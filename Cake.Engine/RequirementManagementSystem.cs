@@ -1,0 +1,38 @@
+namespace Cake.Engine
+{
+    /// <summary>
+    /// Requirements management system a project, block or quality record comes from.
+    /// The short names are the ones some callers use for the same system.
+    /// </summary>
+    public enum RequirementManagementSystem
+    {
+        None = 0,
+        Generic,
+        Doors,
+        DoorsNextGeneration,
+        Integrity,
+        RequisitePro,
+        Slate,
+        EnterpriseArchitect,
+        Synergy,
+        Excel,
+        Reqif,
+        Reqtify,
+        Oslc,
+        OslcKm,
+        Km,
+        Native,
+        Irqa,
+        Kermeta,
+        Verification,
+        RMS,
+        File,
+        Moors,
+        Talraria,
+        Xml,
+        Python,
+        Other,
+        Dng = DoorsNextGeneration,
+        ReqPro = RequisitePro
+    }
+}

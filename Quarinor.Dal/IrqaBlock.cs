@@ -1,0 +1,237 @@
+using System;
+using System.Data;
+
+namespace Quarinor.Dal
+{
+    /// <summary>
+    /// Typed DataSet of the table IrqaBlock: blocks (modules) of the projects, and the metric templates (default blocks for default metrics).
+    /// </summary>
+    public partial class IrqaBlock : DataSet
+    {
+        public IrqaBlock()
+        {
+            DataSetName = "IrqaBlock";
+            Tables.Add(new IrqaBlockDataTable());
+        }
+
+        public IrqaBlockDataTable IrqaBlockTable => (IrqaBlockDataTable)Tables["IrqaBlock"];
+
+        public partial class IrqaBlockDataTable : TypedTableBase<IrqaBlockRow>
+        {
+            public IrqaBlockDataTable()
+            {
+                TableName = "IrqaBlock";
+                Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("IrqaProject", typeof(int)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("Code", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("Location", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("Url", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("MetricsBlock", typeof(int)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("DefaultForMetrics", typeof(bool)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("MetricsDescription", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("CustomReportNotification", typeof(bool)) { AllowDBNull = true });
+            }
+
+            public DataColumn idColumn => Columns["id"];
+
+            public DataColumn IrqaProjectColumn => Columns["IrqaProject"];
+
+            public DataColumn CodeColumn => Columns["Code"];
+
+            public DataColumn NameColumn => Columns["Name"];
+
+            public DataColumn LocationColumn => Columns["Location"];
+
+            public DataColumn UrlColumn => Columns["Url"];
+
+            public DataColumn MetricsBlockColumn => Columns["MetricsBlock"];
+
+            public DataColumn DefaultForMetricsColumn => Columns["DefaultForMetrics"];
+
+            public DataColumn MetricsDescriptionColumn => Columns["MetricsDescription"];
+
+            public DataColumn CustomReportNotificationColumn => Columns["CustomReportNotification"];
+
+            public IrqaBlockRow this[int index] => (IrqaBlockRow)Rows[index];
+
+            public new IrqaBlockRow NewRow()
+            {
+                return (IrqaBlockRow)base.NewRow();
+            }
+
+            public void AddIrqaBlockRow(IrqaBlockRow row)
+            {
+                Rows.Add(row);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(IrqaBlockRow);
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new IrqaBlockRow(builder);
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new IrqaBlockDataTable();
+            }
+        }
+
+        public partial class IrqaBlockRow : DataRow
+        {
+            internal IrqaBlockRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+
+            private IrqaBlockDataTable TypedTable => (IrqaBlockDataTable)Table;
+
+            public int id
+            {
+                get => (int)this[TypedTable.idColumn];
+                set => this[TypedTable.idColumn] = value;
+            }
+
+            public int IrqaProject
+            {
+                get => (int)this[TypedTable.IrqaProjectColumn];
+                set => this[TypedTable.IrqaProjectColumn] = value;
+            }
+
+            public int? NullableIrqaProject => IsIrqaProjectNull() ? null : (int?)IrqaProject;
+
+            public bool IsIrqaProjectNull()
+            {
+                return IsNull(TypedTable.IrqaProjectColumn);
+            }
+
+            public void SetIrqaProjectNull()
+            {
+                this[TypedTable.IrqaProjectColumn] = DBNull.Value;
+            }
+
+            public string Code
+            {
+                get => (string)this[TypedTable.CodeColumn];
+                set => this[TypedTable.CodeColumn] = value;
+            }
+
+            public string NullableCode => IsCodeNull() ? null : (string)Code;
+
+            public bool IsCodeNull()
+            {
+                return IsNull(TypedTable.CodeColumn);
+            }
+
+            public void SetCodeNull()
+            {
+                this[TypedTable.CodeColumn] = DBNull.Value;
+            }
+
+            public string Name
+            {
+                get => (string)this[TypedTable.NameColumn];
+                set => this[TypedTable.NameColumn] = value;
+            }
+
+            public string Location
+            {
+                get => (string)this[TypedTable.LocationColumn];
+                set => this[TypedTable.LocationColumn] = value;
+            }
+
+            public string NullableLocation => IsLocationNull() ? null : (string)Location;
+
+            public bool IsLocationNull()
+            {
+                return IsNull(TypedTable.LocationColumn);
+            }
+
+            public void SetLocationNull()
+            {
+                this[TypedTable.LocationColumn] = DBNull.Value;
+            }
+
+            public string Url
+            {
+                get => (string)this[TypedTable.UrlColumn];
+                set => this[TypedTable.UrlColumn] = value;
+            }
+
+            public string NullableUrl => IsUrlNull() ? null : (string)Url;
+
+            public bool IsUrlNull()
+            {
+                return IsNull(TypedTable.UrlColumn);
+            }
+
+            public void SetUrlNull()
+            {
+                this[TypedTable.UrlColumn] = DBNull.Value;
+            }
+
+            public int MetricsBlock
+            {
+                get => (int)this[TypedTable.MetricsBlockColumn];
+                set => this[TypedTable.MetricsBlockColumn] = value;
+            }
+
+            public int? NullableMetricsBlock => IsMetricsBlockNull() ? null : (int?)MetricsBlock;
+
+            public bool IsMetricsBlockNull()
+            {
+                return IsNull(TypedTable.MetricsBlockColumn);
+            }
+
+            public void SetMetricsBlockNull()
+            {
+                this[TypedTable.MetricsBlockColumn] = DBNull.Value;
+            }
+
+            public bool DefaultForMetrics
+            {
+                get => (bool)this[TypedTable.DefaultForMetricsColumn];
+                set => this[TypedTable.DefaultForMetricsColumn] = value;
+            }
+
+            public string MetricsDescription
+            {
+                get => (string)this[TypedTable.MetricsDescriptionColumn];
+                set => this[TypedTable.MetricsDescriptionColumn] = value;
+            }
+
+            public string NullableMetricsDescription => IsMetricsDescriptionNull() ? null : (string)MetricsDescription;
+
+            public bool IsMetricsDescriptionNull()
+            {
+                return IsNull(TypedTable.MetricsDescriptionColumn);
+            }
+
+            public void SetMetricsDescriptionNull()
+            {
+                this[TypedTable.MetricsDescriptionColumn] = DBNull.Value;
+            }
+
+            public bool CustomReportNotification
+            {
+                get => (bool)this[TypedTable.CustomReportNotificationColumn];
+                set => this[TypedTable.CustomReportNotificationColumn] = value;
+            }
+
+            public bool? NullableCustomReportNotification => IsCustomReportNotificationNull() ? null : (bool?)CustomReportNotification;
+
+            public bool IsCustomReportNotificationNull()
+            {
+                return IsNull(TypedTable.CustomReportNotificationColumn);
+            }
+
+            public void SetCustomReportNotificationNull()
+            {
+                this[TypedTable.CustomReportNotificationColumn] = DBNull.Value;
+            }
+        }
+    }
+}

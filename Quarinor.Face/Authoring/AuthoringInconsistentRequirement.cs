@@ -1,0 +1,12 @@
+namespace Quarinor.Face.Authoring
+{
+    /// <summary>
+    /// A requirement inconsistent with the one being authored.
+    /// </summary>
+    public class AuthoringInconsistentRequirement
+    {
+        public string Code { get; set; }
+
+        public string Text { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Quarinor.Face.Authoring
+{
+    /// <summary>
+    /// A requirement similar to the one being authored.
+    /// </summary>
+    public class AuthoringSimilarRequirement
+    {
+        public string Code { get; set; }
+
+        public string Text { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Quarinor.Face.Authoring
+{
+    /// <summary>
+    /// A text offered instead of part of a requirement.
+    /// </summary>
+    public class AuthoringSuggestion
+    {
+        public string Code { get; set; }
+
+        public string Text { get; set; }
+    }
+}

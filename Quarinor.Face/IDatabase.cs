@@ -1,0 +1,22 @@
+using Quarinor.Face.Enums;
+
+namespace Quarinor.Face
+{
+    /// <summary>
+    /// The requirements tool a project lives in (server, database and its login).
+    /// </summary>
+    public interface IDatabase
+    {
+        DatabaseType Type { get; }
+
+        string Server { get; }
+
+        string Name { get; }
+
+        string Login { get; }
+
+        DatabaseCapabilities Capabilities { get; }
+
+        void Disconnect();
+    }
+}

@@ -1,0 +1,22 @@
+namespace Quarinor.Face
+{
+    /// <summary>
+    /// A work product of a block as the quality functions read it.
+    /// </summary>
+    public interface IWorkproductInformation
+    {
+        IBlock Block { get; }
+
+        string WorkProductInternalCode { get; }
+
+        string WorkProductUri { get; }
+
+        string Header { get; }
+
+        string Description { get; }
+
+        string Author { get; }
+
+        void Clear();
+    }
+}
