@@ -25,7 +25,7 @@ namespace Document.Generation.Plugin
         /// Write-once: the first assignment sticks and any later one throws NotSupportedException,
         /// even when assigning the same instance or null.
         /// </summary>
-        internal static Document.Generation.Plugin.ThisAddIn ThisAddIn
+        internal static global::Document.Generation.Plugin.ThisAddIn ThisAddIn
         {
             get
             {

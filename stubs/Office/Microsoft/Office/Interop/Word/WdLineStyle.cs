@@ -1,0 +1,9 @@
+// Stand-in for Microsoft.Office.Interop.Word.WdLineStyle (Office, not served).
+namespace Microsoft.Office.Interop.Word
+{
+    public enum WdLineStyle
+    {
+        wdLineStyleNone = 0,
+        wdLineStyleSingle = 1
+    }
+}
