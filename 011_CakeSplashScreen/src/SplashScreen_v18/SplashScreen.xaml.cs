@@ -3,11 +3,10 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using Cake.SplashScreen.ImageOverlayWPF;
 using Cake.Utilities;
-using Trc.Logging;
+using Log = Core.Logging.CoreLog;
 using Cake.SplashScreen.SplashScreen_v18;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using System.Windows.Media.Animation;
 using System.Linq;
 
@@ -71,7 +70,7 @@ namespace Cake.SplashScreen.SplashScreen_v18
         /// <summary>
         /// Shows the splash screen empty mode only with an AppName
         /// </summary>
-        public static void ShowSplashScreen(AppType.AppTypeEnum appType, string initialText, string server, string database, string serverTitle, string databaseTitle)
+        public static void ShowSplashScreen(AppType.AppTypeEnum appType, string initialText = "", string server = "", string database = "", string serverTitle = "", string databaseTitle = "")
         {
             // Exceptions are logged, never rethrown, so a failing splash never stops the caller's
             // startup.

@@ -1,0 +1,27 @@
+// Cake.SplashScreen: the programs a splash screen can be shown for (missing from the first commit).
+// The values are the ones the program's callers pass.
+namespace Cake.SplashScreen.SplashScreen_v18
+{
+    public class AppType
+    {
+        public enum AppTypeEnum
+        {
+            QUARINOR,
+            RAT,
+            SIM,
+            TRACE,
+            KM,
+            SKY,
+            VV,
+            Setup,
+            Xat,
+            Cake,
+            DOMAIN_REUSER,
+            Administration,
+            KnowledgeMANAGER,
+            KnowledgeManager,
+            RatIntegration_v18,
+            m_eCAKEndAutomaticFederation
+        }
+    }
+}
