@@ -1,0 +1,21 @@
+namespace Cake.Engine
+{
+    /// <summary>
+    /// A clarification / normalization rule of the engine.
+    /// </summary>
+    public class ClarifierRule : CAKEElement
+    {
+        public ClarifierRule(CAKEEngine Engine, int InternalCode, string Name)
+            : base(Engine, InternalCode)
+        {
+            this.Name = Name;
+        }
+
+        public string Name { get; set; }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

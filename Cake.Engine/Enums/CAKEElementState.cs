@@ -1,0 +1,13 @@
+namespace Cake.Engine.Enums
+{
+    public enum CAKEElementState
+    {
+        NEW,
+        Modified,
+        Loaded,
+        Deleted,
+        Discarded,
+        REMOVED,
+        TAGS_CALCULATE_ERROR
+    }
+}

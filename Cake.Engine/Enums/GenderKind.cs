@@ -1,0 +1,10 @@
+namespace Cake.Engine.Enums
+{
+    public enum GenderKind
+    {
+        NONE,
+        Masculine,
+        Feminine,
+        Neuter
+    }
+}

@@ -1,0 +1,13 @@
+namespace Cake.Engine.Enums
+{
+    public enum METAPROPERTIESIndexValueType
+    {
+        String,
+        Integer,
+        Decimal,
+        Double,
+        Boolean,
+        Date,
+        MultipleOrFixedString
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cake.Engine.Enums
+{
+    public enum NumberKind
+    {
+        NONE,
+        Singular,
+        Plural
+    }
+}

@@ -1,0 +1,13 @@
+namespace Cake.Engine.Enums
+{
+    public enum PatternSLOTKind
+    {
+        Anything,
+        LeftSide,
+        RightSide,
+        VERBSide,
+        NonExisting,
+        Semantic,
+        ToBeRefinned
+    }
+}

@@ -1,0 +1,10 @@
+namespace Cake.Engine.Enums
+{
+    public enum PersonKind
+    {
+        NONE,
+        First,
+        Second,
+        Third
+    }
+}

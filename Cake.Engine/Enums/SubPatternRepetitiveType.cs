@@ -1,0 +1,8 @@
+namespace Cake.Engine.Enums
+{
+    public enum SubPatternRepetitiveType
+    {
+        NO,
+        YES
+    }
+}

@@ -1,0 +1,11 @@
+namespace Cake.Engine.Enums
+{
+    public enum VerbalForm
+    {
+        None,
+        Primitive,
+        Conjugated,
+        Gerund,
+        Participle
+    }
+}
