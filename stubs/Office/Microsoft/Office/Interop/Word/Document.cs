@@ -1,8 +1,9 @@
 // Stand-in for Microsoft.Office.Interop.Word.Document (Office, not served). The document is a
 // string of characters: text, paragraph marks ('\r'), cell and row end marks ('\a'), a page
 // break ('\f'), one character per inline shape, and a start and an end mark around the content
-// of each content control. Every Range made on the document is kept and moved along when text is
-// inserted or deleted before or inside it, as Word does.
+// of each content control (deleting a mark deletes the control). Every Range made on the
+// document is kept and moved along when text is inserted or deleted before or inside it, as Word
+// does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,6 +100,9 @@ namespace Microsoft.Office.Interop.Word
             {
                 return;
             }
+            // A control whose start or end mark goes is deleted with it.
+            Controls.RemoveAll(control => (control.Range.Start - 1 >= start && control.Range.Start - 1 < end)
+                || (control.Range.End >= start && control.Range.End < end));
             text.Remove(start, end - start);
             foreach (Range range in ranges)
             {
