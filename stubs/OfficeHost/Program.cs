@@ -118,6 +118,8 @@ namespace OfficeHost
             }
 
             Console.WriteLine("> click {0} (\"{1}\")", command, Label(found.Item1));
+            string log = Core.Logging.CoreLog.GetInstance().GetLogPath();
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
             try
             {
                 found.Item1.PerformClick();
@@ -130,7 +132,32 @@ namespace OfficeHost
             {
                 Console.WriteLine("  [the click ended in {0}: {1}]", ex.GetType().Name, ex.Message);
             }
+            PrintLogged(log, logged);
             Print(application.ActiveDocument);
+        }
+
+        /// <summary>
+        /// The messages of the exceptions the add-in wrote to its log during the click.
+        /// </summary>
+        private static void PrintLogged(string log, long from)
+        {
+            if (!File.Exists(log))
+            {
+                return;
+            }
+            using (FileStream stream = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                stream.Seek(from, SeekOrigin.Begin);
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    if (line.StartsWith("--- Exception message: "))
+                    {
+                        Console.WriteLine("  [logged to {0}: {1}]", Path.GetFileName(log), line.Substring(23));
+                    }
+                }
+            }
         }
 
         /// <summary>
