@@ -49,7 +49,7 @@ namespace User.Stats.BLL.Repository
                 long    year    = dateRegistered.Year;
                 var     month   = UTILS.SHARED.NumericToMonth(dateRegistered.Month);
                 
-                if (year > 0 && month != null && month != DAL.Enums.MONTHS.NotValid)
+                if (year > 0 && month != null && month != DAL.Enums.MONTHS.NoValid)
                 {
                     DAL.DataSet.MONTHDataSet.MONTHRow   monthRow    = StatsDatabaseManager.MonthRepository.GetOrCreateMonthRowByYearAndMonth(year, month.Value);
                     // The user is looked up or created through its company, so a changed company

@@ -1,25 +1,13 @@
 using System;
 using System.Data;
-using User.Stats.DAL.DAO;
 using System.Data.Common;
 using User.Stats.DAL.DataSet;
-using User.Stats.DAL.Queries;
-using User.Stats.DAL.ExceptionUtil;
-using User.Stats.DAL.Xsd;
-using User.Stats.DAL.DataSet.QUARINOR;
 using User.Stats.DAL.Enums;
-using User.Stats.UTILS.Log;
-using User.Stats.DAL.DataReader;
 using System.Security.Cryptography;
 using System.Security.Claims;
-using User.Stats.DAL.Xml;
-using User.Stats.DAL.Xsd.ERP;
-using User.Stats.UTILS.Excel;
-using User.Stats.BLL.ERP;
 using User.Stats.BLL.Repository.Base;
 using static User.Stats.UTILS.SHARED;
 using User.Stats.DAL.TableAdapters;
-using User.Stats.DAL.DataSet.GENERATOR;
 
 namespace User.Stats.BLL.Repository
 {

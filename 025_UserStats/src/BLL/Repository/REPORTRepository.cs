@@ -1,5 +1,4 @@
 using Fonet;
-using Fonet.Layout;
 using Fonet.Render.Pdf;
 using System;
 using System.Data;
