@@ -285,9 +285,17 @@ namespace Cake.Engine
         /// <summary>
         /// The word types that have no parent.
         /// </summary>
-        public List<Term_Tag> RootTerm_Tags()
+        public CakeIntegerDictionary<Term_Tag> RootTerm_Tags()
         {
-            return Term_Tags.Values.Where(t => t.Parent == null && t.State != CAKEElementState.Deleted).ToList();
+            CakeIntegerDictionary<Term_Tag> result = new CakeIntegerDictionary<Term_Tag>();
+            foreach (Term_Tag tag in Term_Tags.Values)
+            {
+                if (tag.Parent == null && tag.State != CAKEElementState.Deleted)
+                {
+                    result.Add(tag.InternalCode, tag);
+                }
+            }
+            return result;
         }
 
         /// <summary>

@@ -13,6 +13,11 @@ namespace Cake.Engine
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The fixed code of the rule, the same in every repository.
+        /// </summary>
+        public int JC { get; set; }
+
         public override string ToString()
         {
             return Name;

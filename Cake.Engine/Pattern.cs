@@ -20,6 +20,7 @@ namespace Cake.Engine
             this.Description = Description;
             this.Pattern_SLOTs = new List<Pattern_SLOT>();
             this.Indexable = true;
+            this.Enabled = true;
             this.LastModificationDate = DateTime.Now;
         }
 
@@ -49,6 +50,8 @@ namespace Cake.Engine
         public int OriginalPatternIfRepetitivePattern { get; set; }
 
         public bool DoNotFormalizeRSHPsIfNegative { get; set; }
+
+        public bool Enabled { get; set; }
 
         public DateTime LastModificationDate { get; set; }
 
