@@ -308,7 +308,7 @@ namespace Cake.Engine
             {
                 foreach (Term term in Terms.Values)
                 {
-                    if (term.Clusters != null && term.Clusters.Any(c => c.IsWithinMyAncestors(Cluster)))
+                    if (term.Clusters != null && term.Clusters.Any(c => c.IsSemanticItemWithinMyAncestors(Cluster)))
                     {
                         result.Add(term.InternalCode, term);
                     }
@@ -417,7 +417,7 @@ namespace Cake.Engine
                 {
                     foreach (Tuple<Term, Term, SemanticItem> link in TermRelations)
                     {
-                        if (link.Item1 == current && (RSHP_Type == null || (link.Item3 != null && link.Item3.IsWithinMyAncestors(RSHP_Type))))
+                        if (link.Item1 == current && (RSHP_Type == null || (link.Item3 != null && link.Item3.IsSemanticItemWithinMyAncestors(RSHP_Type))))
                         {
                             if (targets.Contains(link.Item2))
                             {

@@ -51,6 +51,18 @@ namespace Cake.Engine
 
         public int PatternInstanceEndIndex { get; set; }
 
+        /// <summary>
+        /// Takes the meta out of its artifact.
+        /// </summary>
+        public void Remove()
+        {
+            if (Artifact != null)
+            {
+                Artifact.MetaProperties.Remove(this);
+            }
+            State = Enums.CAKEElementState.REMOVED;
+        }
+
         public void CopyInfoFrom(Meta Other)
         {
             Pattern = Other.Pattern;

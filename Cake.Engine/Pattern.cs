@@ -56,6 +56,11 @@ namespace Cake.Engine
         public DateTime LastModificationDate { get; set; }
 
         /// <summary>
+        /// The user formalization that runs for each occurrence of the pattern; null when none.
+        /// </summary>
+        public Formalization Formalization { get; set; }
+
+        /// <summary>
         /// Adds a slot at the next position; the weight defaults to the position.
         /// </summary>
         public Pattern_SLOT AddSLOT(Pattern_SLOT SLOT)

@@ -125,6 +125,50 @@ namespace Cake.Engine
             }
         }
 
+        /// <summary>
+        /// True when a relationship of the pattern takes this slot with the given role.
+        /// </summary>
+        public bool RSHPs_Sides_Contains(PatternSLOTKind Role)
+        {
+            if (Pattern == null)
+            {
+                return false;
+            }
+            foreach (List<Pattern_SLOT_RSHP_Info> sides in Pattern.RSHPsToGenerate())
+            {
+                foreach (Pattern_SLOT_RSHP_Info side in sides)
+                {
+                    if (side.PatternSLOT == this && side.RoleOfTheSLOT == Role)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// True when a relationship of the pattern takes this slot with the given concept order.
+        /// </summary>
+        public bool RSHPs_Sides_Contains(byte ConceptOrder)
+        {
+            if (Pattern == null)
+            {
+                return false;
+            }
+            foreach (List<Pattern_SLOT_RSHP_Info> sides in Pattern.RSHPsToGenerate())
+            {
+                foreach (Pattern_SLOT_RSHP_Info side in sides)
+                {
+                    if (side.PatternSLOT == this && side.ConceptOrderOfTheSLOT == ConceptOrder)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         public override string ToString()
         {
             return string.Format("{0}:{1}", Pattern != null ? Pattern.Description : string.Empty, Position);

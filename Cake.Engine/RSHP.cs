@@ -60,5 +60,17 @@ namespace Cake.Engine
         public Pattern PatternThatProducesThisRSHP { get; set; }
 
         public List<KE> KEs { get; private set; }
+
+        /// <summary>
+        /// Takes the relationship out of its artifact.
+        /// </summary>
+        public void Remove()
+        {
+            if (Artifact != null)
+            {
+                Artifact.RSHPs.Remove(this);
+            }
+            State = Enums.CAKEElementState.REMOVED;
+        }
     }
 }

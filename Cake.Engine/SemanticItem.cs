@@ -56,7 +56,7 @@ namespace Cake.Engine
         /// <summary>
         /// True when the given item is this item or one of its ancestors.
         /// </summary>
-        public bool IsWithinMyAncestors(SemanticItem Ancestor)
+        public bool IsSemanticItemWithinMyAncestors(SemanticItem Ancestor)
         {
             SemanticItem current = this;
             HashSet<SemanticItem> visited = new HashSet<SemanticItem>();

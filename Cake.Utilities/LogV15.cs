@@ -58,6 +58,18 @@ namespace Cake.Utilities
             }
         }
 
+        /// <summary>
+        /// An entry written as it is, without the header of WriteEntry.
+        /// </summary>
+        public void WriteCustomEntry(string entry)
+        {
+            lock (myLock)
+            {
+                Write(entry, TraceEventType.Information);
+                Flush();
+            }
+        }
+
         public void WriteException(Exception ex)
         {
             lock (myLock)

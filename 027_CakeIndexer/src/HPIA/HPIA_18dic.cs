@@ -1,8 +1,5 @@
 using Cake.Engine;
-using Cake.Indexer.Core;
-using Cake.Indexer.Core.Structures;
 using Cake.Indexer.PatternsTree.HPIA;
-using Cake.Indexer.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -6,14 +6,22 @@ namespace Cake.Indexer.PatternsTree
 	public class Log
 	{
 		private static Log myInstance = null;
+#if NETFRAMEWORK
 		private Microsoft.VisualBasic.Logging.Log myLog;
+#else
+		private PlainLog myLog;
+#endif
 		private static object myLock = new object();
 
 		private Log()
 		{
 			lock (myLock)
 			{
+#if NETFRAMEWORK
 				myLog = new Microsoft.VisualBasic.Logging.Log();
+#else
+				myLog = new PlainLog();
+#endif
 			}
 		}
 

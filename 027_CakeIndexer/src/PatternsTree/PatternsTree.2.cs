@@ -513,16 +513,16 @@ namespace Cake.Indexer.PatternsTree
                     currentValidLastNodeInfo = null;
 
                     if (this.SLOTFulfills(
-                        lastLevelValidNodes: lastLevelValidNodes,
-                        currentValidNodes: currentValidNodes,
-                        lastLevelMatchingLog: lastLevelMatchingLog,
-                        nodeCandidate: nodeCandidate,
-                        PositionInPhrase: PhraseIndex,
-                        IndexInPhrase: ref NewPhraseIndex,
-                        IndexInfoInCaseOfSubPattern: ref IndexInfoInCaseOfSubPattern,
+                        LastLevelValidNodes: lastLevelValidNodes,
+                        CurrentValidNodes: currentValidNodes,
+                        includeAsFirstNode: lastLevelMatchingLog,
+                        SLOTNode: nodeCandidate,
+                        IndexInPhrase: PhraseIndex,
+                        NewPhraseIndex: ref NewPhraseIndex,
+                        SubPatternInfo: ref IndexInfoInCaseOfSubPattern,
                         AbsolutePhraseIndex: AbsolutePhraseIndex,
                         currentMatchingLog: ref currentMatchingLog,
-                        thePatternMatchingLog: ref finalMatchingLog)
+                        finalMatchingLog: ref finalMatchingLog)
                         )
                     {
                         nodeCandidate.FulfilledInputInfo = this.InputPhrase[PhraseIndex];

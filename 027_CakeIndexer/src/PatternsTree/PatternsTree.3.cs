@@ -1,7 +1,6 @@
   using Cake.Engine;
   using Cake.Indexer.Properties;
   using Cake.Utilities;
-  using SpellChecker.Net.Search.Spell;
   using System.Collections.Generic;
   using System.Linq;
   using System.Text;

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq;
 using Cake.Engine;
 using Cake.Utilities;
-using Cake.Core.Definitions;
 
 namespace Cake.Indexer.PhraseIdentificator
 {
