@@ -52,7 +52,9 @@ namespace Ralleno.NET.GUI.CommandPrompt
         static void Main(string[] args)
         {
             _handler += new EventHandler(Handler);
-            SetConsoleCtrlHandler(_handler, true);
+            try { SetConsoleCtrlHandler(_handler, true); }
+            // No Kernel32 (Mono on Linux): Ctrl+C comes through the console's own event.
+            catch (DllNotFoundException) { Console.CancelKeyPress += (sender, e) => Handler(CtrlType.CTRL_C_EVENT); }
 
             try
             {

@@ -7,8 +7,9 @@ using Ralleno.NET.Core.CrawlerOLD;
 using Ralleno.NET.Core.Utils;
 using System;
 using System.Collections.Generic;
-using Trc.Licensing;
-using Trc.Licensing.UI;
+using Privara.Licensing;
+using TrcLicenses = Privara.Licensing.PrivaraLicenses;
+using Privara.Licensing.UI;
 
 namespace Ralleno.NET.Core.CAKE
 {
