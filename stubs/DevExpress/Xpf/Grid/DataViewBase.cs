@@ -1,0 +1,40 @@
+// Stand-in for DevExpress.Xpf.Grid.DataViewBase: the view of a grid; it holds the grid's rows on screen, so its
+// context menu, key bindings and drop handling apply to them.
+using System.Windows.Controls;
+
+namespace DevExpress.Xpf.Grid
+{
+    public abstract class DataViewBase : ContentControl
+    {
+        public GridControl DataControl { get; internal set; }
+
+        public bool AllowEditing { get; set; } = true;
+
+        public GridViewNavigationStyle NavigationStyle { get; set; }
+
+        public bool ShowTotalSummary { get; set; }
+
+        public bool ShowFixedTotalSummary { get; set; }
+
+        public bool ShowColumnHeaders { get; set; } = true;
+
+        public ShowSearchPanelMode ShowSearchPanelMode { get; set; }
+
+        public bool FadeSelectionOnLostFocus { get; set; } = true;
+
+        public bool ShowSelectionOnFocus { get; set; } = true;
+
+        public EditorShowMode EditorShowMode { get; set; }
+
+        public bool EnableImmediatePosting { get; set; }
+
+        public event GridSelectionChangedEventHandler SelectionChanged;
+
+        internal void RaiseSelectionChanged(GridSelectionChangedEventArgs e)
+        {
+            GridSelectionChangedEventHandler handler = SelectionChanged;
+            if (handler != null)
+                handler(this, e);
+        }
+    }
+}

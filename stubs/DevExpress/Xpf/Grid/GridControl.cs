@@ -1,0 +1,288 @@
+// Stand-in for DevExpress.Xpf.Grid.GridControl: a data grid over ItemsSource with its columns, view, totals and
+// detail rows. It shows the rows in a WPF DataGrid, keeps SelectedItem, SelectedItems and CurrentItem in step with
+// it, and raises CurrentItemChanged, SelectedItemChanged, SelectionChanged and CustomRowFilter.
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace DevExpress.Xpf.Grid
+{
+    public class GridControl : ContentControl
+    {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            "ItemsSource", typeof(IEnumerable), typeof(GridControl), new PropertyMetadata(null, OnItemsSourceChanged));
+
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
+            "SelectedItem", typeof(object), typeof(GridControl),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemChanged));
+
+        public static readonly DependencyProperty CurrentItemProperty = DependencyProperty.Register(
+            "CurrentItem", typeof(object), typeof(GridControl),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnCurrentItemChanged));
+
+        public static readonly DependencyProperty SelectedItemsProperty = DependencyProperty.Register(
+            "SelectedItems", typeof(IList), typeof(GridControl), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register(
+            "SelectionMode", typeof(MultiSelectMode), typeof(GridControl), new PropertyMetadata(MultiSelectMode.None, OnSelectionModeChanged));
+
+        private readonly DataGrid grid;
+        private readonly GridColumnCollection columns = new GridColumnCollection();
+        private readonly GridSummaryItemCollection totalSummary = new GridSummaryItemCollection();
+        private DataViewBase view;
+        private DetailDescriptorBase detailDescriptor;
+        private AutoGenerateColumnsMode autoGenerateColumns = AutoGenerateColumnsMode.AddNew;
+        private ICollectionView rows;
+        private bool syncing;
+
+        public GridControl()
+        {
+            grid = new DataGrid
+            {
+                AutoGenerateColumns = true,
+                CanUserAddRows = false,
+                CanUserDeleteRows = false,
+                HeadersVisibility = DataGridHeadersVisibility.Column,
+                SelectionMode = DataGridSelectionMode.Single
+            };
+            grid.SelectionChanged += OnGridSelectionChanged;
+            grid.LoadingRowDetails += OnLoadingRowDetails;
+            columns.CollectionChanged += OnColumnsChanged;
+            SetCurrentValue(SelectedItemsProperty, new ObservableCollection<object>());
+            Content = grid;
+        }
+
+        public IEnumerable ItemsSource
+        {
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        public object SelectedItem
+        {
+            get { return GetValue(SelectedItemProperty); }
+            set { SetValue(SelectedItemProperty, value); }
+        }
+
+        public object CurrentItem
+        {
+            get { return GetValue(CurrentItemProperty); }
+            set { SetValue(CurrentItemProperty, value); }
+        }
+
+        /// <summary>
+        /// The selected rows. A list bound here is filled with the grid's selection.
+        /// </summary>
+        public IList SelectedItems
+        {
+            get { return (IList)GetValue(SelectedItemsProperty); }
+            set { SetValue(SelectedItemsProperty, value); }
+        }
+
+        public MultiSelectMode SelectionMode
+        {
+            get { return (MultiSelectMode)GetValue(SelectionModeProperty); }
+            set { SetValue(SelectionModeProperty, value); }
+        }
+
+        public AutoGenerateColumnsMode AutoGenerateColumns
+        {
+            get { return autoGenerateColumns; }
+            set
+            {
+                autoGenerateColumns = value;
+                grid.AutoGenerateColumns = value != AutoGenerateColumnsMode.None;
+            }
+        }
+
+        public GridColumnCollection Columns
+        {
+            get { return columns; }
+        }
+
+        public GridSummaryItemCollection TotalSummary
+        {
+            get { return totalSummary; }
+        }
+
+        public DataViewBase View
+        {
+            get { return view; }
+            set
+            {
+                if (view != null)
+                {
+                    view.Content = null;
+                    view.DataControl = null;
+                }
+                view = value;
+                if (view == null)
+                {
+                    Content = grid;
+                    return;
+                }
+                view.DataControl = this;
+                grid.IsReadOnly = !view.AllowEditing;
+                grid.HeadersVisibility = view.ShowColumnHeaders ? DataGridHeadersVisibility.Column : DataGridHeadersVisibility.None;
+                grid.SelectionUnit = view.NavigationStyle == GridViewNavigationStyle.Cell ? DataGridSelectionUnit.CellOrRowHeader : DataGridSelectionUnit.FullRow;
+                TableView table = view as TableView;
+                if (table != null && table.AutoWidth)
+                    grid.ColumnWidth = new DataGridLength(1, DataGridLengthUnitType.Star);
+                Content = null;
+                view.Content = grid;
+                Content = view;
+            }
+        }
+
+        public DetailDescriptorBase DetailDescriptor
+        {
+            get { return detailDescriptor; }
+            set
+            {
+                detailDescriptor = value;
+                grid.RowDetailsTemplate = value == null ? null : new DataTemplate { VisualTree = new FrameworkElementFactory(typeof(ContentControl)) };
+            }
+        }
+
+        public event CurrentItemChangedEventHandler CurrentItemChanged;
+
+        public event SelectedItemChangedEventHandler SelectedItemChanged;
+
+        public event GridSelectionChangedEventHandler SelectionChanged;
+
+        /// <summary>
+        /// Asked for each row of the source when the rows are (re)filtered; see RefreshData.
+        /// </summary>
+        public event RowFilterEventHandler CustomRowFilter;
+
+        public void SelectAll()
+        {
+            if (grid.SelectionMode == DataGridSelectionMode.Extended)
+                grid.SelectAll();
+        }
+
+        public void UnselectAll()
+        {
+            grid.UnselectAll();
+        }
+
+        /// <summary>
+        /// Filters the rows again (through CustomRowFilter) and redraws them.
+        /// </summary>
+        public void RefreshData()
+        {
+            if (rows != null)
+                rows.Refresh();
+        }
+
+        private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            GridControl control = (GridControl)d;
+            IEnumerable source = (IEnumerable)e.NewValue;
+            control.rows = source == null ? null : new CollectionViewSource { Source = source }.View;
+            if (control.rows != null)
+                control.rows.Filter = control.FilterRow;
+            control.grid.ItemsSource = control.rows;
+        }
+
+        private bool FilterRow(object row)
+        {
+            RowFilterEventHandler handler = CustomRowFilter;
+            if (handler == null)
+                return true;
+            IList list = ItemsSource as IList;
+            int index = list != null ? list.IndexOf(row) : ItemsSource.Cast<object>().ToList().IndexOf(row);
+            RowFilterEventArgs args = new RowFilterEventArgs(index, row) { Source = this };
+            handler(this, args);
+            return !args.Handled || args.Visible;
+        }
+
+        private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            GridControl control = (GridControl)d;
+            if (!control.syncing)
+                control.grid.SelectedItem = e.NewValue;
+            SelectedItemChangedEventHandler handler = control.SelectedItemChanged;
+            if (handler != null)
+                handler(control, new SelectedItemChangedEventArgs(e.OldValue, e.NewValue) { Source = control });
+        }
+
+        private static void OnCurrentItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            GridControl control = (GridControl)d;
+            if (!control.syncing && e.NewValue != null && !control.grid.SelectedItems.Contains(e.NewValue))
+                control.grid.SelectedItem = e.NewValue;
+            CurrentItemChangedEventHandler handler = control.CurrentItemChanged;
+            if (handler != null)
+                handler(control, new CurrentItemChangedEventArgs(e.OldValue, e.NewValue) { Source = control });
+        }
+
+        private static void OnSelectionModeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            MultiSelectMode mode = (MultiSelectMode)e.NewValue;
+            ((GridControl)d).grid.SelectionMode = mode == MultiSelectMode.None ? DataGridSelectionMode.Single : DataGridSelectionMode.Extended;
+        }
+
+        private void OnGridSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            e.Handled = true;
+            syncing = true;
+            try
+            {
+                IList selected = SelectedItems;
+                if (selected != null && !selected.IsReadOnly && !selected.IsFixedSize)
+                {
+                    foreach (object item in e.RemovedItems)
+                        selected.Remove(item);
+                    foreach (object item in e.AddedItems)
+                        if (!selected.Contains(item))
+                            selected.Add(item);
+                }
+                SelectedItem = grid.SelectedItem;
+                CurrentItem = grid.SelectedItem;
+            }
+            finally
+            {
+                syncing = false;
+            }
+            GridSelectionChangedEventArgs args = new GridSelectionChangedEventArgs(e.AddedItems, e.RemovedItems) { Source = this };
+            GridSelectionChangedEventHandler handler = SelectionChanged;
+            if (handler != null)
+                handler(this, args);
+            if (view != null)
+                view.RaiseSelectionChanged(args);
+        }
+
+        private void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+                grid.Columns.Clear();
+            if (e.OldItems != null)
+                foreach (GridColumn column in e.OldItems)
+                    grid.Columns.Remove(column);
+            if (e.NewItems != null)
+                foreach (GridColumn column in e.NewItems)
+                    grid.Columns.Add(column);
+            if (autoGenerateColumns == AutoGenerateColumnsMode.AddNew && Columns.Count > 0)
+                grid.AutoGenerateColumns = false;
+        }
+
+        private void OnLoadingRowDetails(object sender, DataGridRowDetailsEventArgs e)
+        {
+            ContentControl host = e.DetailsElement as ContentControl;
+            if (host == null || detailDescriptor == null)
+                return;
+            FrameworkElement detail = detailDescriptor.CreateDetail(e.Row.Item);
+            ContentControl oldHost = detail == null ? null : detail.Parent as ContentControl;
+            if (oldHost != null)
+                oldHost.Content = null;
+            host.Content = detail;
+        }
+    }
+}
