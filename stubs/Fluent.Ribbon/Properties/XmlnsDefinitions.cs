@@ -1,0 +1,4 @@
+// Stand-in for Fluent.Ribbon: its XAML namespace.
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("urn:fluent-ribbon", "Fluent")]
