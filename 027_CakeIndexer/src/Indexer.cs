@@ -290,7 +290,7 @@ namespace Cake.Indexer
                 List<Term> terms = NormalizeWord(token.InputText);
                 if (terms.Count == 1)
                 {
-                    token.AssignTermFromTokenizationStage_NoChecks(terms[0]);
+                    token.InputTerm = terms[0];
                     token.InputTerm_Tag = terms[0].Kind;
                 }
                 else if (terms.Count > 1)
