@@ -53,6 +53,8 @@ namespace Quarinor.Dal
 
             public DataColumn CustomReportNotificationColumn => Columns["CustomReportNotification"];
 
+            public int Count => Rows.Count;
+
             public IrqaBlockRow this[int index] => (IrqaBlockRow)Rows[index];
 
             public new IrqaBlockRow NewRow()

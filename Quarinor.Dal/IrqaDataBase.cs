@@ -35,6 +35,8 @@ namespace Quarinor.Dal
 
             public DataColumn ServerColumn => Columns["Server"];
 
+            public int Count => Rows.Count;
+
             public IrqaDataBaseRow this[int index] => (IrqaDataBaseRow)Rows[index];
 
             public new IrqaDataBaseRow NewRow()

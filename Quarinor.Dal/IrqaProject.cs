@@ -41,6 +41,8 @@ namespace Quarinor.Dal
 
             public DataColumn PathColumn => Columns["Path"];
 
+            public int Count => Rows.Count;
+
             public IrqaProjectRow this[int index] => (IrqaProjectRow)Rows[index];
 
             public new IrqaProjectRow NewRow()

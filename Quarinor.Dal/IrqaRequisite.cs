@@ -65,6 +65,8 @@ namespace Quarinor.Dal
 
             public DataColumn UserNameColumn => Columns["UserName"];
 
+            public int Count => Rows.Count;
+
             public IrqaRequisiteRow this[int index] => (IrqaRequisiteRow)Rows[index];
 
             public new IrqaRequisiteRow NewRow()

@@ -35,6 +35,8 @@ namespace Quarinor.Dal
 
             public DataColumn DescriptionColumn => Columns["Description"];
 
+            public int Count => Rows.Count;
+
             public QuarinorMetricRow this[int index] => (QuarinorMetricRow)Rows[index];
 
             public new QuarinorMetricRow NewRow()

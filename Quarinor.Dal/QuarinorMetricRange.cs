@@ -38,6 +38,8 @@ namespace Quarinor.Dal
 
             public DataColumn QualityIdColumn => Columns["QualityId"];
 
+            public int Count => Rows.Count;
+
             public QuarinorMetricRangeRow this[int index] => (QuarinorMetricRangeRow)Rows[index];
 
             public new QuarinorMetricRangeRow NewRow()

@@ -13,11 +13,11 @@ namespace Quarinor.Face.Authoring
         {
         }
 
-        public TermsAssistantItem(Term term, string text, string tag, bool isCompound, bool isAbbreviation, bool isAcronym,
+        public TermsAssistantItem(Term term, string termName, string tag, bool isCompound, bool isAbbreviation, bool isAcronym,
             string definition, List<string> semanticClusters)
         {
             Term = term;
-            Text = text;
+            TermName = termName;
             Tag = tag;
             IsCompound = isCompound;
             IsAbbreviation = isAbbreviation;
@@ -29,7 +29,7 @@ namespace Quarinor.Face.Authoring
         [XmlIgnore]
         public Term Term { get; set; }
 
-        public string Text { get; set; }
+        public string TermName { get; set; }
 
         public string Tag { get; set; }
 

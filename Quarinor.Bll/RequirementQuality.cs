@@ -1,0 +1,24 @@
+using System;
+
+namespace Quarinor.Bll
+{
+    /// <summary>
+    /// A work product with its saved quality, as read from its IrqaRequisite row.
+    /// </summary>
+    internal class RequirementQuality : IRequirementQuality
+    {
+        public string WorkProductInternalCode { get; set; }
+
+        public string Header { get; set; }
+
+        public string Description { get; set; }
+
+        public int? QualityId { get; set; }
+
+        public double? QualityValue { get; set; }
+
+        public DateTime? QualityDate { get; set; }
+
+        public string Xml { get; set; }
+    }
+}

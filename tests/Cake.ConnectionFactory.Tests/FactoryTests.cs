@@ -1,0 +1,51 @@
+using Cake.ConnectionFactory.Enums;
+using Cake.ConnectionFactory.Factory;
+using Cake.Utilities;
+using Xunit;
+
+namespace Cake.ConnectionFactory.Tests
+{
+    public class FactoryTests
+    {
+        [Fact]
+        public void ConnectionData_ReachesMariaDB()
+        {
+            var data = new CAKEConnectionData
+            {
+                ConnectionType = (CAKEDBConnectionType)Enum.Parse(typeof(CAKEDBConnectionType), "MySQL"),
+                Server = "127.0.0.1", DataBase = string.Empty, User = "ralleno", Password = "ralleno"
+            };
+            string error = string.Empty;
+
+            Assert.True(Factory.Factory.CheckConnection(data.CreateConnectionFactory(), false, false, ref error), error);
+        }
+
+        [Fact]
+        public void WrongPassword_IsRefusedWithTheReason()
+        {
+            string error = string.Empty;
+            var connections = Factory.Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", string.Empty, "ralleno", "wrong", false, string.Empty, ref error, true);
+
+            Assert.Null(connections);
+            Assert.Contains("Access denied", error);
+        }
+
+        [Fact]
+        public void TypeWithoutProvider_CannotConnect()
+        {
+            string error = string.Empty;
+            var connections = Factory.Factory.CreateFactory(CAKEDBConnectionType.SqlServer, "127.0.0.1", "db", "sa", "x", false, string.Empty, ref error);
+
+            Assert.Throws<NotSupportedException>(() => connections.CreateConnection());
+        }
+
+        [Theory]
+        [InlineData("SqlServer")]
+        [InlineData("MSSQL")]
+        [InlineData("MySQL")]
+        public void TypeNames_ParseBackToThemselves(string name)
+        {
+            Assert.Equal(name, Enum.Parse(typeof(CAKEDBConnectionType), name).ToString());
+        }
+    }
+}
