@@ -9,12 +9,7 @@ using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
 using Cake.EngineManagement;
-using Cake.SemanticSearch.Core.AuthenticationService.Enums;
-using Cake.SemanticSearch.Core.General;
-using Cake.SemanticSearch.Core.General.Classes;
-using Quasator.Next.Domain.Core;
 using Trc.Crypto;
-using TrcCore;
 
 namespace Quasator.Next.Infrastructure.Managers
 {
@@ -38,7 +33,7 @@ namespace Quasator.Next.Infrastructure.Managers
         /// returns false without a user lookup. Enum.Parse throws if DbType names no member of
         /// CAKEDBConnectionType.
         /// </summary>
-        public static bool Login(CakeSettings cakeSettings, string username, string password, out bool isAdmin)
+        public static bool Login(CakeSettings cakeSettings, string username, string password, ref bool isAdmin)
         {
             var connectionData = new CAKEConnectionData
             {
@@ -165,8 +160,12 @@ namespace Quasator.Next.Infrastructure.Managers
 
                             // Patterns must be indexed before a new session is used for authoring,
                             // so this runs only once, on creation.
+#if QNEXT_INDEXER
                             session.DataStore.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+#endif
+#if QNEXT_QUALITY
                             session.DataBaseManager.TraceabilityRepository.Init(session.DataStore.Engine, session.DataStore, session_user);
+#endif
                         }
                     }
 

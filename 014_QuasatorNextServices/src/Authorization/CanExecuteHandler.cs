@@ -34,7 +34,7 @@ public class CanExecuteHandler : AuthorizationHandler<CanExecuteRequirement>
         // The three flags are passed unchanged. The multiple-operation handler passes the same
         // values, so both report refusals the same way.
         var canExecute = session.SecurityManager.CanExecute(
-            session.QuasatorUser,
+            session.SesUser,
             requirement.Operation,
             out var errorPermissionMessage,
             false,

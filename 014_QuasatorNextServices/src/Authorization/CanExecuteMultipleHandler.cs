@@ -37,7 +37,7 @@ public class CanExecuteMultipleHandler : AuthorizationHandler<CanExecuteMultiple
         foreach (var operation in requirement.Operations)
         {
             var canExecute = session.SecurityManager.CanExecute(
-                session.QuasatorUser,
+                session.SesUser,
                 operation,
                 out var errorMessage,
                 false,

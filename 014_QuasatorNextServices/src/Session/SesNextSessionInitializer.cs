@@ -38,6 +38,7 @@ public sealed class SesNextSessionInitializer
         if (Interlocked.CompareExchange(ref session.PostConnectInitialized, 1, 0) != 0)
             return;
 
+#if QNEXT_INDEXER
         try
         {
             session.DataStore?.Indexer?.RefreshPatternsTreeWithAllIndexablePatterns();
@@ -46,7 +47,9 @@ public sealed class SesNextSessionInitializer
         {
             _logger.LogWarning(ex, "Failed to refresh indexer pattern tree for {User}", username);
         }
+#endif
 
+#if QNEXT_QUALITY
         try
         {
             session.DataBaseManager?.TraceabilityRepository?.Init(
@@ -56,6 +59,7 @@ public sealed class SesNextSessionInitializer
         {
             _logger.LogWarning(ex, "Failed to initialize TraceabilityRepository for {User}", username);
         }
+#endif
 
         await PopulateAccessLevelAsync(session, username, force: false).ConfigureAwait(false);
     }
@@ -129,7 +133,7 @@ public sealed class SesNextSessionInitializer
                 return Task.CompletedTask;
             }
 
-            var accessDictionary = AccessLevelUtilities.BuildModuleAccessDictionaryForSESUser(
+            var accessDictionary = AccessLevelUtilities.BuildModuleAccessDictionaryForQUASATORUser(
                 activeUser.InternalCode,
                 snapshot.Roles);
 

@@ -1,10 +1,9 @@
 using Cake.Engine;
-using Trc.Licensing.v27.TrcLicenses;
+using Privara.Licensing.PrivaraLicenses;
 using Cake.ConnectionFactory.Enums;
 using Cake.Engine;
 using Cake.EngineManagement;
 using Cake.Next.Domain;
-using Cake.Next.Domain.Exceptions;
 using Cake.SemanticSearch.Core;
 using Cake.SemanticSearch.Core.Models;
 using Cake.SemanticSearch.Core.Providers.ElasticProvider;
@@ -21,10 +20,6 @@ using Quarinor.Licensing.Server;
 using Serilog;
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Configuration.Preservation;
-using Quasator.Next.Domain.Data.Access;
-using Quasator.Next.Domain.Data.Access.Database;
-using Quasator.Next.Domain.Enums;
-using Quasator.Next.Infrastructure.Data;
 using Quasator.Next.Infrastructure.Managers;
 using Quasator.Next.Infrastructure.Session;
 using Quasator.Next.Infrastructure.Session.Configuration;
@@ -35,9 +30,8 @@ using Quasator.Next.Services.Authentication;
 using Quasator.Next.Services.Session;
 using System.Reflection;
 using System.Text;
-using Quasator.Next.Services.Common.Helpers;
 using Trc.Crypto;
-using Trc.Licensing;
+using Privara.Licensing;
 
 namespace Quasator.Next.Services.Startup;
 
@@ -309,7 +303,7 @@ public static class InfrastructureBootstrap
     {
         // The shared internal session connects as "InternalAdmin" using the configured database
         // language code, which may be null.
-        SesSessionConnectOptions sessionOptions = new("InternalAdmin", language: cakeSettings.DatabaseLanguageCode);
+        SesSessionConnectOptions sessionOptions = new("InternalAdmin", timeOutSeconds: null, languageJC: cakeSettings.DatabaseLanguageCode, id: null);
 
         SesNextSession? session;
         string error;
@@ -487,7 +481,9 @@ public static class InfrastructureBootstrap
             : new SemanticSearchParameters
             {
                 Engine = session.Engine,
+#if QNEXT_INDEXER
                 Indexer = session.DataStore.Indexer
+#endif
             };
 
         SemanticSearchClient? semanticSearchClient = null;

@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+#if QNEXT_LATER
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure.Repositories;
 using Domain.Entity;
@@ -8,9 +9,13 @@ using Domain.Repository.Artifact;
 using Domain.Repository.Artifacts;
 using Domain.Repository.Cake;
 using Domain.Repository.Cake.Ontology;
+#endif
 using Domain.Repository.Mappeable.Document;
+#if QNEXT_LATER
 using Domain.Repository.Quality;
+#endif
 using Domain.Repository.Security;
+#if QNEXT_LATER
 using Domain.Repository.Traceability;
 using Domain.Services.Mappeable;
 using Domain.Services.Measurement;
@@ -24,9 +29,13 @@ using Infrastructure.RepositoryImplementation.Artifacts;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
 using Infrastructure.RepositoryImplementation.Measures;
+#endif
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
+#if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Quality;
+#endif
 using Infrastructure.RepositoryImplementation.Security;
+#if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Traceability;
 using Infrastructure.Services.Mappeable;
 using Infrastructure.Services.PropertiesGlossary;
@@ -35,7 +44,9 @@ using Infrastructure.Services.Traceability;
 using Domain.Services.EngineeringProject;
 using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Services.TextConverter;
+#endif
 using Quasator.Next.Domain.Configuration;
+#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
@@ -61,10 +72,14 @@ using Quasator.Next.Infrastructure.Services.TechnicalManagement;
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
+#endif
 using Quasator.Next.Infrastructure.Utils;
 
 namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 
+// QNEXT_LATER: registrations (and their usings) of services that the routes of issues 24-27 bring in with
+// their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
+// security, access-level and workproduct repositories.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -141,6 +156,7 @@ public static class ApplicationServicesExtensions
     /// </summary>
     private static void AddCakeRepositories(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IPropertyRepository, PropertyRepository>();
         services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IArtifactRepository, ArtifactRepository>();
@@ -150,22 +166,28 @@ public static class ApplicationServicesExtensions
         // The global:: prefix is needed for the same namespace clash, because a bare Domain or
         // Infrastructure would bind to the Quasator.Next namespaces.
         services.AddScoped<global::Domain.Services.TechnicalManagement.ITechnicalManagementRepository, global::Infrastructure.RepositoryImplementation.TechnicalManagement.TechnicalManagementRepository>();
+#endif
     }
 
     private static void AddTechnicalManagementServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<ITechnicalManagementService, TechnicalManagementService>();
+#endif
     }
 
     private static void AddVersionServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IVersionService, VersionService>();
         services.AddScoped<IWorkproductVersionService, WorkproductVersionService>();
+#endif
     }
 
     private static void AddDocumentServices(IServiceCollection services)
     {
         services.AddScoped<IWorkproductRepository, WorkproductRepository>();
+#if QNEXT_LATER
         services.AddScoped<IModuleRepository, ModuleRepository>();
         services.AddScoped<ISearchService, SearchService>();
         services.AddScoped<ICapabilitiesService, CapabilitiesService>();
@@ -174,15 +196,18 @@ public static class ApplicationServicesExtensions
         services.AddScoped<IConnectionService, ConnectionService>();
         services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
         services.AddScoped<IModuleConfigurationRepository, ModuleConfigurationRepository>();
+#endif
     }
 
     private static void AddTraceabilityServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<ITraceabilityProjectRepository, TraceabilityProjectRepository>();
         services.AddScoped<ITraceabilityModuleRepository, TraceabilityModuleRepository>();
         services.AddScoped<ITracesRepository, TracesRepository>();
         services.AddScoped<IImpactAnalysisService, ImpactAnalysisService>();
         services.AddScoped<IOrphansService, OrphansService>();
+#endif
     }
 
     private static void AddSecurityServices(IServiceCollection services)
@@ -197,22 +222,27 @@ public static class ApplicationServicesExtensions
 
     private static void AddGeneralServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<ITextConverterService, TextConverterService>();
         services.AddScoped<IStatsService, StatsService>();
+#endif
     }
 
     private static void AddAlertServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IWatchProfileRepository, WatchProfileRepository>();
         services.AddScoped<IScraperRepository, ScrapperRepository>();
         services.AddScoped<IAlertRepository, AlertRepository>();
         services.AddScoped<IWatcherProfileService, WatchProfileService>();
         services.AddScoped<IScraperManagerService, ScraperService>();
         services.AddScoped<IAlertService, AlertService>();
+#endif
     }
 
     private static void AddLlmServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         // Inside this namespace, a bare "Domain." resolves to Quasator.Next.Domain first. The
         // global:: prefix forces the root Domain and Infrastructure namespaces. Line 206 and the
         // lines after it have no prefix and so refer to Quasator.Next.Domain.Services.Llm.
@@ -242,10 +272,12 @@ public static class ApplicationServicesExtensions
         services.AddScoped<ILlmContextBuilder, MeasureReportContextBuilder>();
         services.AddScoped<ILlmContextBuilder, LanguageContextBuilder>();
         services.AddScoped<LlmContextBuilderRegistry>();
+#endif
     }
 
     private static void AddEntityMapping(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddSingleton<MetadataValueConverterRegistry>();
         // This open generic singleton gives one shared EntityMapper for each closed type argument,
         // reused across all requests. It must not take scoped dependencies, because scope
@@ -254,16 +286,20 @@ public static class ApplicationServicesExtensions
         // This open generic registration gives each scope its own EntityRepository for every
         // entity type that is requested.
         services.AddScoped(typeof(IEntityRepository<>), typeof(EntityRepository<>));
+#endif
     }
 
     private static void AddEngineeringProjectServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IEngineeringProjectService, EngineeringProjectService>();
         services.AddScoped<IMeasureService, MeasureService>();
+#endif
     }
 
     private static void AddQualityServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IQualityService, QualityService>();
         // These managers are also registered under their concrete classes and live for one scope
         // each.
@@ -275,10 +311,12 @@ public static class ApplicationServicesExtensions
         services.AddScoped<RequirementManager>();
         services.AddScoped<IMetricRepository, MetricRepository>();
         services.AddScoped<IQualityRepository, QualityRepository>();
+#endif
     }
 
     private static void AddSearchServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<ISearcherService, SearcherService>();
         // Each searcher, search-record and log service is registered next to the manager it is
         // paired with. Both halves of each pair are scoped.
@@ -287,12 +325,15 @@ public static class ApplicationServicesExtensions
         services.AddScoped<SearchRecordManager>();
         services.AddScoped<ILogService, LogService>();
         services.AddScoped<LogManager>();
+#endif
     }
 
     private static void AddQuizServices(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IQuizService, QuizService>();
         services.AddScoped<IQuestionService, QuestionService>();
+#endif
     }
 
     /// <summary>
@@ -303,8 +344,10 @@ public static class ApplicationServicesExtensions
     /// </summary>
     private static void AddPropertyGroupConfiguration(IServiceCollection services)
     {
+#if QNEXT_LATER
         services.AddScoped<IPropertyGroupConfigurationService, PropertyGroupConfigurationService>();
         // Register the singleton manager
         services.AddSingleton(new PropertyGroupConfigurationManager());
+#endif
     }
 }

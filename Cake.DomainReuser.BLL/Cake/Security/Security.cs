@@ -1,0 +1,70 @@
+using System;
+using System.Data;
+using Cake.DomainReuser.BLL;
+using Cake.IConnectionFactory;
+using Cake.Security.Properties;
+
+namespace Cake.Security
+{
+    /// <summary>
+    /// The security profiles of the repository: which operations a user may execute.
+    /// </summary>
+    public class Security
+    {
+        private readonly ICakeConnections connections;
+        private readonly Users users;
+
+        public Security(ICakeConnections connections, Users users)
+        {
+            this.connections = connections;
+            this.users = users;
+        }
+
+        /// <summary>
+        /// True when the user is an administrator or the user's security profile grants the
+        /// operation; otherwise the refusal is given in errorMessage (the operation code stands for
+        /// the operation, its code and its permission). With showMessage/logMessage
+        /// unset nothing is shown or logged; returnMessage asks for the refusal text.
+        /// </summary>
+        public bool CanExecute(string userName, string operation, out string errorMessage, bool showMessage, bool logMessage, bool returnMessage)
+        {
+            errorMessage = string.Empty;
+            UserInfo user = string.IsNullOrWhiteSpace(userName) ? null : users.GetUser(userName);
+            if (user == null)
+            {
+                errorMessage = returnMessage ? string.Format("The user '{0}' is not a user of the repository.", userName) : string.Empty;
+                return false;
+            }
+
+            if (user.IsAdmin)
+            {
+                return true;
+            }
+
+            if (user.SecurityProfileId.HasValue && ProfileGrants(user.SecurityProfileId.Value, operation))
+            {
+                return true;
+            }
+
+            errorMessage = returnMessage
+                ? string.Format(SecurityResource.CanExecuteFalse, userName, Environment.MachineName, operation, operation, operation)
+                : string.Empty;
+            return false;
+        }
+
+        private bool ProfileGrants(int profileId, string operation)
+        {
+            using (IDbConnection connection = connections.CreateConnection())
+            {
+                connection.Open();
+                using (IDbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT COUNT(*) FROM security_profile_operations WHERE profile_id = @profile AND operation = @operation";
+                    command.AddParameter("@profile", profileId);
+                    command.AddParameter("@operation", operation);
+                    return Convert.ToInt32(command.ExecuteScalar()) > 0;
+                }
+            }
+        }
+    }
+}

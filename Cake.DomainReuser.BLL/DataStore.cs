@@ -1,0 +1,31 @@
+using Cake.IConnectionFactory;
+
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// What a session works with: the engine, the repository database's users and security profiles.
+    /// </summary>
+    public class DataStore
+    {
+        public SessionEngine Engine { get; }
+        public ICakeConnections Connections { get; }
+        public Users Users { get; }
+        public Cake.Security.Security SecurityManager { get; }
+
+        public DataStore(SessionEngine engine, ICakeConnections connections)
+        {
+            Engine = engine;
+            Connections = connections;
+            Users = new Users(connections);
+            SecurityManager = new Cake.Security.Security(connections, Users);
+        }
+
+        /// <summary>
+        /// Makes the named repository user the engine's active user.
+        /// </summary>
+        public void SetActiveUser(string userName, bool isAdUser)
+        {
+            Engine.ActiveUser = isAdUser ? Users.FindDirectoryUser(userName) : Users.GetUser(userName);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// A row of the users table.
+    /// </summary>
+    public class UserInfo
+    {
+        public int InternalCode { get; set; }
+        public string Name { get; set; }
+        public bool IsAdmin { get; set; }
+        public int? SecurityProfileId { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+using Cake.IConnectionFactory;
+
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// The users table of a repository database.
+    /// </summary>
+    public static class UsersRepository
+    {
+        /// <summary>
+        /// True when the user exists with that (encrypted) password; isAdmin tells whether the user
+        /// administers the repository. needEngineToCreateUser stays false: the user is in the table.
+        /// </summary>
+        public static bool ValidateUser(ICakeConnections connections, string userName, string password, ref bool needEngineToCreateUser, ref bool isAdmin)
+        {
+            needEngineToCreateUser = false;
+            using (IDbConnection connection = connections.CreateConnection())
+            {
+                connection.Open();
+                using (IDbCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT password, is_admin FROM users WHERE name = @name";
+                    command.AddParameter("@name", userName);
+                    using (IDataReader reader = command.ExecuteReader())
+                    {
+                        if (!reader.Read() || !string.Equals(reader.GetString(0), password, StringComparison.Ordinal))
+                        {
+                            return false;
+                        }
+
+                        isAdmin = Convert.ToInt32(reader.GetValue(1)) != 0;
+                        return true;
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using Cake.Services.Core.DataModel;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Quasator.Next.Domain.Configuration;
+using Quasator.Next.Infrastructure.Managers;
+using Quasator.Next.Infrastructure.Session;
+using Quasator.Next.Infrastructure.Session.Configuration;
+using Quasator.Next.Services.Authentication;
+using Quasator.Next.Services.Session;
+using Quasator.Next.Services.Startup.Extensions.AppBuilderExtensions;
+using Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
+
+namespace Quasator.Next.Services.Tests;
+
+/// <summary>
+/// The service as Program starts it once the licence is granted: the internal engine session on the
+/// test database, the registrations InfrastructureBootstrap makes after the licence, then Program's
+/// own pipeline, served in memory.
+/// </summary>
+public sealed class GrantedHost : IAsyncLifetime
+{
+    private WebApplication? _app;
+
+    public static readonly Dictionary<string, string?> Settings = new()
+    {
+        ["CakeSettings:DbType"] = "MySQL",
+        ["CakeSettings:DbServer"] = TestDatabase.Server,
+        ["CakeSettings:DbName"] = TestDatabase.Name,
+        ["CakeSettings:DbUser"] = TestDatabase.User,
+        ["CakeSettings:DbPassword"] = TestDatabase.Password,
+        ["CakeSettings:CreateSessionIfNotExists"] = "true",
+        ["LicenseServerSettings:Hostname"] = "127.0.0.1",
+        ["LicenseServerSettings:Port"] = "27000",
+        ["Jwt:SecretKey"] = "a-test-signing-key-of-more-than-32-bytes",
+        ["Jwt:CookieName"] = "auth",
+        ["Tools:Search"] = "true",
+        ["Tools:Quality"] = "true",
+        ["Tools:Measures"] = "false",
+        ["Tools:Sherlock"] = "no",
+        ["Tools:Traceability"] = "false",
+        ["Security:AccessLevelMinRefreshIntervalSeconds"] = "0",
+        ["Serilog:WriteTo:0:Name"] = "File",
+        ["Serilog:WriteTo:0:Args:path"] = Path.Combine(Path.GetTempPath(), "quasator-next-tests.log"),
+    };
+
+    public HttpClient CreateClient() => _app!.GetTestServer().CreateClient();
+
+    public async Task InitializeAsync()
+    {
+        TestDatabase.Reset();
+        if (ServiceSession.EngineConnector is not GrantedEngineConnector)
+            ServiceSession.EngineConnector = new GrantedEngineConnector(ServiceSession.EngineConnector, TestDatabase.Name);
+
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ApplicationName = "Quasator.Next.Services" });
+        builder.WebHost.UseTestServer();
+        builder.Configuration.AddInMemoryCollection(Settings);
+        builder.Host.UseAppSerilog(builder.Configuration);
+
+        var cakeSettings = builder.Configuration.GetSection("CakeSettings").Get<CakeSettings>()!;
+        var session = SesNextSessionManager.Connect(cakeSettings, out var error, new SesSessionConnectOptions("InternalAdmin", null, null, null))
+            ?? throw new InvalidOperationException(error);
+        SesNextSessionManager.Internal_SessionId = session.Id;
+        SesNextSessionManager.Internal_Session = session;
+
+        var services = builder.Services;
+        services.AddSingleton(cakeSettings);
+        services.Configure<JwtOptions>(builder.Configuration.GetSection("Jwt"));
+        services.AddSingleton<JwtTokenService>();
+        services.Configure<AuthenticationOptions>(builder.Configuration.GetSection("Authentication"));
+        services.Configure<SecurityOptions>(builder.Configuration.GetSection("Security"));
+        services.AddSingleton(new AiServiceOptions());
+        services.AddSingleton(sp => new SesNextSessionCache(cakeSettings, sp.GetRequiredService<AiServiceOptions>(),
+            sp.GetRequiredService<ILogger<SesNextSessionCache>>()));
+        services.AddSingleton<SesSecuritySnapshotCache>();
+        services.AddScoped<SesNextSessionInitializer>();
+
+        services.AddAppDatabase();
+        services.AddAppCors();
+        services.AddAppControllers();
+        services.AddApplicationServices(builder.Configuration);
+        services.AddAppAuth();
+        services.AddAppRateLimiter();
+        services.AddAppMediatR();
+        services.AddAppSwagger();
+
+        _app = builder.Build();
+        _app.UseAppMiddleware();
+        await _app.StartAsync();
+    }
+
+    public async Task DisposeAsync()
+    {
+        if (_app != null) await _app.DisposeAsync();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Quasator.Next.Services.Tests;
+
+[CollectionDefinition(Name)]
+public class GrantedHostCollection : ICollectionFixture<GrantedHost>
+{
+    public const string Name = "granted host";
+}

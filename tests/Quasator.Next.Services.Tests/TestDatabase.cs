@@ -1,0 +1,49 @@
+using MySqlConnector;
+using Trc.Crypto;
+
+namespace Quasator.Next.Services.Tests;
+
+/// <summary>
+/// The MariaDB test database: the shipped schema, two users of the "Engineer" profile (which may
+/// open connections and add requirements, not manage traces) and a role giving them module 7.
+/// </summary>
+internal static class TestDatabase
+{
+    public const string Name = "quasator_next_tests";
+    public static readonly string Server = Environment.GetEnvironmentVariable("QNEXT_DB_SERVER") ?? "127.0.0.1";
+    public const string User = "quasator";
+    public const string Password = "quasator";
+    public const string UserPassword = "s3cret";
+    public const int ModuleId = 7;
+
+    public static void Reset()
+    {
+        var hostPort = Server.Split(':');
+        using var connection = new MySqlConnection(
+            $"Server={hostPort[0]};Port={(hostPort.Length > 1 ? hostPort[1] : "3306")};Database={Name};User={User};Password={Password};AllowUserVariables=true");
+        connection.Open();
+        var tables = new List<string>();
+        using (var list = new MySqlCommand("SHOW TABLES", connection))
+        using (var reader = list.ExecuteReader())
+            while (reader.Read()) tables.Add(reader.GetString(0));
+        foreach (var table in tables)
+            Execute(connection, $"DROP TABLE `{table}`");
+        var schema = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "schema.sql"));
+        foreach (var statement in schema.Split(';').Select(s => s.Trim()).Where(s => s.Contains("CREATE")))
+            Execute(connection, statement);
+
+        var encrypted = HybridService.GetInstance().EncryptText(UserPassword, KeyDataValues26.token1, KeyDataValues26.token2, KeyDataValues26.token3);
+        Execute(connection, "INSERT INTO security_profiles (id, name) VALUES (1, 'Engineer')");
+        Execute(connection, "INSERT INTO security_profile_operations VALUES (1, 'OG_0700_ETO_0035_OpenConnection'), (1, 'OG_0700_ETO_0050_CanAddRequirementEngineering')");
+        Execute(connection, "INSERT INTO users (internal_code, name, password, is_admin, security_profile_id) VALUES (1, 'alice', @p, 0, 1), (2, 'bob', @p, 0, 1)", encrypted);
+        Execute(connection, $"INSERT INTO security_roles (id, name, module_id, access_level) VALUES (1, 'Editors', {ModuleId}, 2)");
+        Execute(connection, "INSERT INTO security_role_users VALUES (1, 1), (1, 2)");
+    }
+
+    private static void Execute(MySqlConnection connection, string sql, string? p = null)
+    {
+        using var command = new MySqlCommand(sql, connection);
+        if (p != null) command.Parameters.AddWithValue("@p", p);
+        command.ExecuteNonQuery();
+    }
+}
