@@ -31,7 +31,7 @@ namespace Ralleno.NET.Core.Configuration
         /// The URI types of the XML file; each one is checked and its processor loaded, and the
         /// first one that fails throws ArgumentException.
         /// </summary>
-        public List<UriTypeSettings> LoadUriTypes()
+        private List<UriTypeSettings> LoadUriTypes()
         {
             XmlSerializer serializer = new XmlSerializer(typeof(List<XMLUriTypeSettings>), new XmlRootAttribute("UriTypes"));
 
