@@ -1,0 +1,10 @@
+// Cake.Revamp2.Pl: a node of the feature model as the view draws it (missing from the first commit; only its State is read).
+using Cake.Revamp2.Dal.VariabilityModel.Elements;
+
+namespace Cake.Revamp2.Pl
+{
+    public class FeatureModelVisualNode
+    {
+        public VariabilityModelState State { get; set; }
+    }
+}
