@@ -1,20 +1,20 @@
-// Example host (stand-in for Word's part): what Word hands an add-in it loads.
+// Example host (stand-in for Word's and Excel's part): what the application hands an add-in it loads.
 using System;
 
 namespace OfficeHost
 {
     public class HostServices : IServiceProvider
     {
-        private readonly Microsoft.Office.Interop.Word.Application application;
+        private readonly object application;
 
-        public HostServices(Microsoft.Office.Interop.Word.Application application)
+        public HostServices(object application)
         {
             this.application = application;
         }
 
         public object GetService(Type serviceType)
         {
-            return serviceType == typeof(Microsoft.Office.Interop.Word.Application) ? application : null;
+            return serviceType.IsInstanceOfType(application) ? application : null;
         }
     }
 }

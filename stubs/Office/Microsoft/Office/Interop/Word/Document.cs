@@ -30,6 +30,13 @@ namespace Microsoft.Office.Interop.Word
 
         public Application Application { get; }
 
+        /// <summary>
+        /// The folder the document is saved in; empty until it is saved.
+        /// </summary>
+        public string Path { get; internal set; } = string.Empty;
+
+        public string Name { get; internal set; } = "Document1";
+
         public Selection Selection { get; }
 
         /// <summary>

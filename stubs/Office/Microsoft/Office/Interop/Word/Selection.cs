@@ -33,6 +33,46 @@ namespace Microsoft.Office.Interop.Word
 
         public Font Font { get; } = new Font();
 
+        /// <summary>
+        /// The selected characters (at a cursor: the character after it, as Word gives).
+        /// </summary>
+        public string Text
+        {
+            get { return span.Start == span.End ? document.GetText(span.Start, span.Start + 1) : Range.Text; }
+        }
+
+        /// <summary>
+        /// Puts the selected text on the clipboard as plain text and as RTF.
+        /// </summary>
+        public void Copy()
+        {
+            string text = Range.Text;
+            using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox { Text = text })
+            {
+                System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject();
+                data.SetData(System.Windows.Forms.DataFormats.Rtf, box.Rtf);
+                data.SetData(System.Windows.Forms.DataFormats.UnicodeText, text);
+                System.Windows.Forms.Clipboard.SetDataObject(data, true);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the selection with the clipboard's text (RTF is taken as its plain text).
+        /// </summary>
+        public void Paste()
+        {
+            string text = System.Windows.Forms.Clipboard.GetText(System.Windows.Forms.TextDataFormat.UnicodeText);
+            if (System.Windows.Forms.Clipboard.ContainsText(System.Windows.Forms.TextDataFormat.Rtf))
+            {
+                using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox())
+                {
+                    box.Rtf = System.Windows.Forms.Clipboard.GetText(System.Windows.Forms.TextDataFormat.Rtf);
+                    text = box.Text;
+                }
+            }
+            TypeText(text);
+        }
+
         public void ClearFormatting()
         {
             Font.Size = 11;

@@ -14,6 +14,8 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public event RibbonUIEventHandler Load;
 
+        public event System.EventHandler Close;
+
         public RibbonFactory Factory { get; }
 
         public string Name { get; set; }
@@ -37,6 +39,11 @@ namespace Microsoft.Office.Tools.Ribbon
         internal void RaiseLoad()
         {
             Load?.Invoke(this, new RibbonUIEventArgs());
+        }
+
+        internal void RaiseClose()
+        {
+            Close?.Invoke(this, System.EventArgs.Empty);
         }
     }
 }

@@ -16,6 +16,8 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public bool ShowImage { get; set; }
 
+        public string KeyTip { get; set; }
+
         public RibbonControlSize ControlSize { get; set; }
 
         internal void PerformClick()

@@ -26,6 +26,11 @@ namespace Microsoft.Office.Tools.Ribbon
             return new RibbonButton();
         }
 
+        public RibbonSeparator CreateRibbonSeparator()
+        {
+            return new RibbonSeparator();
+        }
+
         public RibbonMenu CreateRibbonMenu()
         {
             return new RibbonMenu();
