@@ -8,11 +8,11 @@ namespace Cake.PreservationWatch.Core.Enums
         Format = 1,
         Encoding = 2,
         Compression = 3,
-        Pronom_Fmts = 4,
-        Scanning_Sw = 5,
-        Hashing_Algorithm = 6,
-        Byte_Order = 7,
-        Software = 8,
-        Schema = 9
+        Pronom = 4,
+        ScanSoftware = 5,
+        DigestAlgorithm = 6,
+        ByteOrder = 7,
+        ExternalSoftware = 8,
+        Xsd = 9
     }
 }

@@ -75,6 +75,12 @@ namespace Cake.PreservationWatch.Infrastructure.AI
             }
         }
         
+        internal static string FailedToConnectToLLMServiceErrorMessage {
+            get {
+                return ResourceManager.GetString("FailedToConnectToLLMServiceErrorMessage", resourceCulture);
+            }
+        }
+        
         internal static string FailedToConnectToLLMServiceWithModelErrorMessage {
             get {
                 return ResourceManager.GetString("FailedToConnectToLLMServiceWithModelErrorMessage", resourceCulture);

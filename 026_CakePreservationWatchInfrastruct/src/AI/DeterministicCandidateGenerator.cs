@@ -15,14 +15,14 @@ namespace Cake.PreservationWatch.Infrastructure.AI;
 /// </summary>
 public sealed class DeterministicCandidateGenerator : IAlertCandidateGenerator
 {
-    private readonly AiServiceConfiguration.AiServiceOptions _options;
+    private readonly AiServiceOptions _options;
     private readonly CakeManager _cakeManager;
     private readonly ILogger<DeterministicCandidateGenerator> _logger;
 
     public string Name => "Deterministic Analysis (Cake)";
 
     public DeterministicCandidateGenerator(
-        IOptions<AiServiceConfiguration.AiServiceOptions> options,
+        IOptions<AiServiceOptions> options,
         CakeManager cakeManager,
         ILogger<DeterministicCandidateGenerator> logger)
     {

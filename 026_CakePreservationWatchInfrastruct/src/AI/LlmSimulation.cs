@@ -152,10 +152,10 @@ public sealed class LlmSimulation
     {
         var lower = content.ToLowerInvariant();
         // Checked in order, so the first matching group decides; content with "compression" always
-        // comes out as Encoding, never Codec.
+        // comes out as Encoding, never Compression.
         if (lower.Contains("signature") || lower.Contains("hash") || lower.Contains("checksum"))
         {
-            return MetadataType.Signature;
+            return MetadataType.DigestAlgorithm;
         }
         if (lower.Contains("encoding") || lower.Contains("compression"))
         {
@@ -163,7 +163,7 @@ public sealed class LlmSimulation
         }
         if (lower.Contains("compression") || lower.Contains("codec"))
         {
-            return MetadataType.Codec;
+            return MetadataType.Compression;
         }
         return MetadataType.Format; // Default
     }
