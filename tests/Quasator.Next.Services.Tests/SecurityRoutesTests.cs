@@ -35,6 +35,10 @@ public class SecurityRoutesTests
         var current = JsonDocument.Parse(await alice.GetStringAsync("/accesslevel/current")).RootElement;
         Assert.Equal("Write", current.GetProperty("accessLevels").GetProperty(TestDatabase.ModuleId.ToString()).GetString());
 
+        var refreshed = JsonDocument.Parse(await (await alice.PostAsync("/accesslevel/refresh", null)).Content.ReadAsStringAsync()).RootElement;
+        Assert.True(refreshed.GetProperty("reloaded").GetBoolean());
+        Assert.Equal(1, refreshed.GetProperty("moduleCount").GetInt32());
+
         Assert.Equal(HttpStatusCode.OK, (await alice.GetAsync("/accesslevel/tryReleaseExclusiveMode" + module)).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await bob.GetAsync("/accesslevel/tryGetExclusiveMode" + module)).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await bob.GetAsync("/accesslevel/tryReleaseExclusiveMode" + module)).StatusCode);

@@ -56,6 +56,23 @@ public class SessionRoutesTests
     }
 
     [Fact]
+    public async Task Anonymous_caller_is_offered_password_login_and_refused_windows_login()
+    {
+        var client = _host.CreateClient();
+
+        var method = await JsonAsync(await client.GetAsync("/session/auth-method"));
+        Assert.Equal("jwt", method.GetProperty("currentMethod").GetString());
+        Assert.Equal("Login required", method.GetProperty("msg").GetString());
+
+        var windows = await client.GetAsync("/session/windowsAuthentication");
+        Assert.Equal(HttpStatusCode.Unauthorized, windows.StatusCode);
+        Assert.Equal(new[] { "Negotiate", "NTLM" }, windows.Headers.WwwAuthenticate.Select(h => h.Scheme));
+
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/session/auth-debug")).StatusCode);
+        Assert.Equal("ok", await client.GetStringAsync("/session/test"));
+    }
+
+    [Fact]
     public async Task Tools_lists_the_tools_switched_on()
     {
         var tools = await _host.CreateClient().GetFromJsonAsync<string[]>("/tools/getTools");
