@@ -4,7 +4,7 @@ namespace Cake.Engine
     /// A tokenization rule of the engine. C is the rule class (14: separator symbols), A and B its
     /// values (for number words: B the word, A its value), RegularExpression its pattern.
     /// </summary>
-    public class Abc : CAKEElement
+    public partial class Abc : CAKEElement
     {
         public Abc(CAKEEngine Engine, int InternalCode, string A, string B, int C, string RegularExpression, string Description, bool RunIteratively)
             : base(Engine, InternalCode)

@@ -5,7 +5,7 @@ namespace Cake.Engine
     /// <summary>
     /// Base of every element the engine holds: its engine, its code and its state.
     /// </summary>
-    public class CAKEElement
+    public partial class CAKEElement
     {
         public CAKEElement()
         {

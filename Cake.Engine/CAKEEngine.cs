@@ -12,7 +12,7 @@ namespace Cake.Engine
     /// tokenization rules (Abc) of one repository, held in memory and looked up by code, by JC
     /// (fixed code) or by name.
     /// </summary>
-    public class CAKEEngine
+    public partial class CAKEEngine
     {
         public const int NounTypeJC = 1;
         public const int VerbTypeJC = 2;

@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// The engine's dictionary. Synchronized asks for a dictionary that several threads share; the
     /// callers lock it themselves, so it changes nothing here.
     /// </summary>
-    public class CakeDictionary<K, V> : Dictionary<K, V>
+    public partial class CakeDictionary<K, V> : Dictionary<K, V>
     {
         public CakeDictionary()
         {

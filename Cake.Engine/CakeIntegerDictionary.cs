@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// The engine's dictionary of elements keyed by their integer code. Synchronized asks for a
     /// dictionary that several threads share; the callers lock it themselves.
     /// </summary>
-    public class CakeIntegerDictionary<T> : Dictionary<int, T>
+    public partial class CakeIntegerDictionary<T> : Dictionary<int, T>
     {
         public CakeIntegerDictionary()
         {

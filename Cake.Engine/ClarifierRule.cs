@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// A clarification / normalization rule of the engine.
     /// </summary>
-    public class ClarifierRule : CAKEElement
+    public partial class ClarifierRule : CAKEElement
     {
         public ClarifierRule(CAKEEngine Engine, int InternalCode, string Name)
             : base(Engine, InternalCode)

@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// One application of a clarifier rule: the rule it stands for and the rule that substitutes it.
     /// </summary>
-    public class ClarifierRule_BIT : CAKEElement
+    public partial class ClarifierRule_BIT : CAKEElement
     {
         public ClarifierRule_BIT(CAKEEngine Engine, int InternalCode, ClarifierRule Rule, ClarifierRule Substitute_Rule)
             : base(Engine, InternalCode)

@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// A user formalization: the method (assembly, class, method) that turns an input into an artifact.
     /// </summary>
-    public class Formalization : CAKEElement
+    public partial class Formalization : CAKEElement
     {
         public Formalization(CAKEEngine Engine, int InternalCode, string Reflexion_Assembly, string Reflexion_Class, string Reflexion_Method)
             : base(Engine, InternalCode)

@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// <summary>
     /// The engine's log: entries appended to a text file in the temporary folder.
     /// </summary>
-    public class GenericLog
+    public partial class GenericLog
     {
         private static GenericLog myInstance = null;
         private static readonly object myLock = new object();

@@ -4,7 +4,7 @@ namespace Cake.Engine
     /// An occurrence of a term in an input, either alone in an artifact or as one side of a
     /// relationship (ConceptOrder 0 for the verb, 1 and 2 for the sides).
     /// </summary>
-    public class KE : CAKEElement
+    public partial class KE : CAKEElement
     {
         public KE(Artifact Artifact, Term Term, byte ConceptOrder, int AbsolutePosition, int RelativePosition, int Weight, int InternalCode)
             : this(Term, ConceptOrder, AbsolutePosition, RelativePosition, Weight, InternalCode)

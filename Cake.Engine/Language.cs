@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// A working language of the engine; JC is its fixed code, the same in every repository.
     /// </summary>
-    public class Language : CAKEElement
+    public partial class Language : CAKEElement
     {
         public Language(CAKEEngine Engine, int InternalCode, int JC, string Name)
             : base(Engine, InternalCode)

@@ -5,7 +5,7 @@ namespace Cake.Engine
     /// <summary>
     /// An attribute value found in an input: its tag (a term or a string) and its value, typed.
     /// </summary>
-    public class Meta : CAKEElement
+    public partial class Meta : CAKEElement
     {
         public Meta(Artifact Artifact, bool AddToArtifact, int InternalCode)
             : base(Artifact != null ? Artifact.Engine : null, InternalCode)

@@ -9,7 +9,7 @@ namespace Cake.Engine
     /// and attribute values (METAPROPERTIES) that a match produces. Patterns are ordered by code,
     /// so they can key sorted collections.
     /// </summary>
-    public class Pattern : CAKEElement, IComparable<Pattern>, IComparable
+    public partial class Pattern : CAKEElement, IComparable<Pattern>, IComparable
     {
         private readonly List<List<Pattern_SLOT_RSHP_Info>> rshpsToGenerate = new List<List<Pattern_SLOT_RSHP_Info>>();
         private readonly List<Pattern_METAPROPERTY_Info> metaProperties = new List<Pattern_METAPROPERTY_Info>();

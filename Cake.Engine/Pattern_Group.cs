@@ -5,7 +5,7 @@ namespace Cake.Engine
     /// <summary>
     /// A named group of patterns, each with the weight it has in the group.
     /// </summary>
-    public class Pattern_Group : CAKEElement
+    public partial class Pattern_Group : CAKEElement
     {
         private readonly SortedList<Pattern, int> patterns = new SortedList<Pattern, int>();
 

@@ -7,7 +7,7 @@ namespace Cake.Engine
     /// An attribute value that a pattern produces: the attribute (a fixed string or the text of a
     /// slot) and the value (a fixed string, a slot, or a list of slots whose texts are joined).
     /// </summary>
-    public class Pattern_METAPROPERTY_Info
+    public partial class Pattern_METAPROPERTY_Info
     {
         public Pattern_METAPROPERTY_Info()
         {

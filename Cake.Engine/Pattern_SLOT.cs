@@ -8,7 +8,7 @@ namespace Cake.Engine
     /// a relationship type, a term or a literal name (the first one set is applied), with its
     /// optional, repetitive, wildcard and OR-group flags.
     /// </summary>
-    public class Pattern_SLOT : CAKEElement
+    public partial class Pattern_SLOT : CAKEElement
     {
         public Pattern_SLOT()
         {

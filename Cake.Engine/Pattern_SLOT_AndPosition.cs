@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// A slot and its position in a list of slots whose values are joined.
     /// </summary>
-    public class Pattern_SLOT_AndPosition
+    public partial class Pattern_SLOT_AndPosition
     {
         public Pattern_SLOT_AndPosition(Pattern_SLOT SLOT, byte Position)
         {

@@ -7,7 +7,7 @@ namespace Cake.Engine
     /// (verb, left, right, non existing), the RSHP it belongs to, and, when the slot is a
     /// sub-pattern, which element of the sub-pattern gives the side (SubPositionKindOfTheSLOT).
     /// </summary>
-    public class Pattern_SLOT_RSHP_Info
+    public partial class Pattern_SLOT_RSHP_Info
     {
         public Pattern_SLOT_RSHP_Info()
         {

@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// A relationship found in an input: its kind (a semantic item), its verb flags and its KEs
     /// (concept order 0 is the verb, 1 and 2 the sides).
     /// </summary>
-    public class RSHP : CAKEElement
+    public partial class RSHP : CAKEElement
     {
         public RSHP(Artifact Artifact, bool AddToArtifact, SemanticItem Kind, SemanticItem SubKind, int SubKindGroupId, bool Negative, bool Conditional, int Perfect_Tense, bool Inferred, bool Power, bool Perfect, bool Pasive, byte Question, byte Rank, int InternalCode)
             : base(Artifact != null ? Artifact.Engine : null, InternalCode)

@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// A semantic cluster or relationship type. Items form a tree through Parent. A rotating item
     /// (for example "is part of") names its normalized, non rotating counterpart ("contains").
     /// </summary>
-    public class SemanticItem : CAKEElement
+    public partial class SemanticItem : CAKEElement
     {
         public SemanticItem(CAKEEngine Engine, int InternalCode, string Name, SemanticItem Parent)
             : base(Engine, InternalCode)

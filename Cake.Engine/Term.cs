@@ -7,7 +7,7 @@ namespace Cake.Engine
     /// A term of the vocabulary: its normalized name, word type (Kind), semantic clusters, and its
     /// place in the term hierarchy (parents) and among synonyms (head terms).
     /// </summary>
-    public class Term : CAKEElement
+    public partial class Term : CAKEElement
     {
         public Term(CAKEEngine Engine, int InternalCode, string Name, Term_Tag Kind, Language Language)
             : base(Engine, InternalCode)
