@@ -8,32 +8,12 @@ using Xunit;
 
 namespace Cake.SplashScreen.Tests
 {
-    /// <summary>
-    /// The WinForms splash under Mono: needs an X display (DISPLAY, or Xvfb started here when it is missing).
-    /// Settings go to a temporary local application data folder.
-    /// </summary>
-    public class SplashScreenTests : IDisposable
+    public class SplashScreenTests : IClassFixture<XDisplay>, IDisposable
     {
-        private static readonly string DataHome = Path.Combine(Path.GetTempPath(), "splash-tests-" + Process.GetCurrentProcess().Id);
-        private static Process xvfb;
-
-        static SplashScreenTests()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")) && File.Exists("/usr/bin/Xvfb"))
-            {
-                string display = ":" + (90 + Process.GetCurrentProcess().Id % 100);
-                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", display + " -nolisten tcp") { UseShellExecute = false });
-                Thread.Sleep(1000);
-                Environment.SetEnvironmentVariable("DISPLAY", display);
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { xvfb.Kill(); } catch (Exception) { } };
-            }
-        }
-
         public SplashScreenTests()
         {
-            if (Directory.Exists(DataHome))
-                Directory.Delete(DataHome, true);
+            if (Directory.Exists(XDisplay.DataHome))
+                Directory.Delete(XDisplay.DataHome, true);
         }
 
         public void Dispose()
