@@ -5,3 +5,4 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("OfficeHost")]
 [assembly: InternalsVisibleTo("Document.Generation.Plugin.Tests")]
+[assembly: InternalsVisibleTo("Quarinor.Authoring.Library.Client.Excel.Tests")]
