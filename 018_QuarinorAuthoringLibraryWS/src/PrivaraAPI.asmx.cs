@@ -24,6 +24,7 @@ using System.Web.Services;
 using Privara.Licensing;
 using Privara.Licensing.PrivaraLicenses;
 using Privara.Licensing.UI;
+using PrivaraAuthoringSession = Quarinor.Authoring.Library.TrcAuthoringSession;
 
 namespace Quarinor.Authoring.Library.WS
 {
@@ -232,11 +233,11 @@ namespace Quarinor.Authoring.Library.WS
                     {
                         //GET RQS PARAMETERS
                         RqsParameters rqsParameters = null;
-                        if (LicenseChecker.GetRqsParameters(sesServer, sesServerPort, out rqsParameters))
+                        if (LicenseChecker.GetRqsParameters(sesServer, sesServerPort, ref rqsParameters))
                         {
                             //GET THE INFORMATION ABOUT THE DATABASE CONNECTION, GIVEN THE RQS PARAMETERS
                             RqsConnectionsDataSet.RqsConnectionsRow connection = null;
-                            if (LicenseChecker.GetConnectionById(sesServer, sesServerPort, out connection, rqsParameters.RqsDbConnectionId))
+                            if (LicenseChecker.GetConnectionById(sesServer, sesServerPort, ref connection, rqsParameters.RqsDbConnectionId))
                             {
                                 //CHECK THE ENGINE ASSEMBLY VERSION VS ACTIVE FLEXLM LIBRARY VERSION
                                 if (string.Compare(FeatureManager.GetLicenseSource(), rqsParameters.FlexLmLicenseSource) != 0)
@@ -281,7 +282,7 @@ namespace Quarinor.Authoring.Library.WS
                                 {
                                     lock (session)
                                     {
-                                        if (session.Connect(ref errorType, ref errorMessage))
+                                        if (session.Connect(out errorType, out errorMessage))
                                         {
                                             success = true;
                                             errorCode = ErrorCode.NoError;
