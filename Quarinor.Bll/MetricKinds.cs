@@ -16,7 +16,7 @@ namespace Quarinor.Bll
         public const string WORD_COUNT = "WordCount";
 
         /// <summary>
-        /// Number of words of the text that are no term of the engine.
+        /// Number of words of the text that no term of the engine covers (terms of several words cover all of theirs).
         /// </summary>
         public const string UNKNOWN_WORDS = "UnknownWords";
     }

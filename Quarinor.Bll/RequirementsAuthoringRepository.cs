@@ -404,7 +404,7 @@ namespace Quarinor.Bll
                         value = words.Length;
                         break;
                     case MetricKinds.UNKNOWN_WORDS:
-                        value = words.Count(w => terms.GetTerms(w).Count == 0);
+                        value = CountUnknownWords(terms, words);
                         break;
                     default:
                         continue;
@@ -420,6 +420,34 @@ namespace Quarinor.Bll
                 });
             }
             return new QualityAssessment(metrics.ToArray());
+        }
+
+        /// <summary>
+        /// Words not covered by a term, reading the text from the left and taking at each word the
+        /// longest term (of one or more words) that begins there.
+        /// </summary>
+        private static int CountUnknownWords(TermGroups terms, string[] words)
+        {
+            int unknown = 0;
+            int word = 0;
+            while (word < words.Length)
+            {
+                int length = Math.Min(terms.MaxWordsInATerm, words.Length - word);
+                while (length > 0 && terms.GetTerms(String.Join(" ", words, word, length)).Count == 0)
+                {
+                    length--;
+                }
+                if (length == 0)
+                {
+                    unknown++;
+                    word++;
+                }
+                else
+                {
+                    word += length;
+                }
+            }
+            return unknown;
         }
 
         private List<PatternMatch> Follow(CAKEEngine engine, TermGroups terms, string text, AuthoringPatternGroup patternGroup, AuthoringPattern pattern,

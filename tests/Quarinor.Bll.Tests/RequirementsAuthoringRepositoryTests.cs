@@ -1,0 +1,210 @@
+using Cake.Engine;
+using Core.Enums;
+using Privara.Licensing;
+using Privara.Licensing.PrivaraLicenses;
+using Quarinor.Dal;
+using Quarinor.Face.Authoring;
+using Quarinor.Face.Enums;
+using Ralleno.NET.Processor.Requirements;
+using Xunit;
+
+namespace Quarinor.Bll.Tests
+{
+    /// <summary>
+    /// The authoring session's steps (as 010's TrcAuthoringSession takes them) on the quality
+    /// database and the engine of the fixture.
+    /// </summary>
+    public class RequirementsAuthoringRepositoryTests : IClassFixture<QualityDatabaseFixture>
+    {
+        private const string GOOD_TEXT = "The cruise control shall display the alarm.";
+
+        private readonly QualityDatabaseFixture _fixture;
+        private readonly DataBaseManager _manager;
+        private readonly RequirementsAuthoringRepository _repository;
+
+        public RequirementsAuthoringRepositoryTests(QualityDatabaseFixture fixture)
+        {
+            _fixture = fixture;
+            _manager = new DataBaseManager(fixture.Connections, 0, 0);
+            _repository = _manager.RequirementsAuthoringRepository;
+        }
+
+        private AuthoringBlock OpenBlock(string projectCode, bool withMetrics = true)
+        {
+            AuthoringDatabase database = new AuthoringDatabase(DatabaseType.CSV, string.Empty, "requirements.csv", string.Empty, "tester", string.Empty);
+            AuthoringProject project = new AuthoringProject(database, "requirements.csv", "Cruise control", projectCode, "tester", true, true, true, true, true);
+            AuthoringBlock block = new AuthoringBlock(project, "M1", "Module 1", string.Empty, string.Empty, string.Empty, true, true, true, true, true, true, true, true);
+            Assert.True(_repository.InitProject(RQSApp.TRC, project, false, false));
+            Assert.True(_repository.InitBlock(_fixture.Engine, block, true));
+            if (withMetrics)
+            {
+                Assert.True(_repository.SetDefaultMetricsForBlock(_fixture.Engine, 1, "Default metrics", false));
+            }
+            return block;
+        }
+
+        private void OpenRequirement(AuthoringBlock block, string code, string text)
+        {
+            AuthoringRequirement requirement = new AuthoringRequirement(block, string.Empty, code, "1", block.Name, "req://" + code, "Header " + code, text,
+                1, DateTime.Now, DateTime.Now, "tester", string.Empty, string.Empty, null, string.Empty, null, null, 0, 0, "tester@example.org", 0, 0, null);
+            block.AddBlockRequirement(requirement, false);
+            Assert.True(_repository.InitRequirement(_fixture.Engine, requirement, null, true));
+        }
+
+        private (MatchingState State, int QualityId, double Value, AuthoringMetric[] Metrics) Quality(string text)
+        {
+            MatchingState state = MatchingState.Unknown;
+            MatchedPattern[] matched = null;
+            int qualityId = 0, followed = 0;
+            double value = 0;
+            AuthoringMetric[] metrics = null;
+            Artifact artifact = null;
+            List<Cake.Indexer.PatternsTree.AuthoringInfo> infos = null;
+            MatchedPatternMismatch mismatch = null;
+            User user = null;
+            bool done = _repository.Calculate_Quality(_fixture.Indexer, new CAKERetrieval(_fixture.Engine, 0), new IndividualMetrics.TermGroups(_fixture.Indexer),
+                new IndividualMetrics.RuleGroups(_fixture.Engine), "tester", ref user, "Header", text, null, null, new CorrectnessProcessor(),
+                ref state, ref matched, ref qualityId, ref value, ref metrics, ref artifact, ref infos, ref mismatch, ref followed);
+            Assert.True(done);
+            return (state, qualityId, value, metrics);
+        }
+
+        private (MatchingState State, MatchedPattern[] Matched, MatchingPattern[] Matching, PossibleElement[] Next) Author(string text, AuthoringPatternGroup group = null)
+        {
+            MatchingState state = MatchingState.Unknown;
+            string path = null, report = null, cause = null;
+            MatchedPattern[] matched = null;
+            MatchingPattern[] matching = null;
+            PossibleElement[] next = null, simple = null, compound = null;
+            int followed = 0;
+            User user = null;
+            Assert.True(_repository.AuthorText(_fixture.Indexer, new CAKERetrieval(_fixture.Engine, 0), "tester", ref user, text, group, null,
+                ref state, ref path, ref matched, ref matching, ref next, ref simple, ref compound, ref report, ref followed, ref cause));
+            return (state, matched, matching, next);
+        }
+
+        [Fact]
+        public void AuthorsComputesSavesAndReadsBackTheQualityOfARequirement()
+        {
+            AuthoringBlock block = OpenBlock("P-FLOW");
+            OpenRequirement(block, "REQ-1", "The controller shall");
+
+            AuthoringPatternGroup[] groups = _repository.GetPatternGroups(_fixture.Engine);
+            Assert.Equal(new[] { "Functional", "Performance" }, groups.Select(g => g.Name));
+            AuthoringPattern[] patterns = _repository.GetPatternsByPatternGroup(_fixture.Engine, groups[0]);
+            Assert.Equal(_fixture.Pattern.InternalCode, Assert.Single(patterns).Code);
+
+            Assert.Equal(new[] { "display", "send" }, _repository.GetPossibilitiesForNextSlot(_fixture.Indexer, "The controller shall "));
+            Assert.Equal(new[] { "send" }, _repository.GetPossibilitiesForNextSlot(_fixture.Indexer, "The controller shall se"));
+
+            var authored = Author(GOOD_TEXT, groups[0]);
+            Assert.Equal(MatchingState.Matched, authored.State);
+            Assert.Equal(_fixture.Pattern.InternalCode, Assert.Single(authored.Matched).PatternCode);
+
+            var quality = Quality(GOOD_TEXT);
+            Assert.Equal(3, quality.QualityId);
+            Assert.Equal(new[] { 1.0, 7.0, 0.0 }, quality.Metrics.Select(m => m.AbsoluteValue));
+
+            int qualityId = 0, workproductId = 0;
+            string common = null, xml = null, log = null;
+            DateTime date = DateTime.MinValue;
+            double value = 0;
+            Assert.True(_repository.SaveEditingRequirementQuality(_fixture.Indexer, _fixture.Engine, new CAKERetrieval(_fixture.Engine, 0), "Header", GOOD_TEXT,
+                groups[0].Code, -1, false, new CorrectnessProcessor(), ref qualityId, ref common, ref xml, ref date, ref workproductId, ref log, ref value, "tester", false));
+
+            IrqaRequisite.IrqaRequisiteRow row = Assert.Single(_manager.RequirementRepository.GetRequirementsByBlockId(_repository.BlockRow.id));
+            Assert.Equal("REQ-1", row.internalCode);
+            Assert.Equal(GOOD_TEXT, row.text);
+            Assert.Equal(3, row.QualityId);
+            Assert.Equal(groups[0].Code, row.PatternGroup);
+            Assert.Contains("name=\"Correctness\" value=\"1\" qualityId=\"3\"", row.xml);
+        }
+
+        [Fact]
+        public void ATextThatMatchesNoPatternIsUnrecognizedAndOfLowQuality()
+        {
+            AuthoringBlock block = OpenBlock("P-UNMATCHED");
+            OpenRequirement(block, "REQ-2", "Bananas are yellow");
+
+            var authored = Author("Bananas are yellow and ripe");
+            Assert.Equal(MatchingState.UNRECOGNIZED, authored.State);
+            Assert.Empty(authored.Matched);
+            Assert.Empty(authored.Next);
+
+            var quality = Quality("Bananas are yellow and ripe");
+            Assert.Equal(MatchingState.UNRECOGNIZED, quality.State);
+            Assert.Equal(1, quality.QualityId);
+            Assert.Equal(5.0, quality.Metrics.Single(m => m.MetricName == "Vocabulary").AbsoluteValue);
+        }
+
+        [Fact]
+        public void AHalfTypedRequirementBeginsThePatternAndOffersTheNextSlot()
+        {
+            OpenBlock("P-PARTIAL");
+            var authored = Author("The system shall send the");
+            Assert.Equal(MatchingState.PartiallyMatched, authored.State);
+            Assert.Equal(5, Assert.Single(authored.Matching).FilledSlots);
+            Assert.Equal(new[] { "alarm", "controller", "cruise control", "message", "system" }, authored.Next.Select(e => e.Text).OrderBy(t => t, StringComparer.Ordinal));
+            Assert.Equal(new[] { "cruise control" }, _repository.GetCompoundTermsForAssistance().Select(t => t.TermName));
+            Assert.Equal(2, Quality("The system shall send the").QualityId);
+        }
+
+        [Fact]
+        public void ThePseudoGroupsListAllPatternsOrNone()
+        {
+            OpenBlock("P-GROUPS");
+            Assert.Single(_repository.GetPatternsByPatternGroup(_fixture.Engine, new AuthoringPatternGroup(-2, string.Empty, 0)));
+            Assert.Empty(_repository.GetPatternsByPatternGroup(_fixture.Engine, new AuthoringPatternGroup(-1, string.Empty, 0)));
+            Assert.Empty(_repository.GetPatternsByPatternGroup(_fixture.Engine, new AuthoringPatternGroup(502, "Performance", 1)));
+        }
+
+        [Fact]
+        public void ABlockWithoutMetricsHasNoQualityAndOnlyTemplatesGiveMetrics()
+        {
+            AuthoringBlock block = OpenBlock("P-NOMETRICS", withMetrics: false);
+            Assert.False(_repository.HasBlockMetrics());
+            Assert.False(_repository.SetDefaultMetricsForBlock(_fixture.Engine, _repository.BlockRow.id, "Not a template", false));
+
+            MatchingState state = MatchingState.Unknown;
+            MatchedPattern[] matched = null;
+            int qualityId = 0, followed = 0;
+            double value = 0;
+            AuthoringMetric[] metrics = null;
+            Artifact artifact = null;
+            List<Cake.Indexer.PatternsTree.AuthoringInfo> infos = null;
+            MatchedPatternMismatch mismatch = null;
+            User user = null;
+            Assert.False(_repository.Calculate_Quality(_fixture.Indexer, null, new IndividualMetrics.TermGroups(_fixture.Indexer), new IndividualMetrics.RuleGroups(_fixture.Engine),
+                "tester", ref user, "H", GOOD_TEXT, null, null, new CorrectnessProcessor(), ref state, ref matched, ref qualityId, ref value, ref metrics,
+                ref artifact, ref infos, ref mismatch, ref followed));
+            Assert.Equal("Default metrics", Assert.Single(_manager.BlockRepository.GetDefaultBlocksForDefaultMetrics()).Name);
+        }
+
+        [Fact]
+        public void TheReportIsRefusedWithoutALicenceAndWrittenBehindIt()
+        {
+            using (FeatureManager featureManager = FeatureManager.CreateNew())
+            {
+                Assert.Throws<LicenseException>(() => featureManager.Lock(Licenses.FullQuarinorLicense.Key, "1.0"));
+            }
+
+            AuthoringBlock block = OpenBlock("P-REPORT");
+            OpenRequirement(block, "REQ-3", GOOD_TEXT);
+            QualityCache cache = _manager.QualityCacheRepository.GetQualityCache(null, false);
+            var workproducts = new Dictionary<string, Tuple<string, DateTime, int, string>>
+            {
+                { "req://REQ-3", Tuple.Create("<Quality qualityId=\"3\" value=\"3\"><Metric id=\"1\" name=\"Correctness\" value=\"1\" qualityId=\"3\" /></Quality>", DateTime.Now, 0, (string)null) }
+            };
+            string path = null;
+            Assert.True(_manager.IndividualMetricAssessmentRepository.StoreProjectReportInASharedResource(
+                cache.GetMetricPerTypeIdByMetricIdAndTypeId, cache.GetMetricPerTypeByMetricPerTypeId, cache.GetMetricRangeRowByAbsoluteValueAndMetricPerTypeId,
+                block, _repository.BlockRow, workproducts, RequirementManagementSystem.Generic, cache.Metrics, cache.MetricsPerType, cache.MetricRanges,
+                Path.GetTempPath(), "Correctness report", string.Empty, string.Empty, _fixture.Indexer, true, null, ref path, false, true));
+            string pdf = File.ReadAllText(path);
+            File.Delete(path);
+            Assert.StartsWith("%PDF-1.4", pdf);
+            Assert.Contains("1. req://REQ-3   level 3", pdf);
+            Assert.Contains("Correctness: 1 \\(level 3\\)", pdf);
+        }
+    }
+}
