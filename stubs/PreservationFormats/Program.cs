@@ -1,22 +1,26 @@
-// Stand-in for the preservation-formats registry service. Start with
-// "PreservationFormatsStandIn --urls http://127.0.0.1:5081 [--formats path/to/formats.json]".
-// GET /formats[?format=&version=&metadataType=] lists the matching formats; GET /formats/count?format= sums
-// their item counts.
+// Stand-in for the preservation-formats service. Start with
+// "PreservationFormatsStandIn --urls http://127.0.0.1:5081 [--UserName watch --Password watch] [--formats formats.json]".
+// POST /login {"username","password"} answers {"access_token"}; POST /formats with that bearer token answers
+// the metadata categories of formats.json ({"formats": [[name, full name, version], ...], "compression": ...}).
 using System.Text.Json;
-using PreservationFormatsStandIn;
 
 var builder = WebApplication.CreateBuilder(args);
 var app = builder.Build();
 
+var userName = app.Configuration["UserName"] ?? "watch";
+var password = app.Configuration["Password"] ?? "watch";
 var formatsPath = app.Configuration["formats"] ?? Path.Combine(AppContext.BaseDirectory, "formats.json");
-var formats = JsonSerializer.Deserialize<List<FormatRecord>>(File.ReadAllText(formatsPath), new JsonSerializerOptions(JsonSerializerDefaults.Web)) ?? [];
+var token = Guid.NewGuid().ToString("N");
 
-IEnumerable<FormatRecord> Match(string? format, string? version, string? metadataType) => formats
-    .Where(f => string.IsNullOrEmpty(format) || string.Equals(f.Name, format, StringComparison.OrdinalIgnoreCase))
-    .Where(f => string.IsNullOrEmpty(version) || string.Equals(f.Version, version, StringComparison.OrdinalIgnoreCase))
-    .Where(f => string.IsNullOrEmpty(metadataType) || string.Equals(f.MetadataType, metadataType, StringComparison.OrdinalIgnoreCase));
+app.MapPost("/login", (JsonElement credentials) =>
+    credentials.TryGetProperty("username", out var user) && user.GetString() == userName &&
+    credentials.TryGetProperty("password", out var secret) && secret.GetString() == password
+        ? Results.Ok(new Dictionary<string, string> { ["access_token"] = token, ["token_type"] = "bearer" })
+        : Results.Unauthorized());
 
-app.MapGet("/formats", (string? format, string? version, string? metadataType) => Results.Ok(Match(format, version, metadataType)));
-app.MapGet("/formats/count", (string? format) => Results.Ok(Match(format, null, null).Sum(f => f.ItemCount)));
+app.MapPost("/formats", (HttpRequest request) =>
+    request.Headers.Authorization.ToString() == $"Bearer {token}"
+        ? Results.Text(File.ReadAllText(formatsPath), "application/json")
+        : Results.Unauthorized());
 
 app.Run();

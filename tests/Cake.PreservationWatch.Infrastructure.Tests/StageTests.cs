@@ -45,38 +45,47 @@ public class StageTests
     }
 
     [Fact]
-    public async Task FormatsProvider_ReadsTheService_AndGivesNothingWhenItIsDown()
+    public async Task FormatsProvider_LogsIn_ReadsTheCategories_AndGivesNothingWhenRefused()
     {
         using var listener = new HttpListener();
         var port = Random.Shared.Next(20000, 40000);
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();
-        var requests = new List<string>();
         _ = Task.Run(async () =>
         {
             while (listener.IsListening)
             {
                 var context = await listener.GetContextAsync();
-                requests.Add(context.Request.Url!.PathAndQuery);
-                var body = context.Request.Url.AbsolutePath.EndsWith("count")
-                    ? "5400"
-                    : "[{\"name\":\"TIFF\",\"version\":\"6.0\",\"itemCount\":5400,\"metadataType\":\"Compression\"}]";
-                var bytes = Encoding.UTF8.GetBytes(body);
-                context.Response.ContentType = "application/json";
-                await context.Response.OutputStream.WriteAsync(bytes);
+                var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                var (status, answer) = context.Request.Url!.AbsolutePath switch
+                {
+                    "/login" when body.Contains("\"password\":\"watch\"") => (200, """{"access_token":"t1"}"""),
+                    "/formats" when context.Request.Headers["Authorization"] == "Bearer t1" =>
+                        (200, System.Text.Json.JsonSerializer.Serialize("""{"formats": [["TIFF", "image/tiff", "5.0"], ["TIFF", "image/tiff", "6.0"], ["", "x", null]], "digest_alg": [["MD5", "MD5", null]]}""")),
+                    _ => (401, "{}")
+                };
+                context.Response.StatusCode = status;
+                await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(answer));
                 context.Response.Close();
             }
         });
-        var settings = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { [TechnologicalArtifactProvider.BaseUrlSetting] = $"http://127.0.0.1:{port}/" }).Build();
-        var provider = new TechnologicalArtifactProvider(settings, NullLogger<TechnologicalArtifactProvider>.Instance);
+        TechnologicalArtifactProvider Provider(string password) => new(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
+        {
+            ["PreservationFormats:AuthorizationEndpoint"] = $"http://127.0.0.1:{port}/login",
+            ["PreservationFormats:PreservationFormatsEndpoint"] = $"http://127.0.0.1:{port}/formats",
+            ["PreservationFormats:UserName"] = "watch",
+            ["PreservationFormats:Password"] = password
+        }).Build(), NullLogger<TechnologicalArtifactProvider>.Instance);
+        var provider = Provider("watch");
 
-        var artifact = Assert.Single(await provider.SearchAsync("TIFF", "6.0"));
-        Assert.Equal(("TIFF", "6.0", 5400, MetadataType.Compression), (artifact.Name, artifact.Version, artifact.ItemCount, artifact.MetadataType));
-        Assert.Equal(5400, await provider.GetItemCountByFormatAsync("TIFF"));
-        Assert.Equal(["/formats?format=TIFF&version=6.0", "/formats/count?format=TIFF"], requests);
+        Assert.Equal(3, (await provider.GetAllAsync()).Count);
+        var tiff = Assert.Single(await provider.SearchAsync("tiff", "6.0"));
+        Assert.Equal((MetadataType.Format, "image/tiff"), (tiff.MetadataType, tiff.AdditionalMetadata["FullName"]));
+        Assert.Equal("", Assert.Single(await provider.GetByMetadataTypeAsync(MetadataType.DigestAlgorithm)).Version);
+        Assert.Equal(2, await provider.GetItemCountByFormatAsync("TIFF"));
 
+        Assert.Empty(await Provider("wrong").GetAllAsync());
         listener.Stop();
-        Assert.Empty(await provider.GetAllAsync());
         Assert.Equal(0, await provider.GetItemCountByFormatAsync("TIFF"));
     }
 
