@@ -31,7 +31,7 @@ namespace Cake.Engine
             : base(Term != null ? Term.Engine : null, InternalCode)
         {
             this.Term = Term;
-            this.ConceptOrder = ConceptOrder;
+            this.Concept_order = ConceptOrder;
             this.AbsolutePosition = AbsolutePosition;
             this.RelativePosition = RelativePosition;
             this.Weight = Weight;
@@ -43,7 +43,7 @@ namespace Cake.Engine
 
         public Term Term { get; set; }
 
-        public byte ConceptOrder { get; set; }
+        public byte Concept_order { get; set; }
 
         public int AbsolutePosition { get; set; }
 
@@ -55,7 +55,7 @@ namespace Cake.Engine
 
         public override string ToString()
         {
-            return string.Format("{0} ({1})", Term, ConceptOrder);
+            return string.Format("{0} ({1})", Term, Concept_order);
         }
     }
 }

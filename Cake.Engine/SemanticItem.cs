@@ -35,6 +35,11 @@ namespace Cake.Engine
         public int LibId { get; set; }
 
         /// <summary>
+        /// The language code (JC) of the semantic item's name.
+        /// </summary>
+        public int JC { get; set; }
+
+        /// <summary>
         /// Follows the normalized items up to the last one; the item itself when it has none.
         /// </summary>
         public SemanticItem RootNormalizedSemanticItem()

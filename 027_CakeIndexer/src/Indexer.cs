@@ -14,7 +14,7 @@ namespace Cake.Indexer
     /// matches the sentence against the patterns tree, and fills an artifact with the
     /// occurrences, relationships and attribute values of the patterns found.
     /// </summary>
-    public class Indexer
+    public partial class Indexer
     {
         private static readonly Regex SentenceBreak = new Regex(@"(?<=[.!?])\s+", RegexOptions.Compiled);
         private static readonly Regex TokenRegex = new Regex(@"\d+(?:[.,]\d+)*|\w+(?:['\-]\w+)*|[^\w\s]", RegexOptions.Compiled);
@@ -40,6 +40,11 @@ namespace Cake.Indexer
         }
 
         public CAKEEngine Engine { get; private set; }
+
+        /// <summary>
+        /// The repository the indexer works on: its engine, with the engine's connection.
+        /// </summary>
+        public CAKEEngine Repository => Engine;
 
         public IndexerConfiguration IndexConfiguration { get; private set; }
 

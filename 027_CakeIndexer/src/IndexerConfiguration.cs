@@ -8,7 +8,7 @@ namespace Cake.Indexer
     /// occurrences, metas, unclassified terms), how it treats numbers and accents, and which word
     /// types it formalizes (ClassifiableTags).
     /// </summary>
-    public class IndexerConfiguration
+    public partial class IndexerConfiguration
     {
         /// <summary>
         /// The default configuration: relationships, occurrences and metas are generated, and nouns,

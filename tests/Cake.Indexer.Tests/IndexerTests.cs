@@ -21,7 +21,7 @@ namespace Cake.Indexer.Tests
             RSHP rshp = Assert.Single(artifact.RSHPs);
             Assert.Same(f.Supplies, rshp.Kind);
             Assert.Same(f.Requirement, rshp.PatternThatProducesThisRSHP);
-            Assert.Equal(new[] { "supply:0", "pump:1", "fuel:2" }, rshp.KEs.Select(k => k.Term.Name + ":" + k.ConceptOrder));
+            Assert.Equal(new[] { "supply:0", "pump:1", "fuel:2" }, rshp.KEs.Select(k => k.Term.Name + ":" + k.Concept_order));
             // Words outside the relationship that are of a classifiable type become occurrences.
             Assert.Equal(new[] { "engineer" }, artifact.KEs.Select(k => k.Term.Name));
             Meta meta = Assert.Single(artifact.MetaProperties);

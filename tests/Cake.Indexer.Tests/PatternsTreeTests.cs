@@ -38,7 +38,7 @@ namespace Cake.Indexer.Tests
             f.NewIndexer().IndexText("The fuel pump shall supply fuel", artifact);
 
             RSHP rshp = artifact.RSHPs.Single(r => r.PatternThatProducesThisRSHP == outer);
-            Assert.Equal(new[] { "supply:0", "fuel pump:1", "fuel:2" }, rshp.KEs.Select(k => k.Term.Name + ":" + k.ConceptOrder));
+            Assert.Equal(new[] { "supply:0", "fuel pump:1", "fuel:2" }, rshp.KEs.Select(k => k.Term.Name + ":" + k.Concept_order));
         }
 
         [Fact]
