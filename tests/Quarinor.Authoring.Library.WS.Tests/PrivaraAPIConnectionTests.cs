@@ -1,0 +1,42 @@
+using Quarinor.Authoring.Library.Errors;
+using Xunit;
+
+namespace Quarinor.Authoring.Library.WS.Tests
+{
+    /// <summary>
+    /// Connecting and the session checks in front of every session method.
+    /// </summary>
+    public class PrivaraAPIConnectionTests
+    {
+        [Fact]
+        public void ConnectWithoutUserInformationIsRefused()
+        {
+            RatOutput output = new PrivaraAPI().Connect("Ann", "u1", "", "C1");
+
+            Assert.False(output.Success);
+            Assert.Equal((int)ErrorCode.InsufficientUserInformation, output.ErrorType);
+        }
+
+        [Fact]
+        public void ConnectWithoutQuarinorServerIsRefused()
+        {
+            RatOutput output = new PrivaraAPI().Connect("Ann", "u1", "Acme", "C1");
+
+            Assert.False(output.Success);
+            Assert.Equal((int)ErrorCode.ServerNotRunning, output.ErrorType);
+        }
+
+        [Fact]
+        public void UnknownOrBlankSessionIdIsRefused()
+        {
+            PrivaraAPI api = new PrivaraAPI();
+
+            RatOutput expired = api.InitProject("no-such-session", 0, "ann", "", "", "", "Project", "P1");
+            RatOutput blank = api.Disconnect(" ");
+
+            Assert.False(expired.Success);
+            Assert.Equal((int)ErrorCode.SessionExpired, expired.ErrorType);
+            Assert.Equal((int)ErrorCode.SessionNotValid, blank.ErrorType);
+        }
+    }
+}
