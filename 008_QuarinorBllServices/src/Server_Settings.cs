@@ -1,6 +1,4 @@
 using Cake.Engine;
-using Cake.Utilities.JSon;
-using Core.Constants;
 using Quarinor.Bll.Services.Properties;
 
 namespace Quarinor.Bll.Services

@@ -1,8 +1,6 @@
 using Cake.Engine;
-using Cake.Utilities.JSon;
 using System;
 using System.IO;
-using Core.Constants;
 using Newtonsoft.Json;
 
 namespace Quarinor.Bll.Services

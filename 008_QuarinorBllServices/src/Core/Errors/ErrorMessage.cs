@@ -30,6 +30,19 @@ namespace Quarinor.Bll.Services.Core.Errors
         ErrorAuthoringRequirement,
         RequirementHasNotBeenInitialized,
         RATCannotEditAssignedBaselines,
+        ConnectionNotAllParameters,
+        ConnectionNoConnectionAssigned,
+        LicenseServerNoConnectionAssigned,
+        LicenseCouldntGetRqsParameters,
+        LicenseServerIsNotRunning,
+        ErrorProjectNotDefined,
+        ErrorDatabaseNotConnected,
+        ErrorSessionDisposed,
+        ErrorUnknownModuleException,
+        ErrorProjectNotOpened,
+        ErrorProjectNotDefinedUnableToOpenModule,
+        ErrorCannotAccessDataBase,
+        ErrorNo = NoError,
     }
 
     public class ErrorMessage
