@@ -44,7 +44,7 @@ namespace Quarinor.Authoring.Library.Client.Excel
                     string serverName = string.Empty;
                     int port = 0;
                     Quarinor.Licensing.QuarinorClientLoginXmlConfigurationFile.GetLicenseInfo(ref serverName, ref port);
-                    Quarinor.Licensing.RqsParameters rqsParameters = null;
+                    Quarinor.Licensing.Server.RqsParameters rqsParameters = null;
                     if (!Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, port, out rqsParameters) || rqsParameters == null)
                     {
                         return false;

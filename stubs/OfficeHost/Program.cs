@@ -17,6 +17,7 @@ namespace OfficeHost
     public static class Program
     {
         private const string Usage = "usage: OfficeHost.exe <add-in .dll> <button name | buttons | rightclick | menu:CAPTION> ...\n"
+            + "  menu:CAPTION clicks the right-click entry with that caption (or tag)\n"
             + "  Word:  type:TEXT | end | close | saveas:FILE | select:TEXT\n"
             + "  Excel: open:FILE (tab-separated rows) | select:ROW,COLUMN | sheet";
 
@@ -103,16 +104,21 @@ namespace OfficeHost
             if (command == "rightclick")
             {
                 Console.WriteLine("> right-click the selection");
-                Microsoft.Office.Core.CommandBar menu;
-                if (excel != null)
+                Microsoft.Office.Core.CommandBar menu = excel != null ? excel.CommandBars["Cell"] : application.CommandBars["Text"];
+                try
                 {
-                    excel.RightClick();
-                    menu = excel.CommandBars["Cell"];
+                    if (excel != null)
+                    {
+                        excel.RightClick();
+                    }
+                    else
+                    {
+                        application.RightClick();
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    application.RightClick();
-                    menu = application.CommandBars["Text"];
+                    Console.WriteLine("  [the right-click ended in {0}: {1}]", ex.GetType().Name, ex.Message);
                 }
                 Console.WriteLine("  right-click menu \"{0}\":", menu.Name);
                 foreach (Microsoft.Office.Core.CommandBarControl control in menu.Controls)
@@ -126,13 +132,13 @@ namespace OfficeHost
             {
                 Microsoft.Office.Core.CommandBar menu = excel != null ? excel.CommandBars["Cell"] : application.CommandBars["Text"];
                 Microsoft.Office.Core.CommandBarButton entry = menu.Controls.OfType<Microsoft.Office.Core.CommandBarButton>()
-                    .FirstOrDefault(control => control.Caption == command.Substring(5));
+                    .FirstOrDefault(control => control.Caption == command.Substring(5) || control.Tag == command.Substring(5));
                 if (entry == null)
                 {
                     Console.WriteLine("> {0}: no such entry in the right-click menu", command.Substring(5));
                     return;
                 }
-                Console.WriteLine("> click right-click entry \"{0}\"", entry.Caption);
+                Console.WriteLine("> click right-click entry \"{0}\"", entry.Caption ?? entry.Tag);
                 Click(entry.Execute);
                 return;
             }

@@ -14,7 +14,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
     /// write-once), gives each test a ribbon of its own (the ribbon keeps the columns setup),
     /// and opens workbooks of requirements in a folder of its own.
     /// </summary>
-    public class ExcelFixture
+    public class ExcelFixture : IDisposable
     {
         public static readonly string[] Headers = { "Id", "Text", "Quality level", "Numeric quality", "Quality summary", "Quality date", "Author", "Created", "Modified" };
 
@@ -44,6 +44,8 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
             return Ribbon;
         }
 
+        private readonly System.Collections.Generic.List<string> eqaFiles = new System.Collections.Generic.List<string>();
+
         public string Folder { get; }
 
         public Excel.Application Application { get; }
@@ -65,7 +67,15 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
         /// </summary>
         public string EqaFile(string workbook)
         {
-            return Path.ChangeExtension(Folder + @"\" + workbook, "eqa");
+            string file = Path.ChangeExtension(Folder + @"\" + workbook, "eqa");
+            eqaFiles.Add(file);
+            return file;
+        }
+
+        public void Dispose()
+        {
+            eqaFiles.ForEach(File.Delete);
+            Directory.Delete(Folder, true);
         }
 
         /// <summary>
