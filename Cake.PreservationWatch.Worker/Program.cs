@@ -1,0 +1,99 @@
+using Cake.ConnectionFactory.Enums;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.PreservationWatch.Core.Abstractions;
+using Cake.PreservationWatch.Infrastructure;
+using Cake.PreservationWatch.Infrastructure.Configuration;
+using Cake.PreservationWatch.Infrastructure.IPC;
+using Infrastructure.Data;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+
+namespace Cake.PreservationWatch.Worker;
+
+/// <summary>
+/// Starts the preservation-watch worker. "pause", "resume" and "status" send that command to a running
+/// worker through the pipe; "import-profile FILE" stores the scrapers and the profile of FILE and prints the
+/// profile id; with no command the worker runs the watch cycles of the profile "Watch:ProfileId".
+/// </summary>
+public static class Program
+{
+    public static async Task<int> Main(string[] args)
+    {
+        var command = args.Length > 0 && !args[0].StartsWith("-") ? args[0].ToLowerInvariant() : string.Empty;
+        switch (command)
+        {
+            case "pause":
+            case "resume":
+            case "status":
+                return PipeCommand(command);
+        }
+
+        var builder = Host.CreateApplicationBuilder(command.Length > 0 ? args[1..] : args);
+        AddWatch(builder.Services, builder.Configuration);
+
+        if (command == "import-profile")
+        {
+            using var host = builder.Build();
+            return await ProfileImport.RunAsync(host.Services, args.Length > 1 ? args[1] : "profile.example.json");
+        }
+
+        builder.Services.AddHostedService<WorkerExecutionNamedPipeServer>();
+        builder.Services.AddHostedService<PreservationWatchWorker>();
+        await builder.Build().RunAsync();
+        return 0;
+    }
+
+    /// <summary>
+    /// Registers the watch stages (AddInfrastructure), the engine and data store they share, the
+    /// preservation database, the orchestrator and the pause/resume controller.
+    /// </summary>
+    public static void AddWatch(IServiceCollection services, IConfiguration configuration)
+    {
+        services.AddInfrastructure(configuration);
+
+        var cakeSettings = configuration.GetSection("CakeSettings").Get<CakeSettings>()
+            ?? throw new InvalidOperationException("CakeSettings section is missing from configuration.");
+
+        // The engine holds its elements in memory; the data store reaches the repository database.
+        services.AddSingleton<SessionEngine>();
+        services.AddSingleton<CAKEEngine>(sp => sp.GetRequiredService<SessionEngine>());
+        services.AddSingleton(sp =>
+        {
+            string error = string.Empty;
+            var connections = Cake.ConnectionFactory.Factory.Factory.CreateFactory(
+                Enum.Parse<CAKEDBConnectionType>(cakeSettings.DbType), cakeSettings.DbServer, cakeSettings.DbName,
+                cakeSettings.DbUser, cakeSettings.DbPassword, cakeSettings.UseWindowsAuthentication, string.Empty, ref error);
+            return new DataStore(sp.GetRequiredService<SessionEngine>(), connections);
+        });
+
+        var connectionString =
+            $"Server={cakeSettings.DbServer};Database={cakeSettings.DbName};User={cakeSettings.DbUser};" +
+            $"Password={cakeSettings.DbPassword};TreatTinyAsBoolean=false;CharSet=utf8mb4;SslMode=None;";
+        services.AddDbContext<AppDbContext>(options =>
+            options.UseMySql(connectionString, ServerVersion.Parse(configuration["CakeSettings:ServerVersion"] ?? "10.11-mariadb")));
+
+        services.Configure<WatchOptions>(configuration.GetSection(WatchOptions.SectionName));
+        services.AddSingleton<IWorkerExecutionController, WorkerExecutionController>();
+        services.AddScoped<IPreservationWatchOrchestrator, PreservationWatchOrchestrator>();
+    }
+
+    private static int PipeCommand(string command)
+    {
+        var client = new NamedPipeWorkerExecutionControllerClient();
+        if (command == "pause")
+        {
+            client.Pause();
+        }
+        else if (command == "resume")
+        {
+            client.Resume();
+        }
+
+        // The client gives no answer when the worker's pipe cannot be reached; IsPaused is then false.
+        Console.WriteLine(client.IsPaused ? "Paused" : "Running (or no worker reachable)");
+        return 0;
+    }
+}
