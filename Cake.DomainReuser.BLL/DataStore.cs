@@ -5,12 +5,17 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// What a session works with: the engine, the repository database's users and security profiles.
     /// </summary>
-    public class DataStore
+    public partial class DataStore
     {
         public SessionEngine Engine { get; }
         public ICakeConnections Connections { get; }
         public Users Users { get; }
         public Cake.Security.Security SecurityManager { get; }
+
+        /// <summary>
+        /// The indexer of the repository's indexing configuration.
+        /// </summary>
+        public Cake.Indexer.Indexer Indexer { get; set; }
 
         public DataStore(SessionEngine engine, ICakeConnections connections)
         {

@@ -1,5 +1,7 @@
 using System;
 using Cake.Engine;
+using Cake.IConnectionFactory;
+using Privara.Licensing;
 
 namespace Cake.DomainReuser.BLL
 {
@@ -9,6 +11,22 @@ namespace Cake.DomainReuser.BLL
     /// </summary>
     public class SessionEngine : CAKEEngine
     {
+        /// <summary>
+        /// An engine built in memory.
+        /// </summary>
+        public SessionEngine()
+        {
+        }
+
+        /// <summary>
+        /// The engine opened on a repository under the process's global licence; a refused licence
+        /// throws before anything is opened.
+        /// </summary>
+        public SessionEngine(bool loadElements, ICakeConnections connection, FeatureManager featureManager)
+            : base(loadElements, connection, featureManager)
+        {
+        }
+
         /// <summary>
         /// The repository user the engine works for.
         /// </summary>

@@ -67,7 +67,8 @@ namespace Cake.Services.Core.DataModel
         }
 
         /// <summary>
-        /// Reaches the database, opens the licensed engine on it and the data store over the engine.
+        /// Reaches the database, opens the licensed engine on it and the data store (with the indexer
+        /// of the session's indexing configuration) over the engine.
         /// errorType: 1 the database can't be reached, 2 the engine (its licence) was refused.
         /// </summary>
         public virtual bool Connect(out int errorType, out string errorMessage)
@@ -100,7 +101,10 @@ namespace Cake.Services.Core.DataModel
                 return false;
             }
 
-            DataStore = new DataStore(Engine, connections);
+            DataStore = new DataStore(Engine, connections)
+            {
+                Indexer = new Cake.Indexer.Indexer(Engine, new Cake.Indexer.IndexerConfiguration(Engine) { InternalCode = IndexerConfigurationId })
+            };
             EngineStartReload();
             return true;
         }

@@ -160,9 +160,7 @@ namespace Quasator.Next.Infrastructure.Managers
 
                             // Patterns must be indexed before a new session is used for authoring,
                             // so this runs only once, on creation.
-#if QNEXT_INDEXER
                             session.DataStore.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
-#endif
 #if QNEXT_QUALITY
                             session.DataBaseManager.TraceabilityRepository.Init(session.DataStore.Engine, session.DataStore, session_user);
 #endif

@@ -166,8 +166,8 @@ namespace Quasator.Next.Infrastructure.Session
             // The secondary engine and its manager are released after the base session. The fields
             // are then cleared, but the guard above stops CmBL from rebuilding them in any later
             // Disconnect.
-#if QNEXT_MAPPINGS
             _cmEngine?.Dispose(false);
+#if QNEXT_MAPPINGS
             _cmBL?.Dispose();
 #endif
             _cmEngine = null;

@@ -38,7 +38,6 @@ public sealed class SesNextSessionInitializer
         if (Interlocked.CompareExchange(ref session.PostConnectInitialized, 1, 0) != 0)
             return;
 
-#if QNEXT_INDEXER
         try
         {
             session.DataStore?.Indexer?.RefreshPatternsTreeWithAllIndexablePatterns();
@@ -47,7 +46,6 @@ public sealed class SesNextSessionInitializer
         {
             _logger.LogWarning(ex, "Failed to refresh indexer pattern tree for {User}", username);
         }
-#endif
 
 #if QNEXT_QUALITY
         try

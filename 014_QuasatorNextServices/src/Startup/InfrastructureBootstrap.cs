@@ -481,9 +481,7 @@ public static class InfrastructureBootstrap
             : new SemanticSearchParameters
             {
                 Engine = session.Engine,
-#if QNEXT_INDEXER
                 Indexer = session.DataStore.Indexer
-#endif
             };
 
         SemanticSearchClient? semanticSearchClient = null;
