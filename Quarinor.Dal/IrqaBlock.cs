@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public IrqaBlockDataTable IrqaBlockTable => (IrqaBlockDataTable)Tables["IrqaBlock"];
 
-        public partial class IrqaBlockDataTable : TypedTableBase<IrqaBlockRow>
+        public partial class IrqaBlockDataTable : DataTable, IEnumerable<IrqaBlockRow>
         {
             public IrqaBlockDataTable()
             {
@@ -75,6 +77,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new IrqaBlockRow(builder);
+            }
+
+            public IEnumerator<IrqaBlockRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (IrqaBlockRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()

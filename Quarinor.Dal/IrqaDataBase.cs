@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public IrqaDataBaseDataTable IrqaDataBaseTable => (IrqaDataBaseDataTable)Tables["IrqaDataBase"];
 
-        public partial class IrqaDataBaseDataTable : TypedTableBase<IrqaDataBaseRow>
+        public partial class IrqaDataBaseDataTable : DataTable, IEnumerable<IrqaDataBaseRow>
         {
             public IrqaDataBaseDataTable()
             {
@@ -57,6 +59,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new IrqaDataBaseRow(builder);
+            }
+
+            public IEnumerator<IrqaDataBaseRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (IrqaDataBaseRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public IrqaProjectDataTable IrqaProjectTable => (IrqaProjectDataTable)Tables["IrqaProject"];
 
-        public partial class IrqaProjectDataTable : TypedTableBase<IrqaProjectRow>
+        public partial class IrqaProjectDataTable : DataTable, IEnumerable<IrqaProjectRow>
         {
             public IrqaProjectDataTable()
             {
@@ -63,6 +65,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new IrqaProjectRow(builder);
+            }
+
+            public IEnumerator<IrqaProjectRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (IrqaProjectRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()

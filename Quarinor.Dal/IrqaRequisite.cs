@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public IrqaRequisiteDataTable IrqaRequisiteTable => (IrqaRequisiteDataTable)Tables["IrqaRequisite"];
 
-        public partial class IrqaRequisiteDataTable : TypedTableBase<IrqaRequisiteRow>
+        public partial class IrqaRequisiteDataTable : DataTable, IEnumerable<IrqaRequisiteRow>
         {
             public IrqaRequisiteDataTable()
             {
@@ -87,6 +89,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new IrqaRequisiteRow(builder);
+            }
+
+            public IEnumerator<IrqaRequisiteRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (IrqaRequisiteRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()

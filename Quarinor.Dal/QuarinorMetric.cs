@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public QuarinorMetricDataTable QuarinorMetricTable => (QuarinorMetricDataTable)Tables["QuarinorMetric"];
 
-        public partial class QuarinorMetricDataTable : TypedTableBase<QuarinorMetricRow>
+        public partial class QuarinorMetricDataTable : DataTable, IEnumerable<QuarinorMetricRow>
         {
             public QuarinorMetricDataTable()
             {
@@ -57,6 +59,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new QuarinorMetricRow(builder);
+            }
+
+            public IEnumerator<QuarinorMetricRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (QuarinorMetricRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -16,7 +18,7 @@ namespace Quarinor.Dal
 
         public QuarinorMetricRangeDataTable QuarinorMetricRangeTable => (QuarinorMetricRangeDataTable)Tables["QuarinorMetricRange"];
 
-        public partial class QuarinorMetricRangeDataTable : TypedTableBase<QuarinorMetricRangeRow>
+        public partial class QuarinorMetricRangeDataTable : DataTable, IEnumerable<QuarinorMetricRangeRow>
         {
             public QuarinorMetricRangeDataTable()
             {
@@ -60,6 +62,19 @@ namespace Quarinor.Dal
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
             {
                 return new QuarinorMetricRangeRow(builder);
+            }
+
+            public IEnumerator<QuarinorMetricRangeRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (QuarinorMetricRangeRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override DataTable CreateInstance()
