@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Cake.Engine;
+using Cake.Engine.Enums;
+
+namespace Cake.ThesaurusLibrary
+{
+    /// <summary>
+    /// The thesaurus over an engine: its terms as the thesaurus screens list them, refreshed after the engine's
+    /// terms change (a library or knowledge interface loaded, terms imported).
+    /// </summary>
+    public class ThesaurusRepository
+    {
+        private List<Term> terms;
+
+        public ThesaurusRepository(CAKEEngine engine)
+        {
+            Engine = engine;
+        }
+
+        public CAKEEngine Engine { get; private set; }
+
+        public event EventHandler ProcessStarted;
+
+        public event EventHandler ProcessFinished;
+
+        /// <summary>
+        /// The engine's terms that are not deleted, by name.
+        /// </summary>
+        public List<Term> AllTerms()
+        {
+            if (terms == null)
+            {
+                Refresh();
+            }
+            return terms;
+        }
+
+        /// <summary>
+        /// Reads the engine's terms again.
+        /// </summary>
+        public void Refresh()
+        {
+            ProcessStarted?.Invoke(this, EventArgs.Empty);
+            terms = Engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted).OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase).ToList();
+            ProcessFinished?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
