@@ -2,7 +2,7 @@ using Cake.Engine;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using System.Collections.ObjectModel;
 using Cake.Utilities;
 using System.Windows;

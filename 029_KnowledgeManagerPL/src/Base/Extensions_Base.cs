@@ -1,28 +1,19 @@
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
-using Cake.Engine.Interface;
 using Cake.Indexer.PatternsTree;
 using Cake.SpecialSentenceManager.UI;
 using Cake.Utilities;
-using Core.EventArguments;
-using Core.Extensions;
-using KnowledgeManager.PL.ListDetail;
 using KnowledgeManager.PL.Patterns.Wizard;
 using KnowledgeManager.PL.Patterns.Wizard.AdvancedSlotSetup;
-using KnowledgeManager.PL.Patterns.Wizard.NameValueMetadata;
-using KnowledgeManager.PL.Patterns.Wizard.Slots;
 using KnowledgeManager.PL.Properties;
 using KnowledgeManager.PL.TokenEditorComboBox;
-using Oslc.Km.Parsers.XmlToSrl.Base;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Interactivity;
-using KnowledgeManager.PL.Core;
-using DevExpress.Mvvm.POCO;
 
 namespace KnowledgeManager.PL.Base
 {

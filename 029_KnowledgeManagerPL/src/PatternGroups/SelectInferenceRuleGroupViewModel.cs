@@ -2,7 +2,7 @@ using Cake.Engine;
 using System;
 using System.Collections.Specialized;
 using System.Windows.Input;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace KnowledgeManager.PL.PatternGroups
 {

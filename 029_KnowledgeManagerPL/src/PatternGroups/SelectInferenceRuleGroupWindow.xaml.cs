@@ -18,7 +18,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Interop;
 using System.Text.RegularExpressions;
-using Trc.Windows;
+using Privara.Windows;
 
 
 namespace KnowledgeManager.PL.PatternGroups

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Cake.Utilities;
 using Cake.Engine;
 using Cake.DomainReuser.BLL;

@@ -1,8 +1,8 @@
 using System.Windows;
 using Cake.Engine;
 using System.Collections.Generic;
-using Trc.Windows.MVVM.ViewModels;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
 using Cake.Utilities;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;

@@ -13,7 +13,7 @@ using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Indexer;
 using Cake.Utilities;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace KnowledgeManager.PL.Patterns.PatternsSelector {
     public partial class PatternsSelector : Window {

@@ -1,6 +1,6 @@
 using System.Windows.Input;
 using System.Collections.ObjectModel;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Windows.Input;
-using Trc.Windows.MVVM.ViewModels;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
 
 namespace KnowledgeManager.PL.Semantics.SemanticSelection
 {

@@ -2,8 +2,8 @@ using System.Collections.ObjectModel;
 using Cake.Engine.Enums;
 using Cake.Engine;
 
-using Trc.Windows.MVVM.ViewModels;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
 
 namespace KnowledgeManager.PL.Semantics.SemanticSelection
 {

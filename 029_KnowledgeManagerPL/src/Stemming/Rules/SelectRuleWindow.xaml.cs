@@ -11,9 +11,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Cake.Utilities;
 using Forms = System.Windows.Forms;
-using Trc.Windows;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using System.Linq;
 
 namespace KnowledgeManager.PL.Stemming.Rules

@@ -10,7 +10,7 @@ using Cake.Engine;
 using Cake.DomainReuser.BLL.BusinessStructure;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
-using Trc.Windows;
+using Privara.Windows;
 using KnowledgeManager.PL.Terminology.TermEdition.TranslationsUserControl;
 using KnowledgeManager.PL.Thesaurus.RelationshipsWPF;
 using KnowledgeManager.PL.DeleteErrorsWPF;

@@ -11,7 +11,7 @@ using DevExpress.Xpf.Grid;
 using KnowledgeManager.PL.DeleteErrorsWPF;
 using KnowledgeManager.PL.ClusterEdition.ClusterUserControls;
 using KnowledgeManager.PL.Terminology.TermEdition.TermUserControls;
-using Trc.Windows;
+using Privara.Windows;
 
 namespace KnowledgeManager.PL.Terminology.TermEdition
 {

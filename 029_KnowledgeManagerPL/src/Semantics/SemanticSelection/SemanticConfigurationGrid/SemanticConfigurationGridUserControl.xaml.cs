@@ -8,7 +8,7 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using DevExpress.Xpf.Grid;
 
 namespace KnowledgeManager.PL.Semantics.SemanticSelection.SemanticConfigurationGrid

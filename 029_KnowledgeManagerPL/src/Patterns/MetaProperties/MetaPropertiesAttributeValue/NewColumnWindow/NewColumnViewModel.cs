@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.Indexer.PatternsTree;
 
 namespace KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeValue.NewColumnWindow

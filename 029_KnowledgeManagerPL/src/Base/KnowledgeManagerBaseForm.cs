@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using KnowledgeManager.PL.Properties;
+
+namespace KnowledgeManager.PL.Base
+{
+    /// <summary>
+    /// Base of the knowledge editing dialogs: the data store and engine they edit, the error provider their
+    /// designers fill with the localized check messages, the progress and status events the main window
+    /// listens to, and the cancel and code (JC) checks the dialogs share.
+    /// </summary>
+    public class KnowledgeManagerBaseForm : Form
+    {
+        public delegate void InitProgressEventHandler(int maximum);
+        public delegate void NextProgressBarValueEventHandler();
+        public delegate void FinalizeProgressBarValueEventHandler();
+        public delegate void SetStatusEventHandler(string status);
+
+        public event InitProgressEventHandler InitProgressNeeded;
+        public event NextProgressBarValueEventHandler NextProgressBarValueNeeded;
+        public event FinalizeProgressBarValueEventHandler FinalizeProgressBarValueNeeded;
+        public event SetStatusEventHandler SetStatusNeeded;
+
+        protected ErrorProvider errorProvider1;
+        protected DataStore dataStore;
+        protected SessionEngine engine;
+
+        /// <summary>
+        /// The error texts the designer gave each control, kept before they are cleared so the checks can
+        /// show them again.
+        /// </summary>
+        protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
+
+        public KnowledgeManagerBaseForm()
+        {
+            errorProvider1 = new ErrorProvider();
+            errorProvider1.ContainerControl = this;
+            KeyPreview = true;
+            KeyDown += KnowledgeManagerBaseForm_KeyDown;
+        }
+
+        public DataStore DataStore
+        {
+            get { return dataStore; }
+        }
+
+        /// <summary>
+        /// Keeps the data store and its engine; false when there is none.
+        /// </summary>
+        public bool Init(DataStore dataStore)
+        {
+            this.dataStore = dataStore;
+            this.engine = dataStore != null ? dataStore.Engine : null;
+            return this.engine != null;
+        }
+
+        /// <summary>
+        /// Escape cancels the dialog.
+        /// </summary>
+        protected virtual void Cancel()
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        private void KnowledgeManagerBaseForm_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                e.Handled = true;
+                Cancel();
+            }
+        }
+
+        protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                string message = errorProvider1.GetError(control);
+                if (!string.IsNullOrEmpty(message))
+                    localizedErrorMessages[control] = message;
+                LoadLocalizedErrorMessagesForControlCollection(control.Controls);
+            }
+        }
+
+        protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                errorProvider1.SetError(control, string.Empty);
+                ClearErrorMessagesForControlCollection(control.Controls);
+            }
+        }
+
+        /// <summary>
+        /// The code (JC) check: with codes in use, the code must be above zero (KMCODE_ZERO_ERROR) and no
+        /// other element of the same kind may hold it (the control's own designer message). Shows or clears the error on the control and tells whether it passed.
+        /// </summary>
+        protected bool ValidateControlJC(bool useCode, NumericUpDown codeControl, ErrorProvider errorProvider, CAKEElement element)
+        {
+            string error = string.Empty;
+            if (useCode && engine != null)
+            {
+                int code = (int)codeControl.Value;
+                if (code <= 0)
+                    error = Resources.KMCODE_ZERO_ERROR;
+                else if (IsCodeInUse(code, element) && !localizedErrorMessages.TryGetValue(codeControl, out error))
+                    error = Resources.KMCODE_ZERO_ERROR;
+            }
+            errorProvider.SetError(codeControl, error);
+            return error.Length == 0;
+        }
+
+        private bool IsCodeInUse(int code, CAKEElement element)
+        {
+            if (element is SemanticItem)
+                return engine.Semantics.Values.Any(s => s.JC == code && !ReferenceEquals(s, element));
+            return engine.Term_Tags.Values.Any(t => t.JC == code && !ReferenceEquals(t, element));
+        }
+
+        protected void InitProgressNeeded_Internal(int maximum)
+        {
+        }
+
+        protected void NextProgressBarValueNeeded_Internal()
+        {
+        }
+
+        protected void FinalizeProgressBarValueNeeded_Internal()
+        {
+        }
+
+        protected void SetStatusNeeded_Internal(string status)
+        {
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+
+namespace KnowledgeManager.PL.Base
+{
+    /// <summary>
+    /// Base of the knowledge lists the main window shows: the data store and engine, the error provider,
+    /// the progress and status events, and the filter panel that can be hidden to give its room to the
+    /// main control.
+    /// </summary>
+    public class KnowledgeManagerBaseUserControl : UserControl
+    {
+        public delegate void InitProgressEventHandler(int maximum);
+        public delegate void NextProgressBarValueEventHandler();
+        public delegate void FinalizeProgressBarValueEventHandler();
+        public delegate void SetStatusEventHandler(string status);
+
+        public event InitProgressEventHandler InitProgressNeeded;
+        public event NextProgressBarValueEventHandler NextProgressBarValueNeeded;
+        public event FinalizeProgressBarValueEventHandler FinalizeProgressBarValueNeeded;
+        public event SetStatusEventHandler SetStatusNeeded;
+
+        protected ErrorProvider errorProvider1;
+        protected DataStore dataStore;
+        protected SessionEngine engine;
+        protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
+
+        /// <summary>
+        /// The filter panel, whether it may be hidden, the control that takes its room and that control's
+        /// anchor while the filter shows.
+        /// </summary>
+        protected bool CanHideFilter;
+        protected Control FilterControl;
+        protected Control MainControl;
+        protected AnchorStyles originalExpandibleAnchor;
+        private int filterHeight;
+
+        public KnowledgeManagerBaseUserControl()
+        {
+            errorProvider1 = new ErrorProvider();
+            errorProvider1.ContainerControl = this;
+        }
+
+        public bool FilterShown
+        {
+            get { return FilterControl == null || FilterControl.Visible; }
+        }
+
+        public bool Init(DataStore dataStore)
+        {
+            this.dataStore = dataStore;
+            this.engine = dataStore != null ? dataStore.Engine : null;
+            return this.engine != null;
+        }
+
+        /// <summary>
+        /// Hides the filter panel and stretches the main control over its room, or gives the room back.
+        /// </summary>
+        public void ExpandOrCollapseFilter()
+        {
+            if (!CanHideFilter || FilterControl == null || MainControl == null)
+                return;
+
+            if (FilterControl.Visible)
+            {
+                filterHeight = MainControl.Top - FilterControl.Top;
+                FilterControl.Visible = false;
+                MainControl.Top -= filterHeight;
+                MainControl.Height += filterHeight;
+            }
+            else
+            {
+                FilterControl.Visible = true;
+                MainControl.Top += filterHeight;
+                MainControl.Height -= filterHeight;
+                MainControl.Anchor = originalExpandibleAnchor;
+            }
+        }
+
+        protected void InitProgressNeeded_Internal(int maximum)
+        {
+        }
+
+        protected void NextProgressBarValueNeeded_Internal()
+        {
+        }
+
+        protected void FinalizeProgressBarValueNeeded_Internal()
+        {
+        }
+
+        protected void SetStatusNeeded_Internal(string status)
+        {
+        }
+    }
+}
