@@ -16,7 +16,9 @@ public class SecurityRoutesTests
         var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-s");
 
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/security/createWorkproduct")).StatusCode);
-        Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("/security/manageTraces")).StatusCode);
+        var denied = await client.GetAsync("/security/manageTraces");
+        Assert.Equal(HttpStatusCode.Forbidden, denied.StatusCode);
+        Assert.Contains("perform the \\u0022OG_0500_ETO_0045_ManageTraces\\u0022 operation", await denied.Content.ReadAsStringAsync());
         Assert.Equal(HttpStatusCode.Unauthorized, (await _host.CreateClient().GetAsync("/security/createWorkproduct")).StatusCode);
     }
 

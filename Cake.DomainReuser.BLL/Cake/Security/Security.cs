@@ -21,8 +21,8 @@ namespace Cake.Security
         }
 
         /// <summary>
-        /// True when the user is an administrator or the user's security profile grants the
-        /// operation; otherwise the refusal is given in errorMessage (the operation code stands for
+        /// True when the user is a repository user who is an administrator or whose security
+        /// profile grants the operation; otherwise the refusal is given in errorMessage (the operation code stands for
         /// the operation, its code and its permission). With showMessage/logMessage
         /// unset nothing is shown or logged; returnMessage asks for the refusal text.
         /// </summary>
@@ -30,18 +30,7 @@ namespace Cake.Security
         {
             errorMessage = string.Empty;
             UserInfo user = string.IsNullOrWhiteSpace(userName) ? null : users.GetUser(userName);
-            if (user == null)
-            {
-                errorMessage = returnMessage ? string.Format("The user '{0}' is not a user of the repository.", userName) : string.Empty;
-                return false;
-            }
-
-            if (user.IsAdmin)
-            {
-                return true;
-            }
-
-            if (user.SecurityProfileId.HasValue && ProfileGrants(user.SecurityProfileId.Value, operation))
+            if (user != null && (user.IsAdmin || (user.SecurityProfileId.HasValue && ProfileGrants(user.SecurityProfileId.Value, operation))))
             {
                 return true;
             }
