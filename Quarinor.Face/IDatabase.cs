@@ -13,8 +13,6 @@ namespace Quarinor.Face
 
         string Name { get; }
 
-        string Login { get; }
-
         DatabaseCapabilities Capabilities { get; }
 
         void Disconnect();

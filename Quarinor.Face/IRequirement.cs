@@ -1,12 +1,10 @@
 namespace Quarinor.Face
 {
     /// <summary>
-    /// A requirement: a work product with its number and level in the block.
+    /// A requirement: a work product with its number in the block.
     /// </summary>
     public interface IRequirement : IWorkproductInformation
     {
         string AbsoluteNumber { get; }
-
-        int Level { get; }
     }
 }
