@@ -12,13 +12,11 @@ namespace Quarinor.Bll.Services.Controllers
     using Quarinor.Bll.Services.Properties;
     using Quarinor.Face;
     using System.Globalization;
-    using Quarinor.Face.Dng.DngAsRms;
     using Quarinor.Licensing;
     using Quarinor.Licensing.Server;
     using Cake.Engine;
     using global::Core.Enums;
     using Quarinor.Face.Authoring;
-    using PrivaraCore;
     using Cake.Utilities;
     using Cake.ConnectionFactory;
 
@@ -428,7 +426,7 @@ namespace Quarinor.Bll.Services.Controllers
                             if (requirement != null)
                             {
 
-                                if (dngSession.CalculateQualityForCurrentWorkproduct(requirement, out AuthoringMetric[] authoringMetrics, out double authoringControllerQuality, out int qualityWordsCount, out ErrorCode errorCode1, out PossibleElement[] terms, out PossibleElement[] acronyms, out PossibleElement[] abbreviations, out MatchingPattern[] matchingPatterns, out MatchingState matchingState, out TermsAssistantItem[] termsAssistantViewModel, out string termsAssistantSourceWord, out string termsAssistantSourceLetters, out MatchedPattern[] matchedPatterns, patternGroupCode: patternGroupCode, patternCode: patterCode, saveQuality: saveQuality))
+                                if (dngSession.CalculateQualityForCurrentWorkproduct(requirement, out AuthoringMetric[] authoringMetrics, out double authoringControllerQuality, out int qualityWordsCount, out ErrorCode errorCode1, out PossibleElement[] terms, out PossibleElement[] acronyms, out PossibleElement[] abbreviations, out MatchingPattern[] matchingPatterns, out MatchingState matchingState, out TermsAssistantItem[] termsAssistantViewModel, out string termsAssistantSourceWord, out string termsAssistantSourceLetters, out MatchedPattern[] matchedPatterns, currentAuthoringPatternGroupCode: patternGroupCode, currentAuthoringPatternCode: patterCode, saveQuality: saveQuality))
                                 {
                                     if (requirement.ImplementsIRequirement())
                                     {

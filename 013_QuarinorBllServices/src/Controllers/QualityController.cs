@@ -106,7 +106,7 @@ namespace Quarinor.Bll.Services.Controllers
                             new
                             {
                                 success = true,
-                                metricSetBaselines = session.GetMetricSetBaselines(ref errorCode),
+                                metricSetBaselines = session.GetMetricSetBaselines(out errorCode),
                                 errorCode = new
                                 {
                                     errorCode = (int) errorCode,
@@ -154,7 +154,7 @@ namespace Quarinor.Bll.Services.Controllers
                             new
                             {
                                 success = true,
-                                baseline = session.GetCurrentBaseline(ref errorCode),
+                                baseline = session.GetCurrentBaseline(out errorCode),
                                 errorCode = new
                                 {
                                     errorCode = (int) errorCode,
@@ -202,7 +202,7 @@ namespace Quarinor.Bll.Services.Controllers
                             new
                             {
                                 success = true,
-                                hasMetrics = session.HasCurrentModuleMetrics(ref errorCode),
+                                hasMetrics = session.HasCurrentModuleMetrics(out errorCode),
                                 errorCode = new
                                 {
                                     errorCode = (int) errorCode,
@@ -358,7 +358,7 @@ namespace Quarinor.Bll.Services.Controllers
                             new
                             {
                                 success = true,
-                                result = session.SetMetricBaselineToCurrentModule(metricSetBaselineId, metricSetBaselineName, ref errorCode),
+                                result = session.SetMetricBaselineToCurrentModule(metricSetBaselineId, metricSetBaselineName, out errorCode),
                                 errorCode = new
                                 {
                                     errorCode = (int) errorCode,
@@ -419,10 +419,10 @@ namespace Quarinor.Bll.Services.Controllers
                         session.Module.Refresh();
                         // The chart data is read only if the calculation succeeded. Otherwise data
                         // is null, while errorCode still carries the reason.
-                        qualitySource = session.CalculateQualityForCurrentModule(ref errorCode, out executionTime, out reqCount, true);
+                        qualitySource = session.CalculateQualityForCurrentModule(out errorCode, out executionTime, out reqCount, true);
                         if (qualitySource)
                         {
-                            userInfo = session.GetCorrectnessDataForChart(ref errorCode, out worseGroup, out badGroup, out partialGroup, out naGroup);
+                            userInfo = session.GetCorrectnessDataForChart(out errorCode, out worseGroup, out badGroup, out partialGroup, out naGroup);
                         }
 
                         res = StatusCode(
@@ -486,7 +486,7 @@ namespace Quarinor.Bll.Services.Controllers
                 {
                     lock (session)
                     {
-                        var userInfo = session.GetCorrectnessDataForChart(ref errorCode,
+                        var userInfo = session.GetCorrectnessDataForChart(out errorCode,
                             out worseGroup, out badGroup, out partialGroup, out naGroup);
 
                         res = StatusCode(
@@ -612,7 +612,7 @@ namespace Quarinor.Bll.Services.Controllers
                         // quality.
                         session.EnsureLicenseLocked(RQSApp.NLP);
                         // moduleURI is not used. Only the path of the generated file matters here.
-                        filePath = session.GenerateCorrectnessReport(ref errorCode, out var moduleURI);
+                        filePath = session.GenerateCorrectnessReport(out errorCode, out var moduleURI);
                         byte[] fileContent = null;
                         string fileId = null;
 
@@ -715,7 +715,7 @@ namespace Quarinor.Bll.Services.Controllers
                         // When the call fails, success is false but ErrorType stays None and
                         // ErrorMessage stays empty. The errorCode set by the session is not sent
                         // to the client.
-                        var success = session.GetPatternGroups(ref authoringPatternGroups, ref errorCode);
+                        var success = session.GetPatternGroups(out authoringPatternGroups, out errorCode);
 
                         RatAuthoringPatternGroupsOutput patternGroupsOutput = new RatAuthoringPatternGroupsOutput()
                         {
@@ -765,7 +765,7 @@ namespace Quarinor.Bll.Services.Controllers
 
                         // As with pattern groups, a failure shows only as Success being false, and
                         // the error code is not sent.
-                        var success = session.GetPatternsByPatternGroup(patternGroupCode,ref authoringPatterns, ref errorCode);
+                        var success = session.GetPatternsByPatternGroup(patternGroupCode,out authoringPatterns, out errorCode);
 
                         RatAuthoringPatternsOutput patternsOutput = new RatAuthoringPatternsOutput()
                         {
@@ -829,7 +829,7 @@ namespace Quarinor.Bll.Services.Controllers
                         PossibleElement[] possibleElementsPreviousExceptSynonym = null;
                         MatchingPattern[] matchingPatterns = null;
                         MatchingState matchingState = 0;
-                        Cake.Utilities.TermsAssistantItem[] nextPossibleTermsAdvanced = null;
+                        TermsAssistantItem[] nextPossibleTermsAdvanced = null;
                         string v1 = null;
                         string matchedPath = null;
                         MatchedPattern[] matchedpatterns = null;
@@ -936,7 +936,7 @@ namespace Quarinor.Bll.Services.Controllers
                                     out matchedPath,
                                     out matchedpatterns,
                                     requirementText,
-                                    contextId: null,
+                                    headerText: null,
                                     patternGroupCode,
                                     patternCode,
                                     onlyAuthoring: onlyAuthoring))
@@ -962,7 +962,7 @@ namespace Quarinor.Bll.Services.Controllers
                                         MatchedPatterns = matchedpatterns,
                                         NextPossibleElements = possibleElementsPreviousExceptSynonym,
                                         NextPossibleTerms = nextPossibleTermsAdvanced?.Select(npt => npt.TermName).ToArray() ?? new string[] { },
-                                        NextPossibleTermsAdvanced = nextPossibleTermsAdvanced ?? new Cake.Utilities.TermsAssistantItem[] { },
+                                        NextPossibleTermsAdvanced = nextPossibleTermsAdvanced ?? new TermsAssistantItem[] { },
                                         V1 = v1 ?? string.Empty,
                                         MatchingPatterns = matchingPatterns,
                                         MatchingState = matchingState,
@@ -1105,8 +1105,8 @@ namespace Quarinor.Bll.Services.Controllers
                                 if (dngSession.SaveWorkproductQuality(
                                     wi,
                                     out errorCode,
-                                    requirementText: requirementText,
-                                    contextId: null,
+                                    descriptionText: requirementText,
+                                    headerText: null,
                                     patternGroupCode,
                                     patternCode))
                                 {

@@ -1,7 +1,5 @@
 using Cake.EngineManagement;
 using Core.CompilationMode.Enums;
-using Core.Configuration.Enums;
-using Quarinor.Bll.Services.Core.Managers;
 using Quarinor.Bll.Services.Core.Sessions;
 using System;
 using System.Collections.Generic;

@@ -15,6 +15,7 @@ using Quarinor.Bll.Services.Core.Errors;
 using Cake.EngineManagement;
 using Cake.Indexer.PatternsTree;
 using Quarinor.Bll.Services.Managers;
+using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
 using Quarinor.Bll.Services.Core.Sessions;
 
@@ -476,18 +477,18 @@ namespace Quarinor.Bll.Services.Sessions
 			DNGWidgetSession session = null;
 			// License settings are process-wide and change only when the source differs. The key
 			// depends on whether RAT or QUARINOR is requested.
-			if (string.Compare(FeatureManager.GetLicenseSource(), parameters.FlexLmLicenseSource) != 0)
+			if (string.Compare(Privara.Licensing.FeatureManager.GetLicenseSource(), parameters.FlexLmLicenseSource) != 0)
 			{
-				FeatureManager.SetLicenseSource(parameters.FlexLmLicenseSource);
-				FeatureManager.Global.SetHeartbeatDisabled();
-				string version = FeatureManager.Global.GetVersionString(System.Reflection.Assembly.GetExecutingAssembly());
+				Privara.Licensing.FeatureManager.SetLicenseSource(parameters.FlexLmLicenseSource);
+				Privara.Licensing.FeatureManager.Global.SetHeartbeatDisabled();
+				string version = Privara.Licensing.FeatureManager.Global.GetVersionString(System.Reflection.Assembly.GetExecutingAssembly());
 
 				var key = requestedApp == global::Core.Enums.RQSApp.RAT ? SessionManager.RATFullLLevel.Key : SessionManager.QUARINORFullLLevel.Key;
                 CAKEEngine.SetGlobalLicenseInfo(key, version);
-				FeatureManager.SetTimeout(parameters.FlexLmTimeout.GetValueOrDefault());
+				Privara.Licensing.FeatureManager.SetTimeout(parameters.FlexLmTimeout.GetValueOrDefault());
 			}
 			// Each session gets its own feature manager.
-			FeatureManager featureManager = FeatureManager.CreateNew();
+			FeatureManager featureManager = Privara.Licensing.FeatureManager.CreateNew();
 
 
 			try

@@ -1,24 +1,20 @@
 using Cake.ConnectionFactory;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
-using Cake.DomainReuser.Libraries;
 using Cake.Engine;
 using Cake.EngineManagement;
-using Cake.Entities;
 using Cake.IConnectionFactory;
 using Cake.Indexer;
 using Quarinor.IndividualMetrics;
 using Ralleno.NET.Processor.Requirements;
 using Privara.Licensing;
 using Privara.Licensing.PrivaraLicenses;
-using Privara.UtilCore.Exceptions;
 using Quarinor.Bll.Services;
 using System;
 using System.Reflection;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
 using Cake.Utilities;
-using Privara.Core;
 using Core.Enums;
 using Quarinor.Bll.Services.Core.Errors;
 
@@ -105,7 +101,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
 
             else if (IsRAT && app == RQSApp.QUARINOR)
             {
-                _auxiliarFeatureManager = FeatureManager.CreateNew();
+                _auxiliarFeatureManager = Privara.Licensing.FeatureManager.CreateNew();
 
                 // Lock with the global license version when set, else the assembly version string,
                 // else with no version.
@@ -113,7 +109,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                 {
                     if (Assembly.GetExecutingAssembly() != null)
                     {
-                        var model = FeatureManager.Global.GetVersionString(this.GetType().Assembly);
+                        var model = Privara.Licensing.FeatureManager.Global.GetVersionString(this.GetType().Assembly);
                         _auxiliarFeatureManager.Lock(Licenses.FullQuarinorLicense.Key, model);
                     }
                     else
@@ -124,13 +120,13 @@ namespace Quarinor.Bll.Services.Core.Sessions
             }
             else if (!IsRAT && app == RQSApp.RAT)
             {
-                _auxiliarFeatureManager = FeatureManager.CreateNew();
+                _auxiliarFeatureManager = Privara.Licensing.FeatureManager.CreateNew();
 
                 if (string.IsNullOrWhiteSpace(CAKEEngine.GlobalLicenseVersion))
                 {
                     if (Assembly.GetExecutingAssembly() != null)
                     {
-                        var model = FeatureManager.Global.GetVersionString(this.GetType().Assembly);
+                        var model = Privara.Licensing.FeatureManager.Global.GetVersionString(this.GetType().Assembly);
                         _auxiliarFeatureManager.Lock(Licenses.FullRatLicense.Key, model);
                     }
                     else
@@ -164,14 +160,14 @@ namespace Quarinor.Bll.Services.Core.Sessions
 
                         // A second connection factory is made with the same credentials for the
                         // DataBaseManager.
-                        ICakeConnections factory = Factory.CreateFactory(this.DbType, this.DbServer, this.DbName, this.DbUser, this.DbPassword, this.UseWindowsAuthentication, string.Empty, out exceptionMessage, false, false);
+                        ICakeConnections factory = Factory.CreateFactory(this.DbType, this.DbServer, this.DbName, this.DbUser, this.DbPassword, this.UseWindowsAuthentication, string.Empty, ref exceptionMessage, false, false);
                         DataBaseManager = new DataBaseManager(factory, _indexerConfigurationId.Value, _retrievalConfigurationId.Value);
 
                         _logfileWorkingProcess = GenericLog.GetInstance().GetLogPath();
 
                         var configurationSetting = string.Empty;
 
-                        var language = Language.GetLanguageWithRules(this.Engine, out configurationSetting);
+                        var language = Language.GetLanguageWithRules(this.Engine, ref configurationSetting);
 
                         // The working language must be set before knowledge loading and indexer
                         // setup that depend on it.

@@ -1,27 +1,23 @@
+using Cake.ConnectionFactory.Enums;
 using Cake.Engine;
-using Cake.Engine.Alerts.Patterns;
-using Cake.Engine.Comparison;
-using Cake.Engine.Properties;
 using Cake.Indexer.PatternsTree;
 using Cake.Utilities;
 using Core.Enums;
 using Core.Extensions;
 using Core.Logging;
-using Core.Utilities;
 using Quarinor.Authoring.Controls;
 using Quarinor.Bll.Services.Core.Errors;
 using Quarinor.Bll.Services.Core.Properties;
 using Quarinor.Dal;
-using Quarinor.Dal.IrqaBlock;
-using Quarinor.Dal.IrqaProject;
-using Quarinor.Dal.IrqaRequisite;
-using Quarinor.Dal.QuarinorMetricPerType;
-using Quarinor.Dal.QuarinorMetricRange;
+using static Quarinor.Dal.IrqaBlock;
+using static Quarinor.Dal.IrqaProject;
+using static Quarinor.Dal.IrqaRequisite;
+using static Quarinor.Dal.QuarinorMetricRange;
 using Quarinor.Face;
 using Quarinor.Face.Authoring;
 using Quarinor.Face.Dng;
+using Quarinor.Face.Enums;
 using Quarinor.Synchronizer;
-using Quarinor.PrivaraAPI8._2.Server.QuarinorServer.QualityReport;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -227,7 +223,8 @@ namespace Quarinor.Bll.Services.Core.Sessions
             , string headerText = null
             , int? currentAuthoringPatternGroupCode = null
             , int? currentAuthoringPatternCode = null
-            , bool onlyAuthoring = false) // Si se ha de realizar la autoria
+            , bool onlyAuthoring = false // Si se ha de realizar la autoria
+            , bool saveQuality = false) // Si se ha de guardar la calidad calculada
         {
             v1 = string.Empty;
             var ratio = 0;
@@ -475,6 +472,9 @@ namespace Quarinor.Bll.Services.Core.Sessions
                 globalqualityId = -1;
                 featuresByMetric = null;
             }
+
+            if (saveQuality && errorCode == ErrorCode.NoError)
+                SaveWorkproductQuality(workproductInformation, out errorCode, descriptionText, headerText, currentAuthoringPatternGroupCode, currentAuthoringPatternCode);
 
             return errorCode == ErrorCode.NoError;
         }
@@ -853,7 +853,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                                         Module, DataBaseManager.RequirementsAuthoringRepository.BlockRow, projectRow, true, // Valores filtro.
                                         Database.Type.GetRms(), _logfileWorkingProcess, // Parámetros usados para informar sobre el proceso.
                                         Path.GetTempPath() // Carpeta temporal donde generar el informe
-                                        , ref workproducts, ref errorMessage, out pathToReport);
+                                        , ref workproducts, ref errorMessage, ref pathToReport);
                                 });
                             }
                             else
@@ -923,7 +923,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                                                , string.Empty, string.Empty, string.Empty // Información del módulo.
                                                , _indexer
                                                // Indica si se desea informar en logs.
-                                               , true, _logfileWorkingProcess, out pathToReport
+                                               , true, _logfileWorkingProcess, ref pathToReport
                                                , false,
                                                false);
                                         });
