@@ -201,7 +201,7 @@ public sealed class DeterministicCandidateGenerator : IAlertCandidateGenerator
             {
                 artifact = new Artifact(
                     _cakeManager.Engine,
-                    $"My {nameof(KnowledgeManager)} test",
+                    "My KnowledgeManager test",
                     artifactType,
                     string.Empty,
                     string.Empty,
