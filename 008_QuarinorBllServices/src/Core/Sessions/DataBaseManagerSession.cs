@@ -1,6 +1,7 @@
 using Cake.ConnectionFactory;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
+using Cake.DomainReuser.Libraries;
 using Cake.Engine;
 using Cake.EngineManagement;
 using Cake.IConnectionFactory;

@@ -305,6 +305,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                 var fullReq = false;
 
                 var anyNewMetric = false;
+                var authoringVersion = 0;
 
                 // Tipos de requisitos a obtener sus datos de calidad, se cargan los del módulo cargado.
                 var lstModulesBlocksToCalculateQuality = new List<IBlock> { Module };
@@ -320,8 +321,8 @@ namespace Quarinor.Bll.Services.Core.Sessions
                         DataBaseManager.ProjectQualityCache.GetMetricPerTypeIdByMetricIdAndTypeId
                         , DataBaseManager.ProjectQualityCache.GetMetricPerTypeByMetricPerTypeId
                         , DataBaseManager.ProjectQualityCache.GetMetricRangeRowByAbsoluteValueAndMetricPerTypeId
-                        , lstModulesBlocksToCalculateQuality, null, out fullReq, out anyNewMetric, out var authoringVersion
-                        , ref _indexer, ref _retrieval, false, DataBaseManager.ProjectQualityCache, null, out updatedWorkproducts, out updatedAssessments);
+                        , lstModulesBlocksToCalculateQuality, null, ref fullReq, ref anyNewMetric, ref authoringVersion
+                        , ref _indexer, ref _retrieval, false, DataBaseManager.ProjectQualityCache, null, ref updatedWorkproducts, ref updatedAssessments, false);
 
 
                 DataBaseManager.RequirementsAuthoringRepository.InitRequirement(Engine, workproductInformation, resultRequirementQualities == null ? null : new System.Collections.ObjectModel.ObservableCollection<IRequirementQuality>(resultRequirementQualities));
@@ -545,6 +546,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                 var fullReq = false;
 
                 var anyNewMetric = false;
+                var authoringVersion = 0;
 
                 // Tipos de requisitos a obtener sus datos de calidad, se cargan los del módulo cargado.
                 var lstModulesBlocksToCalculateQuality = new List<IBlock> { Module };
@@ -560,8 +562,8 @@ namespace Quarinor.Bll.Services.Core.Sessions
                         DataBaseManager.ProjectQualityCache.GetMetricPerTypeIdByMetricIdAndTypeId
                         , DataBaseManager.ProjectQualityCache.GetMetricPerTypeByMetricPerTypeId
                         , DataBaseManager.ProjectQualityCache.GetMetricRangeRowByAbsoluteValueAndMetricPerTypeId
-                        , lstModulesBlocksToCalculateQuality, null, out fullReq, out anyNewMetric, out var authoringVersion
-                        , ref _indexer, ref _retrieval, false, DataBaseManager.ProjectQualityCache, null, out updatedWorkproducts, out updatedAssessments);
+                        , lstModulesBlocksToCalculateQuality, null, ref fullReq, ref anyNewMetric, ref authoringVersion
+                        , ref _indexer, ref _retrieval, false, DataBaseManager.ProjectQualityCache, null, ref updatedWorkproducts, ref updatedAssessments, false);
 
 
                 DataBaseManager.RequirementsAuthoringRepository.InitRequirement(Engine, workproductInformation, resultRequirementQualities == null? null : new System.Collections.ObjectModel.ObservableCollection<IRequirementQuality>(resultRequirementQualities));
@@ -671,7 +673,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                                 };
 
                                 // Guarda las métricas de calidad configurables de cada proyecto en una caché para poder asignarlas rápido con los resultados del cálculo en las tablas IrqaRequisite y QuarinorAssessment.
-                                qualityCache = DataBaseManager.QualityCacheRepository.GetQualityCache(connectedProjectsInfoList, false, myTransaction: null);
+                                qualityCache = DataBaseManager.QualityCacheRepository.GetQualityCache(connectedProjectsInfoList, false);
 
                                 if (qualityCache != null)
                                 {
@@ -843,8 +845,8 @@ namespace Quarinor.Bll.Services.Core.Sessions
                                     (
                                         DataBaseManager.ProjectQualityCache.GetMetricPerTypeIdByMetricIdAndTypeId
                                         , DataBaseManager.ProjectQualityCache.GetMetricPerTypeByMetricPerTypeId,
-                                        DataBaseManager.ProjectQualityCache.GetMetricRangeRowByAbsoluteValueAndMetricPerTypeId, lstModulesBlocksToCalculateQuality, null, out anyNewMetric, out anyNewMatric, out authoringVersion, ref _indexer, ref _retrieval, false,
-                                        DataBaseManager.ProjectQualityCache, null, out updatedWorkproducts, out updatedAssessments);
+                                        DataBaseManager.ProjectQualityCache.GetMetricRangeRowByAbsoluteValueAndMetricPerTypeId, lstModulesBlocksToCalculateQuality, null, ref anyNewMetric, ref anyNewMatric, ref authoringVersion, ref _indexer, ref _retrieval, false,
+                                        DataBaseManager.ProjectQualityCache, null, ref updatedWorkproducts, ref updatedAssessments, false);
 
                                 qualityJob = new ThreadStart(() =>
                                 {
@@ -863,7 +865,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
                                     new ConnectedProjectsInfo(projectRow.id, projectRow.IrqaDataBase, false, null, null)
                                 };
 
-                                qualityCache = DataBaseManager.QualityCacheRepository.GetQualityCache(connectedProjectsInfoList, false, myTransaction: null);
+                                qualityCache = DataBaseManager.QualityCacheRepository.GetQualityCache(connectedProjectsInfoList, false);
                                 if (qualityCache != null)
                                 {
                                     var wpsToAddToPMReport = new Dictionary<string, Tuple<string, DateTime, int, string>>();
