@@ -1,4 +1,4 @@
-namespace Cake.BravaZo.Properties {
+namespace Cake.DomainReuser.Properties {
     public partial class Resources {
 
         public static string CM_ENTITY_PATTERNGROUPS_DIFFS {
