@@ -13,10 +13,19 @@ namespace Quarinor.Bll.Tests
     /// </summary>
     public class QualityDatabaseFixture
     {
+        /// <summary>
+        /// One database per target framework, as both test runs go at once.
+        /// </summary>
+#if NETFRAMEWORK
+        private const string DATABASE = "quality_issue12_net48";
+#else
+        private const string DATABASE = "quality_issue12";
+#endif
+
         public QualityDatabaseFixture()
         {
             string error = string.Empty;
-            Connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue12", "quality12", "quality12", false, null, ref error, true)
+            Connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", DATABASE, "quality12", "quality12", false, null, ref error, true)
                 ?? throw new InvalidOperationException("Quality database not reachable: " + error);
             Execute("DROP TABLE IF EXISTS IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
             Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "quality.mariadb.sql")));
