@@ -1,0 +1,14 @@
+namespace Cake.Engine
+{
+    /// <summary>
+    /// The two kinds of semantic item: relationship types (with their roles) and semantic clusters.
+    /// Callers name them in two spellings.
+    /// </summary>
+    public enum SemanticType
+    {
+        RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID = 1,
+        SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID = 2,
+        RelationshipType = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
+    }
+}
