@@ -5,6 +5,18 @@ namespace Cake.Engine
 {
     public partial class CAKEEngine
     {
+        /// <summary>
+        /// The product version the engine is sold as, shown in the programs' title bars.
+        /// </summary>
+        public const string Commercial_SW_Version = "17";
+
+        /// <summary>
+        /// The build the running program was made for (its compilation mode), as the program sets it.
+        /// </summary>
+        public static bool IsZaldatix { get; set; }
+
+        public static bool IsRalsaren { get; set; }
+
         private CakeIntegerDictionary<Library> libraries;
         private Artifact domainArtifact;
 
