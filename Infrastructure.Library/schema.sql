@@ -48,3 +48,19 @@ CREATE TABLE IF NOT EXISTS module_access (
     access_level INT NOT NULL,
     acquired_at_utc DATETIME(6) NOT NULL
 );
+
+-- Modules and connections (a connection lists its module ids as 7,8): read by Infrastructure
+-- (ModuleRepository, EntityRepository) for 001's ConnectionService.
+CREATE TABLE IF NOT EXISTS modules (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    code_in_source VARCHAR(256) NULL
+);
+
+CREATE TABLE IF NOT EXISTS connection_configurations (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    serialized_modules TEXT NULL,
+    connection_type INT NULL,
+    last_modification_date DATETIME(6) NULL
+);

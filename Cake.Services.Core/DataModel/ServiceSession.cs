@@ -17,6 +17,11 @@ namespace Cake.Services.Core.DataModel
         /// </summary>
         internal static IEngineConnector EngineConnector { get; set; } = new LicensedEngineConnector();
 
+        /// <summary>
+        /// Refreshes the base engines of the sessions.
+        /// </summary>
+        public static Managers.EngineConnectionManager EngineConnectionManager { get; } = new Managers.EngineConnectionManager();
+
         private readonly object featureManager;
         private Timer timeoutTimer;
         private bool disposed;
@@ -107,6 +112,15 @@ namespace Cake.Services.Core.DataModel
             };
             EngineStartReload();
             return true;
+        }
+
+        /// <summary>
+        /// Reloads the engine's general elements and what the session keeps beside the engine.
+        /// </summary>
+        internal void ReloadEngine()
+        {
+            Engine.LoadGeneralElements(null, true);
+            EngineStartReload();
         }
 
         /// <summary>

@@ -47,7 +47,35 @@ public sealed class GrantedHost : IAsyncLifetime
         ["Serilog:WriteTo:0:Args:path"] = Path.Combine(Path.GetTempPath(), "quasator-next-tests.log"),
     };
 
-    public HttpClient CreateClient() => _app!.GetTestServer().CreateClient();
+    private int _clients;
+
+    /// <summary>
+    /// Each client comes from its own address, so that the login rate limit (per address) counts each
+    /// client apart, as it counts the browsers of a real deployment.
+    /// </summary>
+    public HttpClient CreateClient()
+    {
+        var client = _app!.GetTestServer().CreateClient();
+        var number = Interlocked.Increment(ref _clients);
+        client.DefaultRequestHeaders.Add(ClientAddressHeader, $"10.0.{number / 250}.{number % 250 + 1}");
+        return client;
+    }
+
+    private const string ClientAddressHeader = "X-Test-Client-Address";
+
+    private sealed class ClientAddressFilter : IStartupFilter
+    {
+        public Action<IApplicationBuilder> Configure(Action<IApplicationBuilder> next) => app =>
+        {
+            app.Use((context, nextMiddleware) =>
+            {
+                if (System.Net.IPAddress.TryParse(context.Request.Headers[ClientAddressHeader], out var address))
+                    context.Connection.RemoteIpAddress = address;
+                return nextMiddleware(context);
+            });
+            next(app);
+        };
+    }
 
     public async Task InitializeAsync()
     {
@@ -67,6 +95,7 @@ public sealed class GrantedHost : IAsyncLifetime
         SesNextSessionManager.Internal_Session = session;
 
         var services = builder.Services;
+        services.AddSingleton<IStartupFilter, ClientAddressFilter>();
         services.AddSingleton(cakeSettings);
         services.Configure<JwtOptions>(builder.Configuration.GetSection("Jwt"));
         services.AddSingleton<JwtTokenService>();

@@ -5,7 +5,8 @@ namespace Quasator.Next.Services.Tests;
 
 /// <summary>
 /// The MariaDB test database: the shipped schema, two users of the "Engineer" profile (which may
-/// open connections and add requirements, not manage traces) and a role giving them module 7.
+/// open connections and add requirements, not manage traces) a role giving them module 7
+/// (not 8), the two modules and two connections: 1 holds both modules, 2 holds module 8 alone.
 /// </summary>
 internal static class TestDatabase
 {
@@ -15,6 +16,7 @@ internal static class TestDatabase
     public const string Password = "quasator";
     public const string UserPassword = "s3cret";
     public const int ModuleId = 7;
+    public const int OtherModuleId = 8;
 
     public static void Reset()
     {
@@ -38,6 +40,8 @@ internal static class TestDatabase
         Execute(connection, "INSERT INTO users (internal_code, name, password, is_admin, security_profile_id) VALUES (1, 'alice', @p, 0, 1), (2, 'bob', @p, 0, 1)", encrypted);
         Execute(connection, $"INSERT INTO security_roles (id, name, module_id, access_level) VALUES (1, 'Editors', {ModuleId}, 2)");
         Execute(connection, "INSERT INTO security_role_users VALUES (1, 1), (1, 2)");
+        Execute(connection, $"INSERT INTO modules (id, name, code_in_source) VALUES ({ModuleId}, 'Requirements', 'REQ'), ({OtherModuleId}, 'Design', 'DES')");
+        Execute(connection, $"INSERT INTO connection_configurations (id, name, serialized_modules, connection_type) VALUES (1, 'Project', '{ModuleId};{OtherModuleId}', 3), (2, 'Design only', '{OtherModuleId}', 3)");
     }
 
     private static void Execute(MySqlConnection connection, string sql, string? p = null)

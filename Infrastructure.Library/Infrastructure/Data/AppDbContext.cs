@@ -1,3 +1,5 @@
+using Domain.Entity.Entities.Connection;
+using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.Security;
 using Microsoft.EntityFrameworkCore;
 
@@ -16,6 +18,8 @@ public class AppDbContext : DbContext
     public DbSet<SecurityRoleUserEntity> SecurityRoleUsers => Set<SecurityRoleUserEntity>();
     public DbSet<SecurityRuleEntity> SecurityRules => Set<SecurityRuleEntity>();
     public DbSet<ModuleAccessEntity> ModuleAccess => Set<ModuleAccessEntity>();
+    public DbSet<ModuleEntity> Modules => Set<ModuleEntity>();
+    public DbSet<ConnectionConfigurationEntity> ConnectionConfigurations => Set<ConnectionConfigurationEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -57,6 +61,26 @@ public class AppDbContext : DbContext
             e.Property(a => a.UserName).HasColumnName("user_name");
             e.Property(a => a.AccessLevel).HasColumnName("access_level");
             e.Property(a => a.AcquiredAtUtc).HasColumnName("acquired_at_utc");
+        });
+
+        modelBuilder.Entity<ModuleEntity>(e =>
+        {
+            e.ToTable("modules");
+            e.HasKey(m => m.Id);
+            e.Property(m => m.Id).HasColumnName("id");
+            e.Property(m => m.Name).HasColumnName("name");
+            e.Property(m => m.CodeInSource).HasColumnName("code_in_source");
+        });
+
+        modelBuilder.Entity<ConnectionConfigurationEntity>(e =>
+        {
+            e.ToTable("connection_configurations");
+            e.HasKey(c => c.Id);
+            e.Property(c => c.Id).HasColumnName("id");
+            e.Property(c => c.Name).HasColumnName("name");
+            e.Property(c => c.SerializedModulesInConnection).HasColumnName("serialized_modules");
+            e.Property(c => c.ConnectionTypeAsInteger).HasColumnName("connection_type");
+            e.Property(c => c.LastModificationDate).HasColumnName("last_modification_date");
         });
     }
 }

@@ -34,7 +34,7 @@ public class EngineController: ControllerBase
                 
         // Returns the boolean from the engine manager unchanged; the endpoint always answers 200
         // with it.
-        var updated = QuasatorNextSession.EngineConnectionManager.UpdateBaseEngine(session);
+        var updated = SesNextSession.EngineConnectionManager.UpdateBaseEngine(session);
         return Ok(updated);
     }
 }

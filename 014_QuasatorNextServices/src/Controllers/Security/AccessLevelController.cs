@@ -46,7 +46,7 @@ public class AccessLevelController : ControllerBase
         var result = _accessLevelRepository.TrySetUserAndAccessLevelInModule(
             moduleId,
             session.SesUser,
-            Cake.Enums.AccessLevelType.Owner,
+            global::Cake.Enums.AccessLevelType.Owner,
             false,
             session.AccessLevelForCurrentUser
         ).Result;

@@ -1,9 +1,9 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Domain.Entity;
 #if QNEXT_LATER
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure.Repositories;
-using Domain.Entity;
 using Domain.Mapper.Workproduct;
 using Domain.Repository.Artifact;
 using Domain.Repository.Artifacts;
@@ -24,7 +24,6 @@ using Domain.Services.Traceability;
 using Domain.Services.Workproduct;
 using Domain.Services.PropertiesGlossary;
 using Domain.Services.TextConverter;
-using Infrastructure.Entity;
 using Infrastructure.RepositoryImplementation.Artifacts;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
@@ -45,9 +44,10 @@ using Domain.Services.EngineeringProject;
 using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Services.TextConverter;
 #endif
+using Infrastructure.Entity;
 using Quasator.Next.Domain.Configuration;
-#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Document;
+#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
 using Quasator.Next.Domain.Services.Measures;
@@ -61,7 +61,6 @@ using Quasator.Next.Domain.Services.Versions;
 using Quasator.Next.Infrastructure.Managers;
 using Quasator.Next.Infrastructure.Managers.Quality;
 using Quasator.Next.Infrastructure.Services;
-using Quasator.Next.Infrastructure.Services.Document;
 using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
 using Quasator.Next.Infrastructure.Services.Quiz;
@@ -73,13 +72,15 @@ using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
 #endif
+using Quasator.Next.Infrastructure.Services.Document;
 using Quasator.Next.Infrastructure.Utils;
 
 namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 
 // QNEXT_LATER: registrations (and their usings) of services that the routes of issues 24-27 bring in with
 // their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
-// security, access-level and workproduct repositories.
+// security, access-level and workproduct repositories; issue 24 the module repository, the entity
+// repositories and the connection service.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -187,13 +188,13 @@ public static class ApplicationServicesExtensions
     private static void AddDocumentServices(IServiceCollection services)
     {
         services.AddScoped<IWorkproductRepository, WorkproductRepository>();
-#if QNEXT_LATER
         services.AddScoped<IModuleRepository, ModuleRepository>();
+        services.AddScoped<IConnectionService, ConnectionService>();
+#if QNEXT_LATER
         services.AddScoped<ISearchService, SearchService>();
         services.AddScoped<ICapabilitiesService, CapabilitiesService>();
         services.AddScoped<IRichTextService, RichTextService>();
         services.AddScoped<IWorkproductMappingService, WorkproductMappingService>();
-        services.AddScoped<IConnectionService, ConnectionService>();
         services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
         services.AddScoped<IModuleConfigurationRepository, ModuleConfigurationRepository>();
 #endif
@@ -283,10 +284,10 @@ public static class ApplicationServicesExtensions
         // reused across all requests. It must not take scoped dependencies, because scope
         // validation rejects a singleton that captures a scoped service.
         services.AddSingleton(typeof(EntityMapper<>));
+#endif
         // This open generic registration gives each scope its own EntityRepository for every
         // entity type that is requested.
         services.AddScoped(typeof(IEntityRepository<>), typeof(EntityRepository<>));
-#endif
     }
 
     private static void AddEngineeringProjectServices(IServiceCollection services)

@@ -1,0 +1,16 @@
+using Cake.Next.Domain.Core;
+
+namespace Domain.Entity;
+
+/// <summary>
+/// Reads the rows of one entity table.
+/// </summary>
+public interface IEntityRepository<T> where T : class
+{
+    Task<Result<IEnumerable<T>, AppError>> GetAll();
+
+    /// <summary>
+    /// A missing row is a success with a null value.
+    /// </summary>
+    Task<Result<T, AppError>> GetById(int id);
+}

@@ -1,0 +1,43 @@
+using Cake.Next.Domain.Core;
+using Domain.Entity;
+using Infrastructure.Data;
+using Microsoft.EntityFrameworkCore;
+
+namespace Infrastructure.Entity;
+
+/// <summary>
+/// Reads the rows of one entity table of AppDbContext.
+/// </summary>
+public class EntityRepository<T> : IEntityRepository<T> where T : class
+{
+    private readonly AppDbContext _context;
+
+    public EntityRepository(AppDbContext context)
+    {
+        _context = context;
+    }
+
+    public async Task<Result<IEnumerable<T>, AppError>> GetAll()
+    {
+        try
+        {
+            return Result<IEnumerable<T>, AppError>.Success(await _context.Set<T>().AsNoTracking().ToListAsync());
+        }
+        catch (Exception ex)
+        {
+            return Result<IEnumerable<T>, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> GetById(int id)
+    {
+        try
+        {
+            return Result<T, AppError>.Success((await _context.Set<T>().FindAsync(id))!);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+}
