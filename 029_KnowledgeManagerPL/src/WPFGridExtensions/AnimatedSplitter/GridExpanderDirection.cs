@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
 using System.Windows;
-using DevExpress.Xpf.Grid.Printing;
 using System.Drawing.Printing;
 using Cake.Utilities;
 
