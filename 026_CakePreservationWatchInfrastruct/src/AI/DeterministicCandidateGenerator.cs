@@ -331,7 +331,7 @@ public sealed class DeterministicCandidateGenerator : IAlertCandidateGenerator
                 {
                     foreach (var restrictionInfo in firstRestrictionInfo)
                     {
-                        stringBuilder.Append(restrictionInfo.MatchingText);
+                        stringBuilder.Append(restrictionInfo.GetMatchingText());
                     }
                     stringBuilder.AppendLine();
                 }
