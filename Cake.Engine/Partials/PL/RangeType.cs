@@ -1,0 +1,10 @@
+namespace Cake.Engine.Enums
+{
+    /// <summary>
+    /// How a bound of a metaproperty's value range counts (as its callers name them).
+    /// </summary>
+    public enum RangeType
+    {
+        CLOSED_INTERVAL
+    }
+}
