@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using KnowledgeManager.PL.Base;
+using KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeValue.NewColumnWindow;
 using KnowledgeManager.PL.Properties;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using Xunit;
@@ -123,6 +124,17 @@ namespace KnowledgeManager.PL.Tests
 
             viewModel.SemanticsKind = SemanticType.RelationshipType;
             Assert.Equal(SemanticsSelectorUserControlResources.SelectRelationshipTypes, viewModel.SelectString);
+        }
+
+        [Fact]
+        public void NewColumnRefusesABlankName()
+        {
+            NewColumnViewModel viewModel = new NewColumnViewModel { ColumnName = "   " };
+            Assert.False(viewModel.IsValid());
+            Assert.Equal(NewColumnResources.EMPTY_NAME_ERROR, viewModel["ColumnName"]);
+
+            viewModel.ColumnName = "Weight";
+            Assert.True(viewModel.IsValid());
         }
 
         private class Selector : CakeElementSelectorForm
