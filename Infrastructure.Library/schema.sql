@@ -64,3 +64,38 @@ CREATE TABLE IF NOT EXISTS connection_configurations (
     connection_type INT NULL,
     last_modification_date DATETIME(6) NULL
 );
+
+-- Engineering projects: a tree of folders and connections (holding repository modules) and perimeters
+-- (selections of the project's modules). Read by Infrastructure (EngineeringProjectService).
+CREATE TABLE IF NOT EXISTS engineering_projects (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    description TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS engineering_project_nodes (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    project_id INT NOT NULL,
+    parent_id INT NULL,
+    node_type VARCHAR(32) NOT NULL,
+    name VARCHAR(256) NOT NULL,
+    color VARCHAR(32) NULL
+);
+
+CREATE TABLE IF NOT EXISTS engineering_connection_modules (
+    connection_id INT NOT NULL,
+    module_id INT NOT NULL,
+    PRIMARY KEY (connection_id, module_id)
+);
+
+CREATE TABLE IF NOT EXISTS engineering_perimeters (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    project_id INT NOT NULL,
+    name VARCHAR(256) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS engineering_perimeter_modules (
+    perimeter_id INT NOT NULL,
+    module_id INT NOT NULL,
+    PRIMARY KEY (perimeter_id, module_id)
+);

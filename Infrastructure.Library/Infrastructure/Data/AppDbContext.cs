@@ -1,5 +1,6 @@
 using Domain.Entity.Entities.Connection;
 using Domain.Entity.Entities.Document;
+using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
 using Microsoft.EntityFrameworkCore;
 
@@ -20,6 +21,11 @@ public class AppDbContext : DbContext
     public DbSet<ModuleAccessEntity> ModuleAccess => Set<ModuleAccessEntity>();
     public DbSet<ModuleEntity> Modules => Set<ModuleEntity>();
     public DbSet<ConnectionConfigurationEntity> ConnectionConfigurations => Set<ConnectionConfigurationEntity>();
+    public DbSet<EngineeringProjectEntity> EngineeringProjects => Set<EngineeringProjectEntity>();
+    public DbSet<ProjectNodeEntity> ProjectNodes => Set<ProjectNodeEntity>();
+    public DbSet<ProjectConnectionModuleEntity> ProjectConnectionModules => Set<ProjectConnectionModuleEntity>();
+    public DbSet<PerimeterEntity> Perimeters => Set<PerimeterEntity>();
+    public DbSet<PerimeterModuleEntity> PerimeterModules => Set<PerimeterModuleEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -81,6 +87,51 @@ public class AppDbContext : DbContext
             e.Property(c => c.SerializedModulesInConnection).HasColumnName("serialized_modules");
             e.Property(c => c.ConnectionTypeAsInteger).HasColumnName("connection_type");
             e.Property(c => c.LastModificationDate).HasColumnName("last_modification_date");
+        });
+        modelBuilder.Entity<EngineeringProjectEntity>(e =>
+        {
+            e.ToTable("engineering_projects");
+            e.HasKey(p => p.Id);
+            e.Property(p => p.Id).HasColumnName("id");
+            e.Property(p => p.Name).HasColumnName("name");
+            e.Property(p => p.Description).HasColumnName("description");
+        });
+
+        modelBuilder.Entity<ProjectNodeEntity>(e =>
+        {
+            e.ToTable("engineering_project_nodes");
+            e.HasKey(n => n.Id);
+            e.Property(n => n.Id).HasColumnName("id");
+            e.Property(n => n.ProjectId).HasColumnName("project_id");
+            e.Property(n => n.ParentId).HasColumnName("parent_id");
+            e.Property(n => n.NodeType).HasColumnName("node_type");
+            e.Property(n => n.Name).HasColumnName("name");
+            e.Property(n => n.Color).HasColumnName("color");
+        });
+
+        modelBuilder.Entity<ProjectConnectionModuleEntity>(e =>
+        {
+            e.ToTable("engineering_connection_modules");
+            e.HasKey(c => new { c.ConnectionId, c.ModuleId });
+            e.Property(c => c.ConnectionId).HasColumnName("connection_id");
+            e.Property(c => c.ModuleId).HasColumnName("module_id");
+        });
+
+        modelBuilder.Entity<PerimeterEntity>(e =>
+        {
+            e.ToTable("engineering_perimeters");
+            e.HasKey(p => p.Id);
+            e.Property(p => p.Id).HasColumnName("id");
+            e.Property(p => p.ProjectId).HasColumnName("project_id");
+            e.Property(p => p.Name).HasColumnName("name");
+        });
+
+        modelBuilder.Entity<PerimeterModuleEntity>(e =>
+        {
+            e.ToTable("engineering_perimeter_modules");
+            e.HasKey(m => new { m.PerimeterId, m.ModuleId });
+            e.Property(m => m.PerimeterId).HasColumnName("perimeter_id");
+            e.Property(m => m.ModuleId).HasColumnName("module_id");
         });
     }
 }

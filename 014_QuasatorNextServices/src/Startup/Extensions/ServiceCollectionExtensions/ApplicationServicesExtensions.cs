@@ -40,10 +40,10 @@ using Infrastructure.Services.Mappeable;
 using Infrastructure.Services.PropertiesGlossary;
 using Infrastructure.Services.Stats;
 using Infrastructure.Services.Traceability;
-using Domain.Services.EngineeringProject;
-using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Services.TextConverter;
 #endif
+using Domain.Services.EngineeringProject;
+using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Entity;
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Services.Document;
@@ -80,7 +80,7 @@ namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 // QNEXT_LATER: registrations (and their usings) of services that the routes of issues 24-27 bring in with
 // their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
 // security, access-level and workproduct repositories; issue 24 the module repository, the entity
-// repositories and the connection service.
+// repositories, the connection and the engineering-project services.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -292,8 +292,8 @@ public static class ApplicationServicesExtensions
 
     private static void AddEngineeringProjectServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IEngineeringProjectService, EngineeringProjectService>();
+#if QNEXT_LATER
         services.AddScoped<IMeasureService, MeasureService>();
 #endif
     }
