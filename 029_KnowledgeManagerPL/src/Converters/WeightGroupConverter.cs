@@ -1,4 +1,3 @@
-using Cake.Engine.Base;
 using KnowledgeManager.PL.Base;
 using System;
 using System.Globalization;
