@@ -27,6 +27,28 @@ namespace Quarinor.Bll
             return _database.Fill(new IrqaBlock.IrqaBlockDataTable(), SELECT_BLOCK + " WHERE DefaultForMetrics = 1 ORDER BY id");
         }
 
+        /// <summary>
+        /// The aggregation blocks of a project: its blocks that stand for no module of the requirements tool
+        /// (rows without a code), as the project's tree lists them after its modules.
+        /// </summary>
+        public IrqaBlock.IrqaBlockDataTable GetAllAggregationBlocksByProjectId(int projectId)
+        {
+            return _database.Fill(new IrqaBlock.IrqaBlockDataTable(), SELECT_BLOCK + " WHERE IrqaProject = @p0 AND Code IS NULL AND DefaultForMetrics = 0 ORDER BY id", projectId);
+        }
+
+        /// <summary>
+        /// The row of a block of the requirements tool, or null when the quality database doesn't hold it.
+        /// </summary>
+        public IrqaBlock.IrqaBlockRow GetBlockRowByIBlock(IBlock block)
+        {
+            int? projectId = block?.Project == null ? null : new ProjectRepository(_database).GetIdByProject(block.Project);
+            if (!projectId.HasValue)
+            {
+                return null;
+            }
+            return _database.Fill(new IrqaBlock.IrqaBlockDataTable(), SELECT_BLOCK + " WHERE IrqaProject = @p0 AND Code = @p1", projectId.Value, block.Code).FirstOrDefault();
+        }
+
         internal IrqaBlock.IrqaBlockRow GetBlockById(int id)
         {
             return _database.Fill(new IrqaBlock.IrqaBlockDataTable(), SELECT_BLOCK + " WHERE id = @p0", id).FirstOrDefault();

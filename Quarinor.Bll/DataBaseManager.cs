@@ -27,6 +27,7 @@ namespace Quarinor.Bll
             QualityCacheRepository = new QualityCacheRepository(_database);
             IndividualMetricAssessmentRepository = new IndividualMetricAssessmentRepository();
             RequirementsAuthoringRepository = new RequirementsAuthoringRepository(this);
+            QualityProjectRepository = new QualityProjectRepository(_database);
         }
 
         public byte IndexerConfigurationId { get; }
@@ -49,6 +50,8 @@ namespace Quarinor.Bll
         public IndividualMetricAssessmentRepository IndividualMetricAssessmentRepository { get; private set; }
 
         public RequirementsAuthoringRepository RequirementsAuthoringRepository { get; private set; }
+
+        public QualityProjectRepository QualityProjectRepository { get; private set; }
 
         /// <summary>
         /// Quality cache of the connected projects, made by CreateQualityCacheForProjectFromDatabase

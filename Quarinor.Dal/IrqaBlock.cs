@@ -130,6 +130,11 @@ namespace Quarinor.Dal
                 this[TypedTable.IrqaProjectColumn] = DBNull.Value;
             }
 
+            /// <summary>
+            /// The block's code in its requirements tool (the Code column).
+            /// </summary>
+            public string internalCode => IsNull(TypedTable.CodeColumn) ? null : (string)this[TypedTable.CodeColumn];
+
             public string Code
             {
                 get => (string)this[TypedTable.CodeColumn];

@@ -1,5 +1,5 @@
 using Quarinor.Dal;
-using Quarinor.Dal.IrqaBlock;
+using static Quarinor.Dal.IrqaBlock;
 using Quarinor.Face;
 
 namespace Garravik.RmsConnectionManager

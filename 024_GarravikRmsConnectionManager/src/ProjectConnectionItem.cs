@@ -1,10 +1,10 @@
-using DevExpress.Xpf.Grid;
 using Microsoft.VisualBasic.CompilerServices;
 using Quarinor.Dal;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using Quarinor.Face;
+using Quarinor.Face.Enums;
 using System;
 
 namespace Garravik.RmsConnectionManager

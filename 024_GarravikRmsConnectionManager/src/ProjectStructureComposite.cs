@@ -1,5 +1,4 @@
-using Trc.Windows.MVVM.ViewModels;
-using Trc.Windows.MVVM.Views;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Garravik.RmsConnectionManager
 {

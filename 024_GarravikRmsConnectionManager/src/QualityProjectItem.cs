@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.VisualBasic.CompilerServices;
-using Quarinor.Dal.QualityProjectDataSet;
+using static Quarinor.Dal.QualityProjectDataSet;
 using Quarinor.Bll;
 using Quarinor.Face;
 using Quarinor.Dal;
-using Quarinor.Dal.IrqaBlock;
+using static Quarinor.Dal.IrqaBlock;
 namespace Garravik.RmsConnectionManager
 {
     /// <summary>

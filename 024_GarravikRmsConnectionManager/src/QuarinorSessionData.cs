@@ -6,9 +6,9 @@ using Core.Security;
 using Quarinor.Bll;
 using Quarinor.Dal;
 using Quarinor.Face;
+using Quarinor.Face.Enums;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
-using TrcCore;
 using Cake.IConnectionFactory;
 using System.Collections.ObjectModel;
 using Quarinor.Face.Doors;
@@ -593,7 +593,7 @@ namespace Garravik.RmsConnectionManager
 
             // Local Database - Sql Server
             if (string.IsNullOrWhiteSpace(_qualityDatabasePassword) == false)
-                EncryptedPassword = TrcCore.RSACryptography.Encrypt(_qualityDatabasePassword);
+                EncryptedPassword = RSACryptography.Encrypt(_qualityDatabasePassword);
 
             QuarinorSessionDataToken QualityDatabaseParameter = new QuarinorSessionDataToken(_qualityDatabaseUserName, EncryptedPassword, _qualityDatabaseConnectionId);
 

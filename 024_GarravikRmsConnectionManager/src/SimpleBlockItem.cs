@@ -1,5 +1,5 @@
 using Quarinor.Face;
-using Quarinor.Dal.IrqaBlock;
+using static Quarinor.Dal.IrqaBlock;
 namespace Garravik.RmsConnectionManager
 {
     /// <summary>

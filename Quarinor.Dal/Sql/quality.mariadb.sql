@@ -79,3 +79,44 @@ CREATE TABLE IF NOT EXISTS IrqaBlockMetric (
   FOREIGN KEY (IrqaBlock) REFERENCES IrqaBlock(id),
   FOREIGN KEY (QuarinorMetric) REFERENCES QuarinorMetric(id)
 );
+
+-- Quality projects: connections to projects of the requirements tools and the modules chosen in them.
+CREATE TABLE IF NOT EXISTS QualityProject (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(255) NOT NULL,
+  DatabaseName VARCHAR(255) NULL,
+  CreationDate DATETIME NOT NULL,
+  ModificationDate DATETIME NOT NULL,
+  Owner INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS QualityProjectConnection (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  QualityProjectId INT NULL,
+  UIOrder INT NOT NULL DEFAULT 0,
+  ProjectName VARCHAR(255) NOT NULL,
+  ProjectLocation VARCHAR(1024) NULL,
+  ConnectionType INT NOT NULL,
+  Server VARCHAR(255) NULL,
+  DatabaseName VARCHAR(255) NULL,
+  ProjectInternalCode VARCHAR(255) NULL,
+  RmsConnectionSource VARCHAR(1024) NULL,
+  UseCredentials TINYINT(1) NOT NULL DEFAULT 0,
+  IsEnabled TINYINT(1) NOT NULL DEFAULT 1,
+  Version INT NOT NULL DEFAULT 1,
+  Options INT NOT NULL DEFAULT 0,
+  ProjectId INT NULL,
+  UserName VARCHAR(255) NULL,
+  FOREIGN KEY (QualityProjectId) REFERENCES QualityProject(Id),
+  FOREIGN KEY (ProjectId) REFERENCES IrqaProject(id)
+);
+
+CREATE TABLE IF NOT EXISTS QualityProjectModule (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ConnectionId INT NOT NULL,
+  BlockInternalCode VARCHAR(255) NOT NULL,
+  IsEnabled TINYINT(1) NOT NULL DEFAULT 1,
+  BlockId INT NULL,
+  FOREIGN KEY (ConnectionId) REFERENCES QualityProjectConnection(Id),
+  FOREIGN KEY (BlockId) REFERENCES IrqaBlock(id)
+);

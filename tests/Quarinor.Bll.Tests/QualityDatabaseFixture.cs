@@ -27,7 +27,7 @@ namespace Quarinor.Bll.Tests
             string error = string.Empty;
             Connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", DATABASE, "quality12", "quality12", false, null, ref error, true)
                 ?? throw new InvalidOperationException("Quality database not reachable: " + error);
-            Execute("DROP TABLE IF EXISTS IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
+            Execute("DROP TABLE IF EXISTS QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
             Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "quality.mariadb.sql")));
             Execute(@"INSERT INTO QuarinorMetric (id, Name, Kind, Description) VALUES
                 (1, 'Correctness', 'Correctness', 'Follows a requirement pattern'), (2, 'Size', 'WordCount', 'Number of words'), (3, 'Vocabulary', 'UnknownWords', 'Words outside the ontology');

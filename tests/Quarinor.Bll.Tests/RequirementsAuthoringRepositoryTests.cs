@@ -206,5 +206,16 @@ namespace Quarinor.Bll.Tests
             Assert.Contains("1. req://REQ-3   level 3", pdf);
             Assert.Contains("Correctness: 1 \\(level 3\\)", pdf);
         }
+    
+        [Fact]
+        public void ABlockOfTheToolIsFoundByItsCodeOnlyInItsOwnProject()
+        {
+            AuthoringBlock block = OpenBlock("P-LOOKUP", false);
+            Assert.Equal("M1", _manager.BlockRepository.GetBlockRowByIBlock(block).internalCode);
+
+            AuthoringDatabase database = new AuthoringDatabase(DatabaseType.CSV, string.Empty, "requirements.csv", string.Empty, "tester", string.Empty);
+            AuthoringProject other = new AuthoringProject(database, "requirements.csv", "Other", "P-NOT-OPENED", "tester", true, true, true, true, true);
+            Assert.Null(_manager.BlockRepository.GetBlockRowByIBlock(new AuthoringBlock(other, "M1", "Module 1", string.Empty, string.Empty, string.Empty, true, true, true, true, true, true, true, true)));
+        }
     }
 }

@@ -1,0 +1,242 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+
+namespace Quarinor.Dal
+{
+    /// <summary>
+    /// Typed DataSet of the quality projects: a quality project, its connections to projects of the
+    /// requirements tools (QualityProjectConnection) and the modules chosen in each connection (QualityProjectModule).
+    /// </summary>
+    public partial class QualityProjectDataSet : DataSet
+    {
+        private const string ConnectionsRelation = "QualityProject_QualityProjectConnection";
+
+        public QualityProjectDataSet()
+        {
+            DataSetName = "QualityProjectDataSet";
+            Tables.Add(new QualityProjectDataTable());
+            Tables.Add(new QualityProjectConnectionDataTable());
+            Tables.Add(new QualityProjectModuleDataTable());
+            Relations.Add(ConnectionsRelation, QualityProject.IdColumn, QualityProjectConnection.QualityProjectIdColumn);
+        }
+
+        public QualityProjectDataTable QualityProject => (QualityProjectDataTable)Tables["QualityProject"];
+
+        public QualityProjectConnectionDataTable QualityProjectConnection => (QualityProjectConnectionDataTable)Tables["QualityProjectConnection"];
+
+        public QualityProjectModuleDataTable QualityProjectModule => (QualityProjectModuleDataTable)Tables["QualityProjectModule"];
+
+        /// <summary>
+        /// Rows of a typed table, enumerated as their row type.
+        /// </summary>
+        public abstract class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
+        {
+            protected TypedTable(string name)
+            {
+                TableName = name;
+                Columns.Add(new DataColumn("Id", typeof(int)) { AllowDBNull = false, AutoIncrement = true, AutoIncrementSeed = 1 });
+            }
+
+            public DataColumn IdColumn => Columns["Id"];
+
+            public int Count => Rows.Count;
+
+            public TRow this[int index] => (TRow)Rows[index];
+
+            protected override Type GetRowType()
+            {
+                return typeof(TRow);
+            }
+
+            public IEnumerator<TRow> GetEnumerator()
+            {
+                foreach (DataRow row in Rows)
+                {
+                    yield return (TRow)row;
+                }
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
+            }
+        }
+
+        public partial class QualityProjectDataTable : TypedTable<QualityProjectRow>
+        {
+            public QualityProjectDataTable() : base("QualityProject")
+            {
+                Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("DatabaseName", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("CreationDate", typeof(DateTime)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("ModificationDate", typeof(DateTime)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("Owner", typeof(int)) { AllowDBNull = false });
+            }
+
+            public QualityProjectRow AddQualityProjectRow(string name, string databaseName, DateTime creationDate, DateTime modificationDate, int owner)
+            {
+                QualityProjectRow row = (QualityProjectRow)NewRow();
+                row["Name"] = name;
+                row["DatabaseName"] = (object)databaseName ?? DBNull.Value;
+                row["CreationDate"] = creationDate;
+                row["ModificationDate"] = modificationDate;
+                row["Owner"] = owner;
+                Rows.Add(row);
+                return row;
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new QualityProjectRow(builder);
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new QualityProjectDataTable();
+            }
+        }
+
+        public partial class QualityProjectRow : DataRow
+        {
+            internal QualityProjectRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+
+            public int Id => (int)this["Id"];
+
+            public string Name => (string)this["Name"];
+
+            /// <summary>
+            /// The connections of the project held in the same DataSet (none when the row stands alone).
+            /// </summary>
+            public QualityProjectConnectionRow[] GetQualityProjectConnectionRows()
+            {
+                DataRelation relation = Table.DataSet?.Relations[ConnectionsRelation];
+                if (relation == null)
+                {
+                    return new QualityProjectConnectionRow[0];
+                }
+                return (QualityProjectConnectionRow[])GetChildRows(relation);
+            }
+        }
+
+        public partial class QualityProjectConnectionDataTable : TypedTable<QualityProjectConnectionRow>
+        {
+            public QualityProjectConnectionDataTable() : base("QualityProjectConnection")
+            {
+                Columns.Add(new DataColumn("QualityProjectId", typeof(int)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("UIOrder", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("ProjectName", typeof(string)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("ProjectLocation", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("ConnectionType", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("Server", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("DatabaseName", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("ProjectInternalCode", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("RmsConnectionSource", typeof(string)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("UseCredentials", typeof(bool)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("IsEnabled", typeof(bool)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("Version", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("Options", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("ProjectId", typeof(int)) { AllowDBNull = true });
+                Columns.Add(new DataColumn("UserName", typeof(string)) { AllowDBNull = true });
+            }
+
+            public DataColumn QualityProjectIdColumn => Columns["QualityProjectId"];
+
+            public QualityProjectConnectionRow AddQualityProjectConnectionRow(QualityProjectRow parentQualityProjectRow, int uiOrder, string projectName, string projectLocation, int connectionType, string server, string databaseName, string projectInternalCode, string rmsConnectionSource, bool useCredentials, bool isEnabled, int version, int options, int? projectId, string userName)
+            {
+                QualityProjectConnectionRow row = (QualityProjectConnectionRow)NewRow();
+                row["QualityProjectId"] = (object)parentQualityProjectRow?.Id ?? DBNull.Value;
+                row["UIOrder"] = uiOrder;
+                row["ProjectName"] = projectName;
+                row["ProjectLocation"] = (object)projectLocation ?? DBNull.Value;
+                row["ConnectionType"] = connectionType;
+                row["Server"] = (object)server ?? DBNull.Value;
+                row["DatabaseName"] = (object)databaseName ?? DBNull.Value;
+                row["ProjectInternalCode"] = (object)projectInternalCode ?? DBNull.Value;
+                row["RmsConnectionSource"] = (object)rmsConnectionSource ?? DBNull.Value;
+                row["UseCredentials"] = useCredentials;
+                row["IsEnabled"] = isEnabled;
+                row["Version"] = version;
+                row["Options"] = options;
+                row["ProjectId"] = (object)projectId ?? DBNull.Value;
+                row["UserName"] = (object)userName ?? DBNull.Value;
+                Rows.Add(row);
+                return row;
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new QualityProjectConnectionRow(builder);
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new QualityProjectConnectionDataTable();
+            }
+        }
+
+        public partial class QualityProjectConnectionRow : DataRow
+        {
+            internal QualityProjectConnectionRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+
+            public int Id => (int)this["Id"];
+
+            public int UIOrder => (int)this["UIOrder"];
+
+            public string ProjectName => (string)this["ProjectName"];
+
+            public int ConnectionType => (int)this["ConnectionType"];
+
+            public string ProjectInternalCode => IsNull("ProjectInternalCode") ? null : (string)this["ProjectInternalCode"];
+
+            public bool IsEnabled => (bool)this["IsEnabled"];
+
+            public bool IsProjectIdNull()
+            {
+                return IsNull("ProjectId");
+            }
+        }
+
+        public partial class QualityProjectModuleDataTable : TypedTable<QualityProjectModuleRow>
+        {
+            public QualityProjectModuleDataTable() : base("QualityProjectModule")
+            {
+                Columns.Add(new DataColumn("ConnectionId", typeof(int)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("BlockInternalCode", typeof(string)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("IsEnabled", typeof(bool)) { AllowDBNull = false });
+                Columns.Add(new DataColumn("BlockId", typeof(int)) { AllowDBNull = true });
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new QualityProjectModuleRow(builder);
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new QualityProjectModuleDataTable();
+            }
+        }
+
+        public partial class QualityProjectModuleRow : DataRow
+        {
+            internal QualityProjectModuleRow(DataRowBuilder builder) : base(builder)
+            {
+            }
+
+            public string BlockInternalCode => (string)this["BlockInternalCode"];
+
+            public bool IsEnabled => (bool)this["IsEnabled"];
+
+            public bool IsBlockIdNull()
+            {
+                return IsNull("BlockId");
+            }
+        }
+    }
+}
