@@ -99,3 +99,12 @@ CREATE TABLE IF NOT EXISTS engineering_perimeter_modules (
     module_id INT NOT NULL,
     PRIMARY KEY (perimeter_id, module_id)
 );
+
+-- Named property values of the artifacts and the log of their changes: read by Infrastructure (PropertyRepository).
+CREATE TABLE IF NOT EXISTS artifact_properties (
+    artifact_id INT NOT NULL,
+    name VARCHAR(128) NOT NULL,
+    value TEXT NULL,
+    history TEXT NULL,
+    PRIMARY KEY (artifact_id, name)
+);

@@ -48,4 +48,19 @@ public class DocumentRoutesTests
         Assert.True((await JsonAsync(await client.PostAsync("/engine/refresh", null))).GetBoolean());
         Assert.Equal(HttpStatusCode.Unauthorized, (await _host.CreateClient().PostAsync("/engine/refresh", null)).StatusCode);
     }
+
+    [Fact]
+    public async Task Boolean_property_is_set_with_its_history_and_read()
+    {
+        var client = await SessionRoutesTests.LoginAsync(_host, "bob", "device-r");
+
+        var set = await JsonAsync(await client.PostAsync("/property/setBooleanProperty?artifactId=101&propertyName=Reviewed&propertyValue=true&saveHistoryChanges=true&rationale=checked", null));
+        Assert.Equal("True", set.GetProperty("value").GetString());
+        Assert.Contains("User: bob\nProperty: Reviewed -> True\nRationale: checked", set.GetProperty("history").GetString());
+
+        var read = await JsonAsync(await client.GetAsync("/property/getProperty?artifactId=101&propertyName=Reviewed"));
+        Assert.Equal("True", read.GetProperty("value").GetString());
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/property/getProperty?artifactId=101&propertyName=Approved")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsync("/property/setBooleanProperty?artifactId=0&propertyName=Reviewed&propertyValue=true", null)).StatusCode);
+    }
 }

@@ -1,3 +1,4 @@
+using Domain.Entity.Entities.Artifacts;
 using Domain.Entity.Entities.Connection;
 using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
@@ -26,6 +27,7 @@ public class AppDbContext : DbContext
     public DbSet<ProjectConnectionModuleEntity> ProjectConnectionModules => Set<ProjectConnectionModuleEntity>();
     public DbSet<PerimeterEntity> Perimeters => Set<PerimeterEntity>();
     public DbSet<PerimeterModuleEntity> PerimeterModules => Set<PerimeterModuleEntity>();
+    public DbSet<ArtifactPropertyEntity> ArtifactProperties => Set<ArtifactPropertyEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -132,6 +134,15 @@ public class AppDbContext : DbContext
             e.HasKey(m => new { m.PerimeterId, m.ModuleId });
             e.Property(m => m.PerimeterId).HasColumnName("perimeter_id");
             e.Property(m => m.ModuleId).HasColumnName("module_id");
+        });
+        modelBuilder.Entity<ArtifactPropertyEntity>(e =>
+        {
+            e.ToTable("artifact_properties");
+            e.HasKey(p => new { p.ArtifactId, p.Name });
+            e.Property(p => p.ArtifactId).HasColumnName("artifact_id");
+            e.Property(p => p.Name).HasColumnName("name");
+            e.Property(p => p.Value).HasColumnName("value");
+            e.Property(p => p.History).HasColumnName("history");
         });
     }
 }

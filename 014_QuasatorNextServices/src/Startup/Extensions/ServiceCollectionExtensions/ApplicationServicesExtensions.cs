@@ -1,12 +1,13 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Domain.Entity;
+using Domain.Repository.Artifacts;
+using Infrastructure.RepositoryImplementation.Artifacts;
 #if QNEXT_LATER
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure.Repositories;
 using Domain.Mapper.Workproduct;
 using Domain.Repository.Artifact;
-using Domain.Repository.Artifacts;
 using Domain.Repository.Cake;
 using Domain.Repository.Cake.Ontology;
 #endif
@@ -24,7 +25,6 @@ using Domain.Services.Traceability;
 using Domain.Services.Workproduct;
 using Domain.Services.PropertiesGlossary;
 using Domain.Services.TextConverter;
-using Infrastructure.RepositoryImplementation.Artifacts;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
 using Infrastructure.RepositoryImplementation.Measures;
@@ -80,7 +80,8 @@ namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 // QNEXT_LATER: registrations (and their usings) of services that the routes of issues 24-27 bring in with
 // their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
 // security, access-level and workproduct repositories; issue 24 the module repository, the entity
-// repositories, the connection and the engineering-project services.
+// repositories, the property repository, the connection and the engineering-project
+// services.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -157,8 +158,8 @@ public static class ApplicationServicesExtensions
     /// </summary>
     private static void AddCakeRepositories(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IPropertyRepository, PropertyRepository>();
+#if QNEXT_LATER
         services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IArtifactRepository, ArtifactRepository>();
         services.AddScoped<IGrammaticalRepository, GrammaticalRepository>();
