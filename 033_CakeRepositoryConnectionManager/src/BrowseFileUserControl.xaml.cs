@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.RepositoryConnectionManager
 {

@@ -1,8 +1,8 @@
 using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;
 using System.IO;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.RepositoryConnectionManager
 {

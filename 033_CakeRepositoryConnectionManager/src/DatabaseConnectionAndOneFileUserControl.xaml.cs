@@ -9,7 +9,7 @@ using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;
 using Oslc.Km.Parsers.Sql;
 using Quarinor.Face;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.RepositoryConnectionManager
 {

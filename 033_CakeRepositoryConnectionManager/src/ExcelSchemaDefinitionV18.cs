@@ -23,7 +23,7 @@ using System.IO;
 using System.Data.SqlClient;
 using Cake.Engine;
 
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Cake.RepositoryConnectionManager.My;
 
 

@@ -7,7 +7,7 @@ namespace Cake.RepositoryConnectionManager
     using System.Windows;
 
     using System.Windows.Input;
-    using Trc.Windows.MVVM.ViewModels;
+    using Privara.Windows.MVVM.ViewModels;
 
     public class ExcelSchemaDefinitionV18ViewModel : ViewModelBase
     {

@@ -1,4 +1,4 @@
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using System;
 using Cake.RepositoryConnectionManager;
 using Oslc.Km.Parsers.Excel;

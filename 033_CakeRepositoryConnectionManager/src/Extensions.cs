@@ -6,6 +6,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
 using cb = Cake.RepositoryConnectionManager.My.Resources;
+using OslcKmTypeFromParsers = Oslc.Km.Parsers.OslcKmType;
 
 namespace Cake.RepositoryConnectionManager
 {
@@ -16,7 +17,7 @@ namespace Cake.RepositoryConnectionManager
         /// Only the OslcKm source ever needs a content-selection file. Every other source returns
         /// false whatever the type.
         /// </summary>
-        internal static bool NeedsSrlContentSelectionFile(OslcKmType currentOslcKmType, OslcKmSubType? currentOslcKmSubType, OslcKmSource currentOslcKmSource)
+        internal static bool NeedsSrlContentSelectionFile(this OslcKmType currentOslcKmType, OslcKmSubType? currentOslcKmSubType, OslcKmSource currentOslcKmSource)
         {
 
             bool result_loc = false;
@@ -212,7 +213,7 @@ namespace Cake.RepositoryConnectionManager
         /// Picks the filter for the parsing or template file. Any type not listed falls back to the
         /// textual template filter, which has the current executable title inserted into it.
         /// </summary>
-        internal static string GetParsingFileFilter(OslcKmType currentOslcKmType)
+        internal static string GetParsingFileFilter(this OslcKmType currentOslcKmType)
         {
 
             // The textual template filter is the default for every type not listed below.
@@ -264,7 +265,7 @@ namespace Cake.RepositoryConnectionManager
         /// Returns the display name for a repository type. Any type without a case here returns
         /// null.
         /// </summary>
-        public static string GetFriendlyName(OslcKmType currentOslcKmType)
+        public static string GetFriendlyName(this OslcKmType currentOslcKmType)
         {
             string result = null;
 
@@ -376,7 +377,7 @@ namespace Cake.RepositoryConnectionManager
         /// Returns the description for a repository type. Types with no case, such as
         /// CruiseControl, return null, so callers must handle null.
         /// </summary>
-        public static string GetDescription(OslcKmType currentOslcKmType)
+        public static string GetDescription(this OslcKmType currentOslcKmType)
         {
             string result = null;
 
@@ -482,7 +483,7 @@ namespace Cake.RepositoryConnectionManager
         /// not listed returns null. The file names are case-sensitive, so "logoFMI.png" must match
         /// the resource name exactly.
         /// </summary>
-        public static string GetImagePath(OslcKmType currentOslcKmType)
+        public static string GetImagePath(this OslcKmType currentOslcKmType)
         {
             string result = null;
 
@@ -608,7 +609,7 @@ namespace Cake.RepositoryConnectionManager
         /// Builds the same URI as GetImagePath, but under the Images/Neutral folder. Each type
         /// needs a file of the same name there as well.
         /// </summary>
-        public static string GetNeutralImagePath(OslcKmType currentOslcKmType)
+        public static string GetNeutralImagePath(this OslcKmType currentOslcKmType)
         {
             string result = null;
 
@@ -734,7 +735,7 @@ namespace Cake.RepositoryConnectionManager
         /// <summary>
         /// Returns the display name for a SysML subtype. Any subtype not listed returns null.
         /// </summary>
-        public static string GetFriendlyName(OslcKmSubType currentOslcKmSubType)
+        public static string GetFriendlyName(this OslcKmSubType currentOslcKmSubType)
         {
             string result = null;
 
@@ -782,7 +783,7 @@ namespace Cake.RepositoryConnectionManager
         /// <summary>
         /// Returns the description for a SysML subtype. Any subtype not listed returns null.
         /// </summary>
-        public static string GetDescription(OslcKmSubType currentOslcKmSubType)
+        public static string GetDescription(this OslcKmSubType currentOslcKmSubType)
         {
             string result = null;
 
@@ -831,7 +832,7 @@ namespace Cake.RepositoryConnectionManager
         /// Builds the pack URI for a SysML subtype logo. The XMI-from-other-tools subtype falls
         /// back to the generic SysML logo.
         /// </summary>
-        public static string GetImagePath(OslcKmSubType currentOslcKmSubType)
+        public static string GetImagePath(this OslcKmSubType currentOslcKmSubType)
         {
             string result = null;
 
@@ -887,7 +888,7 @@ namespace Cake.RepositoryConnectionManager
         /// Builds the Images/Neutral counterpart of the subtype logo, with the same file names as
         /// GetImagePath.
         /// </summary>
-        public static string GetNeutralImagePath(OslcKmSubType currentOslcKmSubType)
+        public static string GetNeutralImagePath(this OslcKmSubType currentOslcKmSubType)
         {
             string result = null;
 
@@ -1067,7 +1068,7 @@ namespace Cake.RepositoryConnectionManager
         /// Splits a single string of the form "address?q=file" into the service address and the
         /// decoded file path. It returns true only when both parts were assigned.
         /// </summary>
-        internal static bool ParseSingleUri(string uriString, ref string webServiceUri, ref string fileUri)
+        internal static bool ParseSingleUri(this string uriString, ref string webServiceUri, ref string fileUri)
         {
 
             bool result = false;

@@ -45,26 +45,6 @@ namespace Cake.RepositoryConnectionManager
         bool Init(Func<string, int?, bool> validationFunction, RequirementManagementSystem rms, int? connectionId, string connectionName, string connectionDescription, string rmsConnectionString, string projectInternalCode, string projectName, string userName, string password, int validationSystem, string server, string domain, bool isExcelTemplate, BitmapImage bannerImage = null, BitmapImage bannerLogo = null, BitmapImage icon = null, bool showQualityDBSelector = false);
 
         /// <summary>
-        /// Knowledge-source setup takes owner and banners here, unlike the Init overloads, and
-        /// supplies the indexer through a factory.
-        /// </summary>
-        bool InitForOslcKm(
-            int? connectionId,
-            string connectionName,
-            string connectionDescription,
-            string connectionString,
-            bool isFromQualityProjectOrKnowledgeInterface,
-            Func<string, int?, bool> nameValidationFunction,
-            Func<Cake.Indexer.Indexer> getOrCreateIndexerFunction,
-            bool canShowUseSpecificOntology,
-            Func<bool, Tuple<int?, string, bool>> selectSpecificOntologyFunction,
-            Func<int, string> getDatabaseNameByIdFunction,
-            ImageSource bannerImage,
-            ImageSource bannerBackgroundImage,
-            Window owner,
-            bool showBanner = true);
-
-        /// <summary>
         /// Returns a Windows Forms result although owner is a WPF Window; read the Get properties
         /// after this returns.
         /// </summary>

@@ -8,7 +8,7 @@ using Cake.Utilities;
 using System.Windows;
 using System.Windows.Input;
 using System.IO;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Cake.RepositoryConnectionManager.My.Resources;
 using Oslc.Km.Parsers.Sql;
 using KnowledgeManager.PL.Parsers.XmlToSrlParserConfiguration;

@@ -1,5 +1,5 @@
 using System;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Microsoft.Win32;
 using Cake.Engine;
 using System.IO;
@@ -18,7 +18,7 @@ namespace Cake.RepositoryConnectionManager
     #region Private fields
     ImageSource bannerImage;
     ImageSource bannerBackgroundImage;
-    Func<Indexer> getIndexerFunction;
+    Func<Cake.Indexer.Indexer> getIndexerFunction;
     Func<int?> getSelectedQualityDataBase;
     Func<string> getSelectedQualityDataBaseName;
     #endregion
@@ -85,7 +85,7 @@ namespace Cake.RepositoryConnectionManager
     /// </summary>
     /// <param name="oslcKmConfigurationOptions">Options relevant to set up this control.</param>
     public override bool Init(OslcKmConfigurationOptionsBase oslcKmConfigurationOptions,
-      ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<Indexer> getIndexerFunction, bool canUseCustomOntology, Func<int?> getSelectedQualityDataBase, Func<string> getSelectedQualityDataBaseName)
+      ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<Cake.Indexer.Indexer> getIndexerFunction, bool canUseCustomOntology, Func<int?> getSelectedQualityDataBase, Func<string> getSelectedQualityDataBaseName)
     {
       // Returns false on null options and leaves the control uninitialised; callers should check
       // the result.

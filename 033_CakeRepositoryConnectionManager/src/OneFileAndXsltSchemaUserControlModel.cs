@@ -1,8 +1,8 @@
 namespace Cake.RepositoryConnectionManager
 {
   using Cake.Engine;
-  using Trc.Windows.MVVM.Commands;
-  using Trc.Windows.MVVM.ViewModels;
+  using Privara.Windows.MVVM.Commands;
+  using Privara.Windows.MVVM.ViewModels;
 
   /// <summary>
   /// View model for the control that takes one file plus an optional XSLT schema file; the schema

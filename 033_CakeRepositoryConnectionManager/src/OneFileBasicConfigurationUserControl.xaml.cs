@@ -41,7 +41,7 @@ namespace Cake.RepositoryConnectionManager
     /// Override the Init() method so that we can initialize this control with the provided options.
     /// </summary>
     /// <param name="oslcKmConfigurationOptions">Options relevant to set up this control.</param>
-    public override bool Init(OslcKmConfigurationOptionsBase oslcKmConfigurationOptions, ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<Indexer> getIndexerFunction, bool canUseCustomOntology, Func<int?> getSelectedQualityDataBase, Func<string> getSelectedQualityDataBaseName)
+    public override bool Init(OslcKmConfigurationOptionsBase oslcKmConfigurationOptions, ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<Cake.Indexer.Indexer> getIndexerFunction, bool canUseCustomOntology, Func<int?> getSelectedQualityDataBase, Func<string> getSelectedQualityDataBaseName)
     {
       // Returns false and skips all setup when options are null.
       bool result = oslcKmConfigurationOptions != null;

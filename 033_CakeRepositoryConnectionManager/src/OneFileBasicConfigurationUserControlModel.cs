@@ -1,6 +1,6 @@
 namespace Cake.RepositoryConnectionManager
 {
-  using Trc.Windows.MVVM.ViewModels;
+  using Privara.Windows.MVVM.ViewModels;
 
   /// <summary>
   /// View model for the plain one-file control; only holds whether the add button is shown.

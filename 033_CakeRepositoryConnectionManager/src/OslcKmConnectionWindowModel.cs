@@ -1,7 +1,7 @@
 using Cake.Engine;
 using System.Windows;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.RepositoryConnectionManager
 {

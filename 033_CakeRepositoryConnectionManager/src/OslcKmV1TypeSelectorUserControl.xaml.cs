@@ -28,7 +28,7 @@ namespace Cake.RepositoryConnectionManager
 
             // The view model's command is wired here so type changes in the view reach this
             // control's SelectedOslcKmTypeChanged.
-            ViewModel.SelectedOslcKmTypeChanged = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(obj => SelectedOslcKmTypeChanged(obj));
+            ViewModel.SelectedOslcKmTypeChanged = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(obj => SelectedOslcKmTypeChanged(obj));
         }
 
         #endregion

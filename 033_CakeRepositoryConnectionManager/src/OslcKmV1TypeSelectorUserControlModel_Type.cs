@@ -1,5 +1,5 @@
 using System;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.Engine;
 
 namespace Cake.RepositoryConnectionManager
@@ -15,7 +15,7 @@ namespace Cake.RepositoryConnectionManager
         private OslcKmV1TypeSelectorUserControlModel _parentViewModel;
         private const string ParentViewModelPropertyName = "ParentViewModel";
 
-        private Trc.Windows.MVVM.Commands.DelegateCommand<object> _selectCommand;
+        private Privara.Windows.MVVM.Commands.DelegateCommand<object> _selectCommand;
         private const string SelectCommandPropertyName = "SelectCommand";
         
         #endregion Properties
@@ -35,7 +35,7 @@ namespace Cake.RepositoryConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.DelegateCommand<object> SelectCommand
+        public Privara.Windows.MVVM.Commands.DelegateCommand<object> SelectCommand
         {
             get
             {
@@ -116,7 +116,7 @@ namespace Cake.RepositoryConnectionManager
             // parent, and it runs only from the command.
             IsSelected = false;
             ParentViewModel = parentViewModel;
-            SelectCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
+            SelectCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
                                                                                    {
                                                                                        Select();
                                                                                    });

@@ -1,5 +1,5 @@
 using System;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.Engine;
 
 namespace Cake.RepositoryConnectionManager

@@ -2,7 +2,7 @@ using System;
 
 
 
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 namespace Cake.RepositoryConnectionManager
 {
     public class RemoteServiceUserControlModel : ValidatableViewModelBase

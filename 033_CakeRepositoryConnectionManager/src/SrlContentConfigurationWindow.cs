@@ -18,7 +18,7 @@ using Window = System.Windows.Window;
 using File = System.IO.File;
 using Path = System.IO.Path;
 using Microsoft.Win32;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.RepositoryConnectionManager
 {

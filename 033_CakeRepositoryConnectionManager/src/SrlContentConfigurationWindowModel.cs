@@ -3,8 +3,8 @@ using System.Linq;
 using System.Windows.Input;
 using Cake.Utilities;
 using Cake.Utilities.SRLConfiguration;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.RepositoryConnectionManager
 {

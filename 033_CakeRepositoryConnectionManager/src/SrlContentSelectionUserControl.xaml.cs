@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Windows;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using System.Linq;
 using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;

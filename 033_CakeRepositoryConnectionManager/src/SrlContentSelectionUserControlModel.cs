@@ -1,6 +1,6 @@
 using Cake.Utilities;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using System.IO;
 using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;

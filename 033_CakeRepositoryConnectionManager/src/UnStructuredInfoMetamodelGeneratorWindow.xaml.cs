@@ -13,7 +13,7 @@ using Microsoft.Win32;
 using Cake.Engine;
 using Cake.Utilities;
 using Cake.RepositoryConnectionManager.My.Resources;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using OSLC.Km.Parsers.UnstructuredInfo;
 using InMemoryGrammarParser = OSLC.Km.Parsers.UnstructuredInfo.UnstructuredModelData.TypeParseRow;
 

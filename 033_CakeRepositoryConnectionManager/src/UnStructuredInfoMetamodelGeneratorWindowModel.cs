@@ -1,11 +1,11 @@
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.RepositoryConnectionManager
 {
   using Cake.Engine;
   using Cake.Utilities;
   using OSLC.Km.Parsers.UnstructuredInfo;
-  using Trc.Windows.MVVM.Commands;
+  using Privara.Windows.MVVM.Commands;
   using static OSLC.Km.Parsers.UnstructuredInfo.TextualParsingEnums;
 
   /// <summary>

@@ -116,8 +116,8 @@ namespace Cake.RepositoryConnectionManager
             ViewModel.UseNonActiveConnectionServer = useNonActiveConnectionServer;
             ViewModel.SelectedQualityDatabaseName = selectedQualityDatabaseName;
             ViewModel.SelectedQualityDatabaseId = selectedQualityDatabaseId;
-            ViewModel.UseNonActiveConnectionChangedCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<bool>(isCancel => UseNonActiveConnectionChanged(isCancel));
-            ViewModel.SelectQualityDataBaseCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<bool>(isCancel => SelectQualityDataBase(isCancel));
+            ViewModel.UseNonActiveConnectionChangedCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<bool>(isCancel => UseNonActiveConnectionChanged(isCancel));
+            ViewModel.SelectQualityDataBaseCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<bool>(isCancel => SelectQualityDataBase(isCancel));
 
             return result;
         }

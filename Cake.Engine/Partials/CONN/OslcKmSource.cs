@@ -1,0 +1,15 @@
+namespace Cake.Engine
+{
+    /// <summary>
+    /// Where a knowledge source is read from.
+    /// </summary>
+    public enum OslcKmSource
+    {
+        OslcKm,
+        OslcKm_v2,
+        Model,
+        Database,
+        RemoteService,
+        FileSystem
+    }
+}

@@ -1,0 +1,46 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace Cake.Utilities.Utilities
+{
+    /// <summary>
+    /// Turns the resources' GDI+ bitmaps and icons into WPF image sources.
+    /// </summary>
+    public static partial class IconConverters
+    {
+        public static ImageSource BitmapToImageSource(Bitmap bitmap)
+        {
+            if (bitmap == null)
+            {
+                return null;
+            }
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                stream.Position = 0;
+                BitmapImage image = new BitmapImage();
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.StreamSource = stream;
+                image.EndInit();
+                image.Freeze();
+                return image;
+            }
+        }
+
+        public static ImageSource ToImageSource(Icon icon)
+        {
+            if (icon == null)
+            {
+                return null;
+            }
+            using (Bitmap bitmap = icon.ToBitmap())
+            {
+                return BitmapToImageSource(bitmap);
+            }
+        }
+    }
+}
