@@ -1,3 +1,6 @@
+using Elastic.Clients.Elasticsearch;
+using Elastic.Transport;
+
 namespace Cake.SemanticSearch.Core.Providers.ElasticProvider;
 
 /// <summary>
@@ -5,10 +8,17 @@ namespace Cake.SemanticSearch.Core.Providers.ElasticProvider;
 /// </summary>
 public class ElasticProvider
 {
+    private ElasticsearchClient? _elasticsearchClient;
+
     public string Url { get; }
     public string IndexName { get; }
     public string User { get; }
     public string Password { get; }
+
+    /// <summary>
+    /// The client of the server at Url, made on first use; it logs in only when a user is given.
+    /// </summary>
+    public ElasticsearchClient ElasticsearchClient => _elasticsearchClient ??= CreateClient();
 
     public ElasticProvider(string url, string indexName, string user, string password)
     {
@@ -16,5 +26,19 @@ public class ElasticProvider
         IndexName = indexName;
         User = user;
         Password = password;
+    }
+
+    private ElasticsearchClient CreateClient()
+    {
+        var settings = new ElasticsearchClientSettings(new Uri(Url));
+        if (!string.IsNullOrEmpty(IndexName))
+        {
+            settings = settings.DefaultIndex(IndexName);
+        }
+        if (!string.IsNullOrEmpty(User))
+        {
+            settings = settings.Authentication(new BasicAuthentication(User, Password ?? string.Empty));
+        }
+        return new ElasticsearchClient(settings);
     }
 }
