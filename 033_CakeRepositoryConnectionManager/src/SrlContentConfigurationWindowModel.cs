@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using Cake.Utilities;
-using Cake.Utilities.SRLConfiguration;
+using static Cake.Utilities.SRLConfiguration;
 using Privara.Windows.MVVM.Commands;
 using Privara.Windows.MVVM.ViewModels;
 

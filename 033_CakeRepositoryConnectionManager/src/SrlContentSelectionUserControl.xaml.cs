@@ -9,7 +9,7 @@ using Cake.RepositoryConnectionManager.My.Resources;
 using Cake.Utilities;
 using Oslc.Km.Parsers;
 using OSLC.Km.Parsers.UnstructuredInfo;
-using Cake.Utilities.SRLConfiguration;
+using static Cake.Utilities.SRLConfiguration;
 using System.Reflection;
 using System.IO;
 using System.Windows.Input;
