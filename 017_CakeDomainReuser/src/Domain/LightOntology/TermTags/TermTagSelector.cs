@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Domain.LightOntology.TermTags
 {

@@ -1,4 +1,4 @@
-using KnowledgeManager.BaseForms.Forms;
+using KnowledgeManager.PL.Base;
 using KnowledgeManager.CommonControl;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
