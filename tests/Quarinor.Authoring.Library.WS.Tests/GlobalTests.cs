@@ -8,6 +8,7 @@ namespace Quarinor.Authoring.Library.WS.Tests
     /// <summary>
     /// The usage statistics the application keeps from its start to its end.
     /// </summary>
+    [Collection("Usage statistics")]
     public class GlobalTests
     {
         private class Application : Global

@@ -1,4 +1,7 @@
 using Quarinor.Authoring.Library.Errors;
+using QuarinorServer;
+using System;
+using System.IO;
 using Xunit;
 
 namespace Quarinor.Authoring.Library.WS.Tests
@@ -24,6 +27,21 @@ namespace Quarinor.Authoring.Library.WS.Tests
 
             Assert.False(output.Success);
             Assert.Equal((int)ErrorCode.ServerNotRunning, output.ErrorType);
+        }
+
+        [Fact]
+        public void ConnectIsRefusedByTheLicenceBehindTheQuarinorServer()
+        {
+            using (QuarinorServerHost server = new QuarinorServerHost(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QuarinorServer.conf")))
+            {
+                bool connected = new PrivaraAPI().Connect_Internal("Ann", "127.0.0.1", server.Port, "u1", "Acme", "C1",
+                    out string sessionId, out ErrorCode errorCode, out string errorMessage);
+
+                Assert.False(connected);
+                Assert.Equal(ErrorCode.ConnectionError, errorCode);
+                Assert.Contains("refused", errorMessage);
+                Assert.Equal(string.Empty, sessionId);
+            }
         }
 
         [Fact]

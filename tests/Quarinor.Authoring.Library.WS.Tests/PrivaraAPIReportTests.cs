@@ -10,6 +10,7 @@ namespace Quarinor.Authoring.Library.WS.Tests
     /// <summary>
     /// The monthly usage reports of the service, over the usage statistics Global keeps.
     /// </summary>
+    [Collection("Usage statistics")]
     public class PrivaraAPIReportTests
     {
         private static readonly short Month = (short)DateTime.Now.Month;

@@ -92,6 +92,17 @@ namespace Quarinor.Authoring.Library.Errors
         /// <summary>
         /// No license available for quality reporting
         /// </summary>
-        NoQUARINORLicenseAvailableForReporting = 20
+        NoQUARINORLicenseAvailableForReporting = 20,
+        // The codes the authoring web service (018) answers with.
+        GenericError = 21,
+        SessionExpired = 22,
+        SessionNotValid = 23,
+        ConnectionError = 24,
+        ObtainingConnectionParams = 25,
+        InsufficientUserInformation = 26,
+        NotValidReportLicense = 27,
+        NoAuthorizationError = 28,
+        ReportNotGeneratedOrFileIsNotFound = 29,
+        CorrectnessReportNotGeneratedOrFileIsNotFound = 30
     }
 }
