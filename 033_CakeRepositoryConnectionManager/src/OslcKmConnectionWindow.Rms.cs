@@ -8,7 +8,7 @@ namespace Cake.RepositoryConnectionManager
     /// The requirements tools' Init overloads of IRmsConnectionDialog: a knowledge source is set up by
     /// InitForOslcKm instead.
     /// </summary>
-    public partial class OslcKmConnectionWindow
+    public partial class OslcKmConnectionWindow : IOslcKmConnectionDialog
     {
         public bool Init(Func<string, int?, bool> validationFunction, RequirementManagementSystem rms, int? connectionId, bool isExcelTemplate, BitmapImage bannerImage = null, BitmapImage bannerLogo = null, BitmapImage icon = null, bool showQualityDBSelector = false)
         {
