@@ -1,6 +1,7 @@
 using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
+using Cake.IConnectionFactory;
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure;
 using Cake.PreservationWatch.Infrastructure.Configuration;
@@ -10,6 +11,8 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using Privara.Licensing;
+using Privara.Licensing.PrivaraLicenses;
 
 namespace Cake.PreservationWatch.Worker;
 
@@ -42,7 +45,18 @@ public static class Program
 
         builder.Services.AddHostedService<WorkerExecutionNamedPipeServer>();
         builder.Services.AddHostedService<PreservationWatchWorker>();
-        await builder.Build().RunAsync();
+        using var app = builder.Build();
+        try
+        {
+            app.Services.GetRequiredService<CakeManager>();
+        }
+        catch (LicenseException ex)
+        {
+            Console.Error.WriteLine($"The engine's licence was refused: {ex.Message}");
+            return 2;
+        }
+
+        await app.RunAsync();
         return 0;
     }
 
@@ -57,16 +71,28 @@ public static class Program
         var cakeSettings = configuration.GetSection("CakeSettings").Get<CakeSettings>()
             ?? throw new InvalidOperationException("CakeSettings section is missing from configuration.");
 
-        // The engine holds its elements in memory; the data store reaches the repository database.
-        services.AddSingleton<SessionEngine>();
-        services.AddSingleton<CAKEEngine>(sp => sp.GetRequiredService<SessionEngine>());
+        // The engine is opened on the repository under the watch's licence (License:Source names the licence
+        // server); a refused licence throws a LicenseException when the engine is first resolved.
+        FeatureManager.SetLicenseSource(configuration["License:Source"] ?? string.Empty);
+        CAKEEngine.SetGlobalLicenseInfo(Licenses.SesPortalServerLicense.Key,
+            FeatureManager.Global.GetVersionString(typeof(Program).Assembly));
         services.AddSingleton(sp =>
         {
             string error = string.Empty;
-            var connections = Cake.ConnectionFactory.Factory.Factory.CreateFactory(
+            return Cake.ConnectionFactory.Factory.Factory.CreateFactory(
                 Enum.Parse<CAKEDBConnectionType>(cakeSettings.DbType), cakeSettings.DbServer, cakeSettings.DbName,
-                cakeSettings.DbUser, cakeSettings.DbPassword, cakeSettings.UseWindowsAuthentication, string.Empty, ref error);
-            return new DataStore(sp.GetRequiredService<SessionEngine>(), connections);
+                cakeSettings.DbUser, cakeSettings.DbPassword, cakeSettings.UseWindowsAuthentication, string.Empty, ref error)
+                ?? throw new InvalidOperationException(error);
+        });
+        services.AddSingleton(sp => new SessionEngine(false, sp.GetRequiredService<ICakeConnections>(), FeatureManager.CreateNew()));
+        services.AddSingleton<CAKEEngine>(sp => sp.GetRequiredService<SessionEngine>());
+        services.AddSingleton(sp =>
+        {
+            var engine = sp.GetRequiredService<SessionEngine>();
+            return new DataStore(engine, sp.GetRequiredService<ICakeConnections>())
+            {
+                Indexer = new Cake.Indexer.Indexer(engine, new Cake.Indexer.IndexerConfiguration(engine) { InternalCode = cakeSettings.IndexerConfigurationId })
+            };
         });
 
         var connectionString =

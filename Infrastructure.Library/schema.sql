@@ -108,3 +108,36 @@ CREATE TABLE IF NOT EXISTS artifact_properties (
     history TEXT NULL,
     PRIMARY KEY (artifact_id, name)
 );
+-- The repository's artifacts, their types, languages and tag/value metadata: the preservation watch (026) stores
+-- its alerts, profiles and scrapers as artifacts with metadata rows.
+CREATE TABLE IF NOT EXISTS languages (
+    LanguageId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Initial VARCHAR(10) NOT NULL,
+    Name VARCHAR(100) NULL
+);
+
+CREATE TABLE IF NOT EXISTS artifact_types (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(200) NOT NULL,
+    JC INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS artifacts (
+    Cod_artifact INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name TEXT NULL,
+    Description LONGTEXT NULL,
+    CodeInSource VARCHAR(200) NULL,
+    VisualCode VARCHAR(200) NULL,
+    LastModificationDate DATETIME(6) NULL,
+    ArtifactTypeId INT NULL,
+    LanguageId INT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS metadata (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ArtifactId INT NULL,
+    Tag VARCHAR(200) NULL,
+    Value LONGTEXT NULL,
+    ValueType INT NOT NULL,
+    TagType INT NOT NULL
+);

@@ -107,6 +107,7 @@ public sealed class GrantedHost : IAsyncLifetime
         services.AddSingleton<SesSecuritySnapshotCache>();
         services.AddScoped<SesNextSessionInitializer>();
 
+        services.AddSingleton(new Quasator.Next.Domain.Configuration.Preservation.PreservationConfigurationEndpoints(string.Empty, string.Empty, string.Empty, string.Empty, true));
         services.AddAppDatabase();
         services.AddAppCors();
         services.AddAppControllers();

@@ -1,3 +1,4 @@
+using Quasator.Next.Domain.Dtos;
 using Quasator.Next.Domain.Dtos.Preservation;
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Core.Entities;
@@ -95,7 +96,7 @@ namespace Quasator.Next.Infrastructure.Services
                 AlertStatus.All => await _alertRepository.GetTotalCountAsync(),
                 AlertStatus.Discarded => await _alertRepository.GetDiscardedAlertsCountAsync(),
                 AlertStatus.Pending => await _alertRepository.GetPendingAlertsCountAsync(),
-                AlertStatus.Resolved => await _alertRepository.GetAcknowledgedAlertsCountAsync(),
+                AlertStatus.Acknowledged => await _alertRepository.GetAcknowledgedAlertsCountAsync(),
                 _ => await _alertRepository.GetTotalCountAsync()
             };
             // Page number, size and sort field go to the repository unchecked; the defaults are

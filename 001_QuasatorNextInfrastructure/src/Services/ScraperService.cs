@@ -89,9 +89,9 @@ public class ScraperService : IScraperManagerService
             TargetUrl = request.TargetUrl,
             IsEnabled = request.IsEnabled
         };
-        // autoCreateStatus is passed as true on every save; a null result is passed on to the
+        // save is passed as true, so every scraper is written at once; a null result is passed on to the
         // caller as null.
-        var result = await _scraperRepository.SaveScraperAsync(scraper, autoCreateStatus: true);
+        var result = await _scraperRepository.SaveScraperAsync(scraper, save: true);
         if (result is null)
             return null;
         return new ScraperDto

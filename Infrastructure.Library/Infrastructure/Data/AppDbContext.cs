@@ -3,6 +3,7 @@ using Domain.Entity.Entities.Connection;
 using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
+using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Data;
@@ -28,6 +29,10 @@ public class AppDbContext : DbContext
     public DbSet<PerimeterEntity> Perimeters => Set<PerimeterEntity>();
     public DbSet<PerimeterModuleEntity> PerimeterModules => Set<PerimeterModuleEntity>();
     public DbSet<ArtifactPropertyEntity> ArtifactProperties => Set<ArtifactPropertyEntity>();
+    public DbSet<Artifact> Artifacts => Set<Artifact>();
+    public DbSet<Metadata> Metadatas => Set<Metadata>();
+    public DbSet<ArtifactType> ArtifactTypes => Set<ArtifactType>();
+    public DbSet<Language> Languages => Set<Language>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -144,5 +149,17 @@ public class AppDbContext : DbContext
             e.Property(p => p.Value).HasColumnName("value");
             e.Property(p => p.History).HasColumnName("history");
         });
+
+        modelBuilder.Entity<Artifact>(e =>
+        {
+            e.ToTable("artifacts");
+            e.HasKey(a => a.Cod_artifact);
+            e.HasOne(a => a.ArtifactType).WithMany().HasForeignKey(a => a.ArtifactTypeId);
+            e.HasOne(a => a.Language).WithMany().HasForeignKey(a => a.LanguageId);
+            e.HasMany(a => a.Metadatas).WithOne(m => m.Artifact).HasForeignKey(m => m.ArtifactId);
+        });
+        modelBuilder.Entity<Metadata>(e => { e.ToTable("metadata"); e.HasKey(m => m.Id); });
+        modelBuilder.Entity<ArtifactType>(e => { e.ToTable("artifact_types"); e.HasKey(t => t.Id); });
+        modelBuilder.Entity<Language>(e => { e.ToTable("languages"); e.HasKey(l => l.LanguageId); });
     }
 }

@@ -1,13 +1,15 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Domain.Entity;
-using Domain.Repository.Artifacts;
-using Infrastructure.RepositoryImplementation.Artifacts;
-#if QNEXT_LATER
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure.Repositories;
-using Domain.Mapper.Workproduct;
+using Domain.Entity;
 using Domain.Repository.Artifact;
+using Domain.Repository.Artifacts;
+using Infrastructure.RepositoryImplementation.Artifacts;
+using Quasator.Next.Domain.Services.Preservation;
+using Quasator.Next.Infrastructure.Services;
+#if QNEXT_LATER
+using Domain.Mapper.Workproduct;
 using Domain.Repository.Cake;
 using Domain.Repository.Cake.Ontology;
 #endif
@@ -51,7 +53,6 @@ using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
 using Quasator.Next.Domain.Services.Measures;
-using Quasator.Next.Domain.Services.Preservation;
 using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Quality;
 using Quasator.Next.Domain.Services.Quiz;
@@ -60,7 +61,6 @@ using Quasator.Next.Domain.Services.TechnicalManagement;
 using Quasator.Next.Domain.Services.Versions;
 using Quasator.Next.Infrastructure.Managers;
 using Quasator.Next.Infrastructure.Managers.Quality;
-using Quasator.Next.Infrastructure.Services;
 using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
 using Quasator.Next.Infrastructure.Services.Quiz;
@@ -232,14 +232,13 @@ public static class ApplicationServicesExtensions
 
     private static void AddAlertServices(IServiceCollection services)
     {
-#if QNEXT_LATER
+        services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IWatchProfileRepository, WatchProfileRepository>();
         services.AddScoped<IScraperRepository, ScrapperRepository>();
         services.AddScoped<IAlertRepository, AlertRepository>();
         services.AddScoped<IWatcherProfileService, WatchProfileService>();
         services.AddScoped<IScraperManagerService, ScraperService>();
         services.AddScoped<IAlertService, AlertService>();
-#endif
     }
 
     private static void AddLlmServices(IServiceCollection services)

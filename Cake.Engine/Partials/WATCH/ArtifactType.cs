@@ -1,0 +1,16 @@
+namespace Cake.Engine
+{
+    /// <summary>
+    /// The kind of an artifact (a requirement, a test input, ...).
+    /// </summary>
+    public partial class ArtifactType : CAKEElement
+    {
+        public ArtifactType(CAKEEngine Engine, int InternalCode, string Name)
+            : base(Engine, InternalCode)
+        {
+            this.Name = Name;
+        }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Domain.Services.TextConverter;
+
+public interface ITextConverterService
+{
+    string ConvertToPlainText(string? text);
+}
