@@ -1,6 +1,6 @@
 // Stand-in for Llm.Manager.BLL.LlmController (the LLM manager of the product). No LLM service runs here:
 // initialisation succeeds, configurations are found by name, but connecting always fails and no
-// semantic-kernel function is enabled, so callers get no answer.
+// semantic-kernel function is enabled, so callers get no answer. Stored functions are read from their JSON text.
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Llm.Contracts.Dtos;
@@ -16,6 +16,30 @@ namespace Llm.Manager.BLL
         public const string NoServiceError = "No LLM service is available (stand-in).";
 
         private LlmChat? _currentChat;
+
+        /// <summary>
+        /// A configured function from its stored JSON text; null, with the reason, when the text is
+        /// not a function.
+        /// </summary>
+        public static SesSKFunctionBase? DeserializePluginOrFunction(string json, out string message)
+        {
+            message = string.Empty;
+            try
+            {
+                var function = System.Text.Json.JsonSerializer.Deserialize<SesSKFunctionBase>(json, new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+                if (function == null || string.IsNullOrWhiteSpace(function.Name))
+                {
+                    message = "The text names no function.";
+                    return null;
+                }
+                return function;
+            }
+            catch (System.Text.Json.JsonException ex)
+            {
+                message = ex.Message;
+                return null;
+            }
+        }
 
         public bool Init(CAKEEngine engine, DataStore dataStore, bool pathsRelativeToWebRootPath)
         {
