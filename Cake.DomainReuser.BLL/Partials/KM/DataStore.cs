@@ -10,6 +10,8 @@ namespace Cake.DomainReuser.BLL
         private ClarifierRulesRepository clarifierRules;
         private BigramStatisticsRepository bigramStatistics;
         private ClusterizationRepository clusterizationRepository;
+        private AbcRepository abc;
+        private DictionaryTagRepository dictionaryTag;
 
         /// <summary>
         /// The data store of a screen opened on an engine (and, where the screen has them, the retrieval and
@@ -60,6 +62,22 @@ namespace Cake.DomainReuser.BLL
         public ClusterizationRepository ClusterizationRepository
         {
             get { return clusterizationRepository ?? (clusterizationRepository = new ClusterizationRepository(Engine)); }
+        }
+    
+        /// <summary>
+        /// The engine's tokenization rules.
+        /// </summary>
+        public AbcRepository Abc
+        {
+            get { return abc ?? (abc = new AbcRepository(Engine)); }
+        }
+    
+        /// <summary>
+        /// The dictionary files imported into the engine's terms.
+        /// </summary>
+        public DictionaryTagRepository DictionaryTag
+        {
+            get { return dictionaryTag ?? (dictionaryTag = new DictionaryTagRepository(Engine)); }
         }
     }
 }

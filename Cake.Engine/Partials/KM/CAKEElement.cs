@@ -1,0 +1,6 @@
+namespace Cake.Engine
+{
+    public partial class CAKEElement : CMElement
+    {
+    }
+}

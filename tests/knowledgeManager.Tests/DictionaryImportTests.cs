@@ -1,0 +1,53 @@
+using System.IO;
+using System.Linq;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// The add-dictionary screen's import: each listed file's terms into the engine with the file's term tag and semantic.
+    /// </summary>
+    public class DictionaryImportTests
+    {
+        [Fact]
+        public void FileTermsAreAddedAndExistingTermsGetTheSemanticOnlyWhenForced()
+        {
+            SessionEngine engine = new SessionEngine();
+            DataStore dataStore = new DataStore(engine, null, null, null, System.DateTime.Now);
+            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 101);
+            SemanticItem hydraulics = engine.AddSemanticItem("Hydraulics", null);
+            Term pump = engine.AddTerm("pump", component);
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "Valve", "", "pump", "Valve" });
+            DictionaryTagDataSet.DictionaryTagDataTable table = null;
+            dataStore.DictionaryTag.InsertDictionaryTagToDataTable(ref table, file, component, hydraulics, engine.EnglishLanguage, false, false);
+
+            Assert.True(dataStore.DictionaryTag.AddDictionariesToKnowledgeBase(table, out string report, "Import", false, false));
+            Term valve = engine.Term("valve", false, false).Values.Single();
+            Assert.Equal("valve", valve.Name);
+            Assert.Same(component, valve.Kind);
+            Assert.Contains(hydraulics, valve.Clusters);
+            Assert.Null(pump.Clusters);
+            Assert.Contains("existed: pump", File.ReadAllText(report));
+
+            table.Rows.Clear();
+            dataStore.DictionaryTag.InsertDictionaryTagToDataTable(ref table, file, component, hydraulics, engine.EnglishLanguage, true, true);
+            Assert.True(dataStore.DictionaryTag.AddDictionariesToKnowledgeBase(table, out report, "Import", true, true));
+            Assert.Contains(hydraulics, pump.Clusters);
+        }
+
+        [Fact]
+        public void MissingFileIsReportedAndTheImportFails()
+        {
+            SessionEngine engine = new SessionEngine();
+            DataStore dataStore = new DataStore(engine, null, null, null, System.DateTime.Now);
+            DictionaryTagDataSet.DictionaryTagDataTable table = null;
+            dataStore.DictionaryTag.InsertDictionaryTagToDataTable(ref table, Path.Combine(Path.GetTempPath(), "no-such-dictionary.txt"), null, null, null, false, false);
+
+            Assert.False(dataStore.DictionaryTag.AddDictionariesToKnowledgeBase(table, out string report, "Import", false, false));
+            Assert.Contains("not read", File.ReadAllText(report));
+        }
+    }
+}
