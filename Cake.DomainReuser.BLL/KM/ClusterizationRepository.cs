@@ -52,6 +52,31 @@ namespace Cake.DomainReuser.BLL
             return true;
         }
 
+        /// <summary>
+        /// False when another cluster has the name (ignoring case and surrounding blanks).
+        /// </summary>
+        public bool ValidateCluster(Cluster cluster, string name)
+        {
+            return !Engine.ClusterizationClusters.Values.Any(other => other != cluster && other.State != CAKEElementState.Deleted
+                && string.Equals(other.Name?.Trim(), name?.Trim(), StringComparison.CurrentCultureIgnoreCase));
+        }
+
+        public Cluster InsertCluster(string name, string expression)
+        {
+            return Engine.AddCluster(name.Trim(), expression);
+        }
+
+        public bool UpdateCluster(Cluster cluster, string name, string expression)
+        {
+            cluster.Name = name.Trim();
+            cluster.Expression = expression;
+            if (cluster.State != CAKEElementState.NEW)
+            {
+                cluster.State = CAKEElementState.Modified;
+            }
+            return true;
+        }
+
         public bool DeleteCluster(Cluster cluster)
         {
             if (cluster == null)

@@ -1,0 +1,96 @@
+// Example host (stands in for 017 knowledgeManager's main window): fills an engine in memory, builds the data store
+// over it and opens the terminology area's WinForms screens on it, driving them as a user would.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.Engine.Enums;
+using ClusterForm = Cake.DomainReuser.Domain.Clusterization.Cluster;
+
+namespace KnowledgeManagerExample
+{
+    public static class Program
+    {
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            string screenshot = args.Length > 0 ? args[0] : null;
+
+            SessionEngine engine = new SessionEngine();
+            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 101);
+            engine.AddTerm("pump", component);
+            engine.AddTerm("valve", component);
+            engine.AddAbc(null, null, 14, "-", "hyphen separates words");
+            DataStore dataStore = new DataStore(engine, null, null, null, DateTime.Now);
+            ClarifierRule rule = dataStore.ClarifierRules.InsertBlankClarifierRule();
+            dataStore.ClarifierRules.UpdateClarifierRule(rule, 10, "Noun after article", true);
+            ClarifierRule_BIT bit = dataStore.ClarifierRules.InsertBlankClarifierRuleBit(rule);
+            dataStore.ClarifierRules.UpdateClarifierRuleBit(bit, ClarifierRuleBitKind.SEMANTIC_EVIDENCE, null, engine.StopWordType, null, -1, false);
+            Cake.Engine.Cluster hydraulics = engine.AddCluster("Hydraulics", "pump OR valve");
+            engine.AddCluster("Electrics", "wire OR fuse");
+            Console.WriteLine("Engine: {0} terms, {1} term tags, {2} tokenization rules, {3} tagging rules, {4} clusters",
+                engine.Terms.Count, engine.Term_Tags.Count, engine.Abcs.Count, engine.ClarifierRules.Count, engine.ClusterizationClusters.Count);
+
+            // Edits the cluster: first to a name another cluster has (the screen refuses it), then to a free one.
+            using (ClusterForm form = new ClusterForm())
+            {
+                Console.WriteLine("Cluster.Init: {0}", form.Init(dataStore, hydraulics, false));
+                form.StartPosition = FormStartPosition.CenterScreen;
+                Timer timer = new Timer { Interval = 300 };
+                int step = 0;
+                timer.Tick += (s, e) =>
+                {
+                    TextBox name = (TextBox)form.Controls["nameTextBox"];
+                    Button accept = (Button)form.Controls["acceptButton"];
+                    if (step == 0)
+                    {
+                        name.Text = "electrics";
+                        accept.PerformClick();
+                        Console.WriteLine("Renamed to 'electrics': refused (dialog result {0}), cluster still '{1}'", form.DialogResult, hydraulics.Name);
+                    }
+                    else if (step == 1)
+                    {
+                        if (screenshot != null)
+                        {
+                            // The screen under the dialog, with the refused edit.
+                            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
+                            {
+                                using (Graphics graphics = Graphics.FromImage(bitmap))
+                                {
+                                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                                }
+                                bitmap.Save(screenshot, ImageFormat.Png);
+                            }
+                            Console.WriteLine("Screenshot: {0}", screenshot);
+                        }
+                        name.Text = "Hydraulic parts";
+                        accept.PerformClick();
+                        timer.Stop();
+                    }
+                    step++;
+                };
+                form.Shown += (s, e) => timer.Start();
+                DialogResult result = form.ShowDialog();
+                Console.WriteLine("Renamed to 'Hydraulic parts': {0}, saved back: '{1}' ({2})", result, hydraulics.Name, hydraulics.State);
+            }
+
+            // Adds a cluster through the same screen.
+            using (ClusterForm form = new ClusterForm())
+            {
+                form.Init(dataStore, null, true);
+                form.Shown += (s, e) =>
+                {
+                    form.Controls["nameTextBox"].Text = "Sensors";
+                    form.Controls["expressionTextBox"].Text = "sensor OR probe";
+                    ((Button)form.Controls["acceptButton"]).PerformClick();
+                };
+                Console.WriteLine("Added 'Sensors': {0}, engine clusters: {1}", form.ShowDialog(),
+                    string.Join(", ", dataStore.ClusterizationRepository.GetClustersForDataGridView().Rows.Cast<Cake.DomainReuser.BLL.ClusterizationDataSet.ClusterizationRow>().Select(row => row.Name)));
+            }
+            return 0;
+        }
+    }
+}
