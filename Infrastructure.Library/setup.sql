@@ -8,3 +8,7 @@ GRANT ALL ON quasator_next.* TO 'quasator'@'127.0.0.1';
 GRANT ALL ON quasator_next.* TO 'quasator'@'localhost';
 GRANT ALL ON quasator_next_tests.* TO 'quasator'@'127.0.0.1';
 GRANT ALL ON quasator_next_tests.* TO 'quasator'@'localhost';
+-- The preservation-watch tests' database (026's tests store their alerts, profiles and scrapers there).
+CREATE DATABASE IF NOT EXISTS preservation_watch_tests;
+GRANT ALL ON preservation_watch_tests.* TO 'quasator'@'127.0.0.1';
+GRANT ALL ON preservation_watch_tests.* TO 'quasator'@'localhost';
