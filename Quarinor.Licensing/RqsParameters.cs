@@ -25,5 +25,9 @@ namespace Quarinor.Licensing
         public int IndexingConfigurationId { get; set; }
 
         public int RetrievalConfigurationId { get; set; }
+
+        public int? FlexLmTimeout { get; set; }
+
+        public int RqsDbConnectionId { get; set; }
     }
 }

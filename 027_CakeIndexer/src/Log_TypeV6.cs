@@ -16,6 +16,7 @@ namespace Cake.Indexer
         RTF = 1,
         XML_LOG = 2,
         XML_CMP = 3,
-        TXT = 4
+        TXT = 4,
+        FILE_LOG = 5
     }
 }

@@ -7,6 +7,10 @@ namespace Quarinor.Licensing.Server
     {
         MSSql = 0,
         SqlAzure = 1,
-        MySql = 2
+        MySql = 2,
+        SqlServer = MSSql,
+        Oracle = 3,
+        PostgreSql = 4,
+        Access = 5
     }
 }
