@@ -8,7 +8,7 @@ namespace Quarinor.Bll
     /// Blocks of the projects and the metric templates (blocks marked as default for default
     /// metrics) in the quality database.
     /// </summary>
-    public class BlockRepository
+    public partial class BlockRepository
     {
         internal const string SELECT_BLOCK = "SELECT id, IrqaProject, Code, Name, Location, Url, MetricsBlock, DefaultForMetrics, MetricsDescription, CustomReportNotification FROM IrqaBlock";
 

@@ -5,7 +5,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// A project whose quality the cache holds: its row, its database row and the codes of its blocks.
     /// </summary>
-    public class ConnectedProjectsInfo
+    public partial class ConnectedProjectsInfo
     {
         public ConnectedProjectsInfo(int projectId, int databaseId, bool blockInternalCodesAreUniqueAtRepositoryLevel, string path, HashSet<string> blockCodes)
         {

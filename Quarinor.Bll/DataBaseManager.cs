@@ -12,7 +12,7 @@ namespace Quarinor.Bll
     /// The quality database of a session (reached through a connection factory, usually the
     /// engine's) with its repositories and the quality cache of the connected projects.
     /// </summary>
-    public class DataBaseManager : IDisposable
+    public partial class DataBaseManager : IDisposable
     {
         private QualityDatabase _database;
 

@@ -5,7 +5,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// A work product with the quality last saved for it.
     /// </summary>
-    public interface IRequirementQuality
+    public partial interface IRequirementQuality
     {
         string WorkProductInternalCode { get; }
 

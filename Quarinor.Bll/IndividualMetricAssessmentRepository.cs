@@ -14,7 +14,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// The quality reports of a block, written as PDF files from the quality saved for its requirements.
     /// </summary>
-    public class IndividualMetricAssessmentRepository
+    public partial class IndividualMetricAssessmentRepository
     {
         /// <summary>
         /// Writes the report of a block's requirements (by URI: saved quality XML, quality date,

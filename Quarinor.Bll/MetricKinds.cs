@@ -3,7 +3,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// The rules a metric (QuarinorMetric.Kind) is measured with.
     /// </summary>
-    public static class MetricKinds
+    public static partial class MetricKinds
     {
         /// <summary>
         /// 1 when the text matches a whole pattern, 0.5 when it begins one, 0 otherwise.

@@ -5,7 +5,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// How a text follows one pattern: whole (Complete), as a beginning, or not at all.
     /// </summary>
-    internal class PatternMatch
+    internal partial class PatternMatch
     {
         internal PatternMatch(Pattern pattern, bool complete, int filledSlots, int totalSlots)
         {

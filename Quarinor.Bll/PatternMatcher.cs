@@ -11,7 +11,7 @@ namespace Quarinor.Bll
     /// the name of its term (TermRestriction), a term of its tag or below (TermTagRestriction), or
     /// any one word when it has no restriction. Words are compared lower case.
     /// </summary>
-    internal class PatternMatcher
+    internal partial class PatternMatcher
     {
         private static readonly char[] SEPARATORS = { ' ', '\t', '\r', '\n' };
         private static readonly char[] PUNCTUATION = { '.', ',', ';', ':', '!', '?', '(', ')', '"', '\'' };

@@ -10,7 +10,7 @@ namespace Quarinor.Bll
     /// Writes lines of text as a PDF file (Helvetica 10 pt, A4 pages of 60 lines), the form the
     /// quality reports are stored in.
     /// </summary>
-    internal class PdfTextDocument
+    internal partial class PdfTextDocument
     {
         private const int LINES_PER_PAGE = 60;
 

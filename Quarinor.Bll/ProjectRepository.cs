@@ -9,7 +9,7 @@ namespace Quarinor.Bll
     /// Projects of the requirements tools in the quality database. A project is known by the
     /// type and name of its database and by its code.
     /// </summary>
-    public class ProjectRepository
+    public partial class ProjectRepository
     {
         private const string SELECT_PROJECT = "SELECT id, IrqaDataBase, Name, Code, Location, Path FROM IrqaProject";
 

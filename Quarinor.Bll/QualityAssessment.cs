@@ -10,7 +10,7 @@ namespace Quarinor.Bll
     /// The quality of a text: each metric with its level, the global level (the lowest metric
     /// level) and the global value (the mean of the metric levels).
     /// </summary>
-    internal class QualityAssessment
+    internal partial class QualityAssessment
     {
         internal QualityAssessment(AuthoringMetric[] metrics)
         {

@@ -8,7 +8,7 @@ namespace Quarinor.Bll
     /// The metrics, their ranges and the metrics of each metric template, read once from the
     /// quality database. Requirements are of one type, so a metric is its own metric per type.
     /// </summary>
-    public class QualityCache
+    public partial class QualityCache
     {
         private readonly Dictionary<int, List<int>> _metricsByTemplate;
 

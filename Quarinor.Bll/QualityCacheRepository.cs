@@ -8,7 +8,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// Reads the quality cache from the quality database.
     /// </summary>
-    public class QualityCacheRepository
+    public partial class QualityCacheRepository
     {
         private readonly QualityDatabase _database;
 

@@ -8,7 +8,7 @@ namespace Quarinor.Bll
     /// Runs the repositories' SQL on the quality database, with parameters named @p0, @p1, ...
     /// in the order given.
     /// </summary>
-    internal class QualityDatabase
+    internal partial class QualityDatabase
     {
         private readonly ICakeConnections _connections;
 

@@ -6,7 +6,7 @@ namespace Quarinor.Bll
     /// The quality projects in the quality database: their connections to projects of the requirements
     /// tools and the modules chosen in each connection.
     /// </summary>
-    public class QualityProjectRepository
+    public partial class QualityProjectRepository
     {
         private const string SELECT_CONNECTION = "SELECT Id, QualityProjectId, UIOrder, ProjectName, ProjectLocation, ConnectionType, Server, DatabaseName, ProjectInternalCode, RmsConnectionSource, UseCredentials, IsEnabled, Version, Options, ProjectId, UserName FROM QualityProjectConnection";
 

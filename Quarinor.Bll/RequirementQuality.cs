@@ -5,7 +5,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// A work product with its saved quality, as read from its IrqaRequisite row.
     /// </summary>
-    internal class RequirementQuality : IRequirementQuality
+    internal partial class RequirementQuality : IRequirementQuality
     {
         public string WorkProductInternalCode { get; set; }
 

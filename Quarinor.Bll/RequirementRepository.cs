@@ -12,7 +12,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// Requirements (IrqaRequisite rows) of the blocks and their saved quality.
     /// </summary>
-    public class RequirementRepository
+    public partial class RequirementRepository
     {
         internal const string SELECT_REQUISITE = "SELECT id, IrqaBlock, internalCode, absoluteNumber, header, text, xml, QualityDate, QualityId, QualityValue, ManualXml, PatternGroup, Pattern, UserName FROM IrqaRequisite";
 

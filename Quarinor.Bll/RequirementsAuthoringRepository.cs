@@ -19,7 +19,7 @@ namespace Quarinor.Bll
     /// patterns a text is authored against, the terms offered for the next slot, and the quality
     /// computed and saved for the requirement.
     /// </summary>
-    public class RequirementsAuthoringRepository
+    public partial class RequirementsAuthoringRepository
     {
         private readonly DataBaseManager _manager;
 

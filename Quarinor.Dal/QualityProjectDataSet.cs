@@ -31,7 +31,7 @@ namespace Quarinor.Dal
         /// <summary>
         /// Rows of a typed table, enumerated as their row type.
         /// </summary>
-        public abstract class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
+        public abstract partial class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
         {
             protected TypedTable(string name)
             {

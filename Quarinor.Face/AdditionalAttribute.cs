@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// An attribute of a requirement beyond header and text, as name and value.
     /// </summary>
-    public class AdditionalAttribute
+    public partial class AdditionalAttribute
     {
         public string Name { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// What a requirements tool lets the faces do.
     /// </summary>
-    public class DatabaseCapabilities
+    public partial class DatabaseCapabilities
     {
         public bool BlockInternalCodesAreUniqueAtRepositoryLevel { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// What a project connection records of the requirements tool it was opened on.
     /// </summary>
-    public static class DatabaseExtensions
+    public static partial class DatabaseExtensions
     {
         extension(IDatabase database)
         {

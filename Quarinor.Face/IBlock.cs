@@ -5,7 +5,7 @@ namespace Quarinor.Face
     /// <summary>
     /// A block (module, document, folder) of a project, holding its work products.
     /// </summary>
-    public interface IBlock
+    public partial interface IBlock
     {
         IProject Project { get; }
 

@@ -5,7 +5,7 @@ namespace Quarinor.Face
     /// <summary>
     /// The requirements tool a project lives in (server, database and its login).
     /// </summary>
-    public interface IDatabase
+    public partial interface IDatabase
     {
         DatabaseType Type { get; }
 

@@ -5,7 +5,7 @@ namespace Quarinor.Face
     /// <summary>
     /// A project of a requirements tool, holding its blocks (modules).
     /// </summary>
-    public interface IProject
+    public partial interface IProject
     {
         IDatabase Database { get; }
 

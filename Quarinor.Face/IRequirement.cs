@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// A requirement: a work product with its number in the block.
     /// </summary>
-    public interface IRequirement : IWorkproductInformation
+    public partial interface IRequirement : IWorkproductInformation
     {
         string AbsoluteNumber { get; }
     }

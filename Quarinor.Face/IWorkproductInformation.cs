@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// A work product of a block as the quality functions read it.
     /// </summary>
-    public interface IWorkproductInformation
+    public partial interface IWorkproductInformation
     {
         IBlock Block { get; }
 

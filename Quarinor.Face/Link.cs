@@ -3,7 +3,7 @@ namespace Quarinor.Face
     /// <summary>
     /// A trace from a requirement to another work product.
     /// </summary>
-    public class Link
+    public partial class Link
     {
         public string Source { get; set; }
 

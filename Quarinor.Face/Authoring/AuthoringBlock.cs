@@ -6,7 +6,7 @@ namespace Quarinor.Face.Authoring
     /// A block (module) of an authoring project. It registers itself in its project and holds the
     /// requirements added to it.
     /// </summary>
-    public class AuthoringBlock : IBlock
+    public partial class AuthoringBlock : IBlock
     {
         private readonly List<AuthoringRequirement> _requirements = new List<AuthoringRequirement>();
 

@@ -6,7 +6,7 @@ namespace Quarinor.Face.Authoring
     /// The requirements tool as an authoring client describes it: the tool itself is not opened,
     /// its projects, blocks and requirements are the ones the client passes in.
     /// </summary>
-    public class AuthoringDatabase : IDatabase
+    public partial class AuthoringDatabase : IDatabase
     {
         public AuthoringDatabase(DatabaseType type, string server, string name, string location, string login, string password)
         {

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A requirement inconsistent with the one being authored.
     /// </summary>
-    public class AuthoringInconsistentRequirement
+    public partial class AuthoringInconsistentRequirement
     {
         public string Code { get; set; }
 

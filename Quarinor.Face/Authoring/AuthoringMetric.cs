@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// The value of one quality metric for a text and the quality level it falls in.
     /// </summary>
-    public class AuthoringMetric
+    public partial class AuthoringMetric
     {
         public int MetricCode { get; set; }
 

@@ -7,7 +7,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A pattern offered to author against, with its examples.
     /// </summary>
-    public class AuthoringPattern
+    public partial class AuthoringPattern
     {
         public AuthoringPattern()
         {

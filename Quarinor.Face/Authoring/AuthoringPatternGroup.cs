@@ -4,7 +4,7 @@ namespace Quarinor.Face.Authoring
     /// A group of patterns offered to author against. Codes -1 (no group) and -2 (all groups) are
     /// pseudo-groups.
     /// </summary>
-    public class AuthoringPatternGroup
+    public partial class AuthoringPatternGroup
     {
         public AuthoringPatternGroup()
         {

@@ -7,7 +7,7 @@ namespace Quarinor.Face.Authoring
     /// A project of the requirements tool as an authoring client describes it. Its blocks are the
     /// ones created for it.
     /// </summary>
-    public class AuthoringProject : IProject
+    public partial class AuthoringProject : IProject
     {
         private readonly List<AuthoringBlock> _blocks = new List<AuthoringBlock>();
 

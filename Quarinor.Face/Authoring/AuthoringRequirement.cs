@@ -5,7 +5,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A requirement of an authoring block, as the client passes it.
     /// </summary>
-    public class AuthoringRequirement : IRequirement
+    public partial class AuthoringRequirement : IRequirement
     {
         public AuthoringRequirement(AuthoringBlock block, string parentCode, string code, string absoluteNumber, string blockName,
             string url, string header, string description, int level, DateTime creationDate, DateTime lastModificationDate,

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A requirement similar to the one being authored.
     /// </summary>
-    public class AuthoringSimilarRequirement
+    public partial class AuthoringSimilarRequirement
     {
         public string Code { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A text offered instead of part of a requirement.
     /// </summary>
-    public class AuthoringSuggestion
+    public partial class AuthoringSuggestion
     {
         public string Code { get; set; }
 

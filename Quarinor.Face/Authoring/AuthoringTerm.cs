@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A term of the engine, as a word normalizes to it.
     /// </summary>
-    public class AuthoringTerm
+    public partial class AuthoringTerm
     {
         public string Name { get; set; }
 

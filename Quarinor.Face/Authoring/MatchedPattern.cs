@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A pattern that a text matches whole.
     /// </summary>
-    public class MatchedPattern
+    public partial class MatchedPattern
     {
         public int PatternCode { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// Where a text stops following the pattern it begins: the pattern and the first slot not filled.
     /// </summary>
-    public class MatchedPatternMismatch
+    public partial class MatchedPatternMismatch
     {
         public int PatternCode { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A pattern that a text begins: how many of its slots are filled.
     /// </summary>
-    public class MatchingPattern
+    public partial class MatchingPattern
     {
         public int PatternCode { get; set; }
 

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// An element that may come next in a text: a word or the kind of slot it fills.
     /// </summary>
-    public class PossibleElement
+    public partial class PossibleElement
     {
         public string Text { get; set; }
 

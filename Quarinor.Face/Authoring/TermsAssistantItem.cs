@@ -7,7 +7,7 @@ namespace Quarinor.Face.Authoring
     /// <summary>
     /// A term offered to the author, from the engine or from outside.
     /// </summary>
-    public class TermsAssistantItem
+    public partial class TermsAssistantItem
     {
         public TermsAssistantItem()
         {

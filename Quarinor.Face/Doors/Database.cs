@@ -6,7 +6,7 @@ namespace Quarinor.Face.Doors
     /// A DOORS database: the requirements tool itself is a host not rebuilt here; the face keeps what its
     /// callers read, including whether the project loading writes a verbose log.
     /// </summary>
-    public class Database : IDatabase
+    public partial class Database : IDatabase
     {
         public Database(string server, string name)
         {

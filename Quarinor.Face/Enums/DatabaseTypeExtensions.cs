@@ -5,7 +5,7 @@ namespace Quarinor.Face.Enums
     /// <summary>
     /// Maps a database type to the requirements management system the quality database records.
     /// </summary>
-    public static class DatabaseTypeExtensions
+    public static partial class DatabaseTypeExtensions
     {
         public static RequirementManagementSystem GetRms(this DatabaseType type)
         {
