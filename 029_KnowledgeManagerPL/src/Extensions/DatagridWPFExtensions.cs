@@ -1,7 +1,6 @@
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Utilities;
-using Cake.Utilities.CommonUse;
 using System;
 using System.Collections;
 using System.Collections.Generic;
