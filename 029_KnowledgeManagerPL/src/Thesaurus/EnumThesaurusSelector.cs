@@ -16,7 +16,10 @@ namespace KnowledgeManager.PL.Thesaurus
         ThesaurusSelectorWithRootValidation = 7,
         ThesaurusSelectorWithOneTermValidation = 8,
         ThesaurusSelectorForQUARINOR = 9,
-        ConfigurationManagement = 10
+        ConfigurationManagement = 10,
+        SELECT = 11,
+        NONE = 12,
+        OnlyUsedThesaurusTerms = 13
 
     }
 }
