@@ -44,7 +44,7 @@ namespace Quasator.Next.Infrastructure.Managers
         public Dictionary<DateTime, string> GetLogsByDateRange(DateTime? startDate, DateTime? endDate)
         {
 
-            var dirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Northwind Labs", "SES Next");
+            var dirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Fabrikam Labs", "SES Next");
             var filesContent = new Dictionary<DateTime, string>();
             // If either bound is missing, both are replaced with the last seven days, so one given
             // bound is dropped.
@@ -55,7 +55,7 @@ namespace Quasator.Next.Infrastructure.Managers
             }
             if (Directory.Exists(dirPath))
             {
-                string[] files = Directory.GetFiles(dirPath, "SES next log*.log");
+                string[] files = Directory.GetFiles(dirPath, "SES next log*.log", SearchOption.AllDirectories);
                 foreach (string file in files)
                 {
                     // Only names of the form "SES next log yyyyMMdd.log" are used; other matches

@@ -4,11 +4,9 @@ using System.Linq;
 using Quasator.Next.Domain.Dtos.Search;
 using Cake.SemanticSearch.Core; // For SemanticSearchClient
 using Cake.SemanticSearch.Core.Models.Documents; // For ArtifactDto
-using Cake.SemanticSearch.Core.Models.Programs;
 using Newtonsoft.Json;
 using Cake.SemanticSearch.Core.SemanticSearchProgram;
 using Cake.SemanticSearch.Core.Models.SearchConfiguration;
-using Cake.SemanticSearch.Core.Models.Symfony;
 
 
 namespace Quasator.Next.Infrastructure.Managers

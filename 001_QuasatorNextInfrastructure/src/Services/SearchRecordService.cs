@@ -1,6 +1,5 @@
  using Quasator.Next.Domain.Dtos.Search;
 using Quasator.Next.Domain.Services.Searcher;
-using Quasator.Next.Domain.Managers.Searcher;
 using Cake.SemanticSearch.Core;
 using Microsoft.Extensions.Logging;
 using Quasator.Next.Infrastructure.Managers;

@@ -4,7 +4,6 @@ using Cake.SemanticSearch.Core.Models;
 using Cake.SemanticSearch.Core.Models.SearchConfiguration;
 using Microsoft.Extensions.Logging;
 using Quasator.Next.Domain.Dtos.Search;
-using Quasator.Next.Domain.Managers.Artifacts;
 using Quasator.Next.Domain.Services.Searcher;
 using Quasator.Next.Infrastructure.Managers;
 

@@ -20,7 +20,9 @@ using Domain.Repository.Quality;
 using Domain.Repository.Security;
 #if QNEXT_LATER
 using Domain.Repository.Traceability;
+#endif
 using Domain.Services.Mappeable;
+#if QNEXT_LATER
 using Domain.Services.Measurement;
 using Domain.Services.Stats;
 using Domain.Services.Traceability;
@@ -38,7 +40,9 @@ using Infrastructure.RepositoryImplementation.Quality;
 using Infrastructure.RepositoryImplementation.Security;
 #if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Traceability;
+#endif
 using Infrastructure.Services.Mappeable;
+#if QNEXT_LATER
 using Infrastructure.Services.PropertiesGlossary;
 using Infrastructure.Services.Stats;
 using Infrastructure.Services.Traceability;
@@ -51,15 +55,21 @@ using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Services.Document;
 #if QNEXT_LATER
 using Quasator.Next.Domain.Services.Llm;
+#endif
 using Quasator.Next.Domain.Services.Logger;
+#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Measures;
 using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Quality;
 using Quasator.Next.Domain.Services.Quiz;
+#endif
 using Quasator.Next.Domain.Services.Searcher;
+#if QNEXT_LATER
 using Quasator.Next.Domain.Services.TechnicalManagement;
 using Quasator.Next.Domain.Services.Versions;
+#endif
 using Quasator.Next.Infrastructure.Managers;
+#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Managers.Quality;
 using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
@@ -81,7 +91,7 @@ namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 // their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
 // security, access-level and workproduct repositories; issue 24 the module repository, the entity
 // repositories, the property repository, the connection and the engineering-project
-// services.
+// services; issue 27 the search, search-record, log and lite-search services and the property-group manager.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -191,8 +201,8 @@ public static class ApplicationServicesExtensions
         services.AddScoped<IWorkproductRepository, WorkproductRepository>();
         services.AddScoped<IModuleRepository, ModuleRepository>();
         services.AddScoped<IConnectionService, ConnectionService>();
-#if QNEXT_LATER
         services.AddScoped<ISearchService, SearchService>();
+#if QNEXT_LATER
         services.AddScoped<ICapabilitiesService, CapabilitiesService>();
         services.AddScoped<IRichTextService, RichTextService>();
         services.AddScoped<IWorkproductMappingService, WorkproductMappingService>();
@@ -317,7 +327,6 @@ public static class ApplicationServicesExtensions
 
     private static void AddSearchServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<ISearcherService, SearcherService>();
         // Each searcher, search-record and log service is registered next to the manager it is
         // paired with. Both halves of each pair are scoped.
@@ -326,7 +335,6 @@ public static class ApplicationServicesExtensions
         services.AddScoped<SearchRecordManager>();
         services.AddScoped<ILogService, LogService>();
         services.AddScoped<LogManager>();
-#endif
     }
 
     private static void AddQuizServices(IServiceCollection services)
@@ -347,8 +355,8 @@ public static class ApplicationServicesExtensions
     {
 #if QNEXT_LATER
         services.AddScoped<IPropertyGroupConfigurationService, PropertyGroupConfigurationService>();
+#endif
         // Register the singleton manager
         services.AddSingleton(new PropertyGroupConfigurationManager());
-#endif
     }
 }
