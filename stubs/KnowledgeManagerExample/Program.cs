@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
+using Cake.DomainReuser.Domain.Tokenization.TextTransformations;
+using Cake.Indexer;
 using ClusterForm = Cake.DomainReuser.Domain.Clusterization.Cluster;
 
 namespace KnowledgeManagerExample
@@ -90,7 +92,41 @@ namespace KnowledgeManagerExample
                 Console.WriteLine("Added 'Sensors': {0}, engine clusters: {1}", form.ShowDialog(),
                     string.Join(", ", dataStore.ClusterizationRepository.GetClustersForDataGridView().Rows.Cast<Cake.DomainReuser.BLL.ClusterizationDataSet.ClusterizationRow>().Select(row => row.Name)));
             }
+
+            // Adds a tokenization rule through its editor: a rule like one the engine has and a broken expression
+            // are refused, then the apostrophe separator is saved and the indexer splits a sentence with it.
+            Console.WriteLine("Tokens before: {0}", Tokens(engine));
+            using (TextTransformation form = new TextTransformation())
+            {
+                form.Init(dataStore, null, true);
+                form.Shown += (s, e) =>
+                {
+                    ((ComboBox)form.Controls["typeComboBox"]).SelectedValue = (int)ABCTypes.SeparatorSymbols;
+                    form.Controls["descriptionTextBox"].Text = "apostrophe separates words";
+                    Button accept = (Button)form.Controls["acceptButton"];
+                    foreach (string expression in new[] { "-", "[", "'" })
+                    {
+                        form.Controls["regularExpressionTextBox"].Text = expression;
+                        accept.PerformClick();
+                        Console.WriteLine("Tokenization rule '{0}': {1}", expression, form.DialogResult == DialogResult.OK ? "saved" : "refused");
+                    }
+                };
+                form.ShowDialog();
+            }
+            Console.WriteLine("Tokens after: {0}", Tokens(engine));
             return 0;
+        }
+
+        /// <summary>
+        /// The indexer's tokens of a sentence, with the rules that split words.
+        /// </summary>
+        private static string Tokens(CAKEEngine engine)
+        {
+            const string sentence = "The pump's valve-seat shall open.";
+            System.Collections.Generic.List<Cake.Indexer.PatternsTree.TokenizationResultsInfo> results = null;
+            Indexer indexer = new Indexer(engine, new IndexerConfiguration(engine));
+            string tokens = string.Join(" | ", indexer.TokenizeTextWithResults(sentence, ref results).Single().Select(token => token.InputText));
+            return string.Format("'{0}' -> {1} (split by: {2})", sentence, tokens, string.Join(", ", results.Select(result => result.MatchedText + " by '" + result.Rule.RegularExpression + "'")));
         }
     }
 }

@@ -46,5 +46,21 @@ namespace knowledgeManager.Tests
             Assert.Contains("fuel-pump", tokens);
             Assert.Empty(results);
         }
+
+        [Fact]
+        public void RuleLikeAnExistingOneIsRefusedAndANewSeparatorSplits()
+        {
+            Cake.DomainReuser.BLL.SessionEngine engine = new Cake.DomainReuser.BLL.SessionEngine();
+            engine.AddAbc(null, null, 14, "-", "hyphen");
+            Cake.DomainReuser.BLL.DataStore dataStore = new Cake.DomainReuser.BLL.DataStore(engine, null, null, null, System.DateTime.Now);
+
+            Assert.False(dataStore.Abc.ValidateAbc(null, (int)ABCTypes.SeparatorSymbols, "", "", "-"));
+            Assert.True(dataStore.Abc.ValidateAbc(null, (int)ABCTypes.British, "", "", "-"));
+            Assert.True(dataStore.Abc.ValidateAbc(null, (int)ABCTypes.SeparatorSymbols, "", "", "'"));
+            Abc apostrophe = dataStore.Abc.InsertAbc((int)ABCTypes.SeparatorSymbols, "", "", "'", "apostrophe", false);
+
+            Assert.Equal(new[] { "pump", "s", "seat" }, Tokens(engine, "pump's seat", out var results));
+            Assert.Same(apostrophe, results.Single().Rule);
+        }
     }
 }
