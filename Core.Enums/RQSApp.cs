@@ -30,6 +30,7 @@ namespace Core.Enums
         DngAuthWidget,
         RQAnalyser,
         RUExpert,
-        qualityService
+        qualityService,
+        RequirementsAnalyzerPlugin
     }
 }

@@ -674,9 +674,9 @@ namespace Quarinor.Authoring.Library.Client.Excel
                         this.SetSplashScreenStatus(Quarinor.Authoring.Library.Client.Excel.Properties.Resources.
                             SPLASH_GETTING_QUALITY_DB_PARAMETERS);
 
-                        Quarinor.Licensing.Server.RqsParameters rqsParams = null;
+                        Quarinor.Licensing.RqsParameters rqsParams = null;
                         isCancel =
-                            Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, doorsPort, out rqsParams);
+                            Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, doorsPort, ref rqsParams);
 
                         if (VerboseMode)
                         {
@@ -1689,10 +1689,10 @@ namespace Quarinor.Authoring.Library.Client.Excel
 
                 if (success)
                 {
-                    Quarinor.Licensing.Server.RqsParameters tempRqsParameters = null;
+                    Quarinor.Licensing.RqsParameters tempRqsParameters = null;
                     // A true return is not enough: missing parameters or a blank license source
                     // also count as a failure.
-                    if (Quarinor.Licensing.LicenseChecker.GetRqsParameters(license, port, out tempRqsParameters))
+                    if (Quarinor.Licensing.LicenseChecker.GetRqsParameters(license, port, ref tempRqsParameters))
                     {
                         if (tempRqsParameters == null)
                         {
@@ -1905,9 +1905,9 @@ namespace Quarinor.Authoring.Library.Client.Excel
 
                     if (Quarinor.Licensing.LicenseChecker.IsQuarinorServerRunning(serverName, doorsPort))
                     {
-                        Quarinor.Licensing.Server.RqsParameters tempRqsParameters = null;
+                        Quarinor.Licensing.RqsParameters tempRqsParameters = null;
                         bool res = Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, doorsPort,
-                                                                    out tempRqsParameters);
+                                                                    ref tempRqsParameters);
                         if (res && tempRqsParameters != null)
                         {
                             connectionData = tempRqsParameters.FlexLmLicenseSource;
@@ -2253,8 +2253,8 @@ namespace Quarinor.Authoring.Library.Client.Excel
             // warnings shown.
             if (Quarinor.Licensing.LicenseChecker.IsQuarinorServerRunning(license, port))
             {
-                Quarinor.Licensing.Server.RqsParameters tempRqsParameters = null;
-                if (Quarinor.Licensing.LicenseChecker.GetRqsParameters(license, port, out tempRqsParameters))
+                Quarinor.Licensing.RqsParameters tempRqsParameters = null;
+                if (Quarinor.Licensing.LicenseChecker.GetRqsParameters(license, port, ref tempRqsParameters))
                 {
                     if (tempRqsParameters == null)
                     {

@@ -44,8 +44,8 @@ namespace Quarinor.Authoring.Library.Client.Excel
                     string serverName = string.Empty;
                     int port = 0;
                     Quarinor.Licensing.QuarinorClientLoginXmlConfigurationFile.GetLicenseInfo(ref serverName, ref port);
-                    Quarinor.Licensing.Server.RqsParameters rqsParameters = null;
-                    if (!Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, port, out rqsParameters) || rqsParameters == null)
+                    Quarinor.Licensing.RqsParameters rqsParameters = null;
+                    if (!Quarinor.Licensing.LicenseChecker.GetRqsParameters(serverName, port, ref rqsParameters) || rqsParameters == null)
                     {
                         return false;
                     }

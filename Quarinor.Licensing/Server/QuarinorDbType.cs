@@ -9,6 +9,7 @@ namespace Quarinor.Licensing.Server
         SqlAzure = 1,
         MySql = 2,
         SqlServer = MSSql,
+        SQLServer = MSSql,
         Oracle = 3,
         PostgreSql = 4,
         Access = 5

@@ -28,6 +28,14 @@ namespace Quarinor.Authoring.Library.Enums
         /// <summary>
         /// Get next requirement
         /// </summary>
-        Next
+        Next,
+        /// <summary>
+        /// Keep only the metric and status data of the requirement
+        /// </summary>
+        OnlyMetricAndStatusData,
+        /// <summary>
+        /// Keep all the data of the requirement
+        /// </summary>
+        AllData
     }
 }
