@@ -75,7 +75,7 @@ namespace Garravik.RmsConnectionManager
         /// open-mode handlers act on it only when it is not null.
         /// </summary>
         private static Database db;
-        private Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow mySelectedQualityDataBase;
+        private Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow mySelectedQualityDataBase;
         /// <summary>
         /// Set while RefreshProjects expands the root node itself. This stops
         /// projectsTree_BeforeExpand from starting another full refresh for that same expansion.
@@ -216,7 +216,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        internal Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow SelectedQualityDataBase
+        internal Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow SelectedQualityDataBase
         {
             get
             {
@@ -1472,7 +1472,7 @@ namespace Garravik.RmsConnectionManager
             QualityDatabaseConnectionExtensions.SelectQualityDataBase(Cake.Utilities.Utilities.IconConverters.BitmapToImageSource(new System.Drawing.Bitmap(this.QuarinorCorporativeBanner1.BannerBackGroundImage)), Cake.Utilities.Utilities.IconConverters.BitmapToImageSource(new System.Drawing.Bitmap(this.QuarinorCorporativeBanner1.BannerImage)), NewConnectionSelected, this, ref closeFormAfterOpenTheModule);
         }
 
-        private void NewConnectionSelected(Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow selectedRow)
+        private void NewConnectionSelected(Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow selectedRow)
         {
             if (selectedRow != null)
             {

@@ -11,6 +11,7 @@ using Quarinor.Face.Integrity;
 using Cake.RepositoryConnectionManager;
 using System.Windows.Interop;
 using Quarinor.Licensing;
+using Quarinor.Licensing.Server;
 
 namespace Garravik.RmsConnectionManager
 {

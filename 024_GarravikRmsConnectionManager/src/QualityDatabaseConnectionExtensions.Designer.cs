@@ -14,7 +14,7 @@ namespace Garravik.RmsConnectionManager
         /// <param name="successAction">Action that manipulates the retrieved connection, if the user clicks 'Ok'</param>
         /// <param name="owner">Windows form owner window</param>
         /// <param name="isCancel">Value indicating whether the user cancelled the dialog</param>
-        internal static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
+        internal static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
             System.Windows.Forms.Form owner, ref bool isCancel)
         {
             SelectQualityDataBase(bannerBackgroundImage, bannerImage, successAction, (string errorMessage) => ShowErrorInWinForms(errorMessage, owner), null, ref isCancel);
@@ -28,7 +28,7 @@ namespace Garravik.RmsConnectionManager
         /// <param name="successAction">Action that manipulates the retrieved connection, if the user clicks 'Ok'</param>
         /// <param name="owner">Wpf window's owner window</param>
         /// <param name="isCancel">Value indicating whether the user cancelled the dialog</param>
-        internal static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
+        internal static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
             Window owner, ref bool isCancel)
         {
             SelectQualityDataBase(bannerBackgroundImage, bannerImage, successAction, (string errorMessage) => ShowErrorInWpf(errorMessage, owner), owner,
@@ -36,7 +36,7 @@ namespace Garravik.RmsConnectionManager
         }
 
 
-        private static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
+        private static void SelectQualityDataBase(System.Windows.Media.ImageSource bannerBackgroundImage, System.Windows.Media.ImageSource bannerImage, Action<Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow> successAction,
             Action<string> showErrorFunction, Window owner, ref bool isCancel)
         {
             isCancel = false;
@@ -67,7 +67,7 @@ namespace Garravik.RmsConnectionManager
 
                     if (Quarinor.Licensing.LicenseChecker.IsQuarinorServerRunning(rqsServerName, rqsServerPort))
                     {
-                        Cake.Engine.RqsConnectionsDataSet.RqsConnectionsDataTable connections = null;
+                        Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsDataTable connections = null;
                         if (Quarinor.Licensing.LicenseChecker.GetConnections(rqsServerName, rqsServerPort, ref connections))
                         {
                             if (connections is not null)

@@ -15,7 +15,7 @@ namespace Garravik.RmsConnectionManager
         private global::System.Windows.Forms.TextBox _passwordTextbox;
         private global::System.Windows.Forms.TextBox _loginTextbox;
         private global::System.Windows.Forms.DataGridView _repositoryList;
-        private global::QuarinorCorporativeBanner _QuarinorCorporativeBanner1;
+        private QuarinorCorporativeBanner _QuarinorCorporativeBanner1;
         private global::System.Windows.Forms.TextBox _connectionNameTextBox;
         private global::wyDay.Controls.SplitButton _btnSelectQualityDB;
         private global::System.Windows.Forms.CheckBox _useSpecificQualityDB;
@@ -310,7 +310,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        internal virtual global::QuarinorCorporativeBanner QuarinorCorporativeBanner1
+        internal virtual QuarinorCorporativeBanner QuarinorCorporativeBanner1
         {
             get
             {
@@ -442,7 +442,7 @@ namespace Garravik.RmsConnectionManager
             this.loginTextbox = new System.Windows.Forms.TextBox();
             this.loginTitle = new System.Windows.Forms.Label();
             this.domainTextbox = new System.Windows.Forms.TextBox();
-            this.QuarinorCorporativeBanner1 = new global::QuarinorCorporativeBanner();
+            this.QuarinorCorporativeBanner1 = new QuarinorCorporativeBanner();
             this.connectionNameGroupBox = new System.Windows.Forms.GroupBox();
             this.connectionDescriptionTextBox = new System.Windows.Forms.TextBox();
             this.connectionDescriptionLabel = new System.Windows.Forms.Label();

@@ -5,6 +5,7 @@ using Cake.Utilities;
 using Quarinor.Face;
 using Quarinor.Face.Irqa;
 using Quarinor.Licensing;
+using Quarinor.Licensing.Server;
 using Garravik.RmsConnectionManager.My.Resources;
 using System;
 using System.Collections.Generic;

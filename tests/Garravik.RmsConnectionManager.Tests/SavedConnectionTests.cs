@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using Cake.Engine;
+using Core.Security;
+using Garravik.RmsConnectionManager;
+using Xunit;
+
+namespace Garravik.RmsConnectionManager.Tests
+{
+    public class SavedConnectionTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "conn2_" + Guid.NewGuid().ToString("N"));
+
+        public SavedConnectionTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void SavedConnectionIsReadBackWithItsPasswordStoredEncrypted()
+        {
+            string file = Path.Combine(folder, "doors.xml");
+            string cipher = RSACryptography.Encrypt("s3cret");
+            SaveToConnectionStringParameters saved = new SaveToConnectionStringParameters(RequirementManagementSystem.Doors,
+                "provider=doors;DatabaseServer=36677@127.0.0.1", "alice", cipher, 0, "dom", "val", "/Project A", "PA01", false, false, "B7");
+
+            Assert.True(saved.SaveSaveToConnectionStringParameters(file));
+            string xml = File.ReadAllText(file);
+            Assert.DoesNotContain("s3cret", xml);
+            Assert.Contains(cipher, xml);
+            Assert.Equal(128, Convert.FromBase64String(cipher).Length);
+
+            SaveToConnectionStringParameters read = SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(file);
+            Assert.Equal(RequirementManagementSystem.Doors, read.Rms);
+            Assert.Equal(saved.ConnectionString, read.ConnectionString);
+            Assert.Equal("alice", read.DatabaseUserName);
+            Assert.Equal(cipher, read.DatabaseCiphedPassword);
+            Assert.Equal("/Project A", read.ProjectName);
+            Assert.Equal("PA01", read.ProjectInternalCode);
+            Assert.Equal("B7", read.BlockInternalCode);
+            // The flags are not stored: a loaded connection always has them set.
+            Assert.True(read.ClearDestinationBeforeSaving && read.CreateTracesIfPossibleInTheDestination);
+        }
+
+        [Fact]
+        public void EncryptionIsRandomizedAndTheStoredPasswordIsNotReadableWithoutThePrivateKey()
+        {
+            string first = RSACryptography.Encrypt("s3cret");
+            Assert.NotEqual(first, RSACryptography.Encrypt("s3cret"));
+            Assert.Null(RSACryptography.Decrypt(first));
+            Assert.Throws<RSACryptographyException>(() => RSACryptography.Decrypt(first, true));
+            Assert.Null(RSACryptography.Encrypt(null));
+        }
+
+        [Theory]
+        [InlineData("<?xml version=\"1.0\"?><Other><RMS>2</RMS></Other>")]
+        [InlineData("<ConnectionParameters><RMS>2</RMS></ConnectionParameters>")]
+        [InlineData("<?xml version=\"1.0\"?><ConnectionParameters><RMS>2</RMS>")]
+        public void FilesOfAnotherLayoutAreNotRead(string content)
+        {
+            string file = Path.Combine(folder, "bad.xml");
+            File.WriteAllText(file, content);
+            Assert.Null(SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(file));
+            Assert.Null(SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(Path.Combine(folder, "missing.xml")));
+        }
+
+        [Fact]
+        public void ElementNamesAreReadCaseInsensitivelyAndBadNumbersFallBack()
+        {
+            string file = Path.Combine(folder, "case.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><connectionparameters><rms>x</rms><validationmode>y</validationmode><username>bob</username><USERNAME>carl</USERNAME></connectionparameters>");
+            SaveToConnectionStringParameters read = SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(file);
+            Assert.Equal(RequirementManagementSystem.None, read.Rms);
+            Assert.Equal(0, read.ValidationMode);
+            Assert.Equal("carl", read.DatabaseUserName);
+            Assert.Null(read.ConnectionString);
+        }
+
+        [Fact]
+        public void NoFileIsWrittenForAnEmptyName()
+        {
+            SaveToConnectionStringParameters saved = new SaveToConnectionStringParameters(RequirementManagementSystem.Excel, "c:\\x", null, null, 0, null, null, null, null, true, true);
+            Assert.False(saved.SaveSaveToConnectionStringParameters(" "));
+        }
+    }
+}
