@@ -33,6 +33,7 @@ namespace Quarinor.Face.Dng
         /// </summary>
         public string DescriptionRtf
         {
+            get { return Description; }
             set { Description = value != null && value.IsRTF() ? value.GetPlainTextFromRtf() : (value ?? string.Empty); }
         }
 

@@ -46,6 +46,11 @@ namespace Quarinor.Face.Dng
 
         public string Url { get; }
 
+        /// <summary>
+        /// Whether the quality calculated for the module's artifacts is written back to the server; it isn't by default.
+        /// </summary>
+        public bool SaveQualityInRms { get; set; }
+
         public IEnumerable<IWorkproductInformation> Workproducts
         {
             get { return _workproducts; }

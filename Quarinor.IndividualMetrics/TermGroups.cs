@@ -16,6 +16,16 @@ namespace Quarinor.IndividualMetrics
 
         public TermGroups(Indexer indexer)
         {
+            Refresh(indexer);
+        }
+
+        /// <summary>
+        /// Groups the terms of the indexer's engine again.
+        /// </summary>
+        public void Refresh(Indexer indexer)
+        {
+            _termsByName = new Dictionary<string, List<Term>>(StringComparer.Ordinal);
+            MaxWordsInATerm = 0;
             foreach (Term term in indexer.Engine.Terms.Values)
             {
                 if (String.IsNullOrWhiteSpace(term?.Name))

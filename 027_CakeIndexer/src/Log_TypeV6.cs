@@ -17,6 +17,7 @@ namespace Cake.Indexer
         XML_LOG = 2,
         XML_CMP = 3,
         TXT = 4,
-        FILE_LOG = 5
+        FILE_LOG = 5,
+        BLL = 6
     }
 }

@@ -8,7 +8,7 @@ using Face = Quarinor.Face;
 using System.Collections.Generic;
 using System.Linq;
 using Core;
-using Cake.Engine.RqsConnectionsDataSet;
+using static Quarinor.Licensing.Server.RqsConnectionsDataSet;
 using Core.Extensions;
 using Cake.Utilities;
 using Quarinor.Bll.Services.Core.Errors;

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Quarinor.Dal
+{
+    /// <summary>
+    /// Correctness counts per user of an assessment group.
+    /// </summary>
+    public class UsersInfo : List<UserInfo>
+    {
+    }
+}

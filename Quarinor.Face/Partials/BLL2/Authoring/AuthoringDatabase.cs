@@ -1,0 +1,7 @@
+namespace Quarinor.Face.Authoring
+{
+    public partial class AuthoringDatabase
+    {
+        public string User => Login;
+    }
+}

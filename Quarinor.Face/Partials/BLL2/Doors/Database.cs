@@ -1,0 +1,7 @@
+namespace Quarinor.Face.Doors
+{
+    public partial class Database
+    {
+        public string User => null;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Quarinor.Face
+{
+    public partial interface IDatabase
+    {
+        string User { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quarinor.Face
+{
+    public partial interface IRequirement
+    {
+        string DescriptionRtf { get; }
+
+        void MarkAsDeleted();
+    }
+}
