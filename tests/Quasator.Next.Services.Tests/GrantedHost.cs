@@ -1,4 +1,10 @@
+using Cake.SemanticSearch.Core;
+using Cake.SemanticSearch.Core.Models;
+using Cake.SemanticSearch.Core.Providers.ElasticProvider;
 using Cake.Services.Core.DataModel;
+using Elasticsearch.Stub;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
@@ -43,11 +49,16 @@ public sealed class GrantedHost : IAsyncLifetime
         ["Tools:Sherlock"] = "no",
         ["Tools:Traceability"] = "false",
         ["Security:AccessLevelMinRefreshIntervalSeconds"] = "0",
-        ["Serilog:WriteTo:0:Name"] = "File",
-        ["Serilog:WriteTo:0:Args:path"] = Path.Combine(Path.GetTempPath(), "quasator-next-tests.log"),
     };
 
     private int _clients;
+
+    private WebApplication? _elastic;
+
+    /// <summary>
+    /// The search client over the Elasticsearch stand-in, as InfrastructureBootstrap registers it.
+    /// </summary>
+    public SemanticSearchClient Search { get; private set; } = null!;
 
     /// <summary>
     /// Each client comes from its own address, so that the login rate limit (per address) counts each
@@ -94,7 +105,16 @@ public sealed class GrantedHost : IAsyncLifetime
         SesNextSessionManager.Internal_SessionId = session.Id;
         SesNextSessionManager.Internal_Session = session;
 
+        // The Elasticsearch stand-in on a free port of 127.0.0.1: what the setting ElasticSearch:Uri points at.
+        _elastic = ElasticsearchServer.Create("http://127.0.0.1:0");
+        await _elastic.StartAsync();
+        var elasticUrl = _elastic.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First();
+        Search = new SemanticSearchClient(new ElasticProvider(elasticUrl, "artifacts", "", ""),
+            new SemanticSearchParameters { Engine = session.Engine, Indexer = session.DataStore?.Indexer });
+
         var services = builder.Services;
+        services.AddSingleton(new ElasticSettings(elasticUrl, "artifacts", "batch-logs", "", ""));
+        services.AddSingleton(Search);
         services.AddSingleton<IStartupFilter, ClientAddressFilter>();
         services.AddSingleton(cakeSettings);
         services.Configure<JwtOptions>(builder.Configuration.GetSection("Jwt"));
@@ -125,5 +145,6 @@ public sealed class GrantedHost : IAsyncLifetime
     public async Task DisposeAsync()
     {
         if (_app != null) await _app.DisposeAsync();
+        if (_elastic != null) await _elastic.DisposeAsync();
     }
 }
