@@ -7,6 +7,17 @@ namespace Quarinor.Bll
 {
     public partial class RequirementsAuthoringRepository
     {
+        /// <summary>
+        /// Row ID of the current project's database, once a project is set.
+        /// </summary>
+        public int? CurrentDatabaseId
+        {
+            get
+            {
+                return CurrentProjectId.HasValue ? _manager.ProjectRepository.GetProjectByID(CurrentProjectId.Value)?.IrqaDataBase : null;
+            }
+        }
+
         public bool InitProject(RQSApp app, IProject project, bool readOnly)
         {
             return InitProject(app, project, readOnly, false);
