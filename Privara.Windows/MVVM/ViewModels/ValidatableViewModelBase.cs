@@ -27,7 +27,7 @@ namespace Privara.Windows.MVVM.ViewModels
         /// <summary>
         /// Validates every public readable property of the view model and stops at the first error.
         /// </summary>
-        public bool IsValid()
+        public virtual bool IsValid()
         {
             myLasErrorFieldName = string.Empty;
             foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
