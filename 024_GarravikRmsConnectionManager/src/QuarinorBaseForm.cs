@@ -1,11 +1,39 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Garravik.RmsConnectionManager
 {
     /// <summary>
-    /// Base of the requirements-tool connection dialogs (WinForms).
+    /// Base of the requirements-tool connection dialogs (WinForms): holds the error provider the designers
+    /// fill with each control's localized error text, and keeps those texts aside so that the dialog shows
+    /// them only when a check fails.
     /// </summary>
     public class QuarinorBaseForm : Form
     {
+        protected ErrorProvider ErrorProvider1 = new ErrorProvider();
+
+        protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
+
+        protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                string errorMessage = ErrorProvider1.GetError(control);
+                if (!string.IsNullOrEmpty(errorMessage))
+                {
+                    localizedErrorMessages[control] = errorMessage;
+                }
+                LoadLocalizedErrorMessagesForControlCollection(control.Controls);
+            }
+        }
+
+        protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                ErrorProvider1.SetError(control, string.Empty);
+                ClearErrorMessagesForControlCollection(control.Controls);
+            }
+        }
     }
 }

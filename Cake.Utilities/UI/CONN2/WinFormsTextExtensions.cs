@@ -1,0 +1,12 @@
+// Cake.Utilities: a text shown in a WinForms label keeps its ampersands instead of turning them into
+// mnemonics (missing from the first commit).
+namespace Cake.Utilities
+{
+    public static class WinFormsTextExtensions
+    {
+        public static string EscapeAmpersands(this string text)
+        {
+            return text?.Replace("&", "&&");
+        }
+    }
+}
