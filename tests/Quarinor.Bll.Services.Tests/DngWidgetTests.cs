@@ -49,6 +49,20 @@ namespace Quarinor.Bll.Services.Tests
         }
 
         [Fact]
+        public void ConnectIsRefusedBehindTheQuarinorServer()
+        {
+            using (QuarinorServer.QuarinorServerHost server = new QuarinorServer.QuarinorServerHost(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QuarinorServer.conf")))
+            {
+                Settings.Instance.Server_Settings.Server_Port = server.Port;
+                ObjectResult result = new DNGController().Connect("http://127.0.0.1:1/rm", "http://127.0.0.1:1/jts", "http://127.0.0.1:1/gc", "dnguser", "dngpassword", "k", "s", "Initial", true, "widget");
+
+                Assert.Equal(200, result.StatusCode);
+                Assert.Contains("Success = False", result.Value.ToString());
+                Assert.Contains("Code = " + (int)Core.Errors.ErrorCode.ConnectionNoConnectionAssigned, result.Value.ToString());
+            }
+        }
+
+        [Fact]
         public void AnUnknownSessionIdIsAnsweredAsNoSession()
         {
             ObjectResult active = new SessionController().IsSessionActive("no-such-session");
