@@ -7,7 +7,7 @@ namespace Quarinor.Licensing
     /// <summary>
     /// Talks to the SES (Quarinor) server.
     /// </summary>
-    public static class LicenseChecker
+    public static partial class LicenseChecker
     {
         private const int ConnectTimeoutMilliseconds = 3000;
 

@@ -5,13 +5,10 @@ using System.Net.Sockets;
 namespace Quarinor.Licensing
 {
     /// <summary>
-    /// Asks the Quarinor server whether it grants a policy to a user. Its place is LicenseChecker
-    /// (CheckPolicy); it stands here until that class takes it.
+    /// Asks the Quarinor server whether it grants a policy to a user.
     /// </summary>
-    public static class PolicyChecker
+    public static partial class LicenseChecker
     {
-        private const int ConnectTimeoutMilliseconds = 3000;
-
         /// <summary>
         /// The server answers "OK" and true/false, or refuses with a reason; granted is false when it
         /// refuses or can't be reached, and reason tells why.
