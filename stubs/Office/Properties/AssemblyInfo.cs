@@ -6,3 +6,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("OfficeHost")]
 [assembly: InternalsVisibleTo("Document.Generation.Plugin.Tests")]
 [assembly: InternalsVisibleTo("Quarinor.Authoring.Library.Client.Excel.Tests")]
+[assembly: InternalsVisibleTo("Document.Generation.Plugin.VerificationAndValidation.Tests")]
