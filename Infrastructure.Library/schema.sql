@@ -141,3 +141,27 @@ CREATE TABLE IF NOT EXISTS metadata (
     ValueType INT NOT NULL,
     TagType INT NOT NULL
 );
+
+CREATE TABLE IF NOT EXISTS llm_configurations (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(200) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 0,
+    AutoDetectContext TINYINT(1) NOT NULL DEFAULT 0,
+    MainModelName VARCHAR(200) NULL,
+    MainModelEndpoint VARCHAR(500) NULL,
+    MainModelApiKey VARCHAR(500) NULL,
+    MainModelServiceId VARCHAR(200) NULL,
+    MainModelSourceType INT NOT NULL DEFAULT 0,
+    EmbeddingModelName VARCHAR(200) NULL,
+    EmbeddingModelEndpoint VARCHAR(500) NULL,
+    EmbeddingModelApiKey VARCHAR(500) NULL,
+    EmbeddingModelServiceId VARCHAR(200) NULL,
+    EmbeddingModelSourceType INT NOT NULL DEFAULT 0,
+    MaxTokens INT NOT NULL DEFAULT 0,
+    Temperature DOUBLE NOT NULL DEFAULT 0,
+    Seed INT NULL,
+    UseEmbeddings TINYINT(1) NOT NULL DEFAULT 0,
+    SystemPrompt LONGTEXT NULL,
+    AdditionalContext LONGTEXT NULL,
+    SerializedSESFunctions LONGTEXT NULL
+);

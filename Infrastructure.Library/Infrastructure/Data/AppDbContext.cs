@@ -1,3 +1,4 @@
+using Domain.Entity.Entities.Llm;
 using Domain.Entity.Entities.Artifacts;
 using Domain.Entity.Entities.Connection;
 using Domain.Entity.Entities.Document;
@@ -33,6 +34,7 @@ public class AppDbContext : DbContext
     public DbSet<Metadata> Metadatas => Set<Metadata>();
     public DbSet<ArtifactType> ArtifactTypes => Set<ArtifactType>();
     public DbSet<Language> Languages => Set<Language>();
+    public DbSet<LlmConfigurationEntity> LlmConfigurations => Set<LlmConfigurationEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -148,6 +150,12 @@ public class AppDbContext : DbContext
             e.Property(p => p.Name).HasColumnName("name");
             e.Property(p => p.Value).HasColumnName("value");
             e.Property(p => p.History).HasColumnName("history");
+        });
+
+        modelBuilder.Entity<LlmConfigurationEntity>(e =>
+        {
+            e.ToTable("llm_configurations");
+            e.HasKey(c => c.Id);
         });
 
         modelBuilder.Entity<Artifact>(e =>

@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using Cake.Next.Domain.Core;
 using Domain.Entity;
 using Infrastructure.Data;
@@ -6,7 +7,7 @@ using Microsoft.EntityFrameworkCore;
 namespace Infrastructure.Entity;
 
 /// <summary>
-/// Reads the rows of one entity table of AppDbContext.
+/// Reads and updates the rows of one entity table of AppDbContext.
 /// </summary>
 public class EntityRepository<T> : IEntityRepository<T> where T : class
 {
@@ -34,6 +35,32 @@ public class EntityRepository<T> : IEntityRepository<T> where T : class
         try
         {
             return Result<T, AppError>.Success((await _context.Set<T>().FindAsync(id))!);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> FirstOrDefault(Expression<Func<T, bool>> predicate)
+    {
+        try
+        {
+            return Result<T, AppError>.Success((await _context.Set<T>().AsNoTracking().FirstOrDefaultAsync(predicate))!);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> Update(T entity)
+    {
+        try
+        {
+            _context.Set<T>().Update(entity);
+            await _context.SaveChangesAsync();
+            return Result<T, AppError>.Success(entity);
         }
         catch (Exception ex)
         {

@@ -1,7 +1,6 @@
 using Cake.Next.Domain.Core;
 using Domain.Entity;
 using Domain.Entity.Entities.Llm;
-using Domain.Model.Forms;
 using Llm.Manager.BLL;
 using Quasator.Next.Domain.Services.Llm;
 

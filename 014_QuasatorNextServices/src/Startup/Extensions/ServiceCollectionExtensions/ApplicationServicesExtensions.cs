@@ -53,9 +53,7 @@ using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Entity;
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Services.Document;
-#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Llm;
-#endif
 using Quasator.Next.Domain.Services.Logger;
 #if QNEXT_LATER
 using Quasator.Next.Domain.Services.Measures;
@@ -74,7 +72,9 @@ using Quasator.Next.Infrastructure.Managers.Quality;
 using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
 using Quasator.Next.Infrastructure.Services.Quiz;
+#endif
 using Quasator.Next.Infrastructure.Services.Sherlock;
+#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
 using Quasator.Next.Infrastructure.Services.TechnicalManagement;
@@ -91,7 +91,8 @@ namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 // their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
 // security, access-level and workproduct repositories; issue 24 the module repository, the entity
 // repositories, the property repository, the connection and the engineering-project
-// services; issue 27 the search, search-record, log and lite-search services and the property-group manager.
+// services; issue 27 the search, search-record, log and lite-search services, the property-group manager
+// and the LLM configuration provider.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -260,7 +261,9 @@ public static class ApplicationServicesExtensions
         services.AddScoped<global::Domain.Services.Llm.ILlmNotebookService, global::Infrastructure.Services.Llm.LlmNotebookService>();
         services.AddScoped<global::Domain.Services.Llm.ILlmActionService, global::Infrastructure.Services.Llm.LlmActionService>();
         services.AddScoped<Domain.Services.Llm.ILlmService, LlmService>();
+#endif
         services.AddScoped<Domain.Services.Llm.ILlmConfigurationProvider, LlmConfigurationProvider>();
+#if QNEXT_LATER
         services.AddScoped<Domain.Services.Llm.ILlmSessionInitializer, LlmSessionInitializer>();
         services.AddScoped<Domain.Services.Llm.ILlmChatService, LlmChatService>();
         // LlmManager is registered under its class only, so it can be injected as LlmManager and
