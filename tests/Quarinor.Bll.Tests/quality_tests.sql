@@ -8,3 +8,10 @@ GRANT ALL ON quality_issue12.* TO 'quality12'@'127.0.0.1';
 GRANT ALL ON quality_issue12.* TO 'quality12'@'localhost';
 GRANT ALL ON quality_issue12_net48.* TO 'quality12'@'127.0.0.1';
 GRANT ALL ON quality_issue12_net48.* TO 'quality12'@'localhost';
+-- The authoring session's tests (Quarinor.Authoring.Library.Tests, Quarinor.Authoring.Library.WS.Tests).
+CREATE DATABASE IF NOT EXISTS quality_issue12_auth;
+CREATE DATABASE IF NOT EXISTS quality_issue12_authws;
+GRANT ALL ON quality_issue12_auth.* TO 'quality12'@'127.0.0.1';
+GRANT ALL ON quality_issue12_auth.* TO 'quality12'@'localhost';
+GRANT ALL ON quality_issue12_authws.* TO 'quality12'@'127.0.0.1';
+GRANT ALL ON quality_issue12_authws.* TO 'quality12'@'localhost';
