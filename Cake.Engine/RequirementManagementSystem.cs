@@ -32,6 +32,7 @@ namespace Cake.Engine
         Xml,
         Python,
         Other,
+        RequirementManagerOfficePlugin,
         Dng = DoorsNextGeneration,
         ReqPro = RequisitePro
     }

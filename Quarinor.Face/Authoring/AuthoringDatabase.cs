@@ -20,11 +20,11 @@ namespace Quarinor.Face.Authoring
             IsConnected = true;
         }
 
-        public DatabaseType Type { get; }
+        public DatabaseType Type { get; set; }
 
-        public string Server { get; }
+        public string Server { get; set; }
 
-        public string Name { get; }
+        public string Name { get; set; }
 
         public string Location { get; }
 

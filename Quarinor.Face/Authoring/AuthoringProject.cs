@@ -31,9 +31,9 @@ namespace Quarinor.Face.Authoring
 
         public string Location { get; }
 
-        public string Name { get; }
+        public string Name { get; private set; }
 
-        public string Code { get; }
+        public string Code { get; private set; }
 
         public string Login { get; }
 

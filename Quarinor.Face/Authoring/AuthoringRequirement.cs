@@ -51,17 +51,17 @@ namespace Quarinor.Face.Authoring
 
         public string BlockName { get; }
 
-        public string WorkProductUri { get; }
+        public string WorkProductUri { get; set; }
 
         public string Header { get; private set; }
 
-        public string Description { get; private set; }
+        public string Description { get; set; }
 
         public int Level { get; }
 
         public DateTime CreationDate { get; }
 
-        public DateTime LastModificationDate { get; }
+        public DateTime LastModificationDate { get; private set; }
 
         public string Author { get; }
 

@@ -29,7 +29,7 @@ namespace Quarinor.Bll
             cachedQuality = useCachedQuality;
             foreach (IBlock block in blocks ?? new List<IBlock>())
             {
-                if (processState != null && processState.Cancelled)
+                if (processState == ProcessState.Cancelled)
                 {
                     return false;
                 }

@@ -1,10 +1,13 @@
 namespace Quarinor.Dal
 {
     /// <summary>
-    /// State of a quality process over the blocks whose statistics are read.
+    /// Processing state of a block: whether its requirements wait to be assessed again, or the
+    /// quality process over the blocks whose statistics are read was cancelled.
     /// </summary>
-    public class ProcessState
+    public enum ProcessState
     {
-        public bool Cancelled { get; set; }
+        None = 0,
+        NeedsProcess = 1,
+        Cancelled = 2
     }
 }

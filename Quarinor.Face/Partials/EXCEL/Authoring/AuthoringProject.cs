@@ -9,5 +9,14 @@ namespace Quarinor.Face.Authoring
         {
             AddBlock(block);
         }
+
+        /// <summary>
+        /// Gives the project the code and name it has in the Office document (Rhapsody mode).
+        /// </summary>
+        public void ChangeNameAndCodeForRhapsody(string code, string name)
+        {
+            Code = code;
+            Name = name;
+        }
     }
 }

@@ -16,5 +16,19 @@ namespace Quarinor.Face.Authoring
                 author, lastModificationUser, objectType, traces, status, parentCodes, childCodes, 0, 0, string.Empty, 0, 0, null)
         {
         }
+
+        /// <summary>
+        /// When the requirement's text was last changed (the last modification date).
+        /// </summary>
+        public DateTime ModificationDate
+        {
+            get { return LastModificationDate; }
+            set { LastModificationDate = value; }
+        }
+
+        /// <summary>
+        /// When the requirement's quality was last assessed.
+        /// </summary>
+        public DateTime QualityDate { get; set; }
     }
 }
