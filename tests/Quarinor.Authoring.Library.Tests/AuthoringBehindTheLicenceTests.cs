@@ -38,7 +38,7 @@ namespace Quarinor.Authoring.Library.Tests
 
                 Assert.True(session.AuthorText("R1", GrantedAuthoringSession.GOOD_TEXT, 501, -1, out MatchingState state, out string path, out MatchedPattern[] matched,
                     out MatchingPattern[] matching, out PossibleElement[] elements, out string v1, out TermsAssistantItem[] terms, out code), code.ToString());
-                Assert.NotEqual(MatchingState.UNRECOGNIZED, state);
+                Assert.Equal(MatchingState.Matched, state);
 
                 Assert.True(session.CalculateQuality("R1", GrantedAuthoringSession.GOOD_TEXT, out AuthoringMetric[] metrics, out double value, out int qualityId, out code), code.ToString());
                 Assert.Equal(3, qualityId);
