@@ -1,8 +1,11 @@
 using Cake.EngineManagement;
+using Quarinor.Authoring.Library.Auxiliar;
 using Quarinor.Authoring.Library.Errors;
 using Quarinor.Authoring.Library.Tests;
+using Quarinor.Authoring.Library.WS.QuarinorOutput;
 using Quarinor.Face.Authoring;
 using Quarinor.Face.Enums;
+using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
@@ -48,6 +51,21 @@ namespace Quarinor.Authoring.Library.WS.Tests
             Assert.Equal("HTML", html.TypeOfTextDetected);
             Assert.Equal(GrantedAuthoringSession.GOOD_TEXT, html.TextProcessed);
             Assert.Equal(3, html.GlobalQualityId);
+        }
+
+        [Fact]
+        public void TheCorrectnessReportOfTheModuleIsRefusedWithoutALicence()
+        {
+            PrivaraAPI api = new PrivaraAPI();
+            string id = AddGrantedSession();
+            Assert.True(api.InitProject(id, (int)DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1").Success);
+            Assert.True(api.InitBlock(id, "M1", "Controller", "requirements.csv", "Controller requirements", "").Success);
+
+            RatFileOutput report = api.GetCorrectnessReportForCurrentModule(id, new List<ReportRequirementInfo> { new ReportRequirementInfo { AbsoluteNumber = "1", Code = "R1", Header = "R1", Description = GrantedAuthoringSession.GOOD_TEXT } });
+
+            Assert.False(report.Success);
+            Assert.Equal((int)ErrorCode.NoAuthorizationError, report.ErrorType);
+            Assert.Null(report.FileBase64);
         }
 
         [Fact]
