@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Xpf.Grid.DataViewBase: the view of a grid; it holds the grid's rows on screen, so its
 // context menu, key bindings and drop handling apply to them.
+using System.Windows;
 using System.Windows.Controls;
 
 namespace DevExpress.Xpf.Grid
@@ -7,6 +8,14 @@ namespace DevExpress.Xpf.Grid
     public abstract class DataViewBase : ContentControl
     {
         public GridControl DataControl { get; internal set; }
+
+        /// <summary>
+        /// The element showing the row with the handle; null while that row is not on screen.
+        /// </summary>
+        public FrameworkElement GetRowElementByRowHandle(int rowHandle)
+        {
+            return DataControl == null ? null : DataControl.GetRowElement(rowHandle);
+        }
 
         public bool AllowEditing { get; set; } = true;
 

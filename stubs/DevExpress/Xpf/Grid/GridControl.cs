@@ -32,6 +32,8 @@ namespace DevExpress.Xpf.Grid
         public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register(
             "SelectionMode", typeof(MultiSelectMode), typeof(GridControl), new PropertyMetadata(MultiSelectMode.None, OnSelectionModeChanged));
 
+        public const int InvalidRowHandle = int.MinValue;
+
         private readonly DataGrid grid;
         private readonly GridColumnCollection columns = new GridColumnCollection();
         private readonly GridSummaryItemCollection totalSummary = new GridSummaryItemCollection();
@@ -179,6 +181,116 @@ namespace DevExpress.Xpf.Grid
         {
             if (rows != null)
                 rows.Refresh();
+        }
+
+        /// <summary>
+        /// The column the focused cell is in.
+        /// </summary>
+        public GridColumn CurrentColumn
+        {
+            get { return grid.CurrentColumn as GridColumn; }
+            set
+            {
+                if (value == null || grid.Columns.Contains(value))
+                    grid.CurrentColumn = value;
+            }
+        }
+
+        /// <summary>
+        /// Shows the view's search box.
+        /// </summary>
+        public void ShowSearchPanel()
+        {
+            TableView table = view as TableView;
+            if (table != null)
+                table.ShowSearchPanel(false);
+        }
+
+        /// <summary>
+        /// Puts the selected rows on the clipboard as text: a line per row, its values separated by tabs.
+        /// </summary>
+        public void CopySelectedItemsToClipboard()
+        {
+            IEnumerable<object> selected = grid.SelectedItems.Cast<object>();
+            string text = string.Join(System.Environment.NewLine, selected.Select(item =>
+            {
+                System.Data.DataRowView rowView = item as System.Data.DataRowView;
+                return rowView != null ? string.Join("\t", rowView.Row.ItemArray) : System.Convert.ToString(item);
+            }));
+            if (text.Length > 0)
+                Clipboard.SetText(text);
+        }
+
+        /// <summary>
+        /// The handle (position among the shown rows) of the row at the given index of the source; a negative handle
+        /// when there is no such row.
+        /// </summary>
+        public int GetRowHandleByListIndex(int listIndex)
+        {
+            IList list = ItemsSource as IList;
+            if (list == null || rows == null || listIndex < 0 || listIndex >= list.Count)
+                return InvalidRowHandle;
+            int handle = rows.Cast<object>().ToList().IndexOf(list[listIndex]);
+            return handle < 0 ? InvalidRowHandle : handle;
+        }
+
+        /// <summary>
+        /// The handle of the first shown row whose field holds the value; a negative handle when none does.
+        /// </summary>
+        public int FindRowByValue(string fieldName, object value)
+        {
+            if (rows == null)
+                return InvalidRowHandle;
+            int handle = 0;
+            foreach (object row in rows)
+            {
+                if (Equals(GetFieldValue(row, fieldName), value))
+                    return handle;
+                handle++;
+            }
+            return InvalidRowHandle;
+        }
+
+        /// <summary>
+        /// Adds the row with the handle to the selection (makes it the selection when one row only can be selected).
+        /// </summary>
+        public void SelectItem(int rowHandle)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null)
+                return;
+            if (grid.SelectionMode == DataGridSelectionMode.Extended)
+                grid.SelectedItems.Add(row);
+            else
+                grid.SelectedItem = row;
+        }
+
+        internal object GetRow(int rowHandle)
+        {
+            if (rows == null || rowHandle < 0)
+                return null;
+            return rows.Cast<object>().Skip(rowHandle).FirstOrDefault();
+        }
+
+        internal int GetRowHandle(object row)
+        {
+            int handle = rows == null || row == null ? -1 : rows.Cast<object>().ToList().IndexOf(row);
+            return handle < 0 ? InvalidRowHandle : handle;
+        }
+
+        internal FrameworkElement GetRowElement(int rowHandle)
+        {
+            object row = GetRow(rowHandle);
+            return row == null ? null : grid.ItemContainerGenerator.ContainerFromItem(row) as FrameworkElement;
+        }
+
+        private static object GetFieldValue(object row, string fieldName)
+        {
+            System.Data.DataRowView rowView = row as System.Data.DataRowView;
+            if (rowView != null)
+                return rowView.Row.Table.Columns.Contains(fieldName) ? rowView.Row[fieldName] : null;
+            PropertyDescriptor property = row == null ? null : TypeDescriptor.GetProperties(row)[fieldName];
+            return property == null ? null : property.GetValue(row);
         }
 
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

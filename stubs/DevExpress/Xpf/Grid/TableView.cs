@@ -25,6 +25,42 @@ namespace DevExpress.Xpf.Grid
             get { return rowCellMenuCustomizations; }
         }
 
+        /// <summary>
+        /// The search box, once ShowSearchPanel has been called; its text is the view's SearchString.
+        /// </summary>
+        public Control SearchControl { get; private set; }
+
+        public bool ShowSearchPanelCloseButton { get; set; } = true;
+
+        /// <summary>
+        /// The handle of the focused row; setting it focuses (selects) that row.
+        /// </summary>
+        public int FocusedRowHandle
+        {
+            get { return DataControl == null ? GridControl.InvalidRowHandle : DataControl.GetRowHandle(DataControl.CurrentItem); }
+            set
+            {
+                object row = DataControl == null ? null : DataControl.GetRow(value);
+                if (row != null)
+                    DataControl.CurrentItem = row;
+            }
+        }
+
+        /// <summary>
+        /// Makes the search box; with focus true it gets the keyboard focus.
+        /// </summary>
+        public void ShowSearchPanel(bool focus)
+        {
+            if (SearchControl == null)
+            {
+                TextBox box = new TextBox();
+                box.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding("SearchString") { Source = this, Mode = System.Windows.Data.BindingMode.TwoWay });
+                SearchControl = box;
+            }
+            if (focus)
+                SearchControl.Focus();
+        }
+
         public string SearchString
         {
             get { return (string)GetValue(SearchStringProperty); }
