@@ -151,8 +151,8 @@ namespace Cake.EngineManagement
             get
             {
                 // This exposes the SemaphoreSlim itself as a plain object. Locking on it with the
-                // lock statement does not acquire the semaphore. The field is never created here,
-                // so it is null until a subclass or caller sets DatabaseLock.
+                // lock statement does not acquire the semaphore. EngineManager sets DatabaseLock
+                // (one per database) when it hands the session its engine.
                 return DatabaseLock;
             }
         }

@@ -4,6 +4,7 @@ using Cake.IConnectionFactory;
 using Privara.Licensing;
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace Cake.EngineManagement
 {
@@ -33,6 +34,11 @@ namespace Cake.EngineManagement
         /// Live engines and the session each belongs to
         /// </summary>
         private readonly Dictionary<CAKEEngine, BaseCakeSession> _instances = new Dictionary<CAKEEngine, BaseCakeSession>();
+
+        /// <summary>
+        /// One lock per database (server and name), shared by the sessions that work on it
+        /// </summary>
+        private readonly Dictionary<string, SemaphoreSlim> _databaseLocks = new Dictionary<string, SemaphoreSlim>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// Creates an engine for a session from its connection parameters and licence (feature manager).
@@ -78,6 +84,13 @@ namespace Cake.EngineManagement
             lock (_instances)
             {
                 _instances[engine] = session;
+                string database = session.DbServer + "|" + session.DbName;
+                if (!_databaseLocks.TryGetValue(database, out SemaphoreSlim databaseLock))
+                {
+                    databaseLock = new SemaphoreSlim(1, 1);
+                    _databaseLocks[database] = databaseLock;
+                }
+                session.DatabaseLock = databaseLock;
             }
             return true;
         }
