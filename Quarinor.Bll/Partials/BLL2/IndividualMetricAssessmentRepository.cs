@@ -13,7 +13,7 @@ namespace Quarinor.Bll
         /// Counts the requirements of the blocks by the quality level last saved for them: a requirement
         /// without saved quality counts as none, a saved quality without level (0) as not available.
         /// </summary>
-        public bool GetCorrectnessStatisticsForBlocks(RequirementManagementSystem rms, ProcessState processState, Indexer indexer, CAKERetrieval retrieval,
+        public bool GetCorrectnessStatisticsForBlocks(RequirementManagementSystem rms, ProcessState? processState, Indexer indexer, CAKERetrieval retrieval,
             bool authoringDependent, bool useCachedQuality, bool findQualityLevelQuantities, ref List<IBlock> blocks,
             out UsersInfo assessmentGroupUsers, out UserInfo statistics, out string assessmentClosure,
             out string lowQualityLevelAttribute, out string mediumQualityLevelAttribute, out string highQualityLevelAttribute, out string naQualityLevelAttribute,
