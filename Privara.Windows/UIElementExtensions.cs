@@ -1,0 +1,37 @@
+// Privara.Windows: helpers that set the first keyboard focus of the program's WPF windows and controls (missing from the first commit).
+using System;
+using System.Windows;
+
+namespace Privara.Windows
+{
+    public static class UIElementExtensions
+    {
+        /// <summary>
+        /// Gives the keyboard focus to target once element is loaded (at once if it already is).
+        /// </summary>
+        public static void SetFocusOnUIElement(FrameworkElement element, UIElement target)
+        {
+            SetFocusOnUIElement(element, () => target.Focus());
+        }
+
+        /// <summary>
+        /// Runs setFocus once element is loaded (at once if it already is).
+        /// </summary>
+        public static void SetFocusOnUIElement(FrameworkElement element, Action setFocus)
+        {
+            if (element.IsLoaded)
+            {
+                setFocus();
+                return;
+            }
+
+            RoutedEventHandler handler = null;
+            handler = (sender, e) =>
+            {
+                element.Loaded -= handler;
+                setFocus();
+            };
+            element.Loaded += handler;
+        }
+    }
+}
