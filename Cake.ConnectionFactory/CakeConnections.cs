@@ -41,6 +41,21 @@ namespace Cake.ConnectionFactory
 
         public IDbConnection CreateConnection()
         {
+            IDbConnection connection = NewConnection();
+
+            lock (mtx)
+            {
+                aditionalConnections.Add(connection);
+            }
+
+            return connection;
+        }
+
+        /// <summary>
+        /// A new, unopened connection of the provider of ConnectionType.
+        /// </summary>
+        protected virtual IDbConnection NewConnection()
+        {
             IDbConnection connection;
 
             switch (ConnectionType)
@@ -58,11 +73,6 @@ namespace Cake.ConnectionFactory
 
                 default:
                     throw new NotSupportedException(string.Format("Database type {0} is not supported.", ConnectionType));
-            }
-
-            lock (mtx)
-            {
-                aditionalConnections.Add(connection);
             }
 
             return connection;
