@@ -58,17 +58,11 @@ namespace Cake.Engine
 
         /// <summary>
         /// The general elements (languages, the root tags and semantics, the generic number term) are created with
-        /// the engine; this marks them loaded. Elements of a repository are added by the programs that read it.
+        /// the engine, so there is nothing left to load here. Elements of a repository are added by the programs that read it.
         /// </summary>
         public void LoadGeneralElements(object Progress = null, bool Reload = false)
         {
-            if (!GeneralElementsLoaded || Reload)
-            {
-                GeneralElementsLoaded = true;
-            }
         }
-
-        public bool GeneralElementsLoaded { get; private set; }
 
         public Language LanguageFromJC(int JC)
         {
