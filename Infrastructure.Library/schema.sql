@@ -57,6 +57,33 @@ CREATE TABLE IF NOT EXISTS modules (
     code_in_source VARCHAR(256) NULL
 );
 
+-- The workproducts of the modules (root_id: the module) and their tag/value properties: read by Infrastructure
+-- (WorkproductRepository) for 014's /workproducts and /document routes.
+CREATE TABLE IF NOT EXISTS workproducts (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    root_id INT NOT NULL,
+    parent_id INT NOT NULL DEFAULT 0,
+    name TEXT NULL,
+    header TEXT NULL,
+    description LONGTEXT NULL,
+    description_html LONGTEXT NULL,
+    code_in_source VARCHAR(256) NULL,
+    artifact_type_jc INT NULL,
+    snapshot LONGBLOB NULL,
+    last_modified_by VARCHAR(128) NULL,
+    last_modification_date DATETIME(6) NULL
+);
+
+CREATE TABLE IF NOT EXISTS workproduct_metas (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    workproduct_id INT NOT NULL,
+    tag VARCHAR(200) NOT NULL,
+    value LONGTEXT NULL,
+    value_type INT NOT NULL DEFAULT 0,
+    is_metaproperty TINYINT(1) NOT NULL DEFAULT 0,
+    KEY (workproduct_id)
+);
+
 CREATE TABLE IF NOT EXISTS connection_configurations (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     name VARCHAR(256) NOT NULL,
@@ -164,4 +191,43 @@ CREATE TABLE IF NOT EXISTS llm_configurations (
     SystemPrompt LONGTEXT NULL,
     AdditionalContext LONGTEXT NULL,
     SerializedSESFunctions LONGTEXT NULL
+);
+
+-- Technical management (issue 26): workproducts of the analysis modules with typed attribute values (lists as
+-- JSON), the attributes each type defines, and the user-defined types (module 0: every module).
+-- Read by Infrastructure (TechnicalManagementRepository).
+CREATE TABLE IF NOT EXISTS tm_workproducts (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    module_id INT NOT NULL,
+    name VARCHAR(512) NOT NULL,
+    description TEXT NULL,
+    type_in_source VARCHAR(128) NOT NULL,
+    last_modified_by VARCHAR(128) NULL,
+    last_modification_date DATETIME(6) NULL
+);
+
+CREATE TABLE IF NOT EXISTS tm_attribute_values (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    workproduct_id INT NOT NULL,
+    name VARCHAR(256) NOT NULL,
+    attribute_type INT NOT NULL,
+    string_value TEXT NULL,
+    integer_value INT NULL,
+    datetime_value DATETIME(6) NULL,
+    boolean_value TINYINT(1) NULL,
+    list_value TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS tm_attribute_definitions (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    type_in_source VARCHAR(128) NOT NULL,
+    name VARCHAR(256) NOT NULL,
+    attribute_type VARCHAR(32) NULL,
+    is_required TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS tm_types (
+    type_in_source VARCHAR(128) NOT NULL PRIMARY KEY,
+    display_name VARCHAR(256) NULL,
+    module_id INT NOT NULL DEFAULT 0
 );

@@ -4,6 +4,7 @@ using Domain.Entity.Entities.Connection;
 using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
+using Domain.Entity.Entities.TechnicalManagement;
 using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
 
@@ -23,6 +24,8 @@ public class AppDbContext : DbContext
     public DbSet<SecurityRuleEntity> SecurityRules => Set<SecurityRuleEntity>();
     public DbSet<ModuleAccessEntity> ModuleAccess => Set<ModuleAccessEntity>();
     public DbSet<ModuleEntity> Modules => Set<ModuleEntity>();
+    public DbSet<WorkproductEntity> Workproducts => Set<WorkproductEntity>();
+    public DbSet<WorkproductMetaEntity> WorkproductMetas => Set<WorkproductMetaEntity>();
     public DbSet<ConnectionConfigurationEntity> ConnectionConfigurations => Set<ConnectionConfigurationEntity>();
     public DbSet<EngineeringProjectEntity> EngineeringProjects => Set<EngineeringProjectEntity>();
     public DbSet<ProjectNodeEntity> ProjectNodes => Set<ProjectNodeEntity>();
@@ -35,6 +38,9 @@ public class AppDbContext : DbContext
     public DbSet<ArtifactType> ArtifactTypes => Set<ArtifactType>();
     public DbSet<Language> Languages => Set<Language>();
     public DbSet<LlmConfigurationEntity> LlmConfigurations => Set<LlmConfigurationEntity>();
+    public DbSet<TechnicalManagementWorkproductEntity> TechnicalManagementWorkproducts => Set<TechnicalManagementWorkproductEntity>();
+    public DbSet<TechnicalManagementAttributeDefinitionEntity> TechnicalManagementAttributeDefinitions => Set<TechnicalManagementAttributeDefinitionEntity>();
+    public DbSet<TechnicalManagementTypeEntity> TechnicalManagementTypes => Set<TechnicalManagementTypeEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -85,6 +91,37 @@ public class AppDbContext : DbContext
             e.Property(m => m.Id).HasColumnName("id");
             e.Property(m => m.Name).HasColumnName("name");
             e.Property(m => m.CodeInSource).HasColumnName("code_in_source");
+        });
+
+        modelBuilder.Entity<WorkproductEntity>(e =>
+        {
+            e.ToTable("workproducts");
+            e.HasKey(w => w.Id);
+            e.Property(w => w.Id).HasColumnName("id");
+            e.Property(w => w.RootId).HasColumnName("root_id");
+            e.Property(w => w.ParentId).HasColumnName("parent_id");
+            e.Property(w => w.Name).HasColumnName("name");
+            e.Property(w => w.Header).HasColumnName("header");
+            e.Property(w => w.Description).HasColumnName("description");
+            e.Property(w => w.DescriptionHtml).HasColumnName("description_html");
+            e.Property(w => w.CodeInSource).HasColumnName("code_in_source");
+            e.Property(w => w.ArtifactTypeJC).HasColumnName("artifact_type_jc");
+            e.Property(w => w.Snapshot).HasColumnName("snapshot");
+            e.Property(w => w.LastModifiedBy).HasColumnName("last_modified_by");
+            e.Property(w => w.LastModificationDate).HasColumnName("last_modification_date");
+            e.HasMany(w => w.Metas).WithOne().HasForeignKey(m => m.WorkproductId).OnDelete(DeleteBehavior.Cascade);
+        });
+
+        modelBuilder.Entity<WorkproductMetaEntity>(e =>
+        {
+            e.ToTable("workproduct_metas");
+            e.HasKey(m => m.Id);
+            e.Property(m => m.Id).HasColumnName("id");
+            e.Property(m => m.WorkproductId).HasColumnName("workproduct_id");
+            e.Property(m => m.Tag).HasColumnName("tag");
+            e.Property(m => m.Value).HasColumnName("value");
+            e.Property(m => m.ValueType).HasColumnName("value_type");
+            e.Property(m => m.IsMetaproperty).HasColumnName("is_metaproperty");
         });
 
         modelBuilder.Entity<ConnectionConfigurationEntity>(e =>
@@ -156,6 +193,55 @@ public class AppDbContext : DbContext
         {
             e.ToTable("llm_configurations");
             e.HasKey(c => c.Id);
+        });
+
+        modelBuilder.Entity<TechnicalManagementWorkproductEntity>(e =>
+        {
+            e.ToTable("tm_workproducts");
+            e.HasKey(w => w.Id);
+            e.Property(w => w.Id).HasColumnName("id");
+            e.Property(w => w.ModuleId).HasColumnName("module_id");
+            e.Property(w => w.Name).HasColumnName("name");
+            e.Property(w => w.Description).HasColumnName("description");
+            e.Property(w => w.TypeInSource).HasColumnName("type_in_source");
+            e.Property(w => w.LastModifiedBy).HasColumnName("last_modified_by");
+            e.Property(w => w.LastModificationDate).HasColumnName("last_modification_date");
+            e.HasMany(w => w.Attributes).WithOne().HasForeignKey(a => a.WorkproductId).OnDelete(DeleteBehavior.Cascade);
+        });
+
+        modelBuilder.Entity<TechnicalManagementAttributeValueEntity>(e =>
+        {
+            e.ToTable("tm_attribute_values");
+            e.HasKey(a => a.Id);
+            e.Property(a => a.Id).HasColumnName("id");
+            e.Property(a => a.WorkproductId).HasColumnName("workproduct_id");
+            e.Property(a => a.Name).HasColumnName("name");
+            e.Property(a => a.AttributeType).HasColumnName("attribute_type");
+            e.Property(a => a.StringValue).HasColumnName("string_value");
+            e.Property(a => a.IntegerValue).HasColumnName("integer_value");
+            e.Property(a => a.DateTimeValue).HasColumnName("datetime_value");
+            e.Property(a => a.BooleanValue).HasColumnName("boolean_value");
+            e.Property(a => a.ListValue).HasColumnName("list_value");
+        });
+
+        modelBuilder.Entity<TechnicalManagementAttributeDefinitionEntity>(e =>
+        {
+            e.ToTable("tm_attribute_definitions");
+            e.HasKey(d => d.Id);
+            e.Property(d => d.Id).HasColumnName("id");
+            e.Property(d => d.TypeInSource).HasColumnName("type_in_source");
+            e.Property(d => d.Name).HasColumnName("name");
+            e.Property(d => d.AttributeType).HasColumnName("attribute_type");
+            e.Property(d => d.IsRequired).HasColumnName("is_required");
+        });
+
+        modelBuilder.Entity<TechnicalManagementTypeEntity>(e =>
+        {
+            e.ToTable("tm_types");
+            e.HasKey(t => t.TypeInSource);
+            e.Property(t => t.TypeInSource).HasColumnName("type_in_source");
+            e.Property(t => t.DisplayName).HasColumnName("display_name");
+            e.Property(t => t.ModuleId).HasColumnName("module_id");
         });
 
         modelBuilder.Entity<Artifact>(e =>
