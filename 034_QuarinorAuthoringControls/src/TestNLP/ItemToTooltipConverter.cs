@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Indexer;
-using Cake.Utilities.Utilities.Interfaces;
 using Cake.Utilities.Utilities;
 using Quarinor.Authoring.Controls.Properties;
 
