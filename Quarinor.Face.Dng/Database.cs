@@ -11,7 +11,7 @@ namespace Quarinor.Face.Dng
     /// A DOORS Next requirements server. Its projects are the components of the current project
     /// area; in folder mode their blocks are folders, otherwise modules.
     /// </summary>
-    public class Database : IDatabase
+    public partial class Database : IDatabase
     {
         private readonly string _serverRM;
         private readonly string _serverJts;

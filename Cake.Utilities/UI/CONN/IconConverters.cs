@@ -42,5 +42,29 @@ namespace Cake.Utilities.Utilities
                 return BitmapToImageSource(bitmap);
             }
         }
+
+        /// <summary>
+        /// The WPF image as a GDI+ bitmap (through PNG), for WinForms banners and icons.
+        /// </summary>
+        public static Bitmap BitmapImageToBitMapPNG(BitmapSource image)
+        {
+            if (image == null)
+            {
+                return null;
+            }
+            using (MemoryStream stream = new MemoryStream())
+            {
+                PngBitmapEncoder encoder = new PngBitmapEncoder();
+                encoder.Frames.Add(BitmapFrame.Create(image));
+                encoder.Save(stream);
+                stream.Position = 0;
+                return new Bitmap(new Bitmap(stream));
+            }
+        }
+
+        public static Icon BitMapToIcon(Bitmap bitmap)
+        {
+            return bitmap == null ? null : Icon.FromHandle(bitmap.GetHicon());
+        }
     }
 }

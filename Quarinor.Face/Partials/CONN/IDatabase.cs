@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+namespace Quarinor.Face
+{
+    public partial interface IDatabase
+    {
+        /// <summary>
+        /// The connection string as stored ("key=value;..."); setting it reads its parameters again.
+        /// </summary>
+        string ConnectionSource { get; set; }
+
+        /// <summary>
+        /// The connection string to store for the connected project, with the quality database choice.
+        /// </summary>
+        string RmsConnectionSource { get; }
+
+        Dictionary<string, string> ConnectionParams { get; }
+
+        List<IProject> Projects { get; }
+
+        bool UseActiveQualityDatabase { get; set; }
+
+        string CustomQualityDatabase { get; set; }
+
+        bool Connect();
+
+        IProject GetProjectByCode(string code);
+    }
+}
