@@ -34,7 +34,7 @@ namespace Cake.RepositoryConnectionManager
                          Nullable<OslcKmSubType> currentOslcKmSubType,
                          string title,
                          string filter,
-                         string initialPath)
+                         string initialPath = null)
         {
             bool result = true;
 

@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using System.ComponentModel;
 using DevExpress.Xpf.Grid;
 using Privara.Windows.MVVM.ViewModels;
-using DevExpress.Xpf.Controls;
 using Cake.RepositoryConnectionManager;
 
 namespace Cake.RepositoryConnectionManager

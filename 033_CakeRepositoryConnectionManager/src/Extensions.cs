@@ -942,7 +942,7 @@ namespace Cake.RepositoryConnectionManager
         /// Returns null for a blank path, for a file that does not exist, or for a read that fails.
         /// A read error is logged instead of thrown, so callers must check for null.
         /// </summary>
-        internal static byte[] ReadBytesFromFile(string filePath)
+        internal static byte[] ReadBytesFromFile(this string filePath)
         {
             byte[] photo = null;
 

@@ -123,7 +123,7 @@ namespace Cake.RepositoryConnectionManager
             oslcKmConfigurationOptions.UriString,
             oslcKmConfigurationOptions.SelectedOslcKmTypeOrDefault,
             oslcKmConfigurationOptions.SelectedOslcKmSubType,
-            Resources.ProjectSelectionTitle,
+            My.Resources.Resources.ProjectSelectionTitle,
             Extensions.GetFileBrowserFilter(oslcKmConfigurationOptions.SelectedOslcKmTypeOrDefault, oslcKmConfigurationOptions.SelectedOslcKmSubType));
 
         //Initialize the SrlContentSelectionControl

@@ -8,6 +8,7 @@ using Cake.Engine;
 using Cake.RepositoryConnectionManager.My.Resources;
 using Cake.Utilities;
 using Oslc.Km.Parsers;
+using OslcKmType = Cake.Engine.OslcKmType;
 using OSLC.Km.Parsers.UnstructuredInfo;
 using static Cake.Utilities.SRLConfiguration;
 using System.Reflection;

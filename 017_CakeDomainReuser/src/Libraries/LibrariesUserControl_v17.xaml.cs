@@ -873,7 +873,7 @@ namespace Cake.DomainReuser.Libraries
                         bool result1;
                         OslcKmConnectionWindow connWindow = new OslcKmConnectionWindow();
                         // The connection window is shown only if its Init returns true.
-                        result1 = connWindow.Init(options.ConnectionId, options.RMSConnectionName, options.RMSConnectionDescription, options.RMSConnectionString, true, ExternalConnectionNameExists_ValidationFunction, () => { return this._dataStore.Indexer; }, false, null, null, Program.BannerImage.ToBitmapImage(), Program.BannerBackgroundImage.ToBitmapImage(), WindowExtension.GetActiveWindow(), true);
+                        result1 = connWindow.InitForOslcKm(options.ConnectionId, options.RMSConnectionName, options.RMSConnectionDescription, options.RMSConnectionString, true, ExternalConnectionNameExists_ValidationFunction, () => { return this._dataStore.Indexer; }, false, null, null, Program.BannerImage.ToBitmapImage(), Program.BannerBackgroundImage.ToBitmapImage(), WindowExtension.GetActiveWindow(), true);
 
                         if (result1)
                         {
@@ -919,7 +919,7 @@ namespace Cake.DomainReuser.Libraries
         {
             bool result;
             OslcKmConnectionWindow connWindow = new OslcKmConnectionWindow();
-            result = connWindow.Init(null, string.Empty, string.Empty, string.Empty, true, ExternalConnectionNameExists_ValidationFunction, () => { return this._dataStore.Indexer; }, false, null, null, Program.BannerImage.ToBitmapImage(), Program.BannerBackgroundImage.ToBitmapImage(), WindowExtension.GetActiveWindow(), false);
+            result = connWindow.InitForOslcKm(null, string.Empty, string.Empty, string.Empty, true, ExternalConnectionNameExists_ValidationFunction, () => { return this._dataStore.Indexer; }, false, null, null, Program.BannerImage.ToBitmapImage(), Program.BannerBackgroundImage.ToBitmapImage(), WindowExtension.GetActiveWindow(), false);
 
             bool? newWindowResult = connWindow.ShowDialog();
 

@@ -10,6 +10,8 @@ namespace Cake.Engine
         Model,
         Database,
         RemoteService,
-        FileSystem
+        FileSystem,
+        V3,
+        Db
     }
 }

@@ -18,6 +18,7 @@ namespace Cake.Engine
         Element,
         Input,
         Output,
-        Unknown
+        Unknown,
+        Main
     }
 }

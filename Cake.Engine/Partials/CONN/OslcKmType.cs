@@ -42,6 +42,9 @@ namespace Cake.Engine
         Parameter,
         Peripheral,
         State,
-        Transition
+        Transition,
+        Basic,
+        Unstructured,
+        SrlFile
     }
 }

@@ -1,9 +1,8 @@
 namespace KnowledgeManager.PL.Parsers.XmlToSrlParserConfiguration
 {
     /// <summary>
-    /// The XML-to-SRL parser configuration's resource strings that 033 reads (029's XmlToSrl user control and
-    /// its resources are missing from the first commit). Belongs in KnowledgeManager.PL once that control lands
-    /// there; then this file goes.
+    /// The XML-to-SRL parser configuration's resource strings that 033 reads (the XmlToSrl user control's
+    /// resources are missing from the first commit).
     /// </summary>
     public static class XmlToSrlUserControlResources
     {
