@@ -5,6 +5,7 @@ using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
 using Domain.Entity.Entities.TechnicalManagement;
+using Domain.Entity.Entities.Measures;
 using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
 
@@ -41,6 +42,8 @@ public class AppDbContext : DbContext
     public DbSet<TechnicalManagementWorkproductEntity> TechnicalManagementWorkproducts => Set<TechnicalManagementWorkproductEntity>();
     public DbSet<TechnicalManagementAttributeDefinitionEntity> TechnicalManagementAttributeDefinitions => Set<TechnicalManagementAttributeDefinitionEntity>();
     public DbSet<TechnicalManagementTypeEntity> TechnicalManagementTypes => Set<TechnicalManagementTypeEntity>();
+    public DbSet<MeasureEntity> Measures => Set<MeasureEntity>();
+    public DbSet<MeasureTemplateEntity> MeasureTemplates => Set<MeasureTemplateEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -193,6 +196,45 @@ public class AppDbContext : DbContext
         {
             e.ToTable("llm_configurations");
             e.HasKey(c => c.Id);
+        });
+
+        modelBuilder.Entity<MeasureEntity>(e =>
+        {
+            e.ToTable("measures");
+            e.HasKey(m => m.Id);
+            e.Property(m => m.Id).HasColumnName("id");
+            e.Property(m => m.ModuleId).HasColumnName("module_id");
+            e.Property(m => m.TemplateId).HasColumnName("template_id");
+            e.Property(m => m.Name).HasColumnName("name");
+            e.Property(m => m.Description).HasColumnName("description");
+            e.Property(m => m.MeasureType).HasColumnName("measure_type");
+            e.Property(m => m.Expression).HasColumnName("expression");
+            e.Property(m => m.InternExpression).HasColumnName("intern_expression");
+            e.Property(m => m.Indicator).HasColumnName("indicator");
+            e.Property(m => m.ExecutionLog).HasColumnName("execution_log");
+            e.Property(m => m.LastCalculationDate).HasColumnName("last_calculation_date");
+            e.Property(m => m.Engineer).HasColumnName("engineer");
+            e.Property(m => m.ValueType).HasColumnName("value_type");
+            e.Property(m => m.ValueString).HasColumnName("value_string");
+            e.Property(m => m.ValueDictionary).HasColumnName("value_dictionary");
+            e.Property(m => m.MeasurementUnit).HasColumnName("measurement_unit");
+            e.Property(m => m.ToleranceOperator).HasColumnName("tolerance_operator");
+            e.Property(m => m.ToleranceValue).HasColumnName("tolerance_value");
+            e.Property(m => m.ThresholdMax).HasColumnName("threshold_max");
+            e.Property(m => m.ThresholdMin).HasColumnName("threshold_min");
+            e.Property(m => m.ShowAsPercentage).HasColumnName("show_as_percentage");
+            e.Property(m => m.ShowThreshold).HasColumnName("show_threshold");
+            e.Property(m => m.History).HasColumnName("history");
+        });
+
+        modelBuilder.Entity<MeasureTemplateEntity>(e =>
+        {
+            e.ToTable("measure_templates");
+            e.HasKey(t => t.Id);
+            e.Property(t => t.Id).HasColumnName("id");
+            e.Property(t => t.Name).HasColumnName("name");
+            e.Property(t => t.Description).HasColumnName("description");
+            e.Property(t => t.MeasureType).HasColumnName("measure_type");
         });
 
         modelBuilder.Entity<TechnicalManagementWorkproductEntity>(e =>

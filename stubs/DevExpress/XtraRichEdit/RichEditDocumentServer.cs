@@ -5,7 +5,7 @@ using System;
 
 namespace DevExpress.XtraRichEdit
 {
-    public class RichEditDocumentServer : IDisposable
+    public partial class RichEditDocumentServer : IDisposable
     {
         private string rtfText = RtfContentWriter.Document(string.Empty);
 

@@ -22,6 +22,9 @@ using Field = DevExpress.XtraRichEdit.API.Native.Field;
 
 namespace Quasator.Next.Infrastructure.Services.Measures;
 
+// Inside the namespace, so that it comes before the sibling namespace Quasator.Next.Infrastructure.Services.Document.
+using Document = DevExpress.XtraRichEdit.API.Native.Document;
+
 public class MeasureService : IMeasureService
 {
     private readonly ILogger<MeasureService> _logger;

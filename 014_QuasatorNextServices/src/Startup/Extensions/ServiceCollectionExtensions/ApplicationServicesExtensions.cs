@@ -23,15 +23,12 @@ using Domain.Repository.Traceability;
 #endif
 using Domain.Services.Mappeable;
 #if QNEXT_LATER
-using Domain.Services.Measurement;
-using Domain.Services.Stats;
 using Domain.Services.Traceability;
 using Domain.Services.Workproduct;
 using Domain.Services.PropertiesGlossary;
 using Domain.Services.TextConverter;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
-using Infrastructure.RepositoryImplementation.Measures;
 #endif
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
 #if QNEXT_LATER
@@ -44,7 +41,6 @@ using Infrastructure.RepositoryImplementation.Traceability;
 using Infrastructure.Services.Mappeable;
 #if QNEXT_LATER
 using Infrastructure.Services.PropertiesGlossary;
-using Infrastructure.Services.Stats;
 using Infrastructure.Services.Traceability;
 using Infrastructure.Services.TextConverter;
 #endif
@@ -56,20 +52,17 @@ using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
 #if QNEXT_LATER
-using Quasator.Next.Domain.Services.Measures;
 using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Quality;
 using Quasator.Next.Domain.Services.Quiz;
 #endif
 using Quasator.Next.Domain.Services.Searcher;
 #if QNEXT_LATER
-using Quasator.Next.Domain.Services.TechnicalManagement;
 using Quasator.Next.Domain.Services.Versions;
 #endif
 using Quasator.Next.Infrastructure.Managers;
 #if QNEXT_LATER
 using Quasator.Next.Infrastructure.Managers.Quality;
-using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
 using Quasator.Next.Infrastructure.Services.Quiz;
 #endif
@@ -77,12 +70,19 @@ using Quasator.Next.Infrastructure.Services.Sherlock;
 #if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
-using Quasator.Next.Infrastructure.Services.TechnicalManagement;
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
 #endif
 using Quasator.Next.Infrastructure.Services.Document;
+using Quasator.Next.Domain.Services.TechnicalManagement;
+using Quasator.Next.Infrastructure.Services.TechnicalManagement;
+using Domain.Services.Measurement;
+using Domain.Services.Stats;
+using Infrastructure.RepositoryImplementation.Measures;
+using Infrastructure.Services.Stats;
+using Quasator.Next.Domain.Services.Measures;
+using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Utils;
 
 namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
@@ -175,18 +175,16 @@ public static class ApplicationServicesExtensions
         services.AddScoped<IArtifactRepository, ArtifactRepository>();
         services.AddScoped<IGrammaticalRepository, GrammaticalRepository>();
         services.AddScoped<ITermRepository, TermRepository>();
+#endif
         services.AddScoped<IMeasuresRepository, MeasuresRepository>();
         // The global:: prefix is needed for the same namespace clash, because a bare Domain or
         // Infrastructure would bind to the Quasator.Next namespaces.
         services.AddScoped<global::Domain.Services.TechnicalManagement.ITechnicalManagementRepository, global::Infrastructure.RepositoryImplementation.TechnicalManagement.TechnicalManagementRepository>();
-#endif
     }
 
     private static void AddTechnicalManagementServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<ITechnicalManagementService, TechnicalManagementService>();
-#endif
     }
 
     private static void AddVersionServices(IServiceCollection services)
@@ -237,8 +235,8 @@ public static class ApplicationServicesExtensions
     {
 #if QNEXT_LATER
         services.AddScoped<ITextConverterService, TextConverterService>();
-        services.AddScoped<IStatsService, StatsService>();
 #endif
+        services.AddScoped<IStatsService, StatsService>();
     }
 
     private static void AddAlertServices(IServiceCollection services)
@@ -306,9 +304,7 @@ public static class ApplicationServicesExtensions
     private static void AddEngineeringProjectServices(IServiceCollection services)
     {
         services.AddScoped<IEngineeringProjectService, EngineeringProjectService>();
-#if QNEXT_LATER
         services.AddScoped<IMeasureService, MeasureService>();
-#endif
     }
 
     private static void AddQualityServices(IServiceCollection services)

@@ -1,0 +1,8 @@
+namespace Domain.Dto.TechnicalManagement;
+
+public enum TechnicalManagementAttributeSource
+{
+    Unknown,
+    Predefined,
+    UserDefined
+}

@@ -1,0 +1,7 @@
+namespace Domain.Dto.TechnicalManagement;
+
+public class TechnicalManagementWorkproductTypesResponseDto
+{
+    public string? SchemaVersion { get; set; }
+    public List<TechnicalManagementWorkproductTypeDto> Types { get; set; } = new();
+}
