@@ -9,5 +9,10 @@ namespace Cake.DomainReuser.BLL
         public string Name { get; set; }
         public bool IsAdmin { get; set; }
         public int? SecurityProfileId { get; set; }
+
+        /// <summary>
+        /// What the user may do in the knowledge manager's IMOLA variant.
+        /// </summary>
+        public UserPrivileges Privileges { get; } = new UserPrivileges();
     }
 }

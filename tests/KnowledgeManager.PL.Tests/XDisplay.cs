@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 
+// The forms of several test classes share one X display and WinForms' state under Mono: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace KnowledgeManager.PL.Tests
 {
     /// <summary>

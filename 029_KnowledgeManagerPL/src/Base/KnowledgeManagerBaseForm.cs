@@ -75,9 +75,13 @@ namespace KnowledgeManager.PL.Base
             }
         }
 
+        /// <summary>
+        /// Keeps the error texts the designer gave the controls. The controls are taken before asking the
+        /// error provider, which may add its icon controls to the collection (as Mono's does).
+        /// </summary>
         protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls)
+            foreach (Control control in controls.Cast<Control>().ToList())
             {
                 string message = errorProvider1.GetError(control);
                 if (!string.IsNullOrEmpty(message))
@@ -88,7 +92,7 @@ namespace KnowledgeManager.PL.Base
 
         protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls)
+            foreach (Control control in controls.Cast<Control>().ToList())
             {
                 errorProvider1.SetError(control, string.Empty);
                 ClearErrorMessagesForControlCollection(control.Controls);

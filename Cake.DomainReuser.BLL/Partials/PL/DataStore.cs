@@ -1,0 +1,52 @@
+using System;
+
+namespace Cake.DomainReuser.BLL
+{
+    public partial class DataStore
+    {
+        private TermTagsRepository termTags;
+
+        /// <summary>
+        /// The engine's term tags.
+        /// </summary>
+        public TermTagsRepository TermTags
+        {
+            get { return termTags ?? (termTags = new TermTagsRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine works on Japanese texts (its working language is Japanese).
+        /// </summary>
+        public bool IsJapanese
+        {
+            get { return Engine != null && Engine.WorkingLanguage != null && Engine.WorkingLanguage == Engine.JapaneseLanguage; }
+        }
+
+        /// <summary>
+        /// Builds the indexer again over the engine as it is now (after terms or tags changed), with the same
+        /// indexing configuration. Without an indexer there is nothing to rebuild. On failure the old indexer
+        /// stays, the exception is handed back and false is returned.
+        /// </summary>
+        public bool ReCreateIndexer(out Exception exception)
+        {
+            exception = null;
+            if (Indexer == null)
+            {
+                return true;
+            }
+            try
+            {
+                Cake.Indexer.Indexer indexer = new Cake.Indexer.Indexer(Engine, IndexerConfiguration ?? Indexer.IndexConfiguration);
+                Cake.Indexer.Indexer old = Indexer;
+                Indexer = indexer;
+                old.Dispose();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// What a user may do in the knowledge manager's IMOLA variant; nothing until granted.
+    /// </summary>
+    public class UserPrivileges
+    {
+        /// <summary>
+        /// The user may add and edit term tags.
+        /// </summary>
+        public bool CanManageTags { get; set; }
+    }
+}

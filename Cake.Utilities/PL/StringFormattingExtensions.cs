@@ -1,0 +1,16 @@
+namespace Cake.Utilities
+{
+    /// <summary>
+    /// How the knowledge manager shows element names.
+    /// </summary>
+    public static class StringFormattingExtensions
+    {
+        /// <summary>
+        /// A term tag's name as the screens show it: in capitals (blank names as they are).
+        /// </summary>
+        public static string GetFormattedTermTag(this string tag)
+        {
+            return string.IsNullOrWhiteSpace(tag) ? tag : tag.ToUpper();
+        }
+    }
+}
