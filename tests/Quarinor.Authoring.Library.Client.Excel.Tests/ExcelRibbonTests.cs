@@ -9,6 +9,8 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
+    // One at a time with the other tests: the messages are read from the console.
+    [Collection("Launcher")]
     public class ExcelRibbonTests : IClassFixture<ExcelFixture>
     {
         private static readonly string[][] Requirements =
