@@ -20,4 +20,6 @@ public class Result<T, E>
     public static Result<T, E> Success(T value) => new(true, value, default!);
 
     public static Result<T, E> Failure(E error) => new(false, default!, error);
+
+    public static implicit operator Result<T, E>(T value) => Success(value);
 }

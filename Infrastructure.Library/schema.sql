@@ -54,7 +54,9 @@ CREATE TABLE IF NOT EXISTS module_access (
 CREATE TABLE IF NOT EXISTS modules (
     id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     name VARCHAR(256) NOT NULL,
-    code_in_source VARCHAR(256) NULL
+    code_in_source VARCHAR(256) NULL,
+    serialized_capabilities TEXT NULL,
+    other_attribute_definitions LONGTEXT NULL
 );
 
 -- The workproducts of the modules (root_id: the module) and their tag/value properties: read by Infrastructure
@@ -82,6 +84,28 @@ CREATE TABLE IF NOT EXISTS workproduct_metas (
     value_type INT NOT NULL DEFAULT 0,
     is_metaproperty TINYINT(1) NOT NULL DEFAULT 0,
     KEY (workproduct_id)
+);
+
+-- The property glossary of the modules (attribute definitions and the enum and workflow types they name): read by
+-- Infrastructure (DocumentPropertiesService).
+CREATE TABLE IF NOT EXISTS data_elements (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    module_id INT NOT NULL,
+    name VARCHAR(256) NULL,
+    element_type INT NOT NULL DEFAULT 0,
+    default_column_name VARCHAR(256) NULL,
+    attribute_property_type VARCHAR(512) NULL,
+    enum_type_definition_name VARCHAR(256) NULL,
+    enum_values LONGTEXT NULL,
+    simple_workflow LONGTEXT NULL
+);
+
+-- Relation words of the vocabulary, is_traceability marking those that may name a trace: read by Infrastructure
+-- (GrammaticalRepository).
+CREATE TABLE IF NOT EXISTS grammaticals (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    is_traceability TINYINT(1) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE IF NOT EXISTS connection_configurations (

@@ -72,6 +72,11 @@ public sealed class GrantedHost : IAsyncLifetime
         return client;
     }
 
+    /// <summary>
+    /// A handler into the in-memory server, for clients (as the hub's) that build their own requests.
+    /// </summary>
+    public HttpMessageHandler CreateHandler() => _app!.GetTestServer().CreateHandler();
+
     private const string ClientAddressHeader = "X-Test-Client-Address";
 
     private sealed class ClientAddressFilter : IStartupFilter

@@ -36,7 +36,7 @@ namespace Quasator.Next.Services.Utilities
         /// or workflow type gets its resolved values attached. The service result is passed back
         /// unchanged in status, so failures and empty lists are returned as they came in.
         /// </summary>
-        internal static async Task<Result<List<DataElementDto>, AppError>> GetAllPropertyDefinitionsByModuleId(QuasatorNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId)
+        internal static async Task<Result<List<DataElementDto>, AppError>> GetAllPropertyDefinitionsByModuleId(SesNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId)
         {
             Result<List<DataElementDto>, AppError> definitionsResultV1 = await documentPropertiesService.GetAllPropertyDefinitionsByModuleId(moduleId, session.AccessLevelForCurrentUser);
             {
@@ -175,7 +175,7 @@ namespace Quasator.Next.Services.Utilities
         /// Groups work products by RootId and strips each group against its own module's
         /// definitions. Items without a positive RootId or without metas are skipped.
         /// </summary>
-        internal static void StripImageMetaValues(QuasatorNextSession session, IDocumentPropertiesService documentPropertiesService, IEnumerable<WorkproductFullDto> workproductDtos)
+        internal static void StripImageMetaValues(SesNextSession session, IDocumentPropertiesService documentPropertiesService, IEnumerable<WorkproductFullDto> workproductDtos)
         {
             if (session == null || documentPropertiesService == null || workproductDtos == null)
             {
@@ -197,7 +197,7 @@ namespace Quasator.Next.Services.Utilities
         /// otherwise. Tags are matched ignoring case.
         /// </summary>
         internal static List<string> RemoveImagePropertyTagsFromFilter(
-            QuasatorNextSession session,
+            SesNextSession session,
             IDocumentPropertiesService documentPropertiesService,
             int moduleId,
             List<string> metaPropertyFilter)
@@ -218,7 +218,7 @@ namespace Quasator.Next.Services.Utilities
         }
 
         internal static void StripImageMetaValues(
-            QuasatorNextSession session,
+            SesNextSession session,
             IDocumentPropertiesService documentPropertiesService,
             int moduleId,
             WorkproductFullDto workproductDto)
@@ -237,7 +237,7 @@ namespace Quasator.Next.Services.Utilities
         /// call do nothing.
         /// </summary>
         internal static void StripImageMetaValues(
-            QuasatorNextSession session,
+            SesNextSession session,
             IDocumentPropertiesService documentPropertiesService,
             int moduleId,
             IEnumerable<WorkproductFullDto> workproductDtos)
@@ -278,7 +278,7 @@ namespace Quasator.Next.Services.Utilities
         /// an empty set, which callers read as "nothing to strip".
         /// </summary>
         internal static HashSet<string> GetImagePropertyTagsByModuleId(
-            QuasatorNextSession session,
+            SesNextSession session,
             IDocumentPropertiesService documentPropertiesService,
             int moduleId)
         {
@@ -333,7 +333,7 @@ namespace Quasator.Next.Services.Utilities
         /// Returns an empty list on service failure or an empty payload, so the service error is
         /// not propagated. Only definitions flagged LoadedInWorkproducts are kept.
         /// </summary>
-        internal static async Task<Result<List<OtherAttributeDefinitionsDto>, AppError>> GetAllOtherAttributeDefinitionsByModuleId(QuasatorNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId)
+        internal static async Task<Result<List<OtherAttributeDefinitionsDto>, AppError>> GetAllOtherAttributeDefinitionsByModuleId(SesNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId)
         {
             Result<string, AppError> otherAttributeDefinitionsResult =
                 await documentPropertiesService.GetAllOtherAttributeDefinitionsByModuleId(moduleId, session.AccessLevelForCurrentUser);
@@ -359,7 +359,7 @@ namespace Quasator.Next.Services.Utilities
         /// has at least one other-attribute definition; unlike the single-item overload, this one
         /// does not check each meta tag against those definitions.
         /// </summary>
-        internal static void ParseMetas(QuasatorNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId, IEnumerable<WorkproductFullDto> workproductDtos)
+        internal static void ParseMetas(SesNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId, IEnumerable<WorkproductFullDto> workproductDtos)
         {
             if (session != null && documentPropertiesService != null && workproductDtos != null && workproductDtos.Count() > 0)
             {
@@ -417,7 +417,7 @@ namespace Quasator.Next.Services.Utilities
         /// Decompresses only those Html_MEDATA metas whose tag is a known other-attribute
         /// definition.
         /// </summary>
-        internal static void ParseMetas(QuasatorNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId, WorkproductFullDto workproductFullDto)
+        internal static void ParseMetas(SesNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId, WorkproductFullDto workproductFullDto)
         {
             if (session != null && documentPropertiesService != null && workproductFullDto != null)
             {

@@ -1,6 +1,7 @@
 using Domain.Entity.Entities.Llm;
 using Domain.Entity.Entities.Artifacts;
 using Domain.Entity.Entities.Connection;
+using Domain.Entity.Entities.Cake;
 using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
@@ -27,6 +28,8 @@ public class AppDbContext : DbContext
     public DbSet<ModuleEntity> Modules => Set<ModuleEntity>();
     public DbSet<WorkproductEntity> Workproducts => Set<WorkproductEntity>();
     public DbSet<WorkproductMetaEntity> WorkproductMetas => Set<WorkproductMetaEntity>();
+    public DbSet<DataElementEntity> DataElements => Set<DataElementEntity>();
+    public DbSet<GrammaticalEntity> Grammaticals => Set<GrammaticalEntity>();
     public DbSet<ConnectionConfigurationEntity> ConnectionConfigurations => Set<ConnectionConfigurationEntity>();
     public DbSet<EngineeringProjectEntity> EngineeringProjects => Set<EngineeringProjectEntity>();
     public DbSet<ProjectNodeEntity> ProjectNodes => Set<ProjectNodeEntity>();
@@ -94,6 +97,32 @@ public class AppDbContext : DbContext
             e.Property(m => m.Id).HasColumnName("id");
             e.Property(m => m.Name).HasColumnName("name");
             e.Property(m => m.CodeInSource).HasColumnName("code_in_source");
+            e.Property(m => m.SerializedCapabilities).HasColumnName("serialized_capabilities");
+            e.Property(m => m.OtherAttributeDefinitions).HasColumnName("other_attribute_definitions");
+        });
+
+        modelBuilder.Entity<DataElementEntity>(e =>
+        {
+            e.ToTable("data_elements");
+            e.HasKey(d => d.Id);
+            e.Property(d => d.Id).HasColumnName("id");
+            e.Property(d => d.ModuleId).HasColumnName("module_id");
+            e.Property(d => d.Name).HasColumnName("name");
+            e.Property(d => d.ElementType).HasColumnName("element_type");
+            e.Property(d => d.DefaultColumnName).HasColumnName("default_column_name");
+            e.Property(d => d.AttributePropertyType).HasColumnName("attribute_property_type");
+            e.Property(d => d.EnumTypeDefinitionName).HasColumnName("enum_type_definition_name");
+            e.Property(d => d.EnumValues).HasColumnName("enum_values");
+            e.Property(d => d.SimpleWorkflow).HasColumnName("simple_workflow");
+        });
+
+        modelBuilder.Entity<GrammaticalEntity>(e =>
+        {
+            e.ToTable("grammaticals");
+            e.HasKey(g => g.Id);
+            e.Property(g => g.Id).HasColumnName("id");
+            e.Property(g => g.Name).HasColumnName("name");
+            e.Property(g => g.IsTraceability).HasColumnName("is_traceability");
         });
 
         modelBuilder.Entity<WorkproductEntity>(e =>

@@ -3,7 +3,6 @@ using Domain.Dto.Cake;
 using Domain.Repository.Cake;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Quasator.Next.Services.Exceptions;
 using Quasator.Next.Services.Authentication;
 
 namespace Quasator.Next.Services.Controllers.Cake;

@@ -1,7 +1,5 @@
-using Cake.Next.Domain.Contracts;
 using Domain.Dto.Cake;
 using Domain.Dto.Workproduct;
-using Domain.Dto.Document;
 using Domain.Filter.Workproduct;
 using Domain.Repository.Mappeable.Document;
 using Domain.Services.PropertiesGlossary;
@@ -9,14 +7,12 @@ using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using SRL.Mappings.Core;
-using Quasator.Next.Domain.Dtos.Document;
 using Quasator.Next.Domain.Dtos.Workproduct;
 using Quasator.Next.Domain.Events;
 using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Infrastructure.Session;
 using Quasator.Next.Services.Authentication;
-using Quasator.Next.Services.Controllers.Modules;
 using Quasator.Next.Services.Utilities;
 using System.Linq;
 using RichTextManager.Capabilities;
@@ -400,7 +396,7 @@ public class WorkproductController : ControllerBase
             request.ParentId,
             request.ArtifactType,
             richCapabilityResult.IsSuccess ? richCapabilityResult.Value : null,
-            session.QuasatorUser!,
+            session.SesUser!,
             request.Header,
             session.AccessLevelForCurrentUser);
 
@@ -417,7 +413,7 @@ public class WorkproductController : ControllerBase
                 Name = wp.Value.Name ?? request.Name,
                 ModuleId = request.RootArtifactId,
                 SessionId = session.Id,
-                ChangedBy = session.QuasatorUser ?? "Unknown",
+                ChangedBy = session.SesUser ?? "Unknown",
                 ChangedAt = DateTime.UtcNow
             });
             return this.Ok(wp.Value);
@@ -463,7 +459,7 @@ public class WorkproductController : ControllerBase
 
         var wp = await _workproductRepository.UpdateWorkproduct(
             id,
-            session.QuasatorUser!,
+            session.SesUser!,
             update,
             richCapabilityResult.IsSuccess ? richCapabilityResult.Value : null,
             session.AccessLevelForCurrentUser);
@@ -479,7 +475,7 @@ public class WorkproductController : ControllerBase
                 Name = wp.Value.Name ?? $"Workproduct {id}",
                 ModuleId = wp.Value.RootId,
                 SessionId = session.Id,
-                ChangedBy = session.QuasatorUser ?? "Unknown",
+                ChangedBy = session.SesUser ?? "Unknown",
                 ChangedAt = DateTime.UtcNow,
                 ChangedField = changedField,
                 PropertyTag = singlePropertyOperation?.Tag,
@@ -510,7 +506,7 @@ public class WorkproductController : ControllerBase
         // text as the value.
         var wp = await _workproductRepository.UpdateWorkproduct(
             id,
-            session.QuasatorUser!,
+            session.SesUser!,
             new UpdateWorkproductDto { HtmlDescription = request.Description! },
             richCapabilityResult.IsSuccess ? richCapabilityResult.Value : null,
             session.AccessLevelForCurrentUser);
@@ -526,7 +522,7 @@ public class WorkproductController : ControllerBase
                 Name = wp.Value.Name ?? $"Workproduct {id}",
                 ModuleId = wp.Value.RootId,
                 SessionId = session.Id,
-                ChangedBy = session.QuasatorUser ?? "Unknown",
+                ChangedBy = session.SesUser ?? "Unknown",
                 ChangedAt = DateTime.UtcNow,
                 ChangedField = WorkproductChangedField.Description,
                 Value = request.Description
@@ -543,7 +539,7 @@ public class WorkproductController : ControllerBase
     {
         var session = HttpContext.GetSession();
         // A failed delete maps to 404, whereas failed creates and updates map to 400.
-        var wp = await _workproductRepository.DeleteWorkproduct(id, session.QuasatorUser!, session.AccessLevelForCurrentUser);
+        var wp = await _workproductRepository.DeleteWorkproduct(id, session.SesUser!, session.AccessLevelForCurrentUser);
 
         if (wp.IsSuccess)
         {
@@ -558,7 +554,7 @@ public class WorkproductController : ControllerBase
                 Name = wp.Value.Name ?? $"Workproduct {id}",
                 ModuleId = wp.Value.RootId,
                 SessionId = session.Id,
-                ChangedBy = session.QuasatorUser ?? "Unknown",
+                ChangedBy = session.SesUser ?? "Unknown",
                 ChangedAt = DateTime.UtcNow
             });
             return this.Ok(wp.Value);
@@ -594,7 +590,7 @@ public class WorkproductController : ControllerBase
             return this.BadRequest(new AppError("BadRequest", "Snapshot body is empty."));
         }
 
-        var orExp = await this._workproductRepository.SetSnapshot(id, body, session.QuasatorUser!, session.AccessLevelForCurrentUser);
+        var orExp = await this._workproductRepository.SetSnapshot(id, body, session.SesUser!, session.AccessLevelForCurrentUser);
         return orExp.IsSuccess ? this.Ok() : this.BadRequest(orExp.Error);
     }
 

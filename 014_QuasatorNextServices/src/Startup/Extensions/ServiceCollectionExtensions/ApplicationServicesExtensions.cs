@@ -8,9 +8,9 @@ using Domain.Repository.Artifacts;
 using Infrastructure.RepositoryImplementation.Artifacts;
 using Quasator.Next.Domain.Services.Preservation;
 using Quasator.Next.Infrastructure.Services;
+using Domain.Repository.Cake;
 #if QNEXT_LATER
 using Domain.Mapper.Workproduct;
-using Domain.Repository.Cake;
 using Domain.Repository.Cake.Ontology;
 #endif
 using Domain.Repository.Mappeable.Document;
@@ -25,11 +25,11 @@ using Domain.Services.Mappeable;
 #if QNEXT_LATER
 using Domain.Services.Traceability;
 using Domain.Services.Workproduct;
-using Domain.Services.PropertiesGlossary;
 using Domain.Services.TextConverter;
-using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
 #endif
+using Domain.Services.PropertiesGlossary;
+using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
 #if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Quality;
@@ -39,8 +39,8 @@ using Infrastructure.RepositoryImplementation.Security;
 using Infrastructure.RepositoryImplementation.Traceability;
 #endif
 using Infrastructure.Services.Mappeable;
-#if QNEXT_LATER
 using Infrastructure.Services.PropertiesGlossary;
+#if QNEXT_LATER
 using Infrastructure.Services.Traceability;
 using Infrastructure.Services.TextConverter;
 #endif
@@ -52,11 +52,11 @@ using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
 #if QNEXT_LATER
-using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Quality;
 using Quasator.Next.Domain.Services.Quiz;
 #endif
 using Quasator.Next.Domain.Services.Searcher;
+using Quasator.Next.Domain.Services.Properties;
 #if QNEXT_LATER
 using Quasator.Next.Domain.Services.Versions;
 #endif
@@ -173,7 +173,9 @@ public static class ApplicationServicesExtensions
 #if QNEXT_LATER
         services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IArtifactRepository, ArtifactRepository>();
+#endif
         services.AddScoped<IGrammaticalRepository, GrammaticalRepository>();
+#if QNEXT_LATER
         services.AddScoped<ITermRepository, TermRepository>();
 #endif
         services.AddScoped<IMeasuresRepository, MeasuresRepository>();
@@ -201,11 +203,11 @@ public static class ApplicationServicesExtensions
         services.AddScoped<IModuleRepository, ModuleRepository>();
         services.AddScoped<IConnectionService, ConnectionService>();
         services.AddScoped<ISearchService, SearchService>();
-#if QNEXT_LATER
         services.AddScoped<ICapabilitiesService, CapabilitiesService>();
+        services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
+#if QNEXT_LATER
         services.AddScoped<IRichTextService, RichTextService>();
         services.AddScoped<IWorkproductMappingService, WorkproductMappingService>();
-        services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
         services.AddScoped<IModuleConfigurationRepository, ModuleConfigurationRepository>();
 #endif
     }
@@ -352,9 +354,7 @@ public static class ApplicationServicesExtensions
     /// </summary>
     private static void AddPropertyGroupConfiguration(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IPropertyGroupConfigurationService, PropertyGroupConfigurationService>();
-#endif
         // Register the singleton manager
         services.AddSingleton(new PropertyGroupConfigurationManager());
     }

@@ -36,4 +36,43 @@ public class ModuleRepository : IModuleRepository
             return Result<IEnumerable<ModuleDto>, AppError>.Failure(new AppError("DatabaseError", ex.Message));
         }
     }
+
+    public async Task<Result<IEnumerable<ModuleDto>, AppError>> GetModules(Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
+        => await GetModulesByCodes(await _context.Modules.AsNoTracking().Select(m => m.Id).ToListAsync(), moduleAccessLevel);
+
+    public async Task<Result<IEnumerable<ModuleDto>, AppError>> GetModulesByName(string? name, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
+    {
+        if (string.IsNullOrWhiteSpace(name))
+            return Result<IEnumerable<ModuleDto>, AppError>.Failure(new AppError("BadRequest", "A module name is required."));
+        var text = name.Trim();
+        return await GetModulesByCodes(await _context.Modules.AsNoTracking().Where(m => m.Name.Contains(text)).Select(m => m.Id).ToListAsync(), moduleAccessLevel);
+    }
+
+    public async Task<Result<List<int>, AppError>> GetDocumentJcsByModuleId(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
+    {
+        if (!new[] { moduleId }.FilterByModuleAccess(moduleAccessLevel, c => c)!.Any() || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
+            return Result<List<int>, AppError>.Failure(new AppError("NotFound", $"Module {moduleId} not found or access denied."));
+        var jcs = await _context.Workproducts.AsNoTracking()
+            .Where(w => w.RootId == moduleId && w.ArtifactTypeJC != null)
+            .Select(w => w.ArtifactTypeJC!.Value)
+            .Distinct()
+            .ToListAsync();
+        return Result<List<int>, AppError>.Success(jcs.OrderBy(jc => jc).ToList());
+    }
+
+    public async Task<Result<string, AppError>> GetSerializedCapabilitiesByModuleId(int moduleId)
+    {
+        var capabilities = await _context.Modules.AsNoTracking().Where(m => m.Id == moduleId).Select(m => m.SerializedCapabilities).FirstOrDefaultAsync();
+        return string.IsNullOrWhiteSpace(capabilities)
+            ? Result<string, AppError>.Failure(new AppError("NotFound", $"Module {moduleId} has no capabilities."))
+            : Result<string, AppError>.Success(capabilities);
+    }
+
+    public async Task<Result<string, AppError>> GetSerializedCapabilitiesByWorkproductId(int workproductId)
+    {
+        var moduleId = await _context.Workproducts.AsNoTracking().Where(w => w.Id == workproductId).Select(w => (int?)w.RootId).FirstOrDefaultAsync();
+        return moduleId == null
+            ? Result<string, AppError>.Failure(new AppError("NotFound", $"Workproduct {workproductId} not found."))
+            : await GetSerializedCapabilitiesByModuleId(moduleId.Value);
+    }
 }
