@@ -1,6 +1,8 @@
-// Stand-in for the DOORS database server and the Integrity server: GET /doors/projects and /integrity/projects
-// answer the described projects, one a line with tab-separated fields (DOORS: location, code; Integrity: code,
-// name). Requests must carry a described user and password (basic); others get 401, unknown paths 404.
+// Stand-in for the DOORS database server, the Integrity server and the IRQA server: GET /{tool}/{list} answers
+// the described list, one item a line with tab-separated fields (doors/projects: location, code;
+// integrity/projects: code, name; irqa/databases: data source name, description; irqa/projects: data source
+// name, code, name, user groups "id:name,..."). Lists other than projects are open to all; the projects need a
+// described user and password (basic), others get 401; unknown paths 404.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,11 +35,12 @@ namespace RmsToolServer
                 }
                 else
                 {
-                    if (!projects.ContainsKey(fields[0]))
+                    string list = fields[0].Contains("/") ? fields[0] : fields[0] + "/projects";
+                    if (!projects.ContainsKey(list))
                     {
-                        projects[fields[0]] = new List<string>();
+                        projects[list] = new List<string>();
                     }
-                    projects[fields[0]].Add(string.Join("\t", fields.Skip(1)));
+                    projects[list].Add(string.Join("\t", fields.Skip(1)));
                 }
             }
 
@@ -84,11 +87,11 @@ namespace RmsToolServer
             string[] path = context.Request.Url.AbsolutePath.Trim('/').Split('/');
             List<string> toolProjects;
             string body = null;
-            if (user == null || !credentials.Contains(user))
+            if (path.Length == 2 && path[1] == "projects" && (user == null || !credentials.Contains(user)))
             {
                 context.Response.StatusCode = 401;
             }
-            else if (path.Length == 2 && path[1] == "projects" && projects.TryGetValue(path[0], out toolProjects))
+            else if (path.Length == 2 && projects.TryGetValue(path[0] + "/" + path[1], out toolProjects))
             {
                 body = string.Join("\n", toolProjects) + "\n";
             }

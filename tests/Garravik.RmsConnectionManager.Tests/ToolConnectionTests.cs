@@ -5,6 +5,8 @@ using System.Linq;
 using Cake.Engine;
 using Quarinor.Face;
 using Quarinor.Face.Integrity;
+using IrqaProject = Quarinor.Face.Irqa.Project;
+using IrqaSession = Quarinor.Face.Irqa.Session;
 using RmsToolServer;
 using Xunit;
 using DoorsDatabase = Quarinor.Face.Doors.Database;
@@ -129,6 +131,33 @@ namespace Garravik.RmsConnectionManager.Tests
             var database = new IntegrityServer(string.Format(serverFormat, server.Port), "alice", password, string.Empty);
             Assert.False(database.Connect());
             Assert.Null(database.Projects);
+        }
+
+        [Fact]
+        public void IrqaListsItsRepositoriesAndTheProjectsOfOneWithTheirUserGroups()
+        {
+            Environment.SetEnvironmentVariable(IrqaSession.ServerSetting, "127.0.0.1:" + server.Port);
+            try
+            {
+                Assert.True(IrqaSession.IsIrqaFaceInstalled());
+                Assert.Equal(new[] { "IRQA_AVIONICS", "IRQA_RAIL" }, IrqaSession.GetInstalledIrqaDatabases(true).Keys);
+
+                IDatabase database = IrqaSession.GetDatabaseForClient("IRQA_AVIONICS", "alice", "secret", 1, null, null, 4);
+                Assert.True(database.Connect());
+                Assert.Equal(new[] { "Autopilot", "Cabin Systems" }, database.Projects.Select(p => p.Name));
+                Assert.Equal(new[] { "Analysts", "Reviewers" }, ((IrqaProject)database.GetProjectByCode("PRJ1")).UserGroups.Values);
+                Assert.Empty(((IrqaProject)database.GetProjectByCode("PRJ2")).UserGroups.Keys.Where(id => id != 3));
+                Assert.DoesNotContain("secret", database.RmsConnectionSource);
+                Assert.Contains("Dsn=IRQA_AVIONICS", database.RmsConnectionSource);
+
+                Assert.False(IrqaSession.GetDatabaseForClient("IRQA_RAIL", "alice", "nope", 1, null, null, 4).Connect());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(IrqaSession.ServerSetting, null);
+            }
+            Assert.False(IrqaSession.IsIrqaFaceInstalled());
+            Assert.Empty(IrqaSession.GetInstalledIrqaDatabases(true));
         }
 
         [Fact]

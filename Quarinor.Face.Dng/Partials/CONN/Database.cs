@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Quarinor.Face.Dng
@@ -57,6 +58,11 @@ namespace Quarinor.Face.Dng
                 return ConnectionSource + Face.ConnectionParams.ParamSeparator + Face.ConnectionParams.UseActiveQualityDatabase + Face.ConnectionParams.KeyValueSeparator + UseActiveQualityDatabase
                     + Face.ConnectionParams.ParamSeparator + Face.ConnectionParams.CustomQualityDatabase + Face.ConnectionParams.KeyValueSeparator + CustomQualityDatabase;
             }
+        }
+
+        ReadOnlyCollection<IProject> IDatabase.Projects
+        {
+            get { return Projects.AsReadOnly(); }
         }
 
         public bool UseActiveQualityDatabase { get; set; } = true;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace Quarinor.Face
 {
@@ -16,7 +17,7 @@ namespace Quarinor.Face
 
         Dictionary<string, string> ConnectionParams { get; }
 
-        List<IProject> Projects { get; }
+        ReadOnlyCollection<IProject> Projects { get; }
 
         bool UseActiveQualityDatabase { get; set; }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Quarinor.Face.Authoring
@@ -19,6 +20,11 @@ namespace Quarinor.Face.Authoring
         /// The projects the authoring client has passed in.
         /// </summary>
         public List<IProject> Projects { get; } = new List<IProject>();
+
+        ReadOnlyCollection<IProject> IDatabase.Projects
+        {
+            get { return Projects.AsReadOnly(); }
+        }
 
         public bool UseActiveQualityDatabase { get; set; } = true;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace Quarinor.Face.Doors
@@ -81,6 +82,11 @@ namespace Quarinor.Face.Doors
         public List<IProject> Projects
         {
             get { return projects; }
+        }
+
+        ReadOnlyCollection<IProject> IDatabase.Projects
+        {
+            get { return projects?.AsReadOnly(); }
         }
 
         public List<string> NotLoadedPaths

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Quarinor.Face.Enums;
 
@@ -96,7 +97,7 @@ namespace Quarinor.Face.Integrity
             }
         }
 
-        public List<IProject> Projects { get; private set; }
+        public ReadOnlyCollection<IProject> Projects { get; private set; }
 
         public bool UseActiveQualityDatabase { get; set; } = true;
 
@@ -114,7 +115,7 @@ namespace Quarinor.Face.Integrity
             {
                 string prefix = GetParameter(SolutionPrefixConnectionParam) ?? string.Empty;
                 List<string[]> rows = RmsServerClient.Get(server.Host, server.Port.ToString(), Tool, "projects", User, GetParameter(Face.ConnectionParams.DatabasePassword, Face.ConnectionParams.ProjectPassword));
-                Projects = rows?.Where(r => r.Length > 1 && r[1].StartsWith(prefix, StringComparison.OrdinalIgnoreCase)).Select(r => (IProject)new IntegrityProject(this, r[0], r[1])).ToList();
+                Projects = rows?.Where(r => r.Length > 1 && r[1].StartsWith(prefix, StringComparison.OrdinalIgnoreCase)).Select(r => (IProject)new IntegrityProject(this, r[0], r[1])).ToList().AsReadOnly();
             }
 
             return Projects != null;
