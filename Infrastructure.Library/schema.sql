@@ -86,6 +86,14 @@ CREATE TABLE IF NOT EXISTS workproduct_metas (
     KEY (workproduct_id)
 );
 
+-- The modules' own tag/value properties (e.g. ConnectionIdentifier): read by Infrastructure (ModuleRepository).
+CREATE TABLE IF NOT EXISTS module_metas (
+    module_id INT NOT NULL,
+    tag VARCHAR(200) NOT NULL,
+    value TEXT NULL,
+    PRIMARY KEY (module_id, tag)
+);
+
 -- The property glossary of the modules (attribute definitions and the enum and workflow types they name): read by
 -- Infrastructure (DocumentPropertiesService).
 CREATE TABLE IF NOT EXISTS data_elements (

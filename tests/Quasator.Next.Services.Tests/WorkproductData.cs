@@ -7,7 +7,7 @@ namespace Quasator.Next.Services.Tests;
 /// <summary>
 /// The workproducts of the test database: module 7 (whose source keeps HTML, with a connector attribute "Priority"
 /// loaded into the workproducts and a glossary of "Status" with its enum values and the image attribute "Diagram")
-/// holds REQ-1 and its child REQ-2; module 8 holds DES-1. Also the grammaticals (two of traceability). The Engineer
+/// holds REQ-1 and its child REQ-2 and is native (its ConnectionIdentifier); module 8 holds DES-1. Also the grammaticals (two of traceability). The Engineer
 /// profile may also edit and remove requirements and create snapshots.
 /// </summary>
 internal static class WorkproductData
@@ -40,6 +40,7 @@ internal static class WorkproductData
             + $"({TestDatabase.ModuleId}, 'StatusValues', 1, NULL, NULL, NULL, @p0), "
             + $"({TestDatabase.ModuleId}, 'Diagram', 0, 'Diagram', 'System.Drawing.Image', NULL, NULL)",
             Gzip("{MEDATA}Draft{/MEDATA}{MEDATA}Approved{/MEDATA}"));
+        Execute(connection, $"INSERT INTO module_metas (module_id, tag, value) VALUES ({TestDatabase.ModuleId}, 'ConnectionIdentifier', 'NativeConnector')");
         Execute(connection, "INSERT INTO grammaticals (name, is_traceability) VALUES ('satisfies', 1), ('refines', 1), ('mentions', 0)");
     }
 

@@ -28,6 +28,7 @@ public class AppDbContext : DbContext
     public DbSet<ModuleEntity> Modules => Set<ModuleEntity>();
     public DbSet<WorkproductEntity> Workproducts => Set<WorkproductEntity>();
     public DbSet<WorkproductMetaEntity> WorkproductMetas => Set<WorkproductMetaEntity>();
+    public DbSet<ModuleMetaEntity> ModuleMetas => Set<ModuleMetaEntity>();
     public DbSet<DataElementEntity> DataElements => Set<DataElementEntity>();
     public DbSet<GrammaticalEntity> Grammaticals => Set<GrammaticalEntity>();
     public DbSet<ConnectionConfigurationEntity> ConnectionConfigurations => Set<ConnectionConfigurationEntity>();
@@ -99,6 +100,15 @@ public class AppDbContext : DbContext
             e.Property(m => m.CodeInSource).HasColumnName("code_in_source");
             e.Property(m => m.SerializedCapabilities).HasColumnName("serialized_capabilities");
             e.Property(m => m.OtherAttributeDefinitions).HasColumnName("other_attribute_definitions");
+        });
+
+        modelBuilder.Entity<ModuleMetaEntity>(e =>
+        {
+            e.ToTable("module_metas");
+            e.HasKey(m => new { m.ModuleId, m.Tag });
+            e.Property(m => m.ModuleId).HasColumnName("module_id");
+            e.Property(m => m.Tag).HasColumnName("tag");
+            e.Property(m => m.Value).HasColumnName("value");
         });
 
         modelBuilder.Entity<DataElementEntity>(e =>

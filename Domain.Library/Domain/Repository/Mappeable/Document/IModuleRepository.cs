@@ -38,4 +38,14 @@ public interface IModuleRepository
     /// The serialized rich-text capabilities of the module the workproduct belongs to.
     /// </summary>
     Task<Result<string, AppError>> GetSerializedCapabilitiesByWorkproductId(int workproductId);
+
+    /// <summary>
+    /// The module with this id, with its properties (an empty list when there is none).
+    /// </summary>
+    Task<Result<IEnumerable<ModuleDto>, AppError>> GetModulesByCode(int moduleId);
+
+    /// <summary>
+    /// The connector identifier of the module (its ConnectionIdentifier property).
+    /// </summary>
+    Task<Result<string, AppError>> GetDocumentConnectorIdentifier(int moduleId);
 }

@@ -1,6 +1,9 @@
 using Cake.Enums;
 using Cake.Next.Domain.Core;
+using Domain.Constants;
+using Domain.Dto.Cake;
 using Domain.Dto.Module;
+using Domain.Model.Cake;
 using Domain.Repository.Mappeable.Document;
 using Infrastructure.Data;
 using Infrastructure.QueryUtils;
@@ -74,5 +77,33 @@ public class ModuleRepository : IModuleRepository
         return moduleId == null
             ? Result<string, AppError>.Failure(new AppError("NotFound", $"Workproduct {workproductId} not found."))
             : await GetSerializedCapabilitiesByModuleId(moduleId.Value);
+    }
+
+    public async Task<Result<IEnumerable<ModuleDto>, AppError>> GetModulesByCode(int moduleId)
+    {
+        var modules = await _context.Modules.AsNoTracking()
+            .Where(m => m.Id == moduleId)
+            .Select(m => new ModuleDto { Id = m.Id, Name = m.Name, CodeInSource = m.CodeInSource })
+            .ToListAsync();
+        foreach (var module in modules)
+        {
+            module.Metas = await _context.ModuleMetas.AsNoTracking()
+                .Where(m => m.ModuleId == module.Id)
+                .OrderBy(m => m.Tag)
+                .Select(m => new MetadataDto { Tag = m.Tag, Value = m.Value, ValueType = MetaTagValueType.String })
+                .ToListAsync();
+        }
+        return Result<IEnumerable<ModuleDto>, AppError>.Success(modules);
+    }
+
+    public async Task<Result<string, AppError>> GetDocumentConnectorIdentifier(int moduleId)
+    {
+        var identifier = await _context.ModuleMetas.AsNoTracking()
+            .Where(m => m.ModuleId == moduleId && m.Tag == DocumentConstants.CONNECTION_IDENTIFIER_TAG)
+            .Select(m => m.Value)
+            .FirstOrDefaultAsync();
+        return identifier == null
+            ? Result<string, AppError>.Failure(new AppError("NotFound", $"Module {moduleId} has no connector identifier."))
+            : Result<string, AppError>.Success(identifier);
     }
 }
