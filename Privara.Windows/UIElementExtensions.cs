@@ -9,7 +9,7 @@ namespace Privara.Windows
         /// <summary>
         /// Gives the keyboard focus to target once element is loaded (at once if it already is).
         /// </summary>
-        public static void SetFocusOnUIElement(FrameworkElement element, UIElement target)
+        public static void SetFocusOnUIElement(this FrameworkElement element, UIElement target)
         {
             SetFocusOnUIElement(element, () => target.Focus());
         }
@@ -17,9 +17,10 @@ namespace Privara.Windows
         /// <summary>
         /// Runs setFocus once element is loaded (at once if it already is).
         /// </summary>
-        public static void SetFocusOnUIElement(FrameworkElement element, Action setFocus)
+        public static void SetFocusOnUIElement(this UIElement element, Action setFocus)
         {
-            if (element.IsLoaded)
+            FrameworkElement frameworkElement = element as FrameworkElement;
+            if (frameworkElement == null || frameworkElement.IsLoaded)
             {
                 setFocus();
                 return;
@@ -28,10 +29,10 @@ namespace Privara.Windows
             RoutedEventHandler handler = null;
             handler = (sender, e) =>
             {
-                element.Loaded -= handler;
+                frameworkElement.Loaded -= handler;
                 setFocus();
             };
-            element.Loaded += handler;
+            frameworkElement.Loaded += handler;
         }
     }
 }

@@ -46,5 +46,13 @@ namespace Cake.ThesaurusLibrary
             terms = Engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted).OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase).ToList();
             ProcessFinished?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>
+        /// How many relationships of the domain have that semantic item as their type.
+        /// </summary>
+        public int RelationshipCountFromSemanticInThesaurus(SemanticItem semantic)
+        {
+            return Engine.DomainArtifact.RSHPs.Count(rshp => rshp.Kind == semantic);
+        }
     }
 }

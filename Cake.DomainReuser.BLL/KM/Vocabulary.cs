@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine;
 using Cake.Engine.Enums;
@@ -33,6 +34,43 @@ namespace Cake.DomainReuser.BLL
                     && (term.Kind == termTag || (includeChildTags && term.Kind.IsTerm_TagWithinMyAncestors(termTag))))
                 {
                     table.AddVocabularyRow(term, term.SelectedCluster, term.Kind);
+                }
+            }
+            return table;
+        }
+    
+
+        /// <summary>
+        /// The terms in a cluster (and, with includeChildSemantics, in the clusters below it).
+        /// </summary>
+        public VocabularyDataSet.VocabularyDataTable GetTermsForDataGridView(SemanticItem cluster, bool includeChildSemantics, bool showDeletions)
+        {
+            return TermsOf(cluster, includeChildSemantics, showDeletions,
+                term => term.SelectedCluster != null ? new[] { term.SelectedCluster } : (term.Clusters ?? Enumerable.Empty<SemanticItem>()));
+        }
+
+        /// <summary>
+        /// The terms of a relationship type (and, with includeChildSemantics, of the types below it).
+        /// </summary>
+        public VocabularyDataSet.VocabularyDataTable GetTermsForDataGridViewByRSHPType(SemanticItem relationshipType, bool includeChildSemantics, bool showDeletions)
+        {
+            return TermsOf(relationshipType, includeChildSemantics, showDeletions,
+                term => term.RSHP_Type != null ? new[] { term.RSHP_Type } : Enumerable.Empty<SemanticItem>());
+        }
+
+        private VocabularyDataSet.VocabularyDataTable TermsOf(SemanticItem semantic, bool includeChildSemantics, bool showDeletions, Func<Term, IEnumerable<SemanticItem>> semanticsOfTerm)
+        {
+            VocabularyDataSet.VocabularyDataTable table = new VocabularyDataSet.VocabularyDataTable();
+            foreach (Term term in engine.Terms.Values.OrderBy(t => t.Name, StringComparer.CurrentCultureIgnoreCase))
+            {
+                if (!showDeletions && term.State == CAKEElementState.Deleted)
+                {
+                    continue;
+                }
+                SemanticItem match = semanticsOfTerm(term).FirstOrDefault(item => item == semantic || (includeChildSemantics && item.IsSemanticItemWithinMyAncestors(semantic)));
+                if (match != null)
+                {
+                    table.AddVocabularyRow(term, match, term.Kind);
                 }
             }
             return table;

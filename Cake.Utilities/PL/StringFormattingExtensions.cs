@@ -12,5 +12,13 @@ namespace Cake.Utilities
         {
             return string.IsNullOrWhiteSpace(tag) ? tag : tag.ToUpper();
         }
+
+        /// <summary>
+        /// A semantic item's name as the screens show it: as it is written.
+        /// </summary>
+        public static string GetFormattedSemantic(this string semanticName)
+        {
+            return semanticName;
+        }
     }
 }

@@ -741,7 +741,7 @@ namespace KnowledgeManager.PL.Semantics
           // Lookup uses the trimmed name. A duplicate is a live (not deleted) semantic of the same
           // type. When editing, the element itself does not count, so keeping its own name passes.
           SemanticItem semanticItem = engine.SemanticItem(nameTextBox.Text.Trim());
-          result = (semanticItem != null && semanticItem.State != CAKEElementState.CAKE_ELEMENT_DELETED &&
+          result = (semanticItem != null && semanticItem.State != CAKEElementState.Deleted &&
             ((editingSemantic == null && semanticItem.Type == mySemanticType)
           || (editingSemantic != null && semanticItem != editingSemantic && semanticItem.Type == editingSemantic.Type)));
           if (result)

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 namespace Cake.DomainReuser.BLL
 {
     public partial class DataStore
     {
         private TermTagsRepository termTags;
+        private SemanticRepository semantic;
 
         /// <summary>
         /// The engine's term tags.
@@ -12,6 +14,24 @@ namespace Cake.DomainReuser.BLL
         public TermTagsRepository TermTags
         {
             get { return termTags ?? (termTags = new TermTagsRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's clusters and relationship types.
+        /// </summary>
+        public SemanticRepository Semantic
+        {
+            get { return semantic ?? (semantic = new SemanticRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// Whether the engine holds changes not saved yet to its repository; an engine without a repository
+        /// has nowhere to save them.
+        /// </summary>
+        public bool ChangesInEngine()
+        {
+            HashSet<string> modifiedFacets = new HashSet<string>();
+            return Connections != null && Engine.HasEngineChangedSinceLastReset(ref modifiedFacets);
         }
 
         /// <summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+
 namespace Cake.Engine
 {
     public partial class CAKEEngine
@@ -11,5 +14,29 @@ namespace Cake.Engine
         /// Whether the program runs as its IMOLA variant (users with privileges, languages on words); the host sets it.
         /// </summary>
         public static bool IsImola { get; set; }
+
+        /// <summary>
+        /// The semantic item with that name (case ignored); null if none.
+        /// </summary>
+        public SemanticItem SemanticItem(string Name)
+        {
+            return Semantics.Values.FirstOrDefault(item => string.Compare(item.Name, Name, StringComparison.CurrentCultureIgnoreCase) == 0);
+        }
+
+        /// <summary>
+        /// A code (JC) no semantic item holds yet: one above the highest.
+        /// </summary>
+        public int GetNewJcForSemantic()
+        {
+            return Semantics.Values.Select(item => item.JC).DefaultIfEmpty(0).Max() + 1;
+        }
+
+        /// <summary>
+        /// Saves the engine's changes and commits them.
+        /// </summary>
+        public void Save()
+        {
+            Save(true);
+        }
     }
 }

@@ -15,5 +15,13 @@ namespace Cake.Engine
                 .Where(ke => ke.Term == this)
                 .ToList();
         }
+
+        /// <summary>
+        /// Puts the term in the cluster (once).
+        /// </summary>
+        public void Add_Cluster_To_List(SemanticItem Cluster)
+        {
+            AddCluster(Cluster);
+        }
     }
 }

@@ -1,5 +1,7 @@
 // Cake.Utilities: the grids' search filter over a DevExpress grid (missing from the first commit).
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using DevExpress.Xpf.Grid;
@@ -13,11 +15,11 @@ namespace Cake.Utilities
         /// <summary>
         /// Decides whether the row is shown for the text typed in the grid's search panel: the row is shown
         /// when the column's value holds the text (case and, for Japanese, width ignored; HTML tags dropped
-        /// first when asked). A blank search leaves the row alone. The compiled search is kept in searchRegex
+        /// first when asked). A blank search leaves the row alone. The compiled search is kept in searchRegexCompiled
         /// and built again only when the text changes. The language is not used to filter.
         /// </summary>
         public static void OnCustomRowFilterNeeded(this RowFilterEventArgs e, GridColumn column, bool applyHmtlToStringTransform, bool isJapanese,
-            object language, ref Regex searchRegex)
+            object language, ref Regex searchRegexCompiled)
         {
             GridControl grid = e == null ? null : e.Source as GridControl;
             TableView view = grid == null ? null : grid.View as TableView;
@@ -32,9 +34,9 @@ namespace Cake.Utilities
                 search = search.Normalize(System.Text.NormalizationForm.FormKC);
             }
             string pattern = Regex.Escape(search);
-            if (searchRegex == null || searchRegex.ToString() != pattern)
+            if (searchRegexCompiled == null || searchRegexCompiled.ToString() != pattern)
             {
-                searchRegex = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Compiled);
+                searchRegexCompiled = new Regex(pattern, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Compiled);
             }
             string text = ValueOf(e.Row, column.FieldName);
             if (applyHmtlToStringTransform)
@@ -45,8 +47,21 @@ namespace Cake.Utilities
             {
                 text = text.Normalize(System.Text.NormalizationForm.FormKC);
             }
-            e.Visible = searchRegex.IsMatch(text);
+            e.Visible = searchRegexCompiled.IsMatch(text);
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// The grid's selected rows of that type, with its current row when that is not among them.
+        /// </summary>
+        public static List<T> GetSelectedItemsIncludingCurrenItem<T>(this GridControl grid)
+        {
+            List<T> items = grid.SelectedItems == null ? new List<T>() : grid.SelectedItems.OfType<T>().ToList();
+            if (grid.CurrentItem is T current && !items.Contains(current))
+            {
+                items.Add(current);
+            }
+            return items;
         }
 
         private static string ValueOf(object row, string fieldName)

@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.Data;
+using Cake.Engine;
+
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// The semantic pickers' lists: one row per semantic item, the item in the Grammatical column and its
+    /// name in the Name column (the thesaurus list and the combo-box list).
+    /// </summary>
+    public class GrammaticalDataSet : DataSet
+    {
+        public abstract class GrammaticalDataTable : DataTable, IEnumerable
+        {
+            protected GrammaticalDataTable(string name)
+                : base(name)
+            {
+                GrammaticalColumn = Columns.Add("Grammatical", typeof(SemanticItem));
+                NameColumn = Columns.Add("Name", typeof(string));
+            }
+
+            public DataColumn GrammaticalColumn { get; private set; }
+
+            public DataColumn NameColumn { get; private set; }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+        }
+
+        public class GrammaticalForThesaurusDataTable : GrammaticalDataTable
+        {
+            public GrammaticalForThesaurusDataTable()
+                : base("GrammaticalForThesaurus")
+            {
+            }
+
+            public void AddGrammaticalForThesaurusRow(GrammaticalForThesaurusRow row)
+            {
+                Rows.Add(row);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(GrammaticalForThesaurusRow);
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new GrammaticalForThesaurusRow(builder);
+            }
+        }
+
+        public class GrammaticalForComboBoxDataTable : GrammaticalDataTable
+        {
+            public GrammaticalForComboBoxDataTable()
+                : base("GrammaticalForComboBox")
+            {
+            }
+
+            public void AddGrammaticalForComboBoxRow(GrammaticalForComboBoxRow row)
+            {
+                Rows.Add(row);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(GrammaticalForComboBoxRow);
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new GrammaticalForComboBoxRow(builder);
+            }
+        }
+
+        public abstract class GrammaticalRow : DataRow
+        {
+            protected GrammaticalRow(DataRowBuilder builder)
+                : base(builder)
+            {
+            }
+
+            /// <summary>
+            /// The row's semantic item; setting it sets the row's name too.
+            /// </summary>
+            public SemanticItem Grammatical
+            {
+                get { return IsNull("Grammatical") ? null : (SemanticItem)this["Grammatical"]; }
+                set
+                {
+                    this["Grammatical"] = (object)value ?? DBNull.Value;
+                    this["Name"] = value != null ? (object)value.Name : DBNull.Value;
+                }
+            }
+        }
+
+        public class GrammaticalForThesaurusRow : GrammaticalRow
+        {
+            internal GrammaticalForThesaurusRow(DataRowBuilder builder)
+                : base(builder)
+            {
+            }
+        }
+
+        public class GrammaticalForComboBoxRow : GrammaticalRow
+        {
+            internal GrammaticalForComboBoxRow(DataRowBuilder builder)
+                : base(builder)
+            {
+            }
+        }
+    }
+}
