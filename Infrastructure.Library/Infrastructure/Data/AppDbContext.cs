@@ -7,6 +7,7 @@ using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
 using Domain.Entity.Entities.TechnicalManagement;
 using Domain.Entity.Entities.Measures;
+using Domain.Entity.Entities.Quality;
 using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
 
@@ -48,6 +49,13 @@ public class AppDbContext : DbContext
     public DbSet<TechnicalManagementTypeEntity> TechnicalManagementTypes => Set<TechnicalManagementTypeEntity>();
     public DbSet<MeasureEntity> Measures => Set<MeasureEntity>();
     public DbSet<MeasureTemplateEntity> MeasureTemplates => Set<MeasureTemplateEntity>();
+    public DbSet<IrqaDataBaseEntity> IrqaDataBases => Set<IrqaDataBaseEntity>();
+    public DbSet<IrqaProjectEntity> IrqaProjects => Set<IrqaProjectEntity>();
+    public DbSet<IrqaBlockEntity> IrqaBlocks => Set<IrqaBlockEntity>();
+    public DbSet<IrqaBlockMetricEntity> IrqaBlockMetrics => Set<IrqaBlockMetricEntity>();
+    public DbSet<QuarinorMetricEntity> QuarinorMetrics => Set<QuarinorMetricEntity>();
+    public DbSet<QuarinorMetricRangeEntity> QuarinorMetricRanges => Set<QuarinorMetricRangeEntity>();
+    public DbSet<IrqaRequisiteEntity> IrqaRequisites => Set<IrqaRequisiteEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -235,6 +243,64 @@ public class AppDbContext : DbContext
         {
             e.ToTable("llm_configurations");
             e.HasKey(c => c.Id);
+        });
+
+        // The quality database's tables (Quarinor.Dal/Sql/quality.mariadb.sql), read by the Metric and Quality repositories.
+        modelBuilder.Entity<IrqaDataBaseEntity>(e =>
+        {
+            e.ToTable("IrqaDataBase");
+            e.HasKey(d => d.Id);
+            e.Property(d => d.Id).HasColumnName("id");
+        });
+
+        modelBuilder.Entity<IrqaProjectEntity>(e =>
+        {
+            e.ToTable("IrqaProject");
+            e.HasKey(p => p.Id);
+            e.Property(p => p.Id).HasColumnName("id");
+            e.Property(p => p.DatabaseId).HasColumnName("IrqaDataBase");
+        });
+
+        modelBuilder.Entity<IrqaBlockEntity>(e =>
+        {
+            e.ToTable("IrqaBlock");
+            e.HasKey(b => b.Id);
+            e.Property(b => b.Id).HasColumnName("id");
+            e.Property(b => b.ProjectId).HasColumnName("IrqaProject");
+        });
+
+        modelBuilder.Entity<IrqaBlockMetricEntity>(e =>
+        {
+            e.ToTable("IrqaBlockMetric");
+            e.HasKey(m => new { m.BlockId, m.MetricId });
+            e.Property(m => m.BlockId).HasColumnName("IrqaBlock");
+            e.Property(m => m.MetricId).HasColumnName("QuarinorMetric");
+        });
+
+        modelBuilder.Entity<QuarinorMetricEntity>(e =>
+        {
+            e.ToTable("QuarinorMetric");
+            e.HasKey(m => m.Id);
+            e.Property(m => m.Id).HasColumnName("id");
+        });
+
+        modelBuilder.Entity<QuarinorMetricRangeEntity>(e =>
+        {
+            e.ToTable("QuarinorMetricRange");
+            e.HasKey(r => r.Id);
+            e.Property(r => r.Id).HasColumnName("id");
+            e.Property(r => r.MetricId).HasColumnName("QuarinorMetric");
+        });
+
+        modelBuilder.Entity<IrqaRequisiteEntity>(e =>
+        {
+            e.ToTable("IrqaRequisite");
+            e.HasKey(r => r.Id);
+            e.Property(r => r.Id).HasColumnName("id");
+            e.Property(r => r.BlockId).HasColumnName("IrqaBlock");
+            e.Property(r => r.InternalCode).HasColumnName("internalCode");
+            e.Property(r => r.Header).HasColumnName("header");
+            e.Property(r => r.Text).HasColumnName("text");
         });
 
         modelBuilder.Entity<MeasureEntity>(e =>

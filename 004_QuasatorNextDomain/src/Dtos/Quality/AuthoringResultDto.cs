@@ -23,7 +23,7 @@ public class AuthoringResultDto
     /// <summary>
     /// Next possible terms.
     /// </summary>
-    public Cake.Utilities.TermsAssistantItem[] NextPossibleTerms { get; set; }
+    public Quarinor.Face.Authoring.TermsAssistantItem[] NextPossibleTerms { get; set; }
 
     /// <summary>
     /// Patterns that are being matched.

@@ -14,9 +14,7 @@ using Domain.Mapper.Workproduct;
 using Domain.Repository.Cake.Ontology;
 #endif
 using Domain.Repository.Mappeable.Document;
-#if QNEXT_LATER
 using Domain.Repository.Quality;
-#endif
 using Domain.Repository.Security;
 #if QNEXT_LATER
 using Domain.Repository.Traceability;
@@ -31,9 +29,7 @@ using Infrastructure.RepositoryImplementation.Cake.Ontology;
 using Domain.Services.PropertiesGlossary;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
-#if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Quality;
-#endif
 using Infrastructure.RepositoryImplementation.Security;
 #if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Traceability;
@@ -321,9 +317,9 @@ public static class ApplicationServicesExtensions
         services.AddScoped<QualityManager>();
         services.AddScoped<QualityPatternManager>();
         services.AddScoped<RequirementManager>();
+#endif
         services.AddScoped<IMetricRepository, MetricRepository>();
         services.AddScoped<IQualityRepository, QualityRepository>();
-#endif
     }
 
     private static void AddSearchServices(IServiceCollection services)
