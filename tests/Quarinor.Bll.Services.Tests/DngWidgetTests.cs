@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data;
 using System.IO;
 using System.Linq;
 using Cake.ConnectionFactory.Enums;
-using Cake.ConnectionFactory.Factory;
 using Cake.Engine;
 using Cake.EngineManagement;
 using Cake.IConnectionFactory;
@@ -15,6 +13,7 @@ using DngServer;
 using Microsoft.AspNetCore.Mvc;
 using Privara.Licensing;
 using Privara.Licensing.PrivaraLicenses;
+using Quarinor.Authoring.Library.Tests;
 using Quarinor.Bll.Services.Controllers;
 using Quarinor.Bll.Services.Sessions;
 using Quarinor.Dal;
@@ -34,8 +33,6 @@ namespace Quarinor.Bll.Services.Tests
     /// </summary>
     public class DngWidgetTests
     {
-        private const string GOOD_TEXT = "The controller shall display the alarm.";
-
         [Fact]
         public void TheWidgetSessionIsRefusedByTheLicence()
         {
@@ -75,33 +72,8 @@ namespace Quarinor.Bll.Services.Tests
         [Fact]
         public void TheWidgetStepsOnAModuleOfTheServer()
         {
-            string error = string.Empty;
-            ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue14", "quality14", "quality14", false, null, ref error, true);
-            Assert.True(connections != null, error);
-            Execute(connections, "DROP TABLE IF EXISTS QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
-            Execute(connections, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "quality.mariadb.sql")));
-            Execute(connections, @"INSERT INTO QuarinorMetric (id, Name, Kind, Description) VALUES (1, 'Correctness', 'Correctness', 'Follows a requirement pattern');
-              INSERT INTO QuarinorMetricRange (QuarinorMetric, LowValue, HighValue, QualityId) VALUES (1, 0, 0.5, 1), (1, 0.5, 1, 2), (1, 1, 2, 3);
-              INSERT INTO IrqaBlock (id, Name, DefaultForMetrics, MetricsDescription) VALUES (1, 'Default metrics', 1, 'Correctness');
-              INSERT INTO IrqaBlockMetric (IrqaBlock, QuarinorMetric) VALUES (1, 1);");
-
-            CAKEEngine engine = new CAKEEngine();
-            Term_Tag system = engine.AddTerm_Tag("System", engine.NounType, 100);
-            engine.AddTerm("controller", system);
-            engine.AddTerm("display", engine.VerbType);
-            engine.AddTerm("alarm", engine.NounType);
-            engine.AddTerm("the", engine.StopWordType);
-            engine.AddTerm("shall", engine.StopWordType);
-            Pattern pattern = engine.AddPattern("The [System] shall [Verb] the [Noun]");
-            pattern.Indexable = true;
-            foreach (Pattern_SLOT slot in new[] { new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = system }, new Pattern_SLOT { NameRestriction = "shall" },
-                new Pattern_SLOT { TermTagRestriction = engine.VerbType }, new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = engine.NounType } })
-            {
-                pattern.AddSLOT(slot);
-            }
-            Pattern_Group functional = new Pattern_Group(engine, 501, "Functional");
-            functional.AddPattern(pattern, 1);
-            engine.Pattern_Groups.Add(functional.InternalCode, functional);
+            ICakeConnections connections = GrantedEngine.LoadQualityDatabase("quality_issue14", "quality14");
+            CAKEEngine engine = GrantedEngine.Build(out Pattern pattern);
             Indexer indexer = new Indexer(engine, null);
 
             using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
@@ -134,7 +106,7 @@ namespace Quarinor.Bll.Services.Tests
                 string common = null, xml = null, log = null;
                 DateTime date = DateTime.MinValue;
                 double value = 0;
-                Assert.True(repository.SaveEditingRequirementQuality(indexer, engine, new CAKERetrieval(engine, 0), first.Header, GOOD_TEXT,
+                Assert.True(repository.SaveEditingRequirementQuality(indexer, engine, new CAKERetrieval(engine, 0), first.Header, GrantedEngine.GOOD_TEXT,
                     group.Code, -1, false, new CorrectnessProcessor(), ref qualityId, ref common, ref xml, ref date, ref workproductId, ref log, ref value, "dnguser", false));
                 Assert.Equal(3, qualityId);
 
@@ -161,19 +133,6 @@ namespace Quarinor.Bll.Services.Tests
                 module.ExcludeWorkproductFromBlock(created);
                 Assert.False(module.WorkproductBelongsToNewReqs(created));
                 Assert.Equal(2, module.Workproducts.Count());
-            }
-        }
-
-        private static void Execute(ICakeConnections connections, string sql)
-        {
-            using (IDbConnection connection = connections.CreateConnection())
-            {
-                connection.Open();
-                using (IDbCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    command.ExecuteNonQuery();
-                }
             }
         }
     }
