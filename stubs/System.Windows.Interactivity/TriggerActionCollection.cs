@@ -1,44 +1,22 @@
 // Stand-in for System.Windows.Interactivity.TriggerActionCollection: the actions one trigger runs.
-using System.Collections.Specialized;
+using DevExpress.Mvvm.UI.Interactivity;
 
 namespace System.Windows.Interactivity
 {
-    public class TriggerActionCollection : FreezableCollection<TriggerAction>
+    public class TriggerActionCollection : AttachableCollection<TriggerAction>
     {
-        private DependencyObject associatedObject;
-
         internal TriggerActionCollection()
         {
-            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        internal void Attach(DependencyObject obj)
+        internal override void Attach(TriggerAction action, DependencyObject obj)
         {
-            associatedObject = obj;
-            foreach (TriggerAction action in this)
-                action.Attach(obj);
+            action.Attach(obj);
         }
 
-        internal void Detach()
+        internal override void Detach(TriggerAction action)
         {
-            foreach (TriggerAction action in this)
-                action.Detach();
-            associatedObject = null;
-        }
-
-        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (e.OldItems != null)
-                foreach (TriggerAction action in e.OldItems)
-                    action.Detach();
-            if (e.NewItems != null && associatedObject != null)
-                foreach (TriggerAction action in e.NewItems)
-                    action.Attach(associatedObject);
-        }
-
-        protected override Freezable CreateInstanceCore()
-        {
-            return new TriggerActionCollection();
+            action.Detach();
         }
     }
 }

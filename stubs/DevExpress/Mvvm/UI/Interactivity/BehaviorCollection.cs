@@ -1,45 +1,22 @@
 // Stand-in for DevExpress.Mvvm.UI.Interactivity.BehaviorCollection: the behaviors attached to one element.
-using System.Collections.Specialized;
 using System.Windows;
 
 namespace DevExpress.Mvvm.UI.Interactivity
 {
-    public class BehaviorCollection : FreezableCollection<Behavior>
+    public class BehaviorCollection : AttachableCollection<Behavior>
     {
-        private DependencyObject associatedObject;
-
         internal BehaviorCollection()
         {
-            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
         }
 
-        internal void Attach(DependencyObject obj)
+        internal override void Attach(Behavior behavior, DependencyObject obj)
         {
-            associatedObject = obj;
-            foreach (Behavior behavior in this)
-                behavior.Attach(obj);
+            behavior.Attach(obj);
         }
 
-        internal void Detach()
+        internal override void Detach(Behavior behavior)
         {
-            foreach (Behavior behavior in this)
-                behavior.Detach();
-            associatedObject = null;
-        }
-
-        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (e.OldItems != null)
-                foreach (Behavior behavior in e.OldItems)
-                    behavior.Detach();
-            if (e.NewItems != null && associatedObject != null)
-                foreach (Behavior behavior in e.NewItems)
-                    behavior.Attach(associatedObject);
-        }
-
-        protected override Freezable CreateInstanceCore()
-        {
-            return new BehaviorCollection();
+            behavior.Detach();
         }
     }
 }

@@ -1,0 +1,55 @@
+// Stand-in for the collections of attached objects (DevExpress BehaviorCollection, Blend's TriggerCollection and
+// TriggerActionCollection): what is in the collection follows the element the collection is attached to.
+// Also compiled into the System.Windows.Interactivity stand-in.
+using System;
+using System.Collections.Specialized;
+using System.Windows;
+
+namespace DevExpress.Mvvm.UI.Interactivity
+{
+    public abstract class AttachableCollection<T> : FreezableCollection<T> where T : DependencyObject
+    {
+        private DependencyObject associatedObject;
+
+        internal AttachableCollection()
+        {
+            ((INotifyCollectionChanged)this).CollectionChanged += OnCollectionChanged;
+        }
+
+        internal void Attach(DependencyObject obj)
+        {
+            associatedObject = obj;
+            foreach (T item in this)
+                Attach(item, obj);
+        }
+
+        internal void Detach()
+        {
+            foreach (T item in this)
+                Detach(item);
+            associatedObject = null;
+        }
+
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.OldItems != null)
+                foreach (T item in e.OldItems)
+                    Detach(item);
+            if (e.NewItems != null && associatedObject != null)
+                foreach (T item in e.NewItems)
+                    Attach(item, associatedObject);
+        }
+
+        internal abstract void Attach(T item, DependencyObject obj);
+
+        internal abstract void Detach(T item);
+
+        /// <summary>
+        /// Freezable copies are made with the derived type's constructor.
+        /// </summary>
+        protected override Freezable CreateInstanceCore()
+        {
+            return (Freezable)Activator.CreateInstance(GetType(), true);
+        }
+    }
+}
