@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table IrqaBlock: blocks (modules) of the projects, and the metric templates (default blocks for default metrics).
     /// </summary>
-    public partial class IrqaBlock : DataSet
+    public partial class IrqaBlock : TypedDataSet<IrqaBlock.IrqaBlockDataTable>
     {
-        public IrqaBlock()
-        {
-            DataSetName = "IrqaBlock";
-            Tables.Add(new IrqaBlockDataTable());
-        }
+        public IrqaBlockDataTable IrqaBlockTable => Table;
 
-        public IrqaBlockDataTable IrqaBlockTable => (IrqaBlockDataTable)Tables["IrqaBlock"];
-
-        public partial class IrqaBlockDataTable : DataTable, IEnumerable<IrqaBlockRow>
+        public partial class IrqaBlockDataTable : TypedTable<IrqaBlockRow>
         {
-            public IrqaBlockDataTable()
+            public IrqaBlockDataTable() : base("IrqaBlock", builder => new IrqaBlockRow(builder))
             {
-                TableName = "IrqaBlock";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("IrqaProject", typeof(int)) { AllowDBNull = true });
                 Columns.Add(new DataColumn("Code", typeof(string)) { AllowDBNull = true });
@@ -55,46 +46,9 @@ namespace Quarinor.Dal
 
             public DataColumn CustomReportNotificationColumn => Columns["CustomReportNotification"];
 
-            public int Count => Rows.Count;
-
-            public IrqaBlockRow this[int index] => (IrqaBlockRow)Rows[index];
-
-            public new IrqaBlockRow NewRow()
-            {
-                return (IrqaBlockRow)base.NewRow();
-            }
-
             public void AddIrqaBlockRow(IrqaBlockRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(IrqaBlockRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new IrqaBlockRow(builder);
-            }
-
-            public IEnumerator<IrqaBlockRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (IrqaBlockRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new IrqaBlockDataTable();
             }
         }
 

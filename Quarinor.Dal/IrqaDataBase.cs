@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table IrqaDataBase: requirements tools (databases) the quality database knows.
     /// </summary>
-    public partial class IrqaDataBase : DataSet
+    public partial class IrqaDataBase : TypedDataSet<IrqaDataBase.IrqaDataBaseDataTable>
     {
-        public IrqaDataBase()
-        {
-            DataSetName = "IrqaDataBase";
-            Tables.Add(new IrqaDataBaseDataTable());
-        }
+        public IrqaDataBaseDataTable IrqaDataBaseTable => Table;
 
-        public IrqaDataBaseDataTable IrqaDataBaseTable => (IrqaDataBaseDataTable)Tables["IrqaDataBase"];
-
-        public partial class IrqaDataBaseDataTable : DataTable, IEnumerable<IrqaDataBaseRow>
+        public partial class IrqaDataBaseDataTable : TypedTable<IrqaDataBaseRow>
         {
-            public IrqaDataBaseDataTable()
+            public IrqaDataBaseDataTable() : base("IrqaDataBase", builder => new IrqaDataBaseRow(builder))
             {
-                TableName = "IrqaDataBase";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Type", typeof(int)) { AllowDBNull = false });
@@ -37,46 +28,9 @@ namespace Quarinor.Dal
 
             public DataColumn ServerColumn => Columns["Server"];
 
-            public int Count => Rows.Count;
-
-            public IrqaDataBaseRow this[int index] => (IrqaDataBaseRow)Rows[index];
-
-            public new IrqaDataBaseRow NewRow()
-            {
-                return (IrqaDataBaseRow)base.NewRow();
-            }
-
             public void AddIrqaDataBaseRow(IrqaDataBaseRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(IrqaDataBaseRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new IrqaDataBaseRow(builder);
-            }
-
-            public IEnumerator<IrqaDataBaseRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (IrqaDataBaseRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new IrqaDataBaseDataTable();
             }
         }
 

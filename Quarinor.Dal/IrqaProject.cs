@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table IrqaProject: projects of the requirements tools, each in one IrqaDataBase.
     /// </summary>
-    public partial class IrqaProject : DataSet
+    public partial class IrqaProject : TypedDataSet<IrqaProject.IrqaProjectDataTable>
     {
-        public IrqaProject()
-        {
-            DataSetName = "IrqaProject";
-            Tables.Add(new IrqaProjectDataTable());
-        }
+        public IrqaProjectDataTable IrqaProjectTable => Table;
 
-        public IrqaProjectDataTable IrqaProjectTable => (IrqaProjectDataTable)Tables["IrqaProject"];
-
-        public partial class IrqaProjectDataTable : DataTable, IEnumerable<IrqaProjectRow>
+        public partial class IrqaProjectDataTable : TypedTable<IrqaProjectRow>
         {
-            public IrqaProjectDataTable()
+            public IrqaProjectDataTable() : base("IrqaProject", builder => new IrqaProjectRow(builder))
             {
-                TableName = "IrqaProject";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("IrqaDataBase", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
@@ -43,46 +34,9 @@ namespace Quarinor.Dal
 
             public DataColumn PathColumn => Columns["Path"];
 
-            public int Count => Rows.Count;
-
-            public IrqaProjectRow this[int index] => (IrqaProjectRow)Rows[index];
-
-            public new IrqaProjectRow NewRow()
-            {
-                return (IrqaProjectRow)base.NewRow();
-            }
-
             public void AddIrqaProjectRow(IrqaProjectRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(IrqaProjectRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new IrqaProjectRow(builder);
-            }
-
-            public IEnumerator<IrqaProjectRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (IrqaProjectRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new IrqaProjectDataTable();
             }
         }
 

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table IrqaRequisite: requirements of the blocks with their last saved quality.
     /// </summary>
-    public partial class IrqaRequisite : DataSet
+    public partial class IrqaRequisite : TypedDataSet<IrqaRequisite.IrqaRequisiteDataTable>
     {
-        public IrqaRequisite()
-        {
-            DataSetName = "IrqaRequisite";
-            Tables.Add(new IrqaRequisiteDataTable());
-        }
+        public IrqaRequisiteDataTable IrqaRequisiteTable => Table;
 
-        public IrqaRequisiteDataTable IrqaRequisiteTable => (IrqaRequisiteDataTable)Tables["IrqaRequisite"];
-
-        public partial class IrqaRequisiteDataTable : DataTable, IEnumerable<IrqaRequisiteRow>
+        public partial class IrqaRequisiteDataTable : TypedTable<IrqaRequisiteRow>
         {
-            public IrqaRequisiteDataTable()
+            public IrqaRequisiteDataTable() : base("IrqaRequisite", builder => new IrqaRequisiteRow(builder))
             {
-                TableName = "IrqaRequisite";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("IrqaBlock", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("internalCode", typeof(string)) { AllowDBNull = true });
@@ -67,46 +58,9 @@ namespace Quarinor.Dal
 
             public DataColumn UserNameColumn => Columns["UserName"];
 
-            public int Count => Rows.Count;
-
-            public IrqaRequisiteRow this[int index] => (IrqaRequisiteRow)Rows[index];
-
-            public new IrqaRequisiteRow NewRow()
-            {
-                return (IrqaRequisiteRow)base.NewRow();
-            }
-
             public void AddIrqaRequisiteRow(IrqaRequisiteRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(IrqaRequisiteRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new IrqaRequisiteRow(builder);
-            }
-
-            public IEnumerator<IrqaRequisiteRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (IrqaRequisiteRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new IrqaRequisiteDataTable();
             }
         }
 

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -29,44 +27,21 @@ namespace Quarinor.Dal
         public QualityProjectModuleDataTable QualityProjectModule => (QualityProjectModuleDataTable)Tables["QualityProjectModule"];
 
         /// <summary>
-        /// Rows of a typed table, enumerated as their row type.
+        /// A typed table whose rows are numbered by an Id.
         /// </summary>
-        public abstract partial class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
+        public abstract partial class TypedTable<TRow> : Quarinor.Dal.TypedTable<TRow> where TRow : DataRow
         {
-            protected TypedTable(string name)
+            protected TypedTable(string name, Func<DataRowBuilder, TRow> newRow) : base(name, newRow)
             {
-                TableName = name;
                 Columns.Add(new DataColumn("Id", typeof(int)) { AllowDBNull = false, AutoIncrement = true, AutoIncrementSeed = 1 });
             }
 
             public DataColumn IdColumn => Columns["Id"];
-
-            public int Count => Rows.Count;
-
-            public TRow this[int index] => (TRow)Rows[index];
-
-            protected override Type GetRowType()
-            {
-                return typeof(TRow);
-            }
-
-            public IEnumerator<TRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (TRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
         }
 
         public partial class QualityProjectDataTable : TypedTable<QualityProjectRow>
         {
-            public QualityProjectDataTable() : base("QualityProject")
+            public QualityProjectDataTable() : base("QualityProject", builder => new QualityProjectRow(builder))
             {
                 Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("DatabaseName", typeof(string)) { AllowDBNull = true });
@@ -85,16 +60,6 @@ namespace Quarinor.Dal
                 row["Owner"] = owner;
                 Rows.Add(row);
                 return row;
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new QualityProjectRow(builder);
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new QualityProjectDataTable();
             }
         }
 
@@ -124,7 +89,7 @@ namespace Quarinor.Dal
 
         public partial class QualityProjectConnectionDataTable : TypedTable<QualityProjectConnectionRow>
         {
-            public QualityProjectConnectionDataTable() : base("QualityProjectConnection")
+            public QualityProjectConnectionDataTable() : base("QualityProjectConnection", builder => new QualityProjectConnectionRow(builder))
             {
                 Columns.Add(new DataColumn("QualityProjectId", typeof(int)) { AllowDBNull = true });
                 Columns.Add(new DataColumn("UIOrder", typeof(int)) { AllowDBNull = false });
@@ -166,16 +131,6 @@ namespace Quarinor.Dal
                 Rows.Add(row);
                 return row;
             }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new QualityProjectConnectionRow(builder);
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new QualityProjectConnectionDataTable();
-            }
         }
 
         public partial class QualityProjectConnectionRow : DataRow
@@ -204,22 +159,12 @@ namespace Quarinor.Dal
 
         public partial class QualityProjectModuleDataTable : TypedTable<QualityProjectModuleRow>
         {
-            public QualityProjectModuleDataTable() : base("QualityProjectModule")
+            public QualityProjectModuleDataTable() : base("QualityProjectModule", builder => new QualityProjectModuleRow(builder))
             {
                 Columns.Add(new DataColumn("ConnectionId", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("BlockInternalCode", typeof(string)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("IsEnabled", typeof(bool)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("BlockId", typeof(int)) { AllowDBNull = true });
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new QualityProjectModuleRow(builder);
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new QualityProjectModuleDataTable();
             }
         }
 

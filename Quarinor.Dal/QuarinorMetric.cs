@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table QuarinorMetric: quality metrics and the rule (Kind) that measures each.
     /// </summary>
-    public partial class QuarinorMetric : DataSet
+    public partial class QuarinorMetric : TypedDataSet<QuarinorMetric.QuarinorMetricDataTable>
     {
-        public QuarinorMetric()
-        {
-            DataSetName = "QuarinorMetric";
-            Tables.Add(new QuarinorMetricDataTable());
-        }
+        public QuarinorMetricDataTable QuarinorMetricTable => Table;
 
-        public QuarinorMetricDataTable QuarinorMetricTable => (QuarinorMetricDataTable)Tables["QuarinorMetric"];
-
-        public partial class QuarinorMetricDataTable : DataTable, IEnumerable<QuarinorMetricRow>
+        public partial class QuarinorMetricDataTable : TypedTable<QuarinorMetricRow>
         {
-            public QuarinorMetricDataTable()
+            public QuarinorMetricDataTable() : base("QuarinorMetric", builder => new QuarinorMetricRow(builder))
             {
-                TableName = "QuarinorMetric";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Kind", typeof(string)) { AllowDBNull = false });
@@ -37,46 +28,9 @@ namespace Quarinor.Dal
 
             public DataColumn DescriptionColumn => Columns["Description"];
 
-            public int Count => Rows.Count;
-
-            public QuarinorMetricRow this[int index] => (QuarinorMetricRow)Rows[index];
-
-            public new QuarinorMetricRow NewRow()
-            {
-                return (QuarinorMetricRow)base.NewRow();
-            }
-
             public void AddQuarinorMetricRow(QuarinorMetricRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(QuarinorMetricRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new QuarinorMetricRow(builder);
-            }
-
-            public IEnumerator<QuarinorMetricRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (QuarinorMetricRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new QuarinorMetricDataTable();
             }
         }
 

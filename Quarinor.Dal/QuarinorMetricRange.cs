@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -8,21 +6,14 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table QuarinorMetricRange: value ranges of a metric and the quality level (1 low, 2 medium, 3 high) each gives.
     /// </summary>
-    public partial class QuarinorMetricRange : DataSet
+    public partial class QuarinorMetricRange : TypedDataSet<QuarinorMetricRange.QuarinorMetricRangeDataTable>
     {
-        public QuarinorMetricRange()
-        {
-            DataSetName = "QuarinorMetricRange";
-            Tables.Add(new QuarinorMetricRangeDataTable());
-        }
+        public QuarinorMetricRangeDataTable QuarinorMetricRangeTable => Table;
 
-        public QuarinorMetricRangeDataTable QuarinorMetricRangeTable => (QuarinorMetricRangeDataTable)Tables["QuarinorMetricRange"];
-
-        public partial class QuarinorMetricRangeDataTable : DataTable, IEnumerable<QuarinorMetricRangeRow>
+        public partial class QuarinorMetricRangeDataTable : TypedTable<QuarinorMetricRangeRow>
         {
-            public QuarinorMetricRangeDataTable()
+            public QuarinorMetricRangeDataTable() : base("QuarinorMetricRange", builder => new QuarinorMetricRangeRow(builder))
             {
-                TableName = "QuarinorMetricRange";
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("QuarinorMetric", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("LowValue", typeof(double)) { AllowDBNull = false });
@@ -40,46 +31,9 @@ namespace Quarinor.Dal
 
             public DataColumn QualityIdColumn => Columns["QualityId"];
 
-            public int Count => Rows.Count;
-
-            public QuarinorMetricRangeRow this[int index] => (QuarinorMetricRangeRow)Rows[index];
-
-            public new QuarinorMetricRangeRow NewRow()
-            {
-                return (QuarinorMetricRangeRow)base.NewRow();
-            }
-
             public void AddQuarinorMetricRangeRow(QuarinorMetricRangeRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(QuarinorMetricRangeRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new QuarinorMetricRangeRow(builder);
-            }
-
-            public IEnumerator<QuarinorMetricRangeRow> GetEnumerator()
-            {
-                foreach (DataRow row in Rows)
-                {
-                    yield return (QuarinorMetricRangeRow)row;
-                }
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return GetEnumerator();
-            }
-
-            protected override DataTable CreateInstance()
-            {
-                return new QuarinorMetricRangeDataTable();
             }
         }
 
