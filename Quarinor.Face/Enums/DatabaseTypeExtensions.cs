@@ -1,4 +1,5 @@
 using Cake.Engine;
+using System;
 
 namespace Quarinor.Face.Enums
 {
@@ -12,26 +13,17 @@ namespace Quarinor.Face.Enums
             switch (type)
             {
                 case DatabaseType.CSV:
-                case DatabaseType.Generic:
                     return RequirementManagementSystem.Generic;
-                case DatabaseType.Doors:
-                    return RequirementManagementSystem.Doors;
-                case DatabaseType.DoorsNextGeneration:
-                    return RequirementManagementSystem.DoorsNextGeneration;
-                case DatabaseType.Integrity:
-                    return RequirementManagementSystem.Integrity;
-                case DatabaseType.RequisitePro:
-                    return RequirementManagementSystem.RequisitePro;
-                case DatabaseType.Slate:
-                    return RequirementManagementSystem.Slate;
                 case DatabaseType.SparxEnterpriseArchitect:
                     return RequirementManagementSystem.EnterpriseArchitect;
-                case DatabaseType.Synergy:
-                    return RequirementManagementSystem.Synergy;
                 case DatabaseType.Word:
                     return RequirementManagementSystem.File;
                 default:
-                    return RequirementManagementSystem.None;
+                    // The other tools bear the same name in both; Unknown and Rhapsody have none.
+                    string name = type.ToString();
+                    return Enum.IsDefined(typeof(RequirementManagementSystem), name)
+                        ? (RequirementManagementSystem)Enum.Parse(typeof(RequirementManagementSystem), name)
+                        : RequirementManagementSystem.None;
             }
         }
     }
