@@ -20,15 +20,15 @@ public class MeasureRoutesTests
     public MeasureRoutesTests(GrantedHost host)
     {
         _host = host;
-        Sql("DELETE FROM measures", "DELETE FROM engineering_projects WHERE id = 260", "DELETE FROM engineering_project_nodes WHERE project_id = 260",
+        Sql("DELETE FROM measures", "DELETE FROM measure_templates WHERE id = 260", "INSERT INTO measure_templates (id, name) VALUES (260, 'Coverage')", "DELETE FROM engineering_projects WHERE id = 260", "DELETE FROM engineering_project_nodes WHERE project_id = 260",
             "DELETE FROM engineering_connection_modules WHERE connection_id = 2602", "DELETE FROM engineering_perimeters WHERE id = 260", "DELETE FROM engineering_perimeter_modules WHERE perimeter_id = 260",
             "INSERT INTO engineering_projects (id, name) VALUES (260, 'Rover')",
             "INSERT INTO engineering_project_nodes (id, project_id, parent_id, node_type, name) VALUES (2601, 260, NULL, 'Folder', 'Specs'), (2602, 260, 2601, 'Connection', 'Requirements')",
             $"INSERT INTO engineering_connection_modules VALUES (2602, {TestDatabase.ModuleId}), (2602, {TestDatabase.OtherModuleId})",
             "INSERT INTO engineering_perimeters (id, project_id, name) VALUES (260, 260, 'Release 1')",
             $"INSERT INTO engineering_perimeter_modules VALUES (260, {TestDatabase.ModuleId})",
-            "INSERT INTO measures (module_id, name, description, value_type, value_string, measurement_unit, threshold_max, show_as_percentage, show_threshold, engineer, last_calculation_date, history) VALUES "
-            + $"({TestDatabase.ModuleId}, 'Coverage', 'Requirements traced to tests', 0, '42.5', '%', 100, 1, 1, 'alice', '2026-03-01', "
+            "INSERT INTO measures (module_id, template_id, name, description, value_type, value_string, measurement_unit, threshold_max, show_as_percentage, show_threshold, engineer, last_calculation_date, history) VALUES "
+            + $"({TestDatabase.ModuleId}, 260, 'Coverage', 'Requirements traced to tests', 0, '42.5', '%', 100, 1, 1, 'alice', '2026-03-01', "
             + "'2026-01-31T00:00:00\tM1|80|20\talice\t30\n2026-02-28T00:00:00\tM2\talice\t42.5')",
             "INSERT INTO measures (module_id, name, value_type, value_dictionary, history) VALUES "
             + $"({TestDatabase.ModuleId}, 'Defects by severity', 1, '{{\"High\":\"5\",\"Low\":\"3\"}}', '2026-02-28T00:00:00\tM2\t\tHigh=4;Low=2')",
@@ -70,6 +70,11 @@ public class MeasureRoutesTests
         // Module 8 is not among alice's modules; the connection counts only the perimeter's module.
         Assert.Empty((await JsonAsync(await client.GetAsync($"/measures/module/{TestDatabase.OtherModuleId}"), HttpStatusCode.OK)).EnumerateArray());
         Assert.Equal(2, (await JsonAsync(await client.GetAsync($"/measures/connection/{Connection}?perimeterId={Perimeter}"), HttpStatusCode.OK)).GetArrayLength());
+        Assert.Equal(2, (await JsonAsync(await client.GetAsync($"/measures/folder/2601?perimeterId={Perimeter}"), HttpStatusCode.OK)).GetArrayLength());
+        Assert.Equal("Coverage", Assert.Single((await JsonAsync(await client.GetAsync($"/measures/perimeter/{Perimeter}/types"), HttpStatusCode.OK)).EnumerateArray()).GetProperty("name").GetString());
+        var placed = Assert.Single((await JsonAsync(await client.GetAsync($"/measures/perimeter/{Perimeter}/hierarchy/260"), HttpStatusCode.OK)).EnumerateArray());
+        Assert.Equal(new[] { "Specs", "Requirements" }, placed.GetProperty("path").EnumerateArray().Select(p => p.GetString()));
+        Assert.Equal(2, (await JsonAsync(await client.GetAsync("/measures/stats/general"), HttpStatusCode.OK)).GetProperty("numberOfMeasures").GetInt32());
         Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/measures/module/0")).StatusCode);
         Assert.Equal("NotFound", (await JsonAsync(await client.GetAsync("/measures/perimeter/999"), HttpStatusCode.BadRequest)).GetProperty("code").GetString());
     }
