@@ -8,10 +8,10 @@ public class AppError
     public string Code { get; }
     public string Details { get; }
 
-    public AppError(string code, string details)
+    public AppError(string title, string message)
     {
-        Code = code;
-        Details = details;
+        Code = title;
+        Details = message;
     }
 
     public override string ToString() => $"{Code}: {Details}";

@@ -225,6 +225,38 @@ CREATE TABLE IF NOT EXISTS llm_configurations (
     SerializedSESFunctions LONGTEXT NULL
 );
 
+CREATE TABLE IF NOT EXISTS llm_chats (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    RootArtifactId INT NULL,
+    CodeInSource VARCHAR(64) NOT NULL,
+    Name VARCHAR(200) NOT NULL,
+    Conversation LONGTEXT NULL,
+    LastModificationDate DATETIME(6) NOT NULL,
+    User VARCHAR(200) NULL
+);
+
+CREATE TABLE IF NOT EXISTS llm_notebooks (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(200) NOT NULL,
+    Description LONGTEXT NULL,
+    User VARCHAR(200) NULL,
+    Shared TINYINT(1) NOT NULL DEFAULT 0,
+    ModuleIds VARCHAR(1000) NULL,
+    ChatId INT NULL,
+    LastModificationDate DATETIME(6) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS llm_actions (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    ActionType VARCHAR(200) NOT NULL,
+    Name VARCHAR(500) NULL,
+    ExecutionDate DATETIME(6) NOT NULL,
+    ResultData LONGTEXT NULL,
+    User VARCHAR(200) NULL,
+    DocumentId INT NULL,
+    NotebookId INT NULL
+);
+
 -- Technical management (issue 26): workproducts of the analysis modules with typed attribute values (lists as
 -- JSON), the attributes each type defines, and the user-defined types (module 0: every module).
 -- Read by Infrastructure (TechnicalManagementRepository).

@@ -8,9 +8,10 @@ namespace Cake.Services.Core.DataModel
 {
     /// <summary>
     /// A server session: the database it works on, the licensed engine opened on it and the data
-    /// store over that engine, the signed-in user, and an optional timeout.
+    /// store over that engine, the signed-in user, and an optional timeout. It is a Cake session
+    /// (BaseCakeSession), as the services that take any session expect.
     /// </summary>
-    public abstract class ServiceSession : IDisposable
+    public abstract class ServiceSession : Cake.EngineManagement.BaseCakeSession, IDisposable
     {
         /// <summary>
         /// How sessions get their engine; the licensed connector unless a test set another.
@@ -53,6 +54,7 @@ namespace Cake.Services.Core.DataModel
             bool useWindowsAuthentication, object featureManager, int languageJC, byte indexerConfigurationId,
             byte retrievalConfigurationId, bool enableAudit, bool verboseModeEnabled, bool avoidLoadingEngineHashesForTorvario,
             int baseEngineRefreshTimeout, string id)
+            : base(dbType, dbServer, dbName, dbUser, dbPassword, useWindowsAuthentication, featureManager, string.Empty)
         {
             Id = string.IsNullOrEmpty(id) ? Guid.NewGuid().ToString("N") : id;
             DbType = dbType;
@@ -150,7 +152,7 @@ namespace Cake.Services.Core.DataModel
             }
 
             timeoutTimer?.Dispose();
-            timeoutTimer = new Timer(_ => onTimeout(this, EventArgs.Empty), null, TimeSpan.FromSeconds(timeOutSeconds), Timeout.InfiniteTimeSpan);
+            timeoutTimer = new Timer(_ => onTimeout(this, EventArgs.Empty), null, TimeSpan.FromSeconds(timeOutSeconds), System.Threading.Timeout.InfiniteTimeSpan);
             return true;
         }
 

@@ -5,12 +5,12 @@ namespace Quasator.Next.Services.Tests;
 
 /// <summary>
 /// The MariaDB test database: the shipped schema, two users of the "Engineer" profile (which may
-/// open connections, add requirements, manage engineering projects and row properties, search and see its search history, update technical management, assess quality and manage metrics baselines, use and manage the assistant's chats, not manage traces) a role giving them module 7
+/// open connections, add requirements, manage engineering projects and row properties, search and see its search history, update technical management, assess quality and manage metrics baselines, use and manage the assistant's chats, notebooks and actions, not manage traces) a role giving them module 7
 /// (not 8), the two modules and two connections: 1 holds both modules, 2 holds module 8 alone.
 /// </summary>
 internal static class TestDatabase
 {
-    public const string Name = "quasator_next_tests";
+    public static readonly string Name = Environment.GetEnvironmentVariable("QNEXT_DB_NAME") ?? "quasator_next_tests";
     public static readonly string Server = Environment.GetEnvironmentVariable("QNEXT_DB_SERVER") ?? "127.0.0.1";
     public const string User = "quasator";
     public const string Password = "quasator";
@@ -39,7 +39,7 @@ internal static class TestDatabase
         Execute(connection, "INSERT INTO security_profile_operations VALUES (1, 'OG_0700_ETO_0035_OpenConnection'), (1, 'OG_0700_ETO_0050_CanAddRequirementEngineering'), "
             + "(1, 'OG_0200_ETO_0020_OpenProject'), (1, 'OG_1400_ETO_0010_ManageProjects'), (1, 'OG_1400_ETO_0020_ManageProjectDefinition'), (1, 'OG_0700_ETO_0040_ManageConnection'), (1, 'OG_1400_ETO_0030_ManagePerimeters'), (1, 'OG_0600_ETO_0055_ManageRowProperties'), "
             + "(1, 'OG_1600_ETO_0000_Search'), (1, 'OG_1600_ETO_0010_ViewHistorySearch'), "
-            + "(1, 'OG_0950_ETO_0040_ViewChat'), (1, 'OG_0950_ETO_0050_ManageChat'), (1, 'OG_0900_ETO_0001_ShowSVAChat'), (1, 'OG_0900_ETO_0002_CanSendMessage'), "
+            + "(1, 'OG_0950_ETO_0040_ViewChat'), (1, 'OG_0950_ETO_0050_ManageChat'), (1, 'OG_0950_ETO_0010_ExecuteAIActions'), (1, 'OG_0950_ETO_0020_ViewNotebooks'), (1, 'OG_0950_ETO_0030_ManageNotebooks'), (1, 'OG_0900_ETO_0001_ShowSVAChat'), (1, 'OG_0900_ETO_0002_CanSendMessage'), "
             + "(1, 'OG_0200_ETO_0140_UpdateTechnicalManagementInProject'), (1, 'OG_0100_ETO_0015_AssessQuality'), (1, 'OG_0100_ETO_0105_ManageMetricsSetBaselines')");
         Execute(connection, "INSERT INTO users (internal_code, name, password, is_admin, security_profile_id) VALUES (1, 'alice', @p, 0, 1), (2, 'bob', @p, 0, 1)", encrypted);
         Execute(connection, $"INSERT INTO security_roles (id, name, module_id, access_level) VALUES (1, 'Editors', {ModuleId}, 2)");

@@ -4,7 +4,6 @@ using Quasator.Next.Infrastructure.Session;
 using System.Text;
 using System.Text.Json;
 using Llm.Contracts.Dtos.OperationRequests;
-using Llm.Contracts.Engines.LargeLanguageModel;
 using Llm.Contracts;
 using Llm.Contracts.Dtos;
 using System;
@@ -13,8 +12,6 @@ using System.Linq;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using Quasator.Next.Domain.Enums;
-using SESai.Engine.Processor.Types.LargeLanguageModel;
 
 namespace Quasator.Next.Infrastructure.Managers
 {

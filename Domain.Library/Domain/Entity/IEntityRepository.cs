@@ -21,4 +21,26 @@ public interface IEntityRepository<T> where T : class
     Task<Result<T, AppError>> FirstOrDefault(Expression<Func<T, bool>> predicate);
 
     Task<Result<T, AppError>> Update(T entity);
+
+    Task<Result<IEnumerable<T>, AppError>> GetByFilter(Expression<Func<T, bool>> filter);
+
+    /// <summary>
+    /// The first row of the filter in the given order; none is a success with a null value.
+    /// </summary>
+    Task<Result<T, AppError>> FirstOrDefault<TKey>(Expression<Func<T, bool>> filter, Expression<Func<T, TKey>> orderBy, bool descending = false);
+
+    /// <summary>
+    /// Adds the row; the entity given back carries its new id.
+    /// </summary>
+    Task<Result<T, AppError>> Create(T entity);
+
+    /// <summary>
+    /// A missing row is a failure.
+    /// </summary>
+    Task<Result<bool, AppError>> Delete(int id);
+
+    /// <summary>
+    /// Deletes the rows of the filter and gives their number.
+    /// </summary>
+    Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>> filter);
 }

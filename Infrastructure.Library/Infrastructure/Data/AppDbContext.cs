@@ -44,6 +44,9 @@ public class AppDbContext : DbContext
     public DbSet<ArtifactType> ArtifactTypes => Set<ArtifactType>();
     public DbSet<Language> Languages => Set<Language>();
     public DbSet<LlmConfigurationEntity> LlmConfigurations => Set<LlmConfigurationEntity>();
+    public DbSet<LlmChatEntity> LlmChats => Set<LlmChatEntity>();
+    public DbSet<LlmNotebookEntity> LlmNotebooks => Set<LlmNotebookEntity>();
+    public DbSet<LlmActionEntity> LlmActions => Set<LlmActionEntity>();
     public DbSet<TechnicalManagementWorkproductEntity> TechnicalManagementWorkproducts => Set<TechnicalManagementWorkproductEntity>();
     public DbSet<TechnicalManagementAttributeDefinitionEntity> TechnicalManagementAttributeDefinitions => Set<TechnicalManagementAttributeDefinitionEntity>();
     public DbSet<TechnicalManagementTypeEntity> TechnicalManagementTypes => Set<TechnicalManagementTypeEntity>();
@@ -244,6 +247,9 @@ public class AppDbContext : DbContext
             e.ToTable("llm_configurations");
             e.HasKey(c => c.Id);
         });
+        modelBuilder.Entity<LlmChatEntity>(e => { e.ToTable("llm_chats"); e.HasKey(c => c.Id); });
+        modelBuilder.Entity<LlmNotebookEntity>(e => { e.ToTable("llm_notebooks"); e.HasKey(n => n.Id); });
+        modelBuilder.Entity<LlmActionEntity>(e => { e.ToTable("llm_actions"); e.HasKey(a => a.Id); });
 
         // The quality database's tables (Quarinor.Dal/Sql/quality.mariadb.sql), read by the Metric and Quality repositories.
         modelBuilder.Entity<IrqaDataBaseEntity>(e =>

@@ -67,4 +67,76 @@ public class EntityRepository<T> : IEntityRepository<T> where T : class
             return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
         }
     }
+
+    public async Task<Result<IEnumerable<T>, AppError>> GetByFilter(Expression<Func<T, bool>> filter)
+    {
+        try
+        {
+            return Result<IEnumerable<T>, AppError>.Success(await _context.Set<T>().AsNoTracking().Where(filter).ToListAsync());
+        }
+        catch (Exception ex)
+        {
+            return Result<IEnumerable<T>, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> FirstOrDefault<TKey>(Expression<Func<T, bool>> filter, Expression<Func<T, TKey>> orderBy, bool descending = false)
+    {
+        try
+        {
+            var rows = _context.Set<T>().AsNoTracking().Where(filter);
+            rows = descending ? rows.OrderByDescending(orderBy) : rows.OrderBy(orderBy);
+            return Result<T, AppError>.Success((await rows.FirstOrDefaultAsync())!);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> Create(T entity)
+    {
+        try
+        {
+            _context.Set<T>().Add(entity);
+            await _context.SaveChangesAsync();
+            _context.Entry(entity).State = EntityState.Detached;
+            return Result<T, AppError>.Success(entity);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<bool, AppError>> Delete(int id)
+    {
+        try
+        {
+            var entity = await _context.Set<T>().FindAsync(id);
+            if (entity == null)
+            {
+                return Result<bool, AppError>.Failure(new AppError("NotFound", $"No {typeof(T).Name} with id {id}."));
+            }
+            _context.Set<T>().Remove(entity);
+            await _context.SaveChangesAsync();
+            return Result<bool, AppError>.Success(true);
+        }
+        catch (Exception ex)
+        {
+            return Result<bool, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>> filter)
+    {
+        try
+        {
+            return Result<int, AppError>.Success(await _context.Set<T>().Where(filter).ExecuteDeleteAsync());
+        }
+        catch (Exception ex)
+        {
+            return Result<int, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
 }

@@ -1,7 +1,5 @@
 using Domain.Entity;
 using Domain.Entity.Entities.Llm;
-using Domain.Model.Business.Llm;
-using Domain.Model.Forms;
 using Llm.Contracts.Dtos;
 using Llm.Contracts.Dtos.Context;
 using Llm.Contracts.Dtos.ChatContext;

@@ -14,12 +14,7 @@ using Cake.Next.Domain.Core;
 using Llm.Contracts.Dtos.Context;
 using Quasator.Next.Infrastructure.Session.Llms;
 using Llm.Contracts;
-using Domain.Entity.Entities.Requirements;
-using Ses.Processor.Requirements.Services;
-using Ses.Processor.Requirements;
-using Ses.Processor.Requirements.Results;
 using Llm.Contracts.Dtos.OperationRequests;
-using Ses.Microsoft.Processor.Requirements.Services;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 

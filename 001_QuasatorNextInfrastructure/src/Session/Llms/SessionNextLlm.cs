@@ -6,7 +6,6 @@ using Cake.Next.Domain.Core;
 using Domain.Entity.Entities.Llm;
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Dtos.Sherlock.Context;
-using Quasator.Next.Domain.Dtos.Sherlock.Responses;
 using Quasator.Next.Infrastructure.Services.Sherlock;
 
 namespace Quasator.Next.Infrastructure.Session.Llms;

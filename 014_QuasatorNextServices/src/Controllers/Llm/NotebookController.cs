@@ -38,7 +38,7 @@ public class NotebookController : ControllerBase
     {
         var session = HttpContext.GetSession();
 
-        var result = await _notebookService.CreateNotebook(request.Name, request.ModuleIds, session.QuasatorUser, request.Shared ?? false, request.Description);
+        var result = await _notebookService.CreateNotebook(request.Name, request.ModuleIds, session.SesUser, request.Shared ?? false, request.Description);
         return result.IsSuccess ? Ok(result.Value) : BadRequest(result.Error);
     }
 
@@ -66,7 +66,7 @@ public class NotebookController : ControllerBase
     public async Task<IActionResult> GetAllNotebooks()
     {
         var session = HttpContext.GetSession();
-        var result = await _notebookService.GetAllNotebooks(session.QuasatorUser);
+        var result = await _notebookService.GetAllNotebooks(session.SesUser);
         return result.IsSuccess ? Ok(result.Value) : BadRequest(result.Error);
     }
 
@@ -112,7 +112,7 @@ public class NotebookController : ControllerBase
 
         var session = HttpContext.GetSession();
         var notebookOwner = notebookResult.Value.Notebook?.User ?? string.Empty;
-        var currentUser = session.QuasatorUser ?? string.Empty;
+        var currentUser = session.SesUser ?? string.Empty;
 
         if (request.Shared.HasValue && !IsSameUser(notebookOwner, currentUser))
         {

@@ -63,8 +63,8 @@ using Quasator.Next.Infrastructure.Services.Quality;
 using Quasator.Next.Infrastructure.Services.Quiz;
 #endif
 using Quasator.Next.Infrastructure.Services.Sherlock;
-#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
+#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
@@ -250,22 +250,20 @@ public static class ApplicationServicesExtensions
 
     private static void AddLlmServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         // Inside this namespace, a bare "Domain." resolves to Quasator.Next.Domain first. The
         // global:: prefix forces the root Domain and Infrastructure namespaces. Line 206 and the
         // lines after it have no prefix and so refer to Quasator.Next.Domain.Services.Llm.
         services.AddScoped<global::Domain.Services.Llm.ILlmNotebookService, global::Infrastructure.Services.Llm.LlmNotebookService>();
         services.AddScoped<global::Domain.Services.Llm.ILlmActionService, global::Infrastructure.Services.Llm.LlmActionService>();
         services.AddScoped<Domain.Services.Llm.ILlmService, LlmService>();
-#endif
         services.AddScoped<Domain.Services.Llm.ILlmConfigurationProvider, LlmConfigurationProvider>();
-#if QNEXT_LATER
         services.AddScoped<Domain.Services.Llm.ILlmSessionInitializer, LlmSessionInitializer>();
         services.AddScoped<Domain.Services.Llm.ILlmChatService, LlmChatService>();
         // LlmManager is registered under its class only, so it can be injected as LlmManager and
         // not through an interface.
         services.AddScoped<LlmManager>();
         services.AddScoped<ISherlockExternalPluginFactory, SherlockExternalPluginFactory>();
+#if QNEXT_LATER
         // These three plugins share one service type. Resolving
         // IEnumerable<ISherlockExternalPlugin> returns all of them in registration order.
         // Resolving a single ISherlockExternalPlugin returns only the last one, QualityPlugin, so
@@ -277,12 +275,14 @@ public static class ApplicationServicesExtensions
         // order, and a single resolution yields LanguageContextBuilder.
         services.AddScoped<ILlmContextBuilder, ModuleConnectionContextBuilder>();
         services.AddScoped<ILlmContextBuilder, ElementConnectionContextBuilder>();
+#endif
         services.AddScoped<ILlmContextBuilder, QualityMetricsScoringContextBuilder>();
+#if QNEXT_LATER
         services.AddScoped<ILlmContextBuilder, TraceabilityContextBuilder>();
         services.AddScoped<ILlmContextBuilder, MeasureReportContextBuilder>();
+#endif
         services.AddScoped<ILlmContextBuilder, LanguageContextBuilder>();
         services.AddScoped<LlmContextBuilderRegistry>();
-#endif
     }
 
     private static void AddEntityMapping(IServiceCollection services)

@@ -1,0 +1,158 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using MySqlConnector;
+
+namespace Quasator.Next.Services.Tests;
+
+/// <summary>
+/// The assistant's chats, notebooks and actions over the LLM stand-in, with an active configuration that
+/// offers the function "Summarize".
+/// </summary>
+[Collection(GrantedHostCollection.Name)]
+public class SherlockRoutesTests
+{
+    private readonly GrantedHost _host;
+
+    public SherlockRoutesTests(GrantedHost host) => _host = host;
+
+    private static async Task<JsonElement> JsonAsync(HttpResponseMessage response, HttpStatusCode status = HttpStatusCode.OK)
+    {
+        var text = await response.Content.ReadAsStringAsync();
+        Assert.True(status == response.StatusCode, $"{response.StatusCode}: {text}");
+        return text.Length == 0 ? default : JsonDocument.Parse(text).RootElement;
+    }
+
+    private static void Execute(string sql)
+    {
+        using var connection = new MySqlConnection($"Server={TestDatabase.Server};Database={TestDatabase.Name};User={TestDatabase.User};Password={TestDatabase.Password}");
+        connection.Open();
+        using var command = new MySqlCommand(sql, connection);
+        command.ExecuteNonQuery();
+    }
+
+    private async Task<HttpClient> LoginWithActiveConfigurationAsync(string user, string device)
+    {
+        Execute("DELETE FROM llm_configurations");
+        Execute("INSERT INTO llm_configurations (Name, IsActive, MainModelName, SerializedSESFunctions) VALUES ('Main', 1, 'large', '{\"Summarize\": {\"Name\": \"Summarize\"}}')");
+        return await SessionRoutesTests.LoginAsync(_host, user, device);
+    }
+
+    [Fact]
+    public async Task A_chat_is_started_answered_renamed_and_closed()
+    {
+        var client = await LoginWithActiveConfigurationAsync("alice", "device-chat");
+        var chat = (await JsonAsync(await client.PostAsync("/sherlock/chat/current/new", null))).GetProperty("newChat");
+
+        var answer = await client.GetStringAsync("/sherlock/ask?message=" + Uri.EscapeDataString("Which requirements cover braking?"));
+        Assert.StartsWith("Answer to \"Which requirements cover braking?\"", answer);
+
+        var current = await JsonAsync(await client.GetAsync("/sherlock/chat/current"));
+        Assert.Equal(chat.GetProperty("codeInSource").GetString(), current.GetProperty("currentChat").GetProperty("codeInSource").GetString());
+        Assert.Equal(new[] { "alice", "Sherlock" }, current.GetProperty("conversation").EnumerateArray().Select(m => m.GetProperty("userName").GetString()));
+
+        var title = await JsonAsync(await client.PostAsync("/sherlock/chat/current/update-title?userInput=" + Uri.EscapeDataString("Which requirements cover braking at high speed?") + "&llmOutput=none", null));
+        Assert.Equal("Which requirements cover braking at high", title.GetProperty("chatTitle").GetString());
+
+        var id = chat.GetProperty("id").GetInt32();
+        Assert.Contains((await JsonAsync(await client.GetAsync("/sherlock/chat/all"))).EnumerateArray(), c => c.GetProperty("id").GetInt32() == id);
+        Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync($"/sherlock/chat/{id}")).StatusCode);
+        Assert.DoesNotContain((await JsonAsync(await client.GetAsync("/sherlock/chat/all"))).EnumerateArray(), c => c.GetProperty("id").GetInt32() == id);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.DeleteAsync($"/sherlock/chat/{id}")).StatusCode);
+    }
+
+    [Fact]
+    public async Task A_notebook_is_saved_asked_and_read_back()
+    {
+        var alice = await LoginWithActiveConfigurationAsync("alice", "device-notebook");
+        var created = await JsonAsync(await alice.PostAsJsonAsync("/sherlock/notebook", new { name = "Braking", moduleIds = new[] { TestDatabase.ModuleId }, description = "Braking study" }));
+        var id = created.GetProperty("notebook").GetProperty("id").GetInt32();
+
+        var answer = await (await alice.PostAsJsonAsync($"/sherlock/notebook/{id}/ask", new { question = "Summarise the braking requirements" })).Content.ReadAsStringAsync();
+        Assert.StartsWith("Answer to \"Summarise the braking requirements\"", answer);
+
+        var read = await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}"));
+        Assert.Equal("Braking study", read.GetProperty("notebook").GetProperty("notebook").GetProperty("description").GetString());
+        Assert.Equal(new[] { TestDatabase.ModuleId }, read.GetProperty("notebook").GetProperty("moduleIds").EnumerateArray().Select(m => m.GetInt32()));
+        Assert.Equal(2, read.GetProperty("messages").GetArrayLength());
+
+        // The notebook's chat is not one of alice's own chats.
+        Assert.DoesNotContain((await JsonAsync(await alice.GetAsync("/sherlock/chat/all"))).EnumerateArray(),
+            c => c.GetProperty("codeInSource").GetString() == read.GetProperty("notebook").GetProperty("chat").GetProperty("codeInSource").GetString());
+
+        // A function run in the notebook is saved as its newest action.
+        var run = await JsonAsync(await alice.PostAsJsonAsync($"/sherlock/notebook/{id}/executeSkFunction", new { functionName = "Summarize", additionalInfo = "braking" }));
+        Assert.StartsWith("Result of Summarize for \"braking\"", run.GetProperty("action").GetProperty("resultData").GetString());
+        Assert.Equal("Summarize", (await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}/actions/last"))).GetProperty("actionType").GetString());
+
+        Assert.Equal(HttpStatusCode.OK, (await alice.DeleteAsync($"/sherlock/notebook/{id}/chat/clear")).StatusCode);
+        Assert.Equal(0, (await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}"))).GetProperty("messages").GetArrayLength());
+    }
+
+    [Fact]
+    public async Task Only_the_owner_shares_a_notebook_and_others_then_see_it()
+    {
+        var alice = await LoginWithActiveConfigurationAsync("alice", "device-share-a");
+        var bob = await SessionRoutesTests.LoginAsync(_host, "bob", "device-share-b");
+        var id = (await JsonAsync(await alice.PostAsJsonAsync("/sherlock/notebook", new { name = "Doors", moduleIds = new[] { TestDatabase.ModuleId } }))).GetProperty("notebook").GetProperty("id").GetInt32();
+        bool BobSees(JsonElement all) => all.EnumerateArray().Any(n => n.GetProperty("notebook").GetProperty("id").GetInt32() == id);
+        Assert.False(BobSees(await JsonAsync(await bob.GetAsync("/sherlock/notebook"))));
+
+        var share = new { shared = true };
+        var refused = await bob.PatchAsJsonAsync($"/sherlock/notebook/{id}", share);
+        Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+        Assert.Contains("Only notebook owners", await refused.Content.ReadAsStringAsync());
+        Assert.Equal(HttpStatusCode.BadRequest, (await alice.PatchAsJsonAsync($"/sherlock/notebook/{id}", new { })).StatusCode);
+
+        Assert.True((await JsonAsync(await alice.PatchAsJsonAsync($"/sherlock/notebook/{id}", share))).GetProperty("notebook").GetProperty("shared").GetBoolean());
+        Assert.True(BobSees(await JsonAsync(await bob.GetAsync("/sherlock/notebook"))));
+
+        Assert.Equal(HttpStatusCode.OK, (await alice.DeleteAsync($"/sherlock/notebook/{id}")).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await alice.GetAsync($"/sherlock/notebook/{id}")).StatusCode);
+    }
+
+    [Fact]
+    public async Task A_function_run_for_a_module_is_saved_as_an_action()
+    {
+        var client = await LoginWithActiveConfigurationAsync("alice", "device-action");
+        var run = await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", documentId = TestDatabase.ModuleId }));
+        Assert.Equal("Function executed and action saved successfully.", run.GetProperty("message").GetString());
+
+        var actions = await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=Summarize"));
+        var action = Assert.Single(actions.EnumerateArray());
+        Assert.Equal("alice", action.GetProperty("user").GetString());
+        var actionId = action.GetProperty("id").GetInt32();
+        Assert.StartsWith("Result of Summarize", (await JsonAsync(await client.GetAsync($"/sherlock/actions/{actionId}"))).GetProperty("resultData").GetString());
+
+        Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/sherlock/actions/{actionId}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/sherlock/actions/{actionId}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.DeleteAsync($"/sherlock/actions/{actionId}")).StatusCode);
+    }
+
+    [Fact]
+    public async Task Function_requests_are_checked_and_unknown_functions_fail()
+    {
+        var client = await LoginWithActiveConfigurationAsync("bob", "device-checks");
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", quality = new { userPrompt = "x" } })).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", contextModuleId = 7, quality = new { chunkSize = 0 } })).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", traceability = new { projectId = 1, sourceDocumentId = 7, targetDocumentId = 0 } })).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/sherlock/refreshConnectionContext")).StatusCode);
+
+        var unknown = await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Translate" });
+        Assert.Equal(HttpStatusCode.InternalServerError, unknown.StatusCode);
+        Assert.Contains("FunctionNotFound", await unknown.Content.ReadAsStringAsync());
+
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsync("/sherlock/chat/current/999999", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await _host.CreateClient().GetAsync("/sherlock/chat/all")).StatusCode);
+    }
+
+    [Fact]
+    public async Task Without_an_active_configuration_the_assistant_does_not_start()
+    {
+        Execute("DELETE FROM llm_configurations");
+        var client = await SessionRoutesTests.LoginAsync(_host, "bob", "device-noconfig");
+        var response = await client.GetAsync("/sherlock/chat/current");
+        Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+        Assert.Contains("LLM configuration not found. Searched for: Active LLM", await response.Content.ReadAsStringAsync());
+    }
+}
