@@ -47,6 +47,7 @@ public class WorkproductRoutesTests
         var snapshot = await client.GetAsync($"/document/snapshotById?wpId={WorkproductData.Req2}");
         Assert.Equal("image/png", snapshot.Content.Headers.ContentType!.MediaType);
         Assert.Equal(WorkproductData.Png, await snapshot.Content.ReadAsByteArrayAsync());
+        Assert.Equal(WorkproductData.Png, await client.GetByteArrayAsync($"/workproducts/{WorkproductData.Req2}/snapshot"));
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsync($"/workproducts/{WorkproductData.Req2}/snapshot", new ByteArrayContent(Array.Empty<byte>()))).StatusCode);
     }
 
@@ -115,20 +116,23 @@ public class WorkproductRoutesTests
             propertyOperations = new[] { new { op = "UpdateTagOrCreate", tag = "Status", value = "Approved", valueType = "String", isMetaproperty = true } }
         }));
         Assert.Equal("Approved", Assert.Single(patched.GetProperty("metas").EnumerateArray()).GetProperty("value").GetString());
+        var described = await JsonAsync(await client.PutAsJsonAsync($"/workproducts/{id}/description", new { description = "<p>Alarms</p>" }));
+        Assert.Equal("Alarms", described.GetProperty("description").GetString());
         Assert.Equal("REQ-3", (await JsonAsync(await client.DeleteAsync($"/workproducts/{id}"))).GetProperty("name").GetString());
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/workproducts/{id}")).StatusCode);
 
         var received = new List<JsonElement>();
-        for (var i = 0; i < 3; i++)
+        for (var i = 0; i < 4; i++)
         {
             Assert.True(events.TryTake(out var e, TimeSpan.FromSeconds(10)));
             received.Add(e);
         }
-        Assert.Equal(new[] { "Created", "Updated", "Deleted" }, received.Select(e => e.GetProperty("action").GetString()));
+        Assert.Equal(new[] { "Created", "Updated", "Updated", "Deleted" }, received.Select(e => e.GetProperty("action").GetString()));
         Assert.All(received, e => Assert.Equal(id, e.GetProperty("workproductId").GetInt32()));
         Assert.Equal("Property", received[1].GetProperty("changedField").GetString());
         Assert.Equal("Status", received[1].GetProperty("propertyTag").GetString());
         Assert.Equal("alice", received[1].GetProperty("changedBy").GetString());
+        Assert.Equal("Description", received[2].GetProperty("changedField").GetString());
     }
 
     [Fact]
