@@ -86,15 +86,18 @@ public class WorkproductRoutesTests
     {
         var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-h");
         var events = new BlockingCollection<JsonElement>();
-        await using var hub = new HubConnectionBuilder()
+        HubConnection Hub(HttpClient from) => new HubConnectionBuilder()
             .WithUrl("http://localhost/hubs/notifications", options =>
             {
                 options.Transports = HttpTransportType.LongPolling;
                 options.HttpMessageHandlerFactory = _ => _host.CreateHandler();
-                foreach (var header in client.DefaultRequestHeaders)
+                foreach (var header in from.DefaultRequestHeaders)
                     options.Headers[header.Key] = string.Join("; ", header.Value);
             })
             .Build();
+        await using var anonymous = Hub(_host.CreateClient());
+        await Assert.ThrowsAsync<HttpRequestException>(() => anonymous.StartAsync());
+        await using var hub = Hub(client);
         hub.On<JsonElement>("OnDataChanged", e => events.Add(e));
         await hub.StartAsync();
         await hub.InvokeAsync("JoinView", $"DocumentsView_{TestDatabase.ModuleId}");
