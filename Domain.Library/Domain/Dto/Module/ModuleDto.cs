@@ -9,6 +9,11 @@ public class ModuleDto
     public string? CodeInSource { get; set; }
 
     /// <summary>
+    /// The module's code in the repository (its id there).
+    /// </summary>
+    public int CodeInSas { get; set; }
+
+    /// <summary>
     /// The module's own properties (e.g. ConnectionIdentifier); loaded by the lookup of one module.
     /// </summary>
     public List<MetadataDto>? Metas { get; set; }

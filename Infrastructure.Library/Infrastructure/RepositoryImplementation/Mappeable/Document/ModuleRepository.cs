@@ -30,7 +30,7 @@ public class ModuleRepository : IModuleRepository
         {
             var modules = await _context.Modules.AsNoTracking()
                 .Where(m => ids.Contains(m.Id))
-                .Select(m => new ModuleDto { Id = m.Id, Name = m.Name, CodeInSource = m.CodeInSource })
+                .Select(m => new ModuleDto { Id = m.Id, Name = m.Name, CodeInSource = m.CodeInSource, CodeInSas = m.Id })
                 .ToListAsync();
             return Result<IEnumerable<ModuleDto>, AppError>.Success(modules);
         }
@@ -83,7 +83,7 @@ public class ModuleRepository : IModuleRepository
     {
         var modules = await _context.Modules.AsNoTracking()
             .Where(m => m.Id == moduleId)
-            .Select(m => new ModuleDto { Id = m.Id, Name = m.Name, CodeInSource = m.CodeInSource })
+            .Select(m => new ModuleDto { Id = m.Id, Name = m.Name, CodeInSource = m.CodeInSource, CodeInSas = m.Id })
             .ToListAsync();
         foreach (var module in modules)
         {
