@@ -23,10 +23,10 @@ using Domain.Services.Mappeable;
 #if QNEXT_LATER
 using Domain.Services.Traceability;
 using Domain.Services.Workproduct;
-using Domain.Services.TextConverter;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
 #endif
 using Domain.Services.PropertiesGlossary;
+using Domain.Services.TextConverter;
 using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
 using Infrastructure.RepositoryImplementation.Quality;
@@ -36,9 +36,9 @@ using Infrastructure.RepositoryImplementation.Traceability;
 #endif
 using Infrastructure.Services.Mappeable;
 using Infrastructure.Services.PropertiesGlossary;
+using Infrastructure.Services.TextConverter;
 #if QNEXT_LATER
 using Infrastructure.Services.Traceability;
-using Infrastructure.Services.TextConverter;
 #endif
 using Domain.Services.EngineeringProject;
 using Infrastructure.Services.EngineeringProject;
@@ -231,9 +231,7 @@ public static class ApplicationServicesExtensions
 
     private static void AddGeneralServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<ITextConverterService, TextConverterService>();
-#endif
         services.AddScoped<IStatsService, StatsService>();
     }
 
