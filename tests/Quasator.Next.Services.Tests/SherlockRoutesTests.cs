@@ -62,11 +62,40 @@ public class SherlockRoutesTests
     }
 
     [Fact]
+    public async Task A_chat_on_a_module_context_creates_a_requirement_through_the_document_plugin()
+    {
+        var client = await LoginWithActiveConfigurationAsync("alice", "device-plugin");
+        await JsonAsync(await client.PostAsync("/sherlock/chat/current/new", null));
+        Assert.True((await JsonAsync(await client.GetAsync($"/sherlock/refreshConnectionContext?moduleIds={TestDatabase.ModuleId}"))).GetProperty("success").GetBoolean());
+        Assert.Equal($"module:{TestDatabase.ModuleId}", Assert.Single((await JsonAsync(await client.GetAsync("/sherlock/chat/current"))).GetProperty("connectedDocuments").EnumerateArray()).GetString());
+
+        async Task<string> AskAsync(string message, int moduleId = TestDatabase.ModuleId)
+            => await client.GetStringAsync($"/sherlock/ask?moduleId={moduleId}&message=" + Uri.EscapeDataString(message));
+        Assert.StartsWith("Answer to \"Which requirements are there?\" (context: Connection 1)", await AskAsync("Which requirements are there?"));
+
+        var created = await AskAsync("CreateRequirement {\"name\": \"Emergency brake\", \"requirement\": \"<p>The train shall brake at once.</p>\", \"metadata\": {\"Priority\": \"High\"}}");
+        Assert.StartsWith("Requirement 'Emergency brake' created successfully with ID: ", created);
+        var id = int.Parse(created.Trim().Split(' ').Last());
+
+        var read = JsonDocument.Parse(await AskAsync($"GetWorkproduct {{\"workproductId\": {id}}}")).RootElement;
+        Assert.Equal("Emergency brake", read.GetProperty("name").GetString());
+        Assert.Equal(new[] { "Origin", "Priority" }, read.GetProperty("metas").EnumerateArray().Select(m => m.GetProperty("tag").GetString()));
+
+        // Module 8 has no connector identifier (it is not native): the plug-in does not write there.
+        Assert.StartsWith("Failed to retrieve document type: NotFound", await AskAsync("CreateRequirement {\"name\": \"Door\", \"requirement\": \"<p>x</p>\"}", TestDatabase.OtherModuleId));
+    }
+
+    [Fact]
     public async Task A_notebook_is_saved_asked_and_read_back()
     {
         var alice = await LoginWithActiveConfigurationAsync("alice", "device-notebook");
         var created = await JsonAsync(await alice.PostAsJsonAsync("/sherlock/notebook", new { name = "Braking", moduleIds = new[] { TestDatabase.ModuleId }, description = "Braking study" }));
         var id = created.GetProperty("notebook").GetProperty("id").GetInt32();
+
+        // Loading the notebook's modules closes the chat whose context the engine held (alice's own chat).
+        await JsonAsync(await alice.GetAsync($"/sherlock/refreshConnectionContext?moduleIds={TestDatabase.ModuleId}"));
+        Assert.True((await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}/context?moduleIds={TestDatabase.ModuleId}"))).GetProperty("success").GetBoolean());
+        Assert.Equal(HttpStatusCode.BadRequest, (await alice.GetAsync($"/sherlock/notebook/{id}/context")).StatusCode);
 
         var answer = await (await alice.PostAsJsonAsync($"/sherlock/notebook/{id}/ask", new { question = "Summarise the braking requirements" })).Content.ReadAsStringAsync();
         Assert.StartsWith("Answer to \"Summarise the braking requirements\"", answer);

@@ -1,6 +1,5 @@
 using Domain.Repository.Traceability;
 using Domain.Services.Traceability;
-using Quasator.Next.Domain.Services.Sherlock;
 using Llm.Contracts.Dtos.Context;
 using Microsoft.SemanticKernel;
 using Newtonsoft.Json;

@@ -64,8 +64,8 @@ using Quasator.Next.Infrastructure.Services.Quiz;
 #endif
 using Quasator.Next.Infrastructure.Services.Sherlock;
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
-#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
+#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
@@ -261,24 +261,24 @@ public static class ApplicationServicesExtensions
         // not through an interface.
         services.AddScoped<LlmManager>();
         services.AddScoped<ISherlockExternalPluginFactory, SherlockExternalPluginFactory>();
-#if QNEXT_LATER
         // These three plugins share one service type. Resolving
         // IEnumerable<ISherlockExternalPlugin> returns all of them in registration order.
         // Resolving a single ISherlockExternalPlugin returns only the last one, QualityPlugin, so
         // reordering these lines changes both results.
         services.AddScoped<ISherlockExternalPlugin, DocumentPlugin>();
+#if QNEXT_LATER
         services.AddScoped<ISherlockExternalPlugin, TraceabilityPlugin>();
         services.AddScoped<ISherlockExternalPlugin, QualityPlugin>();
+#endif
         // The same rule applies to these context builders. An enumerable yields all six in this
         // order, and a single resolution yields LanguageContextBuilder.
         services.AddScoped<ILlmContextBuilder, ModuleConnectionContextBuilder>();
         services.AddScoped<ILlmContextBuilder, ElementConnectionContextBuilder>();
-#endif
         services.AddScoped<ILlmContextBuilder, QualityMetricsScoringContextBuilder>();
 #if QNEXT_LATER
         services.AddScoped<ILlmContextBuilder, TraceabilityContextBuilder>();
-        services.AddScoped<ILlmContextBuilder, MeasureReportContextBuilder>();
 #endif
+        services.AddScoped<ILlmContextBuilder, MeasureReportContextBuilder>();
         services.AddScoped<ILlmContextBuilder, LanguageContextBuilder>();
         services.AddScoped<LlmContextBuilderRegistry>();
     }
