@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -72,18 +71,6 @@ namespace Quarinor.Dal
                 set => this[TypedTable.IrqaProjectColumn] = value;
             }
 
-            public int? NullableIrqaProject => IsIrqaProjectNull() ? null : (int?)IrqaProject;
-
-            public bool IsIrqaProjectNull()
-            {
-                return IsNull(TypedTable.IrqaProjectColumn);
-            }
-
-            public void SetIrqaProjectNull()
-            {
-                this[TypedTable.IrqaProjectColumn] = DBNull.Value;
-            }
-
             /// <summary>
             /// The block's code in its requirements tool (the Code column).
             /// </summary>
@@ -102,11 +89,6 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.CodeColumn);
             }
 
-            public void SetCodeNull()
-            {
-                this[TypedTable.CodeColumn] = DBNull.Value;
-            }
-
             public string Name
             {
                 get => (string)this[TypedTable.NameColumn];
@@ -119,34 +101,10 @@ namespace Quarinor.Dal
                 set => this[TypedTable.LocationColumn] = value;
             }
 
-            public string NullableLocation => IsLocationNull() ? null : (string)Location;
-
-            public bool IsLocationNull()
-            {
-                return IsNull(TypedTable.LocationColumn);
-            }
-
-            public void SetLocationNull()
-            {
-                this[TypedTable.LocationColumn] = DBNull.Value;
-            }
-
             public string Url
             {
                 get => (string)this[TypedTable.UrlColumn];
                 set => this[TypedTable.UrlColumn] = value;
-            }
-
-            public string NullableUrl => IsUrlNull() ? null : (string)Url;
-
-            public bool IsUrlNull()
-            {
-                return IsNull(TypedTable.UrlColumn);
-            }
-
-            public void SetUrlNull()
-            {
-                this[TypedTable.UrlColumn] = DBNull.Value;
             }
 
             public int MetricsBlock
@@ -155,16 +113,9 @@ namespace Quarinor.Dal
                 set => this[TypedTable.MetricsBlockColumn] = value;
             }
 
-            public int? NullableMetricsBlock => IsMetricsBlockNull() ? null : (int?)MetricsBlock;
-
             public bool IsMetricsBlockNull()
             {
                 return IsNull(TypedTable.MetricsBlockColumn);
-            }
-
-            public void SetMetricsBlockNull()
-            {
-                this[TypedTable.MetricsBlockColumn] = DBNull.Value;
             }
 
             public bool DefaultForMetrics
@@ -186,11 +137,6 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.MetricsDescriptionColumn);
             }
 
-            public void SetMetricsDescriptionNull()
-            {
-                this[TypedTable.MetricsDescriptionColumn] = DBNull.Value;
-            }
-
             public bool CustomReportNotification
             {
                 get => (bool)this[TypedTable.CustomReportNotificationColumn];
@@ -202,11 +148,6 @@ namespace Quarinor.Dal
             public bool IsCustomReportNotificationNull()
             {
                 return IsNull(TypedTable.CustomReportNotificationColumn);
-            }
-
-            public void SetCustomReportNotificationNull()
-            {
-                this[TypedTable.CustomReportNotificationColumn] = DBNull.Value;
             }
         }
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -64,18 +63,6 @@ namespace Quarinor.Dal
             {
                 get => (string)this[TypedTable.ServerColumn];
                 set => this[TypedTable.ServerColumn] = value;
-            }
-
-            public string NullableServer => IsServerNull() ? null : (string)Server;
-
-            public bool IsServerNull()
-            {
-                return IsNull(TypedTable.ServerColumn);
-            }
-
-            public void SetServerNull()
-            {
-                this[TypedTable.ServerColumn] = DBNull.Value;
             }
         }
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -78,18 +77,6 @@ namespace Quarinor.Dal
                 set => this[TypedTable.LocationColumn] = value;
             }
 
-            public string NullableLocation => IsLocationNull() ? null : (string)Location;
-
-            public bool IsLocationNull()
-            {
-                return IsNull(TypedTable.LocationColumn);
-            }
-
-            public void SetLocationNull()
-            {
-                this[TypedTable.LocationColumn] = DBNull.Value;
-            }
-
             public string Path
             {
                 get => (string)this[TypedTable.PathColumn];
@@ -101,11 +88,6 @@ namespace Quarinor.Dal
             public bool IsPathNull()
             {
                 return IsNull(TypedTable.PathColumn);
-            }
-
-            public void SetPathNull()
-            {
-                this[TypedTable.PathColumn] = DBNull.Value;
             }
         }
     }

@@ -90,34 +90,15 @@ namespace Quarinor.Dal
                 set => this[TypedTable.internalCodeColumn] = value;
             }
 
-            public string NullableinternalCode => IsinternalCodeNull() ? null : (string)internalCode;
-
             public bool IsinternalCodeNull()
             {
                 return IsNull(TypedTable.internalCodeColumn);
-            }
-
-            public void SetinternalCodeNull()
-            {
-                this[TypedTable.internalCodeColumn] = DBNull.Value;
             }
 
             public string absoluteNumber
             {
                 get => (string)this[TypedTable.absoluteNumberColumn];
                 set => this[TypedTable.absoluteNumberColumn] = value;
-            }
-
-            public string NullableabsoluteNumber => IsabsoluteNumberNull() ? null : (string)absoluteNumber;
-
-            public bool IsabsoluteNumberNull()
-            {
-                return IsNull(TypedTable.absoluteNumberColumn);
-            }
-
-            public void SetabsoluteNumberNull()
-            {
-                this[TypedTable.absoluteNumberColumn] = DBNull.Value;
             }
 
             public string header
@@ -133,11 +114,6 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.headerColumn);
             }
 
-            public void SetheaderNull()
-            {
-                this[TypedTable.headerColumn] = DBNull.Value;
-            }
-
             public string text
             {
                 get => (string)this[TypedTable.textColumn];
@@ -149,11 +125,6 @@ namespace Quarinor.Dal
             public bool IstextNull()
             {
                 return IsNull(TypedTable.textColumn);
-            }
-
-            public void SettextNull()
-            {
-                this[TypedTable.textColumn] = DBNull.Value;
             }
 
             public string xml
@@ -169,11 +140,6 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.xmlColumn);
             }
 
-            public void SetxmlNull()
-            {
-                this[TypedTable.xmlColumn] = DBNull.Value;
-            }
-
             public DateTime QualityDate
             {
                 get => (DateTime)this[TypedTable.QualityDateColumn];
@@ -185,11 +151,6 @@ namespace Quarinor.Dal
             public bool IsQualityDateNull()
             {
                 return IsNull(TypedTable.QualityDateColumn);
-            }
-
-            public void SetQualityDateNull()
-            {
-                this[TypedTable.QualityDateColumn] = DBNull.Value;
             }
 
             public int QualityId
@@ -205,11 +166,6 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.QualityIdColumn);
             }
 
-            public void SetQualityIdNull()
-            {
-                this[TypedTable.QualityIdColumn] = DBNull.Value;
-            }
-
             public double QualityValue
             {
                 get => (double)this[TypedTable.QualityValueColumn];
@@ -221,11 +177,6 @@ namespace Quarinor.Dal
             public bool IsQualityValueNull()
             {
                 return IsNull(TypedTable.QualityValueColumn);
-            }
-
-            public void SetQualityValueNull()
-            {
-                this[TypedTable.QualityValueColumn] = DBNull.Value;
             }
 
             public string ManualXml
@@ -241,27 +192,10 @@ namespace Quarinor.Dal
                 return IsNull(TypedTable.ManualXmlColumn);
             }
 
-            public void SetManualXmlNull()
-            {
-                this[TypedTable.ManualXmlColumn] = DBNull.Value;
-            }
-
             public int PatternGroup
             {
                 get => (int)this[TypedTable.PatternGroupColumn];
                 set => this[TypedTable.PatternGroupColumn] = value;
-            }
-
-            public int? NullablePatternGroup => IsPatternGroupNull() ? null : (int?)PatternGroup;
-
-            public bool IsPatternGroupNull()
-            {
-                return IsNull(TypedTable.PatternGroupColumn);
-            }
-
-            public void SetPatternGroupNull()
-            {
-                this[TypedTable.PatternGroupColumn] = DBNull.Value;
             }
 
             public int Pattern
@@ -270,34 +204,10 @@ namespace Quarinor.Dal
                 set => this[TypedTable.PatternColumn] = value;
             }
 
-            public int? NullablePattern => IsPatternNull() ? null : (int?)Pattern;
-
-            public bool IsPatternNull()
-            {
-                return IsNull(TypedTable.PatternColumn);
-            }
-
-            public void SetPatternNull()
-            {
-                this[TypedTable.PatternColumn] = DBNull.Value;
-            }
-
             public string UserName
             {
                 get => (string)this[TypedTable.UserNameColumn];
                 set => this[TypedTable.UserNameColumn] = value;
-            }
-
-            public string NullableUserName => IsUserNameNull() ? null : (string)UserName;
-
-            public bool IsUserNameNull()
-            {
-                return IsNull(TypedTable.UserNameColumn);
-            }
-
-            public void SetUserNameNull()
-            {
-                this[TypedTable.UserNameColumn] = DBNull.Value;
             }
         }
     }

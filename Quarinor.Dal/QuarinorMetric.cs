@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 
 namespace Quarinor.Dal
@@ -71,11 +70,6 @@ namespace Quarinor.Dal
             public bool IsDescriptionNull()
             {
                 return IsNull(TypedTable.DescriptionColumn);
-            }
-
-            public void SetDescriptionNull()
-            {
-                this[TypedTable.DescriptionColumn] = DBNull.Value;
             }
         }
     }
