@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using Cake.Utilities;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Garravik.RmsConnectionManager
 {

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Garravik.RmsConnectionManager
 {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using System.Windows;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Garravik.RmsConnectionManager
 {

@@ -14,7 +14,7 @@ namespace Garravik.RmsConnectionManager
 
     using System.ComponentModel;
 
-    using Trc.Windows.MVVM.Commands;
+    using Privara.Windows.MVVM.Commands;
 
     /// <summary>
     /// Interaction logic for BlocksOverviewWindow.xaml

@@ -15,7 +15,7 @@ using Quarinor.Face.Dng;
 using Quarinor.Face;
 using Cake.Utilities;
 using Cake.RepositoryConnectionManager;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using DevExpress.Xpf.Grid;
 using Dng = Quarinor.Face.Dng;
 

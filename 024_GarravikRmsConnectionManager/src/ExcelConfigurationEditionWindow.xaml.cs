@@ -298,88 +298,88 @@ namespace Garravik.RmsConnectionManager
             // A property cannot be passed by ref, so each command copies the value into a local,
             // lets SelectColumn change it, and writes it back. The setter runs even when nothing
             // changed.
-            this.ViewModel.SelectCodeColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectCodeColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string code = this.ViewModel.Code; SelectColumn(ref code, false); this.ViewModel.Code = code;});
-            this.ViewModel.SelectTitleColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectTitleColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string title = this.ViewModel.Title; SelectColumn(ref title, false); this.ViewModel.Title = title;});
-            this.ViewModel.SelectDescriptionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectDescriptionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string description = this.ViewModel.Description; SelectColumn(ref description, false); this.ViewModel.Description = description;});
-            this.ViewModel.SelectAuthorColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectAuthorColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string author = this.ViewModel.Author; SelectColumn(ref author, false); this.ViewModel.Author = author;});
-            this.ViewModel.SelectCreationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectCreationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string creationDate = this.ViewModel.CreationDate; SelectColumn(ref creationDate, false); this.ViewModel.CreationDate = creationDate;});
-            this.ViewModel.SelectModificationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectModificationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string modificationDate = this.ViewModel.ModificationDate; SelectColumn(ref modificationDate, false); this.ViewModel.ModificationDate = modificationDate;});
             // Delete commands call SelectColumn with true, which resets the field to the
             // placeholder without opening a dialog.
-            this.ViewModel.DeleteCodeColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteCodeColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string code = this.ViewModel.Code; SelectColumn(ref code, true); this.ViewModel.Code = code;});
-            this.ViewModel.DeleteTitleColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteTitleColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string title = this.ViewModel.Title; SelectColumn(ref title, true); this.ViewModel.Title = title;});
-            this.ViewModel.DeleteDescriptionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteDescriptionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string description = this.ViewModel.Description; SelectColumn(ref description, true); this.ViewModel.Description = description;});
-            this.ViewModel.DeleteAuthorColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteAuthorColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string author = this.ViewModel.Author; SelectColumn(ref author, true); this.ViewModel.Author = author;});
-            this.ViewModel.DeleteCreationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteCreationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string creationDate = this.ViewModel.CreationDate; SelectColumn(ref creationDate, true); this.ViewModel.CreationDate = creationDate;});
-            this.ViewModel.DeleteModificationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteModificationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string modificationDate = this.ViewModel.ModificationDate; SelectColumn(ref modificationDate, true); this.ViewModel.ModificationDate = modificationDate;});
-            this.ViewModel.SelectCustomIdentifierColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectCustomIdentifierColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string customIdentifier = this.ViewModel.CustomIdentifier; SelectColumn(ref customIdentifier, false); this.ViewModel.CustomIdentifier = customIdentifier;});
-            this.ViewModel.SelectConditionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectConditionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string condition = this.ViewModel.Condition; SelectColumn(ref condition, false); this.ViewModel.Condition = condition;});
-            this.ViewModel.SelectVersionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectVersionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string version = this.ViewModel.Version; SelectColumn(ref version, false); this.ViewModel.Version = version;});
-            this.ViewModel.SelectChangeNumberFromBaselineColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectChangeNumberFromBaselineColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string changeNumberFromBaseline = this.ViewModel.ChangeNumberFromBaseline; SelectColumn(ref changeNumberFromBaseline, false); this.ViewModel.ChangeNumberFromBaseline = changeNumberFromBaseline;});
-            this.ViewModel.SelectInTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectInTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string inTracesCounter = this.ViewModel.InTracesCounter; SelectColumn(ref inTracesCounter, false); this.ViewModel.InTracesCounter = inTracesCounter;});
-            this.ViewModel.SelectOutTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectOutTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string outTracesCounter = this.ViewModel.OutTracesCounter; SelectColumn(ref outTracesCounter, false); this.ViewModel.OutTracesCounter = outTracesCounter;});
-            this.ViewModel.SelectHierarchyLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectHierarchyLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string hierarchyLevel = this.ViewModel.HierarchyLevel; SelectColumn(ref hierarchyLevel, false); this.ViewModel.HierarchyLevel = hierarchyLevel;});
-            this.ViewModel.SelectUrlColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectUrlColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string url = this.ViewModel.Url; SelectColumn(ref url, false); this.ViewModel.Url = url;});
-            this.ViewModel.DeleteCustomIdentifierColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteCustomIdentifierColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string customIdentifier = this.ViewModel.CustomIdentifier; SelectColumn(ref customIdentifier, true); this.ViewModel.CustomIdentifier = customIdentifier;});
-            this.ViewModel.DeleteConditionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteConditionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string condition = this.ViewModel.Condition; SelectColumn(ref condition, true); this.ViewModel.Condition = condition;});
-            this.ViewModel.DeleteVersionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteVersionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string version = this.ViewModel.Version; SelectColumn(ref version, true); this.ViewModel.Version = version;});
-            this.ViewModel.DeleteChangeNumberFromBaselineColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteChangeNumberFromBaselineColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string changeNumberFromBaseline = this.ViewModel.ChangeNumberFromBaseline; SelectColumn(ref changeNumberFromBaseline, true); this.ViewModel.ChangeNumberFromBaseline = changeNumberFromBaseline;});
-            this.ViewModel.DeleteInTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteInTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string inTracesCounter = this.ViewModel.InTracesCounter; SelectColumn(ref inTracesCounter, true); this.ViewModel.InTracesCounter = inTracesCounter;});
-            this.ViewModel.DeleteOutTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteOutTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string outTracesCounter = this.ViewModel.OutTracesCounter; SelectColumn(ref outTracesCounter, true); this.ViewModel.OutTracesCounter = outTracesCounter;});
-            this.ViewModel.DeleteHierarchyLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteHierarchyLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string hierarchyLevel = this.ViewModel.HierarchyLevel; SelectColumn(ref hierarchyLevel, true); this.ViewModel.HierarchyLevel = hierarchyLevel;});
-            this.ViewModel.DeleteUrlColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteUrlColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string url = this.ViewModel.Url; SelectColumn(ref url, true); this.ViewModel.Url = url;});
-            this.ViewModel.SelectQualityLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectQualityLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualityLevelColumnName = this.ViewModel.QualityLevelColumnName; SelectColumn(ref qualityLevelColumnName, false); this.ViewModel.QualityLevelColumnName = qualityLevelColumnName;});
-            this.ViewModel.SelectQualitySummaryColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectQualitySummaryColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualitySummaryColumnName = this.ViewModel.QualitySummaryColumnName; SelectColumn(ref qualitySummaryColumnName, false); this.ViewModel.QualitySummaryColumnName = qualitySummaryColumnName;});
-            this.ViewModel.SelectQualityDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectQualityDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualityDateColumnName = this.ViewModel.QualityDateColumnName; SelectColumn(ref qualityDateColumnName, false); this.ViewModel.QualityDateColumnName = qualityDateColumnName;});
-            this.ViewModel.SelectNumericQualityColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.SelectNumericQualityColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string numericQualityColumnName = this.ViewModel.NumericQualityColumnName; SelectColumn(ref numericQualityColumnName, false); this.ViewModel.NumericQualityColumnName = numericQualityColumnName;});
-            this.ViewModel.DeleteQualityLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteQualityLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualityLevelColumnName = this.ViewModel.QualityLevelColumnName; SelectColumn(ref qualityLevelColumnName, true); this.ViewModel.QualityLevelColumnName = qualityLevelColumnName;});
-            this.ViewModel.DeleteQualitySummaryColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteQualitySummaryColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualitySummaryColumnName = this.ViewModel.QualitySummaryColumnName; SelectColumn(ref qualitySummaryColumnName, true); this.ViewModel.QualitySummaryColumnName = qualitySummaryColumnName;});
-            this.ViewModel.DeleteQualityDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteQualityDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string qualityDateColumnName = this.ViewModel.QualityDateColumnName; SelectColumn(ref qualityDateColumnName, true); this.ViewModel.QualityDateColumnName = qualityDateColumnName;});
-            this.ViewModel.DeleteNumericQualityColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
+            this.ViewModel.DeleteNumericQualityColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o) => {
                 string numericQualityColumnName = this.ViewModel.NumericQualityColumnName; SelectColumn(ref numericQualityColumnName, true); this.ViewModel.NumericQualityColumnName = numericQualityColumnName;});
             // The control receives the columns not already used and the current selection. Both
             // are empty sets when there is no tester.
             this.additionalColumnsUserControl.Init(remainingColumns, selectedAdditionalColumnsToLoad);
             // The commands are assigned last, so the buttons only act once every field and control
             // has been initialised.
-            this.ViewModel.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.DoSave());
-            this.ViewModel.CancelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.Cancel());
-            this.ViewModel.TestCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.DoTestConfiguration());
+            this.ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.DoSave());
+            this.ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.Cancel());
+            this.ViewModel.TestCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((object o)=>this.DoTestConfiguration());
         }
 
         /// <summary>

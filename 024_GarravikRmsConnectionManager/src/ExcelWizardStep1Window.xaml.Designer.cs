@@ -9,7 +9,7 @@ namespace Garravik.RmsConnectionManager
     public class ExcelWizardStep1Window : global::System.Windows.Window, global::System.Windows.Markup.IComponentConnector
     {
         private global::Cake.Engine.RequirementManagementSystem _rms;
-        private global::Trc.Windows.MVVM.Commands.CommandBase _okCommand;
+        private global::Privara.Windows.MVVM.Commands.CommandBase _okCommand;
         private global::System.Drawing.Bitmap _backgroundImage;
         private global::System.Drawing.Bitmap _bannerImage;
 
@@ -20,7 +20,7 @@ namespace Garravik.RmsConnectionManager
             this.InitializeComponent();
 
 
-            OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(o => Accept());
+            OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(o => Accept());
 
         }
 
@@ -67,7 +67,7 @@ namespace Garravik.RmsConnectionManager
 
         }
 
-        public global::Trc.Windows.MVVM.Commands.CommandBase OKCommand
+        public global::Privara.Windows.MVVM.Commands.CommandBase OKCommand
         {
             set
             {
@@ -116,7 +116,7 @@ namespace Garravik.RmsConnectionManager
 
         internal global::Garravik.RmsConnectionManager.QuarinorCorporativeBannerUserControlWPF quarinorBanner;
         internal global::System.Windows.Controls.GroupBox MainGroupBox;
-        internal global::Trc.Windows.Controls.ResponsiveTextBoxUserControl InstructionsTextBox;
+        internal global::Privara.Windows.Controls.ResponsiveTextBoxUserControl InstructionsTextBox;
 
         private bool _contentLoaded;
 
@@ -161,7 +161,7 @@ namespace Garravik.RmsConnectionManager
             }
             if (connectionId == 3)
             {
-                this.InstructionsTextBox = (global::Trc.Windows.Controls.ResponsiveTextBoxUserControl)target;
+                this.InstructionsTextBox = (global::Privara.Windows.Controls.ResponsiveTextBoxUserControl)target;
                 return;
             }
             this._contentLoaded = true;

@@ -216,91 +216,91 @@ namespace Garravik.RmsConnectionManager
 			}
 
 			// configure delegates
-			ViewModel.SelectCodeColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectCodeColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty = ViewModel.Code;
 				SelectColumn(ref argcolumnNameProperty, false);
 				ViewModel.Code = argcolumnNameProperty;
 			});
-			ViewModel.SelectTitleColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectTitleColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty1 = ViewModel.Title;
 				SelectColumn(ref argcolumnNameProperty1, false);
 				ViewModel.Title = argcolumnNameProperty1;
 			});
-			ViewModel.SelectDescriptionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectDescriptionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty2 = ViewModel.Description;
 				SelectColumn(ref argcolumnNameProperty2, false);
 				ViewModel.Description = argcolumnNameProperty2;
 			});
-			ViewModel.SelectAuthorColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectAuthorColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty3 = ViewModel.Author;
 				SelectColumn(ref argcolumnNameProperty3, false);
 				ViewModel.Author = argcolumnNameProperty3;
 			});
-			ViewModel.SelectCreationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectCreationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty4 = ViewModel.CreationDate;
 				SelectColumn(ref argcolumnNameProperty4, false);
 				ViewModel.CreationDate = argcolumnNameProperty4;
 			});
-			ViewModel.SelectModificationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.SelectModificationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty5 = ViewModel.ModificationDate;
 				SelectColumn(ref argcolumnNameProperty5, false);
 				ViewModel.ModificationDate = argcolumnNameProperty5;
 			});
-			ViewModel.DeleteCodeColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteCodeColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty6 = ViewModel.Code;
 				SelectColumn(ref argcolumnNameProperty6, true);
 				ViewModel.Code = argcolumnNameProperty6;
 			});
-			ViewModel.DeleteTitleColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteTitleColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty7 = ViewModel.Title;
 				SelectColumn(ref argcolumnNameProperty7, true);
 				ViewModel.Title = argcolumnNameProperty7;
 			});
-			ViewModel.DeleteDescriptionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteDescriptionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty8 = ViewModel.Description;
 				SelectColumn(ref argcolumnNameProperty8, true);
 				ViewModel.Description = argcolumnNameProperty8;
 			});
-			ViewModel.DeleteAuthorColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteAuthorColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty9 = ViewModel.Author;
 				SelectColumn(ref argcolumnNameProperty9, true);
 				ViewModel.Author = argcolumnNameProperty9;
 			});
-			ViewModel.DeleteCreationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteCreationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty10 = ViewModel.CreationDate;
 				SelectColumn(ref argcolumnNameProperty10, true);
 				ViewModel.CreationDate = argcolumnNameProperty10;
 			});
-			ViewModel.DeleteModificationDateColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.DeleteModificationDateColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				string argcolumnNameProperty11 = ViewModel.ModificationDate;
 				SelectColumn(ref argcolumnNameProperty11, true);
 				ViewModel.ModificationDate = argcolumnNameProperty11;
 			});
-			ViewModel.CancelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				Cancel();
 			});
-			ViewModel.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				AcceptSettings();
 			});
-			ViewModel.TestCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.TestCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				TestConfiguration();
 			});
-			ViewModel.BackCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
+			ViewModel.BackCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) =>
 			{
 				GoBack();
 			});

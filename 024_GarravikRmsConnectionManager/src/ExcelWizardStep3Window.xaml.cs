@@ -275,108 +275,108 @@ namespace Garravik.RmsConnectionManager
                 ViewModel.ColumnsView = new List<string>();
             }
             // Like Close button
-            ViewModel.SelectCustomIdentifierColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectCustomIdentifierColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.CustomIdentifier;
                 SelectColumn(ref columnName, false);
                 ViewModel.CustomIdentifier = columnName;
             });
-            ViewModel.SelectConditionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectConditionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Condition;
                 SelectColumn(ref columnName, false);
                 ViewModel.Condition = columnName;
             });
-            ViewModel.SelectVersionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectVersionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Version;
                 SelectColumn(ref columnName, false);
                 ViewModel.Version = columnName;
             });
-            ViewModel.SelectChangeNumberFromBaselineColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectChangeNumberFromBaselineColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.ChangeNumberFromBaseline;
                 SelectColumn(ref columnName, false);
                 ViewModel.ChangeNumberFromBaseline = columnName;
             });
-            ViewModel.SelectInTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectInTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.InTracesCounter;
                 SelectColumn(ref columnName, false);
                 ViewModel.InTracesCounter = columnName;
             });
-            ViewModel.SelectOutTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectOutTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.OutTracesCounter;
                 SelectColumn(ref columnName, false);
                 ViewModel.OutTracesCounter = columnName;
             });
-            ViewModel.SelectHierarchyLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectHierarchyLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.HierarchyLevel;
                 SelectColumn(ref columnName, false);
                 ViewModel.HierarchyLevel = columnName;
             });
-            ViewModel.SelectUrlColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.SelectUrlColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Url;
                 SelectColumn(ref columnName, false);
                 ViewModel.Url = columnName;
             });
             // Like Cancel button
-            ViewModel.DeleteCustomIdentifierColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteCustomIdentifierColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.CustomIdentifier;
                 SelectColumn(ref columnName, true);
                 ViewModel.CustomIdentifier = columnName;
             });
-            ViewModel.DeleteConditionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteConditionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Condition;
                 SelectColumn(ref columnName, true);
                 ViewModel.Condition = columnName;
             });
-            ViewModel.DeleteVersionColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteVersionColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Version;
                 SelectColumn(ref columnName, true);
                 ViewModel.Version = columnName;
             });
-            ViewModel.DeleteChangeNumberFromBaselineColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteChangeNumberFromBaselineColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.ChangeNumberFromBaseline;
                 SelectColumn(ref columnName, true);
                 ViewModel.ChangeNumberFromBaseline = columnName;
             });
-            ViewModel.DeleteInTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteInTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.InTracesCounter;
                 SelectColumn(ref columnName, true);
                 ViewModel.InTracesCounter = columnName;
             });
-            ViewModel.DeleteOutTracesCounterColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteOutTracesCounterColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.OutTracesCounter;
                 SelectColumn(ref columnName, true);
                 ViewModel.OutTracesCounter = columnName;
             });
-            ViewModel.DeleteHierarchyLevelColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteHierarchyLevelColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.HierarchyLevel;
                 SelectColumn(ref columnName, true);
                 ViewModel.HierarchyLevel = columnName;
             });
-            ViewModel.DeleteUrlColumnCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
+            ViewModel.DeleteUrlColumnCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o =>
             {
                 string columnName = ViewModel.Url;
                 SelectColumn(ref columnName, true);
                 ViewModel.Url = columnName;
             });
 
-            ViewModel.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o=> GoNext());
-            ViewModel.CancelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o => Cancel());
-            ViewModel.BackCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o => GoBack());
-            ViewModel.TestCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<Object>(o => TestConfiguration(true));
+            ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o=> GoNext());
+            ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o => Cancel());
+            ViewModel.BackCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o => GoBack());
+            ViewModel.TestCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<Object>(o => TestConfiguration(true));
         }
 
         /// <summary>

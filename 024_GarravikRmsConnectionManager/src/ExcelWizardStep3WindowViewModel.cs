@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using Trc.Windows.MVVM.Base;
+using Privara.Windows.MVVM.Base;
 
 namespace Garravik.RmsConnectionManager
 {

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using Cake.Utilities;
 using Quarinor.Face;
 using Quarinor.Face.Excel;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Garravik.RmsConnectionManager
 {

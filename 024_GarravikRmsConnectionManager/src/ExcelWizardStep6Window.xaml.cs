@@ -78,9 +78,9 @@ namespace Garravik.RmsConnectionManager
 
             // The command arguments are ignored. Cancel's bool result is thrown away here, and the
             // window stays open when the user answers No.
-            this.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((a) => Create());
-            this.CancelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((a) => Cancel());
-            this.BackCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((a) => GoBack());
+            this.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a) => Create());
+            this.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a) => Cancel());
+            this.BackCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a) => GoBack());
 
             // Set last, after the commands exist, so the XAML bindings pick up non-null commands.
             // The commands are plain properties that raise no change notification.
@@ -119,22 +119,22 @@ namespace Garravik.RmsConnectionManager
         public bool IsCancelledToGoBack { get; set; }
 
         #region command properties
-        private Trc.Windows.MVVM.Commands.CommandBase _OKCommand;
-        public Trc.Windows.MVVM.Commands.CommandBase OKCommand
+        private Privara.Windows.MVVM.Commands.CommandBase _OKCommand;
+        public Privara.Windows.MVVM.Commands.CommandBase OKCommand
         {
             get { return _OKCommand; }
             set { _OKCommand = value; }
         }
 
-        private Trc.Windows.MVVM.Commands.CommandBase _CancelCommand;
-        public Trc.Windows.MVVM.Commands.CommandBase CancelCommand
+        private Privara.Windows.MVVM.Commands.CommandBase _CancelCommand;
+        public Privara.Windows.MVVM.Commands.CommandBase CancelCommand
         {
             get { return _CancelCommand; }
             set { _CancelCommand = value; }
         }
 
-        private Trc.Windows.MVVM.Commands.CommandBase _BackCommand;
-        public Trc.Windows.MVVM.Commands.CommandBase BackCommand
+        private Privara.Windows.MVVM.Commands.CommandBase _BackCommand;
+        public Privara.Windows.MVVM.Commands.CommandBase BackCommand
         {
             get { return _BackCommand; }
             set { _BackCommand = value; }

@@ -5,7 +5,7 @@ using Cake.IConnectionFactory;
 using Cake.Utilities;
 using Cake.Engine;
 using Cake.Indexer;
-using Trc.Licensing;
+using Privara.Licensing;
 using Quarinor;
 using Quarinor.IndividualMetrics;
 using Quarinor.Licensing;

@@ -9,7 +9,7 @@ namespace Garravik.RmsConnectionManager
     /// property with no change notification, so commands must be assigned before the view binds or
     /// the view will never see them.
     /// </summary>
-    public class GarravikConnectionWindowViewModel : Trc.Windows.MVVM.ViewModels.ViewModelBase
+    public class GarravikConnectionWindowViewModel : Privara.Windows.MVVM.ViewModels.ViewModelBase
     {
 
         #region constructor

@@ -13,7 +13,7 @@ using Quarinor.Face;
 using Quarinor.Face.Configs;
 using Quarinor.Face.Excel;
 using Garravik.RmsConnectionManager.My.Resources;
-using Trc.Windows;
+using Privara.Windows;
 using Window = System.Windows.Window;
 using MessageBox = System.Windows.MessageBox;
 using WindowStartupLocation = System.Windows.WindowStartupLocation;

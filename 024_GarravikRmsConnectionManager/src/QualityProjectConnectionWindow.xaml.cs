@@ -27,7 +27,7 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Garravik.RmsConnectionManager
 {

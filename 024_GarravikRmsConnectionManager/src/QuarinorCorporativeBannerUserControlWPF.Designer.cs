@@ -10,7 +10,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using Garravik.RmsConnectionManager.My.Resources;
 using System.ComponentModel;
 using System.Windows.Controls;
-using Core.Resources;
 
 namespace Garravik.RmsConnectionManager;
 

@@ -11,7 +11,7 @@ namespace Garravik.RmsConnectionManager
     using Quarinor.Dal;
     using Quarinor.Licensing;
     using Quarinor.Licensing.Server;
-    using Trc.Windows;
+    using Privara.Windows;
 
     /// <summary>
     /// Interaction logic for RmsRepositoryCredentialsUserControl.xaml

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using Quarinor.Bll;
 using Quarinor.Dal;
-using Trc.Windows;
+using Privara.Windows;
 
 #endregion
 

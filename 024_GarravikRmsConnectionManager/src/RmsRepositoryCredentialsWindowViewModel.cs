@@ -2,7 +2,7 @@
 
 using Garravik.RmsConnectionManager.My.Resources;
 using Quarinor.Dal;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 
 #endregion // Imports
 

@@ -21,27 +21,16 @@ using Cake.Utilities;
 using Cake.Utilities.UtilityControls.Notifications;
 using Quarinor.Bll;
 using Quarinor.Dal;
-using Quarinor.Dal.QualityProjectDataSet;
-using Quarinor.Integrity;
+using static Quarinor.Dal.QualityProjectDataSet;
 using Quarinor.Licensing.Server;
 using Quarinor.Licensing;
 using Garravik.RmsConnectionManager.My;
-using Quarinor.Doors;
-using Quarinor.Native;
-using Quarinor.Excel;
 using Garravik.RmsConnectionManager.My.Resources;
 using System.Windows.Forms;
 using Core.Enums;
-using Cake.Engine.Reqtify;
-using Quarinor.Dng;
-using Core.Extensions;
-using Cake.Utilities.Enums;
 using System.Windows.Interop;
-using Cake.RepositoryConnectionManager.ConnectionWizard.Pages;
 using System.Windows.Media.Effects;
-using Quarinor.OslcKm;
 using System.Data.SqlClient;
-using Cake.Engine.OslcKm;
 using DevExpress.Xpf.Grid;
 
 namespace Garravik.RmsConnectionManager

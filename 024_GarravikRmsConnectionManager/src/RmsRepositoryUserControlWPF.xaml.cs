@@ -8,30 +8,23 @@ using System.Linq;
 using System.Windows.Forms;
 using Quarinor.Bll;
 using Quarinor.Dal;
-using Garravik.RmsConnector;
 using Cake.IConnectionFactory;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using DevExpress.Xpf.Grid;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using System.Reflection;
 using Quarinor.Licensing;
 using Cake.Engine.RmsConnections;
 using Cake.Engine;
-using Quarinor.Types.RequirementManagementSystems;
-using Quarinor.Types;
-using Trc;
 using System.Windows;
 using System.Windows.Controls;
-using Quarinor.Authoring.CustomControls;
 using Cake.Indexer.PatternsTree;
 using Cake.Indexer;
 using Cake.Utilities;
 using System.Windows.Interop;
 using System.IO.Compression;
-using Quarinor.Types.Features;
 using Core;
-using Cake.Engine.AlgosAndMetrics;
 using Tab = System.Tuple<string, string>;
 #endregion usings
 
@@ -52,7 +45,7 @@ namespace Garravik.RmsConnectionManager
 
         public event GetCredentialsEventHandler GetCredentials;
 
-        public event EventHandler ModuleConfiguratorLoaderNeeded;
+        private EventHandler ModuleConfiguratorLoaderNeededEvent;
 
         #endregion Events
 

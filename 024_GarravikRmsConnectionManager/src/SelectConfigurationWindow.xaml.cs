@@ -5,9 +5,9 @@ using System.Windows.Controls;
 using Cake.ConnectionFactory;
 using Cake.Indexer.PatternsTree;
 using Cake.Utilities;
-using Trc.Windows;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using Quarinor.Face.Dng;
 
 namespace Garravik.RmsConnectionManager

@@ -9,7 +9,7 @@ using System.Windows.Media;
 using System.Drawing;
 using Cake.Utilities.Utilities;
 using Cake.Utilities;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Quarinor.Face.Configs;
 
 namespace Garravik.RmsConnectionManager

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Garravik.RmsConnectionManager
 {
-    public class SingleBlockWindowViewModel : Trc.Windows.MVVM.ViewModels.ValidatableViewModelBase
+    public class SingleBlockWindowViewModel : Privara.Windows.MVVM.ViewModels.ValidatableViewModelBase
     {
         /// <summary>
         /// Set from outside this class before validation runs. When true, every field except
@@ -20,11 +20,11 @@ namespace Garravik.RmsConnectionManager
 
         private string _code;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectCodeColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectCodeColumnCommand;
 
         private const string SelectCodeColumnCommandPropertyName = "SelectCodeColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteCodeColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteCodeColumnCommand;
 
         private const string DeleteCodeColumnCommandPropertyName = "DeleteCodeColumnCommand";
         // Title
@@ -32,11 +32,11 @@ namespace Garravik.RmsConnectionManager
 
         private string _title;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectTitleColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectTitleColumnCommand;
 
         private const string SelectTitleColumnCommandPropertyName = "SelectTitleColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteTitleColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteTitleColumnCommand;
 
         private const string DeleteTitleColumnCommandPropertyName = "DeleteTitleColumnCommand";
         // Description
@@ -44,11 +44,11 @@ namespace Garravik.RmsConnectionManager
 
         private string _description;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectDescriptionColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectDescriptionColumnCommand;
 
         private const string SelectDescriptionColumnCommandPropertyName = "SelectDescriptionColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteDescriptionColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteDescriptionColumnCommand;
 
         private const string DeleteDescriptionColumnCommandPropertyName = "DeleteDescriptionColumnCommand";
         // Author
@@ -56,11 +56,11 @@ namespace Garravik.RmsConnectionManager
 
         private string _author;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectAuthorColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectAuthorColumnCommand;
 
         private const string SelectAuthorColumnCommandPropertyName = "SelectAuthorColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteAuthorColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteAuthorColumnCommand;
 
         private const string DeleteAuthorColumnCommandPropertyName = "DeleteAuthorColumnCommand";
         // Creation Date
@@ -68,11 +68,11 @@ namespace Garravik.RmsConnectionManager
 
         private string _creationDate;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectCreationDateColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectCreationDateColumnCommand;
 
         private const string SelectCreationDateColumnCommandPropertyName = "SelectCreationDateColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteCreationDateColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteCreationDateColumnCommand;
 
         private const string DeleteCreationDateColumnCommandPropertyName = "DeleteCreationDateColumnCommand";
         // Modification Date
@@ -81,11 +81,11 @@ namespace Garravik.RmsConnectionManager
         private string _modificationDate;
 
 
-        private Trc.Windows.MVVM.Commands.CommandBase _selectModificationDateColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _selectModificationDateColumnCommand;
 
         private const string SelectModificationDateColumnCommandPropertyName = "SelectModificationDateColumnCommand";
 
-        private Trc.Windows.MVVM.Commands.CommandBase _deleteModificationDateColumnCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _deleteModificationDateColumnCommand;
 
         private const string DeleteModificationDateColumnCommandPropertyName = "DeleteModificationDateColumnCommand";
 
@@ -106,12 +106,12 @@ namespace Garravik.RmsConnectionManager
 
         private string _blockName;
 
-        private Trc.Windows.MVVM.Commands.CommandBase _cancelCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _cancelCommand;
 
         private string _CancelCommandPropertyName;
 
         private string _OKCommandPropertyName;
-        private Trc.Windows.MVVM.Commands.CommandBase _okCommand;
+        private Privara.Windows.MVVM.Commands.CommandBase _okCommand;
 
         /// <summary>
         /// Each property name is set once, here. OnValidateField and OnPropertyChanged both compare
@@ -180,7 +180,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectCodeColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectCodeColumnCommand
         {
             get
             {
@@ -196,7 +196,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteCodeColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteCodeColumnCommand
         {
             get
             {
@@ -237,7 +237,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectTitleColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectTitleColumnCommand
         {
             get
             {
@@ -251,7 +251,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteTitleColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteTitleColumnCommand
         {
             get
             {
@@ -291,7 +291,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectDescriptionColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectDescriptionColumnCommand
         {
             get
             {
@@ -305,7 +305,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteDescriptionColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteDescriptionColumnCommand
         {
             get
             {
@@ -346,7 +346,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectAuthorColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectAuthorColumnCommand
         {
             get
             {
@@ -360,7 +360,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteAuthorColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteAuthorColumnCommand
         {
             get
             {
@@ -401,7 +401,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectCreationDateColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectCreationDateColumnCommand
         {
             get
             {
@@ -415,7 +415,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteCreationDateColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteCreationDateColumnCommand
         {
             get
             {
@@ -456,7 +456,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase SelectModificationDateColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase SelectModificationDateColumnCommand
         {
             get
             {
@@ -470,7 +470,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase DeleteModificationDateColumnCommand
+        public Privara.Windows.MVVM.Commands.CommandBase DeleteModificationDateColumnCommand
         {
             get
             {
@@ -755,7 +755,7 @@ namespace Garravik.RmsConnectionManager
                 return _CancelCommandPropertyName;
             }
         }
-        public Trc.Windows.MVVM.Commands.CommandBase CancelCommand
+        public Privara.Windows.MVVM.Commands.CommandBase CancelCommand
         {
             get
             {
@@ -777,7 +777,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Trc.Windows.MVVM.Commands.CommandBase OKCommand
+        public Privara.Windows.MVVM.Commands.CommandBase OKCommand
         {
             get
             {

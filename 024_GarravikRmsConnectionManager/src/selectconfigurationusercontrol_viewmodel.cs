@@ -1,7 +1,7 @@
 using Quarinor.Face.Dng;
 using System.Collections.Generic;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Garravik.RmsConnectionManager
 {
