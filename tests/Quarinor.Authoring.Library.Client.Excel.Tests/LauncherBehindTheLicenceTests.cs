@@ -2,11 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using Cake.ConnectionFactory.Enums;
-using Cake.ConnectionFactory.Factory;
 using Cake.Engine;
 using Cake.IConnectionFactory;
 using Cake.Indexer;
+using Quarinor.Authoring.Library.Tests;
 using Quarinor.Bll;
 using Quarinor.Face.Authoring;
 using Quarinor.IndividualMetrics;
@@ -26,7 +25,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
     {
         private readonly ICakeConnections connections;
         private readonly DataBaseManager dbManager;
-        private readonly CAKEEngine engine = new CAKEEngine();
+        private readonly CAKEEngine engine = GrantedEngine.Build(out _);
         private Indexer indexer;
         private CAKERetrieval retrieval;
         private readonly AuthoringProject project;
@@ -42,28 +41,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
 
         public LauncherBehindTheLicenceTests()
         {
-            string error = string.Empty;
-            connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue16", "quality16", "quality16", false, null, ref error, true)
-                ?? throw new InvalidOperationException("Quality database not reachable: " + error);
-            Execute("DROP TABLE IF EXISTS QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
-            Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quality.mariadb.sql")));
-            Execute(@"INSERT INTO QuarinorMetric (id, Name, Kind) VALUES (1, 'Correctness', 'Correctness'), (2, 'Size', 'WordCount');
-              INSERT INTO QuarinorMetricRange (QuarinorMetric, LowValue, HighValue, QualityId) VALUES (1, 0, 0.5, 1), (1, 0.5, 1, 2), (1, 1, 2, 3), (2, 0, 3, 1), (2, 3, 20, 3);
-              INSERT INTO IrqaBlock (id, Name, DefaultForMetrics) VALUES (1, 'Default metrics', 1);
-              INSERT INTO IrqaBlockMetric (IrqaBlock, QuarinorMetric) VALUES (1, 1), (1, 2);");
-
-            Term_Tag system = engine.AddTerm_Tag("System", engine.NounType, 100);
-            engine.AddTerm("controller", system);
-            engine.AddTerm("display", engine.VerbType);
-            engine.AddTerm("alarm", engine.NounType);
-            Pattern pattern = engine.AddPattern("The [System] shall [Verb] the [Noun]");
-            pattern.Indexable = true;
-            foreach (Pattern_SLOT slot in new[] { new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = system },
-                new Pattern_SLOT { NameRestriction = "shall" }, new Pattern_SLOT { TermTagRestriction = engine.VerbType },
-                new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = engine.NounType } })
-            {
-                pattern.AddSLOT(slot);
-            }
+            connections = GrantedEngine.LoadQualityDatabase("quality_issue16", "quality16", 2);
             indexer = new Indexer(engine, null);
             byte retrievalId = 0;
             retrieval = DataBaseManager.GetSuitableRetrievalConfiguration(engine, ref retrievalId);
@@ -121,7 +99,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
         public void ANewMetricSetMakesTheBlocksRowsWaitForAssessmentAndClearAllDeletesTheWorkbook()
         {
             Author(Row("REQ-1", "The controller shall display the alarm"));
-            Execute("INSERT INTO IrqaBlock (id, Name, DefaultForMetrics) VALUES (10, 'Strict', 1); INSERT INTO IrqaBlockMetric VALUES (10, 1);");
+            GrantedEngine.Execute(connections, "INSERT INTO IrqaBlock (id, Name, DefaultForMetrics) VALUES (10, 'Strict', 1); INSERT INTO IrqaBlockMetric VALUES (10, 1);");
             ExcelLauncher launcher = new ExcelLauncher();
             foreach (var field in new (string, object)[] { ("_dbManager", dbManager), ("_iBlock", block), ("_engine", engine), ("_indexer", indexer) })
             {
@@ -152,17 +130,6 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
                 DataTable table = new DataTable();
                 table.Load(command.ExecuteReader());
                 return table;
-            }
-        }
-
-        private void Execute(string sql)
-        {
-            using (IDbConnection connection = connections.CreateConnection())
-            using (IDbCommand command = connection.CreateCommand())
-            {
-                connection.Open();
-                command.CommandText = sql;
-                command.ExecuteNonQuery();
             }
         }
     }

@@ -10,24 +10,31 @@ namespace Quarinor.Authoring.Library.Tests
 {
     /// <summary>
     /// What the licence server grants the sessions under test: the quality database (MariaDB, quality_tests.sql)
-    /// loaded with the shipped schema and one metric in a metric template, and an engine built in memory (terms,
-    /// one requirement pattern in a group). Shared with the tests of 018 and 013.
+    /// loaded with the shipped schema and the first metrics (correctness, size, vocabulary) in a metric template,
+    /// and an engine built in memory (terms, one requirement pattern in a group). Shared with the tests of 018,
+    /// 013, 028 and Quarinor.Bll.
     /// </summary>
     internal static class GrantedEngine
     {
         public const string GOOD_TEXT = "The controller shall display the alarm.";
 
-        public static ICakeConnections LoadQualityDatabase(string database, string user)
+        private static readonly string[] METRICS = { "(1, 'Correctness', 'Correctness', 'Follows a requirement pattern')",
+            "(2, 'Size', 'WordCount', 'Number of words')", "(3, 'Vocabulary', 'UnknownWords', 'Words outside the ontology')" };
+
+        private static readonly string[] RANGES = { "(1, 0, 0.5, 1), (1, 0.5, 1, 2), (1, 1, 2, 3)",
+            "(2, 0, 3, 1), (2, 3, 20, 3), (2, 20, 1000, 2)", "(3, 0, 1, 3), (3, 1, 3, 2), (3, 3, 1000, 1)" };
+
+        public static ICakeConnections LoadQualityDatabase(string database, string user, int metrics = 1)
         {
             string error = string.Empty;
             ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", database, user, user, false, null, ref error, true)
                 ?? throw new InvalidOperationException("Quality database not reachable: " + error);
             Execute(connections, "DROP TABLE IF EXISTS QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
             Execute(connections, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quality.mariadb.sql")));
-            Execute(connections, @"INSERT INTO QuarinorMetric (id, Name, Kind, Description) VALUES (1, 'Correctness', 'Correctness', 'Follows a requirement pattern');
-              INSERT INTO QuarinorMetricRange (QuarinorMetric, LowValue, HighValue, QualityId) VALUES (1, 0, 0.5, 1), (1, 0.5, 1, 2), (1, 1, 2, 3);
-              INSERT INTO IrqaBlock (id, Name, DefaultForMetrics, MetricsDescription) VALUES (1, 'Default metrics', 1, 'Correctness');
-              INSERT INTO IrqaBlockMetric (IrqaBlock, QuarinorMetric) VALUES (1, 1);");
+            Execute(connections, "INSERT INTO QuarinorMetric (id, Name, Kind, Description) VALUES " + string.Join(", ", METRICS, 0, metrics)
+                + "; INSERT INTO QuarinorMetricRange (QuarinorMetric, LowValue, HighValue, QualityId) VALUES " + string.Join(", ", RANGES, 0, metrics)
+                + "; INSERT INTO IrqaBlock (id, Name, DefaultForMetrics, MetricsDescription) VALUES (1, 'Default metrics', 1, 'Correctness')"
+                + "; INSERT INTO IrqaBlockMetric (IrqaBlock, QuarinorMetric) SELECT 1, id FROM QuarinorMetric");
             return connections;
         }
 
@@ -53,7 +60,7 @@ namespace Quarinor.Authoring.Library.Tests
             return engine;
         }
 
-        private static void Execute(ICakeConnections connections, string sql)
+        public static void Execute(ICakeConnections connections, string sql)
         {
             using (IDbConnection connection = connections.CreateConnection())
             {
