@@ -1,6 +1,5 @@
 // Stand-in for DevExpress.Mvvm.UI.EventToCommand: runs Command when the element raises the event named EventName.
 using System;
-using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
 using DevExpress.Mvvm.UI.Interactivity;
@@ -15,9 +14,7 @@ namespace DevExpress.Mvvm.UI
         public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register(
             "CommandParameter", typeof(object), typeof(EventToCommand));
 
-        private static readonly MethodInfo HandlerMethod = typeof(EventToCommand).GetMethod("OnEvent", BindingFlags.NonPublic | BindingFlags.Instance);
-        private EventInfo eventInfo;
-        private Delegate handler;
+        private NamedEventHandler handler;
 
         public string EventName { get; set; }
 
@@ -35,22 +32,17 @@ namespace DevExpress.Mvvm.UI
 
         protected override void OnAttached()
         {
-            eventInfo = AssociatedObject.GetType().GetEvent(EventName ?? "Loaded");
-            if (eventInfo == null)
-                throw new ArgumentException(string.Format("{0} has no event {1}.", AssociatedObject.GetType().Name, EventName));
-            handler = Delegate.CreateDelegate(eventInfo.EventHandlerType, this, HandlerMethod);
-            eventInfo.AddEventHandler(AssociatedObject, handler);
+            handler = new NamedEventHandler(AssociatedObject, EventName, OnEvent);
         }
 
         protected override void OnDetaching()
         {
-            if (eventInfo != null)
-                eventInfo.RemoveEventHandler(AssociatedObject, handler);
-            eventInfo = null;
+            if (handler != null)
+                handler.Remove();
             handler = null;
         }
 
-        private void OnEvent(object sender, EventArgs eventArgs)
+        private void OnEvent(EventArgs eventArgs)
         {
             ICommand command = Command;
             object parameter = CommandParameter;

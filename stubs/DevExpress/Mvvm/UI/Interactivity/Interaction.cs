@@ -5,28 +5,12 @@ namespace DevExpress.Mvvm.UI.Interactivity
 {
     public static class Interaction
     {
-        private static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached(
-            "BehaviorsInternal", typeof(BehaviorCollection), typeof(Interaction), new PropertyMetadata(null, OnBehaviorsChanged));
+        private static readonly DependencyProperty BehaviorsProperty = AttachableCollection<Behavior>.RegisterAttached(
+            "BehaviorsInternal", typeof(BehaviorCollection), typeof(Interaction));
 
         public static BehaviorCollection GetBehaviors(DependencyObject obj)
         {
-            BehaviorCollection behaviors = (BehaviorCollection)obj.GetValue(BehaviorsProperty);
-            if (behaviors == null)
-            {
-                behaviors = new BehaviorCollection();
-                obj.SetValue(BehaviorsProperty, behaviors);
-            }
-            return behaviors;
-        }
-
-        private static void OnBehaviorsChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
-        {
-            BehaviorCollection oldBehaviors = e.OldValue as BehaviorCollection;
-            if (oldBehaviors != null)
-                oldBehaviors.Detach();
-            BehaviorCollection newBehaviors = e.NewValue as BehaviorCollection;
-            if (newBehaviors != null)
-                newBehaviors.Attach(obj);
+            return AttachableCollection<Behavior>.Get(obj, BehaviorsProperty, () => new BehaviorCollection());
         }
     }
 }
