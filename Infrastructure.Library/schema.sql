@@ -331,3 +331,85 @@ CREATE TABLE IF NOT EXISTS measures (
     show_threshold TINYINT(1) NULL,
     history TEXT NULL
 );
+
+-- Traceability projects, their traceability modules (the traces from a source module to a target module) and the
+-- traces (relationships) between workproducts: written by SRL.Mappings.Core's TraceabilityRepository, read by
+-- Infrastructure (TraceabilityProject/TraceabilityModule/Traces repositories, ImpactAnalysisService, OrphansService).
+CREATE TABLE IF NOT EXISTS traceability_projects (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    description TEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS traceability_modules (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    project_id INT NOT NULL,
+    name VARCHAR(512) NOT NULL,
+    source_module_id INT NOT NULL,
+    target_module_id INT NOT NULL,
+    semantic_code INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS traces (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    traceability_module_id INT NOT NULL,
+    source_id INT NOT NULL,
+    target_id INT NOT NULL,
+    semantic_code INT NOT NULL,
+    sub_type VARCHAR(256) NULL,
+    state VARCHAR(64) NULL,
+    rationale TEXT NULL,
+    created_by VARCHAR(128) NULL,
+    KEY (source_id),
+    KEY (target_id)
+);
+
+-- Measures (issue 26): the measures of the modules with their last value (a number or text, or labelled
+-- values as JSON) and their history (one raw entry a line: date, milestone, author, value, tab-separated),
+-- and the system measure templates they are made from. Read by Infrastructure (MeasuresRepository, StatsService).
+CREATE TABLE IF NOT EXISTS measure_templates (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(256) NOT NULL,
+    description TEXT NULL,
+    measure_type INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS measures (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    module_id INT NOT NULL,
+    template_id INT NULL,
+    name VARCHAR(256) NOT NULL,
+    description TEXT NULL,
+    measure_type INT NOT NULL DEFAULT 0,
+    expression TEXT NULL,
+    intern_expression TEXT NULL,
+    indicator TEXT NULL,
+    execution_log TEXT NULL,
+    last_calculation_date DATETIME(6) NULL,
+    engineer VARCHAR(128) NULL,
+    value_type INT NOT NULL DEFAULT 0,
+    value_string TEXT NULL,
+    value_dictionary TEXT NULL,
+    measurement_unit VARCHAR(64) NULL,
+    tolerance_operator VARCHAR(16) NULL,
+    tolerance_value DOUBLE NULL,
+    threshold_max FLOAT NULL,
+    threshold_min FLOAT NULL,
+    show_as_percentage TINYINT(1) NULL,
+    show_threshold TINYINT(1) NULL,
+    history TEXT NULL
+);
+
+-- The saved versions of the workproducts (content: the workproduct as JSON): read and written by Infrastructure
+-- (WorkproductVersionService) for 014's /versions routes.
+CREATE TABLE IF NOT EXISTS workproduct_versions (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    workproduct_id INT NOT NULL,
+    version_id INT NOT NULL,
+    name VARCHAR(256) NULL,
+    created_by VARCHAR(128) NULL,
+    creation_date DATETIME(6) NOT NULL,
+    last_modification_date DATETIME(6) NULL,
+    content LONGTEXT NOT NULL,
+    UNIQUE KEY (workproduct_id, version_id)
+);

@@ -47,6 +47,7 @@ internal static class TestDatabase
         Execute(connection, $"INSERT INTO modules (id, name, code_in_source) VALUES ({ModuleId}, 'Requirements', 'REQ'), ({OtherModuleId}, 'Design', 'DES')");
         Execute(connection, $"INSERT INTO connection_configurations (id, name, serialized_modules, connection_type) VALUES (1, 'Project', '{ModuleId};{OtherModuleId}', 3), (2, 'Design only', '{OtherModuleId}', 3)");
         WorkproductData.Insert(connection);
+        TraceabilityData.Insert(connection);
     }
 
     private static void Execute(MySqlConnection connection, string sql, string? p = null)

@@ -5,17 +5,22 @@ namespace Quasator.Next.Domain.Dtos;
 /// </summary>
 public class PagedResult<T>
 {
+    public PagedResult()
+    {
+    }
+
     public PagedResult(IReadOnlyList<T> items, int totalCount, int pageNumber, int pageSize)
     {
         Items = items;
         TotalCount = totalCount;
         PageNumber = pageNumber;
         PageSize = pageSize;
+        TotalPages = pageSize > 0 ? (int)Math.Ceiling(totalCount / (double)pageSize) : 0;
     }
 
-    public IReadOnlyList<T> Items { get; }
-    public int TotalCount { get; }
-    public int PageNumber { get; }
-    public int PageSize { get; }
-    public int TotalPages => PageSize > 0 ? (int)Math.Ceiling(TotalCount / (double)PageSize) : 0;
+    public IReadOnlyList<T> Items { get; set; } = Array.Empty<T>();
+    public int TotalCount { get; set; }
+    public int PageNumber { get; set; }
+    public int PageSize { get; set; }
+    public int TotalPages { get; set; }
 }

@@ -24,9 +24,9 @@ namespace Cake.Security
         /// True when the user is a repository user who is an administrator or whose security
         /// profile grants the operation; otherwise the refusal is given in errorMessage (the operation code stands for
         /// the operation, its code and its permission). With showMessage/logMessage
-        /// unset nothing is shown or logged; returnMessage asks for the refusal text.
+        /// unset nothing is shown or logged; returnMessage (the default) asks for the refusal text.
         /// </summary>
-        public bool CanExecute(string userName, string operation, out string errorMessage, bool showMessage, bool logMessage, bool returnMessage)
+        public bool CanExecute(string userName, string operation, out string errorMessage, bool showMessage = false, bool logMessage = false, bool returnMessage = true)
         {
             errorMessage = string.Empty;
             UserInfo user = string.IsNullOrWhiteSpace(userName) ? null : users.GetUser(userName);

@@ -5,6 +5,8 @@ using Domain.Entity.Entities.Cake;
 using Domain.Entity.Entities.Document;
 using Domain.Entity.Entities.EngineeringProject;
 using Domain.Entity.Entities.Security;
+using Domain.Entity.Entities.Traceability;
+using Domain.Entity.Entities.Versions;
 using Domain.Entity.Entities.TechnicalManagement;
 using Domain.Entity.Entities.Measures;
 using Domain.Entity.Entities.Quality;
@@ -44,6 +46,10 @@ public class AppDbContext : DbContext
     public DbSet<ArtifactType> ArtifactTypes => Set<ArtifactType>();
     public DbSet<Language> Languages => Set<Language>();
     public DbSet<LlmConfigurationEntity> LlmConfigurations => Set<LlmConfigurationEntity>();
+    public DbSet<TraceabilityProjectEntity> TraceabilityProjects => Set<TraceabilityProjectEntity>();
+    public DbSet<TraceabilityModuleEntity> TraceabilityModules => Set<TraceabilityModuleEntity>();
+    public DbSet<TraceEntity> Traces => Set<TraceEntity>();
+    public DbSet<WorkproductVersionEntity> WorkproductVersions => Set<WorkproductVersionEntity>();
     public DbSet<LlmChatEntity> LlmChats => Set<LlmChatEntity>();
     public DbSet<LlmNotebookEntity> LlmNotebooks => Set<LlmNotebookEntity>();
     public DbSet<LlmActionEntity> LlmActions => Set<LlmActionEntity>();
@@ -240,6 +246,55 @@ public class AppDbContext : DbContext
             e.Property(p => p.Name).HasColumnName("name");
             e.Property(p => p.Value).HasColumnName("value");
             e.Property(p => p.History).HasColumnName("history");
+        });
+
+        modelBuilder.Entity<TraceabilityProjectEntity>(e =>
+        {
+            e.ToTable("traceability_projects");
+            e.HasKey(p => p.Id);
+            e.Property(p => p.Id).HasColumnName("id");
+            e.Property(p => p.Name).HasColumnName("name");
+            e.Property(p => p.Description).HasColumnName("description");
+        });
+
+        modelBuilder.Entity<TraceabilityModuleEntity>(e =>
+        {
+            e.ToTable("traceability_modules");
+            e.HasKey(m => m.Id);
+            e.Property(m => m.Id).HasColumnName("id");
+            e.Property(m => m.ProjectId).HasColumnName("project_id");
+            e.Property(m => m.Name).HasColumnName("name");
+            e.Property(m => m.SourceModuleId).HasColumnName("source_module_id");
+            e.Property(m => m.TargetModuleId).HasColumnName("target_module_id");
+            e.Property(m => m.SemanticCode).HasColumnName("semantic_code");
+        });
+
+        modelBuilder.Entity<TraceEntity>(e =>
+        {
+            e.ToTable("traces");
+            e.HasKey(t => t.Id);
+            e.Property(t => t.Id).HasColumnName("id");
+            e.Property(t => t.TraceabilityModuleId).HasColumnName("traceability_module_id");
+            e.Property(t => t.SourceId).HasColumnName("source_id");
+            e.Property(t => t.TargetId).HasColumnName("target_id");
+            e.Property(t => t.SemanticCode).HasColumnName("semantic_code");
+            e.Property(t => t.SubType).HasColumnName("sub_type");
+            e.Property(t => t.State).HasColumnName("state");
+            e.Property(t => t.Rationale).HasColumnName("rationale");
+        });
+
+        modelBuilder.Entity<WorkproductVersionEntity>(e =>
+        {
+            e.ToTable("workproduct_versions");
+            e.HasKey(v => v.Id);
+            e.Property(v => v.Id).HasColumnName("id");
+            e.Property(v => v.WorkproductId).HasColumnName("workproduct_id");
+            e.Property(v => v.VersionId).HasColumnName("version_id");
+            e.Property(v => v.Name).HasColumnName("name");
+            e.Property(v => v.CreatedBy).HasColumnName("created_by");
+            e.Property(v => v.CreationDate).HasColumnName("creation_date");
+            e.Property(v => v.LastModificationDate).HasColumnName("last_modification_date");
+            e.Property(v => v.Content).HasColumnName("content");
         });
 
         modelBuilder.Entity<LlmConfigurationEntity>(e =>

@@ -18,4 +18,13 @@ public static class AccessLevelExtensions
         return items.Where(i => moduleAccessLevel.TryGetValue(moduleId(i), out var level)
             && level != AccessLevelType.None && level != AccessLevelType.Locked);
     }
+
+    /// <summary>
+    /// True when access levels are given and grant no access to the module (none, None or Locked).
+    /// </summary>
+    public static bool IsHidden(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
+    {
+        return moduleAccessLevel != null
+            && (!moduleAccessLevel.TryGetValue(moduleId, out var level) || level == AccessLevelType.None || level == AccessLevelType.Locked);
+    }
 }

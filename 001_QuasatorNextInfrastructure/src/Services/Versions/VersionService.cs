@@ -1,6 +1,5 @@
 using Domain.Dto.Cake;
 using Cake.Next.Domain.Core;
-using Domain.Dto.Version;
 using Domain.Dto.Workproduct;
 using Domain.Filter.Workproduct;
 using Domain.Repository.Mappeable.Document;
@@ -24,6 +23,7 @@ using System.Text;
 using Domain.Dto.Versions;
 using Cake.Enums;
 using RichTextManager.Capabilities;
+using SRL.Mappings.Core;
 
 namespace Quasator.Next.Infrastructure.Services.Versions
 {

@@ -19,7 +19,7 @@ public interface IVersionService
     /// Failures come back as an AppError in the Result; the success flag is a separate value paired
     /// with the reverted workproduct, so callers must check both.
     /// </summary>
-    Task<Result<(bool success, WorkproductFullDto revertedWorkproduct), AppError>>
+    Task<Result<(bool IsChanged, WorkproductFullDto? revertedWorkproduct), AppError>>
         RevertElementToVersion(int workproductId, string userName, int versionId, WorkproductQueryOptions options);
 
     Task<Result<bool, AppError>> CreateVersionOfElement(int workproductId, string userName, string versionName,

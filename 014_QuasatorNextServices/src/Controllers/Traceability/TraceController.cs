@@ -6,23 +6,17 @@ using Domain.Dto.Traceability;
 using Domain.Dto.Traceability.Impact;
 using Domain.Dto.Workproduct;
 using Domain.Filter.Workproduct;
-using Domain.Repository.Base;
 using Domain.Repository.Traceability;
 using Domain.Services.Traceability;
 using Quasator.Next.Domain.Services.Document;
-using Infrastructure.Exceptions;
 using Infrastructure.QueryUtils;
-using Cake.Domains.Apps.Query.Base;
 using Cake.Engine;
 using Cake.Enums;
 using Serilog;
 using SesNextSession = Quasator.Next.Infrastructure.Session.SesNextSession;
 using Quasator.Next.Domain.Dtos;
 using Quasator.Next.Domain.Dtos.Connection;
-using Quasator.Next.Domain.Enums;
-using Quasator.Next.Domain.Services.Export;
 using Quasator.Next.Services.Authentication;
-using Quasator.Next.Services.Exporters.ExcelExporters;
 using Quasator.Next.Services.Utilities;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Cors;
@@ -31,7 +25,6 @@ using Microsoft.AspNetCore.Mvc;
 using SRL.Mappings.Core;
 using SRL.Mappings.Core.Traceability;
 using SRL.Mappings.SESContent;
-using Sys.DataBase;
 
 
 namespace Quasator.Next.Services.Controllers.Traceability

@@ -1,4 +1,5 @@
 using Domain.Dto.Versions;
+using Domain.Dto.Workproduct;
 using Domain.Filter.Workproduct;
 using Quasator.Next.Domain.Dtos.Workproduct;
 using Quasator.Next.Domain.Events;

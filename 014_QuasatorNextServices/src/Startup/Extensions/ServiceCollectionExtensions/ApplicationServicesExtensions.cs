@@ -16,12 +16,10 @@ using Domain.Repository.Cake.Ontology;
 using Domain.Repository.Mappeable.Document;
 using Domain.Repository.Quality;
 using Domain.Repository.Security;
-#if QNEXT_LATER
 using Domain.Repository.Traceability;
-#endif
 using Domain.Services.Mappeable;
-#if QNEXT_LATER
 using Domain.Services.Traceability;
+#if QNEXT_LATER
 using Domain.Services.Workproduct;
 using Infrastructure.RepositoryImplementation.Cake.Ontology;
 #endif
@@ -31,15 +29,11 @@ using Infrastructure.RepositoryImplementation.Cake;
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
 using Infrastructure.RepositoryImplementation.Quality;
 using Infrastructure.RepositoryImplementation.Security;
-#if QNEXT_LATER
 using Infrastructure.RepositoryImplementation.Traceability;
-#endif
 using Infrastructure.Services.Mappeable;
 using Infrastructure.Services.PropertiesGlossary;
 using Infrastructure.Services.TextConverter;
-#if QNEXT_LATER
 using Infrastructure.Services.Traceability;
-#endif
 using Domain.Services.EngineeringProject;
 using Infrastructure.Services.EngineeringProject;
 using Infrastructure.Entity;
@@ -53,9 +47,7 @@ using Quasator.Next.Domain.Services.Quiz;
 #endif
 using Quasator.Next.Domain.Services.Searcher;
 using Quasator.Next.Domain.Services.Properties;
-#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Versions;
-#endif
 using Quasator.Next.Infrastructure.Managers;
 #if QNEXT_LATER
 using Quasator.Next.Infrastructure.Managers.Quality;
@@ -65,11 +57,9 @@ using Quasator.Next.Infrastructure.Services.Quiz;
 using Quasator.Next.Infrastructure.Services.Sherlock;
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
-#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
-#endif
 using Quasator.Next.Infrastructure.Services.Document;
 using Quasator.Next.Domain.Services.TechnicalManagement;
 using Quasator.Next.Infrastructure.Services.TechnicalManagement;
@@ -187,10 +177,8 @@ public static class ApplicationServicesExtensions
 
     private static void AddVersionServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IVersionService, VersionService>();
         services.AddScoped<IWorkproductVersionService, WorkproductVersionService>();
-#endif
     }
 
     private static void AddDocumentServices(IServiceCollection services)
@@ -210,13 +198,11 @@ public static class ApplicationServicesExtensions
 
     private static void AddTraceabilityServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<ITraceabilityProjectRepository, TraceabilityProjectRepository>();
         services.AddScoped<ITraceabilityModuleRepository, TraceabilityModuleRepository>();
         services.AddScoped<ITracesRepository, TracesRepository>();
         services.AddScoped<IImpactAnalysisService, ImpactAnalysisService>();
         services.AddScoped<IOrphansService, OrphansService>();
-#endif
     }
 
     private static void AddSecurityServices(IServiceCollection services)

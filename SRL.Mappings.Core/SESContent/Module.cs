@@ -1,0 +1,11 @@
+using SRL.Mappings.Core;
+
+namespace SRL.Mappings.SESContent;
+
+/// <summary>
+/// A module (document) of the repository.
+/// </summary>
+public class Module : MappeableElement
+{
+    protected override string? SASTable => "modules";
+}
