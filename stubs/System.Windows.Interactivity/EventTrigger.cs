@@ -5,7 +5,7 @@ namespace System.Windows.Interactivity
 {
     public class EventTrigger : TriggerBase
     {
-        private NamedEventHandler handler;
+        private Action removeHandler;
 
         public EventTrigger()
         {
@@ -20,14 +20,19 @@ namespace System.Windows.Interactivity
 
         protected override void OnAttached()
         {
-            handler = new NamedEventHandler(AssociatedObject, EventName, InvokeActions);
+            removeHandler = NamedEvent.AddHandler(AssociatedObject, EventName, OnEvent);
         }
 
         protected override void OnDetaching()
         {
-            if (handler != null)
-                handler.Remove();
-            handler = null;
+            if (removeHandler != null)
+                removeHandler();
+            removeHandler = null;
+        }
+
+        private void OnEvent(object sender, EventArgs eventArgs)
+        {
+            InvokeActions(eventArgs);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DevExpress.Mvvm.UI
         public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register(
             "CommandParameter", typeof(object), typeof(EventToCommand));
 
-        private NamedEventHandler handler;
+        private Action removeHandler;
 
         public string EventName { get; set; }
 
@@ -32,17 +32,17 @@ namespace DevExpress.Mvvm.UI
 
         protected override void OnAttached()
         {
-            handler = new NamedEventHandler(AssociatedObject, EventName, OnEvent);
+            removeHandler = NamedEvent.AddHandler(AssociatedObject, EventName, OnEvent);
         }
 
         protected override void OnDetaching()
         {
-            if (handler != null)
-                handler.Remove();
-            handler = null;
+            if (removeHandler != null)
+                removeHandler();
+            removeHandler = null;
         }
 
-        private void OnEvent(EventArgs eventArgs)
+        private void OnEvent(object sender, EventArgs eventArgs)
         {
             ICommand command = Command;
             object parameter = CommandParameter;
