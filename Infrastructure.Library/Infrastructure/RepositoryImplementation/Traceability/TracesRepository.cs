@@ -3,8 +3,10 @@ using Cake.Next.Domain.Core;
 using Domain.Dto.Traceability;
 using Domain.Filter.Workproduct;
 using Domain.Repository.Mappeable.Document;
+using Domain.Entity.Entities.Traceability;
 using Domain.Repository.Traceability;
 using Infrastructure.Data;
+using Infrastructure.QueryUtils;
 using Microsoft.EntityFrameworkCore;
 using RichTextManager.Capabilities;
 
@@ -42,7 +44,7 @@ public class TracesRepository : ITracesRepository
     {
         try
         {
-            if (!await ModuleIsVisible(traceabilityModuleId, accessLevelForUser))
+            if (await VisibleModule(traceabilityModuleId, accessLevelForUser) == null)
             {
                 return Result<TracesPageDto, AppError>.Failure(ModuleNotFound(traceabilityModuleId));
             }
@@ -58,8 +60,8 @@ public class TracesRepository : ITracesRepository
     {
         try
         {
-            var module = await _context.TraceabilityModules.AsNoTracking().FirstOrDefaultAsync(m => m.Id == traceabilityModuleId);
-            if (module == null || !await ModuleIsVisible(traceabilityModuleId, accessLevelForUser))
+            var module = await VisibleModule(traceabilityModuleId, accessLevelForUser);
+            if (module == null)
             {
                 return Result<LiteTracesPageDto, AppError>.Failure(ModuleNotFound(traceabilityModuleId));
             }
@@ -161,25 +163,18 @@ public class TracesRepository : ITracesRepository
             return rows;
         }
 
-        var visible = VisibleModules(accessLevelForUser);
+        var visible = accessLevelForUser.Keys.FilterByModuleAccess(accessLevelForUser, k => k)!.ToList();
         return rows.Where(t => visible.Contains(t.SourceModuleId) && visible.Contains(t.TargetModuleId));
     }
 
-    private async Task<bool> ModuleIsVisible(int traceabilityModuleId, Dictionary<int, AccessLevelType>? accessLevelForUser)
+    /// <summary>
+    /// The traceability module when the caller sees both its source and its target module.
+    /// </summary>
+    private async Task<TraceabilityModuleEntity?> VisibleModule(int traceabilityModuleId, Dictionary<int, AccessLevelType>? accessLevelForUser)
     {
-        var modules = _context.TraceabilityModules.AsNoTracking().Where(m => m.Id == traceabilityModuleId);
-        if (accessLevelForUser != null)
-        {
-            var visible = VisibleModules(accessLevelForUser);
-            modules = modules.Where(m => visible.Contains(m.SourceModuleId) && visible.Contains(m.TargetModuleId));
-        }
-        return await modules.AnyAsync();
-    }
-
-    private static List<int> VisibleModules(Dictionary<int, AccessLevelType> accessLevelForUser)
-    {
-        return accessLevelForUser.Where(l => l.Value != AccessLevelType.None && l.Value != AccessLevelType.Locked)
-            .Select(l => l.Key).ToList();
+        var module = await _context.TraceabilityModules.AsNoTracking().FirstOrDefaultAsync(m => m.Id == traceabilityModuleId);
+        return module == null || AccessLevelExtensions.IsHidden(module.SourceModuleId, accessLevelForUser)
+            || AccessLevelExtensions.IsHidden(module.TargetModuleId, accessLevelForUser) ? null : module;
     }
 
     private async Task<TracesPageDto> Page(IQueryable<TraceRow> rows, int pageNumber, int pageSize)
