@@ -14,6 +14,14 @@ namespace Cake.Utilities
         }
 
         /// <summary>
+        /// An inference rule's (pattern's) description as the screens show it: as it is written.
+        /// </summary>
+        public static string GetFormattedPattern(this string patternDescription)
+        {
+            return patternDescription;
+        }
+
+        /// <summary>
         /// A semantic item's name as the screens show it: as it is written.
         /// </summary>
         public static string GetFormattedSemantic(this string semanticName)

@@ -421,10 +421,10 @@ namespace KnowledgeManager.PL.Base
                 case CAKEElementState.Deleted:
                     color = Settings.Default.DeletedColor;
                     break;
-                case CAKEElementState.New:
+                case CAKEElementState.NEW:
                     color = Settings.Default.NewElementColor;
                     break;
-                case CAKEElementState.Updated:
+                case CAKEElementState.Modified:
                     color = Settings.Default.UpdatedColor;
                     break;
                 default:

@@ -7,6 +7,10 @@ namespace Cake.DomainReuser.BLL
     {
         private TermTagsRepository termTags;
         private SemanticRepository semantic;
+        private AffixesRepository affixes;
+        private SubstitutesRepository substitutes;
+        private RulesRepository rules;
+        private SubstituteExceptionRepository substituteException;
 
         /// <summary>
         /// The engine's term tags.
@@ -22,6 +26,38 @@ namespace Cake.DomainReuser.BLL
         public SemanticRepository Semantic
         {
             get { return semantic ?? (semantic = new SemanticRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's stemming affixes.
+        /// </summary>
+        public AffixesRepository Affixes
+        {
+            get { return affixes ?? (affixes = new AffixesRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's stemming substitutes.
+        /// </summary>
+        public SubstitutesRepository Substitutes
+        {
+            get { return substitutes ?? (substitutes = new SubstitutesRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's stemming rules.
+        /// </summary>
+        public RulesRepository Rules
+        {
+            get { return rules ?? (rules = new RulesRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The exceptions of the engine's stemming substitutes.
+        /// </summary>
+        public SubstituteExceptionRepository SubstituteException
+        {
+            get { return substituteException ?? (substituteException = new SubstituteExceptionRepository(Engine)); }
         }
 
         /// <summary>

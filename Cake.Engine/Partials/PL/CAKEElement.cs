@@ -32,5 +32,13 @@ namespace Cake.Engine
         {
             get { return !ComesFromLibrary; }
         }
+
+        /// <summary>
+        /// Whether the element may be changed: not when it was loaded from a library.
+        /// </summary>
+        public bool CanChangeElement_TakingIntoAccountLibrary()
+        {
+            return CanEditElementDependingOnLibrary;
+        }
     }
 }

@@ -13,6 +13,14 @@ namespace Cake.Engine
         public bool WorksAsObservable { get; set; }
 
         /// <summary>
+        /// Makes the views bound to the dictionary follow its changes.
+        /// </summary>
+        public void CheckCollectionIsObservable()
+        {
+            WorksAsObservable = true;
+        }
+
+        /// <summary>
         /// The elements as one collection that the grids bind to. The same collection is handed out each
         /// time; it is brought in line with the dictionary when elements were added or removed since.
         /// </summary>

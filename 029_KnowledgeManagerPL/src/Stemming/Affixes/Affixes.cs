@@ -8,6 +8,7 @@ namespace KnowledgeManager.PL.Stemming.Affixes
     using Cake.Utilities;
     using System.Text.RegularExpressions;
     using Cake.Engine;
+    using Cake.DomainReuser.BLL;
     using System.Windows.Threading;
     using KnowledgeManager.PL.Extensions;
     using System.Windows;

@@ -9,7 +9,6 @@ using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.TermTags;
 using KnowledgeManager.PL.Stemming.Substitutes;
 using KnowledgeManager.PL.Extensions;
-using KnowledgeManager.PL.Utilities;
 using Privara;
 
 namespace KnowledgeManager.PL.Stemming.Rules

@@ -53,7 +53,7 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             }
         }
 
-        private Rule SelectedRule
+        private Cake.Engine.Rule SelectedRule
         {
             get
             {
@@ -74,7 +74,7 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             }
         }
 
-        private Affix SelectedAffix
+        private Cake.Engine.Affix SelectedAffix
         {
             get
             {

@@ -10,7 +10,6 @@ using KnowledgeManager.PL.Stemming.Affixes;
 using KnowledgeManager.PL.Stemming.Rules;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
 using System.Windows.Threading;
-using Cake.DomainReuser.PL.OrientedTextLabel;
 
 namespace KnowledgeManager.PL.Stemming.Substitutes
 {
@@ -35,9 +34,9 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             }
         }
 
-        private Affix selectedAffix;
+        private Cake.Engine.Affix selectedAffix;
 
-        private Affix SelectedAffix
+        private Cake.Engine.Affix SelectedAffix
         {
             get { return selectedAffix; }
             // The setter keeps the affix text box and the affix type combo in step with the
@@ -92,9 +91,9 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             }
         }
 
-        private Rule selectedRule;
+        private Cake.Engine.Rule selectedRule;
 
-        private Rule SelectedRule
+        private Cake.Engine.Rule SelectedRule
         {
             get { return selectedRule; }
             set

@@ -17,6 +17,20 @@ namespace DevExpress.Xpf.Grid
             return DataControl == null ? null : DataControl.GetRowElement(rowHandle);
         }
 
+        /// <summary>
+        /// The handle of the focused row; setting it focuses (selects) that row.
+        /// </summary>
+        public int FocusedRowHandle
+        {
+            get { return DataControl == null ? GridControl.InvalidRowHandle : DataControl.GetRowHandle(DataControl.CurrentItem); }
+            set
+            {
+                object row = DataControl == null ? null : DataControl.GetRow(value);
+                if (row != null)
+                    DataControl.CurrentItem = row;
+            }
+        }
+
         public bool AllowEditing { get; set; } = true;
 
         public GridViewNavigationStyle NavigationStyle { get; set; }

@@ -265,6 +265,39 @@ namespace DevExpress.Xpf.Grid
                 grid.SelectedItem = row;
         }
 
+        /// <summary>
+        /// The handle of the row showing the item; a negative handle when it is not shown.
+        /// </summary>
+        public int FindRow(object item)
+        {
+            return GetRowHandle(item);
+        }
+
+        /// <summary>
+        /// Sorts the rows by the column's field, ascending.
+        /// </summary>
+        public void SortBy(GridColumn column)
+        {
+            if (rows == null || column == null || string.IsNullOrEmpty(column.FieldName))
+                return;
+            rows.SortDescriptions.Clear();
+            rows.SortDescriptions.Add(new SortDescription(column.FieldName, ListSortDirection.Ascending));
+        }
+
+        /// <summary>
+        /// Writes the shown rows to the file, one line per row with its columns' values separated by tabs (the
+        /// stand-in writes text, not the Excel format); no file, no export.
+        /// </summary>
+        public void ExportXLS(string filePath)
+        {
+            if (string.IsNullOrEmpty(filePath) || rows == null)
+                return;
+            List<string> lines = new List<string> { string.Join("\t", Columns.Select(c => c.FieldName)) };
+            foreach (object row in rows)
+                lines.Add(string.Join("\t", Columns.Select(c => System.Convert.ToString(GetFieldValue(row, c.FieldName)))));
+            System.IO.File.WriteAllLines(filePath, lines);
+        }
+
         internal object GetRow(int rowHandle)
         {
             if (rows == null || rowHandle < 0)

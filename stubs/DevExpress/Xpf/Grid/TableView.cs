@@ -33,17 +33,14 @@ namespace DevExpress.Xpf.Grid
         public bool ShowSearchPanelCloseButton { get; set; } = true;
 
         /// <summary>
-        /// The handle of the focused row; setting it focuses (selects) that row.
+        /// Selects the rows from the first handle to the last (the cells of the columns in between are those rows').
         /// </summary>
-        public int FocusedRowHandle
+        public void SelectCells(int startRowHandle, GridColumn startColumn, int endRowHandle, GridColumn endColumn)
         {
-            get { return DataControl == null ? GridControl.InvalidRowHandle : DataControl.GetRowHandle(DataControl.CurrentItem); }
-            set
-            {
-                object row = DataControl == null ? null : DataControl.GetRow(value);
-                if (row != null)
-                    DataControl.CurrentItem = row;
-            }
+            if (DataControl == null)
+                return;
+            for (int handle = System.Math.Min(startRowHandle, endRowHandle); handle <= System.Math.Max(startRowHandle, endRowHandle); handle++)
+                DataControl.SelectItem(handle);
         }
 
         /// <summary>

@@ -1,0 +1,10 @@
+// Cake.Utilities: base of the inference-rule wizard's syntax setup views (missing from the first commit); the
+// wizard's panels dispose them when cleared.
+using System.Windows.Controls;
+
+namespace Cake.Utilities
+{
+    public class SyntaxSetupBase : UserControl
+    {
+    }
+}

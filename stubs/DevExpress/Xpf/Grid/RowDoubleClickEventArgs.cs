@@ -1,0 +1,9 @@
+// Stand-in for DevExpress.Xpf.Grid.RowDoubleClickEventArgs: a double click on a grid row (handlers take it).
+using System.Windows;
+
+namespace DevExpress.Xpf.Grid
+{
+    public class RowDoubleClickEventArgs : RoutedEventArgs
+    {
+    }
+}
