@@ -86,6 +86,24 @@ public class SherlockRoutesTests
     }
 
     [Fact]
+    public async Task The_traceability_plugin_reads_the_traces_the_user_may_see()
+    {
+        // alice sees module 7 alone: of the traces of REQ-1, only the one to REQ-2 is hers.
+        TraceabilityData.SetTraces((WorkproductData.Req1, TestDatabase.ModuleId, WorkproductData.Req2, TestDatabase.ModuleId, 1, "refines"),
+            (WorkproductData.Req1, TestDatabase.ModuleId, WorkproductData.Des1, TestDatabase.OtherModuleId, 1, "satisfies"),
+            (TraceabilityData.NeedA, TraceabilityData.NeedsModule, TraceabilityData.TestA, TraceabilityData.TestsModule, 1, "verifies"));
+        var client = await LoginWithActiveConfigurationAsync("alice", "device-traces");
+        async Task<JsonElement> AskAsync(string message)
+            => JsonDocument.Parse(await client.GetStringAsync("/sherlock/ask?message=" + Uri.EscapeDataString(message))).RootElement;
+
+        var traces = await AskAsync($"GetTraces {{\"workproductId\": {WorkproductData.Req1}}}");
+        Assert.Equal(WorkproductData.Req2, Assert.Single(traces.GetProperty("outgoingLinks").EnumerateArray()).GetProperty("targetId").GetInt32());
+        Assert.Equal(0, (await AskAsync($"GetTraces {{\"workproductId\": {TraceabilityData.NeedA}}}")).GetProperty("totalTraces").GetInt32());
+        Assert.Equal("Invalid workproduct ID. Must be a positive integer.", (await AskAsync("GetImpactAnalysis {\"workproductId\": 0}")).GetProperty("error").GetString());
+        TraceabilityData.SetTraces();
+    }
+
+    [Fact]
     public async Task A_notebook_is_saved_asked_and_read_back()
     {
         var alice = await LoginWithActiveConfigurationAsync("alice", "device-notebook");
@@ -152,6 +170,11 @@ public class SherlockRoutesTests
         Assert.Equal("alice", action.GetProperty("user").GetString());
         var actionId = action.GetProperty("id").GetInt32();
         Assert.StartsWith("Result of Summarize", (await JsonAsync(await client.GetAsync($"/sherlock/actions/{actionId}"))).GetProperty("resultData").GetString());
+
+        // A run on an element's context is answered with that context and saved for no document.
+        var onElement = await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", contextElementId = WorkproductData.Req1 }));
+        Assert.EndsWith("(context: ConnectionContext 1)", onElement.GetProperty("data").GetProperty("resultData").GetString());
+        Assert.Single((await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=Summarize"))).EnumerateArray());
 
         Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/sherlock/actions/{actionId}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/sherlock/actions/{actionId}")).StatusCode);

@@ -252,8 +252,8 @@ public static class ApplicationServicesExtensions
         // Resolving a single ISherlockExternalPlugin returns only the last one, QualityPlugin, so
         // reordering these lines changes both results.
         services.AddScoped<ISherlockExternalPlugin, DocumentPlugin>();
-#if QNEXT_LATER
         services.AddScoped<ISherlockExternalPlugin, TraceabilityPlugin>();
+#if QNEXT_LATER
         services.AddScoped<ISherlockExternalPlugin, QualityPlugin>();
 #endif
         // The same rule applies to these context builders. An enumerable yields all six in this
@@ -261,9 +261,7 @@ public static class ApplicationServicesExtensions
         services.AddScoped<ILlmContextBuilder, ModuleConnectionContextBuilder>();
         services.AddScoped<ILlmContextBuilder, ElementConnectionContextBuilder>();
         services.AddScoped<ILlmContextBuilder, QualityMetricsScoringContextBuilder>();
-#if QNEXT_LATER
         services.AddScoped<ILlmContextBuilder, TraceabilityContextBuilder>();
-#endif
         services.AddScoped<ILlmContextBuilder, MeasureReportContextBuilder>();
         services.AddScoped<ILlmContextBuilder, LanguageContextBuilder>();
         services.AddScoped<LlmContextBuilderRegistry>();
