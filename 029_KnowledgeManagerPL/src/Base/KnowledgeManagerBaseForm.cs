@@ -26,6 +26,11 @@ namespace KnowledgeManager.PL.Base
         public event SetStatusEventHandler SetStatusNeeded;
 
         protected ErrorProvider errorProvider1;
+
+        /// <summary>
+        /// The tool tips the designer files of the derived forms and controls give their controls.
+        /// </summary>
+        protected ToolTip toolTip1;
         protected DataStore dataStore;
         protected SessionEngine engine;
 
@@ -37,6 +42,7 @@ namespace KnowledgeManager.PL.Base
 
         public KnowledgeManagerBaseForm()
         {
+            toolTip1 = new ToolTip();
             errorProvider1 = new ErrorProvider();
             errorProvider1.ContainerControl = this;
             KeyPreview = true;

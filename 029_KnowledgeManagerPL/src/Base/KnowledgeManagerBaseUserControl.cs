@@ -22,6 +22,11 @@ namespace KnowledgeManager.PL.Base
         public event SetStatusEventHandler SetStatusNeeded;
 
         protected ErrorProvider errorProvider1;
+
+        /// <summary>
+        /// The tool tips the designer files of the derived forms and controls give their controls.
+        /// </summary>
+        protected ToolTip toolTip1;
         protected DataStore dataStore;
         protected SessionEngine engine;
         protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
@@ -38,6 +43,7 @@ namespace KnowledgeManager.PL.Base
 
         public KnowledgeManagerBaseUserControl()
         {
+            toolTip1 = new ToolTip();
             errorProvider1 = new ErrorProvider();
             errorProvider1.ContainerControl = this;
         }
