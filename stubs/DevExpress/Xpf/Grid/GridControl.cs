@@ -266,6 +266,14 @@ namespace DevExpress.Xpf.Grid
         }
 
         /// <summary>
+        /// Clears the selection.
+        /// </summary>
+        public void SelectNone()
+        {
+            UnselectAll();
+        }
+
+        /// <summary>
         /// The handle of the row showing the item; a negative handle when it is not shown.
         /// </summary>
         public int FindRow(object item)

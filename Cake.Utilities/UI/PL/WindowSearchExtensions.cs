@@ -1,0 +1,16 @@
+// Cake.Utilities: finding the window that holds a WPF element (missing from the first commit).
+using System.Windows;
+
+namespace Cake.Utilities
+{
+    public static class WindowSearchExtensions
+    {
+        /// <summary>
+        /// The window the element is in; null while it is in none.
+        /// </summary>
+        public static Window FindParentWindow(this DependencyObject element)
+        {
+            return element == null ? null : Window.GetWindow(element);
+        }
+    }
+}
