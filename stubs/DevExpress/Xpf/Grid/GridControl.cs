@@ -266,6 +266,28 @@ namespace DevExpress.Xpf.Grid
         }
 
         /// <summary>
+        /// The handles of the selected rows.
+        /// </summary>
+        public int[] GetSelectedRowHandles()
+        {
+            return grid.SelectedItems.Cast<object>().Select(GetRowHandle).Where(handle => handle >= 0).ToArray();
+        }
+
+        /// <summary>
+        /// Takes the row with the handle out of the selection.
+        /// </summary>
+        public void UnselectItem(int rowHandle)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null)
+                return;
+            if (grid.SelectionMode == DataGridSelectionMode.Extended)
+                grid.SelectedItems.Remove(row);
+            else if (grid.SelectedItem == row)
+                grid.SelectedItem = null;
+        }
+
+        /// <summary>
         /// Clears the selection.
         /// </summary>
         public void SelectNone()

@@ -35,7 +35,7 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeVal
             _dataTable = dataTable;
             // The OK command is created here rather than in the view model because accepting needs
             // the table held by this window.
-            ViewModel.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) =>
+            ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) =>
             {
                 OkButton_Click();
             });
