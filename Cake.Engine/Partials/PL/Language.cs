@@ -14,5 +14,17 @@ namespace Cake.Engine
         {
             get { return JC; }
         }
+
+        /// <summary>
+        /// One of the engine's own working languages (not one the user added).
+        /// </summary>
+        public bool IsNative
+        {
+            get
+            {
+                return Engine != null && (this == Engine.EnglishLanguage || this == Engine.EspanyolLanguage || this == Engine.FrancaisLanguage
+                    || this == Engine.DeutchLanguage || this == Engine.ItalianoLanguage || this == Engine.SvenskaLanguage || this == Engine.JapaneseLanguage);
+            }
+        }
     }
 }

@@ -9,6 +9,10 @@ namespace Cake.Engine
         RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID = 1,
         SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID = 2,
         RelationshipType = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        /// <summary>
+        /// The relationship types as the thesaurus converters name them (they order terms in a hierarchy).
+        /// </summary>
+        Hierarchical = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
     }
 }
