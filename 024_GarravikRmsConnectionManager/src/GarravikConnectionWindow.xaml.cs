@@ -1779,15 +1779,6 @@ namespace Garravik.RmsConnectionManager
         #endregion
 
         #region "create New ReqS And Baseline"
-        /// <summary>
-        /// Returns whether the license is valid and fills errorMessage when it is not.
-        /// </summary>
-        public delegate bool CheckLicenseDelegate(ref string errorMessage);
-        /// <summary>
-        /// Asks the user for a name and description of a new view; returns false when nothing
-        /// should be created.
-        /// </summary>
-        public delegate bool createNewEmptyViewDelegate(string title, string gruopBoxTitle, string nametitle, string descriptionTitle, ref string name, ref string description);
 
         private void ShowQualitySnapshotCommand()
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Garravik.RmsConnectionManager
@@ -14,9 +15,12 @@ namespace Garravik.RmsConnectionManager
 
         protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
 
+        /// <summary>
+        /// Walks a snapshot of the controls: reading an error may add the provider's icon to the parent.
+        /// </summary>
         protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls)
+            foreach (Control control in controls.Cast<Control>().ToList())
             {
                 string errorMessage = ErrorProvider1.GetError(control);
                 if (!string.IsNullOrEmpty(errorMessage))
@@ -29,7 +33,7 @@ namespace Garravik.RmsConnectionManager
 
         protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls)
+            foreach (Control control in controls.Cast<Control>().ToList())
             {
                 ErrorProvider1.SetError(control, string.Empty);
                 ClearErrorMessagesForControlCollection(control.Controls);

@@ -10,7 +10,7 @@ using System.Windows.Media.Imaging;
 
 namespace Cake.Utilities
 {
-    public static class WindowExtension
+    public static partial class WindowExtension
     {
         /// <summary>
         /// Title of the running program: the entry assembly's title, or its file name when it has none.
