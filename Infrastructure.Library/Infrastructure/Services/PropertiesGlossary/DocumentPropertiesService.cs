@@ -3,6 +3,7 @@ using Cake.Next.Domain.Core;
 using Domain.Dto.AttributesGlossary;
 using Domain.Services.PropertiesGlossary;
 using Infrastructure.Data;
+using Infrastructure.QueryUtils;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Services.PropertiesGlossary;
@@ -35,7 +36,7 @@ public class DocumentPropertiesService : IDocumentPropertiesService
 
     public async Task<Result<string, AppError>> GetAllOtherAttributeDefinitionsByModuleId(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
     {
-        if (!CanRead(moduleId, moduleAccessLevel)) return Result<string, AppError>.Failure(ModuleNotFound(moduleId));
+        if (AccessLevelExtensions.IsHidden(moduleId, moduleAccessLevel)) return Result<string, AppError>.Failure(ModuleNotFound(moduleId));
         var module = await _context.Modules.AsNoTracking().FirstOrDefaultAsync(m => m.Id == moduleId);
         return module == null
             ? Result<string, AppError>.Failure(ModuleNotFound(moduleId))
@@ -44,7 +45,7 @@ public class DocumentPropertiesService : IDocumentPropertiesService
 
     public async Task<Result<List<string>, AppError>> GetDocumentPropertyTagsByModuleId(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
     {
-        if (!CanRead(moduleId, moduleAccessLevel) || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
+        if (AccessLevelExtensions.IsHidden(moduleId, moduleAccessLevel) || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
             return Result<List<string>, AppError>.Failure(ModuleNotFound(moduleId));
         var tags = await _context.WorkproductMetas.AsNoTracking()
             .Where(m => _context.Workproducts.Any(w => w.Id == m.WorkproductId && w.RootId == moduleId))
@@ -56,7 +57,7 @@ public class DocumentPropertiesService : IDocumentPropertiesService
 
     public async Task<Result<List<DataElementDto>, AppError>> GetAllPropertyDefinitionsByModuleId(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
     {
-        if (!CanRead(moduleId, moduleAccessLevel) || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
+        if (AccessLevelExtensions.IsHidden(moduleId, moduleAccessLevel) || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
             return Result<List<DataElementDto>, AppError>.Failure(ModuleNotFound(moduleId));
         var elements = await _context.DataElements.AsNoTracking()
             .Where(d => d.ModuleId == moduleId)
@@ -79,7 +80,7 @@ public class DocumentPropertiesService : IDocumentPropertiesService
     public async Task<Result<byte[], AppError>> GetImageValueByMetaTagAndWpId(int workproductId, string tag, Dictionary<int, AccessLevelType>? moduleAccessLevel)
     {
         var workproduct = await _context.Workproducts.AsNoTracking().Include(w => w.Metas).FirstOrDefaultAsync(w => w.Id == workproductId);
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Result<byte[], AppError>.Failure(new AppError("NotFound", $"Workproduct {workproductId} not found."));
         var meta = workproduct.Metas.FirstOrDefault(m => string.Equals(m.Tag, tag, StringComparison.OrdinalIgnoreCase));
         if (meta == null)
@@ -95,10 +96,6 @@ public class DocumentPropertiesService : IDocumentPropertiesService
             return Result<byte[], AppError>.Failure(new AppError("BadFormat", $"Property '{tag}' holds no image."));
         }
     }
-
-    private static bool CanRead(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
-        => moduleAccessLevel == null
-           || (moduleAccessLevel.TryGetValue(moduleId, out var level) && level != AccessLevelType.None && level != AccessLevelType.Locked);
 
     private static AppError ModuleNotFound(int moduleId) => new("NotFound", $"Module {moduleId} not found or access denied.");
 }

@@ -53,7 +53,7 @@ public class ModuleRepository : IModuleRepository
 
     public async Task<Result<List<int>, AppError>> GetDocumentJcsByModuleId(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        if (!new[] { moduleId }.FilterByModuleAccess(moduleAccessLevel, c => c)!.Any() || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
+        if (AccessLevelExtensions.IsHidden(moduleId, moduleAccessLevel) || !await _context.Modules.AnyAsync(m => m.Id == moduleId))
             return Result<List<int>, AppError>.Failure(new AppError("NotFound", $"Module {moduleId} not found or access denied."));
         var jcs = await _context.Workproducts.AsNoTracking()
             .Where(w => w.RootId == moduleId && w.ArtifactTypeJC != null)
