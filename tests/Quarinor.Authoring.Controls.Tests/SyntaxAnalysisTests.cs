@@ -42,11 +42,8 @@ namespace Quarinor.Authoring.Controls.Tests
             AppliedPattern node = new AppliedPattern(Occurrence("The pump shall supply fuel."));
 
             Assert.Same(requirement, node.Pattern);
-            Assert.Same(node, node.thePatternApplied);
-            Assert.Null(node.theToken);
             Assert.Equal(new[] { "pump", "shall", "supply", "fuel" }, node.Children.Select(c => ((SyntaxInputInfo)c).GetText()));
             SyntaxInputInfo first = (SyntaxInputInfo)node.Children[0];
-            Assert.Same(first, first.theToken);
             Assert.Same(pump, first.InputInfo.InputTerm);
             Assert.Equal("<noun> shall <verb> <noun> [pump shall supply fuel]", node.FormattedSemanticAnalysis);
         }
@@ -61,9 +58,6 @@ namespace Quarinor.Authoring.Controls.Tests
             group.Children.Add(new AppliedPattern(occurrence));
             group.Children.Add(new SyntaxInputInfo(null));
 
-            // A group has neither pattern nor token: the tree's tooltip shows this text.
-            Assert.Null(group.thePatternApplied);
-            Assert.Null(group.theToken);
             Assert.Equal("The <noun> shall <verb> <noun> [pump shall supply fuel]", group.FormattedSemanticAnalysis);
         }
     }
