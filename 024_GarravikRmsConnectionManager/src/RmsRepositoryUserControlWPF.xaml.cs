@@ -71,7 +71,7 @@ namespace Garravik.RmsConnectionManager
         private bool canRememberRmsPasswords;
         private DataBaseManager dbm = null;
 
-        private QualityProjectBL qualityProjectRep = null;
+        private QualityProjectRepository qualityProjectRep = null;
         private QualityProjectDataSet.QualityProjectDataTable qualityPrjTable = null;
 
         private Window _windowElement;
