@@ -133,9 +133,9 @@ namespace Cake.Engine
         public SemanticItem Semantics_LinguisticRSHP { get; private set; }
 
         /// <summary>
-        /// The rule that stands for a word taken as it is written; null when the engine has none.
+        /// The stemming rule that stands for a word taken in its native (infinitive) form; null when the engine has none.
         /// </summary>
-        public ClarifierRule NativeNormalizationRule { get; set; }
+        public Rule NativeNormalizationRule { get; set; }
 
         #endregion
 

@@ -16,14 +16,25 @@ namespace Cake.DomainReuser.BLL
                 : base("RULES")
             {
                 RulesColumn = Columns.Add("Rules", typeof(Rule));
+                DESCRIPTIONColumn = Columns.Add("DESCRIPTION", typeof(string));
             }
 
             public DataColumn RulesColumn { get; private set; }
 
+            /// <summary>
+            /// The rule's description (its name), the column the grids sort by.
+            /// </summary>
+            public DataColumn DESCRIPTIONColumn { get; private set; }
+
+            public int Count
+            {
+                get { return Rows.Count; }
+            }
+
             public RULESRow AddRULESRow(Rule rule)
             {
                 RULESRow row = (RULESRow)NewRow();
-                row.ItemArray = new object[] { rule };
+                row.ItemArray = new object[] { rule, (object)rule?.Name ?? DBNull.Value };
                 Rows.Add(row);
                 return row;
             }
@@ -54,6 +65,16 @@ namespace Cake.DomainReuser.BLL
             public Rule Rules
             {
                 get { return IsNull("Rules") ? null : (Rule)this["Rules"]; }
+            }
+
+            public string DESCRIPTION
+            {
+                get { return (string)this["DESCRIPTION"]; }
+            }
+
+            public bool IsDESCRIPTIONNull()
+            {
+                return IsNull("DESCRIPTION");
             }
         }
     }

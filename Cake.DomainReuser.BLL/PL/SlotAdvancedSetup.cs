@@ -20,6 +20,16 @@ namespace Cake.DomainReuser.BLL
 
         public List<Pattern> PatternRestriction { get; } = new List<Pattern>();
 
+        /// <summary>
+        /// The stemming rules a word in the slot must have been normalized by.
+        /// </summary>
+        public List<Rule> Tag_Rules { get; set; } = new List<Rule>();
+
+        /// <summary>
+        /// The terms the slot does not accept.
+        /// </summary>
+        public List<Term> ExcludedTerms { get; set; } = new List<Term>();
+
         public SemanticItem RelationshipTypeRestriction { get; set; }
 
         public SemanticItem PropagateByRelationshipType { get; set; }

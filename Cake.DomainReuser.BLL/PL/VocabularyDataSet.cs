@@ -18,7 +18,13 @@ namespace Cake.DomainReuser.BLL
                 TermsColumn = Columns.Add("Terms", typeof(Term));
                 SemanticColumn = Columns.Add("Semantic", typeof(SemanticItem));
                 TermTagColumn = Columns.Add("TermTag", typeof(Term_Tag));
+                TermNameColumn = Columns.Add("TermName", typeof(string));
             }
+
+            /// <summary>
+            /// The term's name, the column the term lists sort by.
+            /// </summary>
+            public DataColumn TermNameColumn { get; private set; }
 
             public DataColumn TermsColumn { get; private set; }
 
@@ -29,7 +35,7 @@ namespace Cake.DomainReuser.BLL
             public VocabularyRow AddVocabularyRow(Term term, SemanticItem semantic, Term_Tag termTag)
             {
                 VocabularyRow row = (VocabularyRow)NewRow();
-                row.ItemArray = new object[] { (object)term ?? DBNull.Value, (object)semantic ?? DBNull.Value, (object)termTag ?? DBNull.Value };
+                row.ItemArray = new object[] { (object)term ?? DBNull.Value, (object)semantic ?? DBNull.Value, (object)termTag ?? DBNull.Value, (object)term?.Name ?? DBNull.Value };
                 Rows.Add(row);
                 return row;
             }
@@ -73,6 +79,16 @@ namespace Cake.DomainReuser.BLL
             public Term_Tag TermTag
             {
                 get { return IsNull(table.TermTagColumn) ? null : (Term_Tag)this[table.TermTagColumn]; }
+            }
+
+            public string TermName
+            {
+                get { return (string)this[table.TermNameColumn]; }
+            }
+
+            public bool IsTermNameNull()
+            {
+                return IsNull(table.TermNameColumn);
             }
         }
     }

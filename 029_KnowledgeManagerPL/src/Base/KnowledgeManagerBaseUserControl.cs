@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 
@@ -82,6 +83,35 @@ namespace KnowledgeManager.PL.Base
                 MainControl.Height -= filterHeight;
                 MainControl.Anchor = originalExpandibleAnchor;
             }
+        }
+
+        protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls.Cast<Control>().ToList())
+            {
+                string message = errorProvider1.GetError(control);
+                if (!string.IsNullOrEmpty(message))
+                    localizedErrorMessages[control] = message;
+                LoadLocalizedErrorMessagesForControlCollection(control.Controls);
+            }
+        }
+
+        protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls.Cast<Control>().ToList())
+            {
+                errorProvider1.SetError(control, string.Empty);
+                ClearErrorMessagesForControlCollection(control.Controls);
+            }
+        }
+
+        /// <summary>
+        /// A read-only list offers none of its menu's actions (add, delete, ...); otherwise all of them.
+        /// </summary>
+        public static void ShowActionButtonsForContentMenuStrip(ContextMenuStrip menu, bool isReadOnly)
+        {
+            foreach (ToolStripItem item in menu.Items)
+                item.Available = !isReadOnly;
         }
 
         protected void InitProgressNeeded_Internal(int maximum)

@@ -11,6 +11,7 @@ namespace Cake.DomainReuser.BLL
         private SubstitutesRepository substitutes;
         private RulesRepository rules;
         private SubstituteExceptionRepository substituteException;
+        private PatternsRepository patterns;
 
         /// <summary>
         /// The engine's term tags.
@@ -58,6 +59,14 @@ namespace Cake.DomainReuser.BLL
         public SubstituteExceptionRepository SubstituteException
         {
             get { return substituteException ?? (substituteException = new SubstituteExceptionRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's inference rules (patterns).
+        /// </summary>
+        public PatternsRepository Patterns
+        {
+            get { return patterns ?? (patterns = new PatternsRepository(Engine)); }
         }
 
         /// <summary>

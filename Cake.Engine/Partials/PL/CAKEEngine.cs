@@ -16,6 +16,11 @@ namespace Cake.Engine
         public static bool IsImola { get; set; }
 
         /// <summary>
+        /// The relationship type that links a general term to its specific ones; null when the engine has none.
+        /// </summary>
+        public SemanticItem Semantics_GeneralizationSpecialization { get; set; }
+
+        /// <summary>
         /// The semantic item with that name (case ignored); null if none.
         /// </summary>
         public SemanticItem SemanticItem(string Name)

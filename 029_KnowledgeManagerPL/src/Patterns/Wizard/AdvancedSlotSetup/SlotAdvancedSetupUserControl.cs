@@ -13,6 +13,7 @@ using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.Stemming.Rules;
 using KnowledgeManager.PL.Terminology;
 using Core.Logging;
+using Rule = Cake.Engine.Rule;
 
 namespace KnowledgeManager.PL.Patterns.Wizard.AdvancedSlotSetup
 {
