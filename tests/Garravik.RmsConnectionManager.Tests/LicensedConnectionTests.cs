@@ -13,13 +13,7 @@ namespace Garravik.RmsConnectionManager.Tests
     {
         public LicensedConnectionTests()
         {
-            // Mono has no WPF: the classes naming WPF types load on the stand-ins.
-            System.AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-            {
-                string name = new System.Reflection.AssemblyName(e.Name).Name;
-                string file = name == "PresentationFramework" ? "OfficeHost.PresentationFramework.dll" : name == "PresentationCore" ? "RmsConnectionExample.PresentationCore.dll" : null;
-                return file == null ? null : System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, file));
-            };
+            WpfStandIns.Register();
         }
 
         /// <summary>

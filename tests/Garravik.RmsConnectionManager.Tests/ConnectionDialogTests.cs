@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Cake.Engine;
+using Quarinor.Face;
+using RmsToolServer;
+using Xunit;
+
+namespace Garravik.RmsConnectionManager.Tests
+{
+    /// <summary>
+    /// The DOORS and Integrity dialogs as the connections grid opens them, against the tools' server stand-in.
+    /// </summary>
+    public class ConnectionDialogTests : IDisposable
+    {
+        private readonly RmsToolServerHost server = new RmsToolServerHost(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rmstoolserver.txt"));
+
+        public ConnectionDialogTests()
+        {
+            WpfStandIns.Register();
+            Environment.SetEnvironmentVariable("QUARINOR_DOORS_CLIENT", "9.7");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("QUARINOR_DOORS_CLIENT", null);
+            server.Dispose();
+        }
+
+        private static bool NameExists(string name, int? connectionId)
+        {
+            return name == "Avionics (2019)";
+        }
+
+        /// <summary>
+        /// Types the fields, loads the projects, selects the first and clicks open; the projects listed.
+        /// </summary>
+        private static string[] FillAndAccept(Form dialog, string name, params (string Field, string Text)[] fields)
+        {
+            dialog.Show();
+            foreach ((string field, string text) in fields.Concat(new[] { ("connectionNameTextBox", name) }))
+            {
+                ((Control)Member(dialog, field)).Text = text;
+            }
+            ((IButtonControl)Member(dialog, "loadProjectsButton")).PerformClick();
+            TreeView tree = (TreeView)Member(dialog, "projectsTree");
+            TreeNode[] projects = All(tree.Nodes).Where(node => node.Tag is IProject).ToArray();
+            tree.SelectedNode = projects.FirstOrDefault();
+            ((IButtonControl)Member(dialog, "openSplitButton")).PerformClick();
+            dialog.Hide();
+            return projects.Select(node => node.Text).ToArray();
+        }
+
+        private static TreeNode[] All(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node }.Concat(All(node.Nodes))).ToArray();
+        }
+
+        private static object Member(Form dialog, string name)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo field = dialog.GetType().GetField(name, flags);
+            return field != null ? field.GetValue(dialog) : dialog.GetType().GetProperty(name, flags).GetValue(dialog);
+        }
+
+        [Fact]
+        public void DoorsDialogListsTheServersProjectsAndAcceptsTheSelectedOneWithoutStoringTheCredentials()
+        {
+            using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
+            {
+                Assert.True(dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false));
+                string[] projects = FillAndAccept(dialog, "Avionics", ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret"));
+
+                Assert.Equal(new[] { "Navigation", "Test Bench" }, projects);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("Avionics", dialog.ConnectionName);
+                Assert.Equal("/Avionics/Navigation", dialog.GetSelectedProjectName);
+                Assert.Equal("NAV01", dialog.GetSelectedProjectInternalCode);
+                Assert.StartsWith("provider=doors;DatabaseServer=" + server.Port + "@127.0.0.1;version=9.7", dialog.GetSelectedConnectionString);
+                Assert.DoesNotContain("secret", dialog.GetSelectedConnectionString);
+            }
+        }
+
+        [Fact]
+        public void DoorsDialogLoadsNothingWithAnEmptyServerAndRefusesANameAlreadySaved()
+        {
+            using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
+            {
+                dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false);
+                Assert.Empty(FillAndAccept(dialog, "Avionics", ("serverTextbox", string.Empty), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret")));
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            }
+            using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
+            {
+                dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false);
+                Assert.NotEmpty(FillAndAccept(dialog, "Avionics (2019)", ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret")));
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void IntegrityDialogAcceptsAProjectOfTheServer()
+        {
+            using (IntegrityConnectionDialog dialog = new IntegrityConnectionDialog())
+            {
+                Assert.True(dialog.Init(NameExists, RequirementManagementSystem.Integrity, null, false));
+                string[] projects = FillAndAccept(dialog, "Brakes", ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret"));
+
+                Assert.Equal(new[] { "Brake System", "Braking Software", "Cabin Lighting" }, projects);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("INT100", dialog.GetSelectedProjectInternalCode);
+                Assert.Equal("http://127.0.0.1:" + server.Port, dialog.GetSelectedServerName);
+            }
+        }
+    }
+}
