@@ -7,7 +7,7 @@ namespace SRL.Mappings.Core;
 /// An element of the repository (document, workproduct, traceability project...) mapped from its code in the SAS
 /// (the repository's store) and bound to the engine it was loaded with.
 /// </summary>
-public abstract class MappeableElement
+public abstract partial class MappeableElement
 {
     private readonly HashSet<MappeableElement> _usingMe = new();
 

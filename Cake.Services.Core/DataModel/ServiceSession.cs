@@ -108,7 +108,7 @@ namespace Cake.Services.Core.DataModel
                 return false;
             }
 
-            DataStore = new DataStore(Engine, connections)
+            DataStore = new DataStore(Engine, connections, new Cake.Engine.CAKERetrieval(Engine, RetrievalConfigurationId))
             {
                 Indexer = new Cake.Indexer.Indexer(Engine, new Cake.Indexer.IndexerConfiguration(Engine) { InternalCode = IndexerConfigurationId })
             };

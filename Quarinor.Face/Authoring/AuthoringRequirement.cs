@@ -45,7 +45,7 @@ namespace Quarinor.Face.Authoring
 
         public string ParentCode { get; }
 
-        public string WorkProductInternalCode { get; }
+        public string WorkProductInternalCode { get; set; }
 
         public string AbsoluteNumber { get; }
 

@@ -5,7 +5,7 @@ namespace SRL.Mappings.SESContent;
 /// <summary>
 /// A module (document) of the repository.
 /// </summary>
-public class Module : MappeableElement
+public partial class Module : MappeableElement
 {
     protected override string? SASTable => "modules";
 }

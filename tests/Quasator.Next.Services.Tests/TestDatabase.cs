@@ -28,8 +28,11 @@ internal static class TestDatabase
         using (var list = new MySqlCommand("SHOW TABLES", connection))
         using (var reader = list.ExecuteReader())
             while (reader.Read()) tables.Add(reader.GetString(0));
+        // The quality database's tables (loaded by the quality tests) refer to one another.
+        Execute(connection, "SET FOREIGN_KEY_CHECKS = 0");
         foreach (var table in tables)
             Execute(connection, $"DROP TABLE `{table}`");
+        Execute(connection, "SET FOREIGN_KEY_CHECKS = 1");
         var schema = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "schema.sql"));
         foreach (var statement in schema.Split(';').Select(s => s.Trim()).Where(s => s.Contains("CREATE")))
             Execute(connection, statement);

@@ -61,7 +61,7 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
                 try
                 {
                     int id_project = 0;
-                    var user = session.Engine.ActiveUser;
+                    var user = ((CAKEEngine)session.Engine).ActiveUser;
 
                     // When no module is cached, it is loaded from SesModuleCodeInSource.
                     var module = session.QualityManager.Module ?? MappeableElement.LoadMEFromSAS<Module>(session.QualityManager.SesModuleCodeInSource, session.Engine, null, false, null, true);
@@ -122,7 +122,7 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
                         var withBase = false;
 
                         session.DataBaseManager.SystemConfigurationRepository.SetOntologyConfig(true, ontology);
-                        session.DataBaseManager.SystemConfigurationRepository.GetOntologyConfig(ref withBase, ref ontology);
+                        session.DataBaseManager.SystemConfigurationRepository.GetOntologyConfig(out withBase, out ontology);
                     }
 
                     // Rule and term groups are built once per session and reused by later calls.
@@ -225,8 +225,10 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
                 try
                 {
                     session.QualityManager.Requirement.WorkProductInternalCode = workProductInternalCode;
+                    var indexer = session.DataStore.Indexer;
+                    var retrieval = session.DataStore.Retrieval;
                     requirementQuality = session.DataBaseManager.RequirementsAuthoringRepository.BuildQualityRequirementFromIWorkproductInformation(
-                                                    ref session.DataStore.Indexer, ref session.DataStore.Retrieval, session.QualityManager.Requirement
+                                                    ref indexer, ref retrieval, session.QualityManager.Requirement
                                                     , session.QualityManager.Module);
                     if (requirementQuality != null)
                     {

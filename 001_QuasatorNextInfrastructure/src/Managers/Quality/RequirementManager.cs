@@ -3,7 +3,7 @@ using Cake.Engine;
 using Quarinor.Bll;
 using Quarinor.Face.Authoring;
 using Quarinor.IndividualMetrics;
-using Quarinor.Dal.IrqaRequisite;
+using static Quarinor.Dal.IrqaRequisite;
 using Quasator.Next.Infrastructure.Session;
 using Quarinor.Face;
 using Cake.Utilities;

@@ -1,4 +1,4 @@
-using Quarinor.Dal.IrqaBlock;
+using static Quarinor.Dal.IrqaBlock;
 using Quarinor.Face;
 using Quarinor.IndividualMetrics;
 using Ralleno.NET.Processor.Requirements;
@@ -24,7 +24,7 @@ public class SessionQuality
     public IProject? Project { get; set; }
     public IBlock? Module { get; set; }
     public IrqaBlockRow? BlockRow { get; set; }
-    public IRequirement? Requirement { get; set; }
+    public Quarinor.Face.Authoring.AuthoringRequirement? Requirement { get; set; }
     public string? SesModuleCodeInSource { get; set; }
     
     public RuleGroups? RuleGroups { get; set; }

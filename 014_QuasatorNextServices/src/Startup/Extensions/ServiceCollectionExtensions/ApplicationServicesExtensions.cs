@@ -41,17 +41,17 @@ using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
-#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Quality;
+#if QNEXT_LATER
 using Quasator.Next.Domain.Services.Quiz;
 #endif
 using Quasator.Next.Domain.Services.Searcher;
 using Quasator.Next.Domain.Services.Properties;
 using Quasator.Next.Domain.Services.Versions;
 using Quasator.Next.Infrastructure.Managers;
-#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Managers.Quality;
 using Quasator.Next.Infrastructure.Services.Quality;
+#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Quiz;
 #endif
 using Quasator.Next.Infrastructure.Services.Sherlock;
@@ -289,7 +289,6 @@ public static class ApplicationServicesExtensions
 
     private static void AddQualityServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IQualityService, QualityService>();
         // These managers are also registered under their concrete classes and live for one scope
         // each.
@@ -299,7 +298,6 @@ public static class ApplicationServicesExtensions
         services.AddScoped<QualityManager>();
         services.AddScoped<QualityPatternManager>();
         services.AddScoped<RequirementManager>();
-#endif
         services.AddScoped<IMetricRepository, MetricRepository>();
         services.AddScoped<IQualityRepository, QualityRepository>();
     }

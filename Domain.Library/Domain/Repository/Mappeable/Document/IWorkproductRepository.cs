@@ -47,4 +47,9 @@ public interface IWorkproductRepository
     Task<Result<byte[]?, AppError>> GetSnapshotById(int workproductId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null);
 
     Task<Result<bool, AppError>> SetSnapshot(int workproductId, byte[] snapshot, string? sesUser, Dictionary<int, AccessLevelType>? moduleAccessLevel = null);
+
+    /// <summary>
+    /// The workproduct's physical name: its code in its source (the requirements tool), which its saved quality is kept by.
+    /// </summary>
+    Task<Result<string, AppError>> GetPhysicalNameByWorkproductId(int workproductId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null);
 }

@@ -193,6 +193,19 @@ public class WorkproductRepository : IWorkproductRepository
         return Result<bool, AppError>.Success(true);
     }
 
+    public async Task<Result<string, AppError>> GetPhysicalNameByWorkproductId(int workproductId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
+    {
+        var workproduct = await _context.Workproducts.AsNoTracking()
+            .Where(w => w.Id == workproductId)
+            .Select(w => new { w.RootId, w.CodeInSource })
+            .FirstOrDefaultAsync();
+        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+            return Failure<string>(NotFound(workproductId));
+        if (string.IsNullOrWhiteSpace(workproduct.CodeInSource))
+            return Failure<string>(new AppError("NotFound", $"Workproduct {workproductId} has no code in its source."));
+        return Result<string, AppError>.Success(workproduct.CodeInSource);
+    }
+
     private static bool CanRead(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
         => moduleAccessLevel == null
            || (moduleAccessLevel.TryGetValue(moduleId, out var level) && level != AccessLevelType.None && level != AccessLevelType.Locked);
