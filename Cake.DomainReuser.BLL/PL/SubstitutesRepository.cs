@@ -52,6 +52,14 @@ namespace Cake.DomainReuser.BLL
         }
 
         /// <summary>
+        /// The genders of a term (none, masculine, feminine, neuter) by their code.
+        /// </summary>
+        public SubstitutesDataSet.PersonDataTable GetGenderTypesForComboBox()
+        {
+            return GetPersonTypesForComboBox();
+        }
+
+        /// <summary>
         /// The genders or persons (none, masculine, feminine, neuter) by their code.
         /// </summary>
         public SubstitutesDataSet.PersonDataTable GetPersonTypesForComboBox()

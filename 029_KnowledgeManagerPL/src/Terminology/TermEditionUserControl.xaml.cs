@@ -1307,11 +1307,11 @@ namespace KnowledgeManager.PL.Terminology
                 languageChanged = Language != null && editingTerm.Language.InternalCode != Language.InternalCode;
 
                 // Gender changed
-                genderChanged = editingTerm.Gender != (int)Gender;
+                genderChanged = editingTerm.Gender != Gender;
                 allowChangeGenderChanged = editingTerm.AllowChangeGender != AllowChangeGender;
 
                 // Number changed
-                numberChanged = editingTerm.Number != (int)Number;
+                numberChanged = editingTerm.Number != Number;
                 allowChangeNumberChanged = editingTerm.AllowChangeNumber != AllowChangeNumber;
 
                 // Synchronize changed
@@ -1382,9 +1382,7 @@ namespace KnowledgeManager.PL.Terminology
 
                     if (genderChanged)
                     {
-                        // Gender and number are stored on the term as bytes, so the enum value
-                        // must fit in a byte.
-                        editingTerm.Gender = (byte)Gender;
+                        editingTerm.Gender = Gender;
                     }
 
                     if (allowChangeGenderChanged)
@@ -1394,7 +1392,7 @@ namespace KnowledgeManager.PL.Terminology
 
                     if (numberChanged)
                     {
-                        editingTerm.Number = (byte)Number;
+                        editingTerm.Number = Number;
                     }
 
                     if (allowChangeNumberChanged)

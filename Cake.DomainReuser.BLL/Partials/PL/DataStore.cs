@@ -12,6 +12,8 @@ namespace Cake.DomainReuser.BLL
         private RulesRepository rules;
         private SubstituteExceptionRepository substituteException;
         private PatternsRepository patterns;
+        private RshpsRepository rshps;
+        private LanguagesRepository languages;
 
         /// <summary>
         /// The engine's term tags.
@@ -67,6 +69,22 @@ namespace Cake.DomainReuser.BLL
         public PatternsRepository Patterns
         {
             get { return patterns ?? (patterns = new PatternsRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The relationships of the engine's artifacts.
+        /// </summary>
+        public RshpsRepository Rshps
+        {
+            get { return rshps ?? (rshps = new RshpsRepository(Engine)); }
+        }
+
+        /// <summary>
+        /// The engine's languages.
+        /// </summary>
+        public LanguagesRepository Languages
+        {
+            get { return languages ?? (languages = new LanguagesRepository(Engine)); }
         }
 
         /// <summary>

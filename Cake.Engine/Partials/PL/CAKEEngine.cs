@@ -21,6 +21,24 @@ namespace Cake.Engine
         public SemanticItem Semantics_GeneralizationSpecialization { get; set; }
 
         /// <summary>
+        /// The tags for verbs, adjectives and adverbs not classified further (as Unclassified_NounType for nouns);
+        /// null when the engine has none.
+        /// </summary>
+        public Term_Tag Unclassified_VerbType { get; set; }
+
+        public Term_Tag Unclassified_AdjectiveType { get; set; }
+
+        public Term_Tag Unclassified_AdverbType { get; set; }
+
+        /// <summary>
+        /// Whether the term is in the domain's semantic model.
+        /// </summary>
+        public bool SCM_TermBelongsToSCM(Term term)
+        {
+            return term != null && term.BelongsToSCM;
+        }
+
+        /// <summary>
         /// The semantic item with that name (case ignored); null if none.
         /// </summary>
         public SemanticItem SemanticItem(string Name)

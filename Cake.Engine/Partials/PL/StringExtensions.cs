@@ -8,6 +8,14 @@ namespace Cake.Engine
     public static class StringExtensions
     {
         /// <summary>
+        /// A term tag's name as the screens show it: in capitals (blank names as they are).
+        /// </summary>
+        public static string GetFormattedTermTag(string tag)
+        {
+            return string.IsNullOrWhiteSpace(tag) ? tag : tag.ToUpper();
+        }
+
+        /// <summary>
         /// Whether the text holds the filter: a blank filter matches everything; '*' in the filter stands for any
         /// run of characters and '?' for one. The compiled filter is kept in filterRegex and built again only when
         /// the filter changes. The language flag is taken as given by the lists and does not change the match. With
