@@ -77,6 +77,11 @@ public sealed class GrantedHost : IAsyncLifetime
     /// </summary>
     public HttpMessageHandler CreateHandler() => _app!.GetTestServer().CreateHandler();
 
+    /// <summary>
+    /// The service's container (its singletons: the session cache...).
+    /// </summary>
+    public IServiceProvider Services => _app!.Services;
+
     private const string ClientAddressHeader = "X-Test-Client-Address";
 
     private sealed class ClientAddressFilter : IStartupFilter
