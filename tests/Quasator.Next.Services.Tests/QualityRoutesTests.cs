@@ -1,6 +1,10 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Cake.Engine;
+using Cake.DomainReuser.BLL;
+using Cake.IConnectionFactory;
+using Cake.Services.Core.DataModel;
 
 namespace Quasator.Next.Services.Tests;
 
@@ -59,7 +63,29 @@ public class QualityRoutesTests
     [Fact]
     public async Task Text_scored_against_the_module_metrics_once_the_module_is_initialized()
     {
-        var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-quality-text");
+        // A pattern defined in the user's engine (its terms are read once per session, at the first text).
+        var recorder = new EngineRecorder(ServiceSession.EngineConnector);
+        ServiceSession.EngineConnector = recorder;
+        HttpClient client;
+        try
+        {
+            client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-quality-text");
+        }
+        finally
+        {
+            ServiceSession.EngineConnector = recorder.Inner;
+        }
+        var engine = recorder.Engine!;
+        Term_Tag system = engine.AddTerm_Tag("System", engine.NounType, 100);
+        engine.AddTerm("controller", system);
+        engine.AddTerm("display", engine.VerbType);
+        engine.AddTerm("alarm", engine.NounType);
+        engine.AddTerm("the", engine.StopWordType);
+        engine.AddTerm("shall", engine.StopWordType);
+        var pattern = engine.AddPattern("The [System] shall [Verb] the [Noun]");
+        foreach (var slot in new[] { new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = system }, new Pattern_SLOT { NameRestriction = "shall" },
+            new Pattern_SLOT { TermTagRestriction = engine.VerbType }, new Pattern_SLOT { NameRestriction = "the" }, new Pattern_SLOT { TermTagRestriction = engine.NounType } })
+            pattern.AddSLOT(slot);
 
         var refused = await JsonAsync(await client.PostAsJsonAsync("/quality/calculate", new { text = "The system shall log." }), HttpStatusCode.BadRequest);
         Assert.StartsWith("Quality module is not initialized", refused.GetProperty("message").GetString());
@@ -72,6 +98,12 @@ public class QualityRoutesTests
 
         var wordy = await JsonAsync(await client.PostAsJsonAsync("/quality/calculate", new { text = "The system shall write each of the events it meets to the log file." }), HttpStatusCode.OK);
         Assert.Equal(1, wordy.GetProperty("Quality").GetProperty("GlobalQualityId").GetInt32());
+
+        // The short text follows the pattern to its end and rates medium.
+        var result = await JsonAsync(await client.PostAsJsonAsync("/quality/calculate", new { text = "The controller shall display the alarm" }), HttpStatusCode.OK);
+        Assert.Equal(2, result.GetProperty("Quality").GetProperty("GlobalQualityId").GetInt32());
+        Assert.Equal((int)Quarinor.Face.Authoring.MatchingState.Matched, result.GetProperty("Authoring").GetProperty("MatchingState").GetInt32());
+        Assert.Equal(pattern.InternalCode, Assert.Single(result.GetProperty("Authoring").GetProperty("MatchedPatterns").EnumerateArray()).GetProperty("PatternCode").GetInt32());
     }
 
     [Fact]
@@ -82,5 +114,18 @@ public class QualityRoutesTests
         var quality = await JsonAsync(await client.GetAsync($"/quality/element/{WorkproductData.Req1}?moduleId={TestDatabase.ModuleId}"), HttpStatusCode.OK);
         Assert.Equal(0, quality.GetProperty("NumberOfMetricsWithIssues").GetInt32());
         await JsonAsync(await client.GetAsync($"/quality/element/{WorkproductData.Des1}?moduleId={TestDatabase.ModuleId}"), HttpStatusCode.BadRequest);
+    }
+
+    /// <summary>
+    /// Hands the engines on from the connector it wraps, keeping the last one (the session's engine).
+    /// </summary>
+    private sealed class EngineRecorder(IEngineConnector inner) : IEngineConnector
+    {
+        public IEngineConnector Inner { get; } = inner;
+
+        public SessionEngine? Engine { get; private set; }
+
+        public SessionEngine Connect(ServiceSession session, ICakeConnections connections, object featureManager)
+            => Engine = Inner.Connect(session, connections, featureManager);
     }
 }
