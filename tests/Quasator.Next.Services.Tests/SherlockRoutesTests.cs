@@ -104,6 +104,18 @@ public class SherlockRoutesTests
     }
 
     [Fact]
+    public async Task The_quality_plugin_needs_a_text_and_a_module()
+    {
+        var client = await LoginWithActiveConfigurationAsync("bob", "device-quality");
+        async Task<string> AskAsync(string message, string module = "")
+            => await client.GetStringAsync("/sherlock/ask?message=" + Uri.EscapeDataString(message) + module);
+
+        Assert.Equal("Text is required to calculate quality metrics.", (await AskAsync("CalculateQuality {\"requirementText\": \" \"}", $"&moduleId={TestDatabase.ModuleId}")).Trim());
+        Assert.Equal("Quality calculation failed: missing module context.", (await AskAsync("CalculateQuality {\"requirementText\": \"The train shall stop.\"}")).Trim());
+        Assert.Equal("Missing module context.", JsonDocument.Parse(await AskAsync("ListQualityMetrics")).RootElement.GetProperty("error").GetString());
+    }
+
+    [Fact]
     public async Task A_notebook_is_saved_asked_and_read_back()
     {
         var alice = await LoginWithActiveConfigurationAsync("alice", "device-notebook");

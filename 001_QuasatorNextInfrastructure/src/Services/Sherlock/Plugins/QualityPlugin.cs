@@ -1,5 +1,3 @@
-using Quasator.Next.Domain.Constants;
-using Domain.Enums;
 using Quasator.Next.Domain.Services.Quality;
 using Cake.EngineManagement;
 using Cake.Next.Domain.Core;
@@ -14,8 +12,6 @@ using System.ComponentModel;
 using Quasator.Next.Infrastructure.Session;
 using Microsoft.SemanticKernel;
 using Microsoft.SemanticKernel.ChatCompletion;
-using Quasator.Next.Domain.Services.Report;
-using FacetApp.Interfaces.Controllers;
 
 namespace Quasator.Next.Infrastructure.Services.Sherlock.Plugins
 {

@@ -253,9 +253,7 @@ public static class ApplicationServicesExtensions
         // reordering these lines changes both results.
         services.AddScoped<ISherlockExternalPlugin, DocumentPlugin>();
         services.AddScoped<ISherlockExternalPlugin, TraceabilityPlugin>();
-#if QNEXT_LATER
         services.AddScoped<ISherlockExternalPlugin, QualityPlugin>();
-#endif
         // The same rule applies to these context builders. An enumerable yields all six in this
         // order, and a single resolution yields LanguageContextBuilder.
         services.AddScoped<ILlmContextBuilder, ModuleConnectionContextBuilder>();
