@@ -22,6 +22,29 @@ namespace Cake.DomainReuser.BLL
         /// The kind of restriction, from what is set: a pattern first, then a term, a semantic (with its term tag
         /// when there is one), a term tag alone, else the text.
         /// </summary>
+        /// <summary>
+        /// The restriction as the slot pickers write it: the sub-rule's description, the term with its tag, the
+        /// cluster (with the tag when both restrict), the tag, or the text.
+        /// </summary>
+        public string GenericContainerAsText()
+        {
+            switch (GetSlotRestrictionType())
+            {
+                case SlotRestrictionType.Pattern:
+                    return Pattern.DescriptionFormat;
+                case SlotRestrictionType.Term:
+                    return Term.GetFormattedNormalizedName() + " - " + Term.TermTagDescriptionFormat;
+                case SlotRestrictionType.SemanticAndTermTag:
+                    return Semantic.NameFormat + " - " + TermTag.DescriptionFormat;
+                case SlotRestrictionType.SemanticCluster:
+                    return Semantic.NameFormat;
+                case SlotRestrictionType.Tag:
+                    return TermTag.DescriptionFormat;
+                default:
+                    return Text;
+            }
+        }
+
         public SlotRestrictionType GetSlotRestrictionType()
         {
             if (Pattern != null)

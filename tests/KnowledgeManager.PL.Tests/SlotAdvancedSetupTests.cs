@@ -33,6 +33,18 @@ namespace KnowledgeManager.PL.Tests
         }
 
         [Fact]
+        public void SlotRestrictionsReadAsTheirMostSpecificRestriction()
+        {
+            SessionEngine engine = new SessionEngine();
+            SemanticItem machines = engine.AddSemanticItem("Machines", null);
+            Term pump = engine.AddTerm("Pump", engine.NounType);
+
+            Assert.Equal("pump - " + engine.NounType.DescriptionFormat, new SlotRestrictionSetup { Term = pump, Semantic = machines }.GenericContainerAsText());
+            Assert.Equal("Machines - " + engine.NounType.DescriptionFormat, new SlotRestrictionSetup { Semantic = machines, TermTag = engine.NounType }.GenericContainerAsText());
+            Assert.Equal("any", new SlotRestrictionSetup { Text = "any" }.GenericContainerAsText());
+        }
+
+        [Fact]
         public void SlotRestrictionsAreAddedOnceAndDeletedOnlyWhenHeld()
         {
             SessionEngine engine = new SessionEngine();

@@ -18,6 +18,14 @@ namespace Cake.Engine
         /// <summary>
         /// One of the engine's own working languages (not one the user added).
         /// </summary>
+        /// <summary>
+        /// The language as the screens name it.
+        /// </summary>
+        public string WordLanguage
+        {
+            get { return Name; }
+        }
+
         public bool IsNative
         {
             get

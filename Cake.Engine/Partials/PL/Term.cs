@@ -17,6 +17,22 @@ namespace Cake.Engine
         }
 
         /// <summary>
+        /// The term's normalized name as the screens show it.
+        /// </summary>
+        public string GetFormattedNormalizedName()
+        {
+            return NormalizedNameFormat;
+        }
+
+        /// <summary>
+        /// The description of the term's tag as the screens show it; empty without a tag.
+        /// </summary>
+        public string TermTagDescriptionFormat
+        {
+            get { return Kind != null ? Kind.DescriptionFormat : string.Empty; }
+        }
+
+        /// <summary>
         /// Whether the term is in the domain's semantic model (it has KEs there).
         /// </summary>
         public bool BelongsToSCM
