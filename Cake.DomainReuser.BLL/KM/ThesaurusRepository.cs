@@ -21,6 +21,14 @@ namespace Cake.ThesaurusLibrary
 
         public CAKEEngine Engine { get; private set; }
 
+        /// <summary>
+        /// The domain artifact that holds the thesaurus relationships.
+        /// </summary>
+        public Artifact Artifact
+        {
+            get { return Engine.DomainArtifact; }
+        }
+
         public event EventHandler ProcessStarted;
 
         public event EventHandler ProcessFinished;
