@@ -257,7 +257,7 @@ CREATE TABLE IF NOT EXISTS llm_actions (
     NotebookId INT NULL
 );
 
--- Technical management (issue 26): workproducts of the analysis modules with typed attribute values (lists as
+-- Technical management: workproducts of the analysis modules with typed attribute values (lists as
 -- JSON), the attributes each type defines, and the user-defined types (module 0: every module).
 -- Read by Infrastructure (TechnicalManagementRepository).
 CREATE TABLE IF NOT EXISTS tm_workproducts (
@@ -296,42 +296,6 @@ CREATE TABLE IF NOT EXISTS tm_types (
     module_id INT NOT NULL DEFAULT 0
 );
 
--- Measures (issue 26): the measures of the modules with their last value (a number or text, or labelled
--- values as JSON) and their history (one raw entry a line: date, milestone, author, value, tab-separated),
--- and the system measure templates they are made from. Read by Infrastructure (MeasuresRepository, StatsService).
-CREATE TABLE IF NOT EXISTS measure_templates (
-    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    name VARCHAR(256) NOT NULL,
-    description TEXT NULL,
-    measure_type INT NOT NULL DEFAULT 0
-);
-
-CREATE TABLE IF NOT EXISTS measures (
-    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    module_id INT NOT NULL,
-    template_id INT NULL,
-    name VARCHAR(256) NOT NULL,
-    description TEXT NULL,
-    measure_type INT NOT NULL DEFAULT 0,
-    expression TEXT NULL,
-    intern_expression TEXT NULL,
-    indicator TEXT NULL,
-    execution_log TEXT NULL,
-    last_calculation_date DATETIME(6) NULL,
-    engineer VARCHAR(128) NULL,
-    value_type INT NOT NULL DEFAULT 0,
-    value_string TEXT NULL,
-    value_dictionary TEXT NULL,
-    measurement_unit VARCHAR(64) NULL,
-    tolerance_operator VARCHAR(16) NULL,
-    tolerance_value DOUBLE NULL,
-    threshold_max FLOAT NULL,
-    threshold_min FLOAT NULL,
-    show_as_percentage TINYINT(1) NULL,
-    show_threshold TINYINT(1) NULL,
-    history TEXT NULL
-);
-
 -- Traceability projects, their traceability modules (the traces from a source module to a target module) and the
 -- traces (relationships) between workproducts: written by SRL.Mappings.Core's TraceabilityRepository, read by
 -- Infrastructure (TraceabilityProject/TraceabilityModule/Traces repositories, ImpactAnalysisService, OrphansService).
@@ -364,7 +328,7 @@ CREATE TABLE IF NOT EXISTS traces (
     KEY (target_id)
 );
 
--- Measures (issue 26): the measures of the modules with their last value (a number or text, or labelled
+-- Measures: the measures of the modules with their last value (a number or text, or labelled
 -- values as JSON) and their history (one raw entry a line: date, milestone, author, value, tab-separated),
 -- and the system measure templates they are made from. Read by Infrastructure (MeasuresRepository, StatsService).
 CREATE TABLE IF NOT EXISTS measure_templates (

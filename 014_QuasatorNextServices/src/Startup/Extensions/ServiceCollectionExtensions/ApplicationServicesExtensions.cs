@@ -73,12 +73,8 @@ using Quasator.Next.Infrastructure.Utils;
 
 namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 
-// QNEXT_LATER: registrations (and their usings) of services that the routes of issues 24-27 bring in with
-// their libraries; each of those issues moves its lines out of these blocks. Issue 10 registers the
-// security, access-level and workproduct repositories; issue 24 the module repository, the entity
-// repositories, the property repository, the connection and the engineering-project
-// services; issue 27 the search, search-record, log and lite-search services, the property-group manager
-// and the LLM configuration provider.
+// QNEXT_LATER: registrations (and their usings) that no route reaches and whose types no file holds
+// (artifacts, terms, ontology, workproduct mapping, quiz); they stay out of the build.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
