@@ -1,3 +1,4 @@
+using Quarinor.Dal;
 using System;
 
 namespace Quarinor.Bll
@@ -20,5 +21,19 @@ namespace Quarinor.Bll
         public DateTime? QualityDate { get; set; }
 
         public string Xml { get; set; }
+
+        internal static RequirementQuality FromRow(IrqaRequisite.IrqaRequisiteRow row)
+        {
+            return new RequirementQuality
+            {
+                WorkProductInternalCode = row.internalCode,
+                Header = row.Nullableheader,
+                Description = row.Nullabletext,
+                QualityId = row.NullableQualityId,
+                QualityValue = row.NullableQualityValue,
+                QualityDate = row.NullableQualityDate,
+                Xml = row.Nullablexml
+            };
+        }
     }
 }

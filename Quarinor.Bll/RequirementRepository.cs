@@ -111,16 +111,7 @@ namespace Quarinor.Bll
                         continue;
                     }
                     moduleAttributesObtainedWp++;
-                    result.Add(new RequirementQuality
-                    {
-                        WorkProductInternalCode = row.internalCode,
-                        Header = row.Nullableheader,
-                        Description = row.Nullabletext,
-                        QualityId = row.NullableQualityId,
-                        QualityValue = row.NullableQualityValue,
-                        QualityDate = row.NullableQualityDate,
-                        Xml = row.Nullablexml
-                    });
+                    result.Add(RequirementQuality.FromRow(row));
                 }
             }
             return result;

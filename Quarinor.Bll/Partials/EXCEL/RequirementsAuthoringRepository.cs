@@ -132,16 +132,7 @@ namespace Quarinor.Bll
                 _manager.RequirementRepository.SaveQuality(row.id, workproduct.Header, workproduct.Description, quality, null, null, workproduct.Author, DateTime.Now);
                 row = _manager.RequirementRepository.GetRequirement(blockRow.id, workproduct.WorkProductInternalCode);
             }
-            return new RequirementQuality
-            {
-                WorkProductInternalCode = row.internalCode,
-                Header = row.Nullableheader,
-                Description = row.Nullabletext,
-                QualityId = row.NullableQualityId,
-                QualityValue = row.NullableQualityValue,
-                QualityDate = row.NullableQualityDate,
-                Xml = row.Nullablexml
-            };
+            return RequirementQuality.FromRow(row);
         }
     }
 }
