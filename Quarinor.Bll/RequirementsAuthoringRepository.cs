@@ -369,21 +369,36 @@ namespace Quarinor.Bll
             }
             AuthoringPatternGroup group = new AuthoringPatternGroup(allAuthoringGroups ? -2 : authoringPatternGroupId, String.Empty, 0);
             AuthoringPattern pattern = GetPatternsByPatternGroup(engine, group).FirstOrDefault(p => p.Code == authoringPatternId);
-            QualityAssessment quality = Assess(engine, GetTerms(indexer), descriptionText, group, pattern, correctnessProcessor,
-                out MatchingState state, out List<PatternMatch> matches, out int followed);
-
-            IrqaRequisite.IrqaRequisiteRow row = _manager.RequirementRepository.EnsureRequirement(BlockRow.id, Workproduct);
-            qualityDate = DateTime.Now;
-            _manager.RequirementRepository.SaveQuality(row.id, headerText, descriptionText, quality,
-                authoringPatternGroupId, authoringPatternId >= 0 ? authoringPatternId : (int?)null, userName, qualityDate);
+            QualityAssessment quality = SaveCurrentRequirementQuality(engine, GetTerms(indexer), headerText, descriptionText, group, pattern, correctnessProcessor,
+                authoringPatternGroupId, authoringPatternId >= 0 ? authoringPatternId : (int?)null, userName,
+                out IrqaRequisite.IrqaRequisiteRow row, out qualityDate, out commonProperties, out authoringLog);
 
             qualityId = quality.GlobalQualityId;
             qualityValue = quality.GlobalValue;
             reqXml = quality.Xml;
             workproductId = row.id;
+            return true;
+        }
+
+        /// <summary>
+        /// Measures the current requirement's description and saves its texts with their quality,
+        /// the pattern group and pattern codes and the user. Gives the requirement's row, the date
+        /// of the quality, the common properties and the authoring log.
+        /// </summary>
+        private QualityAssessment SaveCurrentRequirementQuality(CAKEEngine engine, TermGroups terms, string headerText, string descriptionText,
+            AuthoringPatternGroup group, AuthoringPattern pattern, CorrectnessProcessor correctnessProcessor, int? patternGroupCode, int? patternCode,
+            string userName, out IrqaRequisite.IrqaRequisiteRow row, out DateTime qualityDate, out string commonProperties, out string authoringLog)
+        {
+            QualityAssessment quality = Assess(engine, terms, descriptionText, group, pattern, correctnessProcessor,
+                out MatchingState state, out List<PatternMatch> matches, out int followed);
+
+            row = _manager.RequirementRepository.EnsureRequirement(BlockRow.id, Workproduct);
+            qualityDate = DateTime.Now;
+            _manager.RequirementRepository.SaveQuality(row.id, headerText, descriptionText, quality, patternGroupCode, patternCode, userName, qualityDate);
+
             commonProperties = String.Format("{0}|{1}", Workproduct.WorkProductInternalCode, state);
             authoringLog = String.Format("{0} patterns followed, state {1}", followed, state);
-            return true;
+            return quality;
         }
 
         private QualityAssessment Assess(CAKEEngine engine, TermGroups terms, string text, AuthoringPatternGroup patternGroup, AuthoringPattern pattern,

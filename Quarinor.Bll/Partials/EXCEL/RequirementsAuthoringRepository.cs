@@ -95,17 +95,11 @@ namespace Quarinor.Bll
             AuthoringPatternGroup group = authoringPatternGroup
                 ?? (patternGroup != null ? new AuthoringPatternGroup(patternGroup.InternalCode, patternGroup.Name, 0) : null);
             AuthoringPattern chosen = authoringPattern ?? (pattern != null ? ToAuthoringPattern(pattern) : null);
-            QualityAssessment quality = Assess(indexer.Engine, TermGroups ?? GetTerms(indexer), descriptionText, group, chosen, correctnessProcessor,
-                out MatchingState state, out List<PatternMatch> matches, out int followed);
-
-            IrqaRequisite.IrqaRequisiteRow row = _manager.RequirementRepository.EnsureRequirement(BlockRow.id, Workproduct);
-            qualityDate = DateTime.Now;
-            _manager.RequirementRepository.SaveQuality(row.id, headerText, descriptionText, quality, group?.Code, chosen?.Code, userLogin, qualityDate);
+            QualityAssessment quality = SaveCurrentRequirementQuality(indexer.Engine, TermGroups ?? GetTerms(indexer), headerText, descriptionText, group, chosen,
+                correctnessProcessor, group?.Code, chosen?.Code, userLogin, out _, out qualityDate, out commonProperties, out authoringLog);
 
             qualityId = quality.GlobalQualityId;
             qualityValue = quality.GlobalValue;
-            commonProperties = String.Format("{0}|{1}", Workproduct.WorkProductInternalCode, state);
-            authoringLog = String.Format("{0} patterns followed, state {1}", followed, state);
             return true;
         }
 
