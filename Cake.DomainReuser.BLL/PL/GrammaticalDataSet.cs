@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using Cake.Engine;
 
@@ -11,10 +10,10 @@ namespace Cake.DomainReuser.BLL
     /// </summary>
     public class GrammaticalDataSet : DataSet
     {
-        public abstract class GrammaticalDataTable : DataTable, IEnumerable
+        public abstract class GrammaticalDataTable<TRow> : TypedTable<TRow> where TRow : GrammaticalRow
         {
-            protected GrammaticalDataTable(string name)
-                : base(name)
+            protected GrammaticalDataTable(string name, Func<DataRowBuilder, TRow> newRow)
+                : base(name, newRow)
             {
                 GrammaticalColumn = Columns.Add("Grammatical", typeof(SemanticItem));
                 NameColumn = Columns.Add("Name", typeof(string));
@@ -23,17 +22,12 @@ namespace Cake.DomainReuser.BLL
             public DataColumn GrammaticalColumn { get; private set; }
 
             public DataColumn NameColumn { get; private set; }
-
-            public IEnumerator GetEnumerator()
-            {
-                return Rows.GetEnumerator();
-            }
         }
 
-        public class GrammaticalForThesaurusDataTable : GrammaticalDataTable
+        public class GrammaticalForThesaurusDataTable : GrammaticalDataTable<GrammaticalForThesaurusRow>
         {
             public GrammaticalForThesaurusDataTable()
-                : base("GrammaticalForThesaurus")
+                : base("GrammaticalForThesaurus", builder => new GrammaticalForThesaurusRow(builder))
             {
             }
 
@@ -41,38 +35,18 @@ namespace Cake.DomainReuser.BLL
             {
                 Rows.Add(row);
             }
-
-            protected override Type GetRowType()
-            {
-                return typeof(GrammaticalForThesaurusRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new GrammaticalForThesaurusRow(builder);
-            }
         }
 
-        public class GrammaticalForComboBoxDataTable : GrammaticalDataTable
+        public class GrammaticalForComboBoxDataTable : GrammaticalDataTable<GrammaticalForComboBoxRow>
         {
             public GrammaticalForComboBoxDataTable()
-                : base("GrammaticalForComboBox")
+                : base("GrammaticalForComboBox", builder => new GrammaticalForComboBoxRow(builder))
             {
             }
 
             public void AddGrammaticalForComboBoxRow(GrammaticalForComboBoxRow row)
             {
                 Rows.Add(row);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(GrammaticalForComboBoxRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new GrammaticalForComboBoxRow(builder);
             }
         }
 

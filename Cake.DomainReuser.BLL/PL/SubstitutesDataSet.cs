@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using Cake.Engine;
 
@@ -11,10 +10,10 @@ namespace Cake.DomainReuser.BLL
     /// </summary>
     public class SubstitutesDataSet : DataSet
     {
-        public class IdNameDataTable : DataTable, IEnumerable
+        public class IdNameDataTable<TRow> : TypedTable<TRow> where TRow : DataRow
         {
-            public IdNameDataTable(string name, Type idType)
-                : base(name)
+            public IdNameDataTable(string name, Type idType, Func<DataRowBuilder, TRow> newRow)
+                : base(name, newRow)
             {
                 IdColumn = Columns.Add("Id", idType);
                 NameColumn = Columns.Add("Name", typeof(string));
@@ -23,95 +22,51 @@ namespace Cake.DomainReuser.BLL
             public DataColumn IdColumn { get; private set; }
 
             public DataColumn NameColumn { get; private set; }
-
-            public IEnumerator GetEnumerator()
-            {
-                return Rows.GetEnumerator();
-            }
         }
 
-        public class AffixTypeDataTable : IdNameDataTable
+        public class AffixTypeDataTable : IdNameDataTable<AffixTypeRow>
         {
             public AffixTypeDataTable()
-                : base("AffixType", typeof(string))
+                : base("AffixType", typeof(string), builder => new AffixTypeRow(builder))
             {
             }
 
             public AffixTypeRow AddAffixTypeRow(string id, string name)
             {
-                AffixTypeRow row = (AffixTypeRow)NewRow();
-                row.ItemArray = new object[] { id, name };
-                Rows.Add(row);
-                return row;
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(AffixTypeRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new AffixTypeRow(builder);
+                return AddRow(id, name);
             }
         }
 
-        public class NumberDataTable : IdNameDataTable
+        public class NumberDataTable : IdNameDataTable<NumberRow>
         {
             public NumberDataTable()
-                : base("Number", typeof(int))
+                : base("Number", typeof(int), builder => new NumberRow(builder))
             {
             }
 
             public NumberRow AddNumberRow(int id, string name)
             {
-                NumberRow row = (NumberRow)NewRow();
-                row.ItemArray = new object[] { id, name };
-                Rows.Add(row);
-                return row;
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(NumberRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new NumberRow(builder);
+                return AddRow(id, name);
             }
         }
 
-        public class PersonDataTable : IdNameDataTable
+        public class PersonDataTable : IdNameDataTable<PersonRow>
         {
             public PersonDataTable()
-                : base("Person", typeof(int))
+                : base("Person", typeof(int), builder => new PersonRow(builder))
             {
             }
 
             public PersonRow AddPersonRow(int id, string name)
             {
-                PersonRow row = (PersonRow)NewRow();
-                row.ItemArray = new object[] { id, name };
-                Rows.Add(row);
-                return row;
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(PersonRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new PersonRow(builder);
+                return AddRow(id, name);
             }
         }
 
-        public class SubstitutesDataTable : DataTable, IEnumerable
+        public class SubstitutesDataTable : TypedTable<SubstitutesRow>
         {
             public SubstitutesDataTable()
-                : base("Substitutes")
+                : base("Substitutes", builder => new SubstitutesRow(builder))
             {
                 SubstitutesColumn = Columns.Add("Substitutes", typeof(Substitute));
             }
@@ -120,38 +75,20 @@ namespace Cake.DomainReuser.BLL
 
             public SubstitutesRow AddSubstitutesRow(Substitute substitute)
             {
-                SubstitutesRow row = (SubstitutesRow)NewRow();
-                row.ItemArray = new object[] { substitute };
-                Rows.Add(row);
-                return row;
-            }
-
-            public int Count
-            {
-                get { return Rows.Count; }
-            }
-
-            public IEnumerator GetEnumerator()
-            {
-                return Rows.GetEnumerator();
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(SubstitutesRow);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return new SubstitutesRow(builder);
+                return AddRow(substitute);
             }
         }
 
-        public class IdNameRow : DataRow
+        public class IdNameRow<TId> : DataRow
         {
             internal IdNameRow(DataRowBuilder builder)
                 : base(builder)
             {
+            }
+
+            public TId Id
+            {
+                get { return (TId)this["Id"]; }
             }
 
             public string Name
@@ -160,42 +97,27 @@ namespace Cake.DomainReuser.BLL
             }
         }
 
-        public class AffixTypeRow : IdNameRow
+        public class AffixTypeRow : IdNameRow<string>
         {
             internal AffixTypeRow(DataRowBuilder builder)
                 : base(builder)
             {
             }
-
-            public string Id
-            {
-                get { return (string)this["Id"]; }
-            }
         }
 
-        public class NumberRow : IdNameRow
+        public class NumberRow : IdNameRow<int>
         {
             internal NumberRow(DataRowBuilder builder)
                 : base(builder)
             {
             }
-
-            public int Id
-            {
-                get { return (int)this["Id"]; }
-            }
         }
 
-        public class PersonRow : IdNameRow
+        public class PersonRow : IdNameRow<int>
         {
             internal PersonRow(DataRowBuilder builder)
                 : base(builder)
             {
-            }
-
-            public int Id
-            {
-                get { return (int)this["Id"]; }
             }
         }
 
