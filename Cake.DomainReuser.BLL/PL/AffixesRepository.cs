@@ -73,20 +73,10 @@ namespace Cake.DomainReuser.BLL
             {
                 return false;
             }
-            string item = affix.Item;
-            for (int copy = 2; !ValidateAffixes(null, item, affix.Type); copy++)
-            {
-                item = affix.Item + " (" + copy + ")";
-            }
-            newAffix = engine.AddAffix(item, affix.Type);
+            newAffix = engine.AddAffix(SubstitutesRepository.CopyName(affix.Item, item => ValidateAffixes(null, item, affix.Type)), affix.Type);
             foreach (Substitute substitute in affix.Substitutes(false))
             {
-                Substitute copy = engine.AddSubstitute(substitute.Substitute, newAffix, substitute.Rule);
-                copy.Complete = substitute.Complete;
-                copy.Source_Number = substitute.Source_Number;
-                copy.Source_Gender_Person = substitute.Source_Gender_Person;
-                copy.Target_Number = substitute.Target_Number;
-                copy.Target_Gender_Person = substitute.Target_Gender_Person;
+                SubstitutesRepository.CopySubstitute(engine, substitute, newAffix, substitute.Rule);
             }
             return true;
         }

@@ -109,21 +109,11 @@ namespace Cake.DomainReuser.BLL
             {
                 return false;
             }
-            string name = rule.Name;
-            for (int copy = 2; !ValidateRules(null, name, rule.Term_Tag, rule.Enabled); copy++)
-            {
-                name = rule.Name + " (" + copy + ")";
-            }
-            newRule = engine.AddRule(name, rule.Term_Tag);
+            newRule = engine.AddRule(SubstitutesRepository.CopyName(rule.Name, name => ValidateRules(null, name, rule.Term_Tag, rule.Enabled)), rule.Term_Tag);
             newRule.Enabled = rule.Enabled;
             foreach (Substitute substitute in engine.Substitutes.Values.Where(s => s.Rule == rule).ToList())
             {
-                Substitute copy = engine.AddSubstitute(substitute.Substitute, substitute.Affix, newRule);
-                copy.Complete = substitute.Complete;
-                copy.Source_Number = substitute.Source_Number;
-                copy.Source_Gender_Person = substitute.Source_Gender_Person;
-                copy.Target_Number = substitute.Target_Number;
-                copy.Target_Gender_Person = substitute.Target_Gender_Person;
+                SubstitutesRepository.CopySubstitute(engine, substitute, substitute.Affix, newRule);
             }
             return true;
         }

@@ -173,5 +173,32 @@ namespace Cake.DomainReuser.BLL
             substitute.State = CAKEElementState.Deleted;
             return true;
         }
+
+        /// <summary>
+        /// The name itself, or the first of "name (2)", "name (3)"... that isFree accepts (the names of the
+        /// duplicates of affixes and rules).
+        /// </summary>
+        internal static string CopyName(string name, Func<string, bool> isFree)
+        {
+            string copyName = name;
+            for (int copy = 2; !isFree(copyName); copy++)
+            {
+                copyName = name + " (" + copy + ")";
+            }
+            return copyName;
+        }
+
+        /// <summary>
+        /// Adds a copy of the substitute under the given affix and rule (the duplicates of affixes and rules).
+        /// </summary>
+        internal static void CopySubstitute(CAKEEngine engine, Substitute substitute, Affix affix, Rule rule)
+        {
+            Substitute copy = engine.AddSubstitute(substitute.Substitute, affix, rule);
+            copy.Complete = substitute.Complete;
+            copy.Source_Number = substitute.Source_Number;
+            copy.Source_Gender_Person = substitute.Source_Gender_Person;
+            copy.Target_Number = substitute.Target_Number;
+            copy.Target_Gender_Person = substitute.Target_Gender_Person;
+        }
     }
 }
