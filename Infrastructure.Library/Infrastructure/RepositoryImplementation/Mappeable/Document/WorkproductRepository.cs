@@ -8,6 +8,7 @@ using Domain.Entity.Entities.Document;
 using Domain.Filter.Workproduct;
 using Domain.Repository.Mappeable.Document;
 using Infrastructure.Data;
+using Infrastructure.QueryUtils;
 using Microsoft.EntityFrameworkCore;
 using RichTextManager.Capabilities;
 
@@ -29,7 +30,7 @@ public class WorkproductRepository : IWorkproductRepository
 
     public async Task<Result<IEnumerable<WorkproductFullDto>, AppError>> GetWorkproductsByModuleId(int moduleId, WorkproductQueryOptions? options = null)
     {
-        if (!CanRead(moduleId, options?.ModuleAccessLevel))
+        if (AccessLevelExtensions.IsHidden(moduleId, options?.ModuleAccessLevel))
             return Failure<IEnumerable<WorkproductFullDto>>(AccessDenied(moduleId));
 
         var workproducts = await _context.Workproducts.AsNoTracking().Include(w => w.Metas)
@@ -44,14 +45,14 @@ public class WorkproductRepository : IWorkproductRepository
         var workproducts = await _context.Workproducts.AsNoTracking().Include(w => w.Metas)
             .Where(w => ids.Contains(w.Id)).OrderBy(w => w.Id).ToListAsync();
         return Result<IEnumerable<WorkproductFullDto>, AppError>.Success(workproducts
-            .Where(w => CanRead(w.RootId, options?.ModuleAccessLevel))
+            .Where(w => !AccessLevelExtensions.IsHidden(w.RootId, options?.ModuleAccessLevel))
             .Select(w => ToDto(w, true, options?.LoadDescription == true, options)).ToList());
     }
 
     public async Task<Result<WorkproductFullDto, AppError>> GetFullWorkproductById(int workproductId, WorkproductQueryOptions? options = null)
     {
         var workproduct = await _context.Workproducts.AsNoTracking().Include(w => w.Metas).FirstOrDefaultAsync(w => w.Id == workproductId);
-        if (workproduct == null || !CanRead(workproduct.RootId, options?.ModuleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, options?.ModuleAccessLevel))
             return Failure<WorkproductFullDto>(NotFound(workproductId));
         return Result<WorkproductFullDto, AppError>.Success(
             ToDto(workproduct, options?.IncludeMetas == true, options?.LoadDescription == true, options));
@@ -59,7 +60,7 @@ public class WorkproductRepository : IWorkproductRepository
 
     public async Task<Result<Dictionary<int, string>, AppError>> GetHtmlDescriptionsByIds(int moduleId, List<int> ids, IRichCapability? richCapability, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        if (!CanRead(moduleId, moduleAccessLevel))
+        if (AccessLevelExtensions.IsHidden(moduleId, moduleAccessLevel))
             return Failure<Dictionary<int, string>>(AccessDenied(moduleId));
 
         var descriptions = await _context.Workproducts.AsNoTracking()
@@ -115,7 +116,7 @@ public class WorkproductRepository : IWorkproductRepository
         if (update == null)
             return Failure<WorkproductFullDto>(new AppError("BadRequest", "No update given."));
         var workproduct = await _context.Workproducts.Include(w => w.Metas).FirstOrDefaultAsync(w => w.Id == workproductId);
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Failure<WorkproductFullDto>(NotFound(workproductId));
         if (!CanWrite(workproduct.RootId, moduleAccessLevel))
             return Failure<WorkproductFullDto>(AccessDenied(workproduct.RootId));
@@ -154,7 +155,7 @@ public class WorkproductRepository : IWorkproductRepository
     public async Task<Result<WorkproductFullDto, AppError>> DeleteWorkproduct(int workproductId, string? sesUser, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
         var workproduct = await _context.Workproducts.Include(w => w.Metas).FirstOrDefaultAsync(w => w.Id == workproductId);
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Failure<WorkproductFullDto>(NotFound(workproductId));
         if (!CanWrite(workproduct.RootId, moduleAccessLevel))
             return Failure<WorkproductFullDto>(AccessDenied(workproduct.RootId));
@@ -174,7 +175,7 @@ public class WorkproductRepository : IWorkproductRepository
             .Where(w => w.Id == workproductId)
             .Select(w => new { w.RootId, w.Snapshot })
             .FirstOrDefaultAsync();
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Failure<byte[]?>(NotFound(workproductId));
         return Result<byte[]?, AppError>.Success(workproduct.Snapshot);
     }
@@ -182,7 +183,7 @@ public class WorkproductRepository : IWorkproductRepository
     public async Task<Result<bool, AppError>> SetSnapshot(int workproductId, byte[] snapshot, string? sesUser, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
         var workproduct = await _context.Workproducts.FirstOrDefaultAsync(w => w.Id == workproductId);
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Failure<bool>(NotFound(workproductId));
         if (!CanWrite(workproduct.RootId, moduleAccessLevel))
             return Failure<bool>(AccessDenied(workproduct.RootId));
@@ -199,16 +200,12 @@ public class WorkproductRepository : IWorkproductRepository
             .Where(w => w.Id == workproductId)
             .Select(w => new { w.RootId, w.CodeInSource })
             .FirstOrDefaultAsync();
-        if (workproduct == null || !CanRead(workproduct.RootId, moduleAccessLevel))
+        if (workproduct == null || AccessLevelExtensions.IsHidden(workproduct.RootId, moduleAccessLevel))
             return Failure<string>(NotFound(workproductId));
         if (string.IsNullOrWhiteSpace(workproduct.CodeInSource))
             return Failure<string>(new AppError("NotFound", $"Workproduct {workproductId} has no code in its source."));
         return Result<string, AppError>.Success(workproduct.CodeInSource);
     }
-
-    private static bool CanRead(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
-        => moduleAccessLevel == null
-           || (moduleAccessLevel.TryGetValue(moduleId, out var level) && level != AccessLevelType.None && level != AccessLevelType.Locked);
 
     private static bool CanWrite(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel)
         => moduleAccessLevel == null
