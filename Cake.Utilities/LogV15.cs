@@ -58,6 +58,16 @@ namespace Cake.Utilities
             }
         }
 
+        public void WriteEntry(string entry, TraceEventType severity)
+        {
+            lock (myLock)
+            {
+                Write(string.Format("----- New Entry {0} -----", DateTime.Now), TraceEventType.Verbose);
+                Write(entry, severity);
+                Flush();
+            }
+        }
+
         /// <summary>
         /// An entry written as it is, without the header of WriteEntry.
         /// </summary>

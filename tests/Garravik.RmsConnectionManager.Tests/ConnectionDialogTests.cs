@@ -1,9 +1,11 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cake.Engine;
+using IRQASVRLib;
 using Quarinor.Face;
 using RmsToolServer;
 using Xunit;
@@ -11,7 +13,7 @@ using Xunit;
 namespace Garravik.RmsConnectionManager.Tests
 {
     /// <summary>
-    /// The DOORS and Integrity dialogs as the connections grid opens them, against the tools' server stand-in.
+    /// The DOORS, Integrity and Talraria dialogs as the connections grid opens them, against the tools' server stand-in.
     /// </summary>
     public class ConnectionDialogTests : IDisposable
     {
@@ -21,11 +23,13 @@ namespace Garravik.RmsConnectionManager.Tests
         {
             WpfStandIns.Register();
             Environment.SetEnvironmentVariable("QUARINOR_DOORS_CLIENT", "9.7");
+            Environment.SetEnvironmentVariable(Quarinor.Face.Irqa.Session.ServerSetting, "127.0.0.1:" + server.Port);
         }
 
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("QUARINOR_DOORS_CLIENT", null);
+            Environment.SetEnvironmentVariable(Quarinor.Face.Irqa.Session.ServerSetting, null);
             server.Dispose();
         }
 
@@ -112,6 +116,32 @@ namespace Garravik.RmsConnectionManager.Tests
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal("INT100", dialog.GetSelectedProjectInternalCode);
                 Assert.Equal("http://127.0.0.1:" + server.Port, dialog.GetSelectedServerName);
+            }
+        }
+
+        [Fact]
+        public void TalrariaDialogListsTheRepositoriesAndProjectsAcceptsOneAndRefusesAWrongLogin()
+        {
+            using (TalrariaRequirementsConnectionDialog dialog = new TalrariaRequirementsConnectionDialog())
+            {
+                Assert.True(dialog.Init(NameExists, RequirementManagementSystem.IRQA, null, false));
+                ((Control)Member(dialog, "connectionNameTextBox")).Text = "Autopilot";
+                ((Control)Member(dialog, "loginTextbox")).Text = "alice";
+                ((Control)Member(dialog, "passwordTextbox")).Text = "secret";
+                dialog.Show();
+                DataGridView repositories = (DataGridView)Member(dialog, "repositoryList");
+                Assert.Equal(new object[] { "IRQA_AVIONICS", "IRQA_RAIL" }, repositories.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[0].Value).ToArray());
+                repositories.ClearSelection();
+                repositories.Rows[0].Selected = true;
+                ComboBox projects = (ComboBox)Member(dialog, "projectDropDown");
+                Assert.Equal(new object[] { "Autopilot", "Cabin Systems" }, projects.Items.Cast<DataRowView>().Select(row => row[1]).ToArray());
+                ((IButtonControl)Member(dialog, "connectButton")).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+
+                dialog.GetType().GetMethod("RefreshProjects", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { "alice", "wrong", IrqaUserValidation.vsrTalrariaRequirements, string.Empty, string.Empty });
+                Assert.Null(projects.DataSource);
+                Assert.False(((Control)Member(dialog, "connectButton")).Enabled);
+                dialog.Hide();
             }
         }
     }
