@@ -44,19 +44,20 @@ internal static class TestDatabase
             + "(1, 'OG_1600_ETO_0000_Search'), (1, 'OG_1600_ETO_0010_ViewHistorySearch'), "
             + "(1, 'OG_0950_ETO_0040_ViewChat'), (1, 'OG_0950_ETO_0050_ManageChat'), (1, 'OG_0950_ETO_0010_ExecuteAIActions'), (1, 'OG_0950_ETO_0020_ViewNotebooks'), (1, 'OG_0950_ETO_0030_ManageNotebooks'), (1, 'OG_0900_ETO_0001_ShowSVAChat'), (1, 'OG_0900_ETO_0002_CanSendMessage'), "
             + "(1, 'OG_0200_ETO_0140_UpdateTechnicalManagementInProject'), (1, 'OG_0100_ETO_0015_AssessQuality'), (1, 'OG_0100_ETO_0105_ManageMetricsSetBaselines')");
-        Execute(connection, "INSERT INTO users (internal_code, name, password, is_admin, security_profile_id) VALUES (1, 'alice', @p, 0, 1), (2, 'bob', @p, 0, 1)", encrypted);
-        Execute(connection, $"INSERT INTO security_roles (id, name, module_id, access_level) VALUES (1, 'Editors', {ModuleId}, 2)");
+        Execute(connection, "INSERT INTO users (internal_code, name, password, is_admin, security_profile_id) VALUES (1, 'alice', @p0, 0, 1), (2, 'bob', @p0, 0, 1)", encrypted);
+        Execute(connection, "INSERT INTO security_roles (id, name, module_id, access_level) VALUES (1, 'Editors', @p0, 2)", ModuleId);
         Execute(connection, "INSERT INTO security_role_users VALUES (1, 1), (1, 2)");
-        Execute(connection, $"INSERT INTO modules (id, name, code_in_source) VALUES ({ModuleId}, 'Requirements', 'REQ'), ({OtherModuleId}, 'Design', 'DES')");
-        Execute(connection, $"INSERT INTO connection_configurations (id, name, serialized_modules, connection_type) VALUES (1, 'Project', '{ModuleId};{OtherModuleId}', 3), (2, 'Design only', '{OtherModuleId}', 3)");
+        Execute(connection, "INSERT INTO modules (id, name, code_in_source) VALUES (@p0, 'Requirements', 'REQ'), (@p1, 'Design', 'DES')", ModuleId, OtherModuleId);
+        Execute(connection, "INSERT INTO connection_configurations (id, name, serialized_modules, connection_type) VALUES (1, 'Project', @p0, 3), (2, 'Design only', @p1, 3)",
+            $"{ModuleId};{OtherModuleId}", OtherModuleId.ToString());
         WorkproductData.Insert(connection);
         TraceabilityData.Insert(connection);
     }
 
-    private static void Execute(MySqlConnection connection, string sql, string? p = null)
+    private static void Execute(MySqlConnection connection, string sql, params object[] values)
     {
         using var command = new MySqlCommand(sql, connection);
-        if (p != null) command.Parameters.AddWithValue("@p", p);
+        for (var i = 0; i < values.Length; i++) command.Parameters.AddWithValue("@p" + i, values[i]);
         command.ExecuteNonQuery();
     }
 }
