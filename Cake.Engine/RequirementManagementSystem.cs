@@ -33,21 +33,8 @@ namespace Cake.Engine
         Python,
         Other,
         RequirementManagerOfficePlugin,
-        QualityProject,
-        ReqIFExchange,
-        ReqIFSysML,
-        XLZIP,
-        GARRAVIK,
         Dng = DoorsNextGeneration,
-        DNG = DoorsNextGeneration,
         ReqPro = RequisitePro,
-        NONE = None,
-        RMS_DOORS = Doors,
-        ReqIF = Reqif,
-        OSLC = Oslc,
-        OSLCKM = OslcKm,
-        RMSTYPE_OSLCKM = OslcKm,
-        IRQA = Irqa,
-        RequirementsSuite = Talraria
+        IRQA = Irqa
     }
 }

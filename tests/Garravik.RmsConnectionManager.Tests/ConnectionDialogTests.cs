@@ -10,6 +10,9 @@ using Quarinor.Face;
 using RmsToolServer;
 using Xunit;
 
+// The dialogs of several test classes share one X display and WinForms' state under Mono: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Garravik.RmsConnectionManager.Tests
 {
     /// <summary>
