@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Controls;
 using Cake.DomainReuser.BLL;
 using KnowledgeManager.PL.Extensions;
-using KnowledgeManager.PL.WPFGridExtensions.AnimatedSplitter;
 
 namespace KnowledgeManager.PL.Stemming.Rules
 {
@@ -12,21 +10,12 @@ namespace KnowledgeManager.PL.Stemming.Rules
     /// The stemming rules grid that the rule list hosts in an ElementHost: a check box, description and
     /// enabled state per rule, and the context menu whose actions the hosting list carries out.
     /// </summary>
-    public class RulesDatagrid : UserControl
+    public class RulesDatagrid : StemmingDatagrid
     {
         public event EventHandler StemmingRulesDataGridDoubleClick;
 
-        private DataStore dataStore;
-
         public RulesDatagrid()
         {
-            Grid grid = new Grid();
-            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid.RowDefinitions.Add(new RowDefinition());
-
-            AnimatedSplitter = new AnimatedGridSplitter();
-            grid.Children.Add(AnimatedSplitter);
-
             StemmingRulesDatagridWPF = new DataGrid { AutoGenerateColumns = false, IsReadOnly = true };
             SelectedColumn = new DataGridCheckBoxColumn { Binding = new System.Windows.Data.Binding("SelectedCakeElement") };
             DescriptionColumn = new DataGridTextColumn { Header = "Description", Binding = new System.Windows.Data.Binding("Name"), SortMemberPath = "Name" };
@@ -35,8 +24,6 @@ namespace KnowledgeManager.PL.Stemming.Rules
             StemmingRulesDatagridWPF.Columns.Add(DescriptionColumn);
             StemmingRulesDatagridWPF.Columns.Add(EnabledColumn);
             StemmingRulesDatagridWPF.MouseDoubleClick += (sender, e) => StemmingRulesDataGridDoubleClick?.Invoke(this, EventArgs.Empty);
-            Grid.SetRow(StemmingRulesDatagridWPF, 1);
-            grid.Children.Add(StemmingRulesDatagridWPF);
 
             ContextMenu menu = new ContextMenu();
             AddStemmingRule = AddMenuItem(menu, "Add rule...");
@@ -51,9 +38,7 @@ namespace KnowledgeManager.PL.Stemming.Rules
             CopyToClipboard = AddMenuItem(menu, "Copy to clipboard");
             menu.Items.Add(new Separator());
             Refresh = AddMenuItem(menu, "Refresh");
-            StemmingRulesDatagridWPF.ContextMenu = menu;
-
-            Content = grid;
+            Host(StemmingRulesDatagridWPF, menu);
         }
 
         public DataGrid StemmingRulesDatagridWPF { get; private set; }
@@ -63,8 +48,6 @@ namespace KnowledgeManager.PL.Stemming.Rules
         public DataGridTextColumn DescriptionColumn { get; private set; }
 
         public DataGridCheckBoxColumn EnabledColumn { get; private set; }
-
-        public AnimatedGridSplitter AnimatedSplitter { get; private set; }
 
         public MenuItem AddStemmingRule { get; private set; }
 
@@ -86,8 +69,7 @@ namespace KnowledgeManager.PL.Stemming.Rules
 
         public bool Init(DataStore dataStore)
         {
-            this.dataStore = dataStore;
-            return dataStore != null;
+            return Open(dataStore);
         }
 
         /// <summary>
@@ -107,13 +89,6 @@ namespace KnowledgeManager.PL.Stemming.Rules
             {
                 DatagridWPFExtensions.ClearPropertiesCheckboxInDataGrid(dataStore.Engine.Rules);
             }
-        }
-
-        private static MenuItem AddMenuItem(ContextMenu menu, string header)
-        {
-            MenuItem item = new MenuItem { Header = header };
-            menu.Items.Add(item);
-            return item;
         }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using Cake.DomainReuser.BLL;
 using KnowledgeManager.PL.Extensions;
-using KnowledgeManager.PL.WPFGridExtensions.AnimatedSplitter;
 
 namespace KnowledgeManager.PL.Stemming.Substitutes
 {
@@ -12,23 +10,14 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
     /// The substitutes grid that the stemming forms host in an ElementHost: one row per substitute, and the
     /// add, edit, refresh, select and copy actions of its context menu, which the hosting form carries out.
     /// </summary>
-    public class SubstitutesDatagrid : UserControl
+    public class SubstitutesDatagrid : StemmingDatagrid
     {
         public event EventHandler RefreshEvent;
         public event EventHandler AddSubstituteEvent;
         public event EventHandler EditSubstituteEvent;
 
-        private DataStore dataStore;
-
         public SubstitutesDatagrid()
         {
-            Grid grid = new Grid();
-            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            grid.RowDefinitions.Add(new RowDefinition());
-
-            AnimatedSplitter = new AnimatedGridSplitter();
-            grid.Children.Add(AnimatedSplitter);
-
             SubstitutesDatagridWPF = new DataGrid { AutoGenerateColumns = false, IsReadOnly = true };
             SubstituteColumn = new DataGridTextColumn { Header = "Substitute", Binding = new System.Windows.Data.Binding("Substitute"), SortMemberPath = "Substitute" };
             AffixColumn = new DataGridTextColumn { Header = "Affix", Binding = new System.Windows.Data.Binding("Affix"), SortMemberPath = "Affix.Name" };
@@ -37,8 +26,6 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             SubstitutesDatagridWPF.Columns.Add(AffixColumn);
             SubstitutesDatagridWPF.Columns.Add(RuleColumn);
             SubstitutesDatagridWPF.MouseDoubleClick += (sender, e) => Edit();
-            Grid.SetRow(SubstitutesDatagridWPF, 1);
-            grid.Children.Add(SubstitutesDatagridWPF);
 
             ContextMenu menu = new ContextMenu();
             AddSubstitute = AddMenuItem(menu, "Add substitute...", (sender, e) => AddSubstituteEvent?.Invoke(this, EventArgs.Empty));
@@ -49,9 +36,7 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
             menu.Items.Add(new Separator());
             Refresh = AddMenuItem(menu, "Refresh", (sender, e) => RefreshEvent?.Invoke(this, EventArgs.Empty));
             menu.Opened += (sender, e) => EditSubstitute.IsEnabled = SubstitutesDatagridWPF.SelectedItem != null;
-            SubstitutesDatagridWPF.ContextMenu = menu;
-
-            Content = grid;
+            Host(SubstitutesDatagridWPF, menu);
         }
 
         public DataGrid SubstitutesDatagridWPF { get; private set; }
@@ -61,8 +46,6 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
         public DataGridTextColumn AffixColumn { get; private set; }
 
         public DataGridTextColumn RuleColumn { get; private set; }
-
-        public AnimatedGridSplitter AnimatedSplitter { get; private set; }
 
         public MenuItem AddSubstitute { get; private set; }
 
@@ -81,11 +64,10 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
         /// </summary>
         public bool Init(DataStore dataStore, bool showAffixes, bool showAddAction, bool showRefreshAction)
         {
-            this.dataStore = dataStore;
             AffixColumn.Visibility = showAffixes ? Visibility.Visible : Visibility.Collapsed;
             AddSubstitute.Visibility = showAddAction ? Visibility.Visible : Visibility.Collapsed;
             Refresh.Visibility = showRefreshAction ? Visibility.Visible : Visibility.Collapsed;
-            return dataStore != null;
+            return Open(dataStore);
         }
 
         private void Edit()
@@ -95,14 +77,6 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
                 NewEditingSubstituteInDuplicate = null;
                 EditSubstituteEvent?.Invoke(this, EventArgs.Empty);
             }
-        }
-
-        private static MenuItem AddMenuItem(ContextMenu menu, string header, RoutedEventHandler click)
-        {
-            MenuItem item = new MenuItem { Header = header };
-            item.Click += click;
-            menu.Items.Add(item);
-            return item;
         }
     }
 }
