@@ -82,26 +82,33 @@ namespace KnowledgeManager.PL.Base
         }
 
         /// <summary>
-        /// Keeps the error texts the designer gave the controls. The controls are taken before asking the
-        /// error provider, which may add its icon controls to the collection (as Mono's does).
+        /// Keeps the error texts the designer gave the controls.
         /// </summary>
         protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls.Cast<Control>().ToList())
+            ForEachControl(controls, control =>
             {
                 string message = errorProvider1.GetError(control);
                 if (!string.IsNullOrEmpty(message))
                     localizedErrorMessages[control] = message;
-                LoadLocalizedErrorMessagesForControlCollection(control.Controls);
-            }
+            });
         }
 
         protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
+            ForEachControl(controls, control => errorProvider1.SetError(control, string.Empty));
+        }
+
+        /// <summary>
+        /// Acts on each control and, before the next one, on its child controls. Each collection is taken before
+        /// acting on it, as the error provider may add its icon controls to it (as Mono's does).
+        /// </summary>
+        internal static void ForEachControl(Control.ControlCollection controls, Action<Control> action)
+        {
             foreach (Control control in controls.Cast<Control>().ToList())
             {
-                errorProvider1.SetError(control, string.Empty);
-                ClearErrorMessagesForControlCollection(control.Controls);
+                action(control);
+                ForEachControl(control.Controls, action);
             }
         }
 

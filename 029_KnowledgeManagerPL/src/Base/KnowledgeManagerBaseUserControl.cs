@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 
@@ -87,22 +86,17 @@ namespace KnowledgeManager.PL.Base
 
         protected void LoadLocalizedErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls.Cast<Control>().ToList())
+            KnowledgeManagerBaseForm.ForEachControl(controls, control =>
             {
                 string message = errorProvider1.GetError(control);
                 if (!string.IsNullOrEmpty(message))
                     localizedErrorMessages[control] = message;
-                LoadLocalizedErrorMessagesForControlCollection(control.Controls);
-            }
+            });
         }
 
         protected void ClearErrorMessagesForControlCollection(Control.ControlCollection controls)
         {
-            foreach (Control control in controls.Cast<Control>().ToList())
-            {
-                errorProvider1.SetError(control, string.Empty);
-                ClearErrorMessagesForControlCollection(control.Controls);
-            }
+            KnowledgeManagerBaseForm.ForEachControl(controls, control => errorProvider1.SetError(control, string.Empty));
         }
 
         /// <summary>
