@@ -69,11 +69,7 @@ namespace Quarinor.Face.Integrity
             {
                 connectionSource = value;
                 connectionParams = Face.ConnectionParams.Parse(value);
-                string useActive;
-                bool active;
-                UseActiveQualityDatabase = !connectionParams.TryGetValue(Face.ConnectionParams.UseActiveQualityDatabase, out useActive) || !bool.TryParse(useActive, out active) || active;
-                string custom;
-                CustomQualityDatabase = connectionParams.TryGetValue(Face.ConnectionParams.CustomQualityDatabase, out custom) && !string.IsNullOrWhiteSpace(custom) ? custom : null;
+                ReadQualityDatabaseChoice(this);
             }
         }
 
@@ -89,11 +85,7 @@ namespace Quarinor.Face.Integrity
         {
             get
             {
-                var stored = new[] { Face.ConnectionParams.DatabasePassword, Face.ConnectionParams.ProjectPassword, Face.ConnectionParams.ProjectLogin, Face.ConnectionParams.UseActiveQualityDatabase, Face.ConnectionParams.CustomQualityDatabase };
-                var parameters = connectionParams.Where(p => !stored.Contains(p.Key, StringComparer.OrdinalIgnoreCase)).ToList();
-                parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.UseActiveQualityDatabase, UseActiveQualityDatabase.ToString()));
-                parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.CustomQualityDatabase, CustomQualityDatabase ?? string.Empty));
-                return Face.ConnectionParams.Format(parameters);
+                return StoredConnectionSource(this, Face.ConnectionParams.DatabasePassword, Face.ConnectionParams.ProjectPassword, Face.ConnectionParams.ProjectLogin);
             }
         }
 
@@ -134,6 +126,31 @@ namespace Quarinor.Face.Integrity
             }
 
             return Projects?.FirstOrDefault(p => string.Compare(p.Code, code, false) == 0);
+        }
+
+        /// <summary>
+        /// The quality database choice of the database's connection parameters: the active one unless
+        /// UseActiveQualityDatabase says false; the custom one when one is named.
+        /// </summary>
+        internal static void ReadQualityDatabaseChoice(IDatabase database)
+        {
+            string useActive;
+            bool active;
+            database.UseActiveQualityDatabase = !database.ConnectionParams.TryGetValue(Face.ConnectionParams.UseActiveQualityDatabase, out useActive) || !bool.TryParse(useActive, out active) || active;
+            string custom;
+            database.CustomQualityDatabase = database.ConnectionParams.TryGetValue(Face.ConnectionParams.CustomQualityDatabase, out custom) && !string.IsNullOrWhiteSpace(custom) ? custom : null;
+        }
+
+        /// <summary>
+        /// The database's connection parameters without the withheld ones (passwords...), with its quality database choice.
+        /// </summary>
+        internal static string StoredConnectionSource(IDatabase database, params string[] withheld)
+        {
+            var stored = withheld.Concat(new[] { Face.ConnectionParams.UseActiveQualityDatabase, Face.ConnectionParams.CustomQualityDatabase }).ToList();
+            var parameters = database.ConnectionParams.Where(p => !stored.Contains(p.Key, StringComparer.OrdinalIgnoreCase)).ToList();
+            parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.UseActiveQualityDatabase, database.UseActiveQualityDatabase.ToString()));
+            parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.CustomQualityDatabase, database.CustomQualityDatabase ?? string.Empty));
+            return Face.ConnectionParams.Format(parameters);
         }
 
         private string GetParameter(params string[] keys)

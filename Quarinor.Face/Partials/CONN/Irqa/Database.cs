@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Quarinor.Face.Enums;
+using Quarinor.Face.Integrity;
 
 namespace Quarinor.Face.Irqa
 {
@@ -50,10 +51,7 @@ namespace Quarinor.Face.Irqa
             {
                 connectionSource = value;
                 connectionParams = Face.ConnectionParams.Parse(value);
-                bool active;
-                UseActiveQualityDatabase = !bool.TryParse(GetParameter(Face.ConnectionParams.UseActiveQualityDatabase), out active) || active;
-                string custom = GetParameter(Face.ConnectionParams.CustomQualityDatabase);
-                CustomQualityDatabase = string.IsNullOrWhiteSpace(custom) ? null : custom;
+                IntegrityServer.ReadQualityDatabaseChoice(this);
             }
         }
 
@@ -69,11 +67,7 @@ namespace Quarinor.Face.Irqa
         {
             get
             {
-                var stored = new[] { Face.ConnectionParams.ProjectPassword, Face.ConnectionParams.UseActiveQualityDatabase, Face.ConnectionParams.CustomQualityDatabase };
-                var parameters = connectionParams.Where(p => !stored.Contains(p.Key, StringComparer.OrdinalIgnoreCase)).ToList();
-                parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.UseActiveQualityDatabase, UseActiveQualityDatabase.ToString()));
-                parameters.Add(new KeyValuePair<string, string>(Face.ConnectionParams.CustomQualityDatabase, CustomQualityDatabase ?? string.Empty));
-                return Face.ConnectionParams.Format(parameters);
+                return IntegrityServer.StoredConnectionSource(this, Face.ConnectionParams.ProjectPassword);
             }
         }
 
