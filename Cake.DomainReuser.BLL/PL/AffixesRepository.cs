@@ -53,10 +53,7 @@ namespace Cake.DomainReuser.BLL
             }
             affix.Item = item.Trim();
             affix.Type = type;
-            if (affix.State != CAKEElementState.NEW)
-            {
-                affix.State = CAKEElementState.Modified;
-            }
+            SubstitutesRepository.MarkModified(affix);
             return true;
         }
 

@@ -61,10 +61,7 @@ namespace Cake.DomainReuser.BLL
             rule.Name = name.Trim();
             rule.Term_Tag = termTag;
             rule.Enabled = enabled;
-            if (rule.State != CAKEElementState.NEW)
-            {
-                rule.State = CAKEElementState.Modified;
-            }
+            SubstitutesRepository.MarkModified(rule);
             return true;
         }
 

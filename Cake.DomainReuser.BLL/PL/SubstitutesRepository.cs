@@ -133,10 +133,7 @@ namespace Cake.DomainReuser.BLL
             substitute.Source_Number = sourceNumber;
             substitute.Target_Gender_Person = targetGenderPerson;
             substitute.Target_Number = targetNumber;
-            if (substitute.State != CAKEElementState.NEW)
-            {
-                substitute.State = CAKEElementState.Modified;
-            }
+            MarkModified(substitute);
             return true;
         }
 
@@ -199,6 +196,17 @@ namespace Cake.DomainReuser.BLL
             copy.Source_Gender_Person = substitute.Source_Gender_Person;
             copy.Target_Number = substitute.Target_Number;
             copy.Target_Gender_Person = substitute.Target_Gender_Person;
+        }
+
+        /// <summary>
+        /// An edited element counts as modified, unless it is new (not stored yet).
+        /// </summary>
+        internal static void MarkModified(CAKEElement element)
+        {
+            if (element.State != CAKEElementState.NEW)
+            {
+                element.State = CAKEElementState.Modified;
+            }
         }
     }
 }

@@ -85,10 +85,7 @@ namespace Cake.DomainReuser.BLL
             termTag.Noun_Type = nounType;
             termTag.Verb_type = verbType;
             termTag.Comments = comments;
-            if (termTag.State != CAKEElementState.NEW)
-            {
-                termTag.State = CAKEElementState.Modified;
-            }
+            SubstitutesRepository.MarkModified(termTag);
             return true;
         }
 
