@@ -120,12 +120,20 @@ namespace Quarinor.Face.Integrity
 
         public IProject GetProjectByCode(string code)
         {
-            if (Projects == null)
+            return ProjectByCode(this, code);
+        }
+
+        /// <summary>
+        /// The database's project of that code (exact case), connecting first when its projects are not read yet.
+        /// </summary>
+        internal static IProject ProjectByCode(IDatabase database, string code)
+        {
+            if (database.Projects == null)
             {
-                Connect();
+                database.Connect();
             }
 
-            return Projects?.FirstOrDefault(p => string.Compare(p.Code, code, false) == 0);
+            return database.Projects?.FirstOrDefault(p => string.Compare(p.Code, code, false) == 0);
         }
 
         /// <summary>

@@ -103,12 +103,7 @@ namespace Quarinor.Face.Irqa
 
         public IProject GetProjectByCode(string code)
         {
-            if (Projects == null)
-            {
-                Connect();
-            }
-
-            return Projects?.FirstOrDefault(p => string.Compare(p.Code, code, false) == 0);
+            return IntegrityServer.ProjectByCode(this, code);
         }
 
         private string GetParameter(string key)
