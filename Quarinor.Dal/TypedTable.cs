@@ -27,6 +27,14 @@ namespace Quarinor.Dal
             return (TRow)base.NewRow();
         }
 
+        protected TRow AddRow(params object[] values)
+        {
+            TRow row = NewRow();
+            row.ItemArray = values;
+            Rows.Add(row);
+            return row;
+        }
+
         protected override Type GetRowType()
         {
             return typeof(TRow);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Cake.Engine;
+using Quarinor.Dal;
 
 namespace Cake.DomainReuser.BLL
 {
