@@ -1,0 +1,45 @@
+using Cake.Engine.Enums;
+
+namespace Cake.Engine
+{
+    public partial class CAKEEngine
+    {
+        private CakeIntegerDictionary<RBS_Rule> rbs_Rules;
+
+        /// <summary>
+        /// The rules of the rule-based system that the engine holds.
+        /// </summary>
+        public CakeIntegerDictionary<RBS_Rule> RBS_Rules
+        {
+            get { return rbs_Rules ?? (rbs_Rules = new CakeIntegerDictionary<RBS_Rule>()); }
+        }
+
+        public bool IsRBSContentLoadedforConnectionWindow { get; internal set; }
+
+        public bool IsRBSContentLoadedforSIP { get; internal set; }
+
+        public bool IsRBSContentLoadedforTransformation { get; internal set; }
+
+        public bool IsRBSContentLoadedforV_V { get; internal set; }
+
+        public RBS_Rule AddRBS_Rule(string Name, RBSRuleType Type)
+        {
+            RBS_Rule rule = new RBS_Rule(this, NextCode(), Name, Type);
+            RBS_Rules.Add(rule.InternalCode, rule);
+            return rule;
+        }
+
+        /// <summary>
+        /// The rule with the given code; null when the engine has none or it was deleted.
+        /// </summary>
+        public RBS_Rule RBS_RuleFromCode(int InternalCode)
+        {
+            RBS_Rule rule;
+            if (RBS_Rules.TryGetValue(InternalCode, out rule) && rule.State != CAKEElementState.Deleted && rule.State != CAKEElementState.REMOVED)
+            {
+                return rule;
+            }
+            return null;
+        }
+    }
+}
