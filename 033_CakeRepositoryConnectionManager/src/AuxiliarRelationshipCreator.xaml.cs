@@ -64,7 +64,7 @@ namespace Cake.RepositoryConnectionManager
                         this.txtArtifact.Text = My.Resources.AuxiliarRelationshipCreatorResources.RSHPT_TYPE_TAG;
                         this.Title = My.Resources.AuxiliarRelationshipCreatorResources.WINDOW_TITLE2;
                         // Only semantics of type Relationship are listed.
-                        foreach (SemanticItem key in ((Dictionary<int, SemanticItem>)engine.Semantics).Values.Where(item => item.Type == Cake.Engine.Enums.SemanticType.Relationship).OrderBy(item => item.Name))
+                        foreach (SemanticItem key in ((Dictionary<int, SemanticItem>)engine.Semantics).Values.Where(item => item.Type == Cake.Engine.SemanticType.RelationshipType).OrderBy(item => item.Name))
                         {
                             listOfComponents.Add(key.Name);
                         }
