@@ -29,9 +29,10 @@ namespace Cake.Engine
             get { return CAKEEngine.NormalizeName(Name); }
         }
 
-        public string NormalizedNameFormat
+        public virtual string NormalizedNameFormat
         {
             get { return NormalizedName; }
+            set { Name = value; }
         }
 
         public Term_Tag Kind { get; set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using Cake.Engine;
-using KnowledgeManager.PL.Annotations;
 
 namespace KnowledgeManager.PL.Base
 {
