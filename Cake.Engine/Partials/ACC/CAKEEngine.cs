@@ -6,6 +6,26 @@ namespace Cake.Engine
     {
         private CakeIntegerDictionary<RBS_Rule> rbs_Rules;
 
+        private SemanticItem semantics_Acc_MetadataCatalog;
+
+        private SemanticItem semantics_Acc_MetadataInstances;
+
+        /// <summary>
+        /// The semantic view of the metadata catalog (the first ACC view), made on first use.
+        /// </summary>
+        public SemanticItem Semantics_Acc_MetadataCatalog
+        {
+            get { return semantics_Acc_MetadataCatalog ?? (semantics_Acc_MetadataCatalog = AddSemanticItem("Metadata catalog", null)); }
+        }
+
+        /// <summary>
+        /// The semantic view of the metadata instances (the second ACC view), made on first use.
+        /// </summary>
+        public SemanticItem Semantics_Acc_MetadataInstances
+        {
+            get { return semantics_Acc_MetadataInstances ?? (semantics_Acc_MetadataInstances = AddSemanticItem("Metadata instances", null)); }
+        }
+
         /// <summary>
         /// The rules of the rule-based system that the engine holds.
         /// </summary>
