@@ -110,8 +110,8 @@ namespace KnowledgeManager.PL.PatternGroups
                 PatternsGroupsDatagrid.AnimatedSplitter.Visibility = Visibility.Collapsed;
                 // Commands are created here because they call back into the window, which the
                 // XAML-created view model cannot reach.
-                ViewModel.CancelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => CancelButton_Click());
-                ViewModel.OKCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OkButton_Click());
+                ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => CancelButton_Click());
+                ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OkButton_Click());
                 PatternsGroupsDatagrid.EnterItem += EnterEvent;
 
                 PatternsDatagrid.InitFromPatternsGroups(_datastore, patternsDelegatedActions);

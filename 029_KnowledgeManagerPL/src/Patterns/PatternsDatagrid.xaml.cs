@@ -135,7 +135,7 @@ namespace KnowledgeManager.PL.Patterns
         {
             get
             {
-                return MyDataStore.Engine.Patterns.GetSelectedCakeElementsForCheckBox<Pattern>();
+                return DatagridWPFExtensions.GetSelectedCakeElementsForCheckBox<Pattern>(MyDataStore.Engine.Patterns);
             }
         }
 
@@ -573,7 +573,7 @@ namespace KnowledgeManager.PL.Patterns
         private DialogResult EditSimplePattern(Pattern pattern, bool isDuplicate)
         {
             DialogResult dialogResult = DialogResult.None;
-            if (pattern != null && pattern.CanOpenElement_TakingIntoAccountLibrary())
+            if (pattern != null && DatagridWPFExtensions.CanOpenElement_TakingIntoAccountLibrary(pattern))
             {
                 if (OnShowWizardForPatternNeeded != null)
                 {
@@ -591,7 +591,7 @@ namespace KnowledgeManager.PL.Patterns
         private DialogResult EditSimplePatternOnlyStepN(Pattern pattern, int stepNumber)
         {
             DialogResult dialogResult = DialogResult.None;
-            if (pattern != null && pattern.CanOpenElement_TakingIntoAccountLibrary())
+            if (pattern != null && DatagridWPFExtensions.CanOpenElement_TakingIntoAccountLibrary(pattern))
             {
                 if (OnShowWizardForPatternOnlyStepN != null)
                 {
@@ -1410,12 +1410,12 @@ namespace KnowledgeManager.PL.Patterns
         /// </summary>
         public HashSet<Pattern> GetSelectedPatterns()
         {
-            return MyDataStore.Engine.Patterns.GetSelectedCakeElementsForCheckBox<Pattern>();
+            return DatagridWPFExtensions.GetSelectedCakeElementsForCheckBox<Pattern>(MyDataStore.Engine.Patterns);
         }
 
         public void ClearPropertiesCheckbox()
         {
-            MyDataStore.Engine.Patterns.ClearPropertiesCheckboxInDataGrid<Pattern>();
+            DatagridWPFExtensions.ClearPropertiesCheckboxInDataGrid<Pattern>(MyDataStore.Engine.Patterns);
         }
 
         #endregion Checkbox events

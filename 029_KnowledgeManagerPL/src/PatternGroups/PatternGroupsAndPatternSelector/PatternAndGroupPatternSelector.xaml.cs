@@ -11,9 +11,7 @@ using System.Drawing;
 using Cake.RBS.Compiler;
 using Cake.RBS.PL;
 using System.Collections;
-using Core.Utilities.Exceptions;
 using System.Windows;
-using Cake.Utilities.Win32.Forms;
 using KnowledgeManager.PL.Patterns;
 using KnowledgeManager.PL.Patterns.PatternsSelector;
 
