@@ -9,7 +9,7 @@ namespace Cake.Engine
     /// window; Uri: the file or service; any other name: a parser parameter), and last
     /// "AdditionalParameters=&lt;the rest, given to the parser&gt;".
     /// </summary>
-    public class OslcKmConfigurationOptionsBase
+    public partial class OslcKmConfigurationOptionsBase
     {
         private const string TypeKey = "Type";
         private const string AdditionalParametersKey = "AdditionalParameters";
@@ -61,10 +61,13 @@ namespace Cake.Engine
             return bool.TryParse(GetStringParameterByNameFromConnectionParams(name), out value) ? value : defaultValue;
         }
 
-        public int? GetIntegerParameterByNameFromConnectionParams(string name)
+        /// <summary>
+        /// -1 when the parameter is missing or not a number (no rule, no database).
+        /// </summary>
+        public int GetIntegerParameterByNameFromConnectionParams(string name)
         {
             int value;
-            return int.TryParse(GetStringParameterByNameFromConnectionParams(name), out value) ? value : (int?)null;
+            return int.TryParse(GetStringParameterByNameFromConnectionParams(name), out value) ? value : -1;
         }
 
         /// <summary>

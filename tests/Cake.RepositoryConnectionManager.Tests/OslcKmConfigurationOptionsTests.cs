@@ -33,7 +33,7 @@ namespace Cake.RepositoryConnectionManager.Tests
             Assert.Equal(OslcKmType.UNKNOWN, options.SelectedOslcKmTypeOrDefault);
             Assert.Null(options.SelectedOslcKmSubType);
             Assert.True(options.GetBooleanParameterByNameFromConnectionParams("isRuleFilter", true));
-            Assert.Null(options.GetIntegerParameterByNameFromConnectionParams("RululeCod"));
+            Assert.Equal(-1, options.GetIntegerParameterByNameFromConnectionParams("RululeCod"));
             Assert.Equal(string.Empty, options.AdditionalParameters);
 
             options.UpdateParameterByName("ParsingConfigurationPath", "/data/srl.xml");
