@@ -27,6 +27,7 @@ namespace Cake.Engine
         public string NormalizedName
         {
             get { return CAKEEngine.NormalizeName(Name); }
+            set { Name = value; }
         }
 
         public virtual string NormalizedNameFormat

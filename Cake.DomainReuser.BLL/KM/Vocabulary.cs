@@ -10,7 +10,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The data store's vocabulary: the thesaurus view over the engine's terms.
     /// </summary>
-    public class Vocabulary
+    public partial class Vocabulary
     {
         private readonly CAKEEngine engine;
 

@@ -74,6 +74,50 @@ namespace Cake.Engine
             }
         }
 
+        private HashSet<Term> translations;
+
+        /// <summary>
+        /// The term and its translations: one set that all of them share, at most one term per language.
+        /// </summary>
+        internal HashSet<Term> Translations
+        {
+            get { return translations ?? (translations = new HashSet<Term> { this }); }
+            set { translations = value; }
+        }
+
+        /// <summary>
+        /// The term's translation in that language; null when it has none.
+        /// </summary>
+        public Term GetTranslationTerm(Language language)
+        {
+            return Translations.FirstOrDefault(term => term != this && term.Language == language);
+        }
+
+        /// <summary>
+        /// The term stops being a translation of the others.
+        /// </summary>
+        internal void LeaveTranslations()
+        {
+            Translations.Remove(this);
+            translations = null;
+        }
+
+        /// <summary>
+        /// Whether the term is in the engine's pivot language.
+        /// </summary>
+        public bool IsPivotLanguage()
+        {
+            return Engine != null && Language == Engine.PivotLanguage;
+        }
+
+        /// <summary>
+        /// Tells the views bound to the term that all of it may have changed.
+        /// </summary>
+        public void NotifyMySelfPropertyChanged()
+        {
+            NotifyPropertyChanged(string.Empty);
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void NotifyPropertyChanged(string propertyName)
