@@ -60,7 +60,7 @@ namespace Cake.RepositoryConnectionManager
         /// Returns false and changes nothing when no options are given; the commands and providers
         /// are then never set, so the buttons stay unbound.
         /// </summary>
-        public bool Init(OslcKmConfigurationOptionsBase oslcKmConfigurationOptions, ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<string> getModelFileFullPathFunction, Func<string> getAdditionalParameterFullPathFunction, Func<Cake.Indexer.Indexer> getIndexerFunction)
+        public bool Init(OslcKmConfigurationOptionsBase oslcKmConfigurationOptions, ImageSource bannerImage, ImageSource bannerBackgroundImage, Func<string> getModelFileFullPathFunction, Func<string> getAdditionalParameterFullPathFunction = null, Func<Cake.Indexer.Indexer> getIndexerFunction = null)
         {
             var result = false;
             if (oslcKmConfigurationOptions != null)

@@ -7,6 +7,11 @@ namespace SRL
     /// </summary>
     public class Artifact
     {
+        /// <summary>
+        /// The type of the artifact that stands for a whole source.
+        /// </summary>
+        public const string DocumentType = "Document";
+
         public Artifact(string name)
         {
             Name = name;
@@ -15,6 +20,11 @@ namespace SRL
         }
 
         public string Name { get; set; }
+
+        /// <summary>
+        /// The artifact type the source gives it (null when it gives none).
+        /// </summary>
+        public string Type { get; set; }
 
         public List<Term> Terms { get; private set; }
 

@@ -21,7 +21,6 @@ namespace Cake.Engine
         OslcKmType_SysML,
         OslcKmType_Unstructured,
         OslcKmType_Xml,
-        Excel,
         FMU,
         MagicDraw,
         Owl,
@@ -44,7 +43,13 @@ namespace Cake.Engine
         State,
         Transition,
         Basic,
-        Unstructured,
-        SrlFile
+        SrlFile,
+        textualArtifact,
+        // The names the pages compare a wizard type with.
+        Excel = OslcKmType_Excel,
+        Unstructured = OslcKmType_Unstructured,
+        UnstructuredInfo = OslcKmType_Unstructured,
+        Sql = OslcKmType_SQL,
+        Xml = OslcKmType_Xml
     }
 }

@@ -1,0 +1,16 @@
+// Cake.Utilities: names of the suite's applications (missing from the first commit).
+using Core.Enums;
+
+namespace Cake.Utilities
+{
+    public static class RQSAppExtensions
+    {
+        /// <summary>
+        /// The application's name as its program is titled.
+        /// </summary>
+        public static string GetRQSAppName(RQSApp app)
+        {
+            return app.ToString();
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cake.Engine;
+using Cake.Utilities;
+using OSLC.Km.Parsers.UnstructuredInfo;
+using Oslc.Km.Parsers;
+using OslcKmType = Cake.Engine.OslcKmType;
+using Xunit;
+using static Cake.Utilities.SRLConfiguration;
+
+namespace Cake.RepositoryConnectionManager.Tests
+{
+    /// <summary>
+    /// The SRL content selection's pipeline: a source parsed into SRL artifacts, their types, and the artifact-type
+    /// configuration built for them or read from a file.
+    /// </summary>
+    public class SrlContentTests : IDisposable
+    {
+        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "srl-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private string Write(string name, string text)
+        {
+            string path = Path.Combine(folder, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void TextSourceGivesADocumentConfiguredAsAContainer()
+        {
+            string source = Write("model.txt", "pump\nvalve\n");
+
+            var artifacts = OslcKmGenericParser.Parse(OslcKmType.Basic.GetOslcKmTypeForParsers(null).AdaptOslcKmTypeForParsers(), source, null, string.Empty, "");
+            var row = ArtifactTypeConfigurationDataTable.GetDefaultArtifactTypeConfigurationDataTable(OslcKmGenericParser.GetAllArtifactTypes(artifacts)).Single();
+
+            Assert.Equal(new[] { "pump", "valve" }, artifacts.Single().Terms.Select(t => t.Name));
+            Assert.Equal("Document", row.ArtifactType);
+            Assert.True(IsContainerArtifact(row.ArtifactType));
+            Assert.True(row.Indexable && row.AsArtifact && row.QualityUnit && !row.IsTextual);
+        }
+
+        [Fact]
+        public void WizardTypesGoToTheirParsers()
+        {
+            Assert.Equal(Oslc.Km.Parsers.OslcKmType.ExcelFileUsingTemplate, OslcKmType.Excel.GetOslcKmTypeForParsers(null));
+            Assert.Equal(Oslc.Km.Parsers.OslcKmType.XsltFile, OslcKmType.OslcKmType_SysML.GetOslcKmTypeForParsers(OslcKmSubType.OslcKmSubType_EA));
+            Assert.Equal(Oslc.Km.Parsers.OslcKmType.SrlFile, OslcKmType.Constant.GetOslcKmTypeForParsers(null));
+            Assert.Throws<NotSupportedException>(() => OslcKmGenericParser.Parse(OslcKmType.SrlFile.GetOslcKmTypeForParsers(null), "x.srl", null, ""));
+        }
+
+        [Fact]
+        public void TextParagraphsAreSelectedByTheMetamodelExpression()
+        {
+            string text = Write("spec.txt", "The pump shall start.\n\nIntroduction\r\n\r\nThe valve #shall# close.\n");
+            var metamodel = new UnstructuredModelData();
+            var rule = (UnstructuredModelData.TypeParseRow)metamodel.TypeParse.NewRow();
+            rule.Type = 1;
+            rule.RegExp = "shall";
+            rule.CharacterToRemove = "#";
+            metamodel.TypeParse.AddTypeParseRow(rule);
+            string metamodelPath = Path.Combine(folder, "unstructured.xml");
+            metamodel.WriteXml(metamodelPath);
+
+            var units = new TrcTextProcessor().ParseUnstructuredFile(text, metamodelPath, null, false).Single().Value;
+
+            Assert.Equal(new[] { 1, 3 }, units.Keys);
+            Assert.Equal("The valve shall close.", units[3].Item2.Name);
+            Assert.Equal(new[] { "Paragraph" }, OslcKmGenericParser.GetAllArtifactTypes(units.Values.Select(u => u.Item2).ToList()));
+            Assert.Equal(3, new TrcTextProcessor().ParseUnstructuredFile(text, null, null, false).Single().Value.Count);
+        }
+
+        [Fact]
+        public void PatternMetamodelIsRefused()
+        {
+            var metamodel = new UnstructuredModelData();
+            var rule = (UnstructuredModelData.TypeParseRow)metamodel.TypeParse.NewRow();
+            rule.Type = 2;
+            metamodel.TypeParse.AddTypeParseRow(rule);
+            string metamodelPath = Path.Combine(folder, "patterns.xml");
+            metamodel.WriteXml(metamodelPath);
+
+            Assert.Throws<NotSupportedException>(() => new TrcTextProcessor().ParseUnstructuredFile(Write("a.txt", "x"), metamodelPath, null, false));
+        }
+
+        [Fact]
+        public void SavedConfigurationIsReadBackAndFilteredToTheModelTypes()
+        {
+            var saved = ArtifactTypeConfigurationDataTable.GetDefaultArtifactTypeConfigurationDataTable(new[] { "Requirement", "Heading", "Document" });
+            string path = Path.Combine(folder, "content.sqacntconfig");
+            saved.WriteXml(path);
+
+            var read = ArtifactTypeConfigurationDataTable.GetArtifactTypeConfigurationDataTableFromFile(path);
+            var filtered = read.FilterByArtifactTypes(new[] { "requirement", "document", "Table" });
+
+            Assert.Equal(new[] { "Requirement", "Document" }, filtered.Select(r => r.ArtifactType));
+            Assert.False(filtered.First().QualityUnit);
+            Assert.Null(ArtifactTypeConfigurationDataTable.GetArtifactTypeConfigurationDataTableFromFile(Path.Combine(folder, "none.xml")));
+        }
+    }
+}
