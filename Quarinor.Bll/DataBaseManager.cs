@@ -27,7 +27,7 @@ namespace Quarinor.Bll
             QualityCacheRepository = new QualityCacheRepository(_database);
             IndividualMetricAssessmentRepository = new IndividualMetricAssessmentRepository();
             RequirementsAuthoringRepository = new RequirementsAuthoringRepository(this);
-            QualityProjectRepository = new QualityProjectRepository(_database);
+            QualityProjectRepository = new QualityProjectRepository(_database) { DatabaseManager = this };
         }
 
         public byte IndexerConfigurationId { get; }

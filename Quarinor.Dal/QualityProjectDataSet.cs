@@ -18,6 +18,7 @@ namespace Quarinor.Dal
             Tables.Add(new QualityProjectConnectionDataTable());
             Tables.Add(new QualityProjectModuleDataTable());
             Relations.Add(ConnectionsRelation, QualityProject.IdColumn, QualityProjectConnection.QualityProjectIdColumn);
+            Relations.Add(ModulesRelation, QualityProjectConnection.IdColumn, QualityProjectModule.ConnectionIdColumn);
         }
 
         public QualityProjectDataTable QualityProject => (QualityProjectDataTable)Tables["QualityProject"];
@@ -48,6 +49,7 @@ namespace Quarinor.Dal
                 Columns.Add(new DataColumn("CreationDate", typeof(DateTime)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("ModificationDate", typeof(DateTime)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Owner", typeof(int)) { AllowDBNull = false });
+                AddEditorColumns();
             }
 
             public QualityProjectRow AddQualityProjectRow(string name, string databaseName, DateTime creationDate, DateTime modificationDate, int owner)
@@ -69,9 +71,9 @@ namespace Quarinor.Dal
             {
             }
 
-            public int Id => (int)this["Id"];
+            public int Id { get => (int)this["Id"]; set => this["Id"] = value; }
 
-            public string Name => (string)this["Name"];
+            public string Name { get => (string)this["Name"]; set => this["Name"] = value; }
 
             /// <summary>
             /// The connections of the project held in the same DataSet (none when the row stands alone).
@@ -106,6 +108,7 @@ namespace Quarinor.Dal
                 Columns.Add(new DataColumn("Options", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("ProjectId", typeof(int)) { AllowDBNull = true });
                 Columns.Add(new DataColumn("UserName", typeof(string)) { AllowDBNull = true });
+                AddEditorColumns();
             }
 
             public DataColumn QualityProjectIdColumn => Columns["QualityProjectId"];
@@ -139,17 +142,17 @@ namespace Quarinor.Dal
             {
             }
 
-            public int Id => (int)this["Id"];
+            public int Id { get => (int)this["Id"]; set => this["Id"] = value; }
 
-            public int UIOrder => (int)this["UIOrder"];
+            public int UIOrder { get => (int)this["UIOrder"]; set => this["UIOrder"] = value; }
 
-            public string ProjectName => (string)this["ProjectName"];
+            public string ProjectName { get => (string)this["ProjectName"]; set => this["ProjectName"] = value; }
 
             public int ConnectionType => (int)this["ConnectionType"];
 
-            public string ProjectInternalCode => IsNull("ProjectInternalCode") ? null : (string)this["ProjectInternalCode"];
+            public string ProjectInternalCode { get => IsNull("ProjectInternalCode") ? null : (string)this["ProjectInternalCode"]; set => this["ProjectInternalCode"] = (object)value ?? DBNull.Value; }
 
-            public bool IsEnabled => (bool)this["IsEnabled"];
+            public bool IsEnabled { get => (bool)this["IsEnabled"]; set => this["IsEnabled"] = value; }
 
             public bool IsProjectIdNull()
             {
@@ -165,6 +168,7 @@ namespace Quarinor.Dal
                 Columns.Add(new DataColumn("BlockInternalCode", typeof(string)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("IsEnabled", typeof(bool)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("BlockId", typeof(int)) { AllowDBNull = true });
+                AddEditorColumns();
             }
         }
 

@@ -87,7 +87,9 @@ CREATE TABLE IF NOT EXISTS QualityProject (
   DatabaseName VARCHAR(255) NULL,
   CreationDate DATETIME NOT NULL,
   ModificationDate DATETIME NOT NULL,
-  Owner INT NOT NULL DEFAULT 0
+  Owner INT NOT NULL DEFAULT 0,
+  Description VARCHAR(1024) NULL,
+  LastUsageDate DATETIME NULL
 );
 
 CREATE TABLE IF NOT EXISTS QualityProjectConnection (
@@ -107,6 +109,9 @@ CREATE TABLE IF NOT EXISTS QualityProjectConnection (
   Options INT NOT NULL DEFAULT 0,
   ProjectId INT NULL,
   UserName VARCHAR(255) NULL,
+  ConnectionName VARCHAR(255) NULL,
+  ConnectionDescription VARCHAR(1024) NULL,
+  UseAD TINYINT(1) NOT NULL DEFAULT 0,
   FOREIGN KEY (QualityProjectId) REFERENCES QualityProject(Id),
   FOREIGN KEY (ProjectId) REFERENCES IrqaProject(id)
 );
@@ -117,6 +122,16 @@ CREATE TABLE IF NOT EXISTS QualityProjectModule (
   BlockInternalCode VARCHAR(255) NOT NULL,
   IsEnabled TINYINT(1) NOT NULL DEFAULT 1,
   BlockId INT NULL,
+  BlockName VARCHAR(255) NULL,
   FOREIGN KEY (ConnectionId) REFERENCES QualityProjectConnection(Id),
   FOREIGN KEY (BlockId) REFERENCES IrqaBlock(id)
+);
+
+-- The knowledge-source configuration of a quality project's connection.
+CREATE TABLE IF NOT EXISTS QualityProjectConnectionConfiguration (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ConnectionId INT NOT NULL,
+  TransformationSchema TEXT NULL,
+  AdvancedParsing TEXT NULL,
+  FOREIGN KEY (ConnectionId) REFERENCES QualityProjectConnection(Id)
 );

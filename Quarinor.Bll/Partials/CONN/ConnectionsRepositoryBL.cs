@@ -10,7 +10,7 @@ namespace Quarinor.Bll
     /// The saved connections to the requirements tools: kept in the user's file, or in this
     /// machine's shared file when the user's is not used (QUARINOR_CONNECTIONS_FILE points elsewhere).
     /// </summary>
-    public class ConnectionsRepositoryBL
+    public partial class ConnectionsRepositoryBL
     {
         private readonly string filePath;
 
