@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL.Acc;
+using KnowledgeManager.PL.Properties;
+using KnowledgeManager.PL.Thesaurus.RelationshipEdition;
 using Xunit;
 
 namespace KnowledgeManager.PL.Tests
@@ -44,6 +47,30 @@ namespace KnowledgeManager.PL.Tests
             Assert.Equal("Name: pumps -> pump; Path: pumps -> machine > pump", change.Changes);
             Assert.Equal("machine > pump", change.Breadcrumb);
             Assert.Equal(string.Empty, same.Changes);
+        }
+
+        [Fact]
+        public void ARelationshipNeedsOrderedCardinalitiesAndTwoDifferentSides()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Term pump = engine.AddTerm("pump", engine.NounType);
+            RelationshipWindowViewModel model = new RelationshipWindowViewModel();
+            Assert.Equal(string.Empty, model["MinimumCardinality"]);
+
+            model.MinimumCardinality = "2";
+            Assert.Equal(Resources.ERROR_MESSAGE_VALIDATE_CARDINALITY_MIN_MAX, model["MinimumCardinality"]);
+            Assert.Equal(Resources.ERROR_MESSAGE_VALIDATE_CARDINALITY_MAX_MIN, model["MaximumCardinality"]);
+            model.MaximumCardinality = "n";
+            Assert.Equal(string.Empty, model["MaximumCardinality"]);
+            model.MinimumCardinality = "some";
+            Assert.Equal(Resources.ERROR_MESSAGE_VALIDATE_MIN_CARDINALITY, model["MinimumCardinality"]);
+
+            model.Term1 = pump;
+            model.Term2 = new List<Term> { pump };
+            model.Term2Name = "pump";
+            Assert.Equal(Resources.TERMS_ARE_EQUALS, model["Term2Name"]);
+            model.Term2 = new List<Term> { engine.AddTerm("valve", engine.NounType) };
+            Assert.Equal(string.Empty, model["Term2Name"]);
         }
     }
 }

@@ -34,6 +34,16 @@ namespace Cake.Engine
             get { return rbs_Rules ?? (rbs_Rules = new CakeIntegerDictionary<RBS_Rule>()); }
         }
 
+        /// <summary>
+        /// The feature model's "mandatory" relationship subtype, set where the engine's content defines it.
+        /// </summary>
+        public SemanticItem Semantics_FeatureModel_Mandatory_Type { get; set; }
+
+        /// <summary>
+        /// The artifact whose relationships the hierarchies are calculated from; null for the domain artifact.
+        /// </summary>
+        public Artifact ArtifactForCalculatingHierarchies { get; set; }
+
         public bool IsRBSContentLoadedforConnectionWindow { get; internal set; }
 
         public bool IsRBSContentLoadedforSIP { get; internal set; }

@@ -6,10 +6,10 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
     using Cake.Engine;
     using System.Windows.Controls;
     using System.Linq;
-    using Trc.Windows.MVVM.ViewModels;
+    using Privara.Windows.MVVM.ViewModels;
     using Cake.Utilities;
     using System.Collections.ObjectModel;
-    using Cake.Revamp2.Pl.Properties;
+    using KnowledgeManager.PL.Properties;
     using System.Globalization;
     using System.Windows.Data;
     using System.Windows.Documents;
@@ -493,7 +493,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
 
                     if (retVal2.Count() > 0)
                     {
-                        retVal = Resources.SubKindGroupIdAlreadyInUse;
+                        retVal = Cake.Revamp2.Pl.Properties.Resources.SubKindGroupIdAlreadyInUse;
                     }
                 }
             }
