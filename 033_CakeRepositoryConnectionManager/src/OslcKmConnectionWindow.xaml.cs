@@ -15,7 +15,9 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Privara.Windows.MVVM.Commands;
+using Cake.Utilities;
 using OslcKmType = Oslc.Km.Parsers.OslcKmType;
+using OslcKmTypeFromParsers = Oslc.Km.Parsers.OslcKmType;
 
 namespace Cake.RepositoryConnectionManager
 {
@@ -27,7 +29,7 @@ namespace Cake.RepositoryConnectionManager
         {
             get
             {
-                return RequirementManagementSystem.RMSTYPE_OSLCKM;
+                return RequirementManagementSystem.OslcKm;
             }
         }
 

@@ -12,6 +12,10 @@ namespace Cake.Engine
         RemoteService,
         FileSystem,
         V3,
-        Db
+        Db,
+        // The wizard view model's first source and the two that move on one page only.
+        masterOntology,
+        cluster,
+        extraComponent
     }
 }
