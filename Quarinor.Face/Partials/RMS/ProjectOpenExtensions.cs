@@ -9,7 +9,7 @@ namespace Quarinor.Face
 
         public static bool Open(this IProject project, string applicationName, bool showErrors)
         {
-            return project.Open(applicationName, showErrors, null, null, null);
+            return project.Open(applicationName, showErrors, (object)null, (object)null, null);
         }
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace Quarinor.Face
         /// </summary>
         public static bool Open(this IProject project, string applicationName, bool showErrors, string domain, string server, string userGroup)
         {
-            return project.Open(applicationName, showErrors, null, null, userGroup);
+            return project.Open(applicationName, showErrors, (object)null, (object)null, userGroup);
         }
     }
 }
