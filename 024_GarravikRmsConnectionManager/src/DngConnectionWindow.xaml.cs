@@ -227,7 +227,7 @@ namespace Garravik.RmsConnectionManager
                         Quarinor.Licensing.QuarinorClientLoginXmlConfigurationFile.GetLicenseInfo(ref licServer, ref licPort);
                         if (!(String.IsNullOrWhiteSpace(licServer) || (licPort <= 0) || (LicenseChecker.IsQuarinorServerRunning(licServer, licPort) == false)))
                         {
-                            Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow row = this.ViewModel.SelectedQualityDataBase;
+                            Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow row = this.ViewModel.SelectedQualityDataBase;
 
                             // The row is passed by ref and replaced by the row found for the
                             // stored id. The check box is set from the result, so an id with no
@@ -1130,7 +1130,7 @@ namespace Garravik.RmsConnectionManager
             QualityDatabaseConnectionExtensions.SelectQualityDataBase(this.BannerBackgroundImage, this.BannerImage, this.NewConnectionSelected, this, ref result);
         }
 
-        private void NewConnectionSelected(RqsConnectionsDataSet.RqsConnectionsRow selectedRow)
+        private void NewConnectionSelected(Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow selectedRow)
         {
             // A null row from the selector is ignored, so cancelling keeps the database chosen
             // before.

@@ -109,7 +109,7 @@ namespace Garravik.RmsConnectionManager
         /// matching property.
         /// </summary>
         public readonly string SelectedQualityDataBasePropertyName = "SelectedQualityDataBase";
-        private Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow mySelectedQualityDataBase;
+        private Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow mySelectedQualityDataBase;
 
 
         public readonly string ModuleModelCheckedPropertyName = "ModuleModelChecked";
@@ -648,7 +648,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        public Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow SelectedQualityDataBase
+        public Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow SelectedQualityDataBase
         {
             get { return mySelectedQualityDataBase; }
             // A null value is ignored. The previous database row stays selected and no

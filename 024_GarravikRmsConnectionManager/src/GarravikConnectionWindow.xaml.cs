@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Cake.Utilities;
+using Quarinor.Face;
 
 namespace Garravik.RmsConnectionManager
 {
@@ -1149,12 +1150,12 @@ namespace Garravik.RmsConnectionManager
         /// </summary>
         private static bool GetParamValueFromConnectionString(string connectionString, string paramNameToFind, ref string paramValue)
         {
-            string[] partes = connectionString.Split(Quarinor.Face.ConnectionParams.ParamSeparator);
+            string[] partes = connectionString.Split(Quarinor.Face.ConnectionParams.ParamSeparator.ToCharArray());
             string[] keyValue;
             paramValue = null;
             foreach (string dato in partes)
             {
-                keyValue = dato.Split(Quarinor.Face.ConnectionParams.KeyValueSeparator);
+                keyValue = dato.Split(Quarinor.Face.ConnectionParams.KeyValueSeparator.ToCharArray());
                 if (keyValue.Count() > 1)
                 {
                     string paramName = keyValue[0];

@@ -18,7 +18,6 @@ using Cake.Indexer;
 using Cake.Indexer.PatternsTree;
 using Cake.RepositoryConnectionManager;
 using Cake.Utilities;
-using Cake.Utilities.UtilityControls.Notifications;
 using Quarinor.Bll;
 using Quarinor.Dal;
 using static Quarinor.Dal.QualityProjectDataSet;
@@ -111,10 +110,10 @@ namespace Garravik.RmsConnectionManager
                         // The fetched parameters are passed on so TryInitQPStructures does not
                         // query the licence server a second time.
                         TryInitQPStructures(rqsParameters);
-                        LoadQPButton.Visibility = Visibility.Collapsed;
+                        LoadQualityProjectMenuItem.Visibility = Visibility.Collapsed;
                     }
                     else
-                        LoadQPButton.Visibility = Visibility.Visible ;
+                        LoadQualityProjectMenuItem.Visibility = Visibility.Visible ;
                 }
                 catch (Exception e)
                 {

@@ -41,7 +41,7 @@ namespace Garravik.RmsConnectionManager
 
         public event EventHandler RMSConnectionChanged;
 
-        public delegate void GetCredentialsEventHandler(object sender, GetCredentialsArgs args);
+        public delegate void GetCredentialsEventHandler(ref string userName, ref string password, ref int validationMode, ref string server, ref string domain);
 
         public event GetCredentialsEventHandler GetCredentials;
 
@@ -238,17 +238,17 @@ namespace Garravik.RmsConnectionManager
             ViewModel.IsOslcRmInstalled = false;
             ViewModel.RMSSelectionChangedCommand = new DelegateCommand<object>((e) => RMSConnectionChangedTrigger());
             ViewModel.AddNewRMSConnectionCommand = new DelegateCommand<RequirementManagementSystem>(rms => AddNewConnection(rms));
-            ViewModel.EditRMSConnectionCommand = new DelegateCommand<object>(e => EditConnection());
-            ViewModel.DeleteRMSConnectionCommand = new DelegateCommand<object>(e => DeleteSelectedConnections());
-            ViewModel.DeleteAllRMSConnectionCommand = new DelegateCommand<object>(e => DeleteAllConnections());
-            ViewModel.DuplicateRMSConnectionCommand = new DelegateCommand<object>(e => DuplicateSelectedConnections());
-            ViewModel.ExportCSVToConfiguratorLoaderCommand = new DelegateCommand<object>(e => ExportCSVToConfiguratorLoader());
-            ViewModel.ExportCSVToConfiguratorLoaderSelectedProjectsCommand = new DelegateCommand<object>(e => ExportCSVToConfiguratorLoaderSelectedProjects());
-            ViewModel.ExportRMSConnectionCommand = new DelegateCommand<object>(e => ExportSelectedConnections());
-            ViewModel.ImportCSVToLoadCommand = new DelegateCommand<object>(e => ImportProjectsToLoadFromCSV());
-            ViewModel.ImportRMSConnectionCommand = new DelegateCommand<object>(e => ImportConnections());
-            ViewModel.RefreshRMSConnectionCommand = new DelegateCommand<object>(e => RefreshConnections());
-            ViewModel.RQSAttributesSetNoHistoryNoChangeBarsAndNoDateUpdateCommand = new DelegateCommand<object>(e => SetRQSAttributesNoHistoryNoChangeBarsAndNoDateUpdate());
+            ViewModel.EditRMSConnectionCommand = new DelegateCommand<object>(e => EditSelectedConnection());
+            ViewModel.DeleteRMSConnectionCommand = new DelegateCommand<object>(e => DeleteSelectedConnection());
+            ViewModel.DeleteAllRMSConnectionCommand = new DelegateCommand<object>(e => DeleteAllConnection());
+            ViewModel.DuplicateRMSConnectionCommand = new DelegateCommand<object>(e => DuplicateSelectedConnection());
+            ViewModel.ExportCSVToConfiguratorLoaderCommand = new DelegateCommand<object>(e => GenerateCsvFromSelectedConnections(true));
+            ViewModel.ExportCSVToConfiguratorLoaderSelectedProjectsCommand = new DelegateCommand<object>(e => GenerateCsvFromSelectedConnections(false));
+            ViewModel.ExportRMSConnectionCommand = new DelegateCommand<object>(e => ExportConnectionsToFile());
+            ViewModel.ImportCSVToLoadCommand = new DelegateCommand<object>(e => ImportCSVToLoadToolStripMenuItem_Click());
+            ViewModel.ImportRMSConnectionCommand = new DelegateCommand<object>(e => ImportConnectionsFromFile());
+            ViewModel.RefreshRMSConnectionCommand = new DelegateCommand<object>(e => Refresh());
+            ViewModel.RQSAttributesSetNoHistoryNoChangeBarsAndNoDateUpdateCommand = new DelegateCommand<object>(e => RQSAttributesSetNoHistoryNoChangeBarsAndNoDateUpdate());
             ViewModel.AcceptCommand = new DelegateCommand<object>(e => Accept());
             // The CanExecute predicate parses as (IsXqsAdmin && dbm == null) || qualityProjectRep
             // == null, because && binds tighter than ||. So the command stays enabled whenever

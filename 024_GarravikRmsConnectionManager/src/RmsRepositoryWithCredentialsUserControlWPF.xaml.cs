@@ -11,6 +11,7 @@ using Privara.Windows.MVVM.Commands;
 using Quarinor.Face;
 using Quarinor.Licensing;
 using Quarinor.Dal;
+using Quarinor.Bll;
 using Core.Enums;
 
 namespace Garravik.RmsConnectionManager

@@ -6,7 +6,7 @@ namespace Cake.DomainReuser.BLL
     /// The restriction set up for a pattern slot: a text, a term, a term tag, a semantic cluster (with or without
     /// a term tag) or a pattern.
     /// </summary>
-    public class SlotRestrictionSetup
+    public partial class SlotRestrictionSetup
     {
         public string Text { get; set; }
 

@@ -13,7 +13,7 @@ using System.Windows.Data;
 
 namespace DevExpress.Xpf.Grid
 {
-    public class GridControl : ContentControl
+    public partial class GridControl : ContentControl
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
             "ItemsSource", typeof(IEnumerable), typeof(GridControl), new PropertyMetadata(null, OnItemsSourceChanged));

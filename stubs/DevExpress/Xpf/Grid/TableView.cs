@@ -8,7 +8,7 @@ using DevExpress.Xpf.Bars;
 
 namespace DevExpress.Xpf.Grid
 {
-    public class TableView : DataViewBase
+    public partial class TableView : DataViewBase
     {
         public static readonly DependencyProperty SearchStringProperty = DependencyProperty.Register(
             "SearchString", typeof(string), typeof(TableView), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));

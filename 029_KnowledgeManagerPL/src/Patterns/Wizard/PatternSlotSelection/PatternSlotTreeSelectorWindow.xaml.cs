@@ -191,7 +191,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                 this.patternSlot = slot;
                 this.patternSlots = patternSlots;
                 this.editingMetaproperty = metaproperty;
-                string subPatternName = Resources.No_Name;
+                string subPatternName = Properties.Resources.No_Name;
                 // Only a non-empty slot list sets the current path, the sub-pattern name and the
                 // filter text; otherwise the tree is loaded under the No_Name resource.
                 if (patternSlots != null && patternSlots.Count > 0)
@@ -202,10 +202,10 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                     // The pattern name is wrapped in the FormmattedPattern format only when it
                     // does not already contain the marker, so a name that is already formatted is
                     // not wrapped twice.
-                    if (!patternName.Contains(Resources.ContainsFormattedPattern))
+                    if (!patternName.Contains(Properties.Resources.ContainsFormattedPattern))
                     {
                         patternName = string.Format(StringFormatter.GetInstance(),
-                            Resources.FormmattedPattern, patternName);
+                            Properties.Resources.FormmattedPattern, patternName);
                     }
                     if (patternSlot.SubPattern != null)
                     {
@@ -213,7 +213,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                     }
                     else
                     {
-                        subPatternName = Resources.No_Name;
+                        subPatternName = Properties.Resources.No_Name;
                     }
                     this.currentPath = patternName;
                     if (isInsert)
@@ -251,7 +251,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                     List<SlotRestrictionSetup> _patternSlotsForListOfSlots = PatternSlotTree1.GetSelectedPatternSlots();
                     if (_patternSlotsForListOfSlots.Count == 0)
                     {
-                        System.Windows.MessageBox.Show(this, Resources.NO_SLOT_SELECTED, WindowExtension.GetCurrentExeTitle(),
+                        System.Windows.MessageBox.Show(this, Properties.Resources.NO_SLOT_SELECTED, WindowExtension.GetCurrentExeTitle(),
                             MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     }
                     else if (_patternSlotsForListOfSlots.Count > 0)
@@ -310,8 +310,8 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                         else
                         {
                             string infoLabel = null;
-                            infoLabel = Resources.MUST_BE_SELECT_PATTERN_SLOT_IN_PATTERN;
-                            infoLabel = string.Format(StringFormatter.GetInstance(), infoLabel, Resources.InferenceRule);
+                            infoLabel = Properties.Resources.MUST_BE_SELECT_PATTERN_SLOT_IN_PATTERN;
+                            infoLabel = string.Format(StringFormatter.GetInstance(), infoLabel, Properties.Resources.InferenceRule);
                             MessageBox.Show(this, infoLabel, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Information);
                             add = false;
                         }
@@ -336,7 +336,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                 LogV15.GetInstance()
                     .WriteException(ex);
                 this.Cursor = null;
-                System.Windows.MessageBox.Show(this, Resources.CANNOT_INSERT_METAPROPERTY, WindowExtension.GetCurrentExeTitle(),
+                System.Windows.MessageBox.Show(this, Properties.Resources.CANNOT_INSERT_METAPROPERTY, WindowExtension.GetCurrentExeTitle(),
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
@@ -355,7 +355,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
         /// </summary>
         private void ChangeDomainOrSystem()
         {
-            this.Title = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.Window_TitleFormat, Resources.InferenceRule);
+            this.Title = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.Window_TitleFormat, Properties.Resources.InferenceRule);
         }
 
         private bool GetPositionFromSlot(SlotRestrictionSetup_MetapropertyInfo metaproperty, SlotRestrictionSetup patternSlot)
@@ -388,7 +388,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                 // nothing.
                 LogV15.GetInstance()
                     .WriteException(ex);
-                System.Windows.MessageBox.Show(this, Resources.CANNOT_INSERT_POSITION, WindowExtension.GetCurrentExeTitle(),
+                System.Windows.MessageBox.Show(this, Properties.Resources.CANNOT_INSERT_POSITION, WindowExtension.GetCurrentExeTitle(),
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
             return result;

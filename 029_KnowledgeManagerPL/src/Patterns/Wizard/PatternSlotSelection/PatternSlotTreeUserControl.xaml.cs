@@ -104,8 +104,8 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
         /// </summary>
         internal void ChangeDomainOrSystem()
         {
-            this.slotsGroupBox.Header = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.SlotGroupBox_HeaderFormat, Resources.InferenceRule);
-            this.slotFiltersGroupBox.Header = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.SlotFilterGroupBox_HeaderFormat, Resources.InferenceRule);
+            this.slotsGroupBox.Header = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.SlotGroupBox_HeaderFormat, Properties.Resources.InferenceRule);
+            this.slotFiltersGroupBox.Header = string.Format(StringFormatter.GetInstance(), PatternSlotSelectionResources.SlotFilterGroupBox_HeaderFormat, Properties.Resources.InferenceRule);
         }
 
         #endregion Construction and Finalization

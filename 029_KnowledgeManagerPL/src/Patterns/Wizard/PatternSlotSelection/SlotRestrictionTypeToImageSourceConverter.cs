@@ -21,10 +21,10 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                 System.Windows.Media.Imaging.BitmapImage image = null;
                 switch (slotType)
                 {
-                    case SlotRestrictionType.PatternName:
+                    case SlotRestrictionType.Pattern:
                         ImageCache.GetInstance().GetImage("Cake.Utilities", "/images/Flat/Pattern24.png", ref image);
                         break;
-                    case SlotRestrictionType.Semantic:
+                    case SlotRestrictionType.SemanticCluster:
                         // Semantic and term-tag slots take their icon from the item they restrict,
                         // with a generic icon when that item is missing.
                         if (slot.PatternSlot != null && slot.PatternSlot.Semantic != null)
@@ -42,7 +42,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
                     case SlotRestrictionType.Term:
                         ImageCache.GetInstance().GetImage("Cake.Utilities", "/images/Flat/Term.ico", ref image);
                         break;
-                    case SlotRestrictionType.TermTag:
+                    case SlotRestrictionType.Tag:
                         if (slot.PatternSlot != null && slot.PatternSlot.TermTag != null)
                         {
                             image = TermTagToImageConverter.GetImageFromTermTag(slot.PatternSlot.TermTag);

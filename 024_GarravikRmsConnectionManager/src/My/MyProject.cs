@@ -1,0 +1,17 @@
+using Microsoft.VisualBasic.ApplicationServices;
+
+namespace Garravik.RmsConnectionManager.My
+{
+    /// <summary>
+    /// VB's My.MyProject as the code reads it: the running program's application information.
+    /// </summary>
+    internal static class MyProject
+    {
+        private static readonly ApplicationBase application = new ApplicationBase();
+
+        internal static ApplicationBase Application
+        {
+            get { return application; }
+        }
+    }
+}
