@@ -100,5 +100,28 @@ namespace KnowledgeManager.PL.Tests
             Assert.True(groups.DeletePattern(group, a));
             Assert.False(groups.SwitchGroupWeights(group, a, b));
         }
+        [Fact]
+        public void SlotSearchFindsSlotsByNameButNotThoseTheMetapropertyHolds()
+        {
+            SessionEngine engine = new SessionEngine();
+            Term_Tag noun = engine.AddTerm_Tag("Component", engine.NounType, 101);
+            Pattern nounPhrase = engine.AddPattern("noun phrase");
+            Pattern requirement = engine.AddPattern("requirement");
+            requirement.AddSLOT(new Pattern_SLOT { TermRestriction = engine.AddTerm("pump", noun) });
+            requirement.AddSLOT(new Pattern_SLOT { TermRestriction = engine.AddTerm("pump housing", noun) });
+            requirement.AddSLOT(new Pattern_SLOT { PatternRestriction = nounPhrase });
+            List<SlotRestrictionSetup> slots = SlotRestrictionSetup.FromPattern(requirement);
+            SlotRestrictionSetup_MetapropertyInfo metaproperty = new SlotRestrictionSetup_MetapropertyInfo
+            {
+                VALUE_As_Pattern_SLOT_List = new List<SlotRestrictionSetup_AndPosition> { new SlotRestrictionSetup_AndPosition(slots[1], 2, false) }
+            };
+
+            Assert.Same(requirement.Pattern_SLOTs[0], slots[0].OriginalPatternSlot);
+            Assert.Same(nounPhrase, slots[2].SubPattern);
+            Assert.Null(slots[0].SubPattern);
+            MetapropertiesDataSet2.Pattern_SLOT_AndPositionDataTable found = new DataStore(engine, null, null, null, System.DateTime.Now).Metaproperties.GetSlotsByName(slots, metaproperty, "PUMP");
+            Assert.Equal(new object[] { slots[0] }, found.Cast<MetapropertiesDataSet2.Pattern_SLOT_AndPositionRow>().Select(r => r.PatternSlot));
+            Assert.Equal(1, found.Cast<MetapropertiesDataSet2.Pattern_SLOT_AndPositionRow>().Single().Position);
+        }
     }
 }
