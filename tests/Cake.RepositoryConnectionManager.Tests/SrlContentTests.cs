@@ -3,8 +3,12 @@ using System.IO;
 using System.Linq;
 using Cake.Engine;
 using Cake.Utilities;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 using OSLC.Km.Parsers.UnstructuredInfo;
 using Oslc.Km.Parsers;
+using Oslc.Km.Parsers.Excel;
 using OslcKmType = Cake.Engine.OslcKmType;
 using Xunit;
 using static Cake.Utilities.SRLConfiguration;
@@ -101,6 +105,36 @@ namespace Cake.RepositoryConnectionManager.Tests
             Assert.Equal(new[] { "Requirement", "Document" }, filtered.Select(r => r.ArtifactType));
             Assert.False(filtered.First().QualityUnit);
             Assert.Null(ArtifactTypeConfigurationDataTable.GetArtifactTypeConfigurationDataTableFromFile(Path.Combine(folder, "none.xml")));
+        }
+
+        [Fact]
+        public void SchemaEditorReadsTheSheetsAndTheNamedSheetsHeaders()
+        {
+            string path = Path.Combine(folder, "requirements.xlsx");
+            using (SpreadsheetDocument document = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart workbook = document.AddWorkbookPart();
+                workbook.Workbook = new Workbook(new Sheets());
+                string[][] sheets = { new[] { "Notes", "A1", "x" }, new[] { "Reqs", "A1", "Name", "C1", "Text" } };
+                for (uint id = 1; id <= sheets.Length; id++)
+                {
+                    string[] sheet = sheets[id - 1];
+                    Row header = new Row { RowIndex = 1 };
+                    for (int i = 1; i < sheet.Length; i += 2)
+                    {
+                        header.Append(new Cell { CellReference = sheet[i], DataType = CellValues.InlineString, InlineString = new InlineString(new Text(sheet[i + 1])) });
+                    }
+                    WorksheetPart part = workbook.AddNewPart<WorksheetPart>();
+                    part.Worksheet = new Worksheet(new SheetData(header));
+                    workbook.Workbook.Sheets.Append(new Sheet { Id = workbook.GetIdOfPart(part), SheetId = id, Name = sheet[0] });
+                }
+            }
+
+            Assert.Equal(new[] { "Notes", "Reqs" }, TrcExcelProcessor.GetListOfSheets(path));
+            Assert.Equal(new[] { "Name", "", "Text" }, TrcExcelProcessor.GetListOfColumns(path, "Reqs"));
+            Assert.Equal(new[] { "x" }, TrcExcelProcessor.GetListOfColumns(path));
+            Assert.Equal(27, TrcExcelProcessor.GetColumnNumber("ab"));
+            Assert.Equal("AB", TrcExcelProcessor.ColumnIndexToColumnLetter(TrcExcelProcessor.GetColumnNumber("AB") + 1));
         }
     }
 }

@@ -1,0 +1,21 @@
+// Cake.Utilities: the wait indicator shown while a window loads (missing from the first commit).
+using System.Windows.Input;
+
+namespace Cake.Utilities
+{
+    public class WaitIndicatorSplashScreen
+    {
+        /// <summary>
+        /// Shows the wait cursor over the program's windows until CloseSplash.
+        /// </summary>
+        public void ShowSplash()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+        }
+
+        public void CloseSplash()
+        {
+            Mouse.OverrideCursor = null;
+        }
+    }
+}
