@@ -10,7 +10,7 @@ namespace Cake.ThesaurusLibrary
     /// The thesaurus over an engine: its terms as the thesaurus screens list them, refreshed after the engine's
     /// terms change (a library or knowledge interface loaded, terms imported).
     /// </summary>
-    public class ThesaurusRepository
+    public partial class ThesaurusRepository
     {
         private List<Term> terms;
 

@@ -1,15 +1,18 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using Cake.DomainReuser.BLL;
 using Cake.Engine;
+using Cake.ThesaurusLibrary;
 using Cake.Utilities;
 using KnowledgeManager.PL.Acc;
 using KnowledgeManager.PL.Properties;
+using KnowledgeManager.PL.Thesaurus;
 using KnowledgeManager.PL.Thesaurus.RelationshipEdition;
 using Xunit;
 
 namespace KnowledgeManager.PL.Tests
 {
-    public class ChangesTests
+    public class ChangesTests : IClassFixture<XDisplay>
     {
         [Fact]
         public void ATermAddedInARelationshipShowsTheRelationshipSidesAndIsSentAtFirst()
@@ -71,6 +74,67 @@ namespace KnowledgeManager.PL.Tests
             Assert.Equal(Resources.TERMS_ARE_EQUALS, model["Term2Name"]);
             model.Term2 = new List<Term> { engine.AddTerm("valve", engine.NounType) };
             Assert.Equal(string.Empty, model["Term2Name"]);
+        }
+
+        [Fact]
+        public void TheThesaurusRelatesTermsWithTheirMultiplicityAndRefusesCyclesAndSynonymsOfItsOwnTerms()
+        {
+            SessionEngine engine = new SessionEngine();
+            engine.Semantics_EquivalenceType = engine.AddSemanticItem("Equivalence", null);
+            SemanticItem partOf = engine.AddSemanticItem("Part of", null);
+            Term car = engine.AddTerm("car", engine.NounType);
+            car.AddCluster(engine.AddSemanticItem("Vehicles", null));
+            Term wheel = engine.AddTerm("wheel", engine.Unclassified_NounType);
+            Term auto = engine.AddTerm("auto", engine.NounType);
+            ThesaurusRepository thesaurus = new DataStore(engine, null).Vocabulary.ThesaurusRepository;
+
+            RSHP rshp = thesaurus.RSHP_Add(partOf, null, 0, car, wheel, true, "0", "n");
+            KE wheelSide = rshp.KEs_OrderedByConceptOrder[1];
+            Assert.Equal(new object[] { wheel, 0d, "n", engine.NounType, true }, new object[] { wheelSide.Term, wheelSide.MinimumMultiplicity, engine.SCM_GetTextValueFromMultiplicityDouble(wheelSide.MaximumMultiplicity), wheel.Kind, wheel.Clusters.SetEquals(car.Clusters) });
+            Assert.Equal(new[] { car }, thesaurus.SemanticRootsTerms);
+            Assert.Null(thesaurus.RSHP_Add(partOf, null, 0, car, wheel, false, "1", "1"));
+            Assert.Throws<InvalidRshpException>(() => thesaurus.RSHP_Add(partOf, null, 0, wheel, car, false, "1", "1"));
+            Assert.Throws<AlreadyExistingTermException>(() => thesaurus.RSHP_Add(engine.Semantics_EquivalenceType, null, 0, auto, wheel, false, "1", "1"));
+
+            thesaurus.RSHP_Add(engine.Semantics_EquivalenceType, null, 0, car, auto, false, "1", "1");
+            Assert.True(auto.IsSynonym);
+            Assert.True(thesaurus.Term_Remove(auto));
+            Assert.Equal(Cake.Engine.Enums.CAKEElementState.Deleted, auto.State);
+            Assert.Single(engine.DomainArtifact.RSHPs);
+        }
+
+        [Fact]
+        public void FeatureModelRelationshipsJoinVariantsOfTheTerms()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            SemanticItem featureModel = engine.AddSemanticItem("Feature model", null);
+            featureModel.JC = SemanticItem.FeatureModelJC;
+            SemanticItem optional = engine.AddSemanticItem("Optional", featureModel);
+            Term engineTerm = engine.AddTerm("engine", engine.NounType);
+
+            Term variant = engineTerm.CreateVariabilityTermFromMe();
+
+            Assert.True(engine.MustUseVariabilityTerms(optional));
+            Assert.False(engine.MustUseVariabilityTerms(engine.Semantics_AssociationType));
+            Assert.True(variant.IsVariabilityTermOf(engineTerm));
+            Assert.Same(engineTerm, variant.CreateVariabilityTermFromMe().OriginalTermOfVariability);
+            Assert.Equal(engineTerm.Name, variant.Name);
+        }
+
+        [Fact]
+        public void TheSynonymQuestionAsksOnlyAboutATermAndAName()
+        {
+            SessionEngine engine = new SessionEngine();
+            Term car = engine.AddTerm("car", engine.NounType);
+            DataStore dataStore = new DataStore(engine, null);
+            using (NotValidNewSynonymQuestion question = new NotValidNewSynonymQuestion())
+            {
+                Assert.False(question.Init(dataStore, null, "auto"));
+                Assert.False(question.Init(dataStore, car, " "));
+                Assert.True(question.Init(dataStore, car, "auto"));
+                question.SetMergeButtonIsEnabled(false);
+                Assert.False(question.AcceptButton is System.Windows.Forms.Button merge && merge.Enabled);
+            }
         }
     }
 }

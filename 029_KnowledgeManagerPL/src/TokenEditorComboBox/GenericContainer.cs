@@ -14,6 +14,14 @@ namespace KnowledgeManager.PL.TokenEditorComboBox
 
         public CAKEElement CakeElement { get; private set; }
 
+        /// <summary>
+        /// The element as a term; null when it is not one.
+        /// </summary>
+        public Term CakeElementAsTerm
+        {
+            get { return CakeElement as Term; }
+        }
+
         public override string ToString()
         {
             return CakeElement != null ? CakeElement.ToString() : string.Empty;

@@ -15,8 +15,7 @@ using DevExpress.Xpf.Core;
 using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.Terminology;
-using KnowledgeManager.PL.Thesaurus.Relationships;
-using Cake.ThesaurusLibrary.My;
+using KnowledgeManager.PL.TokenEditorComboBox;
 using KnowledgeManager.PL.Properties;
 using Exception = System.Exception;
 
@@ -1264,7 +1263,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
                 false,
                 ref listOfSignificantWords);
 
-            if (synonymTerm != null && synonymTerm.IsSynonym())
+            if (synonymTerm != null && synonymTerm.IsSynonym)
             {
                 if (MessageBox.Show(this, TermsManagerManagerResources.DELETE_SYNONYM_BY_NEW_CONCEPT, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                 {
