@@ -121,5 +121,68 @@ namespace KnowledgeManager.PL.Tests
             Assert.False(vocabulary.ValidateTerm(valve, "valve", engine.NounType, new HashSet<SemanticItem>(), true, out warnings, null, null, null, out existing, out error, null));
             Assert.Equal(Tuple.Create(pattern, slot, valves, 1), Assert.Single(warnings));
         }
+            private static bool Save(Vocabulary vocabulary, ref Term term, string name, Term_Tag tag, HashSet<SemanticItem> clusters, bool allowChangeClusters, out string refusal)
+        {
+            string called = null;
+            List<Tuple<Pattern, Pattern_SLOT, SemanticItem, int>> warnings;
+            string error;
+            Term existing;
+            bool exists;
+            bool saved = vocabulary.CreateOrUpdateTerm(ref term, name, tag, clusters, null, allowChangeClusters, null, GenderKind.Masculine, true, NumberKind.Singular, true,
+                false, 0, 0, 0, 0, null, null, null, "a note", null, true, true, false, false, false, false, false, out warnings,
+                () => called = "edit", () => called = "insert", () => called = "exists", () => called = "patterns", out error, out existing, out exists,
+                null, null, null, null, null, null, null, true);
+            refusal = called;
+            return saved;
+        }
+
+        [Fact]
+        public void ATermIsSavedWithItsValuesAndRefusedThroughTheMatchingCallback()
+        {
+            SessionEngine engine = new SessionEngine();
+            Vocabulary vocabulary = new DataStore(engine, null).Vocabulary;
+            SemanticItem valves = engine.AddSemanticItem("Valves", null);
+            Term pump = engine.AddTerm("pump", engine.NounType);
+            Term created = null, imported = engine.AddTerm("motor", engine.NounType);
+            imported.MyLibrary = engine.AddLibrary("lib://standard");
+            string refusal;
+
+            Assert.True(Save(vocabulary, ref created, " gate valve ", engine.NounType, new HashSet<SemanticItem> { valves }, false, out refusal));
+            Assert.Same(created, engine.Terms[created.InternalCode]);
+            Assert.Equal("gate valve", created.Name);
+            Assert.Equal("a note", created.ScopeNote);
+            Assert.Null(created.Clusters);
+            Assert.True(Save(vocabulary, ref created, "gate valve", engine.NounType, new HashSet<SemanticItem> { valves }, true, out refusal));
+            Assert.Contains(valves, created.Clusters);
+
+            Assert.False(Save(vocabulary, ref created, "Pump", engine.NounType, null, false, out refusal));
+            Assert.Equal("exists", refusal);
+            Assert.False(Save(vocabulary, ref imported, "engine", engine.NounType, null, false, out refusal));
+            Assert.Equal("edit", refusal);
+            Term none = null;
+            Assert.False(Save(vocabulary, ref none, "seal", null, null, false, out refusal));
+            Assert.Equal("insert", refusal);
+        }
+
+        [Fact]
+        public void ATermInUseIsNotDeletedAndUnclassifiedTagsAreNotSuggestedForTheDomain()
+        {
+            SessionEngine engine = new SessionEngine();
+            Term valve = engine.AddTerm("valve", engine.NounType);
+            Term tap = engine.AddTerm("tap", engine.NounType);
+            Term seal = engine.AddTerm("seal", engine.NounType);
+            tap.HeadTerms.Add(valve);
+            engine.AddPattern("fit seal").AddSLOT(new Pattern_SLOT { TermRestriction = seal });
+
+            Assert.False(valve.Delete());
+            Assert.False(seal.Delete());
+            Assert.True(tap.Delete());
+            Assert.False(engine.Terms.ContainsKey(tap.InternalCode));
+
+            Term_Tag unclassifiedPart = engine.AddTerm_Tag("Unclassified part", engine.Unclassified_NounType, 102);
+            Assert.True(unclassifiedPart.HasAnUnclassifiedTermTag);
+            Assert.False(unclassifiedPart.BelongsToDomain_Suggested);
+            Assert.True(engine.NounType.BelongsToDomain_Suggested);
+        }
     }
 }

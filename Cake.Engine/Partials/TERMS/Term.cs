@@ -118,6 +118,25 @@ namespace Cake.Engine
             NotifyPropertyChanged(string.Empty);
         }
 
+        /// <summary>
+        /// Takes the term out of the engine, and out of the translations it had. Refused (false) for the generic
+        /// number term, and for a term still in use: in the domain's semantic model, a pattern slot's
+        /// restriction, or the head term of a synonym.
+        /// </summary>
+        public bool Delete()
+        {
+            if (Engine == null || this == Engine.GenericNumberTerm || BelongsToSCM
+                || Engine.Patterns.Values.Any(pattern => pattern.Pattern_SLOTs.Any(slot => slot.TermRestriction == this))
+                || Engine.Terms.Values.Any(term => term.HeadTerms.Contains(this)))
+            {
+                return false;
+            }
+            LeaveTranslations();
+            Engine.Terms.Remove(InternalCode);
+            State = CAKEElementState.Deleted;
+            return true;
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void NotifyPropertyChanged(string propertyName)

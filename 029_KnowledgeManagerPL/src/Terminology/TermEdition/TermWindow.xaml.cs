@@ -9,7 +9,6 @@ using Cake.Engine;
 using Cake.Utilities;
 using DevExpress.Xpf.Grid;
 using KnowledgeManager.PL.DeleteErrorsWPF;
-using KnowledgeManager.PL.ClusterEdition.ClusterUserControls;
 using KnowledgeManager.PL.Terminology.TermEdition.TermUserControls;
 using Privara.Windows;
 
@@ -238,7 +237,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                         // The first ref list is filled when the term is used as an example for
                         // cluster slots in patterns. It decides which message is shown below when
                         // validation fails.
-                        if (this.dataStore.Vocabulary.ValidateTerm(this.EditingTerm, newNormalizedName, this.SelectedTermTag, this.SelectedClusters, true, ref participatesAsExampleForClusterSlotInPatterns, this.termDocumentationControl1.AccKey, this.termDocumentationControl1.AccAlias, this.termDocumentationControl1.AccShpCode, ref affectedTerm, ref msgError, this.termEditionUserControl1.TermLanguage))
+                        if (this.dataStore.Vocabulary.ValidateTerm(this.EditingTerm, newNormalizedName, this.SelectedTermTag, this.SelectedClusters, true, out participatesAsExampleForClusterSlotInPatterns, this.termDocumentationControl1.AccKey, this.termDocumentationControl1.AccAlias, this.termDocumentationControl1.AccShpCode, out affectedTerm, out msgError, this.termEditionUserControl1.TermLanguage))
                         {
                             this.Cursor = Cursors.Wait;
                             var error = string.Empty;
@@ -311,7 +310,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // so no message appears over an hourglass. Nullable check boxes
                                 // and flags default to false and gender and number to 0, so an
                                 // unset control is never saved as null.
-                                isAccepted = this.dataStore.Vocabulary.CreateOrUpdateTerm(ref internalEditingTerm, newNormalizedName, this.SelectedTermTag, this.SelectedClusters, this.termEditionUserControl1.TermLanguage, this.termEditionUserControl1.AllowChangeClusters, this.RSHP_Type, this.termEditionUserControl1.Gender ?? 0, this.termEditionUserControl1.AllowChangeGender ?? false, this.termEditionUserControl1.Number ?? 0, this.termEditionUserControl1.AllowChangeNumber ?? false, this.termManagementControl1.Synchronize ?? false, this.termStatisticsControl1.App_BaseCorpus, this.termStatisticsControl1.DF, this.termStatisticsControl1.TFxDF, this.termStatisticsControl1.TF, this.termDocumentationControl1.HistoryNote, this.termDocumentationControl1.Sources, this.termDocumentationControl1.ClassificationCode, this.termDocumentationControl1.ScopeNote, null, this.domainCheckBox.IsChecked ?? false, this.termManagementControl1.Flag1 ?? false, this.termManagementControl1.Flag2 ?? false, this.termManagementControl1.Flag3 ?? false, this.termManagementControl1.Revised ?? false, this.accentsExceptionCheckBox.IsChecked ?? false, this.customCapitalizationCheckBox.IsChecked ?? false, ref participatesAsExampleForClusterSlotInPatterns, () =>
+                                isAccepted = this.dataStore.Vocabulary.CreateOrUpdateTerm(ref internalEditingTerm, newNormalizedName, this.SelectedTermTag, this.SelectedClusters, this.termEditionUserControl1.TermLanguage, this.termEditionUserControl1.AllowChangeClusters, this.RSHP_Type, this.termEditionUserControl1.Gender ?? 0, this.termEditionUserControl1.AllowChangeGender ?? false, this.termEditionUserControl1.Number ?? 0, this.termEditionUserControl1.AllowChangeNumber ?? false, this.termManagementControl1.Synchronize ?? false, this.termStatisticsControl1.App_BaseCorpus, this.termStatisticsControl1.DF, this.termStatisticsControl1.TFxDF, this.termStatisticsControl1.TF, this.termDocumentationControl1.HistoryNote, this.termDocumentationControl1.Sources, this.termDocumentationControl1.ClassificationCode, this.termDocumentationControl1.ScopeNote, null, this.domainCheckBox.IsChecked ?? false, this.termManagementControl1.Flag1 ?? false, this.termManagementControl1.Flag2 ?? false, this.termManagementControl1.Flag3 ?? false, this.termManagementControl1.Revised ?? false, this.accentsExceptionCheckBox.IsChecked ?? false, this.customCapitalizationCheckBox.IsChecked ?? false, out participatesAsExampleForClusterSlotInPatterns, () =>
                                 {
                                     this.Cursor = null;
                                     MessageBox.Show(Window.GetWindow(this), Properties.Resources.CANNOT_EDIT_TERM, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -333,7 +332,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                         // holds whatever CreateOrUpdateTerm stored through its ref
                                         // parameter.
                                         this.DeleteErrorsFunction(newNormalizedName, participatesAsExampleForClusterSlotInPatterns);
-                                    }, ref msgError, ref affectedTerm, ref alreadyExistsTerm, this.Translation1.Text, this.Translation2.Text, this.Translation3.Text, this.Translation4.Text, null, null, null, true);
+                                    }, out msgError, out affectedTerm, out alreadyExistsTerm, null, null, null, this.Translation1.Text, this.Translation2.Text, this.Translation3.Text, this.Translation4.Text, true);
 
                                 // Translations need the saved term as their source, so they are
                                 // written only after a successful save, never before.
