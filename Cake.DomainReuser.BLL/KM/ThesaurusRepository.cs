@@ -12,7 +12,7 @@ namespace Cake.ThesaurusLibrary
     /// </summary>
     public partial class ThesaurusRepository
     {
-        private List<Term> terms;
+        private CakeIntegerDictionary<Term> terms;
 
         public ThesaurusRepository(CAKEEngine engine)
         {
@@ -34,9 +34,9 @@ namespace Cake.ThesaurusLibrary
         public event EventHandler ProcessFinished;
 
         /// <summary>
-        /// The engine's terms that are not deleted, by name.
+        /// The engine's terms that are not deleted, by code (in name order).
         /// </summary>
-        public List<Term> AllTerms()
+        public CakeIntegerDictionary<Term> AllTerms()
         {
             if (terms == null)
             {
@@ -51,7 +51,11 @@ namespace Cake.ThesaurusLibrary
         public void Refresh()
         {
             ProcessStarted?.Invoke(this, EventArgs.Empty);
-            terms = Engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted).OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase).ToList();
+            terms = new CakeIntegerDictionary<Term>();
+            foreach (Term term in Engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted).OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase))
+            {
+                terms.Add(term.InternalCode, term);
+            }
             ProcessFinished?.Invoke(this, EventArgs.Empty);
         }
 

@@ -62,7 +62,7 @@ namespace knowledgeManager.Tests
             Term car = engine.Term("car", false, false).Values.Single();
             Assert.Contains(engine.Term("vehicle", false, false).Values.Single(), car.Parents);
             Assert.Single(engine.DomainArtifact.RSHPs);
-            Assert.Contains(car, dataStore.Vocabulary.ThesaurusRepository.AllTerms());
+            Assert.Contains(car, dataStore.Vocabulary.ThesaurusRepository.AllTerms().Values);
         }
 
         [Fact]
