@@ -960,7 +960,8 @@ namespace Cake.RepositoryConnectionManager
 
         #region Atributos
 
-        private OslcKmConnectionWindowModel _ViewModel;
+        // The backing fields _ViewModel, _quarinorBanner, _connectionInformationUserControl and
+        // _useSpecificOntologyUserControl are the XAML's named elements.
 
         private OslcKmConnectionWindowModel ViewModel
         {
@@ -988,8 +989,6 @@ namespace Cake.RepositoryConnectionManager
                 _BannerRow = value;
             }
         }
-        private QuarinorCorporativeBannerUserControlWPF _quarinorBanner;
-
         private QuarinorCorporativeBannerUserControlWPF quarinorBanner
         {
             get
@@ -1002,8 +1001,6 @@ namespace Cake.RepositoryConnectionManager
                 _quarinorBanner = value;
             }
         }
-        private ConnectionInformationUserControl _connectionInformationUserControl;
-
         private ConnectionInformationUserControl connectionInformationUserControl
         {
             get
@@ -1016,8 +1013,6 @@ namespace Cake.RepositoryConnectionManager
                 _connectionInformationUserControl = value;
             }
         }
-        private UseSpecificOntologyUserControl _useSpecificOntologyUserControl;
-
         private UseSpecificOntologyUserControl useSpecificOntologyUserControl
         {
             get
