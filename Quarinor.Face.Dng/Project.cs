@@ -7,7 +7,7 @@ namespace Quarinor.Face.Dng
     /// <summary>
     /// A component of a project area, read in its current configuration.
     /// </summary>
-    public class Project : IProject
+    public partial class Project : IProject
     {
         private readonly Database _database;
 

@@ -9,7 +9,7 @@ namespace Quarinor.Licensing
     /// "Quarinor/QuarinorClientLogin.xml" of the application data folder. Until one is saved the
     /// server is 127.0.0.1:16555.
     /// </summary>
-    public static class QuarinorClientLoginXmlConfigurationFile
+    public static partial class QuarinorClientLoginXmlConfigurationFile
     {
         private const string DefaultServer = "127.0.0.1";
         private const int DefaultPort = 16555;

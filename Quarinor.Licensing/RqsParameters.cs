@@ -6,7 +6,7 @@ namespace Quarinor.Licensing
     /// The parameters the SES server keeps for one repository database: where it is, how to log in,
     /// and the licence source that serves it.
     /// </summary>
-    public class RqsParameters
+    public partial class RqsParameters
     {
         public string FlexLmLicenseSource { get; set; }
 

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Cake.Utilities;
 using Quarinor.Face;
+using Quarinor.Bll;
 
 namespace Garravik.RmsConnectionManager
 {
@@ -905,7 +906,7 @@ namespace Garravik.RmsConnectionManager
                                         {
                                             // Repositories that need no credentials use the
                                             // current policy user with no password.
-                                            connInCred.UID = Quarinor.Licensing.Server.PolicyContext.GetCurrentUser().Name;
+                                            connInCred.UID = Quarinor.Bll.PolicyContext.GetCurrentUser().Name;
                                             connInCred.Passwd = null;
                                             // The counter only rises on failed connect or open
                                             // steps, so three failures end the attempts.

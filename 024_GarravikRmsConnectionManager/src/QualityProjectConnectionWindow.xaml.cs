@@ -751,8 +751,8 @@ namespace Garravik.RmsConnectionManager
                         credentials.UID,
                         password, 
                         1,
-                        connectionIndexId: string.Empty,
-                        repositoryName: string.Empty,
+                        domain: string.Empty,
+                        server: string.Empty,
                         ref repo);
                     if (db != null)
                     {
@@ -771,7 +771,7 @@ namespace Garravik.RmsConnectionManager
                                     if (prj != null)
                                     {
                                         // Find the project connection row
-                                        QualityProjectItem prjItem = new QualityProjectItem(this.QualityProjectData.QualityProject[0], isExistingProject: true);
+                                        QualityProjectItem prjItem = new QualityProjectItem(this.QualityProjectData.QualityProject[0], showAllBlocks: true);
                                         foreach (var conn in prjItem.ProjectConnections)
                                         {
                                             if (conn.ConnectionRow == prjCnn)
@@ -1191,8 +1191,8 @@ namespace Garravik.RmsConnectionManager
                                             credentials.UID,
                                             password, 
                                             1, 
-                                            connectionIndexId: string.Empty,
-                                            repositoryName: string.Empty,
+                                            domain: string.Empty,
+                                            server: string.Empty,
                                             ref repo);
                                     if (db != null)
                                     {

@@ -9,6 +9,7 @@ namespace Garravik.RmsConnectionManager
         internal RmsRepositoryWithCredentialsViewModel ViewModel
         {
             get { return (RmsRepositoryWithCredentialsViewModel)this.Resources["ViewModel"]; }
+            set { this.Resources["ViewModel"] = value; }
         }
     }
 }

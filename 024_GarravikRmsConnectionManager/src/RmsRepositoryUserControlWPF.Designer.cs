@@ -356,7 +356,7 @@ namespace Garravik.RmsConnectionManager
         {
             // List of available connections
             var connections = this.rmsConnectionRepository.GetConnections();
-            this.ViewModel.NewQualityProjectMenuItem_Header = string.Format(Cake.Utilities.StringFormatter.GetInstance(), global::Garravik.RmsConnectionManager.My.Resources.RmsRepositoryUserControlWPFResources.NewQualityProjectMenuItem_Header, this.GetCurrentExeTitleWithoutStudio());
+            this.ViewModel.NewQualityProjectMenuItem_Header = string.Format(Cake.Utilities.StringFormatter.GetInstance(), global::Garravik.RmsConnectionManager.My.Resources.RmsRepositoryUserControlWPFResources.NewQualityProjectMenuItem_Header, GetCurrentExeTitleWithoutStudio());
 
             try
             {

@@ -3,6 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Garravik.RmsConnectionManager;
+using Quarinor.Bll;
+using Cake.RepositoryConnectionManager;
 
 namespace Garravik.RmsConnectionManager {
     public partial class RmsRepositoryUserControlWPF : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
@@ -190,7 +192,7 @@ namespace Garravik.RmsConnectionManager {
                             // Added rows are found by RowState on the live table, not through
                             // GetChanges. Because of that, the Id written back to each row below
                             // stays visible to the module rows in the same DataSet.
-                            System.Collections.Generic.IEnumerable<Quarinor.Dal.QualityProjectDataSet.QualityProjectConnectionRow> newQualityPrjConnections = (System.Data.TypedTableBaseExtensions.Where(connections, (c) => c.RowState == System.Data.DataRowState.Added)).Select((c) => c);
+                            System.Collections.Generic.IEnumerable<Quarinor.Dal.QualityProjectDataSet.QualityProjectConnectionRow> newQualityPrjConnections = (System.Linq.Enumerable.Where(connections, (c) => c.RowState == System.Data.DataRowState.Added)).Select((c) => c);
                             if (newQualityPrjConnections != null && newQualityPrjConnections.Count() > 0) {
                                 foreach (Quarinor.Dal.QualityProjectDataSet.QualityProjectConnectionRow newConn in newQualityPrjConnections) {
                                     insertedConnectionId = null;
@@ -240,7 +242,7 @@ namespace Garravik.RmsConnectionManager {
                                 }
                                 // Manage new modules
                                 System.Nullable<int> insertedId;
-                                System.Collections.Generic.IEnumerable<Quarinor.Dal.QualityProjectDataSet.QualityProjectModuleRow> newQualityPrjModules = (System.Data.TypedTableBaseExtensions.Where(moduleTable, (m) => m.RowState == System.Data.DataRowState.Added)).Select((m) => m);
+                                System.Collections.Generic.IEnumerable<Quarinor.Dal.QualityProjectDataSet.QualityProjectModuleRow> newQualityPrjModules = (System.Linq.Enumerable.Where(moduleTable, (m) => m.RowState == System.Data.DataRowState.Added)).Select((m) => m);
                                 if (newQualityPrjModules != null && newQualityPrjModules.Count() > 0) {
                                     foreach (Quarinor.Dal.QualityProjectDataSet.QualityProjectModuleRow newMdl in newQualityPrjModules) {
                                         insertedId = null;

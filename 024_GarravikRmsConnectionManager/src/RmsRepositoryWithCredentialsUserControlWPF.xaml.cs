@@ -171,7 +171,7 @@ namespace Garravik.RmsConnectionManager
 
 				System.Drawing.IconConverter iconConverter = new System.Drawing.IconConverter();
 
-				loadSuccess = myRmsRepositories.Init(useLocalUserFile, checkLicenseFunc, _rqsApp, includeQualityProjects, bannerBackgroundImage, bannerImage, Utilities.IconConverters.BitmapToImageSource(_rqsApp.GetIconFromApp().ToBitmap()));
+				loadSuccess = myRmsRepositories.Init(useLocalUserFile, checkLicenseFunc, _rqsApp, includeQualityProjects, bannerBackgroundImage, bannerImage, Cake.Utilities.Utilities.IconConverters.BitmapToImageSource(_rqsApp.GetIconFromApp().ToBitmap()));
 				// The credentials control must share this view model before its own Init runs, so
 				// both edit the same user and password.
 				Credentials.ViewModel = ViewModel;

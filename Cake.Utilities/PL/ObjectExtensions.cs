@@ -5,7 +5,7 @@ namespace Cake.Utilities
     /// <summary>
     /// Type checks on any object.
     /// </summary>
-    public static class ObjectExtensions
+    public static partial class ObjectExtensions
     {
         /// <summary>
         /// Whether the object is of the type (or, with includeSubclasses, of a type derived from it or implementing

@@ -12,6 +12,7 @@ namespace Quarinor.Licensing.Server
         SQLServer = MSSql,
         Oracle = 3,
         PostgreSql = 4,
-        Access = 5
+        Access = 5,
+        NONE = -1
     }
 }

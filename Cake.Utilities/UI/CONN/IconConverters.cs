@@ -11,7 +11,7 @@ namespace Cake.Utilities.Utilities
     /// </summary>
     public static partial class IconConverters
     {
-        public static ImageSource BitmapToImageSource(Bitmap bitmap)
+        public static BitmapImage BitmapToImageSource(Bitmap bitmap)
         {
             if (bitmap == null)
             {

@@ -119,9 +119,16 @@ namespace Quarinor.Dal
 
         public partial class QualityProjectModuleRow
         {
-            public int Id => (int)this["Id"];
+            public int Id { get => (int)this["Id"]; set => this["Id"] = value; }
 
-            public int ConnectionId => (int)this["ConnectionId"];
+            public int ConnectionId { get => (int)this["ConnectionId"]; set => this["ConnectionId"] = value; }
+
+            public int BlockId { get => (int)this["BlockId"]; set => this["BlockId"] = value; }
+
+            public void SetBlockIdNull()
+            {
+                this["BlockId"] = DBNull.Value;
+            }
 
             public string BlockName => IsNull("BlockName") ? null : (string)this["BlockName"];
 

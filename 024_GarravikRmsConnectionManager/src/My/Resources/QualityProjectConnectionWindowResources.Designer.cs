@@ -1,4 +1,4 @@
-namespace Garravik.RmsConnectionManager.My {
+namespace Garravik.RmsConnectionManager {
     
     /// <summary>
     ///   The quality-project editor's texts.

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace DevExpress.Xpf.Bars
 {
-    public class BarButtonItem : MenuItem
+    public partial class BarButtonItem : MenuItem
     {
         public BarButtonItem()
         {

@@ -9,7 +9,7 @@ using DevExpress.Xpf.Editors.Settings;
 
 namespace DevExpress.Xpf.Grid
 {
-    public class GridColumn : ColumnBase
+    public partial class GridColumn : ColumnBase
     {
         public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
             "Visible", typeof(bool), typeof(GridColumn), new PropertyMetadata(true, OnVisibleChanged));

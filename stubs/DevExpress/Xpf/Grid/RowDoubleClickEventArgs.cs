@@ -3,7 +3,7 @@ using System.Windows;
 
 namespace DevExpress.Xpf.Grid
 {
-    public class RowDoubleClickEventArgs : RoutedEventArgs
+    public partial class RowDoubleClickEventArgs : RoutedEventArgs
     {
     }
 }

@@ -1,6 +1,6 @@
 using Cake.Engine;
 
-namespace Garravik.RmsConnectionManager
+namespace Quarinor.Bll
 {
     /// <summary>
     /// The texts shown for a requirements management system: its title and the name of its aggregated blocks.
