@@ -46,12 +46,12 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
         /// </summary>
         public Term EditingTerm { get; private set; }
 
-        public bool Init(DataStore dataStore, Term term, bool isDuplicate = false, bool fromSuggestions = false, Language language = null,
+        public bool Init(DataStore dataStore, Term term, bool isDuplicate = false, bool fromSuggestions = false, Language preferedLanguage = null,
             bool allowChangeClusters = false, bool readOnly = false)
         {
             this.dataStore = dataStore;
             this.term = term;
-            this.language = language;
+            this.language = preferedLanguage;
             isInsert = term == null || isDuplicate;
             EditingTerm = isInsert ? null : term;
             Title = WindowExtension.GetCurrentExeTitle();
