@@ -31,7 +31,7 @@ namespace Garravik.RmsConnectionManager
             this.BlockSelector.Init(qualityProject, true);
             // No session system is known here, so messages use the wording for
             // RequirementManagementSystem.NONE.
-            UpdateMessages(this.myModel, RequirementManagementSystem.NONE);
+            UpdateMessages(this.myModel, RequirementManagementSystem.None);
         }
 
         public void Init(QuarinorSessionData session)
@@ -47,7 +47,7 @@ namespace Garravik.RmsConnectionManager
             }
         }
 
-        internal static void UpdateMessages(BlockSelectorWindow_Model myModel, RequirementManagementSystem rms)
+        internal static void UpdateMessages(BlockSelectorWindow_Model myModel, RequirementManagementSystem rms = RequirementManagementSystem.None)
         {
             myModel.WindowTitle = string.Format(StringFormatter.GetInstance(), BlockSelectorWindowResources.Window_Title, RequirementManagementSystemResources.Block(rms));
             myModel.SearchBlockGroupBox_Header = string.Format(StringFormatter.GetInstance(), BlockSelectorWindowResources.SearchBlockGroupBox_Header, RequirementManagementSystemResources.Blocks(rms));

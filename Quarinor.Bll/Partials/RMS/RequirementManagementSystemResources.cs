@@ -5,7 +5,7 @@ namespace Quarinor.Bll
     /// <summary>
     /// The texts shown for a requirements management system: its title and the name of its aggregated blocks.
     /// </summary>
-    public static class RequirementManagementSystemResources
+    public static partial class RequirementManagementSystemResources
     {
         public static string Title(RequirementManagementSystem rms)
         {
