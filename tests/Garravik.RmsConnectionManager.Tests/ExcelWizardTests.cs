@@ -1,0 +1,81 @@
+using System.IO;
+using System.Linq;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+using Quarinor.Face.Excel;
+using Xunit;
+
+namespace Garravik.RmsConnectionManager.Tests
+{
+    /// <summary>
+    /// The mapping the Excel wizard rests on: a sheet's columns mapped to requirement fields, tested
+    /// against the workbook's worksheets and read into blocks (one table per worksheet).
+    /// </summary>
+    public class ExcelWizardTests
+    {
+        private static WorkBookConfigurationTester Tester(params string[][][] sheets)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            using (var document = SpreadsheetDocument.Create(file, SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart workbookPart = document.AddWorkbookPart();
+                workbookPart.Workbook = new Workbook(new Sheets());
+                for (int s = 0; s < sheets.Length; s++)
+                {
+                    var part = workbookPart.AddNewPart<WorksheetPart>();
+                    part.Worksheet = new Worksheet(new SheetData(sheets[s].Select((cells, r) => new Row(cells.Select((text, c) =>
+                        new Cell { CellReference = (char)('A' + c) + (r + 1).ToString(), DataType = CellValues.InlineString, InlineString = new InlineString(new Text(text)) }))
+                        { RowIndex = (uint)(r + 1) })));
+                    workbookPart.Workbook.Sheets.Append(new Sheet { Id = workbookPart.GetIdOfPart(part), SheetId = (uint)(s + 1), Name = "Sheet" + (s + 1) });
+                }
+            }
+            return new WorkBookConfigurationTester(new WorkBook(null, file)) { CodeColumn = "Id", DescriptionColumn = "Text" };
+        }
+
+        [Fact]
+        public void MappedColumnsReadIntoOneBlockPerSheet()
+        {
+            var tester = Tester(new[] { new[] { "Id", "Text", "Owner" }, new[] { "R1", "The pump shall stop.", "Ann" }, new[] { "", "", "" }, new[] { "R2", "The valve shall open." } });
+            tester.AuthorColumn = "owner";
+
+            TestResult result = tester.TestConfigurationCompulsoryColumns();
+
+            Assert.True(result.Passed);
+            Assert.Equal(new[] { "Sheet1$" }, result.GetSuccessfulWorkSheets());
+            var block = tester.GetDataCache()["Sheet1$"];
+            Assert.Equal(2, block.Rows.Count);
+            Assert.Equal("The valve shall open.", block.Rows[1]["Text"]);
+            Assert.Equal(new[] { "Id", "Text", "Owner" }, tester.AvailableColumns_NoWorksheetName);
+            Assert.Empty(tester.GetNotUsedRemainingColumns());
+        }
+
+        [Fact]
+        public void SheetWithoutAMappedColumnIsRefusedWithItsReason()
+        {
+            var tester = Tester(new[] { new[] { "Id", "Text", "Url" } }, new[] { new[] { "Id", "Text" } });
+            tester.UrlColumn = "Url";
+
+            TestResult result = tester.TestConfigurationOptionalColumns();
+
+            Assert.True(result.Passed);
+            Assert.Equal(new[] { "Sheet2$" }, result.GetFailedWorkSheets());
+            Assert.Contains("'Url'", result.GetFailedWorkSheetsWithErrorMessage()["Sheet2$"]);
+
+            tester.UrlColumn = "Link";
+            Assert.False(tester.TestConfigurationComplete().Passed);
+        }
+
+        [Fact]
+        public void MappingWithoutCodeColumnIsRefused()
+        {
+            var tester = Tester(new[] { new[] { "Id", "Text" } });
+            tester.CodeColumn = "";
+
+            TestResult result = tester.TestConfigurationCompulsoryColumns();
+
+            Assert.False(result.Passed);
+            Assert.False(string.IsNullOrWhiteSpace(result.GetFailedWorkBook()));
+        }
+    }
+}
