@@ -1,6 +1,4 @@
-using Cake.Engine;
-
-namespace KnowledgeManager.PL.TokenEditorComboBox
+namespace Cake.Engine
 {
     /// <summary>
     /// A token of the token editor combo box: the knowledge element it stands for.
