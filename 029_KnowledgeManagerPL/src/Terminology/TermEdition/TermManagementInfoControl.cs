@@ -63,5 +63,14 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             revisedCheckBox.IsChecked = term != null && term.Revised;
             return true;
         }
+
+        /// <summary>
+        /// Shows the term's flags; read-only (or opened from the suggestions) they cannot be changed.
+        /// </summary>
+        public bool Init(DataStore dataStore, Term term, bool isInsert, int withoutNewTerm, bool isReadOnly, bool fromSuggestions)
+        {
+            IsEnabled = !isReadOnly && !fromSuggestions;
+            return Init(dataStore, term, isInsert, withoutNewTerm);
+        }
     }
 }
