@@ -3,7 +3,7 @@ namespace Cake.Utilities
     /// <summary>
     /// How the knowledge manager shows element names.
     /// </summary>
-    public static class StringFormattingExtensions
+    public static partial class StringFormattingExtensions
     {
         /// <summary>
         /// A term tag's name as the screens show it: in capitals (blank names as they are).
