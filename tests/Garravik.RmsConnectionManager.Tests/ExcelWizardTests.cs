@@ -3,7 +3,9 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using Quarinor.Face.Configs;
 using Quarinor.Face.Excel;
+using Quarinor.Face.Reqif;
 using Xunit;
 
 namespace Garravik.RmsConnectionManager.Tests
@@ -76,6 +78,29 @@ namespace Garravik.RmsConnectionManager.Tests
 
             Assert.False(result.Passed);
             Assert.False(string.IsNullOrWhiteSpace(result.GetFailedWorkBook()));
+        }
+            [Fact]
+        public void ReqifBlocksTakeTheDocumentsAttributesAndKeepTheirConfiguration()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".reqif");
+            File.WriteAllText(file, "<REQ-IF xmlns='http://www.omg.org/spec/ReqIF/20110401/reqif.xsd'><CORE-CONTENT><REQ-IF-CONTENT><SPEC-TYPES>"
+                + "<SPEC-OBJECT-TYPE IDENTIFIER='t1' LONG-NAME='Requirement'><SPEC-ATTRIBUTES><ATTRIBUTE-DEFINITION-STRING IDENTIFIER='a1' LONG-NAME='ReqIF.ForeignID'/>"
+                + "<ATTRIBUTE-DEFINITION-XHTML IDENTIFIER='a2' LONG-NAME='ReqIF.Text'/></SPEC-ATTRIBUTES></SPEC-OBJECT-TYPE></SPEC-TYPES>"
+                + "<SPECIFICATIONS><SPECIFICATION IDENTIFIER='s1' LONG-NAME='System'/></SPECIFICATIONS></REQ-IF-CONTENT></CORE-CONTENT></REQ-IF>");
+            var project = new Project(null, file);
+            Assert.Null(project.LoadConfiguration());
+            Assert.Equal("System", project.Blocks.Single().Name);
+
+            var tester = new WorkBookConfigurationTester { CodeColumn = "ReqIF.ForeignID", DescriptionColumn = "ReqIF.Text" };
+            tester.SetAvailableColumns(project.AvailableColumns);
+            Assert.True(tester.TestConfigurationCompulsoryColumns().Passed);
+            tester.DescriptionColumn = "ReqIF.ChapterName";
+            Assert.False(tester.TestConfigurationCompulsoryColumns().Passed);
+
+            var configuration = new ProjectConfiguration();
+            configuration.BlockConfigurations.Add(new BlockConfiguration { BlockName = "System", CodeColumn = new IdName("ReqIF.ForeignID", "ReqIF.ForeignID") });
+            Assert.True(project.SaveConfiguration(configuration));
+            Assert.Equal("ReqIF.ForeignID", project.LoadConfiguration().BlockConfigurations.Single().CodeColumn.Name);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Quarinor.Face.Excel
     /// <summary>
     /// A workbook of an Excel repository folder, with the error its test of the RQS configuration found (if any).
     /// </summary>
-    public class WorkBook : IProject
+    public partial class WorkBook : IProject
     {
         public WorkBook(IDatabase database, string location)
         {

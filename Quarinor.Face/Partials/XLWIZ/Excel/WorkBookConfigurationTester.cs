@@ -87,11 +87,12 @@ namespace Quarinor.Face.Excel
         }
 
         /// <summary>
-        /// Columns given from outside (a ReqIF document has no workbook to read them from).
+        /// Columns given from outside, by type (a ReqIF document has no workbook to read them from).
         /// </summary>
-        public void SetAvailableColumns(IEnumerable<string> columns)
+        public void SetAvailableColumns(IDictionary<string, List<string>> columns)
         {
-            availableColumns = columns == null ? new List<string>() : columns.ToList();
+            availableColumns = columns == null ? new List<string>()
+                : columns.Values.SelectMany(c => c).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
         }
 
         /// <summary>
@@ -144,11 +145,11 @@ namespace Quarinor.Face.Excel
         /// <summary>
         /// The columns no field is mapped to and not chosen as additional attributes.
         /// </summary>
-        public List<string> GetNotUsedRemainingColumns()
+        public HashSet<string> GetNotUsedRemainingColumns()
         {
             var used = new HashSet<string>(MappedColumns().Select(m => m.Value), StringComparer.OrdinalIgnoreCase);
             used.UnionWith(GetACopyOfTheSelectedAdditionalColumnsToLoad());
-            return AvailableColumns_NoWorksheetName.Where(c => !used.Contains(c)).ToList();
+            return new HashSet<string>(AvailableColumns_NoWorksheetName.Where(c => !used.Contains(c)));
         }
 
         /// <summary>
