@@ -6,7 +6,7 @@ namespace Cake.Engine
     /// The formalization of one input: its occurrences (KE), relationships (RSHP) and attribute
     /// values (Meta).
     /// </summary>
-    public partial class Artifact : CAKEElement
+    public partial class Artifact : KE
     {
         public Artifact(CAKEEngine Engine, int InternalCode, string Name)
             : base(Engine, InternalCode)

@@ -43,7 +43,7 @@ namespace Cake.Engine
 
         public int OperationType { get; set; }
 
-        public int ComplexMetaID { get; set; }
+        public int? ComplexMetaID { get; set; }
 
         public string MatchedTextFromPatternInstance { get; set; }
 

@@ -8,6 +8,7 @@ namespace Cake.Engine.Enums
         Deleted,
         Discarded,
         REMOVED,
-        TAGS_CALCULATE_ERROR
+        TAGS_CALCULATE_ERROR,
+        Normal
     }
 }

@@ -8,6 +8,7 @@ namespace Cake.Engine.Enums
         Double,
         Boolean,
         Date,
-        MultipleOrFixedString
+        MultipleOrFixedString,
+        bool1
     }
 }

@@ -24,6 +24,8 @@ namespace KnowledgeManager.PL.Properties
 
         internal static string ContextMenuAddNewProperty => ResourceManager.GetString("ContextMenuAddNewProperty", Culture);
 
+        internal static string ContextMenuAddNewProperty17 => ResourceManager.GetString("ContextMenuAddNewProperty17", Culture);
+
         internal static string ContextMenuChangeTermTagOfTermToAdjective => ResourceManager.GetString("ContextMenuChangeTermTagOfTermToAdjective", Culture);
 
         internal static string ContextMenuChangeTermTagOfTermToAdverb => ResourceManager.GetString("ContextMenuChangeTermTagOfTermToAdverb", Culture);

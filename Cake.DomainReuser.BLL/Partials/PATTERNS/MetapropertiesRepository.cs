@@ -7,7 +7,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The metaproperties set up on patterns: here the search of a pattern's slots by name.
     /// </summary>
-    public class MetapropertiesRepository
+    public partial class MetapropertiesRepository
     {
         /// <summary>
         /// The slots whose restriction, as the pickers write it, holds the name (any case); the slots the

@@ -7,7 +7,7 @@ namespace Cake.DomainReuser.BLL
     /// A metaproperty being set up on a pattern: here the kind of its value and, for a value that is a list of
     /// slots, those slots with their positions.
     /// </summary>
-    public class SlotRestrictionSetup_MetapropertyInfo
+    public partial class SlotRestrictionSetup_MetapropertyInfo
     {
         public MetadataType ComplexType { get; set; }
 

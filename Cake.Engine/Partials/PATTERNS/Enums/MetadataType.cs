@@ -1,11 +1,15 @@
 namespace Cake.Engine.Enums
 {
     /// <summary>
-    /// The kind of a metaproperty's value: none, or a token class.
+    /// The kind of a metaproperty's value: none, or a token class; a metaproperty of one value (simple) or of a
+    /// group of values (complex: single when the group holds one value, multi when several).
     /// </summary>
     public enum MetadataType
     {
         None,
-        TokenClass
+        TokenClass,
+        Simple,
+        ComplexSingle,
+        ComplexMulti
     }
 }
