@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Cake.Utilities;
 using Quarinor.Face;
+using Quarinor.Face.Enums;
 using Garravik.RmsConnectionManager.My.Resources;
 
 namespace Garravik.RmsConnectionManager

@@ -7,6 +7,7 @@ using Cake.Utilities;
 using Quarinor.Bll;
 using Garravik.RmsConnectionManager.My.Resources;
 using Quarinor.Face;
+using Quarinor.Face.Enums;
 
 namespace Garravik.RmsConnectionManager
 {
@@ -72,7 +73,7 @@ namespace Garravik.RmsConnectionManager
                 this.selectorGroupBox.Text = string.Format(StringFormatter.GetInstance(), Resources.MODULE_SELECTOR_HEADER_FORMAT, projectName, RequirementManagementSystemResources.Block(this.rms));
                 this.blockLabel.Text = string.Format(StringFormatter.GetInstance(), "{0:c}:", RequirementManagementSystemResources.Block(this.rms));
                 // A null or empty block list leaves the picker with nothing to choose.
-                if (project.Blocks != null && project.Blocks.Count > 0)
+                if (project.Blocks != null && project.Blocks.Count() > 0)
                 {
                     foreach (var block in project.Blocks)
                     {

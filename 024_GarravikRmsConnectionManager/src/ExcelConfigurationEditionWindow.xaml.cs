@@ -10,6 +10,8 @@ using System.Windows.Input;
 using Cake.Utilities;
 using Microsoft.VisualBasic.CompilerServices;
 using Quarinor.Face.Excel;
+using Properties = Garravik.RmsConnectionManager.My.Resources;
+using Utilities = Cake.Utilities.Utilities;
 
 namespace Garravik.RmsConnectionManager
 {

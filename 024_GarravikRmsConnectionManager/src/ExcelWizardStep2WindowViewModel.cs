@@ -7,7 +7,6 @@ using Privara.Windows.MVVM.Commands;
 using Privara.Windows.MVVM.ViewModels;
 using Quarinor.Authoring.Controls;
 using Quarinor.Authoring;
-using Trc;
 using Garravik;
 using System.Windows;
 

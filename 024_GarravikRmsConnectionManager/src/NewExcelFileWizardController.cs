@@ -127,7 +127,7 @@ namespace Garravik.RmsConnectionManager
 
                     case 2:
 
-                        if (myRms == RequirementManagementSystem.OSLCKM)
+                        if (myRms == RequirementManagementSystem.OslcKm)
                         {
                             var wiz = new BlocksOverviewWindow();
 
@@ -202,7 +202,7 @@ namespace Garravik.RmsConnectionManager
                         break;
 
                     case 3:
-                        if (myRms == RequirementManagementSystem.OSLCKM)
+                        if (myRms == RequirementManagementSystem.OslcKm)
                         {
                             // This is null if the block window never closed with OK during this
                             // run. Going back to step 1 and forward again keeps the value from the
