@@ -290,12 +290,12 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 this.SelectedTermTag,
                                 this.SelectedClusters,
                                 true,
-                                ref participatesAsExampleForClusterSlotInPatterns,
+                                out participatesAsExampleForClusterSlotInPatterns,
                                 null,
                                 null,
                                 null,
                                 out errorTerm,
-                                ref errorMessage,
+                                out errorMessage,
                                 termEditionUserControl1.TermLanguage))
                         // @Termos-REQS-RF028-Fim.
                         {
@@ -308,7 +308,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                             // Verifica se ja existe algum termo similar, caso exista, joga no String "NamesOfTheMostSimilarTerms"
                             returnValue = dataStore.Vocabulary.CheckSimilarTermsWhenAddTerm(
                                 newNormalizedName, termEditionUserControl1.EditingTerm,
-                                out namesOfTheMostSimilarTerms, termEditionUserControl1.TermLanguage);
+                                ref namesOfTheMostSimilarTerms, termEditionUserControl1.TermLanguage);
 
                             if (!returnValue && !string.IsNullOrWhiteSpace(namesOfTheMostSimilarTerms))
                             {
@@ -403,7 +403,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // over a modal box. The three trailing string arguments come from
                                 // the Free text tab, not the Documentation tab.
                                 returnValue = dataStore.Vocabulary.CreateOrUpdateTerm(
-                                    out insertedOrEditedterm, 
+                                    ref insertedOrEditedterm, 
                                     newNormalizedName, 
                                     this.SelectedTermTag,
                                     this.SelectedClusters,
@@ -565,7 +565,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
         private void DeleteErrorsFunction(string newNormalizedName, List<Tuple<Pattern, Pattern_SLOT, SemanticItem, int>> participatesAsExampleForClusterSlotInPatterns)
         {
             // Mostra erro
-            List<AnalysisResult> errorList = dataStore.Vocabulary.GetTermUpdateErrorWhenParticipatingAsExampleForClusterSlotInPatterns(newNormalizedName, participatesAsExampleForClusterSlotInPatterns);
+            string errorList = dataStore.Vocabulary.GetTermUpdateErrorWhenParticipatingAsExampleForClusterSlotInPatterns(newNormalizedName, participatesAsExampleForClusterSlotInPatterns);
 
             Window ownerWindow = Window.GetWindow(this);
 

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Cake.Engine;
-using Cake.DomainReuser.BLL.BusinessStructure;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
 using Privara.Windows;
@@ -260,14 +259,14 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
 
                         if (this.dataStore.Vocabulary.ValidateTerm(this.EditingTerm, newNormalizedName,
                                 this.SelectedTermTag, this.SelectedClusters,
-                                true, ref participatesAsExampleForClusterSlotInPatterns,
+                                true, out participatesAsExampleForClusterSlotInPatterns,
                                 this.termDocumentationControl1.AccKey, this.termDocumentationControl1.AccAlias, this.termDocumentationControl1.AccShpCode, out existingTerm, out errorMessage, this.termSemanticUserControl.TermLanguage))
                         {
                             this.Cursor = Cursors.Wait;
 
                             String outSimilarTerms = String.Empty;
                             accept = this.dataStore.Vocabulary.CheckSimilarTermsWhenAddTerm(newNormalizedName,
-                                    this.termSemanticUserControl.EditingTerm, out outSimilarTerms,
+                                    this.termSemanticUserControl.EditingTerm, ref outSimilarTerms,
                                     this.termSemanticUserControl.TermLanguage);
                             // A false result with an empty similar-terms text skips the question
                             // and leaves accept false, so nothing is saved and the panel stays
@@ -394,7 +393,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                         // The cancel flag is overwritten on each pass, so only the
                                         // last translation control in the dictionary's order
                                         // decides whether the panel closes.
-                                        item.CreateOrRemoveTranslation(item.LanguageTextBox, out cancel);
+                                        item.CreateOrRemoveTranslation(item.LanguageTextBox, ref cancel);
                                     }
                                 }
                                 // The panel reports success only when the term was saved and the
