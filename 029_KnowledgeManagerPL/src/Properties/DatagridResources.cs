@@ -36,6 +36,14 @@ namespace KnowledgeManager.PL.Properties
 
         internal static string Integrity_Merge => ResourceManager.GetString("Integrity_Merge", Culture);
 
+        internal static string Integrity_Merge0With1AndDelete0_Format => ResourceManager.GetString("Integrity_Merge0With1AndDelete0_Format", Culture);
+
+        internal static string Integrity_Merge0With1WithoutDeleting0_Format => ResourceManager.GetString("Integrity_Merge0With1WithoutDeleting0_Format", Culture);
+
+        internal static string Integrity_Merge1With0AndDelete1_Format => ResourceManager.GetString("Integrity_Merge1With0AndDelete1_Format", Culture);
+
+        internal static string Integrity_Merge1With0WithoutDeleting1_Format => ResourceManager.GetString("Integrity_Merge1With0WithoutDeleting1_Format", Culture);
+
         internal static string PATTERNS_FORMAT => ResourceManager.GetString("PATTERNS_FORMAT", Culture);
 
         internal static string RulesNumberLabel => ResourceManager.GetString("RulesNumberLabel", Culture);

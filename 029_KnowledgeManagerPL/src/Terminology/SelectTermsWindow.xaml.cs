@@ -6,7 +6,6 @@ namespace KnowledgeManager.PL.Terminology {
 	using Cake.Engine;
 	using Cake.Indexer;
 	using Cake.Utilities;
-	using Trc;
 	using Base;
 	using System.ComponentModel;
 	using KnowledgeManager.PL.Thesaurus;

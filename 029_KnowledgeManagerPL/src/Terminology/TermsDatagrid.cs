@@ -4,7 +4,6 @@ using Cake.Utilities;
 using Cake.Utilities.CM;
 using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.CM;
-using KnowledgeManager.PL.CM.GridDifferences;
 using KnowledgeManager.PL.DeleteErrorsWPF;
 using KnowledgeManager.PL.Extensions;
 using KnowledgeManager.PL.Properties;
@@ -28,6 +27,7 @@ using MenuItem = System.Windows.Controls.MenuItem;
 using Cursor = System.Windows.Input.Cursor;
 using MouseButtonEventArgs = System.Windows.Input.MouseButtonEventArgs;
 using DevExpress.Xpf.Grid;
+using Enums = Cake.Engine.Enums;
 using BaseUserControl = KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF;
 
 namespace KnowledgeManager.PL.Terminology
@@ -811,7 +811,7 @@ namespace KnowledgeManager.PL.Terminology
                 // only when SemanticRootsTerms existed at that time.
                 if (ViewInTreeMenuItem.Visibility == Visibility.Visible && MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms != null)
                 {
-                    ViewInTreeMenuItem.Header = string.Format(Properties.Resources.VIEW_RELATIONSHIP_IN_CURRENT_VIEW_FORMAT, MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.NameFormat);
+                    ViewInTreeMenuItem.Header = string.Format(Properties.Resources.VIEW_RELATIONSHIP_IN_CURRENT_VIEW_FORMAT, MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.FirstOrDefault()?.NormalizedNameFormat);
                 }
             }
             else {
@@ -1036,7 +1036,7 @@ namespace KnowledgeManager.PL.Terminology
                 termTag = workingDataStore.Engine.NounType;
                 // When validation fails, the user is told the term already exists, whatever the
                 // validation's actual error text was.
-                if (workingDataStore.Vocabulary.ValidateTerm(null, text, termTag, null, true, out models, null, null, null, out termParent, out errorFormat, languageforTranslation, null))
+                if (workingDataStore.Vocabulary.ValidateTerm(null, text, termTag, null, true, out models, null, null, null, out termParent, out errorFormat, languageforTranslation))
                 {
                     Term newTerm = new Term(workingDataStore.Engine, text, termTag, languageforTranslation);
                     Refresh_Click(this, null);
@@ -1243,11 +1243,9 @@ namespace KnowledgeManager.PL.Terminology
 
                             // ignoreIfExists is passed as true. A CreateOrUpdateTerm failure here
                             // does not stop the batch.
-                            result = MyDataStore.Vocabulary.CreateOrUpdateTerm(out theTerm, theTerm.NormalizedName, newTermTag, newClusters, newLanguage, fieldSetup.AllowChangeClusters, newRelationshipType, newGender, newAllowChangeGender, newNumber, newAllowChangeNumber, newBelongsToDomain, newSynchronize, newApp_BaseCorpus: new_App_BaseCorpus, newDF: newDF, newTFxDF: newTFxDF, newTF: newTF, newHistoryNote: newHistoryNote, newSources: newSources, newClassificationCode: newClassificationCode, newScopeNote: newScopeNote, newScopeNoteB: newScopeNoteB, newFlag1: newFlag1, newFlag2: newFlag2, newFlag3: newFlag3, newFlag4: newFlag4, newAccentsException: newAccentsException, newCustomCapitalize: newCustomCapitalize,
-                                                    models: out models, newTheTerm: out newTheTerm, messageError: out messageError, isReallyNew: out isReallyNew,
-                                                    theSeparatorFormat: theSeparatorFormat,
-                                                    newCustomCapitalize_Words: theCustomCapitalize_Words, newCustomCapitalize_Acronyms: theCustomCapitalize_Acronyms, newCustomCapitalize_Abbreviations: theCustomCapitalize_Abbreviations, newCustomCapitalize_Initials: theCustomCapitalize_Initials,
-                                                    ignoreIfExists: true);
+                            result = MyDataStore.Vocabulary.CreateOrUpdateTerm(ref theTerm, theTerm.NormalizedName, newTermTag, newClusters, newLanguage, fieldSetup.AllowChangeClusters, newRelationshipType, newGender, newAllowChangeGender, newNumber, newAllowChangeNumber, newSynchronize, new_App_BaseCorpus, (long)newDF, newTFxDF, newTF, newHistoryNote, newSources, newClassificationCode, newScopeNote, newScopeNoteB, newBelongsToDomain, newFlag1, newFlag2, newFlag3, newFlag4, newAccentsException, newCustomCapitalize,
+                                                    out models, null, null, null, null, out messageError, out newTheTerm, out isReallyNew,
+                                                    theTerm.acc_key, theTerm.acc_alias, theTerm.acc_shpCode, theTerm.Idiom1, theTerm.Idiom2, theTerm.Idiom3, theTerm.Idiom4, false);
                             // A failed update is counted and its message collected, and result is
                             // reset to true so the loop moves on. For example, 10 selected terms
                             // with 2 failing gives "2 of 10" plus both messages in one report.
@@ -2337,7 +2335,7 @@ namespace KnowledgeManager.PL.Terminology
                     if (theTerm.Kind != changeSelectedTermTag)
                     {
                         //Otherwise, there's nothing to do. No need at all to do anything with that term
-                        t = MyDataStore.Engine.Term(theTerm.NormalizedName, changeSelectedTermTag, addToDataStoreIfDoesntExists: false);
+                        t = MyDataStore.Engine.Term(theTerm.NormalizedName, changeSelectedTermTag, false, theTerm.Language);
                         if (t == null)
                         {
                             theTerm.Kind = changeSelectedTermTag;
@@ -2782,7 +2780,7 @@ namespace KnowledgeManager.PL.Terminology
             {
                 foreach (Term theTerm in MyDataStore.Engine.Terms.Values)
                 {
-                    if (theTerm.IsSynonym() == false && theTerm.TermTypeInSCM == Enums.TermType.KNOWLEDGE_ELEMENT)
+                    if (theTerm.IsSynonym == false && theTerm.TermTypeInSCM == Enums.TermType.KNOWLEDGE_ELEMENT)
                     {
                         if (theTerm.SelectedCakeElement == true)
                         {
@@ -2826,7 +2824,7 @@ namespace KnowledgeManager.PL.Terminology
             {
                 foreach (Term theTerm in MyDataStore.Engine.Terms.Values)
                 {
-                    if (theTerm.IsSynonym() == false && theTerm.TermHasMetas == true)
+                    if (theTerm.IsSynonym == false && theTerm.TermHasMetas == true)
                     {
                         if (theTerm.SelectedCakeElement == true)
                         {
