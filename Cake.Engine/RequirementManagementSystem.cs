@@ -33,8 +33,17 @@ namespace Cake.Engine
         Python,
         Other,
         RequirementManagerOfficePlugin,
+        QualityProject,
+        ReqIFExchange,
+        ReqIFSysML,
+        XLZIP,
+        GARRAVIK,
         Dng = DoorsNextGeneration,
         ReqPro = RequisitePro,
-        IRQA = Irqa
+        IRQA = Irqa,
+        RMS_DOORS = Doors,
+        ReqIF = Reqif,
+        OSLC = Oslc,
+        RequirementsSuite = Irqa
     }
 }

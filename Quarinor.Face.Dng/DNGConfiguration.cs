@@ -3,7 +3,7 @@ namespace Quarinor.Face.Dng
     /// <summary>
     /// A configuration (stream or baseline) of a component.
     /// </summary>
-    public class DNGConfiguration
+    public partial class DNGConfiguration
     {
         public DNGConfiguration(string configurationUri, string name, bool isStreamBased)
         {

@@ -3,7 +3,7 @@ namespace Quarinor.Face.Dng
     /// <summary>
     /// A project area of the server. Uri is the area's id, the last segment of its URL.
     /// </summary>
-    public class ProjectArea
+    public partial class ProjectArea
     {
         public ProjectArea(string uri, string url, string name)
         {
