@@ -113,21 +113,28 @@ namespace Quarinor.Dal
 
             public DataColumn QualityProjectIdColumn => Columns["QualityProjectId"];
 
-            public QualityProjectConnectionRow AddQualityProjectConnectionRow(QualityProjectRow parentQualityProjectRow, int uiOrder, string projectName, string projectLocation, int connectionType, string server, string databaseName, string projectInternalCode, string rmsConnectionSource, bool useCredentials, bool isEnabled, int version, int options, int? projectId, string userName)
+            /// <summary>
+            /// A connection of the quality project, its values in the order the editor gives them: its test status,
+            /// name and description, the tool's type and server, the tool's project (name and code), the connection
+            /// string, whether credentials are asked, whether it is enabled, its place in the list and its options
+            /// (the version stays the schema's 1).
+            /// </summary>
+            public QualityProjectConnectionRow AddQualityProjectConnectionRow(QualityProjectRow parentQualityProjectRow, int connectionStatus, string connectionName, string connectionDescription, int connectionType, string server, string projectName, string projectInternalCode, string rmsConnectionSource, bool useCredentials, bool isEnabled, int uiOrder, int options, int? projectId, string userName)
             {
                 QualityProjectConnectionRow row = (QualityProjectConnectionRow)NewRow();
                 row["QualityProjectId"] = (object)parentQualityProjectRow?.Id ?? DBNull.Value;
-                row["UIOrder"] = uiOrder;
-                row["ProjectName"] = projectName;
-                row["ProjectLocation"] = (object)projectLocation ?? DBNull.Value;
+                row["ConnectionStatus"] = connectionStatus;
+                row["ConnectionName"] = (object)connectionName ?? DBNull.Value;
+                row["ConnectionDescription"] = (object)connectionDescription ?? DBNull.Value;
                 row["ConnectionType"] = connectionType;
                 row["Server"] = (object)server ?? DBNull.Value;
-                row["DatabaseName"] = (object)databaseName ?? DBNull.Value;
+                row["ProjectName"] = projectName;
                 row["ProjectInternalCode"] = (object)projectInternalCode ?? DBNull.Value;
                 row["RmsConnectionSource"] = (object)rmsConnectionSource ?? DBNull.Value;
                 row["UseCredentials"] = useCredentials;
                 row["IsEnabled"] = isEnabled;
-                row["Version"] = version;
+                row["UIOrder"] = uiOrder;
+                row["Version"] = 1;
                 row["Options"] = options;
                 row["ProjectId"] = (object)projectId ?? DBNull.Value;
                 row["UserName"] = (object)userName ?? DBNull.Value;

@@ -14,6 +14,7 @@ namespace Garravik.RmsConnectionManager
     using System.Diagnostics;
     using Cake.Engine;
     using Quarinor.Bll;
+    using Quarinor.Licensing;
     #endregion
 
     public partial class RmsRepositoryUserControlWPF : System.Windows.Controls.UserControl
@@ -224,7 +225,7 @@ namespace Garravik.RmsConnectionManager
                                     }
 
                                     // Save quality in DOORS.
-                                    if (irqaBlockRow.NullableSaveQualityInRMS)
+                                    if (irqaBlockRow.NullableSaveQualityInRMS == true)
                                     {
                                         metricsContent.Add("Y");
                                     }
@@ -511,7 +512,7 @@ namespace Garravik.RmsConnectionManager
                     if (((object)db).GetType() == typeof(Quarinor.Face.Doors.Database))
                     {
                         doorsDataBase = (Quarinor.Face.Doors.Database)tup.Item1;
-                        modulePath = project.Path;
+                        modulePath = project.Location;
                         // Get Project blocks.
                         projectId = dbManager.ProjectRepository.GetIdByProject(project);
                         // A project that has no stored id has no stored blocks. Its modules are
@@ -559,7 +560,7 @@ namespace Garravik.RmsConnectionManager
                         }
 
                         // Project blocks to be iterated.
-                        if (project.Blocks != null && project.Blocks.Count > 0)
+                        if (project.Blocks != null && project.Blocks.Count() > 0)
                         {
                             // These resets run once per project. The per-module resets further
                             // down are the ones that isolate each row.
@@ -751,7 +752,7 @@ namespace Garravik.RmsConnectionManager
                                             filterByView = projectBlockAditionalInfo.NullableFilterByView;
                                         }
 
-                                        if (projectBlockAditionalInfo.NullableSaveQualityInRMS)
+                                        if (projectBlockAditionalInfo.NullableSaveQualityInRMS == true)
                                         {
                                             conditionSaveQualityInRMS = "Y";
                                         }
@@ -1126,7 +1127,7 @@ namespace Garravik.RmsConnectionManager
                         // Get custom db id from garravikConnectionParameters' garravikDbName.
                         int? customDatabaseId = GetCustomDatabaseId(this.SelectedConnection.RMSConnectionString);
 
-                        Quarinor.Licensing.Server.RqsParameters rqsParameters = null;
+                        Quarinor.Licensing.RqsParameters rqsParameters = null;
                         success = GetRqsParameters(licenseServer, licensePort, customDatabaseId, ref rqsParameters);
 
                         if (success && rqsParameters != null)

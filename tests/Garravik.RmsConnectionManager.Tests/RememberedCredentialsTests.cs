@@ -28,8 +28,8 @@ namespace Garravik.RmsConnectionManager.Tests
         {
             QualityProjectDataSet data = new QualityProjectDataSet();
             QualityProjectDataSet.QualityProjectRow project = data.QualityProject.AddQualityProjectRow("QP", null, DateTime.Now, DateTime.Now, 1);
-            QualityProjectDataSet.QualityProjectConnectionRow doors = data.QualityProjectConnection.AddQualityProjectConnectionRow(project, 0, "/Project A", null, 2, "127.0.0.1", null, "PA01", null, true, true, 1, 0, null, null);
-            QualityProjectDataSet.QualityProjectConnectionRow integrity = data.QualityProjectConnection.AddQualityProjectConnectionRow(project, 1, "/Project B", null, 4, "127.0.0.1", null, "PB01", null, true, true, 1, 0, null, null);
+            QualityProjectDataSet.QualityProjectConnectionRow doors = data.QualityProjectConnection.AddQualityProjectConnectionRow(project, 0, "A", null, 2, "127.0.0.1", "/Project A", "PA01", null, true, true, 1, 0, null, null);
+            QualityProjectDataSet.QualityProjectConnectionRow integrity = data.QualityProjectConnection.AddQualityProjectConnectionRow(project, 0, "B", null, 4, "127.0.0.1", "/Project B", "PB01", null, true, true, 1, 0, null, null);
 
             QualityProjectCredentialStorage storage = QualityProjectCredentialStorage.Load();
             Assert.Equal(QualityProjectCredentialStorage.BackEnd.None, storage.CurrentBackEnd);
