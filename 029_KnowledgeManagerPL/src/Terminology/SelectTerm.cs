@@ -15,7 +15,7 @@ namespace KnowledgeManager.PL.Terminology
     /// the list of the matching ones; OK hands back the chosen term (Term) or terms (Terms, in multiple
     /// selection).
     /// </summary>
-    public class SelectTerm : CakeElementSelectorForm
+    public partial class SelectTerm : CakeElementSelectorForm
     {
         private readonly TextBox searchTextBox;
         private readonly ListBox termsListBox;
