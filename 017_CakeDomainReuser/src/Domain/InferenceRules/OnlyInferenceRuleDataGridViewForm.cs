@@ -2,6 +2,7 @@ using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL.Patterns;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using Cake.Engine;
 using Cake.DomainReuser.BLL;
 using KnowledgeManager.PL.Thesaurus;
 using Cake.Utilities;
-using Cake.RBS.PL.Metadata;
 
 namespace Cake.DomainReuser.Subdomains.Metadata
 {

@@ -2,14 +2,11 @@ using System;
 using System.Windows.Forms;
 
 //** Wpf
-using DevExpress.Xpf.Charts;
 
 //** Cake Solution
 using Privara.Windows.MVVM.Commands;
 using Privara.Windows.MVVM.ViewModels;
 
-using SemanticsBLL = KnowledgeManager.BLL.Semantics;
-using SemanticsDAL = KnowledgeManager.DAL.Semantics;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using KnowledgeManager.PL.PatternGroups;
@@ -17,10 +14,8 @@ using KnowledgeManager.PL.Terminology;
 using KnowledgeManager.PL.Semantics;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.Patterns;
-using KnowledgeManager.PL.Patterns.PatternExplorer;
 using KnowledgeManager.PL.Patterns.PatternsSelector;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
-using KnowledgeManager.PL.Oslc;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.v17
 {

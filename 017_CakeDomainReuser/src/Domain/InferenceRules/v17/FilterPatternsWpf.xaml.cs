@@ -3,13 +3,8 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.PL.RulesOntoNLPatternsDLL;
 
-using SemanticsBLL = KnowledgeManager.BLL.Semantics;
-using SemanticsDAL = KnowledgeManager.DAL.Semantics;
 
-using KnowledgeManager.DAL.Semantics.Gets;
-using KnowledgeManager.BLL.Semantics.Model;
 using Cake.Engine;
 
 using KnowledgeManager.PL.PatternGroups;
@@ -17,10 +12,8 @@ using KnowledgeManager.PL.Terminology;
 using KnowledgeManager.PL.Semantics;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.Patterns;
-using KnowledgeManager.PL.Patterns.PatternExplorer;
 using KnowledgeManager.PL.Patterns.PatternsSelector;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
-using KnowledgeManager.PL.Oslc;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.v17
 {

@@ -10,15 +10,10 @@ using System.Windows.Forms.Integration;
 using Cake.Engine;
 using Cake.DomainReuser.BLL;
 using Cake.IConnectionFactory;
-using KnowledgeManager.PL.Backend;
-using Cake.RBS.PL.Metadata;
 using KnowledgeManager.PL.Patterns;
-using KnowledgeManager.PL.Metadata;
 using KnowledgeManager.PL.Thesaurus;
 using KnowledgeManager.PL.Extensions;
-using Cake.IConnectionFactory.Core;
 using String = System.String;
-using TComptgle;
 using Cake.Utilities;
 using KnowledgeManager.PL.Base;
 

@@ -11,6 +11,7 @@ using Cake.DomainReuser.Properties;
 using System.Collections.Generic;
 using Cake.Utilities;
 using KnowledgeManager.PL.Extensions;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
 {

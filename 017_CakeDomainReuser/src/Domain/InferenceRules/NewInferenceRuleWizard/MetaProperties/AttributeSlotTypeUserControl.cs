@@ -8,9 +8,8 @@ using Cake.DomainReuser.Properties;
 using Cake.Engine.Enums;
 using KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection;
 using Cake.Utilities;
-using Trc.Windows;
+using KnowledgeManager.PL.Base;
 
-using ExceptionMessages = Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Utilities.NewInferenceRuleWizardExceptionMessages;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties
 {

@@ -5,8 +5,8 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Engine.Enums;
 using Cake.Utilities;
+using KnowledgeManager.PL.Base;
 
-using ExceptionMessages = Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Utilities.NewInferenceRuleWizardExceptionMessages;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties
 {
