@@ -29,7 +29,7 @@ namespace Cake.ThesaurusLibrary
             get { return Engine.DomainArtifact; }
         }
 
-        public event EventHandler ProcessStarted;
+        public event ProcessStartedEventHandler ProcessStarted;
 
         public event EventHandler ProcessFinished;
 
@@ -50,7 +50,7 @@ namespace Cake.ThesaurusLibrary
         /// </summary>
         public void Refresh()
         {
-            ProcessStarted?.Invoke(this, EventArgs.Empty);
+            ProcessStarted?.Invoke(this, string.Empty, Engine.Terms.Count);
             terms = new CakeIntegerDictionary<Term>();
             foreach (Term term in Engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted).OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase))
             {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
-using Cake.RepositoryConnectionManager;
+using KnowledgeManager.PL.Base;
 using Cake.ThesaurusLibrary;
 using Cake.Utilities;
 using Cake.DomainReuser;

@@ -1,6 +1,7 @@
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Utilities;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Windows.Forms;
 

@@ -3,7 +3,7 @@ using Cake.Engine;
 using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
-using Cake.DomainReuser.BLL.Strategies;
+using KnowledgeManager.PL.Base;
 
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Statistics

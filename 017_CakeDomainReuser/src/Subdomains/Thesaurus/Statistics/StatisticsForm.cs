@@ -1,4 +1,5 @@
 using Cake.DomainReuser.BLL;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Windows.Forms;
 
