@@ -21,7 +21,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
     using Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties;
     using KnowledgeManager.PL.Metaproperties;
     using KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection;
-    using Trc.Windows.MVVM.Commands;
+    using Privara.Windows.MVVM.Commands;
 
     using CAKEArtifact = Engine.Artifact;
     using MetapropertiesWindow = Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties.MetapropertiesWindow;

@@ -3,8 +3,8 @@ using Cake.Engine;
 using Cake.Utilities;
 using System.Collections.ObjectModel;
 using System.Windows.Media;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using Core.Enums;
 
 namespace Cake.DomainReuser.InverseIndexer.PL.SelectTermSubstitutesWindow

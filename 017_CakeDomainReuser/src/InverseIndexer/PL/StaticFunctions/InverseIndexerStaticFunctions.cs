@@ -10,8 +10,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
 {

@@ -4,8 +4,8 @@ using Cake.Utilities;
 using DevExpress.Xpf.Grid;
 using System.Collections.ObjectModel;
 using System.Windows;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.InverseIndexer.PL.SubstitutesUserControl
 {

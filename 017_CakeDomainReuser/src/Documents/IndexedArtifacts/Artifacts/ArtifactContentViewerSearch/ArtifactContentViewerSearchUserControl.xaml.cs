@@ -4,7 +4,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContentViewerSearch
 {
@@ -107,7 +107,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
 
                 // The callback reads the selection when the command runs, not when it is created,
                 // so it always acts on the current row; it may receive null.
-                viewModel.ViewInHierarchy = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
+                viewModel.ViewInHierarchy = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
                 {
                     openInHierarchy(SelectedRshpKeComposite);
                 });

@@ -5,8 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContentViewerSearch
 {

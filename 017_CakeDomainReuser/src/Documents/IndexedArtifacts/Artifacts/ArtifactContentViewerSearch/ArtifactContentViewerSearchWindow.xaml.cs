@@ -2,8 +2,8 @@ using Cake.DomainReuser.BLL;
 using System;
 using System.Windows;
 using System.Collections.ObjectModel;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using DevExpress.Xpf.Grid;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContentViewerSearch
@@ -80,7 +80,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
 
 
 
-                viewModel.ViewInHierarchy = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
+                viewModel.ViewInHierarchy = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) =>
                 {
                     // Delegates to the user control's selection, so this may pass null when no row
                     // is selected.

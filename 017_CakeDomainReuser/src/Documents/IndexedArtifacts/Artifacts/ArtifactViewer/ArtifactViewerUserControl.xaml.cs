@@ -9,7 +9,7 @@ using System.Windows.Media;
 using System.ComponentModel;
 using Cake.Engine;
 using Cake.Indexer;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models;

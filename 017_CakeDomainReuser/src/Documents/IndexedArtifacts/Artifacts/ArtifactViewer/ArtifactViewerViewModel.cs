@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Windows;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.Utilities;
 using Cake.PL.CustomAttributes;
 

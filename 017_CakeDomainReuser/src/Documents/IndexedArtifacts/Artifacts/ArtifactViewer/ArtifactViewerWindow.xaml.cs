@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Cake.Engine;
 using Cake.Indexer;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
 

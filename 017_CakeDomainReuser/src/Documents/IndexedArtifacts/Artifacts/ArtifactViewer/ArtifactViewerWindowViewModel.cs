@@ -1,6 +1,6 @@
 using Cake.Indexer;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 {

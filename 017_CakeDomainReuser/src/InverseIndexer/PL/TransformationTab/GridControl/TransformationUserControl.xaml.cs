@@ -18,7 +18,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 {

@@ -1,0 +1,16 @@
+namespace Cake.Engine
+{
+    public partial class CAKEEngine
+    {
+        /// <summary>
+        /// The name of the engine's database without its folder (a file database's path gives its file name);
+        /// empty when the engine has no connection.
+        /// </summary>
+        public string GetSimpleDbName()
+        {
+            string source = DBSource ?? string.Empty;
+            int slash = source.LastIndexOfAny(new[] { '\\', '/' });
+            return slash >= 0 ? source.Substring(slash + 1) : source;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
+using Cake.Engine;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// The transformations' pattern-to-pattern slot links (what the links grid shows and stores). The transformation
+    /// list's author and description columns are WPF converters (PresentationFramework does not load under Mono).
+    /// </summary>
+    public class TransformationLinksTests
+    {
+        private static Pattern_SLOT Slot(CAKEEngine engine, Pattern pattern, int code, string name)
+        {
+            return new Pattern_SLOT(engine, code) { Pattern = pattern, NameRestriction = name };
+        }
+
+        [Fact]
+        public void SlotLinkNamesBothSidesAndWritesPatternAndSlotPaths()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Pattern source = new Pattern(engine, 10, "the SYSTEM shall VERB");
+            Pattern target = new Pattern(engine, 20, "VERB by SYSTEM");
+            Pattern subject = new Pattern(engine, 30, "subject");
+            Pattern_SLOT sourceSlot = new Pattern_SLOT(engine, 5) { Pattern = source, PatternRestriction = subject };
+            Pattern_SLOT targetSlot = Slot(engine, target, 7, "agent");
+
+            SlotLinkedInformation link = new SlotLinkedInformation(source, target, sourceSlot, targetSlot, new List<int> { 2, 0, 5 }, new List<int> { 7 });
+
+            Assert.Equal("the SYSTEM shall VERB,subject <--> VERB by SYSTEM,agent", link.ToString());
+            Assert.Equal("10,$", link.PatternLink1);
+            Assert.Equal("20,$", link.PatternLink2);
+            Assert.Equal("/2/0/5", link.SlotLink1);
+            Assert.Equal("/7", link.SlotLink2);
+            Assert.Null(link.Link);
+        }
+
+        [Fact]
+        public void IncompleteSlotLinkHasNoTexts()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Pattern target = new Pattern(engine, 20, "VERB by SYSTEM");
+
+            SlotLinkedInformation link = new SlotLinkedInformation(null, target, null, Slot(engine, target, 7, "agent"), null, new List<int> { 7 });
+            SlotLinkedInformation input = new SlotLinkedInformation(target, "the pump", Slot(engine, target, 7, "agent"), new List<int>());
+
+            Assert.Null(link.ToString());
+            Assert.Null(link.SlotLink2);
+            Assert.Equal("the pump <--> VERB by SYSTEM,agent", input.ToString());
+            Assert.Equal(string.Empty, input.SlotLink2);
+            Assert.Null(input.PatternLink1);
+        }
+
+    }
+}
