@@ -29,7 +29,7 @@ namespace Quarinor.Authoring.Library.Tests
             string error = string.Empty;
             ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", database, user, user, false, null, ref error, true)
                 ?? throw new InvalidOperationException("Quality database not reachable: " + error);
-            Execute(connections, "DROP TABLE IF EXISTS QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
+            Execute(connections, "DROP TABLE IF EXISTS QualityProjectConnectionConfiguration, QualityProjectModule, QualityProjectConnection, QualityProject, IrqaBlockMetric, QuarinorMetricRange, QuarinorMetric, IrqaRequisite, IrqaBlock, IrqaProject, IrqaDataBase");
             Execute(connections, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quality.mariadb.sql")));
             Execute(connections, "INSERT INTO QuarinorMetric (id, Name, Kind, Description) VALUES " + string.Join(", ", METRICS, 0, metrics)
                 + "; INSERT INTO QuarinorMetricRange (QuarinorMetric, LowValue, HighValue, QualityId) VALUES " + string.Join(", ", RANGES, 0, metrics)
