@@ -6,14 +6,24 @@ namespace Quarinor.Face.Dng
 {
     public partial class Database
     {
+        private Dictionary<string, string> connectionParams;
+
+        private string updatedConnectionSource;
+
         /// <summary>
-        /// The connection string that names this server (its password is kept apart); setting it changes only
-        /// the project area and the folder mode that it names.
+        /// The connection string that names this server (its password is kept apart), or the one that
+        /// UpdateConnectionSource made from ConnectionParams; setting it changes only the project area and
+        /// the folder mode that it names.
         /// </summary>
         public string ConnectionSource
         {
             get
             {
+                if (updatedConnectionSource != null)
+                {
+                    return updatedConnectionSource;
+                }
+
                 var parameters = new List<KeyValuePair<string, string>>
                 {
                     new KeyValuePair<string, string>(Face.ConnectionParams.Provider, "dng"),
@@ -30,6 +40,8 @@ namespace Quarinor.Face.Dng
             }
             set
             {
+                updatedConnectionSource = null;
+                connectionParams = null;
                 Dictionary<string, string> parameters = Face.ConnectionParams.Parse(value);
                 string projectArea;
                 if (parameters.TryGetValue(Face.ConnectionParams.ProjectArea, out projectArea))
@@ -46,9 +58,12 @@ namespace Quarinor.Face.Dng
             }
         }
 
+        /// <summary>
+        /// The parameters of ConnectionSource, held so that a caller can change them before UpdateConnectionSource.
+        /// </summary>
         public Dictionary<string, string> ConnectionParams
         {
-            get { return Face.ConnectionParams.Parse(ConnectionSource); }
+            get { return connectionParams ?? (connectionParams = Face.ConnectionParams.Parse(ConnectionSource)); }
         }
 
         public string RmsConnectionSource

@@ -43,11 +43,11 @@ namespace Quarinor.Face.Dng
         }
 
         /// <summary>
-        /// Reads the server's project areas and components again, keeping the current project area.
+        /// Makes ConnectionSource again from ConnectionParams, as the caller changed them.
         /// </summary>
         public void UpdateConnectionSource()
         {
-            Refresh();
+            updatedConnectionSource = Face.ConnectionParams.Format(ConnectionParams);
         }
 
         private static string Get(string connectionSource, string key)
