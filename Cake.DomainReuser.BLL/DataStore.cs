@@ -21,7 +21,7 @@ namespace Cake.DomainReuser.BLL
         {
             Engine = engine;
             Connections = connections;
-            Users = new Users(connections);
+            Users = new Users(connections) { Engine = engine };
             SecurityManager = new Cake.Security.Security(connections, Users);
         }
 

@@ -7,7 +7,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The users of the data store's repository database.
     /// </summary>
-    public class Users
+    public partial class Users
     {
         private readonly ICakeConnections connections;
 

@@ -10,7 +10,7 @@ namespace Cake.Engine
     /// A user of an engine (the person a session works for), known by login within a domain.
     /// Saved users are kept per engine and found again by login.
     /// </summary>
-    public class User : CAKEElement
+    public partial class User : CAKEElement
     {
         /// <summary>
         /// The saved users of each engine

@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using System.Collections;
 using Cake.Utilities;
 
 namespace Cake.DomainReuser

@@ -2,14 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Cake.DomainReuser.Configuration.UserControls;
 using Cake.DomainReuser.Properties;
 using Cake.Utilities;
 using Cake.Engine;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.Configuration.UserControls.Forms;
 using System.Runtime.InteropServices;
 using System.Drawing;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Configuration.Configuration.Users
 {

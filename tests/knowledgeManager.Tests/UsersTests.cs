@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Xunit;
+using UserForm = Cake.DomainReuser.Configuration.Configuration.Users.User;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// The users form (017's User) on an engine in memory: a user is added once every field passes, an empty name or
+    /// a short password is refused, Cancel drops the pending user, a login held by another user is refused.
+    /// </summary>
+    public class UsersTests
+    {
+        private static DataStore Store()
+        {
+            return new DataStore(new SessionEngine(), null, null, null, DateTime.Now);
+        }
+
+        private static Control Box(UserForm form)
+        {
+            return form.Controls["userFiltersGroupBox"];
+        }
+
+        private static void Fill(UserForm form, string name, string login, string password, Permission permission)
+        {
+            Control box = Box(form);
+            box.Controls["nameTextBox"].Text = name;
+            box.Controls["loginTextBox"].Text = login;
+            box.Controls["passwordTextBox"].Text = password;
+            box.Controls["confirmPasswordTextBox"].Text = password;
+            ((ComboBox)box.Controls["roleComboBox"]).SelectedIndex = (int)permission;
+        }
+
+        private static UserForm Open(DataStore dataStore, User user, bool isInsert)
+        {
+            UserForm form = new UserForm();
+            Assert.True(form.Init(dataStore, user, isInsert));
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void AddsAUserOnlyWithANameAndAPasswordOfSevenCharacters()
+        {
+            DataStore dataStore = Store();
+            using (UserForm form = Open(dataStore, null, true))
+            {
+                Button ok = (Button)form.Controls["okButton"];
+                Fill(form, " ", "ann", "secret77", Permission.Write);
+                ok.PerformClick();
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Fill(form, "Ann", "ann", "short", Permission.Write);
+                ok.PerformClick();
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal(string.Empty, form.EditingUser.Name);
+
+                Fill(form, "Ann", "ann", "secret77", Permission.Write);
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            User saved = User.SavedUsers(dataStore.Engine).Single();
+            Assert.Equal("Ann", saved.Name);
+            Assert.Equal(Permission.Write, saved.Permission);
+            Assert.NotEqual("secret77", saved.Password);
+
+            // Edited again, the form deciphers the stored password.
+            using (UserForm form = Open(dataStore, saved, false))
+            {
+                Assert.Equal("secret77", Box(form).Controls["passwordTextBox"].Text);
+                Assert.Equal(Permission.Write.GetDisplayPermissionText(), Box(form).Controls["roleComboBox"].Text);
+            }
+        }
+
+        [Fact]
+        public void CancelDropsThePendingUser()
+        {
+            DataStore dataStore = Store();
+            using (UserForm form = Open(dataStore, null, true))
+            {
+                Assert.Single(User.SavedUsers(dataStore.Engine));
+                ((Button)form.Controls["cancelButton"]).PerformClick();
+                Assert.Null(form.EditingUser);
+            }
+            Assert.Empty(User.SavedUsers(dataStore.Engine));
+        }
+
+        [Fact]
+        public void ALoginHeldByAnotherUserIsRefused()
+        {
+            DataStore dataStore = Store();
+            User ann = null;
+            Assert.True(dataStore.Users.InsertUser("Ann", "ann", "secret77", "secret77", Permission.Read, ref ann));
+            User other = dataStore.Users.InsertBlankUser();
+            string role = Permission.Read.GetDisplayPermissionText();
+            Assert.False(dataStore.Users.ValidateUsers(other, "Anna", "ANN", "secret77", "secret77", role));
+            Assert.True(dataStore.Users.ValidateUsers(other, "Anna", "anna", "secret77", "secret77", role));
+            Assert.True(dataStore.Users.ValidateUsers(ann, "Ann", "ann", "secret77", "secret77", role));
+            Assert.False(dataStore.Users.ValidateUsers(other, "Anna", "anna", "secret77", "secret77", "Owner"));
+        }
+    }
+}
