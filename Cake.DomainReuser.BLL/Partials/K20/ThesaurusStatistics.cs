@@ -39,7 +39,7 @@ namespace Cake.ThesaurusLibrary
             var terms = repository.ThesaurusTerms().Where(t => !t.IsSynonym).ToList();
             TotalNumberOfTerms = terms.Count;
             TotalNumberOfTopTerms = repository.SemanticRootsTerms.Count;
-            TotalNumberOfChildren = terms.Count(t => t.Parents.Count > 0);
+            TotalNumberOfChildren = terms.Count(t => repository.BroaderOf(t).Any());
             int synonyms = terms.Sum(t => repository.SynonymsOf(t).Count());
             int relationships = repository.RelationshipCount();
             AverageOfSynonyms = terms.Count == 0 ? 0 : (double)synonyms / terms.Count;
