@@ -102,5 +102,21 @@ namespace Garravik.RmsConnectionManager.Tests
             Assert.True(project.SaveConfiguration(configuration));
             Assert.Equal("ReqIF.ForeignID", project.LoadConfiguration().BlockConfigurations.Single().CodeColumn.Name);
         }
+            [Fact]
+        public void QualityStepNeedsAnExistingColumnOnlyWhenSavingWithoutCreatingIt()
+        {
+            var step = new ExcelWizardStep4WindowViewModel { EnableQualitySavingValue = true, CreateQualityLevelValue = true,
+                CreateQualitySummaryValue = true, CreateQualityDateValue = true, NumericQualityColumnName = My.Resources.Resources.SELECT_COLUMN };
+
+            Assert.False(step.IsValid());
+            Assert.Equal(My.Resources.Resources.ERROR_NUMERIC_QUALITY_LEVEL_COLUMN_BLANK, step["NumericQualityColumnName"]);
+
+            step.NumericQualityColumnName = "Score";
+            Assert.True(step.IsValid());
+            step.CreateQualityDateValue = false;
+            Assert.False(step.IsValid());
+            step.EnableQualitySavingValue = false;
+            Assert.True(step.IsValid());
+        }
     }
 }
