@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The pattern pickers' list: one row per pattern, the pattern itself in the Pattern column.
     /// </summary>
-    public class PatternsDataSet : DataSet
+    public partial class PatternsDataSet : DataSet
     {
         public class PatternDataTable : DataTable, IEnumerable
         {

@@ -6,6 +6,7 @@ using Cake.Engine.Enums;
 using Cake.Indexer;
 using Cake.Utilities;
 using KnowledgeManager.PL.Patterns.Wizard.GraphicToken;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
