@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.CM.Selector
 {
@@ -14,7 +14,7 @@ namespace Cake.DomainReuser.CM.Selector
     /// View model for the baseline grid; the grid's XAML declares it as a resource and binds the
     /// grid, the context menu items and the double-click behavior to it.
     /// </summary>
-    public class OntologyBaselinesViewModel : Trc.Windows.MVVM.ViewModels.ViewModelBase
+    public class OntologyBaselinesViewModel : Privara.Windows.MVVM.ViewModels.ViewModelBase
     {
         /// <summary>
         /// Controls whether "Add new baseline" and "Delete selected baselines" are visible in the
@@ -128,12 +128,12 @@ namespace Cake.DomainReuser.CM.Selector
             ViewModel.CanCreateBaselines = canCreateBaselines;
             // This unfiltered assignment is replaced by ApplyFilter a few lines later.
             this.ViewModel.Baselines = this._dataStore.Engine.Baselines.ObservableCollection;
-            this.ViewModel.AddNewBaselineCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnCreateNewBaselineCommandFunction(param));
-            this.ViewModel.DeleteBaselineCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnDeleteSelectedBaselineCommandFunction(param));
-            this.ViewModel.SelectAllRowsCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnSelectAllRowsCommandFunction(param));
-            this.ViewModel.UnselectAllRowsCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnUnselectAllRowsCommandFunction(param));
-            this.ViewModel.CopyToClipboardCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnCopyToClipboardCommandFunction(param));
-            this.ViewModel.MouseDoubleClickCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(param => OnDoubleClickCommandFunction(param));
+            this.ViewModel.AddNewBaselineCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnCreateNewBaselineCommandFunction(param));
+            this.ViewModel.DeleteBaselineCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnDeleteSelectedBaselineCommandFunction(param));
+            this.ViewModel.SelectAllRowsCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnSelectAllRowsCommandFunction(param));
+            this.ViewModel.UnselectAllRowsCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnUnselectAllRowsCommandFunction(param));
+            this.ViewModel.CopyToClipboardCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnCopyToClipboardCommandFunction(param));
+            this.ViewModel.MouseDoubleClickCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => OnDoubleClickCommandFunction(param));
 
             // Only baselines of type ONTOLOGY_BASELINE are shown.
             ApplyFilter();

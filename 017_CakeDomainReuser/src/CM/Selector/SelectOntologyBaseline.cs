@@ -3,12 +3,11 @@ using Cake.Engine;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Trc;
 using Cake.Utilities;
 
 namespace Cake.DomainReuser.CM.Selector
 {
-    public partial class SelectOntologyBaseline : Cake.DomainReuser.CM.Selector.CakeElementSelectorForm
+    public partial class SelectOntologyBaseline : KnowledgeManager.PL.Base.CakeElementSelectorForm
     {
         /// <summary>
         /// Returns -1 when no baseline is selected. Otherwise it returns the baseline's

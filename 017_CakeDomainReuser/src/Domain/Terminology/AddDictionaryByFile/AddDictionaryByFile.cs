@@ -18,7 +18,6 @@ using Privara;
 using Language = Cake.Engine.Language;
 using Window = System.Windows.Window;
 using KnowledgeManager.PL;
-using KnowledgeManager.PL.Base;
 
 #endregion
 
@@ -831,7 +830,7 @@ namespace Cake.DomainReuser.Domain.Terminology.AddDictionaryByFile
                 if( select )
                 {
                     SelectSemanticWindow dlg = new SelectSemanticWindow();
-                    dlg.Init(dataStore, false, false, false, true, holdElement: true);
+                    dlg.Init(dataStore, false, false, false, true, true);
 
                     var result = dlg.ShowDialog();
 
