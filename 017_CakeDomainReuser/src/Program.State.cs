@@ -202,6 +202,14 @@ namespace Cake.DomainReuser
             }
         }
 
+        /// <summary>
+        /// The IMOLA variant of the program: the engine's flag, which the host sets.
+        /// </summary>
+        public static bool Imola
+        {
+            get { return CAKEEngine.IsImola; }
+        }
+
         public static bool ZaldatixOrRalsaren
         {
             get

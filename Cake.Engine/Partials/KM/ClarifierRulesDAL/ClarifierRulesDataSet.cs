@@ -299,6 +299,16 @@ namespace Cake.Engine.ClarifierRulesDAL
             {
                 get { return (string)this[table.SubstituteRuleNameColumn]; }
             }
+
+            public int Substitute_Rule
+            {
+                get { return (int)this[table.Substitute_RuleColumn]; }
+            }
+
+            public bool IsSubstituteRuleNameNull()
+            {
+                return IsNull(table.SubstituteRuleNameColumn);
+            }
         }
     }
 }

@@ -2,13 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.Presentation;
 using Cake.Engine;
 using Cake.Utilities;
-using KnowledgeManager.External.Common;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
-using Program = Cake.DomainReuser.Presentation.Program;
+using Program = Cake.DomainReuser.Program;
 using Cake.DomainReuser.Properties;
 
 namespace Cake.DomainReuser.Domain.LightOntology.Semantics

@@ -1,13 +1,10 @@
 using KnowledgeManager.PL.Base;
-using KnowledgeManager.CommonControl;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using System.Collections.Generic;
 using Cake.Utilities;
 using System.Windows.Forms;
 using System;
-using Cake.Utilities.ExceptionHandler;
-using KnowledgeManager.ExceptionHandler;
 using Cake.DomainReuser.Properties;
 
 namespace Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams

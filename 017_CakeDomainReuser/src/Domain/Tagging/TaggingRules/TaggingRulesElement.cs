@@ -15,6 +15,7 @@ using KnowledgeManager.PL.Semantics.SemanticSelection;
 using Clipboard = System.Windows.Forms.Clipboard;
 using DialogResult = System.Windows.Forms.DialogResult;
 using SortOrder = System.Windows.Forms.SortOrder;
+using Extensions = KnowledgeManager.PL.Base.Extensions_Base;
 
 namespace Cake.DomainReuser.Domain.Tagging.TaggingRules
 {

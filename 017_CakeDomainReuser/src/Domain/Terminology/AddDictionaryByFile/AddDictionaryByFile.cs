@@ -18,6 +18,7 @@ using Privara;
 using Language = Cake.Engine.Language;
 using Window = System.Windows.Window;
 using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 
 #endregion
 
@@ -830,7 +831,7 @@ namespace Cake.DomainReuser.Domain.Terminology.AddDictionaryByFile
                 if( select )
                 {
                     SelectSemanticWindow dlg = new SelectSemanticWindow();
-                    dlg.Init(dataStore, false, false, false, true, true);
+                    dlg.Init(dataStore, false, false, false, true, holdElement: true);
 
                     var result = dlg.ShowDialog();
 

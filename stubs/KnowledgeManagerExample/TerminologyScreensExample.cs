@@ -1,0 +1,143 @@
+// Example host (stands in for 017 knowledgeManager's main window): opens the terminology area's list screens under Mono
+// and Xvfb on an engine filled in memory: the term-tag selector (a tag picked and accepted), the tagging-rule editor (a
+// weight another rule has refused, a free one saved back) and the clusters screen (a cluster edited from its list).
+// Command: `xvfb-run -a mono KnowledgeManagerExample.exe screens [screenshot.png]`.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+using ClusterForm = Cake.DomainReuser.Domain.Clusterization.Cluster;
+using Clusters = Cake.DomainReuser.Domain.Clusterization.Clusters;
+using Cake.DomainReuser.Domain.LightOntology.TermTags;
+using Cake.DomainReuser.Domain.Tagging.TaggingRules;
+using Cake.Engine;
+
+namespace KnowledgeManagerExample
+{
+    public static class TerminologyScreensExample
+    {
+        public static int Run(string[] args)
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationCore"
+                ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RmsConnectionExample.PresentationCore.dll")) : null;
+            return RunScreens(args);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static int RunScreens(string[] args)
+        {
+            string screenshot = args.Length > 1 ? args[1] : null;
+
+            SessionEngine engine = new SessionEngine();
+            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 101);
+            Term_Tag actuator = engine.AddTerm_Tag("Actuator", component, 102);
+            engine.AddTerm("pump", component);
+            engine.AddTerm("valve", actuator);
+            DataStore dataStore = new DataStore(engine, null, null, null, DateTime.Now);
+            ClarifierRule first = dataStore.ClarifierRules.InsertBlankClarifierRule();
+            dataStore.ClarifierRules.UpdateClarifierRule(first, 10, "Noun after article", true);
+            ClarifierRule second = dataStore.ClarifierRules.InsertBlankClarifierRule();
+            dataStore.ClarifierRules.UpdateClarifierRule(second, 20, "Verb after noun", true);
+            Cake.Engine.Cluster hydraulics = engine.AddCluster("Hydraulics", "pump OR valve");
+            engine.AddCluster("Electrics", "wire OR fuse");
+
+            // The term-tag selector: 'Component' given as selected, 'Actuator' checked by the user, accepted.
+            using (TermTagSelector form = new TermTagSelector())
+            {
+                Console.WriteLine("TermTagSelector.Init: {0}", form.Init(dataStore, new System.Collections.Generic.HashSet<Term_Tag> { component }, false));
+                form.Shown += (s, e) =>
+                {
+                    TreeView tree = (TreeView)form.Controls.Find("termTagsTreeView", true).Single();
+                    Console.WriteLine("Term tags: {0}", string.Join(", ", Nodes(tree.Nodes).Select(node => node.Text + (node.Checked ? " [x]" : " [ ]"))));
+                    Nodes(tree.Nodes).Single(node => node.Text == "Actuator").Checked = true;
+                    Application.DoEvents();
+                    Screenshot(form, screenshot);
+                    ((Button)form.Controls.Find("acceptButton", true).Single()).PerformClick();
+                };
+                Console.WriteLine("TermTagSelector: {0}, selected: {1}", form.ShowDialog(), string.Join(", ", form.SelectedTermTags.Select(tag => tag.Description).OrderBy(name => name)));
+            }
+
+            // The tagging-rule editor: the weight of another rule is refused, a free weight is saved back.
+            using (TaggingRule form = new TaggingRule())
+            {
+                Console.WriteLine("TaggingRule.Init: {0}", form.Init(dataStore, second, false));
+                form.Shown += (s, e) =>
+                {
+                    NumericUpDown weight = (NumericUpDown)form.Controls.Find("weightNumericUpDown", true).Single();
+                    Button ok = (Button)form.Controls.Find("okButton", true).Single();
+                    weight.Value = 10;
+                    ok.PerformClick();
+                    Console.WriteLine("Weight 10 (rule '{0}' has it): {1}, rule still weighs {2}", first.Description,
+                        form.DialogResult == DialogResult.OK ? "saved" : "refused", second.Rule_Weight);
+                    weight.Value = 30;
+                    ok.PerformClick();
+                };
+                Console.WriteLine("Weight 30: {0}, saved back: '{1}' weighs {2} ({3})", form.ShowDialog(), second.Description, second.Rule_Weight, second.State);
+            }
+
+            // The clusters screen: lists the engine's clusters; a row edited through the screen's context menu.
+            using (Form host = new Form { Text = "Clusters", Width = 700, Height = 500 })
+            {
+                Clusters clusters = new Clusters { Dock = DockStyle.Fill };
+                host.Controls.Add(clusters);
+                Console.WriteLine("Clusters.Init: {0}", clusters.Init(dataStore));
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    ClusterForm dialog = Application.OpenForms.OfType<ClusterForm>().FirstOrDefault();
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        dialog.Controls["nameTextBox"].Text = "Hydraulic parts";
+                        ((Button)dialog.Controls["acceptButton"]).PerformClick();
+                    }
+                };
+                host.Shown += (s, e) =>
+                {
+                    DataGridView grid = (DataGridView)clusters.Controls.Find("clustersDataGridView", true).Single();
+                    Console.WriteLine("Clusters listed: {0} ({1})", grid.RowCount, clusters.Controls.Find("clustersNumberLabel", true).Single().Text);
+                    grid.ClearSelection();
+                    grid.Rows[Enumerable.Range(0, grid.RowCount).Single(row => (string)grid["nameColumn", row].Value == "Hydraulics")].Selected = true;
+                    timer.Start();
+                    ((ToolStripMenuItem)grid.ContextMenuStrip.Items["editClusterToolStripMenuItem"]).PerformClick();
+                    Console.WriteLine("Edited from the list: cluster '{0}' ({1}); rows: {2}", hydraulics.Name, hydraulics.State,
+                        string.Join(", ", Enumerable.Range(0, grid.RowCount).Select(row => grid["nameColumn", row].Value)));
+                    host.Close();
+                };
+                Application.Run(host);
+            }
+            return 0;
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        private static void Screenshot(Form form, string path)
+        {
+            if (path == null)
+            {
+                return;
+            }
+            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
+            {
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                }
+                bitmap.Save(path, ImageFormat.Png);
+            }
+            Console.WriteLine("Screenshot: {0}", path);
+        }
+    }
+}
