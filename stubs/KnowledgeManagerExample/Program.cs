@@ -20,6 +20,7 @@ namespace KnowledgeManagerExample
         public static int Main(string[] args)
         {
             if (args.Length > 0 && args[0] == "screens") return TerminologyScreensExample.Run(args);
+            if (args.Length > 0 && args[0] == "phrases") return PhraseTesterExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus") return ThesaurusExample.Run(args);
             if (args.Length > 0 && args[0] == "users") return UsersExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;

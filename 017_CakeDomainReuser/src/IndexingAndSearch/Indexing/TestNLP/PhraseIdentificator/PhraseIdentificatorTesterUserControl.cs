@@ -8,7 +8,7 @@ using Cake.DomainReuser.Properties;
 using Cake.Engine;
 using Cake.Indexer.PhraseIdentificator;
 using Cake.Utilities;
-using KnowledgeManager.PL.Controls;
+using KnowledgeManager.PL.Base;
 using LogV15 = Cake.Utilities.LogV15;
 //for shortcut to Settings
 using Settings = Cake.DomainReuser.Properties.Settings;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
-using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP.PhraseIdentificator
 {
