@@ -1,13 +1,11 @@
 using System.Collections.ObjectModel;
 using Cake.DomainReuser.BLL;
-using Document.Generation.Processor;
 using System.Windows;
 using Privara.Windows.MVVM.ViewModels;
 using Privara.Windows.MVVM.Commands;
 using Core.Enums;
 using Cake.Engine;
 using Cake.IConnectionFactory;
-using Core._4___test;
 using KnowledgeManager.PL;
 
 
