@@ -23,6 +23,19 @@ namespace Cake.Engine
 
         public Term_Tag SecondTermTag { get; set; }
 
+        /// <summary>
+        /// The first and second term tags as the bigram screens' filters name them.
+        /// </summary>
+        public Term_Tag Term_Tag1
+        {
+            get { return FirstTermTag; }
+        }
+
+        public Term_Tag Term_Tag2
+        {
+            get { return SecondTermTag; }
+        }
+
         public int FirstTermTagId
         {
             get { return FirstTermTag == null ? 0 : FirstTermTag.InternalCode; }

@@ -20,8 +20,9 @@ namespace Cake.Engine
         /// run of characters and '?' for one. The compiled filter is kept in filterRegex and built again only when
         /// the filter changes. The language flag is taken as given by the lists and does not change the match. With
         /// contains (the default) the text only has to hold the filter; otherwise the whole text must match it.
+        /// Without a case flag the match ignores case.
         /// </summary>
-        public static bool Matches(this string filter, string text, ref Regex filterRegex, bool ignoreCase, bool languageFlag, bool contains = true)
+        public static bool Matches(this string filter, string text, ref Regex filterRegex, bool ignoreCase = true, bool languageFlag = false, bool contains = true)
         {
             if (string.IsNullOrWhiteSpace(filter))
             {

@@ -8,12 +8,10 @@ using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Utilities;
 using Cake.Utilities.CM;
-using Cake.Utilities.ExceptionHandler;
-using KnowledgeManager.PL.CM.CM_Diff_BaseWindow;
+using KnowledgeManager.PL.CM;
 using KnowledgeManager.PL.Extensions;
 using DevExpress.Xpf.Grid;
 using KnowledgeManager.PL.WPFGridExtensions.AnimatedSplitter;
-using KnowledgeManager.PL.WPFExtensions;
 
 namespace Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams
 {

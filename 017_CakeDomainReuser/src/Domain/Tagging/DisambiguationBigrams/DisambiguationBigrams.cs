@@ -1,5 +1,6 @@
 using Cake.Engine;
 using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Extensions;
 using System;
 using System.Collections.Generic;
@@ -12,14 +13,12 @@ using System.Windows.Threading;
 using System.Windows.Input;
 using System.Windows.Forms;
 using Cake.Utilities;
-using Cake.DomainReuser.PL;
 using TreeView = System.Windows.Forms.TreeView;
 using TreeNode = System.Windows.Forms.TreeNode;
 using Cursors = System.Windows.Forms.Cursors;
 using MessageBox = System.Windows.Forms.MessageBox;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.PL.SplitButton;
 using Extensions = KnowledgeManager.PL.Extensions.DatagridWPFExtensions;
 
 namespace Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams
@@ -656,7 +655,7 @@ namespace Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams
             {
                 EditBigram();
             }
-            else if (e.Key == Key.C && Keyboard.Modifiers == ModifierKeys.Control)
+            else if (e.Key == Key.C && Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control)
             {
                 ElementHostDataGrid.BigramDatagridWPF.CopyContentToClipboard();
             }

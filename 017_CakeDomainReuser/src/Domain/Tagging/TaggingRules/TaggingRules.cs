@@ -9,7 +9,7 @@ using System.Windows.Threading;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
-using Cake.Engine.Extensions;
+using KnowledgeManager.PL.Base;
 using Cake.Utilities;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Extensions;
@@ -679,7 +679,7 @@ namespace Cake.DomainReuser.Domain.Tagging.TaggingRules
             {
                 EditTaggingRule();
             }
-            else if (e.Key == Key.C && Keyboard.Modifiers == ModifierKeys.Control)
+            else if (e.Key == Key.C && Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control)
             {
                 ElementHostDataGrid.TaggingRulesDatagridWPF.CopyContentToClipboard();
             }

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using Cake.DomainReuser.BLL;
 using KnowledgeManager.PL.CM;
 using KnowledgeManager.PL.Extensions;
+using Extensions = KnowledgeManager.PL.Extensions.Extensions;
 using Cake.Utilities.CM;
 using Cake.Engine;
 
