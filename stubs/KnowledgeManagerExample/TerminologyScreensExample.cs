@@ -1,6 +1,7 @@
 // Example host (stands in for 017 knowledgeManager's main window): opens the terminology area's list screens under Mono
 // and Xvfb on an engine filled in memory: the term-tag selector (a tag picked and accepted), the tagging-rule editor (a
-// weight another rule has refused, a free one saved back) and the clusters screen (a cluster edited from its list).
+// weight another rule has refused, a free one saved back), the single-bigram editor (a pair another bigram has refused,
+// a free one added) and the clusters screen (a cluster edited from its list).
 // Command: `xvfb-run -a mono KnowledgeManagerExample.exe screens [screenshot.png]`.
 using System;
 using System.Drawing;
@@ -75,6 +76,28 @@ namespace KnowledgeManagerExample
                     ok.PerformClick();
                 };
                 Console.WriteLine("Weight 30: {0}, saved back: '{1}' weighs {2} ({3})", form.ShowDialog(), second.Description, second.Rule_Weight, second.State);
+            }
+
+            // The single-bigram editor (the bigram list's grid is WPF in an ElementHost, which Mono lacks): the pair of an
+            // existing bigram is refused, a free pair is added.
+            engine.AddBigramStatistics(component, engine.VerbType, engine.WorkingLanguage);
+            using (Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams.DisambiguationBigram form = new Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams.DisambiguationBigram())
+            {
+                form.Init(dataStore, null, true);
+                form.Shown += (s, e) =>
+                {
+                    ComboBox first = (ComboBox)form.Controls["firstTermTagComboBox"];
+                    ComboBox second = (ComboBox)form.Controls["secondTermTagComboBox"];
+                    first.SelectedItem = component;
+                    foreach (Term_Tag tag in new[] { engine.VerbType, actuator })
+                    {
+                        second.SelectedItem = tag;
+                        ((Button)form.Controls["acceptButton"]).PerformClick();
+                        Console.WriteLine("Bigram {0} -> {1}: {2}", component.Description, tag.Description, form.DialogResult == DialogResult.OK ? "added" : "refused");
+                    }
+                };
+                form.ShowDialog();
+                Console.WriteLine("Bigrams: {0}", string.Join(", ", engine.BigramsStatistics.Values.Select(bigram => bigram.Term_Tag1.Description + " " + bigram.Term_Tag2.Description)));
             }
 
             // The clusters screen: lists the engine's clusters; a row edited through the screen's context menu.
