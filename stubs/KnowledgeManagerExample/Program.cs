@@ -19,6 +19,7 @@ namespace KnowledgeManagerExample
         [STAThread]
         public static int Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "rules") return RulesExample.Run(args);
             if (args.Length > 0 && args[0] == "screens") return TerminologyScreensExample.Run(args);
             if (args.Length > 0 && args[0] == "phrases") return PhraseTesterExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus") return ThesaurusExample.Run(args);
