@@ -11,9 +11,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
-using TBS.IndexingOutput.DAL;
 using System.Linq;
-using TBS.KM.PL;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using System.Windows.Threading;
@@ -25,7 +23,7 @@ using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 
 namespace Cake.DomainReuser.Domain.Tokenization.TextTransformations {
-	public partial class TextTransformations :KnowledgeManager.PL.KnowledgeManagerBaseUserControl {
+	public partial class TextTransformations :KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControl {
 
 
 		ICollectionView myTokenizationRulesView;
