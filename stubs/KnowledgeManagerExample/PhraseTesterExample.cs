@@ -2,8 +2,6 @@
 // an engine in memory with compound terms, its data store and indexer; the tester traces how one term enters the
 // phrase dictionary and how a sentence's words are joined into the compound terms.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP.PhraseIdentificator;
@@ -52,18 +50,7 @@ namespace KnowledgeManagerExample
                     }
                     else
                     {
-                        if (screenshot != null)
-                        {
-                            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
-                            {
-                                using (Graphics graphics = Graphics.FromImage(bitmap))
-                                {
-                                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                                }
-                                bitmap.Save(screenshot, ImageFormat.Png);
-                            }
-                            Console.WriteLine("Screenshot: {0}", screenshot);
-                        }
+                        Program.Screenshot(form, screenshot);
                         timer.Stop();
                         form.Close();
                     }

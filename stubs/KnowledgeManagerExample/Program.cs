@@ -60,19 +60,8 @@ namespace KnowledgeManagerExample
                     }
                     else if (step == 1)
                     {
-                        if (screenshot != null)
-                        {
-                            // The screen under the dialog, with the refused edit.
-                            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
-                            {
-                                using (Graphics graphics = Graphics.FromImage(bitmap))
-                                {
-                                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                                }
-                                bitmap.Save(screenshot, ImageFormat.Png);
-                            }
-                            Console.WriteLine("Screenshot: {0}", screenshot);
-                        }
+                        // The screen under the dialog, with the refused edit.
+                        Screenshot(form, screenshot);
                         name.Text = "Hydraulic parts";
                         accept.PerformClick();
                         timer.Stop();
@@ -132,6 +121,26 @@ namespace KnowledgeManagerExample
             Indexer indexer = new Indexer(engine, new IndexerConfiguration(engine));
             string tokens = string.Join(" | ", indexer.TokenizeTextWithResults(sentence, ref results).Single().Select(token => token.InputText));
             return string.Format("'{0}' -> {1} (split by: {2})", sentence, tokens, string.Join(", ", results.Select(result => result.MatchedText + " by '" + result.Rule.RegularExpression + "'")));
+        }
+
+        /// <summary>
+        /// Saves the screen under the form as a PNG at the path; nothing when no path was given.
+        /// </summary>
+        internal static void Screenshot(Form form, string path)
+        {
+            if (path == null)
+            {
+                return;
+            }
+            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
+            {
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                }
+                bitmap.Save(path, ImageFormat.Png);
+            }
+            Console.WriteLine("Screenshot: {0}", path);
         }
     }
 }

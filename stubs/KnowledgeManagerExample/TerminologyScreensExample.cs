@@ -4,8 +4,6 @@
 // a free one added) and the clusters screen (a cluster edited from its list).
 // Command: `xvfb-run -a mono KnowledgeManagerExample.exe screens [screenshot.png]`.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
@@ -54,7 +52,7 @@ namespace KnowledgeManagerExample
                     Console.WriteLine("Term tags: {0}", string.Join(", ", Nodes(tree.Nodes).Select(node => node.Text + (node.Checked ? " [x]" : " [ ]"))));
                     Nodes(tree.Nodes).Single(node => node.Text == "Actuator").Checked = true;
                     Application.DoEvents();
-                    Screenshot(form, screenshot);
+                    Program.Screenshot(form, screenshot);
                     ((Button)form.Controls.Find("acceptButton", true).Single()).PerformClick();
                 };
                 Console.WriteLine("TermTagSelector: {0}, selected: {1}", form.ShowDialog(), string.Join(", ", form.SelectedTermTags.Select(tag => tag.Description).OrderBy(name => name)));
@@ -144,23 +142,6 @@ namespace KnowledgeManagerExample
                     yield return child;
                 }
             }
-        }
-
-        private static void Screenshot(Form form, string path)
-        {
-            if (path == null)
-            {
-                return;
-            }
-            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
-            {
-                using (Graphics graphics = Graphics.FromImage(bitmap))
-                {
-                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                }
-                bitmap.Save(path, ImageFormat.Png);
-            }
-            Console.WriteLine("Screenshot: {0}", path);
         }
     }
 }

@@ -2,8 +2,6 @@
 // and export): relates terms in the thesaurus of an engine in memory, opens the statistics form on it and writes
 // the alphabetical and SKOS reports the export screen offers.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
@@ -54,18 +52,7 @@ namespace KnowledgeManagerExample
                     {
                         Console.WriteLine("{0}: {1}", name, form.Controls.Find(name, true)[0].Text);
                     }
-                    if (screenshot != null)
-                    {
-                        using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
-                        {
-                            using (Graphics graphics = Graphics.FromImage(bitmap))
-                            {
-                                graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                            }
-                            bitmap.Save(screenshot, ImageFormat.Png);
-                        }
-                        Console.WriteLine("Screenshot: {0}", screenshot);
-                    }
+                    Program.Screenshot(form, screenshot);
                     ((Button)form.Controls.Find("acceptButton", true)[0]).PerformClick();
                 };
                 timer.Start();

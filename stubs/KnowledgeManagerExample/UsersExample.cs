@@ -1,8 +1,6 @@
 // Example host's users part (stands in for 017 knowledgeManager's main window opening its users form): adds a user
 // through the form on an engine in memory, the form first refusing the user with an empty name.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
@@ -43,18 +41,7 @@ namespace KnowledgeManagerExample
                     }
                     else if (step == 1)
                     {
-                        if (screenshot != null)
-                        {
-                            using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
-                            {
-                                using (Graphics graphics = Graphics.FromImage(bitmap))
-                                {
-                                    graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                                }
-                                bitmap.Save(screenshot, ImageFormat.Png);
-                            }
-                            Console.WriteLine("Screenshot: {0}", screenshot);
-                        }
+                        Program.Screenshot(form, screenshot);
                         box.Controls["nameTextBox"].Text = "Ann Smith";
                         ok.PerformClick();
                         timer.Stop();
