@@ -54,6 +54,11 @@ namespace KnowledgeManager.PL.Extensions
             return DatagridWPFExtensions.VisualUpwardSearch(source);
         }
 
+        public static bool CanOpenElement_TakingIntoAccountLibrary(this CAKEElement cakeElement)
+        {
+            return DatagridWPFExtensions.CanOpenElement_TakingIntoAccountLibrary(cakeElement);
+        }
+
         /// <summary>
         /// The check box of a tree item was clicked: the element the item shows takes the box's state (an
         /// undetermined box counts as unchecked). Senders that are not such a box change nothing.

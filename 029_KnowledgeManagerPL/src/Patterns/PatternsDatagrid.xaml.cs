@@ -135,7 +135,7 @@ namespace KnowledgeManager.PL.Patterns
         {
             get
             {
-                return DatagridWPFExtensions.GetSelectedCakeElementsForCheckBox<Pattern>(MyDataStore.Engine.Patterns);
+                return MyDataStore.Engine.Patterns.GetSelectedCakeElementsForCheckBox<Pattern>();
             }
         }
 
@@ -573,7 +573,7 @@ namespace KnowledgeManager.PL.Patterns
         private DialogResult EditSimplePattern(Pattern pattern, bool isDuplicate)
         {
             DialogResult dialogResult = DialogResult.None;
-            if (pattern != null && DatagridWPFExtensions.CanOpenElement_TakingIntoAccountLibrary(pattern))
+            if (pattern != null && pattern.CanOpenElement_TakingIntoAccountLibrary())
             {
                 if (OnShowWizardForPatternNeeded != null)
                 {
@@ -591,7 +591,7 @@ namespace KnowledgeManager.PL.Patterns
         private DialogResult EditSimplePatternOnlyStepN(Pattern pattern, int stepNumber)
         {
             DialogResult dialogResult = DialogResult.None;
-            if (pattern != null && DatagridWPFExtensions.CanOpenElement_TakingIntoAccountLibrary(pattern))
+            if (pattern != null && pattern.CanOpenElement_TakingIntoAccountLibrary())
             {
                 if (OnShowWizardForPatternOnlyStepN != null)
                 {
@@ -1410,12 +1410,12 @@ namespace KnowledgeManager.PL.Patterns
         /// </summary>
         public HashSet<Pattern> GetSelectedPatterns()
         {
-            return DatagridWPFExtensions.GetSelectedCakeElementsForCheckBox<Pattern>(MyDataStore.Engine.Patterns);
+            return MyDataStore.Engine.Patterns.GetSelectedCakeElementsForCheckBox<Pattern>();
         }
 
         public void ClearPropertiesCheckbox()
         {
-            DatagridWPFExtensions.ClearPropertiesCheckboxInDataGrid<Pattern>(MyDataStore.Engine.Patterns);
+            MyDataStore.Engine.Patterns.ClearPropertiesCheckboxInDataGrid<Pattern>();
         }
 
         #endregion Checkbox events
