@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
 
@@ -70,7 +71,7 @@ namespace Cake.ThesaurusLibrary
                 destination.Parents.Add(source);
                 Engine.AddTermRelation(source, destination, kind);
             }
-            MarkModified(destination);
+            SubstitutesRepository.MarkModified(destination);
             Refresh();
             return rshp;
         }
@@ -105,14 +106,6 @@ namespace Cake.ThesaurusLibrary
         private static Term Side(RSHP rshp, byte conceptOrder)
         {
             return rshp.KEs.Where(ke => ke.Concept_order == conceptOrder).Select(ke => ke.Term).FirstOrDefault();
-        }
-
-        private static void MarkModified(Term term)
-        {
-            if (term.State != CAKEElementState.NEW)
-            {
-                term.State = CAKEElementState.Modified;
-            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
 
@@ -83,8 +84,8 @@ namespace Cake.ThesaurusLibrary
                 Engine.AddRSHP(Artifact, Engine.Semantics_EquivalenceType, destination, source);
                 source.HeadTerms.Add(destination);
             }
-            MarkModified(source);
-            MarkModified(destination);
+            SubstitutesRepository.MarkModified(source);
+            SubstitutesRepository.MarkModified(destination);
             Refresh();
             return true;
         }

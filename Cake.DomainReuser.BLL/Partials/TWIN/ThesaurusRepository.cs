@@ -1,4 +1,5 @@
 using System.Linq;
+using Cake.DomainReuser.BLL;
 using Cake.Engine;
 
 namespace Cake.ThesaurusLibrary
@@ -29,7 +30,7 @@ namespace Cake.ThesaurusLibrary
                     destination.Parents.Remove(source);
                 }
                 Engine.TermRelations.RemoveAll(link => link.Item1 == source && link.Item2 == destination && link.Item3 == rshp.Kind);
-                MarkModified(destination);
+                SubstitutesRepository.MarkModified(destination);
             }
             if (refresh)
             {
