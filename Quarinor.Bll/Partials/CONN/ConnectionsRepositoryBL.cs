@@ -43,16 +43,16 @@ namespace Quarinor.Bll
         /// </summary>
         public bool ExistsConnectionName(string connectionName, int? connectionId)
         {
-            return GetConnections().Rows.Cast<RmsConnectionsRow>().Any(row => string.Equals(row.ConnectionName, connectionName, StringComparison.OrdinalIgnoreCase) && row.Id != connectionId);
+            return IsNameUsed(GetConnections(), connectionName, connectionId);
         }
 
         public bool AddConnection(string connectionName, string connectionDescription, RequirementManagementSystem rms, string serverName, string projectName, string projectInternalCode, string connectionString, ref int newConnectionId)
         {
-            if (string.IsNullOrWhiteSpace(connectionName) || ExistsConnectionName(connectionName, null))
+            RmsConnectionsDataTable connections = GetConnections();
+            if (string.IsNullOrWhiteSpace(connectionName) || IsNameUsed(connections, connectionName, null))
             {
                 return false;
             }
-            RmsConnectionsDataTable connections = GetConnections();
             newConnectionId = NextId(connections);
             RmsConnectionsRow row = connections.AddRmsConnectionsRow(connectionName, connectionDescription, (int)rms, serverName, connectionString, projectInternalCode, null, projectName, newConnectionId);
             row["CreationDate"] = DateTime.Now;
@@ -117,7 +117,7 @@ namespace Quarinor.Bll
                 return false;
             }
             string name = connection.ConnectionName;
-            for (int copy = 2; connections.Rows.Cast<RmsConnectionsRow>().Any(row => string.Equals(row.ConnectionName, name, StringComparison.OrdinalIgnoreCase)); copy++)
+            for (int copy = 2; IsNameUsed(connections, name, null); copy++)
             {
                 name = string.Format("{0} ({1})", connection.ConnectionName, copy);
             }
@@ -125,6 +125,11 @@ namespace Quarinor.Bll
                 connection.ConnectionProjectInternalCode, null, connection.ConnectionProjectName, NextId(connections));
             row["CreationDate"] = DateTime.Now;
             return true;
+        }
+
+        private static bool IsNameUsed(RmsConnectionsDataTable connections, string connectionName, int? connectionId)
+        {
+            return connections.Rows.Cast<RmsConnectionsRow>().Any(row => string.Equals(row.ConnectionName, connectionName, StringComparison.OrdinalIgnoreCase) && row.Id != connectionId);
         }
 
         private static int NextId(RmsConnectionsDataTable connections)
