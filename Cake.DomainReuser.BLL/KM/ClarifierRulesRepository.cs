@@ -69,7 +69,7 @@ namespace Cake.DomainReuser.BLL
             rule.Rule_Weight = weight;
             rule.Description = description;
             rule.Enabled = enabled;
-            MarkModified(rule);
+            SubstitutesRepository.MarkModified(rule);
             return true;
         }
 
@@ -175,7 +175,7 @@ namespace Cake.DomainReuser.BLL
             bit.SemanticItemRestriction = semantic;
             bit.Position = (int)position;
             bit.Deny = deny;
-            MarkModified(bit);
+            SubstitutesRepository.MarkModified(bit);
             return true;
         }
 
@@ -228,7 +228,7 @@ namespace Cake.DomainReuser.BLL
                 return false;
             }
             newSubRule = Engine.AddClarifier_Rules_BIT_Subs_Rule(bit, stemmingRule);
-            MarkModified(bit);
+            SubstitutesRepository.MarkModified(bit);
             return true;
         }
 
@@ -245,14 +245,6 @@ namespace Cake.DomainReuser.BLL
         private IEnumerable<ClarifierRule> LiveRules()
         {
             return Engine.ClarifierRules.Values.Where(rule => rule.State != CAKEElementState.Deleted && rule.State != CAKEElementState.REMOVED);
-        }
-
-        private static void MarkModified(CAKEElement element)
-        {
-            if (element.State != CAKEElementState.NEW)
-            {
-                element.State = CAKEElementState.Modified;
-            }
         }
     }
 }
