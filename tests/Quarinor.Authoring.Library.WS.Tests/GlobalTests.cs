@@ -3,6 +3,9 @@ using System.IO;
 using User.Stats.UTILS;
 using Xunit;
 
+// One test at a time: Mono crashed once while this assembly's tests loaded its web service's types on several threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Quarinor.Authoring.Library.WS.Tests
 {
     /// <summary>
