@@ -1,27 +1,4 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.DAL;
-using Cake.DomainReuser.PL;
-using Cake.DomainReuserWindows.Subdomains.Thesaurus;
-using Cake.Parsers.UnstructuredInformation.BaseParser;
-using Cake.RBS.BLL;
-using Cake.RBS.DAL;
-using Cake.RepositoryConnectionManager.BC;
-using Cake.SpecialSentenceManager.UI;
-using Cake.Thesaurus.Library.UI;
-using Cake.Thesaurus.Manager.UI;
-using Cake.UI.Commands;
-using Cake.Utilities.Mathematics;
-using DevExpress.Xpf.Docking;
-using knowledgeMANAGER.Class;
-using KnowledgeManager.Functions;
-using KnowledgeManager.Images;
-using KnowledgeManager.Models;
-using KnowledgeManager.PL.Filters;
-using KnowledgeManager.Tooltip;
-using Newtonsoft.Json;
-using SolutionNamespace.Subdomains.RBS.RBS.ThesaurusTermRBS.Metaproperty;
-using SolutionNamespace.Subdomains.Thesaurus.Thesaurus.DTDtoXMLCDataAndObject;
-using SolutionNamespace.Subdomains.Thesaurus.Thesaurus.Objects;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -29,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using Privara.Windows.Forms;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus {
     /// <summary>
