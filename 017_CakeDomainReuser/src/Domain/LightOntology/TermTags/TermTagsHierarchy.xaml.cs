@@ -1,5 +1,4 @@
 using Cake.Engine;
-using Cake.Utilities.Grid;
 using KnowledgeManager.PL.Extensions;
 using System.Windows;
 using System.Windows.Controls;
