@@ -1,10 +1,13 @@
 // Example host's thesaurus part (stands in for 017 knowledgeManager's main window opening the thesaurus statistics
-// and export): relates terms in the thesaurus of an engine in memory, opens the statistics form on it and writes
-// the alphabetical and SKOS reports the export screen offers.
+// and export): relates terms in the thesaurus of an engine in memory, opens the statistics form on it, writes
+// the alphabetical and SKOS reports the export screen offers and exports the alphabetical one through the export dialog.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus.Export;
 using Cake.DomainReuser.Subdomains.Thesaurus.Statistics;
 using Cake.Engine;
 using Cake.ThesaurusLibrary;
@@ -59,7 +62,81 @@ namespace KnowledgeManagerExample
                 form.ShowDialog();
                 Console.WriteLine("Statistics form closed by Accept");
             }
+
+            // The export dialog: the alphabetical report chosen, saved as a file named in the save dialog, the
+            // question to open it declined; the dialog's status bar follows the export.
+            string exported = Path.Combine(folder, "export-dialog.txt");
+            File.Delete(exported);
+            using (ExportForm form = new ExportForm())
+            {
+                Console.WriteLine("ExportForm.Init: {0}", form.Init(dataStore));
+                form.StartPosition = FormStartPosition.CenterScreen;
+                StatusStrip status = null;
+                Timer timer = new Timer { Interval = 300 };
+                int step = 0;
+                timer.Tick += (s, e) =>
+                {
+                    step++;
+                    if (step == 1)
+                    {
+                        status = form.Controls.OfType<StatusStrip>().Single();
+                        Console.WriteLine("Export dialog status: {0}", status.Items[0].Text);
+                        ((RadioButton)form.Controls.Find("alphabeticalRadioButton", true)[0]).Checked = true;
+                        form.BeginInvoke(new Action(() => ((Button)form.Controls.Find("okButton", true)[0]).PerformClick()));
+                    }
+                    else if (Answer("Save", exported) || Answer("No", null))
+                    {
+                        Console.WriteLine("Answered the {0} dialog", step);
+                    }
+                    else if (File.Exists(exported))
+                    {
+                        timer.Stop();
+                        Console.WriteLine("Export dialog status after the export: {0}", status.Items[0].Text);
+                        Console.WriteLine("Exported report ({0}):{1}{2}", exported, Environment.NewLine, File.ReadAllText(exported));
+                        Program.Screenshot(form, screenshot == null ? null : Path.ChangeExtension(screenshot, ".export.png"));
+                        ((Button)form.Controls.Find("closeButton", true)[0]).PerformClick();
+                    }
+                };
+                timer.Start();
+                form.ShowDialog();
+                Console.WriteLine("Export dialog closed");
+            }
             return 0;
+        }
+
+        /// <summary>
+        /// Answers an open modal dialog (Mono's save dialog or message box) with the button of this text, first
+        /// typing the file name into its name box; false when none is open.
+        /// </summary>
+        private static bool Answer(string button, string fileName)
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+            {
+                Button target = Descendants(dialog).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+                if (target == null || !dialog.Visible)
+                {
+                    continue;
+                }
+                if (fileName != null)
+                {
+                    Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                }
+                target.PerformClick();
+                return true;
+            }
+            return false;
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control inner in Descendants(child))
+                {
+                    yield return inner;
+                }
+            }
         }
     }
 }

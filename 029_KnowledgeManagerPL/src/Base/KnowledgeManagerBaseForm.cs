@@ -40,6 +40,10 @@ namespace KnowledgeManager.PL.Base
         /// </summary>
         protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
 
+        private StatusStrip statusStrip;
+        private ToolStripStatusLabel statusLabel;
+        private ToolStripProgressBar progressBar;
+
         public KnowledgeManagerBaseForm()
         {
             toolTip1 = new ToolTip();
@@ -62,6 +66,57 @@ namespace KnowledgeManager.PL.Base
             this.dataStore = dataStore;
             this.engine = dataStore != null ? dataStore.Engine : null;
             return this.engine != null;
+        }
+
+        /// <summary>
+        /// As Init(dataStore); with a status bar, the dialog shows its own status and progress at its bottom
+        /// (SetStatus, InitializeProgressBar, NextProgressBarValue, FinalizeProgressBar).
+        /// </summary>
+        public bool Init(DataStore dataStore, bool withStatusBar)
+        {
+            if (withStatusBar && statusStrip == null)
+            {
+                statusLabel = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+                progressBar = new ToolStripProgressBar { Visible = false };
+                statusStrip = new StatusStrip();
+                statusStrip.Items.AddRange(new ToolStripItem[] { statusLabel, progressBar });
+                Controls.Add(statusStrip);
+            }
+            return Init(dataStore);
+        }
+
+        protected void SetStatus(string status)
+        {
+            if (statusLabel != null)
+                statusLabel.Text = status;
+        }
+
+        /// <summary>
+        /// Shows the bar empty, for the given number of steps, with the wait cursor.
+        /// </summary>
+        protected void InitializeProgressBar(int maximum)
+        {
+            if (progressBar == null)
+                return;
+            progressBar.Maximum = Math.Max(maximum, 0);
+            progressBar.Value = 0;
+            progressBar.Visible = true;
+            Cursor = Cursors.WaitCursor;
+        }
+
+        protected void NextProgressBarValue()
+        {
+            if (progressBar != null && progressBar.Value < progressBar.Maximum)
+                progressBar.Value++;
+        }
+
+        protected void FinalizeProgressBar()
+        {
+            if (progressBar == null)
+                return;
+            progressBar.Value = 0;
+            progressBar.Visible = false;
+            Cursor = Cursors.Default;
         }
 
         /// <summary>
@@ -138,20 +193,27 @@ namespace KnowledgeManager.PL.Base
             return engine.Term_Tags.Values.Any(t => t.JC == code && !ReferenceEquals(t, element));
         }
 
+        /// <summary>
+        /// The progress and status of the dialog's work, passed on to whoever shows them (the main window).
+        /// </summary>
         protected void InitProgressNeeded_Internal(int maximum)
         {
+            InitProgressNeeded?.Invoke(maximum);
         }
 
         protected void NextProgressBarValueNeeded_Internal()
         {
+            NextProgressBarValueNeeded?.Invoke();
         }
 
         protected void FinalizeProgressBarValueNeeded_Internal()
         {
+            FinalizeProgressBarValueNeeded?.Invoke();
         }
 
         protected void SetStatusNeeded_Internal(string status)
         {
+            SetStatusNeeded?.Invoke(status);
         }
     }
 }

@@ -108,20 +108,27 @@ namespace KnowledgeManager.PL.Base
                 item.Available = !isReadOnly;
         }
 
+        /// <summary>
+        /// The progress and status of the dialog's work, passed on to whoever shows them (the main window).
+        /// </summary>
         protected void InitProgressNeeded_Internal(int maximum)
         {
+            InitProgressNeeded?.Invoke(maximum);
         }
 
         protected void NextProgressBarValueNeeded_Internal()
         {
+            NextProgressBarValueNeeded?.Invoke();
         }
 
         protected void FinalizeProgressBarValueNeeded_Internal()
         {
+            FinalizeProgressBarValueNeeded?.Invoke();
         }
 
         protected void SetStatusNeeded_Internal(string status)
         {
+            SetStatusNeeded?.Invoke(status);
         }
     }
 }
