@@ -169,6 +169,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus {
 
         public ThesaurusHierarchy() {
             InitializeComponent();
+            AddTermTemplates();
             // Registered as a class handler with handledEventsToo set to true, so it runs for
             // every TreeView in the application, not just this one. It also runs for wheel events
             // that a TreeView already marked handled, and clears Handled on them, so the wheel can

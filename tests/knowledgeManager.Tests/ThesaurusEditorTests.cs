@@ -1,0 +1,58 @@
+using System.Linq;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.Engine.Enums;
+using Cake.ThesaurusLibrary;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// What the thesaurus editor's tree and selector rest on: the tree of one relationship type built from the engine
+    /// (its roots and each element's children) as terms are related in it.
+    /// </summary>
+    public class ThesaurusEditorTests
+    {
+        private readonly SessionEngine engine = new SessionEngine();
+        private readonly ThesaurusRepository thesaurus;
+        private readonly Term vehicle, car, wheel;
+
+        public ThesaurusEditorTests()
+        {
+            engine.Semantics_GeneralizationSpecialization = engine.AddSemanticItem("Generalization", null);
+            engine.Semantics_Composition = engine.AddSemanticItem("Composition", null);
+            thesaurus = new DataStore(engine, null, null, null, System.DateTime.Now).Vocabulary.ThesaurusRepository;
+            vehicle = engine.AddTerm("vehicle", engine.NounType);
+            car = engine.AddTerm("car", engine.NounType);
+            wheel = engine.AddTerm("wheel", engine.NounType);
+            thesaurus.RSHP_Add(engine.Semantics_GeneralizationSpecialization, null, 0, vehicle, car, false, "1", "1");
+            thesaurus.RSHP_Add(engine.Semantics_Composition, null, 0, car, wheel, false, "1", "1");
+        }
+
+        [Fact]
+        public void EachRelationshipTypeHasItsOwnRootsAndChildren()
+        {
+            SemanticItem generalization = engine.Semantics_GeneralizationSpecialization;
+            Assert.True(engine.SCM_TermIsRoot(generalization, vehicle));
+            Assert.False(engine.SCM_TermIsRoot(generalization, car));
+            Assert.True(engine.SCM_TermIsRoot(engine.Semantics_Composition, car));
+            Assert.False(engine.SCM_TermIsRoot(generalization, wheel));
+
+            KE vehicleKE = engine.SCM_GetKEsForRelationship_Type(generalization).Values.Single(ke => ke.Term == vehicle);
+            KE carKE = vehicleKE.HierarchyChildrenTerms.Single();
+            Assert.Same(car, carKE.Term);
+            Assert.Empty(carKE.HierarchyChildrenTerms);
+            Assert.Same(wheel, carKE.CompositionChildrenTerms.Single().Term);
+        }
+
+        [Fact]
+        public void ADeletedRelationshipLeavesTheTree()
+        {
+            RSHP rshp = engine.DomainArtifact.RSHPs.Single(r => r.Kind == engine.Semantics_Composition);
+            rshp.State = CAKEElementState.Deleted;
+
+            Assert.Empty(engine.SCM_GetKEsForRelationship_Type(engine.Semantics_Composition));
+            Assert.False(engine.SCM_TermIsRoot(engine.Semantics_Composition, car));
+        }
+    }
+}
