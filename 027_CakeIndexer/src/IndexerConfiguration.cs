@@ -93,13 +93,20 @@ namespace Cake.Indexer
         public HashSet<int> ClassifiableTags { get; private set; }
 
         /// <summary>
-        /// The configuration stored with the given index. The engine holds no stored
-        /// configurations in memory, so this is the default configuration, numbered with the index.
+        /// The configuration stored with the given index (Save stores it in the engine as an AI of type
+        /// Indexer). When the engine stores none with that index, the default configuration, numbered
+        /// with the index.
         /// </summary>
         public static IndexerConfiguration Load(CAKEEngine Engine, byte Index, out int ConfigurationId)
         {
             IndexerConfiguration result = new IndexerConfiguration(Engine);
             result.InternalCode = Index;
+            AI stored;
+            if (Engine != null && Engine.AIs.TryGetValue(Index, out stored) && stored.Type == Cake.Engine.Enums.ConfigurationType.Indexer)
+            {
+                result.Name = stored.Name;
+                stored.RestoreParameters(result);
+            }
             ConfigurationId = result.InternalCode;
             return result;
         }

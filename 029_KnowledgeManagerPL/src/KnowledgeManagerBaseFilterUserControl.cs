@@ -36,6 +36,19 @@ namespace KnowledgeManager.PL
         }
 
         /// <summary>
+        /// Where the box with the chosen element starts: the title takes the width before it.
+        /// </summary>
+        public int ElementTextBoxLocationX
+        {
+            get { return titleLabel.Width; }
+            set
+            {
+                titleLabel.AutoSize = false;
+                titleLabel.Width = value;
+            }
+        }
+
+        /// <summary>
         /// Whether leaving the filter checks that an element is chosen.
         /// </summary>
         public bool ValidateElement { get; set; }

@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The engine's tokenization rules (Abc) as the text-transformations screen edits them.
     /// </summary>
-    public class AbcRepository
+    public partial class AbcRepository
     {
         public AbcRepository(CAKEEngine engine)
         {

@@ -1,5 +1,4 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.DataStoreOps;
 using Cake.DomainReuser.Properties;
 using System.Windows.Forms;
 

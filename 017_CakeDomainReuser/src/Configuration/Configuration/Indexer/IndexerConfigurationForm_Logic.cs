@@ -1,8 +1,5 @@
-using Cake.DomainReuser.BLL.Indexer;
-using Cake.DomainReuser.BLL.Retrieval;
-using Cake.DomainReuser.Configuration.Configuration.PostProcess;
-using Cake.DomainReuser.Configuration.Configuration.TermsToKEsPatterns;
-using Cake.ThesaurusLibrary.Enums;
+using Cake.Utilities;
+using KnowledgeManager.PL.Base;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -21,7 +18,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.Indexer
             // configuration type. hasChanges is only ever raised to true and never cleared, so a
             // caller can pass in true and it stays true. Each field is written only when it
             // differs, and then the flag is set.
-            if (configurationType == Engine.Enums.ConfigurationType.Indexing)
+            if (configurationType == Engine.Enums.ConfigurationType.Indexer)
             {
                 // The comparison ignores case. A name that changes only in letter case counts as
                 // equal, so it is neither written back nor flagged as a change. The other text
