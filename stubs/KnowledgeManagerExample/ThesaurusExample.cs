@@ -1,6 +1,7 @@
 // Example host's thesaurus part (stands in for 017 knowledgeManager's main window opening the thesaurus statistics
 // and export): relates terms in the thesaurus of an engine in memory, opens the statistics form on it, writes
-// the alphabetical and SKOS reports the export screen offers and exports the alphabetical one through the export dialog.
+// the alphabetical and SKOS reports the export screen offers and exports the alphabetical one through the export dialog;
+// then the suggestions grid's answer dialog, approving and rejecting.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +10,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus.Export;
 using Cake.DomainReuser.Subdomains.Thesaurus.Statistics;
+using Cake.DomainReuser.Subdomains.Thesaurus.Suggestions;
 using Cake.Engine;
 using Cake.ThesaurusLibrary;
 
@@ -100,6 +102,31 @@ namespace KnowledgeManagerExample
                 timer.Start();
                 form.ShowDialog();
                 Console.WriteLine("Export dialog closed");
+            }
+
+            // The answer dialog of the suggestions grid: approving two suggestions with a typed answer, then rejecting one
+            // and cancelling.
+            foreach (bool approve in new[] { true, false })
+            {
+                using (SuggestionMessageForm form = new SuggestionMessageForm())
+                {
+                    form.Init(approve, approve ? 2 : 1);
+                    form.StartPosition = FormStartPosition.CenterScreen;
+                    Timer timer = new Timer { Interval = 300 };
+                    timer.Tick += (s, e) =>
+                    {
+                        timer.Stop();
+                        Console.WriteLine("{0}: {1} suggestion(s), status to '{2}'", form.Text, form.Controls.Find("NumberOfSuggestionTextBox", true)[0].Text, form.Controls.Find("ChangeStatusToTextBox", true)[0].Text);
+                        form.Controls.Find("MsgTextBox", true)[0].Text = approve ? "Both fit the domain." : string.Empty;
+                        if (approve)
+                        {
+                            Program.Screenshot(form, screenshot == null ? null : Path.ChangeExtension(screenshot, ".answer.png"));
+                        }
+                        ((Button)form.Controls.Find(approve ? "myAcceptButton" : "myCancelButton", true)[0]).PerformClick();
+                    };
+                    timer.Start();
+                    Console.WriteLine("Answer dialog: {0}, answer '{1}'", form.ShowDialog(), form.Message);
+                }
             }
             return 0;
         }

@@ -6,6 +6,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
 
     using DomainReuser.Properties;
     using Utilities;
+    using KnowledgeManager.PL.Base;
 
     public partial class SuggestionMessageForm : KnowledgeManagerBaseForm
     {

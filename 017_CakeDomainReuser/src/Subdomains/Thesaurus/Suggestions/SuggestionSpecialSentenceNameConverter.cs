@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Data;
 using System.Globalization;
-using Cake.DomainReuser.PL.DevX;
 using KnowledgeManager.PL.Base;
 using Cake.SpecialSentenceManager.UI;
 using Cake.DomainReuser.Properties;
-using TheThesaurus;
 using Cake.DomainReuser.BLL;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions

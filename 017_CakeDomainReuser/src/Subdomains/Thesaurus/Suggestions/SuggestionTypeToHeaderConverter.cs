@@ -4,7 +4,6 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
     using System.Windows.Data;
     using System.Globalization;
 
-    using Cake.DomainReuser.PL.DevX;
     using Cake.DomainReuser.Properties;
     using Cake.Engine;
     using Cake.Engine.Enums;
