@@ -23,8 +23,8 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "screens") return TerminologyScreensExample.Run(args);
             if (args.Length > 0 && args[0] == "phrases") return PhraseTesterExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus") return ThesaurusExample.Run(args);
+            if (args.Length > 0 && args[0] == "thesaurus-editor") return ThesaurusEditorExample.Run(args);
             if (args.Length > 0 && args[0] == "users") return UsersExample.Run(args);
-            if (args.Length > 0 && args[0] == "indexer-config") return IndexerConfigExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;
 
             SessionEngine engine = new SessionEngine();

@@ -1,5 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.ThesaurusLibrary;
@@ -9,7 +12,7 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// What the thesaurus editor's tree and selector rest on: the tree of one relationship type built from the engine
-    /// (its roots and each element's children) as terms are related in it.
+    /// (its roots and each element's children) as terms are related in it; the tooltip options saved or dropped.
     /// </summary>
     public class ThesaurusEditorTests
     {
@@ -53,6 +56,31 @@ namespace knowledgeManager.Tests
 
             Assert.Empty(engine.SCM_GetKEsForRelationship_Type(engine.Semantics_Composition));
             Assert.False(engine.SCM_TermIsRoot(engine.Semantics_Composition, car));
+        }
+
+        [Fact]
+        public void TheTooltipOptionsSaveWhatIsAcceptedAndDropWhatIsCancelled()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k20a-tooltip-" + System.Guid.NewGuid())).FullName;
+            GenericLog.GetInstance().LogPath = Path.Combine(folder, "Cake.Engine.log");
+            TermTooltipSettings.ClearTermToolTipSettingCache();
+            void FlipSynonymsAnd(string button)
+            {
+                using (TooltipOptions form = new TooltipOptions())
+                {
+                    Assert.True(form.Init(new DataStore(engine, null, null, null, System.DateTime.Now)));
+                    form.Show();
+                    CheckBox synonyms = (CheckBox)form.Controls.Find("synonymsCheckBox", true).Single();
+                    synonyms.Checked = !synonyms.Checked;
+                    ((Button)form.Controls.Find(button, true).Single()).PerformClick();
+                }
+            }
+
+            FlipSynonymsAnd("acceptButton");
+            Assert.False(TermTooltipSettings.ShowSynonyms());
+            Assert.True(TermTooltipSettings.ShowParents());
+            FlipSynonymsAnd("cancelButton");
+            Assert.False(TermTooltipSettings.ShowSynonyms());
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.PL;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
 {

@@ -1,0 +1,91 @@
+// Example host's thesaurus-editor part (stands in for 017 knowledgeManager's main window and its thesaurus tree):
+// relates terms in an engine in memory, prints the generalization tree the thesaurus selector shows (roots and
+// children from the engine), and opens the term tooltip's options (WinForms) to change what a tooltip shows: a change
+// accepted is saved, a change cancelled is not.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
+using Cake.Engine;
+using Cake.ThesaurusLibrary;
+
+namespace KnowledgeManagerExample
+{
+    public static class ThesaurusEditorExample
+    {
+        /// <summary>
+        /// `thesaurus-editor [screenshot.png]`
+        /// </summary>
+        public static int Run(string[] args)
+        {
+            string screenshot = args.Length > 1 ? args[1] : null;
+            string folder = Path.Combine(Path.GetTempPath(), "thesaurus-editor-example");
+            Directory.CreateDirectory(folder);
+            GenericLog.GetInstance().LogPath = Path.Combine(folder, "Cake.Engine.log");
+            File.Delete(GenericLog.GetTooltipSettingsFromTermFileName());
+            TermTooltipSettings.ClearTermToolTipSettingCache();
+
+            SessionEngine engine = new SessionEngine();
+            engine.Semantics_GeneralizationSpecialization = engine.AddSemanticItem("Generalization", null);
+            DataStore dataStore = new DataStore(engine, null, null, null, DateTime.Now);
+            ThesaurusRepository thesaurus = dataStore.Vocabulary.ThesaurusRepository;
+            Term vehicle = engine.AddTerm("vehicle", engine.NounType);
+            Term car = engine.AddTerm("car", engine.NounType);
+            thesaurus.RSHP_Add(engine.Semantics_GeneralizationSpecialization, null, 0, vehicle, car, false, "1", "1");
+            thesaurus.RSHP_Add(engine.Semantics_GeneralizationSpecialization, null, 0, vehicle, engine.AddTerm("truck", engine.NounType), false, "1", "1");
+            thesaurus.RSHP_Add(engine.Semantics_GeneralizationSpecialization, null, 0, car, engine.AddTerm("taxi", engine.NounType), false, "1", "1");
+
+            SemanticItem generalization = engine.Semantics_GeneralizationSpecialization;
+            Console.WriteLine("Generalization tree (as the thesaurus selector shows it):");
+            foreach (var root in engine.SCM_GetKEsForRelationship_Type(generalization).Values.Where(ke => engine.SCM_TermIsRoot(generalization, ke.Term)).GroupBy(ke => ke.Term))
+            {
+                PrintTree(root.First(), 1);
+            }
+
+            Console.WriteLine("Tooltip shows synonyms: {0}, classifier: {1}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier());
+            ShowTooltipOptions(dataStore, screenshot, true);
+            Console.WriteLine("After Accept: synonyms {0}, classifier {1}; settings file:{2}{3}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier(),
+                Environment.NewLine, File.ReadAllText(GenericLog.GetTooltipSettingsFromTermFileName()).Trim());
+            ShowTooltipOptions(dataStore, null, false);
+            Console.WriteLine("After Cancel: synonyms {0}, classifier {1}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier());
+            return 0;
+        }
+
+        private static void PrintTree(KE ke, int level)
+        {
+            Console.WriteLine("{0}{1}", new string(' ', 2 * level), ke.Term.NormalizedNameFormat);
+            foreach (KE child in ke.HierarchyChildrenTerms.OrderBy(c => c.Term.NormalizedNameFormat))
+            {
+                PrintTree(child, level + 1);
+            }
+        }
+
+        /// <summary>
+        /// Opens the options, prints the boxes as loaded, flips the synonyms and classifier boxes and accepts or cancels.
+        /// </summary>
+        private static void ShowTooltipOptions(DataStore dataStore, string screenshot, bool accept)
+        {
+            using (TooltipOptions form = new TooltipOptions())
+            {
+                Console.WriteLine("TooltipOptions.Init: {0}", form.Init(dataStore));
+                form.StartPosition = FormStartPosition.CenterScreen;
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    CheckBox Box(string name) => (CheckBox)form.Controls.Find(name, true)[0];
+                    Console.WriteLine("Loaded boxes: synonyms {0}, classifier {1}, parents {2}", Box("synonymsCheckBox").Checked, Box("classifierCheckBox").Checked, Box("parentsCheckBox").Checked);
+                    Box("synonymsCheckBox").Checked = !Box("synonymsCheckBox").Checked;
+                    Box("classifierCheckBox").Checked = !Box("classifierCheckBox").Checked;
+                    form.Refresh();
+                    Program.Screenshot(form, screenshot);
+                    ((Button)form.Controls.Find(accept ? "acceptButton" : "cancelButton", true)[0]).PerformClick();
+                };
+                form.Shown += (s, e) => timer.Start();
+                Console.WriteLine("{0}: {1}", accept ? "Accept" : "Cancel", form.ShowDialog());
+            }
+        }
+    }
+}
