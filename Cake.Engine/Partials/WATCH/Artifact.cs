@@ -20,6 +20,7 @@ namespace Cake.Engine
             this.Language = Language;
             this.Content = Content;
             this.Uri = Uri;
+            this.FatherArtifact = Parent as Artifact;
         }
 
         public ArtifactType ArtifactType { get; set; }

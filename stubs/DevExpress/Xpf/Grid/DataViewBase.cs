@@ -43,6 +43,11 @@ namespace DevExpress.Xpf.Grid
 
         public ShowSearchPanelMode ShowSearchPanelMode { get; set; }
 
+        /// <summary>
+        /// The search box, once the view has shown its search panel (TableView.ShowSearchPanel); null before.
+        /// </summary>
+        public Control SearchControl { get; protected set; }
+
         public bool FadeSelectionOnLostFocus { get; set; } = true;
 
         public bool ShowSelectionOnFocus { get; set; } = true;

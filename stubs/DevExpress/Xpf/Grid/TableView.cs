@@ -25,11 +25,6 @@ namespace DevExpress.Xpf.Grid
             get { return rowCellMenuCustomizations; }
         }
 
-        /// <summary>
-        /// The search box, once ShowSearchPanel has been called; its text is the view's SearchString.
-        /// </summary>
-        public Control SearchControl { get; private set; }
-
         public bool ShowSearchPanelCloseButton { get; set; } = true;
 
         /// <summary>
