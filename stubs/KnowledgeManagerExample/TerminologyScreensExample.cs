@@ -1,8 +1,10 @@
 // Example host (stands in for 017 knowledgeManager's main window): opens the terminology area's list screens under Mono
 // and Xvfb on an engine filled in memory: the term-tag selector (a tag picked and accepted), the tagging-rule editor (a
 // weight another rule has refused, a free one saved back), the single-bigram editor (a pair another bigram has refused,
-// a free one added) and the clusters screen (a cluster edited from its list).
-// Command: `xvfb-run -a mono KnowledgeManagerExample.exe screens [screenshot.png]`.
+// a free one added), the clusters screen (a cluster edited from its list) and the documents-without-vocabulary screen
+// (two text files added through its file dialog, a .doc refused, the terms generated from them with their frequencies).
+// Command: `xvfb-run -a mono KnowledgeManagerExample.exe screens [screenshot.png]` (the documents screen's shot beside
+// it, named *-documents.png).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,6 +23,9 @@ namespace KnowledgeManagerExample
         {
             AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationCore"
                 ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RmsConnectionExample.PresentationCore.dll")) : null;
+            // The documents screen asks its questions with WPF's message box: OfficeHost's stand-in prints them and answers Yes.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationFramework"
+                ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OfficeHost.PresentationFramework.dll")) : null;
             return RunScreens(args);
         }
 
@@ -34,7 +39,7 @@ namespace KnowledgeManagerExample
             Term_Tag actuator = engine.AddTerm_Tag("Actuator", component, 102);
             engine.AddTerm("pump", component);
             engine.AddTerm("valve", actuator);
-            DataStore dataStore = new DataStore(engine, null, null, null, DateTime.Now);
+            DataStore dataStore = new DataStore(engine, null, new Cake.Indexer.Indexer(engine, new Cake.Indexer.IndexerConfiguration(engine)), null, DateTime.Now);
             ClarifierRule first = dataStore.ClarifierRules.InsertBlankClarifierRule();
             dataStore.ClarifierRules.UpdateClarifierRule(first, 10, "Noun after article", true);
             ClarifierRule second = dataStore.ClarifierRules.InsertBlankClarifierRule();
@@ -129,7 +134,88 @@ namespace KnowledgeManagerExample
                 };
                 Application.Run(host);
             }
+            Documents(dataStore, engine, screenshot == null ? null : System.IO.Path.ChangeExtension(screenshot, null) + "-documents.png");
             return 0;
+        }
+
+        /// <summary>
+        /// The documents-without-vocabulary screen: documents added through its file dialog (answered here), a .doc refused,
+        /// then Generate: the checked documents indexed (IndexFileForm) and the terms' frequencies replaced.
+        /// </summary>
+        private static void Documents(DataStore dataStore, SessionEngine engine, string screenshot)
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "km-documents");
+            System.IO.Directory.CreateDirectory(folder);
+            string[] files = { System.IO.Path.Combine(folder, "pumps.txt"), System.IO.Path.Combine(folder, "notes.doc"), System.IO.Path.Combine(folder, "seals.txt") };
+            System.IO.File.WriteAllText(files[0], "The pump feeds the valve. The pump stops when the valve closes.");
+            System.IO.File.WriteAllText(files[1], "pump");
+            System.IO.File.WriteAllText(files[2], "Each valve has a seal.");
+            using (Form host = new Form { Text = "Documents without vocabulary", Width = 700, Height = 500 })
+            {
+                var screen = new Cake.DomainReuser.Domain.Terminology.IndexDocumentsWithoutVocabulary.AddDocuments { Dock = DockStyle.Fill };
+                host.Controls.Add(screen);
+                Console.WriteLine("AddDocuments.Init: {0}", screen.Init(dataStore));
+                string answer = null;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (open.GetType().Name == "MessageBoxForm")
+                        {
+                            var text = open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                            Console.WriteLine("  [message box] {0}", text != null ? text.GetValue(open) : open.Text);
+                            open.Close();
+                        }
+                        else if (answer != null && open.GetType().Name == "DialogForm")
+                        {
+                            // Mono's file dialog: the name typed in its name box, then Open.
+                            All(open).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
+                            answer = null;
+                            All(open).OfType<Button>().First(button => button.Text.Replace("&", "") == "Open").PerformClick();
+                        }
+                    }
+                };
+                host.Shown += (s, e) =>
+                {
+                    timer.Start();
+                    DataGridView grid = (DataGridView)screen.Controls.Find("documentsDataGridView", true).Single();
+                    foreach (string file in files)
+                    {
+                        answer = file;
+                        ((Button)screen.Controls.Find("addDocumentButton", true).Single()).PerformClick();
+                        Console.WriteLine("Add document {0}: {1} rows ({2})", System.IO.Path.GetFileName(file), grid.RowCount, screen.Controls.Find("documentsNumberLabel", true).Single().Text);
+                    }
+                    Application.DoEvents();
+                    Program.Screenshot(host, screenshot);
+                    try
+                    {
+                        ((Button)screen.Controls.Find("generateButton", true).Single()).PerformClick();
+                    }
+                    catch (Exception ex)
+                    {
+                        // After indexing, the screen opens the frequencies' results window (029's SelectTermsWindow, WPF).
+                        Console.WriteLine("Results window (WPF, not in Mono): {0}", ex.GetType().Name);
+                    }
+                    Console.WriteLine("Frequencies: {0}", string.Join(", ", engine.Terms.Values.Where(term => term.TF > 0).OrderByDescending(term => term.TF).ThenBy(term => term.Name)
+                        .Select(term => string.Format("{0} [{1}] TF {2} DF {3:0.##}", term.Name, term.Kind.Description, term.TF, term.DF_Double))));
+                    timer.Stop();
+                    host.Close();
+                };
+                Application.Run(host);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                {
+                    yield return grandChild;
+                }
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

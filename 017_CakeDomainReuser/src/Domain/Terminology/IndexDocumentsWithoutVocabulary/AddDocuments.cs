@@ -3,23 +3,20 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Indexer.PatternsTree;
 using Cake.RBS.PL;
 using Cake.SpecialSentenceManager.UI;
 using Cake.Utilities;
-using ICSharpCode.CodeCompletion;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Terminology;
 using Oslc.Km.Parsers;
 using TBS.IndexingOutput.DAL.Implementation;
-using Cake.DomainReuser.PL.DoubleTrackBar;
 
 namespace Cake.DomainReuser.Domain.Terminology.IndexDocumentsWithoutVocabulary
 {
-    public partial class AddDocuments : KnowledgeManagerBaseUserControl
+    public partial class AddDocuments : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControl
     {
         private const string SelectedDocument = "SelectDocument";
         private const string DocumentAsString = "Documents";
