@@ -12,7 +12,7 @@ namespace Cake.Engine
     /// One stored configuration of the engine (an indexer or a retrieval configuration): its code, name and
     /// type, and the values of its parameters by name, as the configuration's own class writes and reads them.
     /// </summary>
-    public class AI
+    public partial class AI
     {
         public AI(byte InternalCode, string Name, ConfigurationType Type)
         {

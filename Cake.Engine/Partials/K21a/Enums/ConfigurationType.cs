@@ -6,6 +6,7 @@ namespace Cake.Engine.Enums
     public enum ConfigurationType
     {
         Indexer = 1,
-        Retrieval = 2
+        Retrieval = 2,
+        LibraryDefinition = 3
     }
 }

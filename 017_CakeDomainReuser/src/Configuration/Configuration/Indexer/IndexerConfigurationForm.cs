@@ -980,7 +980,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.Indexer
                 return;
             }
             string name = AskText(addNewInferenceRuleGroupsToolStripMenuItem.Text, string.Empty);
-            Pattern_Group group = engine.Pattern_Groups.Values.FirstOrDefault(g => string.Equals(g.Name, name, StringComparison.CurrentCultureIgnoreCase));
+            Pattern_Group group = name != null ? engine.Pattern_GroupFromName(name) : null;
             if (group != null)
             {
                 List<Pattern_Group> groups;

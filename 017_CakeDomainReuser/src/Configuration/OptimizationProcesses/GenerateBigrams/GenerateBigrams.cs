@@ -1,4 +1,5 @@
 using Cake.DomainReuser.BLL;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Configuration.OptimizationProcesses.GenerateBigrams
 {

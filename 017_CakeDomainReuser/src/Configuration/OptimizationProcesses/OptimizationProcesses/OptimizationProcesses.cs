@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using KnowledgeManager.PL.TokenEditorComboBox;
-using Cake.DomainReuser.Workbench;
-using Cake.DomainReuser.Tool;
-using Cake.SpecialSentenceManager;
 using Cake.Utilities;
 using Cake.DomainReuser.Configuration;
-using Cake.DomainReuser.WindowsForms;
+using KnowledgeManager.PL.Base;
 using Cake.DomainReuser.Properties;
 using System.Linq;
 
@@ -73,8 +70,8 @@ namespace Cake.DomainReuser.Configuration.OptimizationProcesses.OptimizationProc
 
             if (affixSubstitute != null && otherAffixSubstitute != null) {
 
-                var aux_Exceptions = affixSubstitute.S_Exceptions();
-                var other_Exceptions = otherAffixSubstitute.S_Exceptions();
+                var aux_Exceptions = affixSubstitute.Exceptions();
+                var other_Exceptions = otherAffixSubstitute.Exceptions();
                 if (aux_Exceptions != null) {
                     // Deleted exceptions are dropped so that pending deletions do not make
                     // otherwise equal substitutes differ.

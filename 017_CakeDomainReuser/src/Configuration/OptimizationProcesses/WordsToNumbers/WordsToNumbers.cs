@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using DevExpress.Xpf.Core.Native;
 using Cake.DomainReuser.Configuration.Configuration;
 using Cake.Utilities;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Configuration.OptimizationProcesses.WordsToNumbers
 {
