@@ -25,6 +25,7 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "thesaurus") return ThesaurusExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus-editor") return ThesaurusEditorExample.Run(args);
             if (args.Length > 0 && args[0] == "users") return UsersExample.Run(args);
+            if (args.Length > 0 && args[0] == "transformations") return TransformationsExample.Run(args);
             if (args.Length > 0 && args[0] == "indexer-config") return IndexerConfigExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;
 
