@@ -7,6 +7,14 @@ namespace Cake.DomainReuser.BLL
     {
         public int InternalCode { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// The name the user logs in with: the repository user's name.
+        /// </summary>
+        public string Login
+        {
+            get { return Name; }
+        }
         public bool IsAdmin { get; set; }
         public int? SecurityProfileId { get; set; }
 

@@ -100,5 +100,29 @@ namespace knowledgeManager.Tests
             Assert.True(dataStore.Users.ValidateUsers(ann, "Ann", "ann", "secret77", "secret77", role));
             Assert.False(dataStore.Users.ValidateUsers(other, "Anna", "anna", "secret77", "secret77", "Owner"));
         }
+
+        [Fact]
+        public void TheUsersViewListsSavedUsersAndKeepsTheActiveUserAndAdministrators()
+        {
+            DataStore dataStore = Store();
+            User ann = null, bob = null;
+            Assert.True(dataStore.Users.InsertUser("Ann", "ann", "secret77", "secret77", Permission.Read, ref ann));
+            Assert.True(dataStore.Users.InsertUser("Bob", "bob", "secret77", "secret77", Permission.Write, ref bob));
+            dataStore.Users.InsertBlankUser();
+            dataStore.Engine.ActiveUser = new UserInfo { Name = "ann" };
+            Assert.Equal(new[] { ann, bob }, dataStore.Users.GetUsersForDataGridView().Rows.Cast<UsersDataSet.UsersRow>().Select(r => r.Users));
+
+            User myUser = null, superUser = null;
+            Assert.False(dataStore.Users.ValidateDeleting(ann, ref myUser, ref superUser));
+            Assert.Same(ann, myUser);
+            myUser = null;
+            bob.IsAdministrator = true;
+            Assert.False(dataStore.Users.ValidateDeleting(bob, ref myUser, ref superUser));
+            Assert.Same(bob, superUser);
+            superUser = null;
+            bob.IsAdministrator = false;
+            Assert.True(dataStore.Users.ValidateDeleting(bob, ref myUser, ref superUser) && dataStore.Users.DeleteUser(bob));
+            Assert.Equal(new[] { ann }, dataStore.Users.GetUsersForDataGridView().Rows.Cast<UsersDataSet.UsersRow>().Select(r => r.Users));
+        }
     }
 }

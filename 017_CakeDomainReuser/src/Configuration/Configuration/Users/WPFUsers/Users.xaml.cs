@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers;
-using Cake.DomainReuser.Types.Types.WPFTypes;
 using Cake.Engine;
 using Cake.Utilities;
 using DevExpress.Xpf.Grid;
@@ -353,7 +352,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers
         {
             try
             {
-                Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers.User wpfUser = new User();
+                Cake.DomainReuser.Configuration.Configuration.Users.User wpfUser = new Cake.DomainReuser.Configuration.Configuration.Users.User();
                 // No source user is passed, so the dialog opens for a new user.
                 wpfUser.Init(dataStore, null, true, false);
                 if (wpfUser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -387,7 +386,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers
                     // dialog receives it as a parameter.
                     bool logged = (dataStore.Engine.ActiveUser.Login.Equals(originalUser.Login));
 
-                    Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers.User wpfUser = new User();
+                    Cake.DomainReuser.Configuration.Configuration.Users.User wpfUser = new Cake.DomainReuser.Configuration.Configuration.Users.User();
                     wpfUser.Init(dataStore, originalUser, isDuplicate, logged);
 
                     if (wpfUser.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -12,13 +12,13 @@ namespace Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers
         /// <summary>
         /// Created lazily, so Elements never returns null even before anything is assigned.
         /// </summary>
-        private ObservableCollection<User> myElements;
-        public ObservableCollection<User> Elements
+        private ObservableCollection<Cake.Engine.User> myElements;
+        public ObservableCollection<Cake.Engine.User> Elements
         {
             get
             {
                 if (myElements == null)
-                    myElements = new ObservableCollection<User>();
+                    myElements = new ObservableCollection<Cake.Engine.User>();
                 return myElements;
             }
             // Assigning a new collection raises no change notification, so a bound grid keeps the
