@@ -9,6 +9,8 @@ namespace Cake.Engine.Enums
         Discarded,
         REMOVED,
         TAGS_CALCULATE_ERROR,
-        Normal
+        Normal,
+        // An element shown from another engine in a comparison (CM diff), its contents loaded on demand.
+        Diff
     }
 }

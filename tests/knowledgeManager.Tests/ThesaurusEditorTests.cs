@@ -59,6 +59,16 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void ATermsImageBecomesASubArtifactOfItsRelationshipsArtifact()
+        {
+            KE carKE = engine.SCM_GetKEsForRelationship_Type(engine.Semantics_GeneralizationSpecialization).Values.Single(ke => ke.Term == car);
+            carKE.ArtifactAsReference = new Artifact(engine, "car", null, "car", null, null, false, null, false, null, null, null, null, new byte[] { 1, 2 }, 0);
+            engine.KEBecomesSubArtifact(carKE);
+
+            Assert.Same(carKE.ArtifactAsReference, engine.DomainArtifact.get_GetAllSubArtifacts(CAKEArtifactsReferenceType.Father).Values.Single());
+        }
+
+        [Fact]
         public void TheTooltipOptionsSaveWhatIsAcceptedAndDropWhatIsCancelled()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k20a-tooltip-" + System.Guid.NewGuid())).FullName;
