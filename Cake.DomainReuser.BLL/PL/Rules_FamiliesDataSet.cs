@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The term tags the tag pickers list: one row per tag, the tag itself in the TermTag column.
     /// </summary>
-    public class Rules_FamiliesDataSet : DataSet
+    public partial class Rules_FamiliesDataSet : DataSet
     {
         public class TermTagsDataTable : DataTable, IEnumerable
         {

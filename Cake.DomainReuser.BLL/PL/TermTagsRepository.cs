@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The engine's term tags: listing, the checks of an edited tag, insert and update.
     /// </summary>
-    public class TermTagsRepository
+    public partial class TermTagsRepository
     {
         private readonly CAKEEngine engine;
 

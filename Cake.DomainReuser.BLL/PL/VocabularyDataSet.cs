@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The terms the term grids and pickers list: one row per term, with its semantic and term tag.
     /// </summary>
-    public class VocabularyDataSet : DataSet
+    public partial class VocabularyDataSet : DataSet
     {
         public class VocabularyDataTable : DataTable, IEnumerable
         {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Utilities;
-using Cake.DomainReuser.BLL.Rules_FamiliesDataSetTableAdapters;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard
 {

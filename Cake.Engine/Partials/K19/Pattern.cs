@@ -1,0 +1,16 @@
+namespace Cake.Engine
+{
+    public partial class Pattern
+    {
+        /// <summary>
+        /// Empties the pattern of its slots, the relationships to generate and the metaproperties, so that an edited
+        /// pattern can be written again (the new-rule wizard's edit mode).
+        /// </summary>
+        public void ClearSLOTsRSHPsAndMETAPROPERTIES()
+        {
+            Pattern_SLOTs.Clear();
+            rshpsToGenerate.Clear();
+            metaProperties.Clear();
+        }
+    }
+}
