@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using KnowledgeManager.PL.Base;
 using Cake.Engine;
 
 namespace Cake.DomainReuser.Libraries

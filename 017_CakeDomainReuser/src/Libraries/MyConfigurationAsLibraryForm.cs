@@ -4,6 +4,7 @@ namespace Cake.DomainReuser.Libraries
 {
     using System;
     using System.Windows.Forms;
+    using KnowledgeManager.PL.Base;
 
     using Cake.DomainReuser.BLL;
     using Cake.Engine;

@@ -5,6 +5,7 @@ namespace Cake.DomainReuser.Libraries
     using System;
     using System.Text;
     using System.Windows.Forms;
+    using KnowledgeManager.PL.Base;
 
     using Cake.Utilities;
     using Cake.DomainReuser.BLL;

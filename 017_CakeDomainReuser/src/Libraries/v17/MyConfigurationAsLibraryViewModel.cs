@@ -9,7 +9,7 @@ namespace Cake.DomainReuser.Libraries.v17
     /// <summary>
     /// View model for the configuration as library.
     /// </summary>
-    public class MyConfigurationAsLibraryViewModel : Trc.Windows.MVVM.ViewModels.ValidatableViewModelBase
+    public class MyConfigurationAsLibraryViewModel : Privara.Windows.MVVM.ViewModels.ValidatableViewModelBase
     {
         #region Attributes
 

@@ -2,36 +2,19 @@ using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Indexer.PatternsTree;
-using Cake.ThesaurusManager;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
-using Trc.Windows;
-using Document.Generation.Processor.Wizards;
-using Cake.RepositoryConnectionManager;
-using Cake.DomainReuser.PL.DoubleTrackBar;
-using Trc.Windows.MVVM.Views;
+using Privara.Windows;
 using System.Text;
 using Cake.Utilities;
-using Cake.ThesaurusLibrary;
-using Cake.Edi.Mediator.AgregationTree;
-using Cake.Edi.Mediator;
-using Cake.RBS.ViewModel;
-using Cake.RBS.PL.UserControl;
-using KnowledgeManager.PL.Wpf.Preferences.MenuContainer;
-using Cake.Engine.Mapping;
-using Cake.DomainReuser.PL.Libraries;
-using Oslc.Km.Parsers.Owl;
 using Oslc.Km.Rshp2CakeParser;
 using Oslc.Km.Parsers;
 using KnowledgeManager.PL;
-using KnowledgeManager.Quality.ExcelTemplate.Builder;
-using Cake.Engine.AgregationTree;
-using Document.Generation.Processor.Wizards.Generation;
-using Eraser.Framework;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Libraries.v17 {
     public partial class MyConfigurationAsLibraryWpfUserControl : KnowledgeManagerBaseUserControlWPF {

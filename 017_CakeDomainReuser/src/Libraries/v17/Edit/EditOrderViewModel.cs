@@ -1,8 +1,8 @@
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using System;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using Display = Cake.DomainReuser.Properties.Resources;
 
 namespace Cake.DomainReuser.Libraries.v17.Edit {

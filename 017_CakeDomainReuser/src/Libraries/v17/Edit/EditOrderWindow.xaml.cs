@@ -1,13 +1,10 @@
 using System;
 using System.Windows;
-using Trc.Windows;
 using Cake.DomainReuser.BLL;
 using System.Windows.Controls;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 using Cake.Utilities;
-using Trc.Windows.Dialogs;
 using System.Windows.Markup;
-using Cake.Edi.Mediator.AgregationTree;
 
 namespace Cake.DomainReuser.Libraries.v17.Edit {
     /// <summary>

@@ -1,0 +1,44 @@
+using System;
+using System.Data;
+using Cake.Engine;
+using Cake.Engine.Enums;
+
+namespace Cake.DomainReuser.BLL
+{
+    /// <summary>
+    /// The knowledge libraries of a data store's engine as the library screens read them: the library types and
+    /// the library definition of an engine.
+    /// </summary>
+    public class LibrariesRepository
+    {
+        public LibrariesRepository(CAKEEngine engine)
+        {
+            Engine = engine;
+        }
+
+        public CAKEEngine Engine { get; private set; }
+
+        /// <summary>
+        /// The engine's library definition (made when asked and missing), as the engine keeps it.
+        /// </summary>
+        public static LibDef GetLibraryDefinitionAIOrCreateItIfDoesNotExist(CAKEEngine engine, bool createIfDoesNotExist)
+        {
+            return engine != null ? engine.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(createIfDoesNotExist) : null;
+        }
+
+        /// <summary>
+        /// The library types for the type list (Id: the type, Name: its name).
+        /// </summary>
+        public DataTable GetLibraryTypesForComboBox()
+        {
+            DataTable types = new DataTable("LibraryTypes");
+            types.Columns.Add("Id", typeof(LibType));
+            types.Columns.Add("Name", typeof(string));
+            foreach (LibType type in Enum.GetValues(typeof(LibType)))
+            {
+                types.Rows.Add(type, type.GetLibTypeName());
+            }
+            return types;
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System.Diagnostics;
+using System.Linq;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.Engine.Enums;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// Knowledge libraries: an engine made into a library (its definition) and imported into another engine.
+    /// </summary>
+    public class LibrariesTests
+    {
+        private static SessionEngine LibraryEngine()
+        {
+            SessionEngine library = new SessionEngine();
+            Term_Tag component = library.AddTerm_Tag("Component", library.NounType, 101);
+            Term pump = library.AddTerm("pump", component);
+            library.AddTerm("valve", component);
+            library.AddTerm("open", library.VerbType);
+            Pattern pattern = library.AddPattern("<component> shall open");
+            pattern.AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            pattern.AddSLOT(new Pattern_SLOT { TermRestriction = library.Terms.Values.First(t => t.Name == "open") });
+            library.IsLibEngine = true;
+            library.SetThisLibraryDefinition("Hydraulic parts", LibType.Definitions, "hydraulics", 2.5);
+            return library;
+        }
+
+        [Fact]
+        public void LibraryImportedIntoAnEmptyEngineBringsItsTermsAndPatterns()
+        {
+            SessionEngine library = LibraryEngine();
+            LibDef definition = LibrariesRepository.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(library, false);
+            SessionEngine engine = new SessionEngine();
+
+            int processed;
+            string error;
+            Stopwatch timer;
+            bool imported = engine.ImportLibrary(library, true, definition.Type, definition.Uri, definition.Description, definition.Version, 1, "first import", false,
+                out processed, out error, out timer, true);
+
+            Assert.True(imported, error);
+            Assert.Equal(library.Terms.Values.Select(t => t.Name + "/" + t.Kind.Description).OrderBy(n => n),
+                engine.Terms.Values.Select(t => t.Name + "/" + t.Kind.Description).OrderBy(n => n));
+            Pattern pattern = Assert.Single(engine.Patterns.Values);
+            Assert.Equal("<component> shall open", pattern.Description);
+            Assert.Same(engine.Term_Tags.Values.Single(t => t.Description == "Component"), pattern.Pattern_SLOTs[0].TermTagRestriction);
+            Assert.Same(engine.Terms.Values.Single(t => t.Name == "open"), pattern.Pattern_SLOTs[1].TermRestriction);
+            Library entry = Assert.Single(engine.Libraries.Values);
+            Assert.Equal(new object[] { "hydraulics", LibType.Definitions, 2.5, "first import" }, new object[] { entry.LibUri, entry.Type, entry.Version, entry.Comments });
+        }
+
+        [Fact]
+        public void WhatTheEngineAlreadyHoldsIsReusedNotRepeated()
+        {
+            SessionEngine library = LibraryEngine();
+            SessionEngine engine = new SessionEngine();
+            Term_Tag component = engine.AddTerm_Tag("component", engine.NounType, 7);
+            engine.AddTerm("Pump", component);
+
+            int processed;
+            string error;
+            Stopwatch timer;
+            engine.ImportLibrary(library, true, LibType.Definitions, "hydraulics", null, 1, 1, null, false, out processed, out error, out timer, true);
+
+            Assert.Equal(2, processed);
+            Assert.Single(engine.Term_Tags.Values, t => t.Description.ToLower() == "component");
+            Assert.Single(engine.Terms.Values, t => t.Name.ToLower() == "pump");
+        }
+
+        [Fact]
+        public void AnEngineWithoutDefinitionGetsOneOnlyWhenAsked()
+        {
+            SessionEngine engine = new SessionEngine();
+
+            Assert.Null(LibrariesRepository.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(engine, false));
+            LibDef created = LibrariesRepository.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(engine, true);
+            Assert.Equal(new object[] { LibType.Context, 1.0 }, new object[] { created.Type, created.Version });
+            Assert.Same(created, engine.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(false));
+        }
+    }
+}
