@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine;
 using Cake.Engine.Enums;
@@ -21,6 +22,18 @@ namespace Cake.DomainReuser.BLL
         public VocabularyDataSet.TermForComboBoxDataTable GetTermVerb()
         {
             return GetTermForComboBox(term => term.Kind != null && term.Kind.IsTerm_TagWithinMyAncestors(engine.VerbType));
+        }
+
+        /// <summary>
+        /// The metadata and metadata values to show checked for a container of the metadata tree: the terms below the
+        /// container (its children in its own relationship type) that stand in the metadata catalog. Empty without a
+        /// container.
+        /// </summary>
+        public HashSet<Term> Acc_GetMetadataAndValuesToCheckFromContainer(KE container)
+        {
+            HashSet<Term> catalogTerms = new HashSet<Term>(engine.SCM_GetKEsForRelationship_Type(engine.Semantics_Acc_MetadataCatalog).Values.Select(ke => ke.Term));
+            return container == null ? new HashSet<Term>()
+                : new HashSet<Term>(container.AssymetricalChildrenTerms.Select(ke => ke.Term).Where(catalogTerms.Contains));
         }
 
         private VocabularyDataSet.TermForComboBoxDataTable GetTermForComboBox(Func<Term, bool> kind)
