@@ -31,7 +31,7 @@ namespace Cake.Utilities.Utilities
             }
         }
 
-        public static ImageSource ToImageSource(Icon icon)
+        public static ImageSource ToImageSource(this Icon icon)
         {
             if (icon == null)
             {

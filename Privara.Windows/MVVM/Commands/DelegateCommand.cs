@@ -13,11 +13,11 @@ namespace Privara.Windows.MVVM.Commands
         {
         }
 
-        public DelegateCommand(Func<T, bool> canExecute, Action<T> execute)
+        public DelegateCommand(Func<T, bool> executeWhen, Action<T> execute)
         {
             if (execute == null)
                 throw new ArgumentNullException("execute");
-            this.canExecute = canExecute;
+            this.canExecute = executeWhen;
             this.execute = execute;
         }
 

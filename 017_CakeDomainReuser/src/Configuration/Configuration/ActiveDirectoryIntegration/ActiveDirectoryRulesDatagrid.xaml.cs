@@ -10,8 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using Application = System.Windows.Forms.Application;
-using CakeAttributes = Cake.DomainReuser.BLL.AttributesCatalog;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegration
 {

@@ -1,10 +1,10 @@
 using Cake.DomainReuser.BLL;
 using System.Collections.ObjectModel;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegration
 {
-    class ActiveDirectoryRulesDatagridViewModel : Trc.Windows.MVVM.ViewModels.ViewModelBase
+    class ActiveDirectoryRulesDatagridViewModel : Privara.Windows.MVVM.ViewModels.ViewModelBase
     {
 		/// <summary>
 		/// Exposes the rule list and grid commands with change notification, so bindings update

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Cake.Utilities;
 using Cake.Utilities.Utilities;
 using System.Windows.Interop;
-using Trc.Windows;
+using Privara.Windows;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegration
 {
