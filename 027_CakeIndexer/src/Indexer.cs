@@ -94,9 +94,13 @@ namespace Cake.Indexer
             }
         }
 
-        public void RefreshPatternsTreeWithAllIndexablePatterns()
+        /// <summary>
+        /// Builds the patterns tree with every indexable pattern of the engine; false when it has none.
+        /// </summary>
+        public bool RefreshPatternsTreeWithAllIndexablePatterns()
         {
             PatternsTree.BuildTreeWithAllIndexablePatterns();
+            return PatternsTree.TreeBuildingPatterns.Count > 0;
         }
 
         public void RefreshPatternsTree(List<Pattern> Patterns)

@@ -18,6 +18,10 @@ namespace Cake.Indexer
         XML_CMP = 3,
         TXT = 4,
         FILE_LOG = 5,
-        BLL = 6
+        BLL = 6,
+        /// <summary>
+        /// The log the index-a-file tester (017) asks for while it indexes a file.
+        /// </summary>
+        propertyValue = 7
     }
 }

@@ -22,6 +22,7 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "rules") return RulesExample.Run(args);
             if (args.Length > 0 && args[0] == "screens") return TerminologyScreensExample.Run(args);
             if (args.Length > 0 && args[0] == "phrases") return PhraseTesterExample.Run(args);
+            if (args.Length > 0 && args[0] == "index-file") return IndexFileExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus") return ThesaurusExample.Run(args);
             if (args.Length > 0 && args[0] == "thesaurus-editor") return ThesaurusEditorExample.Run(args);
             if (args.Length > 0 && args[0] == "users") return UsersExample.Run(args);

@@ -29,6 +29,12 @@ namespace KnowledgeManager.PL.Base
         protected ToolTip toolTip1;
         protected DataStore dataStore;
         protected SessionEngine engine;
+
+        /// <summary>
+        /// The data store's indexer and the configuration it indexes with; null when the data store has no indexer.
+        /// </summary>
+        protected Cake.Indexer.Indexer indexer;
+        protected Cake.Indexer.IndexerConfiguration indexerConfiguration;
         protected Dictionary<Control, string> localizedErrorMessages = new Dictionary<Control, string>();
 
         /// <summary>
@@ -57,6 +63,8 @@ namespace KnowledgeManager.PL.Base
         {
             this.dataStore = dataStore;
             this.engine = dataStore != null ? dataStore.Engine : null;
+            this.indexer = dataStore != null ? dataStore.Indexer : null;
+            this.indexerConfiguration = this.indexer != null ? this.indexer.IndexerConfiguration : dataStore?.IndexerConfiguration;
             return this.engine != null;
         }
 

@@ -6,7 +6,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The artifacts of the engine that hold content of the semantic model.
     /// </summary>
-    public class ArtifactsRepository
+    public partial class ArtifactsRepository
     {
         /// <summary>
         /// Deletes the artifact: its contents go, and no KE refers to it any more. False without an artifact.

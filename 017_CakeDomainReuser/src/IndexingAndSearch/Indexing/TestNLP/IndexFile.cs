@@ -7,6 +7,7 @@ using Cake.Indexer.PatternsTree;
 using Cake.Utilities;
 using System.Windows.Forms;
 using Cake.Engine;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
 {
