@@ -144,6 +144,34 @@ namespace KnowledgeManagerExample
             Console.WriteLine("Engine rule \"{0}\" (example \"{1}\"): slots {2}; {3} relationship(s), {4} metaproperty(ies)", rule.Description, rule.Example,
                 string.Join(" | ", rule.Pattern_SLOTs.Select(slot => SlotRestrictionSetup.FromPatternSlot(slot).GetFormattedString())), rule.RSHPsToGenerate().Count, rule.METAPROPERTIES(false).Count);
 
+            // The rule opened again for edition (as the rules screens do): its slots and its relationship come back in
+            // the steps; Cancel leaves it as it is.
+            NewStandardBoilerPlateWizardControllerInForms edition = new NewStandardBoilerPlateWizardControllerInForms(dataStore);
+            int editionStep = 0;
+            Timer editionTimer = new Timer { Interval = 300 };
+            editionTimer.Tick += (s, e) =>
+            {
+                Form step = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Name.StartsWith("NewInferenceRuleWizardStep"));
+                if (step == null)
+                {
+                    return;
+                }
+                if (editionStep++ == 0)
+                {
+                    Console.WriteLine("Edition, syntax step: slots {0}", SlotsText(step));
+                    ((Button)step.Controls.Find("nextButton", true).Single()).PerformClick();
+                }
+                else
+                {
+                    Console.WriteLine("Edition, relationship step: relationship loaded {0}", ((GraphicRshp)step.Controls.Find("graphicRshp", true).Single()).IsValid());
+                    ((Button)step.Controls.Find("cancelButton", true).Single()).PerformClick();
+                    editionTimer.Stop();
+                }
+            };
+            editionTimer.Start();
+            Console.WriteLine("Edition: {0}; the engine holds {1} rule(s)", edition.ShowWizardForPattern(rule, WizardOption.EDITION), engine.Patterns.Count);
+            editionTimer.Stop();
+
             indexer.RefreshPatternsTreeWithAllIndexablePatterns();
             Artifact artifact = new Artifact(engine, 1, "requirements");
             const string requirement = "The valve shall supply fuel.";
