@@ -1,4 +1,3 @@
-using Cake.DomainReuser.PL.ModelViewMapper;
 using Cake.Engine;
 using Cake.Utilities;
 using System.Collections.ObjectModel;

@@ -1,9 +1,6 @@
 using Cake.DomainReuser.BLL.InverseIndexer;
 using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation;
-using Cake.DomainReuser.InverseIndexer.PL.ApplyThesaurusOnEngineWindow;
 using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
-using Cake.DomainReuser.PL.Properties;
-using Cake.DomainReuser.SubstitutesManager.PL.EditSubstitute;
 using Cake.Engine;
 using System;
 using System.Collections.Generic;
