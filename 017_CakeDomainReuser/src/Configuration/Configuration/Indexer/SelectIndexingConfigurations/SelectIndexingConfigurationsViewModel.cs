@@ -4,9 +4,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Cake.Engine;
 using Cake.Utilities;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
-using Document.Generation.Processor;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 
 namespace Cake.DomainReuser.Configuration.Configuration.Indexer.SelectIndexingConfigurations
 {

@@ -10,8 +10,8 @@ using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Utilities;
 using Core.Enums;
-using Trc.Windows;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows;
+using Privara.Windows.MVVM.Commands;
 using WindowExtension = Cake.Utilities.WindowExtension;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
@@ -202,12 +202,12 @@ namespace Cake.DomainReuser.Configuration.Configuration.Indexer.SelectIndexingCo
             ViewModel.MultiSelection = multiSelection;
             ViewModel.ManagementMenuContextualOption = showManagement_ContextualMenuOptions;
 
-            if (dataStore.Configuration != null)
+            if (dataStore.IndexerConfiguration != null)
             {
 
                 // Writes a process-wide static value, which affects other screens and not only
                 // this dialog.
-                StringConstants.IndexerConfigurationActive = dataStore.Configuration.InternalCode;
+                StringConstants.IndexerConfigurationActive = dataStore.IndexerConfiguration.InternalCode;
             }
 
             indexerConfigurationLocal = indexerConfiguration;
