@@ -13,7 +13,7 @@ namespace knowledgeManager.Tests
     /// <summary>
     /// What the new-rule wizard's metaproperty steps rest on: a slot value step refuses an empty slot and takes a picked
     /// one, a number value step refuses blank text and tells integers apart, switching a value to another kind drops the
-    /// slot it held; a rule's sub-rules are the rules its slots are restricted to.
+    /// slot it held; a rule's sub-rules are the rules its slots are restricted to; a metadata container's checked values.
     /// </summary>
     public class InferenceRulesTests
     {
@@ -83,6 +83,20 @@ namespace knowledgeManager.Tests
                 Assert.Equal("7", step.ValueNumber);
                 Assert.Equal(METAPROPERTIESIndexValueType.@int, number.ValueType);
             }
+        }
+
+        [Fact]
+        public void AContainersCheckedMetadataAreItsChildrenInTheCatalog()
+        {
+            Term status = engine.AddTerm("status", engine.NounType), approved = engine.AddTerm("approved", engine.NounType);
+            Term folder = engine.AddTerm("folder", engine.NounType), subfolder = engine.AddTerm("subfolder", engine.NounType);
+            engine.AddRSHP(engine.DomainArtifact, engine.Semantics_Acc_MetadataCatalog, status, approved);
+            RSHP assigned = engine.AddRSHP(engine.DomainArtifact, engine.Semantics_Acc_MetadataInstances, folder, approved);
+            engine.AddRSHP(engine.DomainArtifact, engine.Semantics_Acc_MetadataInstances, folder, subfolder);
+
+            KE container = assigned.KEs.Single(ke => ke.Term == folder);
+            Assert.Equal(new[] { approved }, dataStore.Vocabulary.Acc_GetMetadataAndValuesToCheckFromContainer(container));
+            Assert.Empty(dataStore.Vocabulary.Acc_GetMetadataAndValuesToCheckFromContainer(null));
         }
 
         [Fact]
