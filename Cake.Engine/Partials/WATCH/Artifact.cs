@@ -5,9 +5,9 @@ namespace Cake.Engine
     public partial class Artifact
     {
         /// <summary>
-        /// A new artifact of the engine, with a new code, of that type and language. The flags and references
-        /// after the language say how the artifact is kept in the repository; an artifact built here is not
-        /// stored, so they are not read.
+        /// A new artifact of the engine, with a new code, of that type and language, made under its parent (an
+        /// artifact, else none). The other flags and references after the language say how the artifact is kept in
+        /// the repository; an artifact built here is not stored, so they are not read.
         /// </summary>
         public Artifact(CAKEEngine Engine, string Name, ArtifactType ArtifactType, string CodeInSource, string VisualCode,
             Language Language, bool IsTemporal, object Parent, bool IsCompound, object Module, object Version,
