@@ -7,6 +7,29 @@ namespace Cake.DomainReuser.BLL
     public partial class SyntaxAnalysisComposite
     {
         /// <summary>
+        /// What the node is, as the tree's image converter reads it: 1 a pattern, 2 a token, 0 a group.
+        /// </summary>
+        public int ItemType
+        {
+            get { return thePatternApplied != null ? 1 : theToken != null ? 2 : 0; }
+        }
+
+        /// <summary>
+        /// The node's text in the tree: a pattern's description, a token's text; empty for a group.
+        /// </summary>
+        public string Text
+        {
+            get
+            {
+                if (thePatternApplied != null)
+                {
+                    return thePatternApplied.Pattern != null ? thePatternApplied.Pattern.DescriptionFormat : string.Empty;
+                }
+                return theToken != null ? theToken.GetText() : string.Empty;
+            }
+        }
+
+        /// <summary>
         /// The tree of a sentence's syntax analysis: a group holding, in the sentence's order, each pattern found
         /// (with the patterns found inside it and its tokens) and the tokens no pattern covers. Null without an
         /// analysis.

@@ -1,7 +1,8 @@
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Indexer;
-using DevExpress.Mvvm;
+using Privara.Windows.MVVM.Commands;
+using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Terminology.TermEdition;
 using Microsoft.Win32;
 using System;

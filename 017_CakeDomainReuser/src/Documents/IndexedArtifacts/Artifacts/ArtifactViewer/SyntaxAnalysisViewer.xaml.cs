@@ -1,8 +1,6 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.IndexingAndSearch.DataStore.SMM;
 using Cake.Engine;
-using Cake.Engine.Extensions;
-using KnowledgeManager.WindowManagerPL;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Windows.Controls;
 
