@@ -1,7 +1,7 @@
 // Example host's thesaurus part (stands in for 017 knowledgeManager's main window opening the thesaurus statistics
 // and export): relates terms in the thesaurus of an engine in memory, opens the statistics form on it, writes
 // the alphabetical and SKOS reports the export screen offers and exports the alphabetical one through the export dialog;
-// then the suggestions grid's answer dialog, approving and rejecting.
+// then the suggestions grid's answer dialog, approving and rejecting, and the suggestion editor reviewing a new term.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,9 @@ using Cake.DomainReuser.Subdomains.Thesaurus.Export;
 using Cake.DomainReuser.Subdomains.Thesaurus.Statistics;
 using Cake.DomainReuser.Subdomains.Thesaurus.Suggestions;
 using Cake.Engine;
+using Cake.Engine.Enums;
 using Cake.ThesaurusLibrary;
+using SuggestionForm = Cake.DomainReuser.Subdomains.Thesaurus.Suggestions.Suggestion;
 
 namespace KnowledgeManagerExample
 {
@@ -127,6 +129,30 @@ namespace KnowledgeManagerExample
                     timer.Start();
                     Console.WriteLine("Answer dialog: {0}, answer '{1}'", form.ShowDialog(), form.Message);
                 }
+            }
+
+            // The suggestion editor: a suggested new term reviewed, approved first without an answer (refused), then
+            // with one.
+            Cake.Engine.Suggestion suggestion = new Cake.Engine.Suggestion { Term1 = engine.AddTerm("lorry", engine.NounType), SuggestedAction = SuggestionAction.Include, Description = "British for truck" };
+            using (SuggestionForm form = new SuggestionForm())
+            {
+                Console.WriteLine("Suggestion.Init: {0}", form.Init(dataStore, SuggestionType.Term, suggestion, true, false));
+                form.StartPosition = FormStartPosition.CenterScreen;
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    ((ComboBox)form.Controls.Find("statusComboBox", true)[0]).SelectedItem = SuggestionStatus.Approved;
+                    Button accept = (Button)form.Controls.Find("acceptButton", true)[0];
+                    accept.PerformClick();
+                    Console.WriteLine("Approved without an answer: dialog result {0}", form.DialogResult);
+                    form.Controls.Find("answerTextBox", true)[0].Text = "Kept as a synonym of truck.";
+                    form.Refresh();
+                    Program.Screenshot(form, screenshot == null ? null : Path.ChangeExtension(screenshot, ".suggestion.png"));
+                    accept.PerformClick();
+                };
+                timer.Start();
+                Console.WriteLine("Suggestion editor: {0}, term '{1}', status {2}, answer '{3}'", form.ShowDialog(), form.Term1.NormalizedName, form.Status, form.Answer);
             }
             return 0;
         }

@@ -9,6 +9,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions {
     using Cake.Engine;
     using Cake.SpecialSentenceManager.UI;
     using Utilities;
+    using KnowledgeManager.PL.Base;
 
     /// <summary>
     /// Place holder (without knowing the result yet) of a suggestion made by a user
