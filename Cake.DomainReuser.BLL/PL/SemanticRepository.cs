@@ -10,7 +10,7 @@ namespace Cake.DomainReuser.BLL
     /// The engine's semantic items (clusters and relationship types): the pickers' lists, and insert or
     /// update of an edited item with its checks.
     /// </summary>
-    public class SemanticRepository
+    public partial class SemanticRepository
     {
         private readonly CAKEEngine engine;
 

@@ -11,6 +11,8 @@ namespace Cake.Engine.Enums
         TAGS_CALCULATE_ERROR,
         Normal,
         // An element shown from another engine in a comparison (CM diff), its contents loaded on demand.
-        Diff
+        Diff,
+        // An element of a knowledge library, shown read-only.
+        LIBRARY
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Cake.Engine;
@@ -95,6 +96,45 @@ namespace KnowledgeManager.PL.Extensions
             {
                 cakeElement.SelectedCakeElement = false;
             }
+        }
+
+        /// <summary>
+        /// Checks the element and every element below it in its tree.
+        /// </summary>
+        public static void CheckedTermAndChildrenCheckbox_Click<T>(this T cakeElement) where T : CAKEElement
+        {
+            if (cakeElement != null)
+            {
+                cakeElement.SelectedCakeElement = true;
+                foreach (T child in TreeChildren(cakeElement))
+                {
+                    child.CheckedTermAndChildrenCheckbox_Click();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks the element and the elements right below it in its tree.
+        /// </summary>
+        public static void CheckTermAndFirstLevelChildren_Click<T>(this T cakeElement) where T : CAKEElement
+        {
+            if (cakeElement != null)
+            {
+                cakeElement.SelectedCakeElement = true;
+                foreach (T child in TreeChildren(cakeElement))
+                {
+                    child.SelectedCakeElement = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The elements right below the element in its tree (a semantic item's child items); none for others.
+        /// </summary>
+        private static IEnumerable<T> TreeChildren<T>(T cakeElement) where T : CAKEElement
+        {
+            SemanticItem semanticItem = cakeElement as SemanticItem;
+            return semanticItem != null ? semanticItem.SemanticChildren.OfType<T>() : Enumerable.Empty<T>();
         }
     }
 }

@@ -40,11 +40,13 @@ namespace Cake.Engine
         public SemanticItem RoleB_Semantic { get; set; }
 
         /// <summary>
-        /// The item this one is normalized to (its preferred form); null when none.
+        /// The item this one hangs from in the semantics tree (its parent); the item itself for a root. Setting
+        /// the item itself makes it a root.
         /// </summary>
         public SemanticItem NormalizedSemanticItem_Simple
         {
-            get { return NormalizedSemanticItem; }
+            get { return Parent ?? this; }
+            set { Parent = value == this ? null : value; }
         }
 
         /// <summary>

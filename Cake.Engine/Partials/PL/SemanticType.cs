@@ -13,6 +13,11 @@ namespace Cake.Engine
         /// The relationship types as the thesaurus converters name them (they order terms in a hierarchy).
         /// </summary>
         Hierarchical = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
-        Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
+        Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
+        /// <summary>
+        /// The semantics screen's names: relationship types (no cluster) and semantic clusters.
+        /// </summary>
+        None = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        SemanticCluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
     }
 }

@@ -18,6 +18,7 @@ using Cake.Utilities;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Extensions;
+using Extensions = KnowledgeManager.PL.Extensions.Extensions;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.Terminology;
 using KnowledgeManager.PL.Thesaurus;
@@ -1601,7 +1602,7 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
                 // The expansion state is saved before the template is swapped, so that
                 // RemoveFilter can restore it. The item selected before the search is remembered
                 // for the same reason.
-                DatagridWPFExtensions.CreateSaveStructureForTree(out nodeStates);
+                DatagridWPFExtensions.CreateSaveStructureForTree(ref nodeStates);
                 this.SemanticsHierarchyControl.SemanticsHierarchyWPF.SaveTreeState(ref nodeStates);
 
                 // The filtering template depends on the mode: the plain thesaurus tab, a cluster
@@ -1810,7 +1811,7 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
             // The state is saved and restored around the refilter because resetting the filter
             // rebuilds the tree items. The given item is then selected, once its container has
             // been generated.
-            DatagridWPFExtensions.CreateSaveStructureForTree(out nodeStates);
+            DatagridWPFExtensions.CreateSaveStructureForTree(ref nodeStates);
             this.SemanticsHierarchyControl.SemanticsHierarchyWPF.SaveTreeState(ref nodeStates);
 
             ApplyFilterRootInSemanticsView();
@@ -2644,7 +2645,7 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
             // saved before refiltering and restored afterwards.
             this._lastSelectedSemanticNotFilterView = _selectedSemantic;
 
-            DatagridWPFExtensions.CreateSaveStructureForTree(out nodeStates);
+            DatagridWPFExtensions.CreateSaveStructureForTree(ref nodeStates);
             SemanticsHierarchyControl.SemanticsHierarchyWPF.SaveTreeState(ref nodeStates);
 
             SemanticsHierarchyControl.SemanticsHierarchyWPF.UpdateLayout();
@@ -2689,12 +2690,12 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
         /// </summary>
         public HashSet<SemanticItem> getSelectedClusters()
         {
-            return Extensions.getSelectedCakeElements<SemanticItem>(_dataStore.Engine.Semantics);
+            return Extensions.GetSelectedCakeElementsForCheckBox<SemanticItem>(_dataStore.Engine.Semantics);
         }
 
         public void ClearPropertiesCheckboxAllSemantics()
         {
-            Extensions.ClearPropertiesCheckbox<SemanticItem>(_dataStore.Engine.Semantics);
+            Extensions.ClearPropertiesCheckboxInDataGrid<SemanticItem>(_dataStore.Engine.Semantics);
         }
 
         public override void Find(string searchingItem, int identifier, int kmCode, bool? hastermsChecked, bool nounTypeChecked, bool verbTypeCheck)
