@@ -1,12 +1,15 @@
 // Example host's thesaurus-editor part (stands in for 017 knowledgeManager's main window and its thesaurus tree):
 // relates terms in an engine in memory, prints the generalization tree the thesaurus selector shows (roots and
-// children from the engine), and opens the term tooltip's options (WinForms) to change what a tooltip shows: a change
+// children from the engine), merges a term with two parents as the editor does (the parent chooser picks the one it
+// becomes a synonym of), and opens the term tooltip's options (WinForms) to change what a tooltip shows: a change
 // accepted is saved, a change cancelled is not.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
 using Cake.Engine;
 using Cake.ThesaurusLibrary;
@@ -44,6 +47,16 @@ namespace KnowledgeManagerExample
                 PrintTree(root.First(), 1);
             }
 
+            Term taxi = engine.Terms.Values.Single(t => t.NormalizedNameFormat == "taxi");
+            thesaurus.RSHP_Add(generalization, null, 0, engine.AddTerm("public transport", engine.NounType), taxi, false, "1", "1");
+            var parents = new HashSet<KE>(engine.SCM_GetKEsForRelationship_Type(generalization).Values
+                .Where(ke => ke.Concept_order == 1 && ke.HierarchyChildrenTerms.Any(child => child.Term == taxi)));
+            KE chosen = ChooseParent(dataStore, parents, "public transport");
+            string error;
+            Console.WriteLine("Merge taxi into '{0}': {1} {2}", chosen.Term.NormalizedNameFormat,
+                thesaurus.MergeTerms(thesaurus.KEOfTerm(taxi), chosen, true, out error), error);
+            Console.WriteLine("Synonyms of public transport: {0}", string.Join(", ", engine.Terms.Values.Where(t => t.HeadTerms.Contains(chosen.Term)).Select(t => t.NormalizedNameFormat)));
+
             Console.WriteLine("Tooltip shows synonyms: {0}, classifier: {1}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier());
             ShowTooltipOptions(dataStore, screenshot, true);
             Console.WriteLine("After Accept: synonyms {0}, classifier {1}; settings file:{2}{3}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier(),
@@ -51,6 +64,30 @@ namespace KnowledgeManagerExample
             ShowTooltipOptions(dataStore, null, false);
             Console.WriteLine("After Cancel: synonyms {0}, classifier {1}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier());
             return 0;
+        }
+
+        /// <summary>
+        /// Opens the parent chooser on the parents, prints them, picks the named one and accepts.
+        /// </summary>
+        private static KE ChooseParent(DataStore dataStore, HashSet<KE> parents, string name)
+        {
+            using (SelectParentThesaurusTerm form = new SelectParentThesaurusTerm())
+            {
+                Console.WriteLine("SelectParentThesaurusTerm.Init: {0}", form.Init(dataStore, parents));
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    ListBox list = (ListBox)form.Controls["parentsListBox"];
+                    Button accept = (Button)form.Controls["acceptButton"];
+                    Console.WriteLine("Parents offered: {0}; Accept enabled: {1}", string.Join(", ", list.Items.Cast<object>().Select(list.GetItemText)), accept.Enabled);
+                    list.SelectedIndex = list.FindStringExact(name);
+                    accept.PerformClick();
+                };
+                form.Shown += (s, e) => timer.Start();
+                Console.WriteLine("Parent chooser: {0}", form.ShowDialog());
+                return form.SelectedKE;
+            }
         }
 
         private static void PrintTree(KE ke, int level)
@@ -79,7 +116,7 @@ namespace KnowledgeManagerExample
                     Console.WriteLine("Loaded boxes: synonyms {0}, classifier {1}, parents {2}", Box("synonymsCheckBox").Checked, Box("classifierCheckBox").Checked, Box("parentsCheckBox").Checked);
                     Box("synonymsCheckBox").Checked = !Box("synonymsCheckBox").Checked;
                     Box("classifierCheckBox").Checked = !Box("classifierCheckBox").Checked;
-                    form.Refresh();
+                    Application.DoEvents();
                     Program.Screenshot(form, screenshot);
                     ((Button)form.Controls.Find(accept ? "acceptButton" : "cancelButton", true)[0]).PerformClick();
                 };

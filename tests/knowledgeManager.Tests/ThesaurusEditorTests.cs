@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
 using Cake.Engine;
 using Cake.Engine.Enums;
@@ -12,7 +13,8 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// What the thesaurus editor's tree and selector rest on: the tree of one relationship type built from the engine
-    /// (its roots and each element's children) as terms are related in it; the tooltip options saved or dropped.
+    /// (its roots and each element's children) as terms are related in it; the parent a merged term goes to; the
+    /// tooltip options saved or dropped.
     /// </summary>
     public class ThesaurusEditorTests
     {
@@ -66,6 +68,24 @@ namespace knowledgeManager.Tests
             engine.KEBecomesSubArtifact(carKE);
 
             Assert.Same(carKE.ArtifactAsReference, engine.DomainArtifact.get_GetAllSubArtifacts(CAKEArtifactsReferenceType.Father).Values.Single());
+        }
+
+        [Fact]
+        public void TheParentChooserHandsBackOnlyAParentPicked()
+        {
+            var parents = new System.Collections.Generic.HashSet<KE>(engine.SCM_GetKEsForRelationship_Type(engine.Semantics_GeneralizationSpecialization).Values.Where(ke => ke.Term == vehicle));
+            using (SelectParentThesaurusTerm form = new SelectParentThesaurusTerm())
+            {
+                Assert.True(form.Init(new DataStore(engine, null, null, null, System.DateTime.Now), parents));
+                form.Show();
+                ListBox list = (ListBox)form.Controls["parentsListBox"];
+                Button accept = (Button)form.Controls["acceptButton"];
+                Assert.False(accept.Enabled);
+                list.SelectedIndex = 0;
+                accept.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Same(parents.Single(), form.SelectedKE);
+            }
         }
 
         [Fact]
