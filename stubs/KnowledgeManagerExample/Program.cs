@@ -20,6 +20,7 @@ namespace KnowledgeManagerExample
         public static int Main(string[] args)
         {
             if (args.Length > 0 && args[0] == "rules") return RulesExample.Run(args);
+            if (args.Length > 0 && args[0] == "libraries") return LibrariesExample.Run(args);
             if (args.Length > 0 && args[0] == "screens") return TerminologyScreensExample.Run(args);
             if (args.Length > 0 && args[0] == "phrases") return PhraseTesterExample.Run(args);
             if (args.Length > 0 && args[0] == "index-file") return IndexFileExample.Run(args);

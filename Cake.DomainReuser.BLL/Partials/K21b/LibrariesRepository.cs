@@ -1,5 +1,6 @@
 using System;
-using System.Data;
+using System.Collections;
+using System.Linq;
 using Cake.Engine;
 using Cake.Engine.Enums;
 
@@ -29,16 +30,9 @@ namespace Cake.DomainReuser.BLL
         /// <summary>
         /// The library types for the type list (Id: the type, Name: its name).
         /// </summary>
-        public DataTable GetLibraryTypesForComboBox()
+        public IList GetLibraryTypesForComboBox()
         {
-            DataTable types = new DataTable("LibraryTypes");
-            types.Columns.Add("Id", typeof(LibType));
-            types.Columns.Add("Name", typeof(string));
-            foreach (LibType type in Enum.GetValues(typeof(LibType)))
-            {
-                types.Rows.Add(type, type.GetLibTypeName());
-            }
-            return types;
+            return Enum.GetValues(typeof(LibType)).Cast<LibType>().Select(type => new { Id = type, Name = type.GetLibTypeName() }).ToList();
         }
     }
 }
