@@ -13,6 +13,7 @@ using Quarinor.Face.Authoring;
 using Quarinor.Face.Enums;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
+using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
 using System.Data;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,7 @@ using Cake.RepositoryConnectionManager;
 using System.Windows.Interop;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
+using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
 
 namespace Garravik.RmsConnectionManager
 {

@@ -14,6 +14,7 @@ using Quarinor.Face;
 using Quarinor.Face.Doors;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
+using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
 
 namespace Garravik.RmsConnectionManager
 {

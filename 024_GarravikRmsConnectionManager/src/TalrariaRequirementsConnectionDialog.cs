@@ -6,6 +6,7 @@ using Quarinor.Face;
 using Quarinor.Face.Irqa;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
+using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
 using Garravik.RmsConnectionManager.My.Resources;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Data;
 using Cake.ConnectionFactory.Factory;
 using Cake.Engine;
 using Cake.IConnectionFactory;
-using Quarinor.Licensing.Server;
 
 namespace Cake.DomainReuser.BLL.InverseIndexer
 {

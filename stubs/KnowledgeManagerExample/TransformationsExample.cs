@@ -11,7 +11,6 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.InverseIndexer;
 using Cake.Engine;
 using Cake.Indexer;
-using Quarinor.Licensing.Server;
 
 namespace KnowledgeManagerExample
 {

@@ -7,7 +7,6 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.InverseIndexer;
 using Cake.Engine;
 using Cake.Indexer;
-using Quarinor.Licensing.Server;
 using Xunit;
 
 namespace knowledgeManager.Tests

@@ -14,6 +14,7 @@ namespace Quarinor.Bll.Services.Controllers
     using System.Globalization;
     using Quarinor.Licensing;
     using Quarinor.Licensing.Server;
+    using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
     using Cake.Engine;
     using global::Core.Enums;
     using Quarinor.Face.Authoring;

@@ -17,6 +17,7 @@ using Cake.Indexer.PatternsTree;
 using Quarinor.Bll.Services.Managers;
 using Quarinor.Licensing;
 using Quarinor.Licensing.Server;
+using RqsConnectionsDataSet = Quarinor.Licensing.Server.RqsConnectionsDataSet;
 using Quarinor.Bll.Services.Core.Sessions;
 
 namespace Quarinor.Bll.Services.Sessions
