@@ -1,6 +1,9 @@
+using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Libraries;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Xunit;
@@ -78,6 +81,27 @@ namespace knowledgeManager.Tests
             LibDef created = LibrariesRepository.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(engine, true);
             Assert.Equal(new object[] { LibType.Context, 1.0 }, new object[] { created.Type, created.Version });
             Assert.Same(created, engine.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(false));
+        }
+
+        [Fact]
+        public void MyConfigurationAsLibraryStoresTheDefinitionWithItsHistory()
+        {
+            SessionEngine engine = new SessionEngine();
+            using (MyConfigurationAsLibraryForm form = new MyConfigurationAsLibraryForm())
+            {
+                Assert.True(form.Init(new DataStore(engine, null, null, null, DateTime.Now), true));
+                form.Show();
+                form.Controls.Find("uriTextBox", true)[0].Text = "hydraulics";
+                ((ComboBox)form.Controls.Find("typeComboBox", true)[0]).SelectedValue = LibType.Queries;
+                ((NumericUpDown)form.Controls.Find("versionNumericUpDown", true)[0]).Value = 3m;
+                ((Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+
+            LibDef definition = engine.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(false);
+            Assert.Equal(new object[] { "hydraulics", LibType.Queries, 3.0 }, new object[] { definition.Uri, definition.Type, definition.Version });
+            Assert.Contains("hydraulics, Type 'Queries', Version '3'", Assert.Single(definition.History));
+            Assert.Equal("hydraulics", engine.AIFromCode(definition.InternalCode).Name);
         }
     }
 }
