@@ -19,6 +19,10 @@ namespace Cake.Engine.Enums
         yesno_boolean,
         Terminology_Element_Enumeration,
         Terminology_Element_Bookmark_Enumeration,
-        pattern_SLOT_fromApplication
+        pattern_SLOT_fromApplication,
+        // The value kinds of a rule's metaproperty as 017's pattern metaproperties screen filters them: a slot of the
+        // rule, a list of slots of linked patterns.
+        SLOT,
+        LinkedToPatternList
     }
 }

@@ -8,7 +8,7 @@ using Cake.Engine;
 
 namespace KnowledgeManager.PL.Properties
 {
-    internal static class InferenceRuleResources
+    public static class InferenceRuleResources
     {
         internal static string GetCannotAddInferenceRule()
         {
@@ -20,7 +20,7 @@ namespace KnowledgeManager.PL.Properties
             return "The patterns cannot be added to the pattern group.";
         }
 
-        internal static string GetCannotEditInferenceRuleMessage()
+        public static string GetCannotEditInferenceRuleMessage()
         {
             return "The pattern cannot be edited.";
         }

@@ -7,7 +7,7 @@ using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL.Extensions;
-using Utils;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.Metaproperties
 {
@@ -479,7 +479,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.Metaproperties
             catch (Exception exp)
             {
                 LogV15.GetInstance().WriteException(exp);
-                MessageBox.Show(this.FindForm(), Cake.DomainReuser.Properties.InferenceRuleResources.GetCannotEditInferenceRuleMessage(), Program.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(this.FindForm(), KnowledgeManager.PL.Properties.InferenceRuleResources.GetCannotEditInferenceRuleMessage(), Program.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             
             return result;
