@@ -3,7 +3,7 @@ namespace Cake.Engine
     /// <summary>
     /// The kind of an artifact (a requirement, a test input, ...).
     /// </summary>
-    public partial class ArtifactType : CAKEElement
+    public partial class ArtifactType : CAKEElementWithSuperType
     {
         public ArtifactType(CAKEEngine Engine, int InternalCode, string Name)
             : base(Engine, InternalCode)
