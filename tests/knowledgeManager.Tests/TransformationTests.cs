@@ -134,6 +134,17 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void SerializedSourceConnectionKeepsTheNameTheServerGaveIt()
+        {
+            RqsConnectionsDataSet.RqsConnectionsRow row = new RqsConnectionsDataSet().RqsConnections.NewRqsConnectionsRow();
+            row.DbServer = "127.0.0.1";
+            row.DbName = "km_source";
+            row.ConnectionName = "Source requirements";
+            row.LastUsageDate = new DateTime(2026, 12, 14);
+            Assert.Equal("Source requirements", InverseIndexerStaticFunctions.GetConnectionName(RqsConnectionsDataSet.SerializeRqsConnectionV16_AsString(row)));
+        }
+
+        [Fact]
         public void StoredSourceConnectionIsNamedAndAnUnreachableOneRefused()
         {
             RqsConnectionsDataSet connection = new RqsConnectionsDataSet();

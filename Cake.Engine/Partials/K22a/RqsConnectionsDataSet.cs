@@ -21,7 +21,13 @@ namespace Cake.Engine
                     connections.RqsConnections.Columns.Add(column.ColumnName, column.DataType);
                 }
             }
-            connections.RqsConnections.ImportRow(row);
+            // The values are copied one by one: the row may not be in its table yet (ImportRow skips such a row).
+            RqsConnectionsRow copy = connections.RqsConnections.NewRqsConnectionsRow();
+            foreach (DataColumn column in row.Table.Columns)
+            {
+                copy[column.ColumnName] = row[column];
+            }
+            connections.RqsConnections.Rows.Add(copy);
             return connections.GetXml();
         }
     }

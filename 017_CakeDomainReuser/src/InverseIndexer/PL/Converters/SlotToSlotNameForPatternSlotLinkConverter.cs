@@ -1,5 +1,6 @@
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
+using Cake.Utilities;
 using System;
 using System.Windows.Data;
 
@@ -24,7 +25,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.Converters
                 if (slot.PatternRestriction != null)
                 {
                     string auxDescription = null;
-                    if (Cake.DomainReuser.Properties.Settings.Default.Mode == VisualizationMode.SCORE_Model)
+                    if (Cake.DomainReuser.Properties.Settings.Default.Mode == Cake.Engine.Enums.Mode.Domain)
                     {
                         auxDescription = string.Format(StringFormatter.GetInstance(), Resources.Subpattern, Resources.InferenceRule);
                     }
