@@ -3,7 +3,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// A row of the users table.
     /// </summary>
-    public class UserInfo
+    public partial class UserInfo
     {
         public int InternalCode { get; set; }
         public string Name { get; set; }

@@ -1,5 +1,6 @@
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
+using KnowledgeManager.PL.Base;
 using Cake.Engine.Enums;
 using System;
 using System.Collections.Generic;

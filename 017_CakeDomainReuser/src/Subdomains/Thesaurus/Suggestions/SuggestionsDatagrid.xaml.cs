@@ -6,6 +6,7 @@ using Cake.Engine.Enums;
 using Cake.SpecialSentenceManager.UI;
 using Cake.Utilities;
 using KnowledgeManager.PL.Extensions;
+using Extensions = KnowledgeManager.PL.Extensions.Extensions;
 using KnowledgeManager.PL.Terminology.TermEdition;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
 using KnowledgeManager.PL.Thesaurus.RelationshipEdition;
