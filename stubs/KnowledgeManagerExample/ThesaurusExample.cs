@@ -154,6 +154,36 @@ namespace KnowledgeManagerExample
                 timer.Start();
                 Console.WriteLine("Suggestion editor: {0}, term '{1}', status {2}, answer '{3}'", form.ShowDialog(), form.Term1.NormalizedName, form.Status, form.Answer);
             }
+
+            // What the suggestions grid does with the data store: a suggestion made by the session's user, answered,
+            // duplicated, one deleted; a special sentence made from a suggestion in the special-sentence editor.
+            engine.ActiveUser = new UserInfo { Name = "reviewer" };
+            Cake.Engine.Suggestion made = new Cake.Engine.Suggestion(engine, engine.AddTerm("pump", engine.NounType), null, null, engine.ActiveUser, DateTime.Now,
+                SuggestionAction.Include, "add it", SuggestionStatus.Suggested, null, DateTime.MinValue, false, (byte)SuggestionType.SpecialSentence, null, 3, null);
+            Console.WriteLine("Suggestion {0} by {1}: '{2}'", made.InternalCode, made.Author.Name, made.MyTermName);
+            Console.WriteLine("Answered: {0}, status {1}, answer date set {2}", dataStore.Suggestions.UpdateSuggestion(made, made.Term1, null, null, null, null, "ok",
+                made.Description, SuggestionStatus.Approved, made.SuggestedAction, made.WorkProductID, false), made.Status, made.AnswerDate != DateTime.MinValue);
+            Cake.Engine.Suggestion copy = null;
+            Console.WriteLine("Duplicated: {0}, copy {1} status {2}", dataStore.Suggestions.DuplicateSuggestion(made, ref copy), copy.InternalCode, copy.Status);
+            Console.WriteLine("Copy deleted: {0}, {1} suggestion(s) left", dataStore.Suggestions.ValidateDeleting(copy) && dataStore.Suggestions.DeleteSuggestion(copy), engine.Suggestions.Count);
+            using (Cake.SpecialSentenceManager.UI.SpecialSentence form = new Cake.SpecialSentenceManager.UI.SpecialSentence())
+            {
+                form.Init("Requirement", made.Term1.NormalizedNameFormat + " shall stop.", null);
+                form.StartPosition = FormStartPosition.CenterScreen;
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    form.Controls.OfType<TextBox>().First().Text = "The pump shall stop within 2 s.";
+                    form.Refresh();
+                    Program.Screenshot(form, screenshot == null ? null : Path.ChangeExtension(screenshot, ".sentence.png"));
+                    form.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                Console.WriteLine("Special-sentence editor: {0}, '{1}', changed {2}", form.ShowDialog(), form.Sentence, form.ChangeSuggestion);
+                Console.WriteLine("Inserted: {0}, again: {1}", dataStore.SpecialSentencesRepository.InsertSpecialSentence(form.Sentence, made.WorkProductID, form.ChangeSuggestion, false),
+                    dataStore.SpecialSentencesRepository.InsertSpecialSentence(form.Sentence, made.WorkProductID, form.ChangeSuggestion, false));
+            }
             return 0;
         }
 
