@@ -29,6 +29,7 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "users") return UsersExample.Run(args);
             if (args.Length > 0 && args[0] == "transformations") return TransformationsExample.Run(args);
             if (args.Length > 0 && args[0] == "indexer-config") return IndexerConfigExample.Run(args);
+            if (args.Length > 0 && args[0] == "artifact-types") return ArtifactTypesExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;
 
             SessionEngine engine = new SessionEngine();

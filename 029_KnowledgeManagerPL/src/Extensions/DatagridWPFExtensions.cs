@@ -619,6 +619,14 @@ namespace KnowledgeManager.PL.Extensions
         }
 
         /// <summary>
+        /// The same, called on the tree whose states are saved.
+        /// </summary>
+        public static void CreateSaveStructureForTree(this TreeView treeView, ref Dictionary<string, bool> nodeStates)
+        {
+            CreateSaveStructureForTree(ref nodeStates);
+        }
+
+        /// <summary>
         /// The lookup uses the root generator, so only a top-level element is found.
         /// </summary>
         public static void ExpandAllSelectedNode<T>(this TreeView treeView, T cakeElement)
@@ -679,7 +687,7 @@ namespace KnowledgeManager.PL.Extensions
         /// Selects the new element along path and returns the refreshed count label. It returns an
         /// empty string when dataStore, the tree or the element is null.
         /// </summary>
-        public static string RefreshCollectionAfterAddElement<T>(this TreeView treeView, DataStore dataStore, ObservableCollection<T> observableCAKEElements, List<T> path, T newCakeElement, string formatText, string view, Func<ItemContainerGenerator, T, TreeViewItem> evaluationFunction = null)
+        public static string RefreshCollectionAfterAddElement<T>(this TreeView treeView, DataStore dataStore, ObservableCollection<T> observableCAKEElements, List<T> path, T newCakeElement, string formatText, string view = null, Func<ItemContainerGenerator, T, TreeViewItem> evaluationFunction = null)
         {
             string resultFormatText = string.Empty;
 

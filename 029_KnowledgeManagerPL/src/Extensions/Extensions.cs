@@ -129,10 +129,16 @@ namespace KnowledgeManager.PL.Extensions
         }
 
         /// <summary>
-        /// The elements right below the element in its tree (a semantic item's child items); none for others.
+        /// The elements right below the element in its tree (a semantic item's child items, an element's sub types);
+        /// none for others.
         /// </summary>
         private static IEnumerable<T> TreeChildren<T>(T cakeElement) where T : CAKEElement
         {
+            CAKEElementWithSuperType elementWithSuperType = cakeElement as CAKEElementWithSuperType;
+            if (elementWithSuperType != null)
+            {
+                return elementWithSuperType.SubTypes(false).Values.OfType<T>();
+            }
             SemanticItem semanticItem = cakeElement as SemanticItem;
             return semanticItem != null ? semanticItem.SemanticChildren.OfType<T>() : Enumerable.Empty<T>();
         }

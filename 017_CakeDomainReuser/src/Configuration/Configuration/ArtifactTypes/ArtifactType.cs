@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes {
   public partial class ArtifactType : KnowledgeManagerBaseForm {

@@ -32,9 +32,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
 
             // Exact type match, so a subclass of ArtifactType falls through and gets the empty
             // BitmapImage created above.
-            if (value != null && (value.GetType() == typeof(ArtifactType)))
+            if (value != null && (value.GetType() == typeof(Cake.Engine.ArtifactType)))
             {
-                ArtifactType artifacType = (ArtifactType)value;
+                Cake.Engine.ArtifactType artifacType = (Cake.Engine.ArtifactType)value;
 
                 if (artifacType.IsNative)
                 {

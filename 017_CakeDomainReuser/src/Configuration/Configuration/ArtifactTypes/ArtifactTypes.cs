@@ -10,6 +10,7 @@ using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL.Extensions;
 using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 
 using WPF = System.ComponentModel;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Cake.DomainReuser.CM.Generic;
 using Cake.Engine;
 using Cake.Utilities;
 using Cake.Utilities.CM;
-using Cake.Utilities.Databinding;
 using KnowledgeManager.PL.Extensions;
 using System;
 using System.Collections.Generic;
@@ -23,7 +22,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
 
         private bool selector;
 
-        private ArtifactType selectedArtifactType;
+        private Cake.Engine.ArtifactType selectedArtifactType;
 
         private int _artifactTypesHierarchyCounter;
 
@@ -101,9 +100,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         {
             try
             {
-                if ((e.NewValue != null) && (e.NewValue is ArtifactType))
+                if ((e.NewValue != null) && (e.NewValue is Cake.Engine.ArtifactType))
                 {
-                    selectedArtifactType = (ArtifactType)e.NewValue;
+                    selectedArtifactType = (Cake.Engine.ArtifactType)e.NewValue;
                 }
             }
             catch (Exception ex)
@@ -139,7 +138,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// </summary>
         private void ArtifactTypesHierarchy_CheckBox(object sender, RoutedEventArgs e)
         {
-            sender.ClickInTree_CheckBox<ArtifactType>();
+            sender.ClickInTree_CheckBox<Cake.Engine.ArtifactType>();
         }
 
         /// <summary>
@@ -177,36 +176,36 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// </summary>
         private void CheckedClusterCheckbox_Click(object sender, RoutedEventArgs e)
         {
-            selectedArtifactType.CheckedClick_CheckBox<ArtifactType>();
+            selectedArtifactType.CheckedClick_CheckBox<Cake.Engine.ArtifactType>();
         }
 
         private void UncheckedClusterCheckbox_Click(object sender, RoutedEventArgs e)
         {
-            selectedArtifactType.UncheckedClick_CheckBox<ArtifactType>();
+            selectedArtifactType.UncheckedClick_CheckBox<Cake.Engine.ArtifactType>();
         }
 
         private void CheckedTermAndChildrenCheckbox_Click(object sender, RoutedEventArgs e)
         {
-            selectedArtifactType.CheckedTermAndChildrenCheckbox_Click<ArtifactType>();
+            selectedArtifactType.CheckedTermAndChildrenCheckbox_Click<Cake.Engine.ArtifactType>();
         }
 
         private void CheckTermAndFirstLevelChildren_Click(object sender, RoutedEventArgs e)
         {
-            selectedArtifactType.CheckTermAndFirstLevelChildren_Click<ArtifactType>();
+            selectedArtifactType.CheckTermAndFirstLevelChildren_Click<Cake.Engine.ArtifactType>();
         }
 
         /// <summary>
         /// Reads the checked state from the engine's artifact type collection, not from the tree
         /// containers, so it also covers collapsed nodes.
         /// </summary>
-        public HashSet<ArtifactType> getSelectedArtifactTypes()
+        public HashSet<Cake.Engine.ArtifactType> getSelectedArtifactTypes()
         {
-            return MyDataStore.Engine.ArtifactTypes.getSelectedCakeElements<ArtifactType>();
+            return MyDataStore.Engine.ArtifactTypes.GetSelectedCakeElementsForCheckBox<Cake.Engine.ArtifactType>();
         }
 
         public void ClearPropertiesCheckboxAllArtifactTypes()
         {
-            MyDataStore.Engine.ArtifactTypes.ClearPropertiesCheckbox<ArtifactType>();
+            MyDataStore.Engine.ArtifactTypes.ClearPropertiesCheckboxInDataGrid<Cake.Engine.ArtifactType>();
         }
 
         /// <summary>
@@ -218,7 +217,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
             if (ArtifactsHierarchyWPF.Items != null)
             {
                 DependencyObject lastItemContainer = null;
-                foreach (ArtifactType artifactType in ArtifactsHierarchyWPF.Items)
+                foreach (Cake.Engine.ArtifactType artifactType in ArtifactsHierarchyWPF.Items)
                 {
                     lastItemContainer = ArtifactsHierarchyWPF.ItemContainerGenerator.ContainerFromItem(artifactType);
                     if (lastItemContainer != null && lastItemContainer is TreeViewItem)
@@ -396,9 +395,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         {
             bool isValid = false;
 
-            if (element != null && element is ArtifactType)
+            if (element != null && element is Cake.Engine.ArtifactType)
             {
-                isValid = ((ArtifactType)element).GenericType_Simple == element;
+                isValid = ((Cake.Engine.ArtifactType)element).GenericType_Simple == element;
             }
             return isValid;
         }
@@ -425,7 +424,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                 _view.Filter =
                     delegate (object obj)
                     {
-                        ArtifactType artifactType = obj as ArtifactType;
+                        Cake.Engine.ArtifactType artifactType = obj as Cake.Engine.ArtifactType;
 
                         if (artifactType != null)
                         {

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows;
 using System.Text.RegularExpressions;
 using Cake.DomainReuser.BLL;
-using KnowledgeManager.PL.ApplicationConfiguration;
 using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
 using Cake.Engine;
 using Cake.Utilities;
@@ -14,7 +13,6 @@ using KnowledgeManager.PL.Extensions;
 using Cake.DomainReuser.Configuration.Configuration.ArtifactTypes.ArtifactTypesEditing;
 using Cake.DomainReuser.Properties;
 using System.Windows.Threading;
-using Cake.ExploringEngine;
 using KnowledgeManager.PL.Thesaurus;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
@@ -37,7 +35,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// Item chosen for "view in hierarchy" while filtered; RemoveFilter restores the tree
         /// around it, and a null value leaves nothing to reselect.
         /// </summary>
-        private ArtifactType lastSelectedArtifactTypeNotFilterView = null;
+        private Cake.Engine.ArtifactType lastSelectedArtifactTypeNotFilterView = null;
         /// <summary>
         /// Expansion state saved before a filter or refresh replaces the view, so the same nodes
         /// can be reopened afterwards.
@@ -156,7 +154,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
             // are bound.
             ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.UpdateLayout();
 
-            myArtifactTypesView = ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.LoadDatasInTree<ArtifactType>(_dataStore.Engine.ArtifactTypes.ObservableCollection, _sortColumn);
+            myArtifactTypesView = ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.LoadDatasInTree<Cake.Engine.ArtifactType>(_dataStore.Engine.ArtifactTypes.ObservableCollection, _sortColumn);
             ApplyFilterRootInArtifactTypesView();
         }
 
@@ -209,7 +207,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                 int count = 0;
                 myArtifactTypesView.Filter = delegate (object obj)
                 {
-                    ArtifactType artifactType = obj as ArtifactType;
+                    Cake.Engine.ArtifactType artifactType = obj as Cake.Engine.ArtifactType;
                     if (artifactType != null)
                     {
                         bool help = (artifactType.GenericType_Simple == artifactType);
@@ -246,7 +244,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                     myArtifactTypesView.Filter = delegate (object obj)
                     {
 
-                        ArtifactType artifactType = obj as ArtifactType;
+                        Cake.Engine.ArtifactType artifactType = obj as Cake.Engine.ArtifactType;
                         if (artifactType != null)
                         {
                             // The name matching option is enabled only when the working language's
@@ -290,23 +288,23 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
             try
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                ArtifactType selectedArtifactTypeCollection = (ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
+                Cake.Engine.ArtifactType selectedArtifactTypeCollection = (Cake.Engine.ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
                 if (selectedArtifactTypeCollection != null)
                 {
                     if (!_isFilteringView)
                     {
-                        ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.ExpandAllSelectedNode<ArtifactType>((ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem);
+                        ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.ExpandAllSelectedNode<Cake.Engine.ArtifactType>((Cake.Engine.ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem);
                     }
                     else
                     {
                         // This must be stored before RemoveFilter, because RemoveFilter restores
                         // the tree around this item.
-                        lastSelectedArtifactTypeNotFilterView = (ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
+                        lastSelectedArtifactTypeNotFilterView = (Cake.Engine.ArtifactType)ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
 
                         RemoveFilter();
 
-                        List<ArtifactType> artifactTypesCollection = GetCorrectPathToSelectItem(lastSelectedArtifactTypeNotFilterView, lastSelectedArtifactTypeNotFilterView);
-                        ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SetSelectedTreeViewItem<ArtifactType>(artifactTypesCollection, lastSelectedArtifactTypeNotFilterView);
+                        List<Cake.Engine.ArtifactType> artifactTypesCollection = GetCorrectPathToSelectItem(lastSelectedArtifactTypeNotFilterView, lastSelectedArtifactTypeNotFilterView);
+                        ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SetSelectedTreeViewItem<Cake.Engine.ArtifactType>(artifactTypesCollection, lastSelectedArtifactTypeNotFilterView);
                     }
                 }
             }
@@ -351,7 +349,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// Returns true even when nothing is edited or the dialog is cancelled; only an exception
         /// gives false, after a message is shown.
         /// </summary>
-        private bool EditArtifactType(ArtifactType editingArtifactType)
+        private bool EditArtifactType(Cake.Engine.ArtifactType editingArtifactType)
         {
             bool retVal = false;
             try
@@ -359,14 +357,14 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                 if (editingArtifactType == null)
                 {
                     if (ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem != null)
-                        editingArtifactType = (ArtifactType)this.ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
+                        editingArtifactType = (Cake.Engine.ArtifactType)this.ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SelectedItem;
                 }
                 if (editingArtifactType != null)
                 {
                     if (editingArtifactType.CanChangeElement_TakingIntoAccountLibrary())
                     {
 
-                        ArtifactType parentArtifactType = editingArtifactType.GenericType_Simple;
+                        Cake.Engine.ArtifactType parentArtifactType = editingArtifactType.GenericType_Simple;
                         // Reference comparison: a type is its own GenericType_Simple only when it
                         // is a root.
                         bool wasRootSomeTerm = (object)editingArtifactType == (object)parentArtifactType;
@@ -406,7 +404,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
             {
                 LogV15.GetInstance().WriteException(ex1);
                 retVal = false;
-                MessageBox.Show(Resources.CANNOT_EDIT_TERM_TAG, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                MessageBox.Show(Cake.DomainReuser.Properties.Resources.CANNOT_EDIT_TERM_TAG, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
             return retVal;
         }
@@ -430,14 +428,14 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// The path to the child is computed before the tree is refiltered, then used to select the
         /// child in the rebuilt collection.
         /// </summary>
-        private void RefreshTreeAfterOperation(ArtifactType parentArtifactType, ArtifactType childArtifactType, bool wasRootSomeTerm)
+        private void RefreshTreeAfterOperation(Cake.Engine.ArtifactType parentArtifactType, Cake.Engine.ArtifactType childArtifactType, bool wasRootSomeTerm)
         {
-            List<ArtifactType> artifactTypesCollection = GetCorrectPathToSelectItem(parentArtifactType, childArtifactType);
+            List<Cake.Engine.ArtifactType> artifactTypesCollection = GetCorrectPathToSelectItem(parentArtifactType, childArtifactType);
             ApplyFiltersWhenOperationWithRootLanguages(parentArtifactType);
-            ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.RefreshCollectionAfterAddElement<ArtifactType>(_dataStore, _dataStore.Engine.ArtifactTypes.ObservableCollection, artifactTypesCollection, childArtifactType, DatagridResources.ArtifactTypeNumberLabel);
+            ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.RefreshCollectionAfterAddElement<Cake.Engine.ArtifactType>(_dataStore, _dataStore.Engine.ArtifactTypes.ObservableCollection, artifactTypesCollection, childArtifactType, DatagridResources.ArtifactTypeNumberLabel);
         }
 
-        private void ApplyFiltersWhenOperationWithRootLanguages(ArtifactType selectLanguageWhenRestoreTree)
+        private void ApplyFiltersWhenOperationWithRootLanguages(Cake.Engine.ArtifactType selectLanguageWhenRestoreTree)
         {
             DatagridWPFExtensions.CreateSaveStructureForTree(ref nodeStates);
             ArtifactTypesHierarchyControl.ArtifactsHierarchyWPF.SaveTreeState(ref nodeStates);
@@ -450,9 +448,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// Returns null when either argument is null; otherwise the path comes from the child alone
         /// and the parent is only checked for null.
         /// </summary>
-        private List<ArtifactType> GetCorrectPathToSelectItem(ArtifactType parent, ArtifactType child)
+        private List<Cake.Engine.ArtifactType> GetCorrectPathToSelectItem(Cake.Engine.ArtifactType parent, Cake.Engine.ArtifactType child)
         {
-            List<ArtifactType> artifactTypesCollection = null;
+            List<Cake.Engine.ArtifactType> artifactTypesCollection = null;
             if (parent != null && child != null)
             {
                 artifactTypesCollection = child.GetBreadCrumb();

@@ -3,6 +3,7 @@ using Cake.DomainReuser.Properties;
 using Cake.Engine;
 using Cake.Indexer.PatternsTree;
 using Cake.Utilities;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -274,7 +275,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes {
 			// later Search reuses the user's ordering.
 			bool columnChanged = artifactTypesDataGridView.ColumnHeaderMouseClicked(
 								columnIndex,
-								artifactTypesDataView,
+								ref artifactTypesDataView,
 								"NAME",
 								ref currentColumn,
 								ref currentSort,

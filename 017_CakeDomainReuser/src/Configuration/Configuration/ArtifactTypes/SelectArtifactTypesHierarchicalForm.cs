@@ -4,7 +4,7 @@ using Cake.Engine;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using KnowledgeManager.PL.WinForms;
+using KnowledgeManager.PL.Base;
 using Cake.DomainReuser.Configuration.Configuration.ArtifactTypes.ArtifactTypesEditing;
 using Cake.DomainReuser.Properties;
 
@@ -16,9 +16,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// <summary>
         /// Stays null unless the dialog is accepted in selector mode.
         /// </summary>
-        private HashSet<ArtifactType> selectArtifactTypes = null;
+        private HashSet<Cake.Engine.ArtifactType> selectArtifactTypes = null;
 
-        public HashSet<ArtifactType> SelectArtifactTypes
+        public HashSet<Cake.Engine.ArtifactType> SelectArtifactTypes
         {
             get
             {
@@ -35,7 +35,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
         /// Checkbox states are copied from the caller's set before the inner control loads; a null
         /// set in selector mode would throw here.
         /// </summary>
-        public bool Init(DataStore dataStore, bool selector, HashSet<ArtifactType> selectedArtifactTypes)
+        public bool Init(DataStore dataStore, bool selector, HashSet<Cake.Engine.ArtifactType> selectedArtifactTypes)
         {
             bool isOk = base.Init(dataStore);
             if (isOk)
@@ -44,7 +44,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                 this.acceptButton.Visible = true;
                 this.closeButton.Text = Resources.CancelButtonText;
                 if (selector)
-                    selectedArtifactTypes.RecuperateCheckboxStatesTreeView<ArtifactType>(true);
+                    selectedArtifactTypes.RecuperateCheckboxStatesTreeView<Cake.Engine.ArtifactType>(true);
                 isOk = this.artifactTypes1.Init(dataStore, selector);
 
             }
@@ -103,13 +103,13 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
 
     public class ArtifactTypesTreeListViewItem : System.Windows.Forms.TreeListViewItem
     {
-        private ArtifactType artifactType;
+        private Cake.Engine.ArtifactType artifactType;
 
         /// <summary>
         /// Each item builds its subtypes recursively, so the whole subtree is created when the item
         /// is constructed; a null type gives an empty item.
         /// </summary>
-        public ArtifactTypesTreeListViewItem(ArtifactType artifactType)
+        public ArtifactTypesTreeListViewItem(Cake.Engine.ArtifactType artifactType)
         {
             if (artifactType != null)
             {
@@ -127,7 +127,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                 {
                     foreach (var subtype in subtypes.Values)
                     {
-                        this.Items.Add(new ArtifactTypesTreeListViewItem((ArtifactType)subtype));
+                        this.Items.Add(new ArtifactTypesTreeListViewItem((Cake.Engine.ArtifactType)subtype));
                     }
                 }
 

@@ -6,7 +6,7 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
 using Cake.Utilities;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes.ArtifactTypesEditing {
 	public partial class ArtifactTypeEditionWindow : Window {

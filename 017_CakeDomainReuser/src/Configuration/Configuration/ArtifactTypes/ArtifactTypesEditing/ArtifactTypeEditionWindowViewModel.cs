@@ -1,13 +1,12 @@
 using System.Windows.Input;
 
-using Cake.DomainReuser.BLL.ViewModels;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes.ArtifactTypesEditing {
 	/// <summary>
 	/// The field rules are in OnValidateField, where a null result means the field is valid.
 	/// </summary>
-	class ArtifactTypeEditionWindowViewModel : Trc.Windows.MVVM.ViewModels.ValidatableViewModelBase {
+	class ArtifactTypeEditionWindowViewModel : Privara.Windows.MVVM.ViewModels.ValidatableViewModelBase {
 		#region Properties
 		int _id;
 		public int id {
