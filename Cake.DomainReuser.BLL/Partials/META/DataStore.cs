@@ -18,7 +18,7 @@ namespace Cake.DomainReuser.BLL
         /// </summary>
         public ArtifactsRepository Artifact
         {
-            get { return artifact ?? (artifact = new ArtifactsRepository()); }
+            get { return artifact ?? (artifact = new ArtifactsRepository(Engine)); }
         }
     }
 }

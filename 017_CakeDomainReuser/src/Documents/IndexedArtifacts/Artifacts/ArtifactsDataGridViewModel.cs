@@ -1,5 +1,4 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.ArtifactDataSetTableAdapters;
 using Cake.Engine;
 using Privara.Windows.MVVM.ViewModels;
 

@@ -1,5 +1,6 @@
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.IndexingAndSearch.Indexing;
+using Cake.Engine;
 using DevExpress.Xpf.Grid;
 using System;
 using System.Collections.Generic;
@@ -213,7 +214,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
                                     else if (childrenRshpKeComposite.IsSubArtifact)
                                     {
                                         // go deeper in
-                                        artifactToScanFrom = childrenRshpKeComposite.EngineKE;
+                                        artifactToScanFrom = childrenRshpKeComposite.EngineKE as Artifact;
                                     }
 
                                     // Each artifact, identified by InternalCode, is expanded at
@@ -298,7 +299,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
                 }
                 else if (childRshpKeComposite.IsSubArtifact)
                 {
-                    artifactToScanFrom = childRshpKeComposite.EngineKE;
+                    artifactToScanFrom = childRshpKeComposite.EngineKE as Artifact;
                 }
 
                 if (artifactToScanFrom != null

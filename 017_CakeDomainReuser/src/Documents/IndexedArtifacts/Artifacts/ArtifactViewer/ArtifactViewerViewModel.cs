@@ -6,7 +6,6 @@ using Cake.Engine;
 using Privara.Windows.MVVM.Commands;
 using Privara.Windows.MVVM.ViewModels;
 using Cake.Utilities;
-using Cake.PL.CustomAttributes;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 {
