@@ -114,5 +114,18 @@ namespace knowledgeManager.Tests
             Assert.All(results, r => Assert.Equal(string.Empty, r.ErrorMessage));
             Assert.False(engine.get_ExistATerm("pump"));
         }
+
+        [Fact]
+        public void ConnectorsContainerKEIsTheKEItsConnectionNames()
+        {
+            Term system = engine.AddTerm("system", engine.NounType);
+            KE container = engine.AddKE(engine.DomainArtifact, system);
+            Library contained = AddConnector("c.csv", "CSV", "pump,Component\n", 1, container.InternalCode);
+            Library intoDomain = AddConnector("d.csv", "CSV", "valve,Component\n", 2, 0);
+
+            // What the container picker (KESelectorForKnowledgeInterface) opens preselected.
+            Assert.Same(container, contained.ContainerKE);
+            Assert.Null(intoDomain.ContainerKE);
+        }
     }
 }

@@ -20,5 +20,18 @@ namespace Cake.Engine
         public string Comments { get; set; }
 
         public DateTime ImportedOn { get; set; }
+
+        /// <summary>
+        /// The KE an external connector's knowledge hangs from (its connection's KeId); null when none or it goes into the
+        /// domain.
+        /// </summary>
+        public KE ContainerKE
+        {
+            get
+            {
+                int? keId = ExternalConnectorRow?.NullableKeId;
+                return keId.HasValue && keId.Value > 0 ? Engine.KEFromCode(keId.Value) : null;
+            }
+        }
     }
 }
