@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace Cake.Utilities
 {
-    public class RowDefinitionExtended_Utilities : RowDefinition
+    public partial class RowDefinitionExtended_Utilities : RowDefinition
     {
         public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
             "Visible", typeof(bool), typeof(RowDefinitionExtended_Utilities),
