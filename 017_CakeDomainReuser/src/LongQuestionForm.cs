@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser
 {

@@ -1,4 +1,3 @@
-using Cake.DomainReuser.View;
 using System.Windows;
 
 namespace Cake.DomainReuser

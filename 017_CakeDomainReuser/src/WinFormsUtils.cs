@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser
 {

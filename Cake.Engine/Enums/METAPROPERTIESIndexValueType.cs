@@ -23,6 +23,17 @@ namespace Cake.Engine.Enums
         // The value kinds of a rule's metaproperty as 017's pattern metaproperties screen filters them: a slot of the
         // rule, a list of slots of linked patterns.
         SLOT,
-        LinkedToPatternList
+        LinkedToPatternList,
+        // The value types as 017's basic-type name converter names them: a number, a term, a cluster, no value and a
+        // relationship, and the string, date, boolean and slot kinds above under their VT_ names.
+        VT_NUMBER,
+        VT_TERM,
+        VT_CLUSTER,
+        VT_NONE,
+        VT_RELATIONSHIP,
+        VT_STRING = String,
+        VT_DATE = Date,
+        VT_BOOL = Boolean,
+        VT_SLOT = SLOT
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Data;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.Converters
 {

@@ -3,6 +3,7 @@ using System.Windows.Data;
 using System.Globalization;
 
 using Cake.Engine;
+using Cake.Utilities;
 
 namespace Cake.DomainReuser.Converters
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Data;
 using Cake.Engine;
+using Cake.Utilities;
 
 namespace Cake.DomainReuser.Converters
 {

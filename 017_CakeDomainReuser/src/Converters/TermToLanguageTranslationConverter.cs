@@ -4,7 +4,6 @@ using System.Globalization;
 
 using Cake.Engine;
 using Cake.Engine.Enums;
-using Cake.DomainReuser.Model.Quality;
 
 namespace Cake.DomainReuser.Converters
 {

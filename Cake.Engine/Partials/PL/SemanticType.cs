@@ -18,6 +18,10 @@ namespace Cake.Engine
         /// The semantics screen's names: relationship types (no cluster) and semantic clusters.
         /// </summary>
         None = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
-        SemanticCluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
+        SemanticCluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
+        /// <summary>
+        /// The relationship types as 017's semantic-item converter names them.
+        /// </summary>
+        RELATIONSHIP = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID
     }
 }

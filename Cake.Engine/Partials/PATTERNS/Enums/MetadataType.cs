@@ -10,6 +10,8 @@ namespace Cake.Engine.Enums
         TokenClass,
         Simple,
         ComplexSingle,
-        ComplexMulti
+        ComplexMulti,
+        // The name 017's slot-restriction tooltip converter gives None.
+        MT_NONE = None
     }
 }
