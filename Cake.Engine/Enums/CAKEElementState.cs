@@ -13,6 +13,8 @@ namespace Cake.Engine.Enums
         // An element shown from another engine in a comparison (CM diff), its contents loaded on demand.
         Diff,
         // An element of a knowledge library, shown read-only.
-        LIBRARY
+        LIBRARY,
+        // A deleted artifact not yet saved: hidden from the screens until its save takes it out of the engine.
+        Hidden
     }
 }

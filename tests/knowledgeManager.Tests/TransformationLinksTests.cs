@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
 using Cake.Engine;
+using Cake.Engine.Enums;
+using Cake.Indexer.AdditionalInfoInverseIndexer;
 using Xunit;
 
 namespace knowledgeManager.Tests
@@ -52,5 +54,54 @@ namespace knowledgeManager.Tests
             Assert.Null(input.PatternLink1);
         }
 
+        [Fact]
+        public void SlotAdditionalInfoIsEditedThroughACopyAndTheOldOneLeavesOnSave()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Pattern target = new Pattern(engine, 20, "VERB by SYSTEM");
+            Pattern_SLOT slot = Slot(engine, target, 7, "agent");
+            ArtifactType type = engine.AdditionalInformationPatternSLOTArtifactType;
+            Artifact info = new Artifact(engine, "Artifact for agent", type, null, null, null, false, null, false, null, null, null, null, null, (string)null);
+            new Meta(info, true, "Assignment", "pump", 1);
+            info.SaveIncremental();
+            slot.Artifact = info;
+
+            Artifact copy = new Artifact(engine, info.Name, type, string.Empty, null, null, false, null, false, null, null, null, null, null, 0);
+            info.CopyTo_WithCreatedArtifact(ref copy, true, true);
+            copy.SaveIncremental();
+            slot.Artifact.Delete();
+
+            Assert.Same(type, engine.AdditionalInformationPatternSLOTArtifactType);
+            Meta copied = Assert.Single(copy.MetaProperties);
+            Assert.NotSame(info.MetaProperties[0], copied);
+            Assert.Equal("Assignment = pump", copied.ToString());
+            Assert.Equal(CAKEElementState.Hidden, info.State);
+            Assert.True(engine.Artifacts.ContainsKey(info.InternalCode));
+
+            info.SaveIncremental();
+
+            Assert.False(engine.Artifacts.ContainsKey(info.InternalCode));
+            Assert.Same(copy, engine.Artifacts[copy.InternalCode]);
+            Assert.Equal(CAKEElementState.Loaded, copy.State);
+        }
+
+        [Fact]
+        public void NumberSlotOffersArithmeticOperationsAndTextSlotConcatenations()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Pattern target = new Pattern(engine, 20, "within NUMBER seconds");
+            Pattern_SLOT number = new Pattern_SLOT(engine, 8) { Pattern = target, TermTagRestriction = engine.NumberType };
+            AdditionalInfoForSLOT info = new AdditionalInfoForSLOT();
+
+            Dictionary<string, List<METAPROPERTIESIndexValueType>> numberTypes = info.GetTypeOfValuesFromSLOT(number);
+            Dictionary<string, List<METAPROPERTIESIndexValueType>> textTypes = info.GetTypeOfValuesFromSLOT(Slot(engine, target, 7, "seconds"));
+
+            Assert.Equal(new[] { "Assignment", "Sum", "Substraction", "Multiplication", "Division", "Propagation" }, info.GetOperationFromSLOT(number));
+            Assert.Equal(METAPROPERTIESIndexValueType.Decimal, Assert.Single(numberTypes["Sum"]));
+            Assert.Equal(new[] { "Assignment", "BeforeConcatenation", "AfterConcatenation", "MultipleAssignment", "Propagation" }, textTypes.Keys);
+            Assert.Equal(METAPROPERTIESIndexValueType.MultipleOrFixedString, Assert.Single(textTypes["MultipleAssignment"]));
+            Assert.Equal(METAPROPERTIESIndexValueType.String, Assert.Single(textTypes["Assignment"]));
+            Assert.Empty(info.GetOperationFromSLOT(null));
+        }
     }
 }

@@ -12,5 +12,16 @@ namespace Cake.Engine
             int slash = source.LastIndexOfAny(new[] { '\\', '/' });
             return slash >= 0 ? source.Substring(slash + 1) : source;
         }
+
+        private const string AdditionalInformationPatternSLOTArtifactTypeName = "Additional information of pattern slots";
+
+        /// <summary>
+        /// The type of the artifacts that hold a pattern slot's additional information (see Pattern_SLOT.Artifact);
+        /// added the first time it is asked for.
+        /// </summary>
+        public ArtifactType AdditionalInformationPatternSLOTArtifactType
+        {
+            get { return ArtifactTypeFromName(AdditionalInformationPatternSLOTArtifactTypeName); }
+        }
     }
 }

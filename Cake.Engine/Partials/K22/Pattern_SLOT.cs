@@ -18,5 +18,11 @@ namespace Cake.Engine
                 return TermTagRestriction.DescriptionFormat;
             return NameRestriction;
         }
+
+        /// <summary>
+        /// The artifact of additional information given to the slot (metaproperties a generated text uses for
+        /// it); null when it has none.
+        /// </summary>
+        public Artifact Artifact { get; set; }
     }
 }

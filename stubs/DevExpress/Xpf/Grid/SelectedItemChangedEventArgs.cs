@@ -1,18 +1,12 @@
-// Stand-in for DevExpress.Xpf.Grid.SelectedItemChangedEventArgs: the grid's selected row before and after a change.
-using System.Windows;
-
+// Stand-in for DevExpress.Xpf.Grid.SelectedItemChangedEventArgs: the grid's selected row before and after a change
+// (a kind of CurrentItemChangedEventArgs, as handlers written for the current row are hooked to the selected row).
 namespace DevExpress.Xpf.Grid
 {
-    public class SelectedItemChangedEventArgs : RoutedEventArgs
+    public class SelectedItemChangedEventArgs : CurrentItemChangedEventArgs
     {
         public SelectedItemChangedEventArgs(object oldItem, object newItem)
+            : base(oldItem, newItem)
         {
-            OldItem = oldItem;
-            NewItem = newItem;
         }
-
-        public object OldItem { get; private set; }
-
-        public object NewItem { get; private set; }
     }
 }

@@ -19,7 +19,6 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
     using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation;
 
     using Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties;
-    using KnowledgeManager.PL.Metaproperties;
     using KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection;
     using Privara.Windows.MVVM.Commands;
 

@@ -11,7 +11,6 @@ using Privara.Windows.MVVM;
 using Privara.Windows.MVVM.Commands;
 using Cake.Engine;
 using Cake.Indexer;
-using Cake.SpecialSentenceManager.Core;
 using Core.Enums;
 using Privara.Windows;
 using System.Collections.ObjectModel;
