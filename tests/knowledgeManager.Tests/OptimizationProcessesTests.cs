@@ -1,11 +1,14 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Xunit;
 using OptimizationControl = Cake.DomainReuser.Configuration.OptimizationProcesses.OptimizationProcesses.OptimizationProcesses;
 using WordsToNumbersControl = Cake.DomainReuser.Configuration.OptimizationProcesses.WordsToNumbers.WordsToNumbers;
+using ImportClassificationCodeControl = Cake.DomainReuser.Configuration.OptimizationProcesses.ImportClassificationCode.ImportClassificationCode;
 
 namespace knowledgeManager.Tests
 {
@@ -55,6 +58,39 @@ namespace knowledgeManager.Tests
                     Assert.Equal(!created, control.Controls.Find("wordsToNumbersCreateAbcsButton", true).Single().Visible);
                 }
             }
+        }
+
+        [Fact]
+        public void ImportedCodeGoesFirstOnAnExactNameAndLastOnAContainedOneOnce()
+        {
+            SessionEngine engine = new SessionEngine();
+            Term oak = engine.AddTerm("oak", engine.NounType);
+            oak.ClassificationCode = "B2";
+            oak.HistoryNote = "planted";
+            Term pine = engine.AddTerm("pine", engine.NounType);
+            DataStore dataStore = new DataStore(engine, null, null, null, DateTime.Now);
+            string file = Path.GetTempFileName();
+            // The import dialog is not driven under Mono: the file's import is called as the Import button does.
+            File.WriteAllText(file, "A1$Oak\nC3$$red oak$x\nno separator oak\nA1$oak\n");
+            try
+            {
+                using (Form host = new Form())
+                using (ImportClassificationCodeControl control = new ImportClassificationCodeControl())
+                {
+                    host.Controls.Add(control);
+                    Assert.True(control.Init(dataStore, "Import", "Help", "ImportClassificationCode", false));
+                    MethodInfo import = typeof(ImportClassificationCodeControl).GetMethod("ImportCode", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Assert.True((bool)import.Invoke(control, new object[] { file }));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+            Assert.Equal(new[] { "A1", "B2", "C3" }, oak.GetSortedCatIdsFromClassificationCode());
+            Assert.Equal(2, oak.HistoryNote.Split('\n').Length);
+            Assert.EndsWith("planted", oak.HistoryNote);
+            Assert.Null(pine.GetSortedCatIdsFromClassificationCode());
         }
     }
 }

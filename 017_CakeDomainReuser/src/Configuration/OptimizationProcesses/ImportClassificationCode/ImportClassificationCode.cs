@@ -8,7 +8,6 @@ using Cake.Utilities;
 using Cake.DomainReuser.DocViewer;
 using System.Linq;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.PopularityMeasuresManager.Analyzers;
 using Cake.DomainReuser.Properties;
 
 
