@@ -114,5 +114,36 @@ namespace knowledgeManager.Tests
             Assert.Empty(dataStore.Patterns.GetStandardSubPatternsFromPatternForDataGridView(subject));
             Assert.Empty(dataStore.Patterns.GetStandardSubPatternsFromPatternForDataGridView(null));
         }
+
+        [Fact]
+        public void RulesScreenFilterKeepsRulesWithASlotOfTheRestrictionsAndTheFlagsAsked()
+        {
+            Term requirement = engine.AddTerm("requirement", engine.NounType);
+            SemanticItem actor = engine.AddSemanticItem("actor", null);
+            Pattern sub = engine.AddPattern("<noun phrase>");
+            Pattern byTerm = engine.AddPattern("<requirement> shall <verb>");
+            byTerm.AddSLOT(new Pattern_SLOT { TermRestriction = requirement });
+            byTerm.AddSLOT(new Pattern_SLOT { PatternRestriction = sub });
+            byTerm.AddSLOT(new Pattern_SLOT { PatternRestriction = sub });
+            Pattern tagAndSemantic = engine.AddPattern("<noun> shall <verb>");
+            tagAndSemantic.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.NounType });
+            tagAndSemantic.AddSLOT(new Pattern_SLOT { SemanticRestriction = actor });
+            tagAndSemantic.Enabled = false;
+
+            Func<PatternsDataSet.PatternDataTable, Pattern[]> rules = table => table.Cast<PatternsDataSet.PatternRow>().Select(r => r.Pattern).ToArray();
+            Assert.Equal(2, dataStore.Patterns.GetNumberOfTimesIsUsedAsSubPattern(sub));
+            Assert.Equal(new[] { byTerm }, rules(dataStore.Patterns.GetStandardPatternsForDataGridView(false, null, null, null, requirement, null, null, false, null,
+                null, null, null, null, null, null, null, null, null, null, true)));
+            Assert.Equal(new[] { tagAndSemantic }, rules(dataStore.Patterns.GetStandardPatternsForDataGridView(false, "shall", null, null, null, engine.NounType, actor, false, null,
+                null, null, null, null, null, null, null, null, null, null, true)));
+            Assert.Empty(rules(dataStore.Patterns.GetStandardPatternsForDataGridView(false, null, null, null, null, engine.NounType, actor, true, null,
+                null, null, null, null, null, null, null, null, null, null, true)));
+            Assert.Equal(new[] { byTerm, tagAndSemantic }, rules(dataStore.Patterns.GetStandardPatternsForDataGridView(false, null, null, null, null, null, null, false, null,
+                null, null, true, null, null, sub.InternalCode, null, null, null, null, true)));
+            Assert.Equal(new[] { byTerm }, rules(dataStore.Patterns.GetStandardPatternsForDataGridView(false, null, null, null, null, null, null, false, null,
+                true, null, null, null, null, sub.InternalCode, null, null, null, null, true)));
+            Assert.Empty(rules(dataStore.Patterns.GetComplexPatternsForDataGridView()));
+            Assert.Equal("en", engine.EnglishLanguage.IETFLanguageTag.LanguageCode);
+        }
     }
 }

@@ -12,5 +12,21 @@ namespace Cake.Engine
             rshpsToGenerate.Clear();
             metaProperties.Clear();
         }
+
+        /// <summary>
+        /// Whether the pattern generates relationships (the rules screens' filter).
+        /// </summary>
+        public bool HasRshps()
+        {
+            return rshpsToGenerate.Count > 0;
+        }
+
+        /// <summary>
+        /// Whether the pattern has examples (the rules screens' filter).
+        /// </summary>
+        public bool HasExamples()
+        {
+            return Pattern_Examples.Count > 0;
+        }
     }
 }
