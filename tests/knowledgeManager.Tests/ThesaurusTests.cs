@@ -11,7 +11,7 @@ using Xunit;
 namespace knowledgeManager.Tests
 {
     /// <summary>
-    /// What the thesaurus screens rest on: terms related and merged as the editor does it, the statistics screen's
+    /// What the thesaurus screens rest on: terms related, merged and renamed as the editor does it, the statistics screen's
     /// figures and the exports written and read back.
     /// </summary>
     public class ThesaurusTests
@@ -50,6 +50,32 @@ namespace knowledgeManager.Tests
                 Assert.Equal("1", Label("numberSuggestionsTerms"));
                 Assert.Equal("0", Label("numberSuggestionRelationships"));
             }
+        }
+
+        [Fact]
+        public void ATermRenamedInTheDetailsKeepsItsRelationsAndNotAnotherTermsNameOrCode()
+        {
+            Term result;
+            Assert.True(thesaurus.Term_Modify(car, "automobile", "C1", "a road vehicle", null, null, null, null, null, car.Gender, car.Number,
+                false, false, null, out result, null, null, null, null, null, false));
+            Assert.Same(car, result);
+            Assert.Equal("automobile", car.Name);
+            Assert.Equal("C1", car.ClassificationCode);
+            Assert.Contains("  NT: automobile", RenamedExport());
+
+            Assert.False(thesaurus.Term_Modify(wheel, "Vehicle", null, null, null, null, null, null, null, wheel.Gender, wheel.Number,
+                false, false, null, out result, null, null, null, null, null, false));
+            Assert.Same(vehicle, result);
+            Assert.Equal("wheel", wheel.Name);
+            Assert.Throws<ClassificationCodeAlreadyExistsInTheThesaususException>(() => thesaurus.Term_Modify(wheel, "wheel", "c1", null, null,
+                null, null, null, null, wheel.Gender, wheel.Number, false, false, null, out result, null, null, null, null, null, false));
+        }
+
+        private string[] RenamedExport()
+        {
+            string file = Path.GetTempFileName();
+            thesaurus.Export_Alphabetical(file, null);
+            return File.ReadAllLines(file);
         }
 
         [Fact]

@@ -719,7 +719,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 selectedKE = this.selectedKE;
             }
             //correct the error from update the selected term (it is synonym from xqa and update rshps)
-            if (selectedKE != null && selectedKE.Term != null && selectedKE.Term.IsSynonym())
+            if (selectedKE != null && selectedKE.Term != null && selectedKE.Term.IsSynonym)
             {
                 selectedKE = dataStore.Engine.SCM_FirstHeadTermForTerm(selectedKE);
                 ChangeTerm(selectedKE, false);
@@ -785,11 +785,11 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             general.Note,
                             general.HistoricalNote,
                             term.Sources,
-                            term.Acc_Key,
-                            term.Acc_Alias,
-                            term.Acc_ShpCode,
-                            (GenderType)term.Gender,
-                            (NumberType)term.Number,
+                            term.acc_key,
+                            term.acc_alias,
+                            term.acc_shpCode,
+                            (GenderKind)term.Gender,
+                            (NumberKind)term.Number,
                             term.AllowChangeGender,
                             term.AllowChangeNumber,
                             term.Role,
@@ -819,9 +819,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                                      (termEditionUserControl.RelationshipType != null && term.RSHP_Type == null) ||
                                      term.Language.InternalCode != termEditionUserControl.TermLanguage.InternalCode ||
                                      term.HasChangesInClusters(termEditionUserControl.Clusters) ||
-                                     term.Gender != (byte)termEditionUserControl.Gender ||
+                                     term.Gender != termEditionUserControl.Gender ||
                                      term.AllowChangeGender != termEditionUserControl.AllowChangeGender ||
-                                     term.Number != (byte)termEditionUserControl.Number ||
+                                     term.Number != termEditionUserControl.Number ||
                                      term.AllowChangeNumber != termEditionUserControl.AllowChangeNumber ||
                                      term.Synchronize != termEditionUserControl.Synchronize ||
                                      term.App_BaseCorpus != termEditionUserControl.App_BaseCorpus ||
@@ -846,9 +846,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             termEditionUserControl.TermTag,
             termEditionUserControl.Clusters,
             false, out patNFills_Suggestion,
-            termEditionUserControl.EditingTerm.Acc_Key,
-            termEditionUserControl.EditingTerm.Acc_Alias,
-            termEditionUserControl.EditingTerm.Acc_ShpCode, out resultTerm, out errorMessage);
+            termEditionUserControl.EditingTerm.acc_key,
+            termEditionUserControl.EditingTerm.acc_alias,
+            termEditionUserControl.EditingTerm.acc_shpCode, out resultTerm, out errorMessage);
                                 //esta función crea el término con los mismos datos que recibe de la vista, por eso
                                 //todos los parámetros obligatorios
                                 if (s)
@@ -877,9 +877,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                                         out patNFills_Suggestion,
                                         null, null, null, null,
                                         out errorMessage, out resultTerm, out modifiedByDestinationAndVariantesBelongsToDestination,
-                                        termEditionUserControl.EditingTerm.Acc_Key,
-                                        termEditionUserControl.EditingTerm.Acc_Alias,
-                                        termEditionUserControl.EditingTerm.Acc_ShpCode);
+                                        termEditionUserControl.EditingTerm.acc_key,
+                                        termEditionUserControl.EditingTerm.acc_alias,
+                                        termEditionUserControl.EditingTerm.acc_shpCode);
 
                                 }
                             }

@@ -12,7 +12,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
     /// <summary>
     /// Lógica de interacción para ThesaurusUC.xaml
     /// </summary>
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF, IDisposable
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IDisposable
     {
         #region Delegates
 
@@ -22,41 +22,6 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         /// <param name="sender">The sender.</param>
         /// <param name="suggestionType">Type of the suggestion.</param>
         public delegate void RefreshPendingSuggestionsEventHandler(object sender, SuggestionType suggestionType);
-
-        #endregion
-
-        #region Layout
-
-        /// <summary>
-        /// Columns are added in the order tree, splitter, details. The Grid.SetColumn indexes 0, 1
-        /// and 2 must follow that order.
-        /// </summary>
-        public void InitializeComponent()
-        {
-            var layoutGrid = new Grid();
-
-            TreeColumnDefinition = new ColumnDefinition();
-            SplitterColumnDefinition = new ColumnDefinition { Width = GridLength.Auto };
-            ThesaurusTermDetailsColumnDefinition = new ColumnDefinition();
-
-            layoutGrid.ColumnDefinitions.Add(TreeColumnDefinition);
-            layoutGrid.ColumnDefinitions.Add(SplitterColumnDefinition);
-            layoutGrid.ColumnDefinitions.Add(ThesaurusTermDetailsColumnDefinition);
-
-            ThesaurusHierarchy = new ThesaurusTreeUC();
-            Grid.SetColumn(ThesaurusHierarchy, 0);
-            layoutGrid.Children.Add(ThesaurusHierarchy);
-
-            thisGridSplitter = new GridExpander();
-            Grid.SetColumn(thisGridSplitter, 1);
-            layoutGrid.Children.Add(thisGridSplitter);
-
-            TermThesaurusDetails = new ThesaurusRibbonUC();
-            Grid.SetColumn(TermThesaurusDetails, 2);
-            layoutGrid.Children.Add(TermThesaurusDetails);
-
-            this.Content = layoutGrid;
-        }
 
         #endregion
 

@@ -1,9 +1,6 @@
 using Cake.Engine;
-using Cake.RepositoryConnectionManager;
 using Cake.Utilities;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.TreeList;
-using KnowledgeManager.PL.BLL;
 using KnowledgeManager.PL.Extensions;
 using KnowledgeManager.PL.Thesaurus;
 using System;

@@ -8,57 +8,22 @@ using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Base;
-using KnowledgeManager.PL.Datagrid.BussinessLayer;
 using KnowledgeManager.PL.Thesaurus;
 using KnowledgeManager.PL.Thesaurus.RelationshipEdition;
 using System.Windows.Input;
-using System.Main;
-using Privara.Windows.Logging;
-using Cake.DomainReuser.Utilities;
 using Cake.DomainReuser.Properties;
-using Core.Entities.Structural;
-using Cake.DomainReuser.Subdomains.Thesaurus.RndExtSynchronization;
-using Newtonsoft.Json;
 using System.Xaml;
-using Cake.DomainReuser.BLL.ServerAPI;
-using Message = KnowledgeManager.BLL.OTD.Messages.Message;
-using MessageType = KnowledgeManager.BLL.OTD.Messages.MessageType;
 using System.Reflection;
-using Cake.Daem;
-using KnowledgeManager.PL.Module;
-using Cake.DomainReuser.Subdomains.Thesaurus.BPM;
-using Cake.DomainReuser.BLL.Imola;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using System.Collections.Concurrent;
-using KnowledgeManager.PL.Assistant;
-using KnowledgeManager.PL.LanguageDetection;
-using KnowledgeManager.PL.Diagram;
-using Oslc.Km.Parsers.Owl;
-using Cake.Engine.Export;
-using System.Net.Http;
-using BPMClientNative = CAKE.RBS.WCFServices.ClientNative.BPM;
-using WEBSERVICETERMPOSRecommender = CAKE.RBS.WebServices.Client;
-using CAKE.RBS.WCF.Requests;
-using System.ServiceModel;
-using KM.WCF.Requests.ModifyDatamodel;
 using Cake.RBS.PL;
-using Document.Generation.Processor;
-using Cake.Hrm;
-using Cake.Hrm.Command;
-using Cake.HRM.Initializer;
-using Cake.DomainReuser.UI.TermVariant;
-using Cake.DomainReuser.UI.TermMorphology;
-using Cake.DomainReuser.Subdomains.Thesaurus.TermVariant;
-using Cake.DomainReuser.Subdomains.Thesaurus.TermMorphology;
-using Document.Generation.Processor.Exporter;
-using Document.Generation.Processor.MasterGrid;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
     /// <summary>
     /// Interaction logic for ThesaurusUC.xaml
     /// </summary>
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF, IDisposable
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IDisposable
     {
         private void ThesaurusHierarchy_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {

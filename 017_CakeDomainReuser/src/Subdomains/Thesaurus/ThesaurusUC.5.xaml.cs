@@ -1,18 +1,12 @@
-using Cake.Data;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Trees;
 using Cake.Engine;
 using Cake.SpecialSentenceManager.UI;
 using Cake.ThesaurusLibrary.My;
-using Cake.ThesaurusManager;
 using KnowledgeManager.PL.Base;
-using KnowledgeManager.PL.Controls;
 using KnowledgeManager.PL.Extensions;
 using KnowledgeManager.PL.Thesaurus;
 using KnowledgeManager.PL.Thesaurus.RelationshipEdition;
-using KnowledgeManager.PL.Thesaurus.Trees;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
@@ -23,8 +17,6 @@ using System.Windows.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
-using Trc;
-using Trc.Windows;
 using System.Text.RegularExpressions;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus

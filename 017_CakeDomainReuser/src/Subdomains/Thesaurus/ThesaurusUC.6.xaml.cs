@@ -2,10 +2,7 @@ using Cake.Engine;
 using Cake.Utilities;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Base;
-using KnowledgeManager.PL.Structures;
 using KnowledgeManager.PL.Thesaurus;
-using KnowledgeManager.PL.Themes;
-using KnowledgeManager.PL.Thesaurus.RecommendLogic;
 using KnowledgeManager.PL.Thesaurus.Terms;
 using KnowledgeManager.PL.Thesaurus.WPFTerms;
 using System;
@@ -17,11 +14,8 @@ using KnowledgeManager.PL.Extensions;
 using System.Windows;
 using Cake.ThesaurusLibrary;
 using Cake.Indexer.PatternsTree;
-using KnowledgeManager.PL.Thesaurus.WPFCados;
 using KnowledgeManager.PL.Terminology;
-using KnowledgeManager.PL.Terminology.Pdf;
 using System.ComponentModel;
-using KnowledgeManager.PL.Thesaurus.WPFCados.Search;
 using System.Windows.Controls.Primitives;
 using Cake.DomainReuser.Properties;
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -31,7 +25,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
     /// <summary>
     /// Interaction logic for ThesaurusUC.xaml
     /// </summary>
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF
     {
         #region Methods
 

@@ -16,7 +16,7 @@ using MessageBox = System.Windows.MessageBox;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
-	public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF
+	public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF
 	{
 		/// <summary>
 		/// Merges the source term into the term named by destinationTermName and reports the

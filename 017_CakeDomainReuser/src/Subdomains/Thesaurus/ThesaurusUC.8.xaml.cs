@@ -12,14 +12,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using PrivaraCore;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
     /// <summary>
     /// Lógica de interacción para ThesaurusUC.xaml
     /// </summary>
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF, IDisposable
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IDisposable
     {
         #region Private Methods
 

@@ -1,17 +1,8 @@
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Domain.Terminology;
-using Cake.DomainReuser.Domain.Terminology.CorrespondingTerms;
-using Cake.DomainReuser.Domain.Terminology.Terms;
-using Cake.DomainReuser.Domain.Terminology.Vocabulary;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.BaseUC;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.HierarchyView;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.TermThesaurusDetails;
-using Cake.DomainReuser.Validators;
 using Cake.Engine;
 using KnowledgeManager.PL.Extensions;
-using KnowledgeManager.PL.Param;
 using KnowledgeManager.PL.Thesaurus;
-using OSLC.Rshp2CAKE_Parser;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,19 +13,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Cake.IConnectionFactory;
 using CakeKE = Cake.Engine.KE;
-using Cake.DomainReuser.Subdomains.TermValidations;
-using Cake.DomainReuser.Subdomains.Filters;
 using WPF = System.Windows.Media;
 using Cake.Utilities;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Privara;
 using static Cake.DomainReuser.Properties.Resources;
-using Cake.Engine.Semantics;
 using KnowledgeManager.PL.Base;
-using Cake.DomainReuser.Subdomains.OpenDocumentTextSupport;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF
     {
         #region  SelectedThesaurus
 

@@ -1,62 +1,36 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.Common.Forms.MetapropertyList;
-using Cake.DomainReuser.PL;
-using Cake.DomainReuser.Repositories.Languages;
-using Cake.DomainReuser.Subdomains.Common;
-using Cake.DomainReuser.Subdomains.Common.TermFinderWithBarCodes;
-using Cake.DomainReuser.Subdomains.ConfigurationManagementSystem;
-using Cake.DomainReuser.Subdomains.RibbonForVocabulary;
-using Cake.DomainReuser.Subdomains.Thesaurus.TermModelCompletionBasedOnAdvancedConfigurationManagementSystem;
 using Cake.Engine;
 using Cake.Utilities;
-using Cake.VisioIntegration.BLL;
 using Core;
-using DevExpress.Utils.Extensions;
-using Document.Generation.Processor;
 using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Converters;
-using KnowledgeManager.PL.DoubleTrackBar;
 using KnowledgeManager.PL.Extensions;
-using KnowledgeManager.PL.MainMenu;
 using KnowledgeManager.PL.Thesaurus;
-using KnowledgeManager.PL.UIElements.RepositoriesManagement;
 using KnowledgeManager.PL.WPFGridExtensions.AnimatedSplitter;
-using KnowledgeManager.PL.WPFTrees;
-using SmartCG.PZC.Extensions;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using System.Net.Http;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Privara;
-using Privara.Columnable;
-using Privara.Collections;
-using Privara.Forms.Interfaces;
-using Privara.WPF_Components.WPF.DataSourceManager;
 using Privara.Windows;
-using DataObject = Cake.BLL_Core.DataObject;
-using Stream = Cake.Team_H_BLL.BLL.Stream;
-using Constants = Cake.BLL_Core.Constants;
-using Range = Cake.BLL_Core.Range;
 
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
     /// <summary>
     /// Interaction logic for ThesaurusUC.xaml
     /// </summary>
-    public partial class ThesaurusUC : KnowledgeManagerBaseUserControlWPF, IDisposable
+    public partial class ThesaurusUC : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IDisposable
     {
 
         #region Events and Handlers
 
-        public delegate void RefreshPendingSuggestionsEventHandler(object o = null);
 
         /// <summary> Introducimos explícitamente un manejador de RefreshPendingSuggestions.
         /// Este evento Se suscribe si DataUsingTermCompleterWPF, para poder propagarle el evento

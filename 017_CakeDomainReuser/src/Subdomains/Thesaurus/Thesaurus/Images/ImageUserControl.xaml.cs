@@ -13,7 +13,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
     /// <summary>
     /// Interaction logic for ImageUserControl.xaml
     /// </summary>
-    public partial class ImageUserControl : KnowledgeManagerBaseUserControlWPF, IThesaurusTermControl
+    public partial class ImageUserControl : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IThesaurusTermControl
     {
         #region FIELDS
 
