@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
+using Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermTransformation.Add_Edit_UserControl;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Indexer.AdditionalInfoInverseIndexer;
@@ -102,6 +103,19 @@ namespace knowledgeManager.Tests
             Assert.Equal(METAPROPERTIESIndexValueType.MultipleOrFixedString, Assert.Single(textTypes["MultipleAssignment"]));
             Assert.Equal(METAPROPERTIESIndexValueType.String, Assert.Single(textTypes["Assignment"]));
             Assert.Empty(info.GetOperationFromSLOT(null));
+        }
+
+        [Fact]
+        public void TermLinkIsTheSameOnlyForTheSameTermsFromTheSameSource()
+        {
+            CAKEEngine engine = new CAKEEngine();
+            Term pump = engine.AddTerm("pump", engine.NounType);
+            Term engineTerm = engine.AddTerm("engine", engine.NounType);
+            List<LinkBetweenTerms> links = new List<LinkBetweenTerms> { new LinkBetweenTerms(pump, engineTerm, string.Empty, new List<Meta>(), "A", "B") };
+
+            Assert.Contains(new LinkBetweenTerms(pump, engineTerm, null, new List<Meta>(), "C", "D"), links);
+            Assert.DoesNotContain(new LinkBetweenTerms(pump, engineTerm, "<connection/>", new List<Meta>(), "A", "B"), links);
+            Assert.DoesNotContain(new LinkBetweenTerms(engineTerm, pump, string.Empty, new List<Meta>(), "A", "B"), links);
         }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Cake.Engine
 {
     public partial class CAKEEngine
@@ -22,6 +25,29 @@ namespace Cake.Engine
         public ArtifactType AdditionalInformationPatternSLOTArtifactType
         {
             get { return ArtifactTypeFromName(AdditionalInformationPatternSLOTArtifactTypeName); }
+        }
+
+        private const string SymbolTypeDescription = "Symbol";
+
+        /// <summary>
+        /// The term tag of the symbols (punctuation) in a text; added the first time it is asked for.
+        /// </summary>
+        public Term_Tag SymbolType
+        {
+            get
+            {
+                return Term_Tags.Values.FirstOrDefault(tag => tag.Description == SymbolTypeDescription)
+                    ?? AddTerm_Tag(SymbolTypeDescription, null, 0);
+            }
+        }
+
+        /// <summary>
+        /// The metadata with that tag of all the engine's artifacts (see Artifact.get_MetaDatasByTag); empty when
+        /// none has it.
+        /// </summary>
+        public List<Meta> get_MetasFromTag(string Tag)
+        {
+            return Artifacts.Values.SelectMany(artifact => artifact.get_MetaDatasByTag(Tag)).ToList();
         }
     }
 }

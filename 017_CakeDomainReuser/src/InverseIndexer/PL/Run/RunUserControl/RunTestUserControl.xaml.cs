@@ -747,7 +747,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.Run.RunUserControl
                     {
                         int ErrorCode = 0;
 
-                        ResultConfiguration = Cake.Indexer.IndexerConfiguration.Load(engineAux, ResultInternalCodeAux, out ErrorCode);
+                        ResultConfiguration = Cake.Indexer.IndexerConfiguration.Load(engineAux, (byte)ResultInternalCodeAux, out ErrorCode);
 
                         if (ResultConfiguration != null)
                         {
