@@ -31,9 +31,17 @@ namespace Cake.Engine.Enums
         VT_CLUSTER,
         VT_NONE,
         VT_RELATIONSHIP,
+        // A range of two numbers, as 017's Excel term import gives a property read from an initial and a final value.
+        RANGE,
         VT_STRING = String,
         VT_DATE = Date,
         VT_BOOL = Boolean,
-        VT_SLOT = SLOT
+        VT_SLOT = SLOT,
+        // The names 017's Excel term import gives the string, number, date, boolean and term kinds.
+        STRING = String,
+        NUMERIC = VT_NUMBER,
+        DATE = Date,
+        BOOLEAN = Boolean,
+        TERM = VT_TERM
     }
 }

@@ -103,5 +103,30 @@ namespace Cake.DomainReuser.BLL
             isRoot = newSemantic.IsRoot;
             return true;
         }
+
+        /// <summary>
+        /// Adds an item of the type (a cluster, a relationship type) under the parent (a root when none). When a live
+        /// item of the type has the name already nothing is added and newSemantic gets that item; false then.
+        /// parentSemantic gets the parent. The facet, time, situation, event and query options and the character
+        /// length are not kept by the engine's items.
+        /// </summary>
+        public bool InsertSemantic(string name, string description, SemanticItem parent, bool copyFacetsFromParent, byte characterLength,
+            int copyParentFacetIndex, bool isTimeless, bool isSituation, bool isSemanticEvent, bool isSemanticQuery, SemanticType type,
+            string roleA, string roleB, string roleAbreviationA, string roleAbreviationB, SemanticItem roleASemantic, SemanticItem roleBSemantic,
+            out SemanticItem parentSemantic, out SemanticItem newSemantic)
+        {
+            parentSemantic = parent;
+            newSemantic = null;
+            SemanticItem existing = null;
+            string message = null;
+            if (!CreateOrUpdateSemanticItem(ref newSemantic, null, false, type, name, description, null, characterLength, 0, roleA, roleB,
+                roleAbreviationA, roleAbreviationB, false, false, false, false, false, roleASemantic, roleBSemantic, ref existing, ref message))
+            {
+                newSemantic = existing;
+                return false;
+            }
+            newSemantic.Parent = parent;
+            return true;
+        }
     }
 }

@@ -22,6 +22,8 @@ namespace Cake.Engine
         /// <summary>
         /// The relationship types as 017's semantic-item converter names them.
         /// </summary>
-        RELATIONSHIP = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID
+        RELATIONSHIP = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        // The name 017's Excel term import gives a cluster.
+        TOPIC = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
     }
 }

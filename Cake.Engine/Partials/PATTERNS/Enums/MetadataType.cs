@@ -12,6 +12,8 @@ namespace Cake.Engine.Enums
         ComplexSingle,
         ComplexMulti,
         // The name 017's slot-restriction tooltip converter gives None.
-        MT_NONE = None
+        MT_NONE = None,
+        // The name 017's Excel term import gives Simple.
+        SIMPLE = Simple
     }
 }

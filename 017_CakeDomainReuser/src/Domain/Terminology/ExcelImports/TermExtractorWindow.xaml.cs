@@ -1,15 +1,10 @@
-using ICSharpCode.CodeCompletion;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
 using Cake.Engine.Enums;
-using Cake.RepositoryConnectionManager.PL.ConnectionParameters;
-using Cake.SplashScreen;
 using Cake.Utilities;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
-using Document.Generation.Processor;
 using KnowledgeManager.PL;
-using KnowledgeManager.PL.Metaproperties;
 using KnowledgeManager.PL.Semantics.SemanticSelection;
 using KnowledgeManager.PL.TermTags.TermTagSelection;
 using KnowledgeManager.PL.Terminology;
@@ -23,8 +18,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Trc.UI.Dialogs;
-using Trc.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.Commands;
 
 namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
 {
@@ -420,11 +414,11 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                 Term existingTermSameName;
                 string validationFeedback = string.Empty;
 
-                if (workingDataStore.Vocabulary.ValidateTerm(null, text, _OriginalTerm.Kind, null, true, ref contextsToAdd, null, null, null, out existingTermSameName, out validationFeedback, TranslationLanguage))
+                if (workingDataStore.Vocabulary.ValidateTerm(null, text, _OriginalTerm.Kind, null, true, out contextsToAdd, null, null, null, out existingTermSameName, out validationFeedback, TranslationLanguage))
                 {
                     string km_error = string.Empty;
                     bool canContinue = false;
-                    canContinue = workingDataStore.Vocabulary.CheckSimilarTermsWhenAddTerm(text, existingTermSameName, out km_error, TranslationLanguage);
+                    canContinue = workingDataStore.Vocabulary.CheckSimilarTermsWhenAddTerm(text, existingTermSameName, ref km_error, TranslationLanguage);
                     if (!canContinue && !string.IsNullOrWhiteSpace(km_error))
                     {
                         string question = Properties.Resources.INSERT_TERM_SIMILAR_TERMS_CONFIRMATION_QUESTION_FORMAT;
@@ -773,7 +767,7 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                                         // contextsToAddAndReplace is passed as null by ref; its
                                         // contents after validation are not used later in this
                                         // loop.
-                                        if (DS.Vocabulary.ValidateTerm(null, termString, termTagSelected, currentCluster != null ? new HashSet<SemanticItem> { currentCluster } : null, true, ref contextsToAddAndReplace, DocumentumCode, DocumentumAlias, DocumentumShp, out conflictingTerm, out km_error, null))
+                                        if (DS.Vocabulary.ValidateTerm(null, termString, termTagSelected, currentCluster != null ? new HashSet<SemanticItem> { currentCluster } : null, true, out contextsToAddAndReplace, DocumentumCode, DocumentumAlias, DocumentumShp, out conflictingTerm, out km_error, null))
                                         {
                                             bool isTermnameCapitalizedOnPurpose = termString.IsTermNameCapitalizedOnPurpose();
                                             #region Info contextos a añadir
@@ -785,7 +779,7 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
 
                                             #region Inserción del termino nuevo
                                             // Creo el nuevo Término
-                                            DS.Vocabulary.CreateOrUpdateTerm(ref currentTerm, termString, termTagSelected, semanticClusters, engine.WorkingLanguage, true, null, GenderKind.NONE, true, NumberKind.NONE, true, false, 0, 0, 0, 0, TextHistoryNote, source, createdBy, TextScopeNote, null, true, false, false, false, false, false, isTermnameCapitalizedOnPurpose, ref contextsToAddOrModify, null, null, null, null, out km_error, out existingReplacedTerm,
+                                            DS.Vocabulary.CreateOrUpdateTerm(ref currentTerm, termString, termTagSelected, semanticClusters, engine.WorkingLanguage, true, null, GenderKind.NONE, true, NumberKind.NONE, true, false, 0, 0, 0, 0, TextHistoryNote, source, createdBy, TextScopeNote, null, true, false, false, false, false, false, isTermnameCapitalizedOnPurpose, out contextsToAddOrModify, null, null, null, null, out km_error, out existingReplacedTerm,
                                                                                         out alreadyFoundThisHiddenFacet, DocumentumCode, DocumentumAlias, DocumentumShp, enTranslation, esTranslation, frTranslation, null, true);
                                             if (currentTerm != null && currentCluster != null)
                                             {
@@ -818,10 +812,10 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                                         alreadyFoundThisHiddenFacet = false;
                                         HashSet<SemanticItem> semanticClusters = ExtractClustersFromTerm(currentTerm, currentCluster);
 
-                                        if (DS.Vocabulary.ValidateTerm(currentTerm, termString, termTagSelected, semanticClusters, true, ref contextsToAddAndReplace, DocumentumCode, DocumentumAlias, DocumentumShp, out conflictingTerm, out km_error, null))
+                                        if (DS.Vocabulary.ValidateTerm(currentTerm, termString, termTagSelected, semanticClusters, true, out contextsToAddAndReplace, DocumentumCode, DocumentumAlias, DocumentumShp, out conflictingTerm, out km_error, null))
                                         {
                                             bool isTermnameCapitalizedOnPurpose = termString.IsTermNameCapitalizedOnPurpose();
-                                            DS.Vocabulary.CreateOrUpdateTerm(ref currentTerm, termString, termTagSelected, semanticClusters, engine.WorkingLanguage, true, null, GenderKind.NONE, true, NumberKind.NONE, true, false, 0, 0, 0, 0, TextHistoryNote, source, createdBy, TextScopeNote, null, true, false, false, false, false, false, isTermnameCapitalizedOnPurpose, ref contextsToAddOrModify, null, null, null, null, out km_error, out existingReplacedTerm,
+                                            DS.Vocabulary.CreateOrUpdateTerm(ref currentTerm, termString, termTagSelected, semanticClusters, engine.WorkingLanguage, true, null, GenderKind.NONE, true, NumberKind.NONE, true, false, 0, 0, 0, 0, TextHistoryNote, source, createdBy, TextScopeNote, null, true, false, false, false, false, false, isTermnameCapitalizedOnPurpose, out contextsToAddOrModify, null, null, null, null, out km_error, out existingReplacedTerm,
                                                                                         out alreadyFoundThisHiddenFacet, DocumentumCode, DocumentumAlias, DocumentumShp, enTranslation, esTranslation, frTranslation, null, hasExcelPriority: ViewModel.HasExcelPriority);
                                             if (currentTerm != null && currentCluster != null)
                                             {
@@ -1003,7 +997,7 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
 
                 // InsertSemantic reports whether it actually created the cluster; newCluster can
                 // be an existing one of the same name, or null if insertion fails.
-                createdAsNew = DS.Semantics.InsertSemantic(Cluster, null, parentCluster, copyFacetsFromParent: false, byte.MinValue, copyParentFacetIndex: 0, isTimeless: false, isSituation: false, isSemanticEvent: false, isSemanticQuery: false, SemanticType.TOPIC, null, null, null, null, null, null, out parentSemanticCluster2, out newCluster);
+                createdAsNew = DS.Semantic.InsertSemantic(Cluster, null, parentCluster, copyFacetsFromParent: false, byte.MinValue, copyParentFacetIndex: 0, isTimeless: false, isSituation: false, isSemanticEvent: false, isSemanticQuery: false, SemanticType.TOPIC, null, null, null, null, null, null, out parentSemanticCluster2, out newCluster);
             }
             return newCluster;
         }
