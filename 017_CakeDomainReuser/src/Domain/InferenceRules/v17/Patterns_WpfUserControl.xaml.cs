@@ -39,10 +39,12 @@ namespace Cake.DomainReuser.Domain.InferenceRules.v17
         /// <summary>
         /// Lists the engine's standard (or complex) rules in the grid, in weight order, filtered as the filter panel says.
         /// As the WinForms screen: the wizard alone excludes the formalization views, and the relationships one the
-        /// metaproperties one. False without a data store or when the grid cannot start. The main window passes itself.
+        /// metaproperties one; as a selector, the given rules come checked. False without a data store or when the grid
+        /// cannot start. The main window passes itself.
         /// </summary>
         public bool Init(ref DataStore dataStore, System.Windows.Window fluentMenuControl, Pattern selectedPattern, bool listingComplexPatterns,
-            bool onlyWizard, bool onlyRelationshipFormalizationsAndOtherInfo, bool onlyMetapropertiesFormalizationsAndOtherInfo)
+            bool onlyWizard, bool onlyRelationshipFormalizationsAndOtherInfo, bool onlyMetapropertiesFormalizationsAndOtherInfo,
+            bool selector = false, HashSet<Pattern> selectedPatterns = null)
         {
             this.dataStore = dataStore;
             if (dataStore == null || dataStore.Engine == null)
@@ -61,6 +63,11 @@ namespace Cake.DomainReuser.Domain.InferenceRules.v17
             }
 
             showingComplexPatterns = listingComplexPatterns;
+            if (selector && selectedPatterns != null)
+            {
+                selectedPatterns.RecuperateCheckboxStatesDatagrid();
+            }
+
             FilterPatterns.Init(ref dataStore, listingComplexPatterns);
             PatternsDataGrid.OnShowWizardForPatternNeeded += (pattern, relationships, properties) =>
                 OnShowWizardForPatternNeeded != null ? OnShowWizardForPatternNeeded(pattern, relationships, properties) : DialogResult.Cancel;
@@ -69,7 +76,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.v17
             PatternsDataGrid.RefreshFiltersView += OnRefreshFilteredView;
             PatternsDataGrid.RefreshMenuItemClicked += (sender, e) => Refresh();
             if (!PatternsDataGrid.Init(dataStore, listingComplexPatterns, onlyWizard, onlyRelationshipFormalizationsAndOtherInfo,
-                onlyMetapropertiesFormalizationsAndOtherInfo, false, PatternsDelegatedActions.CreateNew()))
+                onlyMetapropertiesFormalizationsAndOtherInfo, selector, PatternsDelegatedActions.CreateNew()))
             {
                 return false;
             }
