@@ -5,11 +5,10 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Document.Generation.Processor;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Extensions;
 using KnowledgeManager.PL.Terminology;
-using KnowledgeMANAGER.Language;
+using KnowledgeManager.PL.Base;
 using Cake.Engine;
 using Cake.DomainReuser.BLL;
 using Cake.Utilities;
@@ -22,7 +21,7 @@ using KnowledgeManager.PL.Patterns.PatternsSelector;
 
 namespace Cake.DomainReuser.Domain.InferenceRules
   {
-    public class InferenceRules : KnowledgeManagerBaseUserControl
+    public partial class InferenceRules : KnowledgeManagerBaseUserControl
       {
         #region Constructors
         public InferenceRules()
@@ -909,7 +908,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules
     private void ChangeDomainOrSystem()
       {
 
-      if (Settings.Default.Mode == EngineOption.Domain)
+      if (Settings.Default.Mode == Cake.Engine.Enums.Mode.Domain)
         {
         patternGroupLabel.Text = string.Format(StringFormatter.GetInstance(),
                                                patternGroupLabel.Text,
@@ -921,7 +920,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules
                                                         this.inferenceRulesFiltersGroupBox.Text,
                                                         Resources.InferenceRule);
         }
-      else if (Settings.Default.Mode == EngineOption.Syst)
+      else if (Settings.Default.Mode == Cake.Engine.Enums.Mode.System)
         {
         patternGroupLabel.Text = string.Format(StringFormatter.GetInstance(),
                                                    patternGroupLabel.Text,
@@ -1048,8 +1047,8 @@ namespace Cake.DomainReuser.Domain.InferenceRules
               if (pattern != null)
               {
                   success = (
-                             ((!ShowingComplexPatterns && pattern.ParagraphPattern == Cake.Engine.Enums.ParagraphPatternKind.NotParagraphRelated) ||
-                              (ShowingComplexPatterns && pattern.ParagraphPattern != Cake.Engine.Enums.ParagraphPatternKind.NotParagraphRelated)) &&
+                             ((!ShowingComplexPatterns && pattern.ParagraphPattern == Cake.Engine.Enums.ParagraphPatternKind.None) ||
+                              (ShowingComplexPatterns && pattern.ParagraphPattern != Cake.Engine.Enums.ParagraphPatternKind.None)) &&
                               (selectedPatternGroup == null || (selectedPatternGroup != null && selectedPatternGroup.AllPatterns().Any(otherPattern => otherPattern.Key.InternalCode == pattern.InternalCode))) ) &&
                               descriptionFilter.Matches(pattern.Description, ref descriptionFilterRegex, true, this.engine != null && this.engine.WorkingLanguage != null && this.engine.WorkingLanguage.IETFLanguageTag.LanguageCode == "en", true) && ((string.IsNullOrWhiteSpace(patternExampleFilter)) ||
                               (!string.IsNullOrWhiteSpace(patternExampleFilter) && pattern.Pattern_Examples != null && pattern.Pattern_Examples.Any(p => patternExampleFilter.Matches(p.TextualExample, ref patternExampleFilterRegex, true, this.engine != null && this.engine.WorkingLanguage != null && this.engine.WorkingLanguage.IETFLanguageTag.LanguageCode == "en", true)))) &&
