@@ -103,5 +103,16 @@ namespace knowledgeManager.Tests
             Assert.Contains("hydraulics, Type 'Queries', Version '3'", Assert.Single(definition.History));
             Assert.Equal("hydraulics", engine.AIFromCode(definition.InternalCode).Name);
         }
+
+        [Fact]
+        public void ExternalConnectorsViewShowsTheirCaptionAndFiltersOnThem()
+        {
+            LibrariesViewModel viewModel = new LibrariesViewModel { DisplayingQualityCertificates = true, DisplayingExternalConnectors = true };
+
+            // External connectors win over quality certificates.
+            Assert.Equal(Cake.DomainReuser.Properties.Resources.EXTERNAL_CONNECTORS_GROUPBOX, viewModel.IMPORTED_LIBRARIES_GROUPBOX);
+            Assert.Equal(Cake.DomainReuser.Properties.Resources.ExternalConnectorsNumberLabel, viewModel.LibrariesNumberLabel);
+            Assert.Equal("[IsOslcKmConfiguration] = False And [IsExternal] = True", viewModel.MyIsExternalFilter.ToString());
+        }
     }
 }
