@@ -23,7 +23,9 @@ namespace Cake.Engine
         /// The relationship types as 017's semantic-item converter names them.
         /// </summary>
         RELATIONSHIP = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
-        // The name 017's Excel term import gives a cluster.
+        /// <summary>
+        /// The name 017's Excel term import gives a cluster.
+        /// </summary>
         TOPIC = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
     }
 }
