@@ -30,6 +30,7 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "transformations") return TransformationsExample.Run(args);
             if (args.Length > 0 && args[0] == "indexer-config") return IndexerConfigExample.Run(args);
             if (args.Length > 0 && args[0] == "artifact-types") return ArtifactTypesExample.Run(args);
+            if (args.Length > 0 && args[0] == "artifacts") return ArtifactsExample.Run(args);
             if (args.Length > 0 && args[0] == "long-question") return LongQuestionExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;
 
