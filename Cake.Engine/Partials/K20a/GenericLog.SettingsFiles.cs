@@ -11,5 +11,13 @@ namespace Cake.Engine
         {
             return Path.Combine(Path.GetDirectoryName(GetInstance().LogPath), "TermTooltipSettings.txt");
         }
+
+        /// <summary>
+        /// The file of the thesaurus' web search engines (one "name=address" line each), beside the log.
+        /// </summary>
+        public static string GetWebBrowserFileName()
+        {
+            return Path.Combine(Path.GetDirectoryName(GetInstance().LogPath), "WebBrowsers.txt");
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Cake.Engine
 {
     public partial class Term
@@ -8,6 +11,14 @@ namespace Cake.Engine
         public Term GetOriginalTermOrMyselfIfNotFound
         {
             get { return OriginalTermOfVariability ?? this; }
+        }
+
+        /// <summary>
+        /// The engine's live variants made from this term.
+        /// </summary>
+        public List<Term> GetSubTermsAsVariabilityTerms
+        {
+            get { return Engine.Terms.Values.Where(term => term.IsVariabilityTermOf(this) && term.State != Enums.CAKEElementState.Deleted).ToList(); }
         }
     }
 }
