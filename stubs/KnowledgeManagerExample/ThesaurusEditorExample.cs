@@ -2,7 +2,8 @@
 // relates terms in an engine in memory, prints the generalization tree the thesaurus selector shows (roots and
 // children from the engine), merges a term with two parents as the editor does (the parent chooser picks the one it
 // becomes a synonym of), and opens the term tooltip's options (WinForms) to change what a tooltip shows: a change
-// accepted is saved, a change cancelled is not.
+// accepted is saved, a change cancelled is not; adds a web search engine at a local address (the search menu's add
+// screen, WinForms; its shot beside the first, "-websearch") and lists the engines kept for deleting.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +12,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers;
 using Cake.Engine;
 using Cake.ThesaurusLibrary;
 
@@ -63,7 +65,44 @@ namespace KnowledgeManagerExample
                 Environment.NewLine, File.ReadAllText(GenericLog.GetTooltipSettingsFromTermFileName()).Trim());
             ShowTooltipOptions(dataStore, null, false);
             Console.WriteLine("After Cancel: synonyms {0}, classifier {1}", TermTooltipSettings.ShowSynonyms(), TermTooltipSettings.ShowClassifier());
+
+            File.Delete(GenericLog.GetWebBrowserFileName());
+            AddSearchEngine(dataStore, screenshot == null ? null : Path.Combine(Path.GetDirectoryName(Path.GetFullPath(screenshot)),
+                Path.GetFileNameWithoutExtension(screenshot) + "-websearch.png"));
+            using (DeleteBrowser form = new DeleteBrowser())
+            {
+                form.Init(ThesaurusWebSearchBrowsers.GetBrowsers(GenericLog.GetWebBrowserFileName()));
+                CheckedListBox list = (CheckedListBox)form.Controls["browsersListBox"];
+                Console.WriteLine("Engines offered for deleting: {0}", string.Join(", ", list.Items.Cast<string>()));
+            }
             return 0;
+        }
+
+        /// <summary>
+        /// Opens the add screen, types a name and a local address (the stand-in for an outside search host) and accepts.
+        /// </summary>
+        private static void AddSearchEngine(DataStore dataStore, string screenshot)
+        {
+            using (AddBrowser form = new AddBrowser())
+            {
+                form.Init(dataStore);
+                form.addNewBrowser += name => Console.WriteLine("Search engine added: {0} -> {1}", name,
+                    TooltipSettings.GetSetting(GenericLog.GetWebBrowserFileName(), name));
+                form.StartPosition = FormStartPosition.CenterScreen;
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    form.Controls["nameTextBox"].Text = "Local stand-in";
+                    form.Controls["addressTextBox"].Text = "http://localhost:8080/search?q=";
+                    Application.DoEvents();
+                    Program.Screenshot(form, screenshot);
+                    ((Button)form.Controls["acceptButton"]).PerformClick();
+                };
+                form.Shown += (s, e) => timer.Start();
+                Console.WriteLine("Add search engine: {0}", form.ShowDialog());
+            }
+            Console.WriteLine("Web search engines' file:{0}{1}", Environment.NewLine, File.ReadAllText(GenericLog.GetWebBrowserFileName()).Trim());
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.ThesaurusLibrary;
@@ -14,7 +15,7 @@ namespace knowledgeManager.Tests
     /// <summary>
     /// What the thesaurus editor's tree and selector rest on: the tree of one relationship type built from the engine
     /// (its roots and each element's children) as terms are related in it; the parent a merged term goes to; the
-    /// tooltip options saved or dropped.
+    /// tooltip options saved or dropped; the web search's engines kept and deleted.
     /// </summary>
     public class ThesaurusEditorTests
     {
@@ -111,6 +112,46 @@ namespace knowledgeManager.Tests
             Assert.True(TermTooltipSettings.ShowParents());
             FlipSynonymsAnd("cancelButton");
             Assert.False(TermTooltipSettings.ShowSynonyms());
+        }
+
+        [Fact]
+        public void ASearchEngineAddedWithItsAddressIsOfferedUntilDeleted()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k20a-browsers-" + System.Guid.NewGuid())).FullName;
+            GenericLog.GetInstance().LogPath = Path.Combine(folder, "Cake.Engine.log");
+            string added = null;
+            bool Add(string name, string address)
+            {
+                using (AddBrowser form = new AddBrowser())
+                {
+                    form.addNewBrowser += browser => added = browser;
+                    form.Init(null);
+                    form.Show();
+                    form.Controls.Find("nameTextBox", true).Single().Text = name;
+                    form.Controls.Find("addressTextBox", true).Single().Text = address;
+                    ((Button)form.Controls.Find("acceptButton", true).Single()).PerformClick();
+                    return form.DialogResult == DialogResult.OK;
+                }
+            }
+
+            Assert.False(Add("a=b", "http://localhost/search?q="));
+            Assert.False(Add("Local", " "));
+            Assert.Null(added);
+            Assert.True(Add("Local", "http://localhost/search?q="));
+            Assert.True(Add("Other", "http://127.0.0.1/?q="));
+            Assert.Equal("Other", added);
+            Assert.Equal("http://localhost/search?q=", TooltipSettings.GetSetting(GenericLog.GetWebBrowserFileName(), "Local"));
+
+            using (DeleteBrowser form = new DeleteBrowser())
+            {
+                form.Init(ThesaurusWebSearchBrowsers.GetBrowsers(GenericLog.GetWebBrowserFileName()));
+                CheckedListBox list = (CheckedListBox)form.Controls.Find("browsersListBox", true).Single();
+                Assert.Equal(new[] { "Local", "Other" }, list.Items.Cast<string>());
+                list.SetItemChecked(0, true);
+                Assert.Equal(new[] { "Local" }, form.SelectedBrowsers);
+            }
+            TooltipSettings.DeleteSetting(GenericLog.GetWebBrowserFileName(), "Local");
+            Assert.Equal(new[] { "Other" }, ThesaurusWebSearchBrowsers.GetBrowsers(GenericLog.GetWebBrowserFileName()).Keys);
         }
     }
 }

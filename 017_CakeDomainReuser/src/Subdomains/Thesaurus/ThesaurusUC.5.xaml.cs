@@ -1,5 +1,6 @@
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers;
 using Cake.Engine;
 using Cake.SpecialSentenceManager.UI;
 using Cake.ThesaurusLibrary.My;
