@@ -26,6 +26,19 @@ namespace Cake.DomainReuser.BLL
         }
 
         /// <summary>
+        /// Deletes the pattern as DeletePatterns does (out of its groups; kept when another pattern uses it as a
+        /// sub-pattern): the main window's delete of a rule the wizard duplicated and the user cancelled.
+        /// </summary>
+        public bool DeletePattern(Pattern pattern)
+        {
+            int deleted = 0;
+            HashSet<Pattern> errorPatterns = null;
+            Dictionary<Pattern, List<Pattern>> usedBy = null;
+            Dictionary<Pattern, string> otherRelated = null;
+            return DeletePatterns(new List<Pattern> { pattern }, ref deleted, ref errorPatterns, ref usedBy, ref otherRelated);
+        }
+
+        /// <summary>
         /// The standard (sentence) patterns of the group, all the engine's without one.
         /// </summary>
         public PatternsDataSet.PatternDataTable GetStandardPatternsForDataGridView(Pattern_Group patternGroup)
