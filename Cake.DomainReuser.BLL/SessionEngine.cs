@@ -9,7 +9,7 @@ namespace Cake.DomainReuser.BLL
     /// The engine of a service session: the engine and the repository user (and directory account)
     /// it works for.
     /// </summary>
-    public class SessionEngine : CAKEEngine
+    public partial class SessionEngine : CAKEEngine
     {
         /// <summary>
         /// An engine built in memory.

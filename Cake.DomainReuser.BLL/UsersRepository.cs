@@ -7,7 +7,7 @@ namespace Cake.DomainReuser.BLL
     /// <summary>
     /// The users table of a repository database.
     /// </summary>
-    public static class UsersRepository
+    public static partial class UsersRepository
     {
         /// <summary>
         /// True when the user exists with that (encrypted) password; isAdmin tells whether the user

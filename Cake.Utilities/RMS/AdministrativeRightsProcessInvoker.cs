@@ -8,7 +8,7 @@ namespace Cake.Utilities
     /// Runs the current program again with administrative rights for an action the user may not do (the program
     /// reads the action from its arguments).
     /// </summary>
-    public static class AdministrativeRightsProcessInvoker
+    public static partial class AdministrativeRightsProcessInvoker
     {
         public static bool IsAdmin()
         {
