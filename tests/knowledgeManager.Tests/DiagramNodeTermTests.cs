@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.GraphicalArtifactContent.Controller;
 using Cake.DomainReuser.GraphicalArtifactContent.Model;
 using Cake.DomainReuser.GraphicalArtifactContent.UserControls;
 using Cake.Engine;
@@ -29,6 +31,30 @@ namespace knowledgeManager.Tests
             }
 
             Assert.Equal(new object[] { pump.InternalCode, false, "2:t" + pump.InternalCode }, new object[] { node.CodeTerm, node.IsNewTerm, node.Id });
+        }
+
+        [Fact]
+        public void TransformationDiagramKeepsItsNodesPlacesOnlyForAUmlClassDiagram()
+        {
+            SessionEngine engine = new SessionEngine();
+            foreach (string type in new[] { engine.UMLClassDiagramArtifactType.Name, "Flow diagram" })
+            {
+                Graph graph = new Graph { GraphType = type };
+                Node first = new Node { Id = "1", IdFlow = 1, Term = "pump" };
+                Node second = new Node { Id = "2", IdFlow = 2, Term = "valve" };
+                graph.Nodes.Add(first.Id, first);
+                graph.Nodes.Add(second.Id, second);
+                using (TransformationForm form = new TransformationForm())
+                {
+                    form.Show();
+                    form.Init(graph, new Draw(engine), true, new List<Node> { second });
+                    ((Button)form.Controls.Find("acceptButton", true)[0]).PerformClick();
+                    Assert.Equal(DialogResult.Yes, form.DialogResult);
+                }
+
+                bool kept = type == engine.UMLClassDiagramArtifactType.Name;
+                Assert.Equal(kept, first.X > 0 && second.X > first.X);
+            }
         }
     }
 }

@@ -1,5 +1,5 @@
 // A graphical artifact's diagram (missing from the first commit; written from what the node term editor, TermForm,
-// calls of it).
+// and the transformation diagram, TransformationForm, call of it).
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -11,6 +11,11 @@ namespace Cake.DomainReuser.GraphicalArtifactContent.Model
     public class Graph
     {
         public Dictionary<string, Node> Nodes { get; } = new Dictionary<string, Node>();
+
+        /// <summary>
+        /// The name of the diagram's artifact type (a UML class diagram, ...).
+        /// </summary>
+        public string GraphType { get; set; }
 
         /// <summary>
         /// The key of the node as it stands now: its flow number and its term (the engine's code for an existing

@@ -45,5 +45,12 @@ namespace Cake.DomainReuser.GraphicalArtifactContent.Model
         /// The node stands for an artifact rather than a term.
         /// </summary>
         public bool IsArtifact { get; set; }
+
+        /// <summary>
+        /// The node's place on the diagram's canvas (0, 0 until it has one).
+        /// </summary>
+        public int X { get; set; }
+
+        public int Y { get; set; }
     }
 }
