@@ -65,6 +65,7 @@ namespace knowledgeManager.Tests
             ArtifactType other = new ArtifactType(engine, ++code, "Specification");
             Artifact kept = NewArtifact("kept", engine.Test_KM_ArtifactType);
             NewArtifact("deleted", engine.Test_KM_ArtifactType).State = CAKEElementState.Deleted;
+            NewArtifact("hidden", engine.Test_KM_ArtifactType).Delete();
             Artifact specification = NewArtifact("spec", other);
             ArtifactsRepository repository = new DataStore(engine, null, null, null, System.DateTime.Now).Artifact;
 
@@ -94,6 +95,26 @@ namespace knowledgeManager.Tests
             Assert.Same(section, nodes[2].Children.Single().ScopeArtifact);
             Assert.Equal(2, nodes[3].EngineProperty.Count);
             Assert.Equal(new[] { "supplies: supply - pump - fuel", "section" }, RSHPKEComposite.LoadCompositesFromArtifact(artifact, false, true).Select(node => node.ToString()));
+        }
+
+        [Fact]
+        public void LightVersionKeepsTheArtifactAsItStoodUnderItsToken()
+        {
+            Artifact artifact = IndexedText();
+            Assert.True(artifact.CM_InsertThisElementInLightCM());
+            new KE(artifact, engine.AddTerm("valve", engine.NounType), 0, 7, 0, 1, ++code);
+            artifact.CM_InsertThisElementInLightCM();
+
+            Assert.Equal(3, artifact.ConsistencyToken);
+            Assert.Equal(new[] { 1, 2 }, artifact.CM_GetLightVersions().Select(row => row.CT));
+            Artifact first = Artifact.Load_CM_ArtifactWithoutSubartifactsContent(engine, artifact.InternalCode, 1, true).Values.Single();
+            Assert.True(first.IsDisconnectedFromEngine);
+            Assert.Equal(new[] { "supplies: supply - pump - fuel", "engineer" }, RSHPKEComposite.LoadCompositesFromArtifact(first, false, false).Select(node => node.ToString()));
+            Assert.Equal(new[] { "engineer", "valve" }, Artifact.Load_CM_ArtifactWithoutSubartifactsContent(engine, artifact.InternalCode, 2, false).Values.Single().KEs.Select(ke => ke.Term.Name));
+            Assert.Null(Artifact.Load_CM_ArtifactWithoutSubartifactsContent(engine, artifact.InternalCode, 3, true));
+            first.Remove();
+            Assert.Same(artifact, engine.Artifacts[artifact.InternalCode]);
+            Assert.Equal(2, artifact.KEs.Count);
         }
     }
 }

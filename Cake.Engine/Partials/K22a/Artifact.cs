@@ -51,5 +51,37 @@ namespace Cake.Engine
             }
             return result;
         }
+
+        /// <summary>
+        /// Where the artifact's source is, as the viewer shows it (its physical name).
+        /// </summary>
+        public string Physical_LocationString
+        {
+            get { return Physical_Name; }
+        }
+
+        /// <summary>
+        /// The address of the artifact's source (its Uri).
+        /// </summary>
+        public string URI_TO_Source
+        {
+            get { return Uri; }
+        }
+
+        /// <summary>
+        /// The artifact holds what indexing its text found: occurrences or relationships.
+        /// </summary>
+        public bool Indexed
+        {
+            get { return KEs.Count > 0 || RSHPs.Count > 0; }
+        }
+
+        /// <summary>
+        /// The artifact this one was made under; null for a top artifact.
+        /// </summary>
+        public Artifact GetParentArtifact()
+        {
+            return FatherArtifact;
+        }
     }
 }

@@ -4,7 +4,6 @@ using Cake.Engine;
 using Cake.Indexer.PatternsTree;
 using Cake.Utilities;
 using DevExpress.Xpf.Grid;
-using knowledgeMANAGER;
 using KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeValue.MetasGrid;
 using System;
 using System.CodeDom.Compiler;

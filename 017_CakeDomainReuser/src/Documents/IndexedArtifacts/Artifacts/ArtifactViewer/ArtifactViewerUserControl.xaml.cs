@@ -16,7 +16,6 @@ using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Content;
 using KnowledgeManager.PL;
-using Cake.RepositoryConnectionManager.RepositoryConnectionManagerLibrary;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 {

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using Cake.Engine;
 using System.Windows.Interop;
 using Cake.Utilities;
-using Trc.Collections;
-using Cake.ThesaurusManager;
 
 namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 {
