@@ -115,6 +115,23 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void ATermsAscendantsDescendantsAndRootsAreReadFromItsTypesTreeAtEveryLevel()
+        {
+            SemanticItem generalization = engine.Semantics_GeneralizationSpecialization;
+            Term taxi = engine.AddTerm("taxi", engine.NounType);
+            thesaurus.RSHP_Add(generalization, null, 0, car, taxi, false, "1", "1");
+
+            Assert.Equal(new[] { "car", "vehicle" }, engine.SCM_GetAscendantsForTermAndRelationshipType(taxi, generalization).Select(ke => ke.Term.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "car", "taxi" }, engine.SCM_GetAllDescendantsForTermAndRelationshipType(vehicle, generalization).Select(ke => ke.Term.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "car" }, engine.SCM_GetDescendantsForTermAndRelationship_Type(vehicle, generalization).Select(ke => ke.Term.Name));
+            Assert.Equal(new[] { vehicle }, engine.SCM_RootTermsForTermAndRelationship_Type(taxi, generalization));
+            Assert.True(engine.TermIsParentBySemantic(car, generalization) && engine.TermIsChildBySemantic(car, generalization));
+            Assert.False(engine.TermIsChildBySemantic(vehicle, generalization) || engine.TermIsParentBySemantic(taxi, generalization));
+            Assert.Empty(engine.SCM_GetAscendantsForTermAndRelationshipType(wheel, generalization));
+            Assert.Equal(3, engine.SCM_TermsCount(generalization));
+        }
+
+        [Fact]
         public void ASearchEngineAddedWithItsAddressIsOfferedUntilDeleted()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k20a-browsers-" + System.Guid.NewGuid())).FullName;
