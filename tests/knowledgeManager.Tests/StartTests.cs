@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Linq;
+using Cake.ConnectionFactory.Enums;
+using Cake.ConnectionFactory.Factory;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.IConnectionFactory;
+using Cake.Indexer;
+using Privara.Licensing;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// The knowledge manager's start on an empty repository (MariaDB km_start23, start_tests.sql): the engine's creation
+    /// is refused at the licence before the repository is touched; behind the licence (the engine given its repository
+    /// as the granted creation would), the start's steps for an empty repository (known languages, the working
+    /// language's affixes, the engine loaded with saving, the default users) are saved, and a second engine loaded
+    /// from the repository into a data store holds the same elements.
+    /// </summary>
+    public class StartTests
+    {
+        private const string Database = "km_start23";
+
+        private static DomainReuserConnectionData ConnectionData()
+        {
+            return new DomainReuserConnectionData
+            {
+                ConnectionType = CAKEDBConnectionType.MySQL, Server = "127.0.0.1", DataBase = Database, User = "kmstart23", Password = "kmstart23"
+            };
+        }
+
+        private static ICakeConnections EmptyRepository()
+        {
+            string error = null;
+            ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", Database, "kmstart23", "kmstart23", false, null, ref error, true);
+            Assert.True(connections != null, error);
+            using (IDbConnection connection = connections.CreateConnection())
+            {
+                connection.Open();
+                foreach (string table in new[] { "cake_version", "cake_languages", "cake_affixes", "users", "cake_audit_logins" })
+                {
+                    RepositorySchema.Execute(connection, 0, "DROP TABLE IF EXISTS " + table);
+                }
+            }
+            return connections;
+        }
+
+        /// <summary>
+        /// The engine as the granted licence would give it: created on the repository's connections.
+        /// </summary>
+        private static SessionEngine GrantedEngine(ICakeConnections connections)
+        {
+            SessionEngine engine = new SessionEngine();
+            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
+            return engine;
+        }
+
+        [Fact]
+        public void CreatingTheEngine_IsRefusedAtTheLicence_BeforeTheRepositoryIsTouched()
+        {
+            ICakeConnections connections = EmptyRepository();
+            CAKEEngine engine = null;
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+
+            Assert.Throws<LicenseException>(() => DataStore.CreateCakeEngineWithConnectionFactory(ConnectionData(), null, 0, true, true, ref engine,
+                ref indexerConfiguration, ref indexer, ref created, null));
+
+            Assert.Null(engine);
+            Assert.Null(RepositorySchema.ReadVersion(connections, 0));
+        }
+
+        [Fact]
+        public void AnotherEngine_RefusedAtTheLicence_IsNullWithTheReason()
+        {
+            EmptyRepository();
+            CAKEEngine otherEngine = null;
+            CAKERetrieval retrieval = null;
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            string errors = null;
+            RetrievalConfiguration retrievalConfiguration = null;
+
+            DataStore.CreateCakeEngineAndLoad(ConnectionData(), 0, 0, true, false, false, null, false, false, ref otherEngine, ref retrieval, ref indexerConfiguration,
+                ref indexer, ref created, ref errors, ref retrievalConfiguration, null);
+
+            Assert.Null(otherEngine);
+            Assert.False(string.IsNullOrWhiteSpace(errors));
+        }
+
+        [Fact]
+        public void AnEmptyRepository_GetsItsLanguagesAffixesAndUsers_AndLoadsThemAgainIntoADataStore()
+        {
+            ICakeConnections connections = EmptyRepository();
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            RetrievalConfiguration retrievalConfiguration = null;
+
+            // The start's steps for a repository without affixes, with Spanish picked as the working language.
+            SessionEngine engine = GrantedEngine(connections);
+            engine.LoadGeneralElements();
+            Assert.Empty(engine.Affixes);
+            engine.CreateAllKnownCakeLanguages();
+            engine.WorkingLanguage = engine.EspanyolLanguage;
+            engine.CreateAllKnownAffixes(engine.WorkingLanguage, false);
+            DataStore.LoadCreatedEngine(engine.WorkingLanguage.JC, 0, 0, true, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            string adminUser = null;
+            string adminPassword = "AdminAdmin";
+            engine.CreateAllKnownUsers(ref adminUser, ref adminPassword);
+
+            Assert.Equal(RepositorySchema.Version, RepositorySchema.ReadVersion(connections, 0));
+            Assert.NotNull(engine.PortugueseLanguage);
+
+            // A repository with affixes: loaded into a new engine, its working language the affixes' one, and a data store.
+            SessionEngine loaded = GrantedEngine(connections);
+            DataStore.LoadCreatedEngine(0, 0, 0, false, true, loaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            loaded.WorkingLanguage = loaded.Affixes.Values.First().Language;
+            DataStore store = new DataStore(loaded, DataStore.CreateCakeRetrieval(loaded, 0), indexer, indexerConfiguration, created, false);
+
+            Assert.Equal(engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l), store.Engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l));
+            Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
+            Assert.Equal(engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u), store.Engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u));
+            Assert.Equal(store.Engine.EspanyolLanguage.JC, store.Engine.WorkingLanguage.JC);
+            Assert.True(store.Users.ValidateUserLogin(adminUser, adminPassword));
+            Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
+            Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
+        }
+    }
+}
