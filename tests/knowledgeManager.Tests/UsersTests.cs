@@ -124,5 +124,27 @@ namespace knowledgeManager.Tests
             Assert.True(dataStore.Users.ValidateDeleting(bob, ref myUser, ref superUser) && dataStore.Users.DeleteUser(bob));
             Assert.Equal(new[] { ann }, dataStore.Users.GetUsersForDataGridView().Rows.Cast<UsersDataSet.UsersRow>().Select(r => r.Users));
         }
+
+        [Fact]
+        public void ActiveDirectoryIntegrationIsPermissiveUntilSavedThenReadBackAsSaved()
+        {
+            DataStore dataStore = new DataStore(new SessionEngine(), null, null, null, DateTime.Now);
+            ADIntegration integration = dataStore.SystemConfiguration.GetADRules();
+            Assert.Equal(ADIntegrationMode.Permissive, integration.IntegrationMode);
+            Assert.Empty(integration.UserRules);
+
+            // What the integration screen's Save does with the mode and rules it shows.
+            integration.IntegrationMode = ADIntegrationMode.Restrictive;
+            integration.UserRules.Add(new ADRule { Permission = ADRulePermission.Allow, Type = ADRuleKind.Group, ItemKey = "CN=Engineers,DC=example", ItemName = "Engineers" });
+            integration.AdminRules.Add(new ADRule { Permission = ADRulePermission.Deny, Type = ADRuleKind.User, ItemKey = "CN=guest,DC=example", ItemName = "guest" });
+            dataStore.SystemConfiguration.SaveADRules(integration);
+
+            ADIntegration read = dataStore.SystemConfiguration.GetADRules();
+            Assert.NotSame(integration, read);
+            Assert.Equal(ADIntegrationMode.Restrictive, read.IntegrationMode);
+            Assert.Equal("Engineers", read.UserRules.Single().ItemName);
+            Assert.Equal(new object[] { ADRulePermission.Deny, ADRuleKind.User, "CN=guest,DC=example" },
+                new object[] { read.AdminRules.Single().Permission, read.AdminRules.Single().Type, read.AdminRules.Single().ItemKey });
+        }
     }
 }

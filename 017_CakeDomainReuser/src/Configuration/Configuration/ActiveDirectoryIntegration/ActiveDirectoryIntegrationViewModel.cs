@@ -1,8 +1,8 @@
 using System;
 using Cake.DomainReuser.BLL;
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
-using Trc.Windows.MVVM;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegration
 {
@@ -10,7 +10,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
     /// View model holding one ADIntegration instance and the rule-grid commands; none of the
     /// commands are assigned here, so each stays null until set by whoever owns this instance.
     /// </summary>
-    class ActiveDirectoryIntegrationViewModel : Trc.Windows.MVVM.ViewModels.ViewModelBase
+    class ActiveDirectoryIntegrationViewModel : Privara.Windows.MVVM.ViewModels.ViewModelBase
     {
         ADIntegration myIntegration;
         public ADIntegration integration

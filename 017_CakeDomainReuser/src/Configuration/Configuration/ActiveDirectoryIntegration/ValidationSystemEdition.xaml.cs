@@ -28,7 +28,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
             // value is applied after the control exists.
             validateUsersUsingComboBox.Loaded += ValidationSystemEdition_Load;
             
-            this.ImgApply.Source = Trc.Windows.ShieldHelper.GetShieldIcon();
+            this.ImgApply.Source = Privara.Windows.ShieldHelper.GetShieldIcon();
         }
 
         #region private methods

@@ -1,5 +1,5 @@
-using Trc.Windows.MVVM.Commands;
-using Trc.Windows.MVVM.ViewModels;
+using Privara.Windows.MVVM.Commands;
+using Privara.Windows.MVVM.ViewModels;
 using Cake.DomainReuser.BLL;
 
 namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegration
@@ -7,7 +7,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
     /// <summary>
     /// Holds no state; the page works directly on its controls.
     /// </summary>
-    class ValidationSystemEditionViewModel : Trc.Windows.MVVM.ViewModels.ViewModelBase
+    class ValidationSystemEditionViewModel : Privara.Windows.MVVM.ViewModels.ViewModelBase
     {
     }
 }
