@@ -17,5 +17,27 @@ namespace Cake.Engine
         {
             ArtifactForCalculatingHierarchies = null;
         }
+
+        /// <summary>
+        /// The domain artifact or the engine's artifact with that code; null when none has it.
+        /// </summary>
+        public Artifact ArtifactFromCode(int InternalCode)
+        {
+            Artifact artifact;
+            if (DomainArtifact != null && DomainArtifact.InternalCode == InternalCode)
+            {
+                return DomainArtifact;
+            }
+            return Artifacts.TryGetValue(InternalCode, out artifact) ? artifact : null;
+        }
+
+        /// <summary>
+        /// The semantics the engine holds itself (read where a screen works apart from the repository, as on a
+        /// version loaded disconnected from the engine): the engine's semantic items.
+        /// </summary>
+        public CakeIntegerDictionary<SemanticItem> DisconnectedSemantics
+        {
+            get { return Semantics; }
+        }
     }
 }
