@@ -132,6 +132,30 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void ATermDraggedMovesOrCopiesUnderTheTargetAndItsBreadCrumbsFollow()
+        {
+            SemanticItem generalization = engine.Semantics_GeneralizationSpecialization;
+            Term taxi = engine.AddTerm("taxi", engine.NounType);
+            Term transport = engine.AddTerm("transport", engine.NounType);
+            thesaurus.RSHP_Add(generalization, null, 0, car, taxi, false, "1", "1");
+            thesaurus.RSHP_Add(generalization, null, 0, transport, engine.AddTerm("bus", engine.NounType), false, "1", "1");
+            KE Node(Term term) => engine.SCM_GetKEsForRelationship_Type(generalization).Values.First(ke => ke.Term == term && ke.Concept_order == 2);
+            KE Root(Term term) => engine.SCM_GetKEsForRelationship_Type(generalization).Values.First(ke => ke.Term == term && ke.Concept_order == 1);
+            string Crumbs(KE ke) => string.Join(" | ", thesaurus.GetBreadCrumb(ke).Select(path => string.Join("/", path.Select(k => k.Term.Name))));
+
+            Assert.Equal("vehicle/car/taxi", Crumbs(Node(taxi)));
+            RSHP moved = thesaurus.MoveTerm(generalization, Node(car), Node(taxi), Root(transport));
+            Assert.Equal("transport/taxi", Crumbs(moved.get_KEsForConceptOrder(2).Single()));
+            Assert.DoesNotContain(car, taxi.Parents);
+
+            RSHP copied = thesaurus.MoveTerm(generalization, null, Node(car), Root(transport));
+            Assert.Equal("transport/car | vehicle/car", string.Join(" | ", thesaurus.GetBreadCrumb(copied.get_KEsForConceptOrder(2).Single())
+                .Select(path => string.Join("/", path.Select(k => k.Term.Name))).OrderBy(p => p)));
+            Assert.Null(thesaurus.MoveTerm(generalization, null, Node(car), Root(transport)));
+            Assert.Equal(new[] { "car", "wheel" }, thesaurus.GetAllChildren(vehicle).Values.Select(t => t.Name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void ASearchEngineAddedWithItsAddressIsOfferedUntilDeleted()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "k20a-browsers-" + System.Guid.NewGuid())).FullName;
