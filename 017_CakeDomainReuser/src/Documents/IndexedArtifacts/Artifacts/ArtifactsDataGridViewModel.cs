@@ -349,7 +349,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts
                 OnPropertyChanged(ExecuteTemplateGenerationPropertyName);
             }
         }
-        private const string ExecuteTemplateGenerationPropertyName = "ExecuteTemplateGeneration";
+        private const string ExecuteTemplateGenerationPropertyName = "ExecuteTemplateGenerationCommand";
         #endregion
 
         #region ManageTemplateGeneration
@@ -365,7 +365,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts
                 OnPropertyChanged(ManageTemplateGenerationPropertyName);
             }
         }
-        private const string ManageTemplateGenerationPropertyName = "ManageTemplateGeneration";
+        private const string ManageTemplateGenerationPropertyName = "ManageTemplateGenerationCommand";
         #endregion
 
         #region ViewArtifactVersions
