@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Cake.Engine;
@@ -87,7 +86,7 @@ namespace Cake.DomainReuser.BLL
 
         /// <summary>
         /// The content tree of an artifact: under one node for the artifact when asked, else at the top, its
-        /// relationships, the occurrences that are in none of them, its sub-artifacts and its metaproperties (with
+        /// relationships, its other occurrences (those in no relationship), its sub-artifacts and its metaproperties (with
         /// onlyRelationships, the relationships and sub-artifacts alone). Deleted elements are left out.
         /// </summary>
         public static ObservableCollection<RSHPKEComposite> LoadCompositesFromArtifact(Artifact artifact, bool createRootNodeForArtifact, bool onlyRelationships)
@@ -109,15 +108,13 @@ namespace Cake.DomainReuser.BLL
 
         private static void AddContents(ObservableCollection<RSHPKEComposite> nodes, RSHPKEComposite parent, Artifact artifact, bool onlyRelationships)
         {
-            HashSet<KE> inRelationships = new HashSet<KE>();
             foreach (RSHP rshp in artifact.RSHPs.Where(rshp => rshp.State != CAKEElementState.Deleted))
             {
                 nodes.Add(new RSHPKEComposite(parent, artifact, onlyRelationships) { EngineRSHP = rshp });
-                inRelationships.UnionWith(rshp.KEs);
             }
             if (!onlyRelationships)
             {
-                foreach (KE ke in artifact.KEs.Where(ke => ke.State != CAKEElementState.Deleted && !inRelationships.Contains(ke)))
+                foreach (KE ke in artifact.KEs.Where(ke => ke.State != CAKEElementState.Deleted))
                 {
                     nodes.Add(new RSHPKEComposite(parent, artifact, onlyRelationships) { EngineKE = ke });
                 }
