@@ -70,6 +70,11 @@ namespace knowledgeManager.Tests
             Assert.Equal(2, processed);
             Assert.Single(engine.Term_Tags.Values, t => t.Description.ToLower() == "component");
             Assert.Single(engine.Terms.Values, t => t.Name.ToLower() == "pump");
+            // The import's report (as the libraries grid builds it) lists the terms taken, not the one reused.
+            string report = engine.VerboseOfCopyToProcess.GetStringVerboseFromCopyToVerbose(engine.VerboseOfNotOntologyV17, engine.VerboseOfItemsToDelete, "Imported", timer).ToString();
+            Assert.StartsWith("Imported", report);
+            Assert.Contains("Term: valve", report);
+            Assert.DoesNotContain("pump", report);
         }
 
         [Fact]

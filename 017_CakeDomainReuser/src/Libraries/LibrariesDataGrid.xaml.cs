@@ -107,10 +107,10 @@ namespace Cake.DomainReuser.Libraries
             bool libraryImportedOk = false;
 
             #region Check for changes in engine
-            System.Collections.Generic.List<EntityName> changedEntity;
-            System.Collections.Generic.List<string> objectsUsed;
-            // Only the boolean result matters here; the out lists are not used.
-            if (_dataStore.ChangesInEngine(out changedEntity, out objectsUsed))
+            System.Collections.Generic.List<EntityName> changedEntity = null;
+            System.Collections.Generic.List<string> objectsUsed = null;
+            // Only the boolean result matters here; the lists it fills are not used.
+            if (_dataStore.ChangesInEngine(ref changedEntity, ref objectsUsed))
             {
                 MessageBox.Show(Properties.Resources.CM_CANNOT_IMPORT_LIBRARY_DUE_TO_CHANGES_ON_ENGINE, Program.AssemblyTitle,
                     MessageBoxButton.OK, MessageBoxImage.Information);
@@ -120,12 +120,12 @@ namespace Cake.DomainReuser.Libraries
             #endregion Check for changes in engine
 
             CAKEEngine engineFromConnection = null;
-            bool extensionIsAccessible;
+            bool extensionIsAccessible = false;
             System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.None;
 
             RqsConnectionsDataSet.RqsConnectionsRow selectedItemRow = null;
-            Program.GetAnotherEngineFromNewConnectionForm(null, true, false, false, false, _dataStore.Engine, false, true, out engineFromConnection, out result, out extensionIsAccessible,
-                out selectedItemRow);
+            Program.GetAnotherEngineFromNewConnectionForm(null, true, false, false, false, _dataStore.Engine, false, true, ref engineFromConnection, ref result, ref extensionIsAccessible,
+                ref selectedItemRow);
 
             // A null engine ends the import silently; nothing has been opened yet.
             if (engineFromConnection == null)

@@ -73,6 +73,7 @@ namespace Cake.Engine
             ProcessedItems = 0;
             Error = string.Empty;
             Timer = Stopwatch.StartNew();
+            ClearCopyToVerbose();
             if (LibraryEngine == null)
             {
                 Error = "No library to import.";
@@ -138,6 +139,7 @@ namespace Cake.Engine
                 if (target == null)
                 {
                     target = AddTerm(term.Name, kind);
+                    VerboseOfCopyToProcess.Add("Term: " + term.Name);
                     taken++;
                 }
                 foreach (SemanticItem cluster in (term.Clusters ?? new HashSet<SemanticItem>()).Where(semantics.ContainsKey))
