@@ -8,7 +8,7 @@ namespace Core.CompilationMode
     /// <summary>
     /// Reads the compilation modes from the mode file beside the program.
     /// </summary>
-    public static class CompilationModeReader
+    public static partial class CompilationModeReader
     {
         /// <summary>
         /// Mode file: one mode name (or number) per line.

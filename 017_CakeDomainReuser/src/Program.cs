@@ -282,7 +282,7 @@ namespace Cake.DomainReuser
                                         // The engine gets the resolved level key, for example the
                                         // key of KnowledgeManagerFullLicense, so that its own
                                         // feature checks match the UI.
-                                        CAKEEngine.GlobalLicense = LLevel.Key;
+                                        CAKEEngine.SetGlobalLicenseInfo(LLevel.Key, CAKEEngine.GlobalLicenseVersion);
                                     }
                                     else
                                     {

@@ -6,7 +6,7 @@ namespace Cake.ConnectionFactory.Factory
     /// <summary>
     /// Makes the connections of a database from its type, server, name and credentials.
     /// </summary>
-    public static class Factory
+    public static partial class Factory
     {
         /// <summary>
         /// Makes the connections of a database. With checkConnection the database is reached once,

@@ -1,6 +1,6 @@
 // The start's and the connection window's settings, in the settings generator's form (missing from the first commit);
 // plain defaults: the first indexer and retrieval configurations, credentials may be remembered, the UI language of
-// the machine, no help file.
+// the machine, no audit, no help file.
 namespace Cake.DomainReuser.Properties {
     
     internal sealed partial class Settings {
@@ -46,6 +46,14 @@ namespace Cake.DomainReuser.Properties {
             }
             set {
                 this["UILanguage"] = value;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool EnableAudit {
+            get {
+                return ((bool)(this["EnableAudit"]));
             }
         }
         

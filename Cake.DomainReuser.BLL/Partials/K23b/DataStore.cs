@@ -157,5 +157,22 @@ namespace Cake.DomainReuser.BLL
             }
             return true;
         }
+    
+        /// <summary>
+        /// Releases what the data store holds of its own; the engine and the indexer stay the caller's to dispose.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(false, false);
+        }
+
+        /// <summary>
+        /// Closes the clients of the central repository's services the session opened; false when it holds none (the
+        /// services are hosts this build doesn't reach).
+        /// </summary>
+        public bool DestroyServiceClients()
+        {
+            return false;
+        }
     }
 }

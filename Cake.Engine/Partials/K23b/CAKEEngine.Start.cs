@@ -222,9 +222,15 @@ namespace Cake.Engine
                 {
                     while (reader.Read())
                     {
-                        Language language = LanguageFromJC(Convert.ToInt32(reader.GetValue(0)));
+                        int jc = Convert.ToInt32(reader.GetValue(0));
+                        Language language = LanguageFromJC(jc);
                         string item = reader.GetString(1);
-                        if (!Affixes.Values.Any(a => a.Language == language && a.Item == item))
+                        if (language == null)
+                        {
+                            // An affix of a language the repository lacks: resolved by dropping it from the repository.
+                            AppendSemError(string.Format("The affix '{0}' is of a language the repository lacks (JC {1}).", item, jc), () => DeleteStoredAffix(jc, item));
+                        }
+                        else if (!Affixes.Values.Any(a => a.Language == language && a.Item == item))
                         {
                             AddAffix(item, reader.GetString(2)).Language = language;
                         }
@@ -245,6 +251,19 @@ namespace Cake.Engine
                     }
                 }
             }
+        }
+    }
+
+    public partial class CAKEEngine
+    {
+        private bool DeleteStoredAffix(int languageJC, string item)
+        {
+            using (IDbConnection connection = Connection.CreateConnection())
+            {
+                connection.Open();
+                RepositorySchema.Execute(connection, 0, "DELETE FROM cake_affixes WHERE language_jc = @jc AND item = @item", "@jc", languageJC, "@item", item);
+            }
+            return true;
         }
     }
 
