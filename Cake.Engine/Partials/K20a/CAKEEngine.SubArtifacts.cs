@@ -19,5 +19,18 @@ namespace Cake.Engine
                 Artifacts.Add(subArtifact.InternalCode, subArtifact);
             }
         }
+
+        /// <summary>
+        /// The element's artifact is no sub-artifact of the element's artifact any more (its father is cleared); the
+        /// engine keeps holding it until it is deleted.
+        /// </summary>
+        public void KERemovesSubArtifact(KE KE)
+        {
+            Artifact subArtifact = KE?.ArtifactAsReference;
+            if (subArtifact != null)
+            {
+                subArtifact.FatherArtifact = null;
+            }
+        }
     }
 }

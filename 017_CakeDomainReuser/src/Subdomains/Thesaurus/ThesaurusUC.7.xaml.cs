@@ -216,7 +216,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 								}
 							}
 						}
-						else if (keSelected.Term.State == CAKEElementState.deleted)
+						else if (keSelected.Term.State == CAKEElementState.Deleted)
 						{
 							isChecked = false;
 							if (isTermSelector)

@@ -443,7 +443,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                         // Synonyms are skipped and each term is collected once; only terms with no
                         // translation in the chosen language are gathered.
                         if (!untranslatedTerms.Contains(ke.Term)
-                            && !ke.Term.IsSynonym()
+                            && !ke.Term.IsSynonym
                             && dataStore.Engine.GetTranslationTerm(ke.Term, langTotranslate) == null)
                         {
                             // For a variability term the original term is listed instead, so the

@@ -294,7 +294,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                                           base.engine.ArtifactForCalculatingHierarchies.Name,
                                           dataStore.Engine,
                                           out errorMessageProcesingLDMFile);
-                if (!errorMessageProcesingLDMFile.IsNullOrWhiteSpace())
+                if (!string.IsNullOrWhiteSpace(errorMessageProcesingLDMFile))
                 {
                     System.Windows.MessageBox.Show(errorMessageProcesingLDMFile
                             , Cake.Utilities.WindowExtension.GetCurrentExeTitle()
@@ -311,7 +311,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                         // The same message variable is reused, so an error from opening the file
                         // is shown separately from the export result.
                         Core.Extensions.StringExtensions.OpenFilePath(saveFileDialog1.FileName, ref errorMessageProcesingLDMFile);
-                        if (!errorMessageProcesingLDMFile.IsNullOrWhiteSpace())
+                        if (!string.IsNullOrWhiteSpace(errorMessageProcesingLDMFile))
                         {
                             System.Windows.MessageBox.Show(errorMessageProcesingLDMFile
                                     , Cake.Utilities.WindowExtension.GetCurrentExeTitle()
