@@ -12,7 +12,17 @@ namespace KnowledgeManager.PL.TokenEditorComboBox
             CakeElement = cakeElement;
         }
 
+        /// <summary>
+        /// Wraps a plain text (an operation's name, say) as a token; shows as the text.
+        /// </summary>
+        public GenericContainer(string text)
+        {
+            Text = text;
+        }
+
         public CAKEElement CakeElement { get; private set; }
+
+        public string Text { get; private set; }
 
         /// <summary>
         /// The element as a term; null when it is not one.
@@ -24,7 +34,7 @@ namespace KnowledgeManager.PL.TokenEditorComboBox
 
         public override string ToString()
         {
-            return CakeElement != null ? CakeElement.ToString() : string.Empty;
+            return CakeElement != null ? CakeElement.ToString() : Text ?? string.Empty;
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Cake.Engine.Enums
     public enum ConfigurationType
     {
         Indexer = 1,
+        /// <summary>The indexer's configuration (with its tree base), as the transformation run screen names it.</summary>
+        WithTreeBase = Indexer,
         Retrieval = 2,
         LibraryDefinition = 3
     }
