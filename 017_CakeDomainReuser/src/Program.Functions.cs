@@ -940,9 +940,10 @@ namespace Cake.DomainReuser
             string valueOnCommand = null;
             parameterDefined = (_commandParams != null && _commandParams.TryGetValue(parameter, out valueOnCommand) && !string.IsNullOrWhiteSpace(valueOnCommand));
 
-            if (parameterDefined)
+            int parsedValue;
+            if (parameterDefined && int.TryParse(valueOnCommand, out parsedValue))
             {
-                int.TryParse(valueOnCommand, out valueAsInteger); 
+                valueAsInteger = parsedValue;
             }
 
             return parameterDefined;

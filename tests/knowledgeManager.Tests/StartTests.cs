@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
@@ -9,6 +11,7 @@ using Cake.IConnectionFactory;
 using Cake.Indexer;
 using Privara.Licensing;
 using Xunit;
+using Program = Cake.DomainReuser.Program;
 
 namespace knowledgeManager.Tests
 {
@@ -129,6 +132,54 @@ namespace knowledgeManager.Tests
             Assert.True(store.Users.ValidateUserLogin(adminUser, adminPassword));
             Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
             Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
+        }
+    
+        /// <summary>
+        /// The start's administrative path as Start runs it without UI: the switches parsed, the -af value read as a
+        /// number (a value that is not one stays Int32.MinValue), and the function performed into the -o file.
+        /// </summary>
+        private static string RunAdministrativeFunction(params string[] args)
+        {
+            string output = Path.GetTempFileName();
+            Program program = new Program();
+            MethodInfo parse = typeof(Program).GetMethod("ParseCommandLine", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo value = typeof(Program).GetMethod("GetValueParameter", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(string), typeof(int).MakeByRefType() }, null);
+            MethodInfo perform = typeof(Program).GetMethod("PerformAdministrativeFunctions", BindingFlags.Instance | BindingFlags.NonPublic);
+            args = args.Concat(new[] { "-o", output }).ToArray();
+            parse.Invoke(program, new object[] { args });
+            object[] functionArgs = { "-af", int.MinValue };
+            Assert.True((bool)value.Invoke(program, functionArgs));
+            perform.Invoke(program, new object[] { (int)functionArgs[1], args });
+            string result = File.ReadAllText(output);
+            File.Delete(output);
+            return result;
+        }
+
+        private static string ValidationSystem()
+        {
+            return (string)typeof(Program).GetMethod("ReadValidationSystemConfigurationValue", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        }
+
+        [Fact]
+        public void AdministrativeFunctionOne_SetsTheValidationSystem_AndABadFunctionIsAnsweredAsUnknown()
+        {
+            string before = ValidationSystem();
+            try
+            {
+                Assert.Equal("True", RunAdministrativeFunction("-af", "1", "-vs", "ad"));
+                Assert.Equal("AD", ValidationSystem());
+                Assert.Equal("True", RunAdministrativeFunction("-AF", "1"));
+                Assert.Equal("KM", ValidationSystem());
+
+                string unknown = RunAdministrativeFunction("-af", "x");
+                Assert.Contains("-af", unknown);
+                Assert.Contains(int.MinValue.ToString(), unknown);
+            }
+            finally
+            {
+                typeof(Program).GetMethod("ChangeValidationSystem", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { before, null });
+            }
         }
     }
 }
