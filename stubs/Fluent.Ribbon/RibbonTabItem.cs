@@ -1,10 +1,12 @@
-// Stand-in for Fluent.RibbonTabItem: a ribbon tab showing its Groups side by side.
+// Stand-in for Fluent.RibbonTabItem: a ribbon tab showing its Groups side by side (a tab's content in XAML is its groups).
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows.Controls;
+using System.Windows.Markup;
 
 namespace Fluent
 {
+    [ContentProperty("Groups")]
     public class RibbonTabItem : TabItem
     {
         private readonly ObservableCollection<RibbonGroupBox> groups = new ObservableCollection<RibbonGroupBox>();
