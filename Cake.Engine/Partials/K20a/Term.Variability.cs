@@ -20,5 +20,18 @@ namespace Cake.Engine
         {
             get { return Engine.Terms.Values.Where(term => term.IsVariabilityTermOf(this) && term.State != Enums.CAKEElementState.Deleted).ToList(); }
         }
+
+        /// <summary>
+        /// Takes the term out of the engine's terms (when it is the one held there), as a term just made and not kept.
+        /// </summary>
+        public void Remove()
+        {
+            Term held;
+            if (Engine != null && Engine.Terms.TryGetValue(InternalCode, out held) && held == this)
+            {
+                Engine.Terms.Remove(InternalCode);
+            }
+            State = Enums.CAKEElementState.REMOVED;
+        }
     }
 }
