@@ -20,7 +20,8 @@ namespace knowledgeManager.Tests
     /// is refused at the licence before the repository is touched; behind the licence (the engine given its repository
     /// as the granted creation would), the start's steps for an empty repository (known languages, the working
     /// language's affixes, the engine loaded with saving, the default users) are saved, and a second engine loaded
-    /// from the repository into a data store holds the same elements.
+    /// from the repository into a data store holds the same elements; a stored element the repository can't hold is a
+    /// loading error the start resolves; the administrative switches (-af) as Start performs them.
     /// </summary>
     public class StartTests
     {
@@ -134,6 +135,37 @@ namespace knowledgeManager.Tests
             Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
         }
     
+        [Fact]
+        public void AnAffixOfALanguageTheRepositoryLacks_IsALoadingError_ResolvedByDroppingIt()
+        {
+            ICakeConnections connections = EmptyRepository();
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            RetrievalConfiguration retrievalConfiguration = null;
+            SessionEngine engine = GrantedEngine(connections);
+            engine.CreateAllKnownAffixes(engine.EnglishLanguage, false);
+            DataStore.LoadCreatedEngine(engine.EnglishLanguage.JC, 0, 0, true, false, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            using (IDbConnection connection = connections.CreateConnection())
+            {
+                connection.Open();
+                RepositorySchema.Execute(connection, 0, "INSERT INTO cake_affixes (internal_code, language_jc, item, type) VALUES (9999, 99, 'xx', 'S')");
+            }
+
+            SessionEngine loaded = GrantedEngine(connections);
+            DataStore.LoadCreatedEngine(0, 0, 0, false, false, loaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            SEM_ErrorInfo error = Assert.Single(loaded.SEM_AppendedErrors());
+            Assert.Contains("'xx'", error.ToString());
+            Assert.True(loaded.SEM_ResolveError(error));
+            loaded.ClearSemErrors();
+            Assert.Empty(loaded.SEM_AppendedErrors());
+
+            SessionEngine reloaded = GrantedEngine(connections);
+            DataStore.LoadCreatedEngine(0, 0, 0, false, false, reloaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            Assert.Empty(reloaded.SEM_AppendedErrors());
+            Assert.Equal(engine.Affixes.Count, reloaded.Affixes.Count);
+        }
+
         /// <summary>
         /// The start's administrative path as Start runs it without UI: the switches parsed, the -af value read as a
         /// number (a value that is not one stays Int32.MinValue), and the function performed into the -o file.
