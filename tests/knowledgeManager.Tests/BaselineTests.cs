@@ -28,6 +28,9 @@ namespace knowledgeManager.Tests
             CAKEEngine baselineEngine = null;
             string error = null;
             Assert.True(engine.CM_PrepareEngineFromBaselineId(baselineId, ref baselineEngine, ref error), error);
+            // The diff window's header for the baseline's side: the baseline in baseline mode, else its repository (none).
+            Assert.Equal(new[] { engine.Baselines[baselineId].Identifier, string.Empty },
+                new[] { baselineEngine.CM_WhereItComesFrom(true), baselineEngine.CM_WhereItComesFrom(false) });
             ChangesOnCMElements changes = null;
             Assert.True(engine.CM_GetDifferencesForCAKEElements(baselineEngine, engine.Baselines[baselineId], null, null, ref changes, ref error, null));
             return changes;

@@ -6,16 +6,12 @@ using Cake.Engine;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Subdomains.Thesaurus;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
-using Cake.DomainReuser.Subdomains.OA;
-using Cake.DomainReuser.BLL.Ontology_FilterContainer;
-using Cake.Engine.CAKEEngine_IEnumerable;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Cake.DomainReuser.Properties;
 using KnowledgeManager.PL;
 using Cake.DomainReuser.Subdomains.Thesaurus.Export;
 using KnowledgeManager.PL.Extensions;
-using Cake.DomainReuser.PL.DoubleTrackBar;
 
 namespace Cake.DomainReuser.CM.SCM
 {
@@ -78,7 +74,7 @@ namespace Cake.DomainReuser.CM.SCM
 
             // The colon is appended only when the label is non-blank, so an empty header stays
             // empty instead of showing just ":".
-            string cmHeaderLabel = CMElement.CM_WhereItComesFrom(_cmEngine, baselineMode);
+            string cmHeaderLabel = _cmEngine.CM_WhereItComesFrom(baselineMode);
             if (!string.IsNullOrWhiteSpace(cmHeaderLabel))
             {
                 cmHeaderLabel += colon;
@@ -87,7 +83,7 @@ namespace Cake.DomainReuser.CM.SCM
             this.LeftSideGroupbox.Header = cmHeaderLabel;
 
 
-            string currentHeaderLabel = CMElement.CM_WhereItComesFrom(_currentEngine, baselineMode);
+            string currentHeaderLabel = _currentEngine.CM_WhereItComesFrom(baselineMode);
             if (!string.IsNullOrWhiteSpace(currentHeaderLabel))
             {
                 currentHeaderLabel += colon;
