@@ -38,9 +38,14 @@ namespace Cake.DomainReuser.BLL
                 return row;
             }
 
-            public IEnumerator GetEnumerator()
+            public System.Collections.Generic.IEnumerator<RSHPRow> GetEnumerator()
             {
-                return Rows.GetEnumerator();
+                return System.Linq.Enumerable.Cast<RSHPRow>(Rows).GetEnumerator();
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
             }
 
             protected override Type GetRowType()

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace DevExpress.Xpf.Grid
 {
-    public abstract class DataViewBase : ContentControl
+    public abstract partial class DataViewBase : ContentControl
     {
         public GridControl DataControl { get; internal set; }
 

@@ -18,7 +18,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Trc.Windows;
+using Privara.Windows;
 
 namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
 {
@@ -141,108 +141,108 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
             this.ViewModel.CanAutoConsolidateTerms = this.dataStore.Engine.ActiveUser != null && this.dataStore.Engine.ActiveUser.Privileges != null && this.dataStore.Engine.ActiveUser.Privileges.AutoConsolidateNewTerms;
             this.ViewModel.CanImportFromExcel = this.dataStore.Engine.ActiveUser != null && this.dataStore.Engine.ActiveUser.Privileges != null && this.dataStore.Engine.ActiveUser.Privileges.CanImportFromExcel;
 
-            this.ViewModel.ViewTranslationCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.ViewTranslationCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteViewTranslationCommand,
                         (object param) =>
             {
                 OnViewTranslationCommand(param);
             });
 
-            this.ViewModel.AddTermCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.AddTermCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                 this.CanExecuteAddCommand,
                 (object param) =>
                 {
                     OnAddTermCommand(param);
                 });
 
-            this.ViewModel.AddSynonymCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.AddSynonymCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteAddSynonymCommand,
                         (object param) =>
             {
                 OnCreateSynonymCommand(param);
             });
-            this.ViewModel.AddAssociationCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.AddAssociationCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteAddSynonymCommand,
                         (object param) =>
             {
                 OnCreateAssociationCommand(param);
             });
-            this.ViewModel.EditTermCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.EditTermCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteEditCommand,
                         (object param) =>
                         {
                             OnEditTermCommand(param);
                         });
 
-            this.ViewModel.DeleteTermCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.DeleteTermCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteDeleteCommand,
                         (object param) =>
             {
                 OnDeleteTermsCommand(param);
             });
 
-            this.ViewModel.DuplicateTermCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.DuplicateTermCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteDuplicateCommand,
                         (object param) =>
             {
                 OnDuplicateTermCommand(param);
             });
 
-            this.ViewModel.CopyToClipboardCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.CopyToClipboardCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
             {
                 OnCopyToClipboardCommand(param);
             });
 
-            this.ViewModel.ExportToWordCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.ExportToWordCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
                         {
                             OnExportToWord(param);
                         });
 
-            this.ViewModel.ImportFromExcelCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.ImportFromExcelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
                         {
                             OnImportFromExcel(param);
                         });
 
-            this.ViewModel.SynchronizePropertiesCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.SynchronizePropertiesCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteSynchronizePropertiesCommand,
                         (object param) =>
             {
                 OnSynchronizeProperties(param);
             });
 
-            this.ViewModel.ConsolidateTermsCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.ConsolidateTermsCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
                         {
                             OnConsolidateTerms(param);
                         });
-            this.ViewModel.CheckConsolidationsCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.CheckConsolidationsCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
             {
                 OnCheckConsolidationIssues(param);
             });
-            this.ViewModel.InsertPropertiesCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.InsertPropertiesCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteEditCommand,
                         (object param) =>
             {
                 OnImportProperties(param);
             });
-            this.ViewModel.SendTermsToValidateCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.SendTermsToValidateCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         this.CanExecuteSendTermsToValidateCommand,
                         (object param) =>
             {
                 OnSendTermsToValidate(param);
             });
 
-            this.ViewModel.RefreshCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.RefreshCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                         (object param) =>
             {
                 OnRefreshCommand(param);
             });
 
-            this.ViewModel.RestoreGridLayoutCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>(
+            this.ViewModel.RestoreGridLayoutCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>(
                 (object param) =>
                 {
                     OnRestoreLayout(param);
@@ -599,8 +599,8 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                     string normalizedNameConstrainResolution = string.Empty;
 
                     if (this.dataStore.Vocabulary.ValidateTerm(null, rowDataContext.NormalizedNameFormat, rowDataContext.Kind,
-                                                        null, false, ref result, null, null, null, ref lastFoundTerm,
-                                                        ref normalizedNameConstrainResolution, rowDataContext.Language))
+                                                        null, false, out result, null, null, null, out lastFoundTerm,
+                                                        out normalizedNameConstrainResolution, rowDataContext.Language))
 
                     {
                         // When the grid commits the new-item row, it holds the AutoCreatedTerm
@@ -943,7 +943,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                             // and shared by every copy. Repeated copies of the same meta then
                             // resolve to the same targets.
                             Dictionary<string, Dictionary<string, Term>> termsTetragonados = new Dictionary<string, Dictionary<string, Term>>();
-                            dataStore.Engine.CreateDictionaryTargetTerms(ref dataStore.Engine, ref termsTetragonados);
+                            dataStore.Engine.CreateDictionaryTargetTerms(dataStore.Engine, ref termsTetragonados);
                             Dictionary<int, int> oldNewCatIds = new Dictionary<int, int>();
 
                             HashSet<Term> termsUpdated = new HashSet<Term>();
@@ -1135,7 +1135,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
 
         private void OnViewTranslationCommand(object a)
         {
-            CorrespondingTerms.TranslationsTermsWindow window = new CorrespondingTerms.TranslationsTermsWindow();
+            Subdomains.Thesaurus.TranslationsTermsWindow window = new Subdomains.Thesaurus.TranslationsTermsWindow();
             window.Init(this.dataStore, this.ViewModel.SelectedTerm);
             window.Owner = _owner;
             window.ShowDialog();
@@ -2203,10 +2203,10 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                         ok = false;
                         Term term = selectedTerms[index];
 
-                        ok = this.dataStore.Vocabulary.GetOriginalFieldValuesFromTerm(term, ref termTag, ref language, ref clusters, ref kind, ref gender, ref flag1,
-                                                ref number, ref flag2, ref flag3, ref longValue, ref double1, ref double2, ref double3,
-                                                ref text1, ref text2, ref text3, ref text4, ref text5,
-                                                ref option1, ref option2, ref option3, ref option4, ref option5, ref option6, ref option7);
+                        ok = this.dataStore.Vocabulary.GetOriginalFieldValuesFromTerm(term, out termTag, out language, out clusters, out kind, out gender, out flag1,
+                                                out number, out flag2, out flag3, out longValue, out double1, out double2, out double3,
+                                                out text1, out text2, out text3, out text4, out text5,
+                                                out option1, out option2, out option3, out option4, out option5, out option6, out option7);
                         if (ok)
                         {
                             KnowledgeManager.PL.Terminology.TermsDatagrid.SetNewValuesForFields(fields, ref termTag, ref language, ref clusters, ref kind, ref gender, ref flag1,
@@ -2216,10 +2216,10 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
 
                             bool someFlag = false;
                             ok = this.dataStore.Vocabulary.CreateOrUpdateTerm(ref term, term.NormalizedName, termTag, clusters, language, fields.AllowChangeClusters,
-                                                kind, gender, flag1, number, flag2, flag3, longValue, double1, double2, double3,
+                                                kind, gender, flag1, number, flag2, flag3, longValue, (long)double1, double2, double3,
                                                 text1, text2, text3, text4, text5,
                                                 option1, option2, option3, option4, option5, option6, option7,
-                                                ref patternsResult, null, null, null, null, ref validationMessage, ref lastFoundTerm, ref someFlag,
+                                                out patternsResult, null, null, null, null, out validationMessage, out lastFoundTerm, out someFlag,
                                                 null, null, null, null, null, null, null, true);
                             if (!ok)
                             {
@@ -2265,7 +2265,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                             System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
                     {
                         Mouse.OverrideCursor = Cursors.Wait;
-                        duplicated = this.dataStore.Vocabulary.DuplicateTerm(selectedTerm, ref newTerm);
+                        duplicated = this.dataStore.Vocabulary.DuplicateTerm(selectedTerm, out newTerm);
                     }
                     else
                     {
@@ -2409,7 +2409,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                 }
                 else
                 {
-                    errorMessage = Cake.DomainReuser.Properties.Resources.CONTACT_TRC;
+                    errorMessage = Cake.DomainReuser.Properties.Resources.CONTACT_PRIVARA;
 
                     // selectedTerms is non-null here: an exception thrown before it was set would
                     // leave cancel false with a null list.
@@ -2610,7 +2610,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                                     ref otherSubArtifactsTerms, ref quarinorErrorMessage);
             if (ok)
             {
-                belongsToThesaurus = term.BelongsToSCV;
+                belongsToThesaurus = term.BelongsToSCM;
 
                 if (belongsToThesaurus)
                 {
