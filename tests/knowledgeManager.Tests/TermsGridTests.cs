@@ -78,5 +78,22 @@ namespace knowledgeManager.Tests
             Assert.Equal(3, pump.MC);
             Assert.True(valve.IsConsolidated && pump.IsConsolidated);
         }
+
+        [Fact]
+        public void SynchronizedAttributesKeepTheirGroupsUnderNewIds()
+        {
+            Artifact source = engine.AddArtifact("pump container");
+            Artifact target = engine.AddArtifact("bomba container");
+            new Meta(target, true, 0) { TagAsString = "Owner", ComplexMetaID = 1 };
+            Meta material = new Meta(source, true, 0) { TagAsString = "Material", ComplexMetaID = 5 };
+            Meta grade = new Meta(source, true, 0) { TagAsString = "Grade", ComplexMetaID = 5 };
+            Meta pressure = new Meta(source, true, 0) { TagAsString = "Pressure", ComplexMetaID = 8 };
+            Dictionary<int, int> oldNewCatIds = new Dictionary<int, int>();
+
+            Assert.Equal(2, Artifact.CopyMetaToArtifact(material, target, null, oldNewCatIds).ComplexMetaID);
+            Assert.Equal(2, Artifact.CopyMetaToArtifact(grade, target, null, oldNewCatIds).ComplexMetaID);
+            Assert.Equal(3, Artifact.CopyMetaToArtifact(pressure, target, null, oldNewCatIds).ComplexMetaID);
+            Assert.Equal(4, target.MetaProperties.Count);
+        }
     }
 }
