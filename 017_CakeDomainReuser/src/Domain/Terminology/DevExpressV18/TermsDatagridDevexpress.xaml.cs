@@ -25,7 +25,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
     /// <summary>
     /// Interaction logic for TermsDatagridDevexpress.xaml
     /// </summary>
-    public partial class TermsDatagridDevexpress : KnowledgeManagerBaseUserControlWPF, IDisposable
+    public partial class TermsDatagridDevexpress : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF, IDisposable
     {
         const string directoryPath = @"Contoso Labs\Knowledge Manager\ZALDATIX";
         const string TermsAndPropertiesJsonSerialized = "TermsAndPropertiesJsonSerialized";
