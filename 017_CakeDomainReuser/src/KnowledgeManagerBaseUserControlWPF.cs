@@ -2,7 +2,7 @@ using KnowledgeManager.PL;
 
 namespace Cake.DomainReuser
 {
-    public class KnowledgeManagerBaseUserControlWPF : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF
+    public partial class KnowledgeManagerBaseUserControlWPF : KnowledgeManager.PL.Base.KnowledgeManagerBaseUserControlWPF
     {
     }
 }
