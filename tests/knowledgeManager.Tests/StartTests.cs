@@ -61,6 +61,20 @@ namespace knowledgeManager.Tests
             return engine;
         }
 
+        /// <summary>
+        /// The engine loaded as the start loads it (saving what it holds first when asked), with its indexer and
+        /// retrieval, in a data store.
+        /// </summary>
+        private static DataStore Load(SessionEngine engine, int languageJC, bool save)
+        {
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            RetrievalConfiguration retrievalConfiguration = null;
+            DataStore.LoadCreatedEngine(languageJC, 0, 0, save, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
+        }
+
         [Fact]
         public void CreatingTheEngine_IsRefusedAtTheLicence_BeforeTheRepositoryIsTouched()
         {
@@ -100,10 +114,6 @@ namespace knowledgeManager.Tests
         public void AnEmptyRepository_GetsItsLanguagesAffixesAndUsers_AndLoadsThemAgainIntoADataStore()
         {
             ICakeConnections connections = EmptyRepository();
-            IndexerConfiguration indexerConfiguration = null;
-            Cake.Indexer.Indexer indexer = null;
-            DateTime created = DateTime.MinValue;
-            RetrievalConfiguration retrievalConfiguration = null;
 
             // The start's steps for a repository without affixes, with Spanish picked as the working language.
             SessionEngine engine = GrantedEngine(connections);
@@ -112,7 +122,7 @@ namespace knowledgeManager.Tests
             engine.CreateAllKnownCakeLanguages();
             engine.WorkingLanguage = engine.EspanyolLanguage;
             engine.CreateAllKnownAffixes(engine.WorkingLanguage, false);
-            DataStore.LoadCreatedEngine(engine.WorkingLanguage.JC, 0, 0, true, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            Load(engine, engine.WorkingLanguage.JC, true);
             string adminUser = null;
             string adminPassword = "AdminAdmin";
             engine.CreateAllKnownUsers(ref adminUser, ref adminPassword);
@@ -122,9 +132,8 @@ namespace knowledgeManager.Tests
 
             // A repository with affixes: loaded into a new engine, its working language the affixes' one, and a data store.
             SessionEngine loaded = GrantedEngine(connections);
-            DataStore.LoadCreatedEngine(0, 0, 0, false, true, loaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            DataStore store = Load(loaded, 0, false);
             loaded.WorkingLanguage = loaded.Affixes.Values.First().Language;
-            DataStore store = new DataStore(loaded, DataStore.CreateCakeRetrieval(loaded, 0), indexer, indexerConfiguration, created, false);
 
             Assert.Equal(engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l), store.Engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l));
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
@@ -134,18 +143,14 @@ namespace knowledgeManager.Tests
             Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
             Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
         }
-    
+
         [Fact]
         public void AnAffixOfALanguageTheRepositoryLacks_IsALoadingError_ResolvedByDroppingIt()
         {
             ICakeConnections connections = EmptyRepository();
-            IndexerConfiguration indexerConfiguration = null;
-            Cake.Indexer.Indexer indexer = null;
-            DateTime created = DateTime.MinValue;
-            RetrievalConfiguration retrievalConfiguration = null;
             SessionEngine engine = GrantedEngine(connections);
             engine.CreateAllKnownAffixes(engine.EnglishLanguage, false);
-            DataStore.LoadCreatedEngine(engine.EnglishLanguage.JC, 0, 0, true, false, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            Load(engine, engine.EnglishLanguage.JC, true);
             using (IDbConnection connection = connections.CreateConnection())
             {
                 connection.Open();
@@ -153,7 +158,7 @@ namespace knowledgeManager.Tests
             }
 
             SessionEngine loaded = GrantedEngine(connections);
-            DataStore.LoadCreatedEngine(0, 0, 0, false, false, loaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            Load(loaded, 0, false);
             SEM_ErrorInfo error = Assert.Single(loaded.SEM_AppendedErrors());
             Assert.Contains("'xx'", error.ToString());
             Assert.True(loaded.SEM_ResolveError(error));
@@ -161,7 +166,7 @@ namespace knowledgeManager.Tests
             Assert.Empty(loaded.SEM_AppendedErrors());
 
             SessionEngine reloaded = GrantedEngine(connections);
-            DataStore.LoadCreatedEngine(0, 0, 0, false, false, reloaded, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            Load(reloaded, 0, false);
             Assert.Empty(reloaded.SEM_AppendedErrors());
             Assert.Equal(engine.Affixes.Count, reloaded.Affixes.Count);
         }
