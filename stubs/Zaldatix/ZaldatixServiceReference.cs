@@ -1,4 +1,4 @@
-// Stand-in for the ZALDATIX quality service's client (the service reference the data store calls; the outside service
+// Stand-in (stubs/Zaldatix) for the ZALDATIX quality service's client (the service reference the data store calls; the outside service
 // cannot be had here). The service's store is a folder: ZALDATIX under the local application data, or the folder
 // given to the client. qualitycheckers.txt lists the quality checkers (id, language code, name: one a line, tab
 // separated); the revisions sent are kept under revisions/<checker id>/ as the author's files.
