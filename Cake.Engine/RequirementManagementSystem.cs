@@ -38,6 +38,8 @@ namespace Cake.Engine
         ReqIFSysML,
         XLZIP,
         GARRAVIK,
+        // A knowledge interface (external connector) of the repository, read through its OSLC-KM connection.
+        REMOTEOSLCKM,
         Dng = DoorsNextGeneration,
         ReqPro = RequisitePro,
         IRQA = Irqa,

@@ -15,6 +15,8 @@ namespace Cake.Engine.Enums
         // An element of a knowledge library, shown read-only.
         LIBRARY,
         // A deleted artifact not yet saved: hidden from the screens until its save takes it out of the engine.
-        Hidden
+        Hidden,
+        // An element being made (a library or quality certificate being imported or deleted): put back if that fails.
+        CREATING
     }
 }

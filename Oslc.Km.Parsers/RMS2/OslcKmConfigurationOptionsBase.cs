@@ -7,10 +7,11 @@ namespace Cake.Engine
         /// <summary>
         /// Removes the files that a connection keeps in the indexer's repository when the connection is
         /// deleted. The options keep their ontology files only while the wizard runs (the connection string
-        /// names none, see GetConnectionString), so a saved connection leaves no file behind.
+        /// names none, see GetConnectionString), so a saved connection leaves no file behind: always true.
         /// </summary>
-        public static void DeleteAssociatedFiles(string connectionString, Func<CAKEEngine> getRepository)
+        public static bool DeleteAssociatedFiles(string connectionString, Func<CAKEEngine> getRepository)
         {
+            return true;
         }
     }
 }

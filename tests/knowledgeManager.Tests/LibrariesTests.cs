@@ -6,6 +6,7 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Libraries;
 using Cake.Engine;
 using Cake.Engine.Enums;
+using Cake.Engine.RmsConnections;
 using Xunit;
 
 namespace knowledgeManager.Tests
@@ -118,6 +119,37 @@ namespace knowledgeManager.Tests
             Assert.Equal(Cake.DomainReuser.Properties.Resources.EXTERNAL_CONNECTORS_GROUPBOX, viewModel.IMPORTED_LIBRARIES_GROUPBOX);
             Assert.Equal(Cake.DomainReuser.Properties.Resources.ExternalConnectorsNumberLabel, viewModel.LibrariesNumberLabel);
             Assert.Equal("[IsOslcKmConfiguration] = False And [IsExternal] = True", viewModel.MyIsExternalFilter.ToString());
+        }
+
+        [Fact]
+        public void AFileDroppedOnTheConnectorsIsStoredWithItsConnectionAndTheNextRunOrder()
+        {
+            SessionEngine engine = new SessionEngine();
+            engine.AddLibrary("hydraulics").RunOrder = 1;
+            // The connector as the libraries screen makes it from a dropped file (a .txt file: 033's extension table
+            // gives it the Prose type, the subtype left at XML).
+            OslcKmType type = OslcKmType.Prose;
+            OslcKmSubType subType = OslcKmSubType.XML;
+            RmsConnectionsDataTable table = new RmsConnectionsDataTable().EnsureSavedConnectionColumns();
+            RmsConnectionsRow row = table.NewRmsConnectionsRow();
+            table.AddRmsConnectionsRow(row);
+            row.ConnectionName = "parts";
+            row.ConnectionType = RequirementManagementSystem.REMOTEOSLCKM;
+            row.ConnectionServer = "/tmp/parts.txt";
+            row.ConnectionString = OslcKmConfigurationOptionsBase.GetConnectionStringBase(() => engine, OslcKmSource.FileSystem, "/tmp/parts.txt", type, subType, subType, null, null, null, null);
+            row.KeId = 0;
+
+            Library connector;
+            string error;
+            Assert.True(engine.InsertNewExternalLibraryInDb(Library.SerializeExternalUri(table), out connector, out error));
+
+            Assert.Equal(new object[] { "parts", 2, true, RequirementManagementSystem.REMOTEOSLCKM, "/tmp/parts.txt", null },
+                new object[] { connector.LibUri, connector.RunOrder, connector.IsExternal, connector.ExternalConnectorRow.ConnectionType, connector.ExternalConnectorRow.ConnectionServer, connector.ContainerKE });
+            // A text file is read by the text parser when the connector loads.
+            Assert.Equal(Oslc.Km.Parsers.OslcKmType.TextFile, OslcKmConfigurationOptionsBase.GetOslcKmConfigurationOptionsFromConnectionString(connector.ExternalConnectorRow.ConnectionString, () => engine).SelectedOslcKmTypeV1);
+            // A URI that holds no connection is refused with its reason.
+            Assert.False(engine.InsertNewExternalLibraryInDb("not a connection", out connector, out error));
+            Assert.NotEmpty(error);
         }
     }
 }

@@ -121,21 +121,21 @@ namespace Cake.DomainReuser.Libraries
             this.ViewModel.DisplayingExternalConnectors = mustDisplayExternalConnectors;
             this.ViewModel.DisplayingQualityCertificates = mustDisplayQualityCertificates;
 
-            this.ViewModel.ImportLibraryFromConnectionCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportLibraryFromConnection(param); });
-            this.ViewModel.ImportLibraryFromFileCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportLibraryFromFile(param); });
+            this.ViewModel.ImportLibraryFromConnectionCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportLibraryFromConnection(param); });
+            this.ViewModel.ImportLibraryFromFileCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportLibraryFromFile(param); });
             // Re-import and the other single-target commands share the delete check, which only
             // needs a non-empty selection.
-            this.ViewModel.ReImportLibraryFromFileCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { ReImportLibraryFromFile(param); });
-            this.ViewModel.ReImportQualityCertificateFromFileCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { ReImportQCFromFile(param); });
-            this.ViewModel.AddNewExternalConnectorCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportNewExternalConnector(param); });
-            this.ViewModel.EditExternalConnectorCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { EditExternalConnector(param); });
-            this.ViewModel.DeleteLibraryCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { DeleteLibrary(param); });
-            this.ViewModel.DeleteQualityCertificateCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { DeleteQualityCertificate(param); });
-            this.ViewModel.DeleteKnowledgeInterfaceCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { DeleteKnowledgeInterface(param); });
-            this.ViewModel.LoadExternalConnectorCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { LoadExternalConnector(param); });
-            this.ViewModel.CopyToClipboardCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { OnCopyToClipboardCommandFunction(param); });
-            this.ViewModel.EditOrderCommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { OnEditOrderCommandFunction(param); });
-            this.ViewModel.ChangeContainerKECommand = new Trc.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { OnChangeContainerKECommand(param); });
+            this.ViewModel.ReImportLibraryFromFileCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { ReImportLibraryFromFile(param); });
+            this.ViewModel.ReImportQualityCertificateFromFileCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { ReImportQCFromFile(param); });
+            this.ViewModel.AddNewExternalConnectorCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { ImportNewExternalConnector(param); });
+            this.ViewModel.EditExternalConnectorCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { EditExternalConnector(param); });
+            this.ViewModel.DeleteLibraryCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { DeleteLibrary(param); });
+            this.ViewModel.DeleteQualityCertificateCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { DeleteQualityCertificate(param); });
+            this.ViewModel.DeleteKnowledgeInterfaceCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { DeleteKnowledgeInterface(param); });
+            this.ViewModel.LoadExternalConnectorCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { LoadExternalConnector(param); });
+            this.ViewModel.CopyToClipboardCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteDelete(param); }, (param) => { OnCopyToClipboardCommandFunction(param); });
+            this.ViewModel.EditOrderCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { OnEditOrderCommandFunction(param); });
+            this.ViewModel.ChangeContainerKECommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((param) => { return CanExecuteEditExternalConnector(param); }, (param) => { OnChangeContainerKECommand(param); });
             // Dropping files is allowed only in the connector view, since a drop always creates
             // connectors.
             this.LibrariesTableView.AllowDrop = this.ViewModel.DisplayingExternalConnectors;
@@ -260,7 +260,7 @@ namespace Cake.DomainReuser.Libraries
                             {
                                 // The extension alone decides the connector type and subtype; an
                                 // unknown extension is reported and the file is skipped.
-                                thereWasSomeFileSystemMatch = csvExtension.GetOslcKmTypeAndSubtypeFromExtension(out type, out subtype);
+                                thereWasSomeFileSystemMatch = OslcKmExtensions.GetOslcKmTypeAndSubtypeFromExtension(csvExtension, ref type, ref subtype);
                                 if (thereWasSomeFileSystemMatch)
                                 {
                                     string fileName = Path.GetFileName(csvFilePath);
@@ -438,7 +438,7 @@ namespace Cake.DomainReuser.Libraries
 
 
             // Importing is refused while the working engine has pending changes.
-            if (_dataStore.ChangesInEngine(out changesInItems, out changesMessage))
+            if (_dataStore.ChangesInEngine(ref changesInItems, ref changesMessage))
             {
                 MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CM_CANNOT_IMPORT_LIBRARY_DUE_TO_CHANGES_ON_ENGINE, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Information);
             }
@@ -452,7 +452,7 @@ namespace Cake.DomainReuser.Libraries
                 Cake.Engine.RqsConnectionsDataSet.RqsConnectionsRow rmsConnection = null;
                 // The connection form opens a splash screen, so every path after this must close
                 // it.
-                Program.GetAnotherEngineFromNewConnectionForm(null, true, false, false, false, _dataStore.Engine, false, true, out anotherEngine, out exchangeResult, out hasExchangedParameterValues, out rmsConnection, 0, 0);
+                Program.GetAnotherEngineFromNewConnectionForm(null, true, false, false, false, _dataStore.Engine, false, true, ref anotherEngine, ref exchangeResult, ref hasExchangedParameterValues, ref rmsConnection, 0, 0);
 
                 if (anotherEngine != null)
                 {
@@ -486,10 +486,9 @@ namespace Cake.DomainReuser.Libraries
 
                             Stopwatch timer = new Stopwatch();
                             timer.Start();
-                            // The timer is passed by reference so the engine can time its own
-                            // steps; the elapsed time goes into the success message and the
-                            // report.
-                            result = _dataStore.Engine.ImportLibrary(anotherEngine, false, type, uri, description, version, runOrder, comments, false, out newLibinternalCode, out errorDetails, ref timer, false);
+                            // The engine hands back its own timer of the import; the elapsed
+                            // time goes into the success message and the report.
+                            result = _dataStore.Engine.ImportLibrary(anotherEngine, false, type, uri, description, version, runOrder, comments, false, out newLibinternalCode, out errorDetails, out timer, false);
                             timer.Stop();
 
                             // hay que cerrar el splash screen abierto en GetAnotherEngineFromNewConnectionForm
@@ -554,7 +553,7 @@ namespace Cake.DomainReuser.Libraries
 
                 // Pending engine changes block deletion unless the control was set up with the SQA
                 // flag.
-                if (!_isSqa && _dataStore.ChangesInEngine(out changesInItems, out changesMessage))
+                if (!_isSqa && _dataStore.ChangesInEngine(ref changesInItems, ref changesMessage))
                 {
                     MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CM_CANNOT_DELETE_LIBRARY_DUE_TO_CHANGES_ON_ENGINE, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Information);
                 }
@@ -665,7 +664,7 @@ namespace Cake.DomainReuser.Libraries
                 List<EntityName> changesInItems = null;
                 List<string> changesMessage = null;
 
-                if (!_isSqa && _dataStore.ChangesInEngine(out changesInItems, out changesMessage))
+                if (!_isSqa && _dataStore.ChangesInEngine(ref changesInItems, ref changesMessage))
                 {
                     MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CM_CANNOT_DELETE_QUALITYCERTIFICATE_DUE_TO_CHANGES_ON_ENGINE, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Information);
                 }
@@ -823,7 +822,7 @@ namespace Cake.DomainReuser.Libraries
         /// </summary>
         private string SetOslcKmParamsAndSerialize(string RepositoryName, string RepositoryDescritpion, string SelectedProjectFilePathProperty, string ConnectionStringForOslcKM, int? containerKeId)
         {
-            RmsConnectionsDataTable dt = new RmsConnectionsDataTable();
+            RmsConnectionsDataTable dt = new RmsConnectionsDataTable().EnsureSavedConnectionColumns();
             var row = dt.NewRmsConnectionsRow();
             // The row is added to the table before its fields are set, so it is part of the
             // serialized table.
