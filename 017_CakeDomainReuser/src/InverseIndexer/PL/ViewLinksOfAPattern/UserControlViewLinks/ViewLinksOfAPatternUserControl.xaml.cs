@@ -2,7 +2,6 @@ using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation;
 using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.AddEditTransformationWindow;
 using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPatternsLinks;
-using Cake.DomainReuser.InverseIndexer.PL.Patterns;
 using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
 using Cake.Engine;
 using Cake.Utilities;
