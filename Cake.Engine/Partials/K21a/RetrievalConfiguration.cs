@@ -8,7 +8,7 @@ namespace Cake.Engine
     /// punishments for differences between artifacts, the acceptance thresholds and the limits of a search.
     /// It is stored in the engine as an AI of type Retrieval.
     /// </summary>
-    public class RetrievalConfiguration
+    public partial class RetrievalConfiguration
     {
         /// <summary>
         /// The default configuration (the values the retrieval settings control starts with).

@@ -8,12 +8,9 @@ using Cake.Engine;
 using Cake.Indexer;
 using System.Windows;
 using System.Windows.Forms;
-using Cake.DomainReuser.PL;
+using KnowledgeManager.PL.Base;
 using System.Diagnostics;
 using System.Linq;
-using Cake.RepositoryConnectionManagerLibrary;
-using Cake.RepositoryConnectionManager;
-using Cake.DomainReuser.BLL.CopySomethingOfDataBase;
 
 namespace Cake.DomainReuser.Configuration.Configuration.CopyDatabase
 {

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Cake.Engine
+{
+    /// <summary>
+    /// What a copy between two engines made of the source's elements in the target, by the source's code: the word
+    /// types, the semantics (clusters and relationship types) and the stored configurations (AIs).
+    /// </summary>
+    public class NotOntologySourceAndTargetCorrespondence
+    {
+        public Dictionary<int, int> TermTagsCorrespondence { get; } = new Dictionary<int, int>();
+
+        public Dictionary<int, int> SemanticsCorrespondence { get; } = new Dictionary<int, int>();
+
+        public Dictionary<int, AI> AIsCorrespondence { get; } = new Dictionary<int, AI>();
+    }
+
+    /// <summary>
+    /// How the selected entities are copied into the other engine.
+    /// </summary>
+    public enum CopyEntitiesMode
+    {
+        /// <summary>
+        /// What the target already holds is kept; the selection is added to it.
+        /// </summary>
+        copyCompleteDontDeleteOtherDatabase
+    }
+}
