@@ -39,9 +39,9 @@ namespace Cake.Engine
 
         public DateTime ValueAsDate { get; set; }
 
-        public string AdditionalInfo { get; set; }
+        public int? AdditionalInfo { get; set; }
 
-        public int OperationType { get; set; }
+        public Enums.CAKEOperation OperationType { get; set; }
 
         public int? ComplexMetaID { get; set; }
 

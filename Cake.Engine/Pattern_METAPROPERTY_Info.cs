@@ -34,9 +34,9 @@ namespace Cake.Engine
 
         public METAPROPERTIESIndexValueType ValueType { get; set; }
 
-        public string AdditionalInfo { get; set; }
+        public int? AdditionalInfo { get; set; }
 
-        public int OperationType { get; set; }
+        public CAKEOperation OperationType { get; set; }
 
         /// <summary>
         /// Entries that share a ComplexMetaId produce metas of one complex value; null when the

@@ -63,7 +63,7 @@ namespace knowledgeManager.Tests
             Pattern_SLOT slot = Slot(engine, target, 7, "agent");
             ArtifactType type = engine.AdditionalInformationPatternSLOTArtifactType;
             Artifact info = new Artifact(engine, "Artifact for agent", type, null, null, null, false, null, false, null, null, null, null, null, (string)null);
-            new Meta(info, true, "Assignment", "pump", 1);
+            new Meta(info, true, "Assignment", "pump", CAKEOperation.ADD);
             info.SaveIncremental();
             slot.Artifact = info;
 

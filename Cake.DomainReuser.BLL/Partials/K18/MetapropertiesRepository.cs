@@ -42,13 +42,13 @@ namespace Cake.DomainReuser.BLL
         public static Meta CreateMetaproperty_Generic(Artifact artifact, bool isValid, int metaID, int complexMetaID, METAPROPERTIESIndexValueType attributeType,
             Term attributeAsTerm, string attributeAsString, CAKEOperation operation, METAPROPERTIESIndexValueType valueType, Term valueAsTerm, string valueAsString,
             RangeType? initialValueRangeType, double? initialValueNumerical, double? finalValueNumerical, RangeType? finalValueRangeType,
-            MetadataType metadataType, int? orderIndex, string additionalInfo, Pattern pattern)
+            MetadataType metadataType, int? orderIndex, int? additionalInfo, Pattern pattern)
         {
             if (artifact == null || !isValid)
             {
                 return null;
             }
-            Meta meta = new Meta(artifact, true, attributeType == METAPROPERTIESIndexValueType.TERM ? null : attributeAsString, valueAsString, (int)operation);
+            Meta meta = new Meta(artifact, true, attributeType == METAPROPERTIESIndexValueType.TERM ? null : attributeAsString, valueAsString, operation);
             meta.TagAsTerm = attributeType == METAPROPERTIESIndexValueType.TERM ? attributeAsTerm : null;
             meta.ValueAsTerm = valueAsTerm;
             meta.ComplexMetaID = complexMetaID;

@@ -16,7 +16,7 @@ namespace Cake.DomainReuser.BLL
 
         public METAPROPERTIESIndexValueType ValueType { get; set; }
 
-        public int OperationType { get; set; }
+        public CAKEOperation OperationType { get; set; }
 
         /// <summary>
         /// The values that share a group id make one complex metaproperty; null for a simple one.

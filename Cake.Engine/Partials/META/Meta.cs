@@ -7,7 +7,7 @@ namespace Cake.Engine
         /// <summary>
         /// A new metaproperty of the artifact: attribute and value as strings, with the operation that relates them.
         /// </summary>
-        public Meta(Artifact Artifact, bool AddToArtifact, string Tag, string Value, int OperationType)
+        public Meta(Artifact Artifact, bool AddToArtifact, string Tag, string Value, CAKEOperation OperationType)
             : this(Artifact, AddToArtifact, Artifact != null && Artifact.Engine != null ? Artifact.Engine.NewElementCode() : 0)
         {
             TagAsString = Tag;
