@@ -9,7 +9,8 @@ namespace Cake.Engine
         /// <summary>
         /// Copies the whole engine into the target as the library import does (what the target already holds under
         /// the same name is kept), then its stored configurations; the correspondence gets what each of the
-        /// source's word types, semantics and configurations became in the target.
+        /// source's word types, semantics and configurations became in the target. Whether the target was cleared and
+        /// whether it is an ontology change nothing in this copy.
         /// </summary>
         public bool CopyTo_CompleteV18(CAKEEngine Target, bool DatabaseCleared, bool NotOntology, ref NotOntologySourceAndTargetCorrespondence Correspondence)
         {
