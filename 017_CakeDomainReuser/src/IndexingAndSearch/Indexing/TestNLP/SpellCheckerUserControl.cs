@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.Indexer;
-using SpellChecker = Cake.SpellChecker.PL;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Utilities;
@@ -11,7 +10,7 @@ using System.Text;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.DomainReuser.Configuration.Configuration;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.Extensions;
+using KnowledgeManager.PL.Base;
 
 namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP {
     public partial class SpellCheckerUserControl : KnowledgeManagerBaseUserControl {

@@ -1,0 +1,15 @@
+namespace Cake.SpellChecker
+{
+    /// <summary>
+    /// A word the spell checker offers for a misspelt one (Indexer.SpellWord).
+    /// </summary>
+    public class SpellInfo
+    {
+        public SpellInfo(string Word)
+        {
+            this.Word = Word;
+        }
+
+        public string Word { get; private set; }
+    }
+}
