@@ -59,7 +59,7 @@ namespace knowledgeManager.Tests
             Assert.True(dataStore.Indexer.SpellWord("documnet", ref output, ref spellInfo, ref relatedTerm, ref resultsByDistance));
 
             Assert.Equal("document", output);
-            Assert.Equal("document", spellInfo.Word);
+            Assert.Equal("document", resultsByDistance[1].Word);
         }
     }
 }
