@@ -339,7 +339,17 @@ namespace Cake.DomainReuser.BLL.InverseIndexer
             foreach (Meta meta in terms.MetaProperties)
             {
                 int source, target;
-                if (meta.Value != null && meta.Tag != null && int.TryParse(meta.Value.ToString(), out source) && int.TryParse(meta.Tag.ToString(), out target))
+                // The term-transformation editor keeps a link as four metas: the one of AdditionalInfo -4 holds the
+                // source term's code and the target term.
+                if (meta.ComplexType == MetadataType.Link)
+                {
+                    Term sourceTerm = meta.AdditionalInfo == -4 ? sourceEngine.TermFromCode(meta.TagAsInteger) : null;
+                    if (sourceTerm != null && meta.ValueAsTerm != null)
+                    {
+                        termLinks[sourceTerm] = meta.ValueAsTerm;
+                    }
+                }
+                else if (meta.Value != null && meta.Tag != null && int.TryParse(meta.Value.ToString(), out source) && int.TryParse(meta.Tag.ToString(), out target))
                 {
                     Term sourceTerm = sourceEngine.TermFromCode(source);
                     if (sourceTerm != null)

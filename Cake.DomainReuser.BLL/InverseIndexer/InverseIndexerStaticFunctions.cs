@@ -12,7 +12,7 @@ namespace Cake.DomainReuser.BLL.InverseIndexer
     /// The source engine of a transformation: a transformation that reads the texts of another engine keeps that
     /// engine's connection in its comments, as the XML of a one-row RqsConnectionsDataSet.
     /// </summary>
-    public static class InverseIndexerStaticFunctions
+    public static partial class InverseIndexerStaticFunctions
     {
         /// <summary>
         /// Opens the engine of the stored connection as the source engine: the target engine itself when the

@@ -17,6 +17,8 @@ namespace Cake.Engine.Enums
         // A deleted artifact not yet saved: hidden from the screens until its save takes it out of the engine.
         Hidden,
         // An element being made (a library or quality certificate being imported or deleted): put back if that fails.
-        CREATING
+        CREATING,
+        // A new element deleted before it was ever saved.
+        NewDeleted
     }
 }

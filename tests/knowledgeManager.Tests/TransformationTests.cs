@@ -6,6 +6,7 @@ using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.InverseIndexer;
 using Cake.Engine;
+using Cake.Engine.Enums;
 using Cake.Indexer;
 using Xunit;
 
@@ -88,6 +89,29 @@ namespace knowledgeManager.Tests
                 // unlinked slot is left out and the required one takes the empty text.
                 Assert.Equal("fuel must be supplied by pump <empty>", Text(result.Single()));
                 Assert.Equal(Environment.NewLine, result.Single().Last().InputText);
+            }
+        }
+
+        [Fact]
+        public void TermLinkKeptAsTheTermTransformationEditorWritesItIsUsed()
+        {
+            SessionEngine engine = new SessionEngine();
+            Pattern_SLOT[] target;
+            Artifact transformation = Transformation(engine, out target);
+            Artifact terms = transformation.get_GetAllSubArtifacts(CAKEArtifactsReferenceType.Father).Values.Single();
+            Meta stored = terms.MetaProperties.Single();
+            Term supply = engine.TermFromCode(int.Parse(stored.ValueAsString));
+            Term supplied = engine.TermFromCode(int.Parse(stored.TagAsString));
+            stored.Remove();
+            int id = Artifact.GetNewComplexMetaID(terms);
+            new Meta(terms) { TagAsInteger = supply.Kind.InternalCode, ValueAsTerm = supplied, ComplexType = MetadataType.Link, ComplexMetaID = id, AdditionalInfo = -2 };
+            new Meta(terms) { TagAsInteger = supply.InternalCode, ValueAsTerm = supplied, ComplexType = MetadataType.Link, ComplexMetaID = id, AdditionalInfo = -4 };
+            StringBuilder corrections = null;
+            int errorCode = -1;
+
+            using (Generator generator = new Generator(new DataStore(engine, null, null, null, DateTime.Now), transformation, 0, 0, "<empty>", false))
+            {
+                Assert.Equal("fuel must be supplied by pump <empty>", Text(generator.Generate("The pump shall supply fuel.", true, ref corrections, ref errorCode).Single()));
             }
         }
 

@@ -11,6 +11,8 @@ namespace Cake.Engine.Enums
         Simple,
         ComplexSingle,
         ComplexMulti,
+        // A term transformation's link: a source term written as a target term.
+        Link,
         // The name 017's slot-restriction tooltip converter gives None.
         MT_NONE = None,
         // The name 017's Excel term import gives Simple.
