@@ -21,6 +21,11 @@ namespace Cake.DomainReuser.InverseIndexer.PL.Run.WindowPL
             return RunUserControl.Init(dataStore, transformation, filterTransformations, allowToChangeTransformation, app, disposeSourceEngineLicence);
         }
 
+        public bool Init(BLL.DataStore dataStore, BLL.InverseIndexer.Transformation transformation, SelectorTransformationWindow.FilterTransformations filterTransformations, bool allowToChangeTransformation = false, RQSApp app = RQSApp.KM, bool disposeSourceEngineLicence = false)
+        {
+            return RunUserControl.Init(dataStore, transformation, filterTransformations, allowToChangeTransformation, app, disposeSourceEngineLicence);
+        }
+
         public void Dispose()
         {
             RunUserControl.Dispose();
