@@ -3,11 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine;
 using Cake.Engine.Enums;
+using Cake.Indexer;
 using Cake.SpellChecker;
 
-namespace Cake.Indexer
+namespace Cake.DomainReuser.BLL
 {
-    public partial class Indexer
+    /// <summary>
+    /// The indexer's spell checker. Here, not in Cake.Indexer, since a namespace Cake.SpellChecker there would hide
+    /// DevExpress' SpellChecker from the Cake.Utilities code built on the indexer (DevExpressSpellChecker).
+    /// </summary>
+    public static class IndexerSpellChecker
     {
         /// <summary>
         /// Spells the word against the vocabulary (the names of the engine's terms of its working language);
@@ -18,9 +23,9 @@ namespace Cake.Indexer
         /// closest candidate within the accepted distance (the word itself when the vocabulary has it), with its
         /// SpellInfo and its term; the word as it came, with neither, when no candidate is that close.
         /// </summary>
-        public bool SpellWord(string Word, ref string Output, ref SpellInfo SpellInfo, ref Term RelatedTerm, ref CakeDictionary<int, SpellInfo> ResultsByDistance)
+        public static bool SpellWord(this Cake.Indexer.Indexer indexer, string Word, ref string Output, ref SpellInfo SpellInfo, ref Term RelatedTerm, ref CakeDictionary<int, SpellInfo> ResultsByDistance)
         {
-            IndexerConfiguration configuration = IndexConfiguration;
+            IndexerConfiguration configuration = indexer.IndexConfiguration;
             if (configuration == null || !(configuration.Spell_RunBeforeNormalization || configuration.Spell_RunAfterClarification))
             {
                 return false;
@@ -36,8 +41,8 @@ namespace Cake.Indexer
             RelatedTerm = null;
             ResultsByDistance = new CakeDictionary<int, SpellInfo>();
             int closest = int.MaxValue;
-            var vocabulary = Engine.Terms.Values
-                .Where(t => t.State != CAKEElementState.Deleted && t.State != CAKEElementState.REMOVED && (t.Language == null || Engine.WorkingLanguage == null || t.Language == Engine.WorkingLanguage))
+            var vocabulary = indexer.Engine.Terms.Values
+                .Where(t => t.State != CAKEElementState.Deleted && t.State != CAKEElementState.REMOVED && (t.Language == null || indexer.Engine.WorkingLanguage == null || t.Language == indexer.Engine.WorkingLanguage))
                 .GroupBy(t => t.NormalizedName)
                 .OrderBy(g => g.Key, StringComparer.Ordinal);
             foreach (var terms in vocabulary)

@@ -1,7 +1,7 @@
 namespace Cake.SpellChecker
 {
     /// <summary>
-    /// A word the spell checker offers for a misspelt one (Indexer.SpellWord).
+    /// A word the spell checker offers for a misspelt one (SpellWord of the indexer).
     /// </summary>
     public class SpellInfo
     {
