@@ -1,8 +1,6 @@
 using System.Drawing;
-using System.Windows;
-using System.Windows.Interop;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
+using Cake.Utilities.Utilities;
 
 namespace Privara.Windows
 {
@@ -13,8 +11,7 @@ namespace Privara.Windows
     {
         public static ImageSource GetShieldIcon()
         {
-            Icon shield = SystemIcons.Shield;
-            return Imaging.CreateBitmapSourceFromHIcon(shield.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            return SystemIcons.Shield.ToImageSource();
         }
     }
 }
