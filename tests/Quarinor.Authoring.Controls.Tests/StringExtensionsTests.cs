@@ -1,8 +1,5 @@
 using Xunit;
 
-// Mono's runtime has crashed with the assembly's tests on several threads (in the thread pool's type loading): one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Quarinor.Authoring.Controls.Tests
 {
     public class StringExtensionsTests
