@@ -12,31 +12,21 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Cake.Engine;
 using Cake.Engine.Enums;
-using Cake.Engine.Semantics;
 using Cake.Utilities;
 using Fluent;
-using Cake.DomainReuser.Subdomains.AMS.AmsProcesses;
 using KnowledgeManager.PL.Thesaurus;
 using System.Windows.Media.Animation;
-using LD;
-using SemanticCheckingLib.Processes;
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using Trc.Core;
-using SemanticChecking.DomainXPath;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
-using Document.Generation.Processor;
 using ListBox = System.Windows.Controls.ListBox;
 using ToggleButton = Fluent.ToggleButton;
 using SplitButton = Fluent.SplitButton;
 using MenuItem = Fluent.MenuItem;
 using System.ComponentModel.Design;
 using System.Windows.Controls.Primitives;
-using Cake.Engine.Interfaces;
-using Cake.DomainReuser.Domain.Storyfication;
-using Swapo;
 
 namespace Cake.DomainReuser
 {
@@ -367,7 +357,7 @@ namespace Cake.DomainReuser
         /// <summary>
         /// This method makes the load and indexing of data
         /// </summary>
-        private bool NeedsUserControlReCreateIndexing(bool recalculateDistances)
+        private bool NeedsUserControlReCreateIndexing(bool recalculateDistances = false)
         {
             Exception ex;
             bool retVal = false;
@@ -635,7 +625,7 @@ namespace Cake.DomainReuser
                 {
                     RepositoryRTI.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                ManageZaldatixPrivileges();
+                ManageImolaPrivileges();
 
                 // When the transformation tab was preselected, the first tab change must act
                 // normally, so the first-click guard is switched off. The flag is consumed here.

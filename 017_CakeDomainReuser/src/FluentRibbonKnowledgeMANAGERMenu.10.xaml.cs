@@ -16,38 +16,22 @@ using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Utilities;
 using Cake.SplashScreen.SplashScreen_v18;
-using Oslc.km.solution2cake.converter;
 
 using Core.Enums;
-using Core.Statistics;
-using Core.Statistics.Model;
 
 using Cake.Indexer;
-using Cake.Indexer.PatternsTree.Exceptions;
 using Cake.ThesaurusLibrary;
-using Cake.ThesaurusManager;
-using Cake.ThesaurusManager.WordNetProviderUI;
 
 using Privara;
-using Privara.CommonUtilities;
-using Privara.Connectivity.Memory;
-using Privara.Controls;
-using Privara.RestConnection.Enums;
-using Privara.WPF.Commands;
-using Privara.Windows.Media;
 
 using Cake.DomainReuser.Properties;
-using Cake.DomainReuser.ViewOntology;
-using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.IMOLAAttributesManagement;
+using Cake.DomainReuser.BLL;
 using KnowledgeManager.PL.MultiLanguage;
 using KnowledgeManager.PL.Acc;
 using Oslc.Km.Parsers;
 using Language = Cake.Engine.Language;
 using Cake.ConnectionFactory.Enums;
-using Cake.RepositoryConnectionManager;
-using KnowledgeManager.PL.UserMenu;
-using KnowledgeManager.PL.UserMenu.ChildWindows.EditUserForm;
 
 namespace Cake.DomainReuser
 {
@@ -60,7 +44,7 @@ namespace Cake.DomainReuser
             List<Cake.Engine.Enums.EntityName> stateChangedEntities = null;
             List<string> additionalDbsChanged = null;
 
-            if(dataStore.ChangesInEngine(out stateChangedEntities, out additionalDbsChanged))
+            if(dataStore.ChangesInEngine(ref stateChangedEntities, ref additionalDbsChanged))
             {
                 MessageBox.Show(this, Properties.Resources.GENERIC_CANNOT_PERFORM_OPERATION_DUE_TO_CHANGES_ON_ENGINE,
                                 Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -244,7 +228,7 @@ namespace Cake.DomainReuser
                                     sw2.Restart();
                                     CFVerbose verbose = null;
                                     FederatedConnectionVerbose lastFederatedVerbose = null;
-                                    cakeEngineLib.SaveIncremental(KMSavingMode.Save, out verbose, out lastFederatedVerbose); //GUARDAMOS
+                                    cakeEngineLib.SaveIncremental(KMSavingMode.Save, ref verbose, ref lastFederatedVerbose); //GUARDAMOS
 
                                     sw2.Stop();
                                     dataStore.Engine.WriteToLogIfVerbose("SaveIncrementalTarget", sw2);
@@ -517,7 +501,7 @@ namespace Cake.DomainReuser
                     if (loads)
                     {
                         swLocal.Restart();                        
-                        CAKEEngine cakeEngineDestination = this.CreateAndLoadEngineFromLibFile(dataStore.Engine, lastSnapshot.Path, new Action<string>(SetStatus), true, out notFoundIleToDiff);
+                        CAKEEngine cakeEngineDestination = CreateAndLoadEngineFromLibFile(dataStore.Engine, lastSnapshot.Path, new Action<string>(SetStatus), true, out notFoundIleToDiff);
 
                         swLocal.Stop();
                         dataStore.Engine.WriteToLogIfVerbose("CreateAndLoadLibFromTmp", swLocal);

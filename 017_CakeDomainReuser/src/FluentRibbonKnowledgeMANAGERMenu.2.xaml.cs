@@ -16,6 +16,10 @@ using Cake.DomainReuser.Domain.InferenceRules.v17;
 using Cake.DomainReuser.Domain.LightOntology.Semantics;
 using Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts;
 using Cake.DomainReuser.Subdomains.InferenceRuleGroups;
+using Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups;
+using Cake.DomainReuser.Changes_federation;
+using Cake.DomainReuser.Changes_federation.Report;
+using Cake.DomainReuser.IndexingAndSearch.Indexing.CheckIntegrity.v17;
 using Cake.DomainReuser.Subdomains.Thesaurus;
 using Core.Logging;
 using Fluent;
@@ -24,9 +28,6 @@ using System.Configuration;
 using System.Runtime.CompilerServices;
 using System.Windows.Markup;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.Changes_federation;
-using Cake.DomainReuser.Changes_federation.Report;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.CheckIntegrity.v17;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
@@ -35,13 +36,9 @@ using Cake.RBS.PL.RBS;
 using Cake.SplashScreen.SplashScreen_v18;
 using Cake.Utilities;
 using KnowledgeManager.PL;
-using Oslc.Km.Parsers.Owl;
-using Oslc.Km.Parsers.UnstructuredInfo;
-using Privara.Licensing.Core;
 using Privara.Licensing.UI;
 using Privara.Licensing.UI.LicenseSelection;
 using Privara.Settings;
-using Privara.Windows.LoadingWindow;
 
 namespace Cake.DomainReuser
 {

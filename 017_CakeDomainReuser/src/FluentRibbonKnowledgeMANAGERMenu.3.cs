@@ -5,24 +5,13 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
-using Cake.Core.Domain;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.CM;
 using Cake.DomainReuser.CM.Selector;
-using Cake.DomainReuser.Domain.Completion.Windows.FluentRibbon;
 using Cake.DomainReuser.Domain.InferenceRules.Complex;
 using Cake.DomainReuser.Domain.InferenceRules.Formalizations.Metaproperties;
-using Cake.DomainReuser.Domain.Management;
-using Cake.DomainReuser.Domain.Terminology.SpecialSentencesManager;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP;
-using Cake.DomainReuser.IndexingAndSearch.SearchUI.ControlsWPF.SearchStatistics;
-using Cake.DomainReuser.IndexingAndSearch.SearchUI.ViewModel;
-using Cake.DomainReuser.KnowledgeIntegration;
 using Cake.DomainReuser.Properties;
-using Cake.DomainReuser.Repair;
-using Cake.DomainReuser.Requirement_Importer.Domain;
-using Cake.DomainReuser.RTFEditor;
-using Cake.DomainReuser.ThesaurusManager.ManualAnalisys;
 using Cake.Engine;
 using Cake.Indexer;
 using Cake.SpecialSentenceManager.UI;
@@ -30,8 +19,6 @@ using Cake.SpecialSentenceManager.UI.Bll;
 using Cake.ThesaurusLibrary;
 using Cake.Utilities;
 using Core.Enums;
-using Docs.Generation.PGI.Model;
-using DomainReuserV15.ThesaurusManager;
 using EntityName = Cake.Engine.Enums.EntityName;
 using DialogResult = System.Windows.Forms.DialogResult;
 using SplashScreenV18 = Cake.SplashScreen.SplashScreen_v18;
@@ -205,12 +192,12 @@ namespace Cake.DomainReuser
             // reflects only stored data.
             if (dataStore.ChangesInEngine(ref changedEntities, ref changedItems))
             {
-                MessageBox.Show(this, Resources.CM_CANNOT_CREATE_BASELINE_DUE_TO_CHANGES_ON_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(this, Properties.Resources.CM_CANNOT_CREATE_BASELINE_DUE_TO_CHANGES_ON_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
             NewOntologyBaselineForm newBaselineForm = new NewOntologyBaselineForm();
             newBaselineForm.Init(dataStore);
-            if (newBaselineForm.ShowDialog() == DialogResult.OK)
+            if (newBaselineForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 try
                 {
@@ -246,19 +233,19 @@ namespace Cake.DomainReuser
                             // The metrics time is appended only when metrics were requested. For
                             // example, "00:01:10" becomes "00:01:10" followed by the formatted
                             // metrics part.
-                            elapsed = string.Concat(elapsed, " ", string.Format(Resources.CM_CREATE_BASELINE_METRICS_TIMER_FORMAT, metricsTimer.Elapsed.ToString()));
+                            elapsed = string.Concat(elapsed, " ", string.Format(Properties.Resources.CM_CREATE_BASELINE_METRICS_TIMER_FORMAT, metricsTimer.Elapsed.ToString()));
                         }
-                        MessageBox.Show(this, string.Format(Resources.CM_CREATE_BASELINE_OK_FORMAT, baselineId, elapsed), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        MessageBox.Show(this, string.Format(Properties.Resources.CM_CREATE_BASELINE_OK_FORMAT, baselineId, elapsed), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     }
                     else
                     {
-                        MessageBox.Show(this, string.Format(Resources.CM_CREATE_BASELINE_ERROR_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        MessageBox.Show(this, string.Format(Properties.Resources.CM_CREATE_BASELINE_ERROR_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     }
                 }
                 catch (Exception ex)
                 {
                     LogV15.GetInstance().WriteException(ex);
-                    MessageBox.Show(Resources.CM_CANNOT_CREATE_BASELINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(Properties.Resources.CM_CANNOT_CREATE_BASELINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 }
                 finally
                 {
@@ -279,14 +266,14 @@ namespace Cake.DomainReuser
             {
                 SelectOntologyBaseline selectBaseline = new SelectOntologyBaseline();
                 selectBaseline.Init(dataStore);
-                if (selectBaseline.ShowDialog() == DialogResult.OK)
+                if (selectBaseline.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     // Baseline mode loads a second engine from the chosen baseline in the
                     // background, and the diff continues in
                     // LoadEngineBackgroundWorker_RunWorkerCompleted. DoEvents lets the splash
                     // paint before the work starts.
-                    SplashScreenV18.SplashScreen.ShowSplashScreen(SplashScreenV18.AppType.AppTypeEnum.KnowledgeManager, Resources.LoadingEngine, string.Empty, string.Empty, string.Empty, string.Empty);
-                    SplashScreenV18.SplashScreen.SetStatus(Resources.LoadingEngine);
+                    SplashScreenV18.SplashScreen.ShowSplashScreen(SplashScreenV18.AppType.AppTypeEnum.KnowledgeManager, Properties.Resources.LoadingEngine, string.Empty, string.Empty, string.Empty, string.Empty);
+                    SplashScreenV18.SplashScreen.SetStatus(Properties.Resources.LoadingEngine);
                     System.Windows.Forms.Application.DoEvents();
                     selectedBaseline = selectBaseline.SelectedBaseline;
                     LoadCMEngineViewModel loadModel = new LoadCMEngineViewModel();
@@ -300,13 +287,13 @@ namespace Cake.DomainReuser
             }
             else
             {
-                DialogResult dialogResult = DialogResult.None;
+                DialogResult dialogResult = System.Windows.Forms.DialogResult.None;
                 bool connectionChanged = false;
                 RqsConnectionsDataSet.RqsConnectionsRow connectionRow = null;
                 // Ontology mode gets the second engine from the connection dialog and compares it
                 // right away, with no baseline. In that case selectedBaseline stays null.
                 Program.GetAnotherEngineFromNewConnectionForm(this, true, false, false, false, dataStore.Engine, false, true, ref cmEngine, ref dialogResult, ref connectionChanged, ref connectionRow, 0, 0, default(RQSApp));
-                if (dialogResult == DialogResult.OK)
+                if (dialogResult == System.Windows.Forms.DialogResult.OK)
                 {
                     PerformDiff(baselineMode, cmEngine, selectedBaseline);
                 }
@@ -318,11 +305,11 @@ namespace Cake.DomainReuser
             string statusText = string.Empty;
             if (baselineMode)
             {
-                statusText = Resources.COMPARING_AGAINST_BASELINE;
+                statusText = Properties.Resources.COMPARING_AGAINST_BASELINE;
             }
             else
             {
-                statusText = Resources.COMPARING_ONTOLOGIES;
+                statusText = Properties.Resources.COMPARING_ONTOLOGIES;
             }
             SplashScreenV18.SplashScreen.ShowSplashScreen(SplashScreenV18.AppType.AppTypeEnum.KnowledgeManager, statusText, string.Empty, string.Empty, string.Empty, string.Empty);
             Thread.Sleep(150);
@@ -369,7 +356,7 @@ namespace Cake.DomainReuser
             {
                 SplashScreenV18.SplashScreen.CloseForm();
                 Thread.Sleep(200);
-                string message = Resources.COULD_NOT_GET_DIFFS_FOR_ENGINES;
+                string message = Properties.Resources.COULD_NOT_GET_DIFFS_FOR_ENGINES;
                 if (!string.IsNullOrWhiteSpace(errorMessage))
                 {
                     message = string.Concat(message, ": ", errorMessage);
@@ -387,7 +374,7 @@ namespace Cake.DomainReuser
             {
                 SplashScreenV18.SplashScreen.CloseForm();
                 Thread.Sleep(200);
-                MessageBox.Show(Resources.CM_UNEXPECTED_EXCEPTION_LOADING_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                MessageBox.Show(Properties.Resources.CM_UNEXPECTED_EXCEPTION_LOADING_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return;
             }
             if (e.Result != null && e.Result is LoadCMEngineViewModel)
@@ -403,7 +390,7 @@ namespace Cake.DomainReuser
                 {
                     SplashScreenV18.SplashScreen.CloseForm();
                     Thread.Sleep(200);
-                    string message = string.Format(Resources.COULD_NOT_PREPARE_SEMANTIC_ENGINE_FOR_BASELINE_FORMAT, loadModel.SelectedBaseline.InternalCode);
+                    string message = string.Format(Properties.Resources.COULD_NOT_PREPARE_SEMANTIC_ENGINE_FOR_BASELINE_FORMAT, loadModel.SelectedBaseline.InternalCode);
                     if (!string.IsNullOrWhiteSpace(loadModel.ErrorMessage))
                     {
                         message = message + ": " + loadModel.ErrorMessage;
@@ -418,7 +405,7 @@ namespace Cake.DomainReuser
             }
             SplashScreenV18.SplashScreen.CloseForm();
             Thread.Sleep(200);
-            MessageBox.Show(Resources.CM_UNEXPECTED_BG_RESULT, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+            MessageBox.Show(Properties.Resources.CM_UNEXPECTED_BG_RESULT, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
 
         /// <summary>
@@ -494,7 +481,7 @@ namespace Cake.DomainReuser
                 {
                     if (!row.IsNameNull() && !string.IsNullOrWhiteSpace(row.Name) && !result.ContainsKey(row.Name))
                     {
-                        result.Add(row.Name, row.TypeId);
+                        result.Add(row.Name, row.Id);
                     }
                 }
             }
@@ -586,7 +573,7 @@ namespace Cake.DomainReuser
             // reverted.
             if (dataStore.ChangesInEngine(ref changedEntities, ref changedItems))
             {
-                MessageBox.Show(this, Resources.CM_CANNOT_REVERT_TO_BASELINE_DUE_TO_CHANGES_ON_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(this, Properties.Resources.CM_CANNOT_REVERT_TO_BASELINE_DUE_TO_CHANGES_ON_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
             List<BlockCM> blocksWithMetrics = dataStore.Engine.CM_CheckSqaMetricsBeforeRevert();
@@ -601,7 +588,7 @@ namespace Cake.DomainReuser
                     // the list shown.
                     if (string.IsNullOrWhiteSpace(block.Name))
                     {
-                        blockNames.Add(Resources.NONE);
+                        blockNames.Add(Properties.Resources.NONE);
                     }
                     else
                     {
@@ -609,12 +596,12 @@ namespace Cake.DomainReuser
                     }
                 }
                 blockList = OtherExtensions.ConcatElementsWithSeparator(blockNames, ", ", 3);
-                MessageBox.Show(this, string.Format(Resources.CM_REVERT_BASELINE_WARNING_METRICS_FORMAT, blockList), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(this, string.Format(Properties.Resources.CM_REVERT_BASELINE_WARNING_METRICS_FORMAT, blockList), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
             SelectOntologyBaseline selectBaseline = new SelectOntologyBaseline();
             selectBaseline.Init(dataStore);
-            if (selectBaseline.ShowDialog() == DialogResult.OK)
+            if (selectBaseline.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 CAKEEngine baselineEngine = null;
                 try
@@ -635,18 +622,18 @@ namespace Cake.DomainReuser
                         CopyLibraryResult result = dataStore.Engine.CM_RevertToBaseline(baselineEngine, ref errorMessage);
                         if (result != null && result.Success)
                         {
-                            MessageBox.Show(this, string.Format(Resources.CM_REVERT_BASELINE_OK_FORMAT, selectBaseline.SelectedBaselineId), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                            MessageBox.Show(this, string.Format(Properties.Resources.CM_REVERT_BASELINE_OK_FORMAT, selectBaseline.SelectedBaselineId), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         }
                         else
                         {
-                            MessageBox.Show(this, string.Format(Resources.CM_REVERT_BASELINE_ERROR_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                            MessageBox.Show(this, string.Format(Properties.Resources.CM_REVERT_BASELINE_ERROR_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
                     LogV15.GetInstance().WriteException(ex);
-                    MessageBox.Show(Resources.CM_CANNOT_REVERT_TO_BASELINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(Properties.Resources.CM_CANNOT_REVERT_TO_BASELINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 }
                 finally
                 {

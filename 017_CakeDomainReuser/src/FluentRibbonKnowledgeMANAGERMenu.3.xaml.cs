@@ -5,6 +5,7 @@ using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Utilities;
 using Fluent;
+using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.MultiLanguage;
 using KnowledgeManager.PL.Terminology;
 using KnowledgeManager.PL.Thesaurus;
@@ -852,7 +853,7 @@ namespace Cake.DomainReuser {
             this.TerminologyView.Header = menuItem.Header;
             this.TerminologyView.LargeIcon = menuItem.Icon;
             this.TerminologyView.Icon = menuItem.Icon;
-            this.DeselectMenuItemsChecked(this.TerminologyGalleryViewpoints);
+            DeselectMenuItemsChecked(this.TerminologyGalleryViewpoints);
             menuItem.IsChecked = true;
         }
 

@@ -12,80 +12,32 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Input;
-using Cake.Core.Injection;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.Other_connections;
-using Cake.DomainReuser.BLL.Thesaurus;
-using Cake.DomainReuser.BLL.ThesaurusType;
-using Cake.DomainReuser.DataManager.Mail;
-using Cake.DomainReuser.DataManager.Security;
 using Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts;
-using Cake.DomainReuser.IMOLAEndPoint;
 using Cake.DomainReuser.IndexingAndSearch.Indexing;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP;
 using Cake.DomainReuser.IndexingAndSearch.SearchEngine;
-using Cake.DomainReuser.IndexingAndSearch.SearchEngine.ManagementUnclassifiedTerms;
 using Cake.DomainReuser.IndexingAndSearch.SearchEngine.TaskMonitor;
+using Cake.DomainReuser.IndexingAndSearch.SearchEngine.ManagementUnclassifiedTerms;
+using Cake.DomainReuser.IMOLAEndPoint;
 using Cake.DomainReuser.MailServerConfiguration;
-using Cake.DomainReuser.Patterns;
-using Cake.DomainReuser.Patterns.PatternsOptionsLauncherUserControl;
-using Cake.DomainReuser.Patterns.ProposedPatterns;
-using Cake.DomainReuser.Patterns.UserPatternsRecordsManagement;
+using Cake.DomainReuser.BLL.Other_connections;
 using Cake.DomainReuser.Properties;
-using Cake.DomainReuser.Requirements;
-using Cake.DomainReuser.RequirementsPackageProcessor;
-using Cake.DomainReuser.SpecializedGroup;
-using Cake.DomainReuser.Terminology;
-using Cake.DomainReuser.Terminology.Contexts;
-using Cake.DomainReuser.Terminology.ManagementProcess;
-using Cake.DomainReuser.Terminology.ManagementProcess.ConceptParent;
-using Cake.DomainReuser.Terminology.ManagementProcess.ExpansionConcept;
-using Cake.DomainReuser.Terminology.ManagementProcess.TermSuggestions;
-using Cake.DomainReuser.Terminology.SpecialSentences;
-using Cake.DomainReuser.Terminology.TermClassifier;
-using Cake.DomainReuser.Terminology.TermClassifier.UserControls;
-using Cake.DomainReuser.Terminology.TermTopologicDefinition;
-using Cake.IKVMConverter;
 using Cake.RBS.PL.RBS;
 using Cake.RBS.PL.RBS.Groups;
 using Cake.SplashScreen;
 using Cake.Utilities;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
-using ExpertMultilayer.WPF;
 using Fluent;
-using IAI.ANNIE.NETWrapper;
 using KnowledgeManager.PL.Base;
-using Trc.Windows;
-using Images = Cake.DomainReuser.Resources.Images;
 using Application = System.Windows.Forms.Application;
 using MenuItem = Fluent.MenuItem;
 using MessageBox = System.Windows.MessageBox;
 using Cursors = System.Windows.Input.Cursors;
 using Enums = Cake.Engine.Enums;
 using RQSApp = Core.Enums.RQSApp;
-using DevExpress.Xpf.Charts;
-using Cake.DomainReuser.Documents.IndexedArtifacts.ThesarusRelations;
-using Crawler;
-using Oslc.Km.Parsers.Owl.RDFCommons;
-using Cake.DomainReuser.Terminology.TermPater;
-using KnowledgeManager.PL.Graphs;
-using Cake.DomainReuser.Documents.IndexedArtifacts.Conceptualization;
-using Cake.DomainReuser.Documents.IndexedArtifacts.ThesarusRelations.SemanticTriplets;
-using Cake.DomainReuser.Patterns.PatternsInterface.PTR;
-using Cake.DomainReuser.Concode;
-using OSLC.Core;
-using Cake.DomainReuser.Documents.IndexedArtifacts.AdapPEAPttr;
-using Cake.DomainReuser.Documents.IndexedArtifacts._Common;
-using DevExpress.Xpf.Docking;
-using System.ServiceModel;
-using Trc;
-using Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactsIndexing;
-using System.ServiceModel.Channels;
-using System.ServiceModel.Description;
 using System.Security.Cryptography.X509Certificates;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.IndexingDaemonTest;
-using Cake.DomainReuser.Configuration.Configuration.Indexer.IndexerPreferences;
 using Cake.DomainReuser.Configuration.Configuration.Indexer.IndexerConfiguration;
 
 #endregion
@@ -444,12 +396,12 @@ namespace Cake.DomainReuser
             // Both active codes are written before Init or LoadDatagrid runs, so anything that
             // reads them from StringConstants during those calls sees the current data store.
             StringConstants.IndexerConfigurationActive = dataStore.Configuration.InternalCode;
-            StringConstants.RetrievalConfigurationActive = dataStore.Retrieval.RetrievalConfig.InternalCode;
+            StringConstants.RetrievalConfigurationActive = dataStore.Retrieval.RetrievalConfigurationId;
 
             if (indexingUserControl == null)
             {
                 indexingUserControl = new IndexerConfigurationsUserControl();
-                indexingUserControl.Init(dataStore, Enums.ConfigurationType.IndexerConfiguration);
+                indexingUserControl.Init(dataStore, Enums.ConfigurationType.Indexer);
             }
             else
             {
@@ -797,7 +749,7 @@ namespace Cake.DomainReuser
             if (retrievalUserControl == null)
             {
                 retrievalUserControl = new IndexerConfigurationsUserControl();
-                retrievalUserControl.Init(dataStore, Enums.ConfigurationType.RetrievalConfiguration);
+                retrievalUserControl.Init(dataStore, Enums.ConfigurationType.Retrieval);
             }
             else
             {

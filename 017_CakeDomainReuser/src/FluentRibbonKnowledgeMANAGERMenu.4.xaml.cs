@@ -3,10 +3,10 @@ namespace Cake.DomainReuser
     using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
     using Cake.DomainReuser.Domain.LightOntology.TermTags;
     using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP;
+    using Cake.DomainReuser.Domain.Tagging.TermTagProbabilities;
+    using Cake.DomainReuser.Domain.Terminology.CorrespondingTerms;
     using Cake.Engine;
-    using Engine.Settings;
     using Fluent;
-    using KnowledgeManager.PL.Terminology.TermsDatagrid;
     using System;
     using System.ComponentModel;
     using System.Windows;
@@ -14,24 +14,17 @@ namespace Cake.DomainReuser
     using Privara.Windows;
     using System.Windows.Media.Effects;
     using KnowledgeManager.PL.Thesaurus;
-    using static KnowledgeManager.PL.Thesaurus.NodeWithButtons;
     using System.Collections.Generic;
-    using Cake.DomainReuser.Domain.Terminology.CorrespondingTerms;
     using KnowledgeManager.PL.MultiLanguage;
     using System.Windows.Forms.Integration;
     using Cake.DomainReuser.Domain.Tokenization.TextTransformations;
-    using Cake.DomainReuser.Domain.Tagging.Tagger.Dictionary;
     using KnowledgeManager.PL.Stemming.Rules;
     using KnowledgeManager.PL.Stemming.Affixes;
     using KnowledgeManager.PL.Stemming.Substitutes;
     using Cake.DomainReuser.Domain.Tagging.DisambiguationBigrams;
-    using Cake.DomainReuser.Domain.Tagging.TermTagProbabilities;
     using Cake.DomainReuser.Domain.Tagging.TaggingRules;
     using Cake.DomainReuser.Subdomains.Thesaurus;
     using Cake.DomainReuser.Domain.LightOntology.Semantics;
-    using KnowledgeManager.PL.WpfViews.ImportExport.Commit_Metadata;
-    using Cake.DomainReuser.Domain.LightOntology.Metadata;
-    using Cake.DomainReuser.Domain.Terminology.CorrespondingTerm;
 
     /// <summary>
     /// Interaction logic for FluentRibbonKnowledgeMANAGERMenu.xaml
@@ -714,13 +707,13 @@ namespace Cake.DomainReuser
                 windowToPutInFront = new ThesaurusUC();
                 windowToPutInFront.OnRefreshPendingSuggestions += RefreshPendingSuggestions;
                 windowToPutInFront.needRefreshIntegrity += NeedsRefreshingIntegrity;
-                windowToPutInFront.Init(dataStore, semanticItem, false, expandSpecificSemanticDimensions: true);
+                windowToPutInFront.Init(dataStore, semanticItem, false);
             }
             else if (splitButton != null && button == null && !selectedTabChanged && !doesntRebuild)
             {
                 windowToPutInFront.OnRefreshPendingSuggestions += RefreshPendingSuggestions;
                 windowToPutInFront.needRefreshIntegrity += NeedsRefreshingIntegrity;
-                windowToPutInFront.Init(dataStore, semanticItem, false, expandSpecificSemanticDimensions: true);
+                windowToPutInFront.Init(dataStore, semanticItem, false);
             }
 
             else

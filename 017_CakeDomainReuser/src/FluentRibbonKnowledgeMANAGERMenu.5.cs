@@ -27,9 +27,7 @@ namespace Cake.DomainReuser
 
     using Microsoft.Win32;
 
-    using Cake.Data;
 
-    using Cake.Engine.Controls6;
 
     using Cake.Engine.Enums;
 
@@ -39,7 +37,6 @@ namespace Cake.DomainReuser
 
     using Cake.SpecialSentenceManager;
 
-    using Cake.SpecialSentenceManager.CRUD;
 
     using System.Collections.ObjectModel;
 
@@ -48,13 +45,9 @@ namespace Cake.DomainReuser
 
     using Cake.DomainReuser.BLL;
     using Cake.Engine;
-    using Cake.Engine.Controls_Wpf.Split_Button;
     using Cake.Utilities;
 
-    using Core.Data;
-    using Trc.Windows;
 
-    using WindowMessageBoxWpf = Cake.Utilities.WindowMessageBoxWpf;
 
 
 
@@ -332,7 +325,7 @@ namespace Cake.DomainReuser
         {
             // Only the first artifact returned by the JSON parser is indexed; any further
             // artifacts in the file are ignored.
-            var artifacts = Oslc.Km.Parsers.OslcKmGenericParser.Parse(Oslc.Km.Parsers.OslcKmType.JsonExchange, fileName);
+            var artifacts = Oslc.Km.Parsers.OslcKmGenericParser.Parse(Oslc.Km.Parsers.OslcKmType.JsonExchange, fileName, null, null);
             SRL.Artifact artifact = null;
 
             artifact = artifacts.FirstOrDefault();

@@ -15,59 +15,26 @@ using System.Windows.Input;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
 using Cake.DomainReuser.Domain.Clusterization;
-using Cake.DomainReuser.Domain.DomainLexicon;
 using Cake.DomainReuser.Domain.InferenceRules;
 using Cake.DomainReuser.Domain.InferenceRules.Complex;
 using Cake.DomainReuser.Domain.InferenceRules.Formalizations.Relationships;
 using Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard;
 using Cake.DomainReuser.Domain.InferenceRules.Standard;
 using Cake.DomainReuser.Domain.LightOntology.Semantics;
-using Cake.DomainReuser.Domain.SemanticRules;
-using Cake.DomainReuser.Domain.Viewpoint;
-using Cake.DomainReuser.Formalization.IntegrityAndConsistency;
-using Cake.DomainReuser.IndexingAndSearch.CrawlerManager;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.CheckIntegrity;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.Crawler;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.DomainTermExtractor;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.IntegrityAndConsistencyRules;
 using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP;
-using Cake.DomainReuser.OslcHelper;
 using Cake.DomainReuser.Properties;
-using Cake.DomainReuser.RBS.EvolutionCommon;
-using Cake.DomainReuser.RBS.MarkupEvolutionAssistant;
-using Cake.DomainReuser.RBS.Repository.Folders;
-using Cake.DomainReuser.RBS.RepositoryManager;
-using Cake.DomainReuser.RBS.Requirements;
-using Cake.DomainReuser.RBS.Search.SemanticExpansion.Assistant;
-using Cake.DomainReuser.RBS.Search.SemanticExpansion.Semiotics;
-using Cake.DomainReuser.RBS.SelfValidationPointModel;
-using Cake.DomainReuser.RBS.Validation;
-using Cake.DomainReuser.Semiotics.Assistant;
-using Cake.DomainReuser.Semiotics.SemioticSquareAssistant;
-using Cake.DomainReuser.SemiotiscPsychological.SignAssistant;
 using Cake.DomainReuser.Subdomains;
 using Cake.DomainReuser.Subdomains.InferenceRuleGroups;
 using Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups;
-using Cake.DomainReuser.Subdomains.InferenceRuleGroups.SubdomainInferenceRuleGroups;
-using Cake.DomainReuser.Utilities;
-using Cake.DomainReuser.Utilities.AboutWindow;
-using Cake.DomainReuser.Utilities.SplashScreen;
-using Cake.DomainReuser.Utilities.WindowsInteropWPF;
 using Cake.Engine;
-using Cake.RepositoryConnectionManager;
 using Cake.ThesaurusLibrary;
 using Cake.Utilities;
 using Fluent;
-using KnowledgeManager.DTO.RBS;
-using KnowledgeManager.PL.Import;
-using Model.MarkupElements;
 using Newtonsoft.Json;
 using Oslc.Km.Parsers;
-using DBMigrationTool;
-using Folder = Cake.RBS.Engine.Folder;
 using TabControl = System.Windows.Forms.TabControl;
 using MessageBox = System.Windows.Forms.MessageBox;
-using Utilities = Cake.DomainReuser.Utilities;
 using System.Windows.Input;
 using System.Windows;
 using System.Windows.Controls;
@@ -288,7 +255,7 @@ namespace Cake.DomainReuser
         /// </summary>
         private DialogResult standardPatterns_OnShowWizardForPatternNeeded(Pattern pattern, bool showFormalizationRelationships, bool showFormalizationProperties)
         {
-            DialogResult diagResult = DialogResult.None;
+            DialogResult diagResult = System.Windows.Forms.DialogResult.None;
             try
             {
                 // A new controller is created for every request. Its PatternCompleted or
@@ -320,7 +287,7 @@ namespace Cake.DomainReuser
         /// </summary>
         private DialogResult standardPatterns_OnShowWizardForPatternOnlyStepN(Pattern inferenceRule, int stepNumber, System.Type controlType)
         {
-            DialogResult diagResult = DialogResult.None;
+            DialogResult diagResult = System.Windows.Forms.DialogResult.None;
             try
             {
                 NewStandardBoilerPlateWizardControllerInForms controller = new NewStandardBoilerPlateWizardControllerInForms(dataStore);
@@ -431,7 +398,7 @@ namespace Cake.DomainReuser
             if (clusters == null)
             {
                 SemanticsUserControl semanticsUserControl = new SemanticsUserControl();
-                semanticsUserControl.Init(dataStore, Cake.Engine.Enums.SemanticType.Cluster, Cake.DomainReuser.Domain.LightOntology.Semantics.SymmetricRelationshipTypeType.AllTypes);
+                semanticsUserControl.Init(dataStore, Cake.Engine.SemanticType.Cluster, Cake.DomainReuser.Domain.LightOntology.Semantics.SymmetricRelationshipTypeType.AllTypes);
                 semanticsUserControl.SetStatusNeeded += new CakeElementWithSuperTypeUserControlBase.SetStatusEventHandler(SetStatus);
                 semanticsUserControl.InitProgressNeeded += new CakeElementWithSuperTypeUserControlBase.InitProgressEventHandler(InitializeProgressBar);
                 semanticsUserControl.NextProgressBarValueNeeded += new CakeElementWithSuperTypeUserControlBase.NextProgressBarValueEventHandler(NextProgressBarValue);

@@ -1,33 +1,21 @@
 using Cake.DomainReuser;
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.IndexingPrerequisiteDataSetTableAdapters;
-using Cake.DomainReuser.Domain.LightOntology.IndexingPrerequisite;
 using Cake.DomainReuser.Domain.LightOntology.Semantics;
-using Cake.DomainReuser.Domain.LightOntology.SemanticsManagement;
-using Cake.DomainReuser.Domain.LightOntology.ThesaurusManagement;
-using Cake.DomainReuser.Domain.LightOntology.ThesaurusVisualization;
 using Cake.DomainReuser.Domain.LightOntology.TermTags;
 using Cake.DomainReuser.Domain.Terminology;
-using Cake.DomainReuser.Domain.Terminology.ClusterManagement;
-using Cake.DomainReuser.Domain.Terminology.KnowledgeExplorerManagement;
-using Cake.DomainReuser.Domain.Terminology.ControlledTerms;
-using Cake.DomainReuser.Domain.Terminology.TerminologyExplorer;
 using Cake.DomainReuser.Subdomains;
 using Cake.DomainReuser.Subdomains.Thesaurus.Suggestions;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.ThesaurusSelection;
 using Cake.Engine;
 using Cake.Engine.Enums;
+using Suggestion = Cake.Engine.Suggestion;
 using Cake.IConnectionFactory;
 using Cake.SplashScreen;
 using Cake.Utilities;
 using Core;
-using Document.Generation.Processor;
-using KnowledgeCrawler.Core;
-using KnowledgeCrawler.XMLConfigurator;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Thesaurus;
 using Microsoft.Win32;
-using SRL;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -36,15 +24,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Interop;
 using Privara;
-using Privara.Windows.Utils;
 using Cake.Utilities.My;
-using Cake.RepositoryConnectionManager;
-using Cake.Utilities.UI;
-using Cake.Utilities.BatchProcessorUI;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -365,7 +348,7 @@ namespace Cake.DomainReuser
             ClusterSelectorForm theTS = new ClusterSelectorForm();
             // METADATA restricts the dialog to that semantic type. The previous selection is
             // passed in and is replaced only when the form returns OK.
-            theTS.Init(dataStore.Engine, Engine.Enums.SemanticType.METADATA, EnumThesaurusSelector.Choose, null, null, null, selectedSemanticItemsKK, false);
+            theTS.Init(dataStore.Engine, Engine.SemanticType.METADATA, EnumThesaurusSelector.Choose, null, null, null, selectedSemanticItemsKK, false);
             if (theTS.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // Guardamos los términos seleccionados
@@ -398,7 +381,7 @@ namespace Cake.DomainReuser
 
             // Ventana de selección de términos
             ClusterSelectorForm theTS = new ClusterSelectorForm();
-            theTS.Init(dataStore.Engine, Engine.Enums.SemanticType.METADATA, EnumThesaurusSelector.ViewResults, customWeights, customConcreteResults, customAbstractResults, selectedSemanticItems, true);
+            theTS.Init(dataStore.Engine, Engine.SemanticType.METADATA, EnumThesaurusSelector.ViewResults, customWeights, customConcreteResults, customAbstractResults, selectedSemanticItems, true);
             theTS.ShowDialog();
         }
 
@@ -527,19 +510,16 @@ namespace Cake.DomainReuser
 
         private void TermsWithModelsSelector_Click()
         {
-            SelectTermsForm selectTerms = new SelectTermsForm();
+            KnowledgeManager.PL.Terminology.SelectTermsWindow selectTerms = new KnowledgeManager.PL.Terminology.SelectTermsWindow();
             // Subscribing lets this form ask the other forms owned by the knowledge manager to
             // refresh when it changes terminology data.
             selectTerms.RefreshOtherTerminologyForms += RefreshOtherKnowledgeManagerOwnedForms_Event;
             selectTerms.Init(dataStore.Engine, EnumThesaurusSelector.Choose, null, null, null, null);
-            if (selectTerms.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (selectTerms.ShowDialog() == true)
             {
                 // Guardamos los términos seleccionados
                 selectedTermsKK = selectTerms.SelectedTermsCheckbox;
             }
-            // A Windows Forms form shown with ShowDialog is not disposed when it closes, so it is
-            // disposed here after its selection has been read.
-            selectTerms.Dispose();
         }
 
         #endregion
@@ -553,17 +533,16 @@ namespace Cake.DomainReuser
 
         private void AllTermsSelector_Click()
         {
-            SelectTermsForm selectTerms = new SelectTermsForm();
+            KnowledgeManager.PL.Terminology.SelectTermsWindow selectTerms = new KnowledgeManager.PL.Terminology.SelectTermsWindow();
             selectTerms.RefreshOtherTerminologyForms += RefreshOtherKnowledgeManagerOwnedForms_Event;
             // SelectCPT is the mode that makes this "all terms" entry differ from the models
             // selector above; everything else is identical.
             selectTerms.Init(dataStore.Engine, EnumThesaurusSelector.SelectCPT, null, null, null, null);
-            if (selectTerms.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (selectTerms.ShowDialog() == true)
             {
                 // Guardamos los términos seleccionados
                 selectedTermsKK = selectTerms.SelectedTermsCheckbox;
             }
-            selectTerms.Dispose();
         }
 
         #endregion
@@ -591,15 +570,12 @@ namespace Cake.DomainReuser
             firstSelectedTerms.Add(firstTerm);
             firstSelectedTerms.Add(secondTerm);
 
-            SelectTermsForm selectTerms = new SelectTermsForm();
+            KnowledgeManager.PL.Terminology.SelectTermsWindow selectTerms = new KnowledgeManager.PL.Terminology.SelectTermsWindow();
             selectTerms.RefreshOtherTerminologyForms += RefreshOtherKnowledgeManagerOwnedForms_Event;
             // This call passes dataStore itself instead of dataStore.Engine, unlike the other Init
             // calls of this form.
             selectTerms.Init(dataStore, EnumThesaurusSelector.ViewResults, customWeights, customConcrete, customAbstract, firstSelectedTerms);
             selectTerms.ShowDialog();
-            // Disposed explicitly for the same reason as the modal selectors: ShowDialog does not
-            // dispose the form when it closes.
-            selectTerms.Dispose();
 
         }
 
@@ -664,15 +640,14 @@ namespace Cake.DomainReuser
 
         private void TermsWithMetasSelector_Click()
         {
-            SelectTermsForm selectTerms = new SelectTermsForm();
+            KnowledgeManager.PL.Terminology.SelectTermsWindow selectTerms = new KnowledgeManager.PL.Terminology.SelectTermsWindow();
             selectTerms.RefreshOtherTerminologyForms += RefreshOtherKnowledgeManagerOwnedForms_Event;
             selectTerms.Init(dataStore.Engine, EnumThesaurusSelector.ChooseTermsWithMeta, null, null, null, null);
-            if (selectTerms.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (selectTerms.ShowDialog() == true)
             {
                 // Guardamos los términos seleccionados
                 selectedTermsKK = selectTerms.SelectedTermsCheckbox;
             }
-            selectTerms.Dispose();
         }
 
         #endregion

@@ -8,30 +8,28 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Interop;
+using System.ServiceModel;
 
 namespace Cake.DomainReuser
 {
     using Cake.DomainReuser.BLL;
     using Cake.DomainReuser.BLL.ImolaServiceReference;
-    using Cake.DomainReuser.BLL.ImolaServiceXMLConfiguration;
     using Cake.DomainReuser.Changes_federation.Report;
     using Cake.DomainReuser.Changes_Revision;
     using Cake.DomainReuser.Changes_Revision.HistoricalCommits;
-    using Cake.DomainReuser.Domain.Terminology.ExcelImports;
     using Cake.DomainReuser.IMOLAValidations.PendingRevisions;
+    using Cake.DomainReuser.Domain.Terminology.ExcelImports;
     using Cake.Engine;
     using Cake.RBS.PL.RBS;
     using Cake.RBS.PL.RBS.Groups;
     using Cake.RBS.PL.RBS.Tasks;
     using Cake.SplashScreen.SplashScreen_v18;
     using Cake.Utilities.Utilities;
-    using DevExpress.Xpf.Data;
     using DevExpress.Xpf.Grid;
     using System.ComponentModel;
     using System.Windows.Markup;
@@ -50,7 +48,7 @@ namespace Cake.DomainReuser
         {
             try
             {
-                var relationshipWindow = new RelationshipExctractorWindow();
+                var relationshipWindow = new RelationshipTreeExtractorWindow();
                 relationshipWindow.Init(dataStore);
                 relationshipWindow.Owner = this;
                 bool? relationshipWindowResult = relationshipWindow.ShowDialog();
@@ -348,7 +346,7 @@ namespace Cake.DomainReuser
                                     // The downloaded file is loaded into a second engine that is
                                     // separate from the working one. The working engine is only
                                     // changed later by Imola_ImportEntitiesFromCentral.
-                                    engine = this.CreateAndLoadEngineFromLibFile(this.dataStore.Engine, filePath, SetStatus, false, out discardEnginesSaving);
+                                    engine = CreateAndLoadEngineFromLibFile(this.dataStore.Engine, filePath, SetStatus, false, out discardEnginesSaving);
                                     if (engine != null)
                                     {
                                         if (onlyCheckDifferences == true)

@@ -8,16 +8,17 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Newtonsoft.Json;
 using SRL;
+using Artifact = SRL.Artifact;
 using Fluent;
 using Cake.ConnectionFactory.Enums;
 using Cake.Engine;
 using Cake.Utilities;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.ImolaServiceReference;
-using Cake.DomainReuser.Domain.Terminology.DevExpressV18;
 using Cake.DomainReuser.IMOLAValidations;
 using Cake.DomainReuser.IMOLAValidations.PendingRevisions;
 using Cake.DomainReuser.IMOLAValidations.ValidatedTerms;
+using Cake.DomainReuser.Domain.Terminology.DevExpressV18;
 using Cake.DomainReuser.Properties;
 using KnowledgeManager.PL.MultiLanguage;
 
@@ -192,7 +193,8 @@ namespace Cake.DomainReuser
                     out indexer, 
                     out lastRefreshLocalDateTime, 
                     out refreshLocalResultsErrorMessage, 
-                    out retrievalConfig);
+                    out retrievalConfig,
+                    null);
                 // The working language is copied only when the caller asks for it and both engines
                 // and the source language exist. Otherwise the library engine keeps its own
                 // default.
@@ -559,7 +561,7 @@ namespace Cake.DomainReuser
                 if (!string.IsNullOrWhiteSpace(path))
                 {
                     string dbPath = string.Empty;
-                    bool success = Cake.Utilities.SevenZipBase.UncompressFile(path, "tmp", ref dbPath);
+                    bool success = Cake.Engine.SevenZipBase.UncompressFile(path, "tmp", ref dbPath);
                     if (success)
                     {
                         path = dbPath;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using Cake.Engine;
 using Cake.Engine.Enums;
-using Cake.DomainReuser.Changes_federation;
 
 namespace Cake.DomainReuser
 {

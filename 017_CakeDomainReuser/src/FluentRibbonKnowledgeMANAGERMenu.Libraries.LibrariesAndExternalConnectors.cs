@@ -7,8 +7,6 @@ using System.Windows.Controls;
 
 using System.Windows.Forms.Integration;
 using Cake.DomainReuser.Libraries;
-using Cake.Indexer.eMMA_Logs.CakeLogger;
-using DevExpress.Xpf.RichEdit;
 using DevExpress.Xpf.Grid;
 using Cake.Engine;
 using Cake.Utilities;

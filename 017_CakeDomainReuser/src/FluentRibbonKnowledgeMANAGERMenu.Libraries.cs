@@ -7,12 +7,10 @@ using System.Windows.Input;
 using Cake.Engine;
 using Cake.SplashScreen.SplashScreen_v18;
 using KnowledgeManager.PL.Thesaurus;
-using Cake.CommonUserControls_v18;
-using Cake.Core;
 using System.Diagnostics;
 using System.Windows.Controls;
-using Cake.DomainReuser.CM.Thesaurus;
 using Cake.DomainReuser;
+using Cake.DomainReuser.BLL;
 
 namespace Cake.DomainReuser
 {

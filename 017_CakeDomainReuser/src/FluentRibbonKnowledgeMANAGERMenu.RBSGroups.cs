@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 
-using Cake.DomainReuser.CM.Thesaurus;
 
-using Cake.Core;
 using Core.Enums;
 
 namespace Cake.DomainReuser

@@ -1,18 +1,13 @@
 using System.Windows;
 using System.Windows.Input;
 
-using KnowledgeManager.PL.Thesaurus.Entity;
 
 using Cake.Engine;
-using Cake.DomainReuser.CM.Thesaurus;
-using Cake.DomainReuser.CM.Utils;
 using Cake.DomainReuser.CM;
 
 using KnowledgeManager.PL.Thesaurus;
-using Cake.DomainReuser.CommonUserControls_v18.CommonUserControls_v18.WpfControls.CakeObjectDatagrid;
 using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
 using Cake.DomainReuser.Configuration.Configuration.ArtifactTypes;
-using Cake.DomainReuser.Domain.CakeElements;
 using Cake.DomainReuser.Properties;
 
 namespace Cake.DomainReuser

@@ -1,15 +1,11 @@
 using System.Windows;
 
-using KnowledgeManager.PL.Thesaurus.Entity;
 
 using Cake.Engine;
 using System.Windows.Forms;
-using Cake.DomainReuser.CM.Thesaurus;
-using Cake.DomainReuser.CM.Utils;
 using Cake.DomainReuser.CM;
 
 using KnowledgeManager.PL.Thesaurus;
-using Cake.DomainReuser.CommonUserControls_v18.CommonUserControls_v18.WpfControls.CakeObjectDatagrid;
 using Cake.DomainReuser.Domain.CakeElementsWithSuperType;
 using Cake.DomainReuser.Properties;
 

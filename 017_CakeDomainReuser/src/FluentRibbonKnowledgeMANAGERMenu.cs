@@ -1,42 +1,11 @@
 using Cake.DomainReuser.BLL;
-using Cake.DomainReuser.BLL.ZaldatixServiceXMLConfiguration;
-using Cake.DomainReuser.Domain.Ontology.KnowledgeModelViewer;
-using Cake.DomainReuser.Domain.Terminology.CoOccurrenceAnalysis.KeywordAssignment.FullTextEnrichmentKeywordAssassoiationGraphViewForm;
-using Cake.DomainReuser.Domain.Terminology.CoOccurrenceAnalysis.KeywordAssignment.PartialTextEnrichmentKeywordAssassoiationGraphViewForm;
-using Cake.DomainReuser.Domain.Terminology.CoOccurrenceAnalysis.PatternsLikelihoodModel;
-using Cake.DomainReuser.Domain.Terminology.CoOccurrenceAnalysis.TermCoOccurrenceKnowledgeMap;
-using Cake.DomainReuser.Domain.Terminology.CoOccurrenceAnalysis.TermFrequencyMapAndCountMap;
-using Cake.DomainReuser.Domain.Terminology.TermsLearningCurveAnalysis;
-using Cake.DomainReuser.Domain.Terminology.TermsReplacerTool;
-using Cake.DomainReuser.Domain.Terminology.TermsValidatorTool;
-using Cake.DomainReuser.Domain.Terminology.TraceabiliyLinksCreator;
-using Cake.DomainReuser.Domain.TextEmbedding;
-using Cake.DomainReuser.Domain.TextEmbedding.SentenceEmbedding;
-using Cake.DomainReuser.Domain.Transformer;
-using Cake.DomainReuser.Export.DocumentsDisambiguationsViewer;
-using Cake.DomainReuser.Export.DocumentUserAndDecisionCollector;
-using Cake.DomainReuser.Export.ExportReportView;
-using Cake.DomainReuser.Export.QualityCheckerCommitListView;
-using Cake.DomainReuser.Export.TraceScore;
-using Cake.DomainReuser.Export.TraceScore.TraceScoreParamsConfigurator;
-using Cake.DomainReuser.Subdomains.Optimizations.BruteForceIndexingVariablesOptimizer;
-using Cake.DomainReuser.Subdomains.Optimizations.GeneticAlgorithmsIndexingVariablesOptimizer;
-using Cake.DomainReuser.Subdomains.Optimizations.ScopeAndLevelTraceabilityDecisionOptimizer;
 using Cake.DomainReuser.Subdomains.Thesaurus;
-using Cake.DomainReuser.Subdomains.Thesaurus.ThesaurusRelationshipsPopulator;
 using Cake.Engine;
-using Cake.PL.Terminology;
-using Cake.RepositoryConnectionManager;
-using Cake.V15.BLL;
-using Cake.V15.PL.DoubleTrackBar;
-using Cake.V15.PL.KKTutorial;
 using Cake.Utilities;
-using Cake.Utilities.Forms.Style;
 using Core.Logging;
 using Fluent;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Base;
-using KnowledgeManager.PL.KKTutorial;
 using KnowledgeManager.PL.MultiLanguage;
 using Core.Extensions;
 using Core;
@@ -47,61 +16,29 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
-using System.Deployment.Application;
 using System.Xml.Linq;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Principal;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Threading;
-using Cake.Engine.UI;
-using Document.Generation.Processor;
-using PrivaraCore;
-using static Cake.Engine.UI.ProcessingStates;
 using MessageBox = System.Windows.MessageBox;
-using static Cake.Engine.MediatorV15;
 using Application = System.Windows.Application;
-using PointExtensions = System.Drawing.Extensions.PointExtensions;
-using Cake.Engine.ValueCheckerForJC;
-using Cake.ThesaurusBLL.DataStructures.RelationshipDataTypes;
-using Cake.ThesaurusManager;
-using MiviDor.DbMigrationTool;
 using Cake.DomainReuser.Properties;
-using Cake.PL.SnowballUnstemming;
-using Cake.PL.OpenSource.Terminology.TermsTheKOntoPopulator;
-using Cake.DomainReuser.IconProviderModule;
-using Cake.RBS.Subdomains.ConversationPatternSysMLPopulator;
 
 using Cake.DomainReuser.BLL.ZaldatixServiceReference;
-using Cake.PL.Global;
-using Cake.DomainReuser.AdvancedSearch.PL.ACFlowsOwlLoader;
-using Cake.DomainReuser.AdvancedSearch.PL.PilotSAU;
-using Cake.DomainReuser.Domain.Terminology.TranslationViews.TranslationViewsMain;
 using Cake.DomainReuser.Domain.Terminology.DevExpressV18;
-using Cake.DomainReuser.Domain.FDependencyManager;
-using ZaldatixServiceWorker.Lib;
-using Cake.PL.Indexynite;
 using System.Windows.Media;
-using Cake.DomainReuser.SpellcheckerManager.PL.WhitelistManager;
-using Cake.DomainReuser.SpellcheckerManager.PL.BlacklistManager;
-using Cake.PL.IndexerAndRetrieval;
-using Cake.V15.DoubleTrackBar;
-using Cake.DomainReuser.Domain.Terminology.AnalyzedTermsValidator;
-using Cake.DomainReuser.Subdomains.DomainRelationshipsManager;
 using Privara.Licensing;
-using AdvancedSearchInterfaceLibrary;
 using System.Runtime.Remoting.Messaging;
 using Cake.Engine;
-using Cake.DomainReuser.Domain.Ontology.CORReUse;
-using DevExpress.Data.ChartDataVisualization;
-using Cake.DomainReuser.Domain.Ontology.CORReUse.CORReUseV15SecondIntputRelationshipMapper;
 using Cake.DomainReuser.BLL;
 using static Cake.DomainReuser.BLL.DataStore;
+using Cake.DomainReuser.SpellcheckerManager.PL.WhitelistManager;
+using Cake.DomainReuser.SpellcheckerManager.PL.BlacklistManager;
 
 namespace Cake.DomainReuser
 {
@@ -431,7 +368,7 @@ namespace Cake.DomainReuser
         {
             bool result = false;
             dataStore = ds;
-            DomainReuser.Properties.Settings.Default.Mode = 1;
+            DomainReuser.Properties.Settings.Default.Mode = Cake.Engine.Enums.Mode.System;
             if (dataStore.OtherLanguages == null)
             {
                 dataStore.OtherLanguages = new ObservableCollectionExtended<Language>();
@@ -504,7 +441,7 @@ namespace Cake.DomainReuser
             {
                 if (Resources != null)
                 {
-                    Color color = (Color)ColorConverter.ConvertFromString(WELBEVEXCOLORTHEME);
+                    Color color = (Color)ColorConverter.ConvertFromString(ÄCCIONACOLORTHEME);
                     Resources[Fluent.MetroColors.ThemeColorKey] = color;
                 }
                 QuickAccessMenuItemNextToSaveButton.Visibility = VisibilityClass.QuickAccessNextToSaveButtonIsVisible;
@@ -513,7 +450,7 @@ namespace Cake.DomainReuser
             {
                 InverseIndexerRTI.Visibility = System.Windows.Visibility.Collapsed;
             }
-            serviceConfigurator = Cake.DomainReuser.BLL.ZaldatixServiceXMLConfiguration.ZaldatixServiceConfigurator.Load();
+            serviceConfigurator = Cake.DomainReuser.BLL.ImolaServiceXMLConfiguration.ImolaServiceConfigurator.Load();
             // Runs last, so the CollectionChanged handler attached above already copies the
             // languages into Engine.LoadedLanguages.
             dataStore.UpdateOtherLanguagesCollection(MultiLanguageConfigurationWindow.GetOtherVisibleLanguagesFromSettings(dataStore.Engine));

@@ -12,20 +12,13 @@ using DevExpress.Xpf.Editors.Settings;
 using Cake.SpecialSentenceManager.UI;
 using System.Collections.Generic;
 using DevExpress.Data;
-using Cake.ThesaurusManager;
 using TBS.IndexingOutput.DAL;
 using System.Net.Http;
 using DevExpress.XtraSpellChecker;
 
 using System.Windows.Controls;
-using SpellChecker;
-using DevExpress.Xpf.PdfViewer;
 using Cake.ThesaurusLibrary;
-using VCDLIB;
 
-using Oslc.Schema.SPARQLRepositories;
-using System.ServiceModel;
-using PRIVARA.ALM.Client;
 
 namespace Cake.DomainReuser
 {

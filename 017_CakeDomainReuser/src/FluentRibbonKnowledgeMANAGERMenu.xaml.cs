@@ -3,6 +3,7 @@ using Cake.Engine;
 using Cake.Engine.Enums;
 using Fluent;
 using KnowledgeManager.PL;
+using KnowledgeManager.PL.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

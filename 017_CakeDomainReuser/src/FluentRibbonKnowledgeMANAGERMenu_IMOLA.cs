@@ -9,13 +9,11 @@ using System.Windows.Input;
 using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Changes_Revision.HistoricalCommits;
+using Itenso.Rtf.Converter.Html;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.SplashScreen.SplashScreen_v18;
 using Cake.Utilities;
-using Itenso.Rtf.Converter.Html;
-using KnowledgeManager.PL.DataChangesManagement.Controls.Win;
-using Trc.Licensing;
 
 namespace Cake.DomainReuser
 {
@@ -216,13 +214,13 @@ namespace Cake.DomainReuser
                                                                       , dataStore.Engine
                                                                       , false
                                                                       , false
-                                                                      , ref engine
-                                                                      , ref retrievalForLib
-                                                                      , ref indexerForLibConfiguration
-                                                                      , ref indexerForLib
-                                                                      , ref loadDateForLib
-                                                                      , ref loadMessageForLib
-                                                                      , ref retrievalForLibConfiguration
+                                                                      , out engine
+                                                                      , out retrievalForLib
+                                                                      , out indexerForLibConfiguration
+                                                                      , out indexerForLib
+                                                                      , out loadDateForLib
+                                                                      , out loadMessageForLib
+                                                                      , out retrievalForLibConfiguration
                                                                       , null
                                                                       );
                                 }
@@ -270,7 +268,7 @@ namespace Cake.DomainReuser
                                                                                , false
                                                                                , false
                                                                                , 0
-                                                                               , ref notOntologyCorrespondence
+                                                                               , out notOntologyCorrespondence
                                                                                , true
                                                                                );
 
@@ -298,7 +296,7 @@ namespace Cake.DomainReuser
                                         string version = string.Empty;
                                         try
                                         {
-                                            DbVersionResult kmVersion = null;
+                                            RepositoryVersion kmVersion = null;
                                             kmVersion = engine.GetVersion();
 
                                             if (kmVersion != null && !string.IsNullOrWhiteSpace(kmVersion.DbVersion))
@@ -328,7 +326,7 @@ namespace Cake.DomainReuser
                                         // temporary database is no longer held open while it is
                                         // read.
                                         if (engine != null)
-                                            engine.Dispose(overMemoryUsed: false);
+                                            engine.Dispose();
 
                                         // The temporary database is compressed into the commits
                                         // folder under the timestamped name. Only the compressed
@@ -395,7 +393,7 @@ namespace Cake.DomainReuser
                                                        , libResource
                                                        , commentsByCP
                                                        , version
-                                                       , Trc.Licensing.FeatureManager.Global.GetHostId()
+                                                       , Privara.Licensing.FeatureManager.Global.GetHostId()
                                                        , fileImage
                                                        );
                                                     }
@@ -485,7 +483,7 @@ namespace Cake.DomainReuser
                             if (engine != null)
                             {
                                 engine.ProcessStarted -= AppendEngineNotification_GenerateLibrary;
-                                engine.Dispose(overMemoryUsed: false);
+                                engine.Dispose();
                             }
                             
                             try

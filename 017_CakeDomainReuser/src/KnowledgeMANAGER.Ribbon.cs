@@ -12,57 +12,28 @@ using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.InverseIndexer;
 using Cake.DomainReuser.Configuration.Configuration.CopyDatabase;
-using Cake.DomainReuser.Configuration.Configuration.HTML.Verbose;
-using Cake.DomainReuser.Configuration.Configuration.Labels;
-using Cake.DomainReuser.Configuration.QualityAssessmentClassDescriptions;
-using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP.WhyIsNotMatching;
-using Cake.DomainReuser.Inference;
 using Cake.DomainReuser.InverseIndexer;
+using Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP.WhyIsNotMatching;
 using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.AddEditTransformationWindow;
 using Cake.DomainReuser.InverseIndexer.PL.Run.WindowPL;
-using Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermTransformation.Add_Edit_Window;
-using Cake.DomainReuser.InverseIndexer.PL.TermTransformations.GridControlTT;
 using Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl;
 using Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow;
+using Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermTransformation.Add_Edit_Window;
+using Cake.DomainReuser.InverseIndexer.PL.TermTransformations.GridControlTT;
 using Cake.DomainReuser.Libraries;
 using Cake.DomainReuser.Libraries.v17;
-using Cake.DomainReuser.PL.Statistics;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
-using Cake.Engine.Common;
-using Cake.Engine.Data;
 using Cake.Engine.Enums;
 using Cake.Indexer;
 using Cake.Indexer.PatternsTree;
-using Cake.RepositoryConnectionManager.CakeEngine;
 using Cake.SpecialSentenceManager.UI;
 using Cake.Utilities;
 using Core.Enums;
 using Fluent;
-using KM.BLL.Utils.SaveAndCopyBaseAndTargetModels;
-using KnowledgeCrawler.Core.Common;
-using KnowledgeManager.BLL;
-using KnowledgeManager.BLL.Patterns;
 using KnowledgeManager.PL;
-using KnowledgeManager.PL.Inference;
-using KnowledgeManager.PL.Inference.RulesParser;
-using KnowledgeManager.PL.Main;
 using KnowledgeManager.PL.MultiLanguage;
-using KnowledgeManager.PL.Patterns.Infrastructure;
 using KnowledgeManager.PL.Patterns.PatternsSelector;
-using KnowledgeManager.PL.Patterns.ReUsePatternRuleSelectorWindow;
-using KnowledgeManager.PL.WindowsUtils;
-using KnowledgeManager.PL.WindowsUtils.BaseOntologyManager;
-using KnowledgeManager.PL.WindowsUtils.DataTableViewer;
-using ModelingSearchLibrary.PL.Translate;
-using SpecialSentencePair;
-using StateMachines;
-using StateMachines.BLL.Base;
-using StateMachines.BLL.Base._Retrieval;
-using StateMachines.BLL.Base.Indexer.Vocabulary;
-using StateMachines.BLL.Base.Preprocessor;
-using Trc.RequirementsSystem.PL.Windows;
-using Trc.Windows;
 using static System.String;
 using Application = System.Windows.Forms.Application;
 using ComboBox = System.Windows.Controls.ComboBox;
@@ -75,6 +46,7 @@ using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using TextBlock = System.Windows.Controls.TextBlock;
 using UserControl = System.Windows.Controls.UserControl;
 using WindowExtension = Cake.Utilities.WindowExtension;
+using Enums = Core.Enums;
 
 namespace Cake.DomainReuser
 {
@@ -351,12 +323,12 @@ namespace Cake.DomainReuser
 
             bool requireReloadApplication = false;
 
-            List<Engine.Enums.EntityName> changedEntities;
-            List<String>                  changedCatalogEntities;
+            List<Engine.Enums.EntityName> changedEntities = null;
+            List<String>                  changedCatalogEntities = null;
 
-            if (dataStore.ChangesInEngine(out changedEntities, out changedCatalogEntities))
+            if (dataStore.ChangesInEngine(ref changedEntities, ref changedCatalogEntities))
             {
-                MessageBox.Show(Resources.CM_CANNOT_CREATE_BASELINE_DUE_TO_CHANGES_ON_ENGINE,
+                MessageBox.Show(Properties.Resources.CM_CANNOT_CREATE_BASELINE_DUE_TO_CHANGES_ON_ENGINE,
                                 Program.AssemblyTitle, MessageBoxButton.OK,
                                 MessageBoxImage.Asterisk);
             }
@@ -364,13 +336,13 @@ namespace Cake.DomainReuser
             {
                 ClusterFromSubstitutes.ClusterFromSubstituteSelfManaging_NEW
                                                                             (dataStore.Engine,
-                                                                               Resources.ISEMPTY,
+                                                                               Properties.Resources.ISEMPTY,
                                                                                out requireReloadApplication);
             }
 
             this.Cursor = Cursors.Arrow;
 
-            MessageBox.Show(Resources.MessageForUser, Program.AssemblyTitle,
+            MessageBox.Show(Properties.Resources.MessageForUser, Program.AssemblyTitle,
                             MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
             if (requireReloadApplication)
@@ -704,7 +676,7 @@ namespace Cake.DomainReuser
 
                     DialogResult result = saveFileDialog.ShowDialog();
 
-                    if (result == DialogResult.OK)
+                    if (result == System.Windows.Forms.DialogResult.OK)
                     {
                         CAKEEngine certificateCakeEngine = null;
 
@@ -731,7 +703,7 @@ namespace Cake.DomainReuser
                             {
                                 GenericLog.GetInstance().WriteException(ex);
 
-                                MessageBox.Show(string.Format(Resources
+                                MessageBox.Show(string.Format(Properties.Resources
                                                                 .MyLibrary_CannotCopyFileToTempPath_Format,
                                                                certificateLocation),
                                                  Program.AssemblyTitle, MessageBoxButton.OK,
@@ -744,7 +716,7 @@ namespace Cake.DomainReuser
                             {
                                 Mouse.OverrideCursor = Cursors.Wait;
 
-                                SetStatus(Resources.CreatingLibrary);
+                                SetStatus(Properties.Resources.CreatingLibrary);
 
                                 CAKERetrieval            retrieval                    = null;
                                 RetrievalConfiguration retConfig                   = null;
@@ -786,7 +758,7 @@ namespace Cake.DomainReuser
                                     GenericLog.GetInstance().WriteException(ex);
 
                                     MessageBox.Show
-                                                   (Resources
+                                                   (Properties.Resources
                                                       .MyLibrary_ExceptionWhenTryingToLoadCertificateEngineToCreate,
                                                      Program.AssemblyTitle, MessageBoxButton.OK,
                                                      MessageBoxImage.Error);
@@ -858,7 +830,7 @@ namespace Cake.DomainReuser
                                                 CFVerbose cfv = null;
                                                 FederatedConnectionVerbose fcv = null;
                                                 certificateCakeEngine.SaveIncremental
-                                                    (KMSavingMode.Normal, out cfv, out fcv);
+                                                    (KMSavingMode.Normal, ref cfv, ref fcv);
                                             }
 
                                             // The engine must be disposed before compressing so
@@ -880,7 +852,7 @@ namespace Cake.DomainReuser
                                                     (dataStore.Engine.VerboseOfCopyToProcess,
                                                      dataStore.Engine.VerboseOfNotOntologyV17,
                                                      dataStore.Engine.VerboseOfItemsToDelete,
-                                                     Resources.LIB_GENERATE_REPORT_HEADER,
+                                                     Properties.Resources.LIB_GENERATE_REPORT_HEADER,
                                                      watch);
 
                                                 FileUtils.CreateFile_UnsavedChangesOrCopyToVerbose
@@ -891,7 +863,7 @@ namespace Cake.DomainReuser
                                                 SetStatus(null);
 
                                                 MessageBox.Show(string.Format
-                                                                        (Resources.MyLibrary_Successful_Format,
+                                                                        (Properties.Resources.MyLibrary_Successful_Format,
                                                                           destLibraryLocation),
                                                                  Program.AssemblyTitle,
                                                                  MessageBoxButton.OK,
@@ -900,7 +872,7 @@ namespace Cake.DomainReuser
                                             else
                                             {
                                                 MessageBox.Show
-                                                               (Resources
+                                                               (Properties.Resources
                                                                   .MyLibrary_Error_CompressingFile,
                                                                  Program.AssemblyTitle,
                                                                  MessageBoxButton.OK,
@@ -912,7 +884,7 @@ namespace Cake.DomainReuser
                                             Mouse.OverrideCursor = null;
                                             SetStatus(null);
 
-                                            MessageBox.Show(Resources.MyLibrary_Error_SetLibDef,
+                                            MessageBox.Show(Properties.Resources.MyLibrary_Error_SetLibDef,
                                                              Program.AssemblyTitle,
                                                              MessageBoxButton.OK,
                                                              MessageBoxImage.Information);
@@ -923,7 +895,7 @@ namespace Cake.DomainReuser
                                         Mouse.OverrideCursor = null;
                                         SetStatus(null);
 
-                                        MessageBox.Show(Resources.MyLibrary_CannotCopy,
+                                        MessageBox.Show(Properties.Resources.MyLibrary_CannotCopy,
                                                          Program.AssemblyTitle,
                                                          MessageBoxButton.OK, MessageBoxImage.Warning);
                                     }
@@ -934,7 +906,7 @@ namespace Cake.DomainReuser
                                     SetStatus(null);
 
                                     MessageBox.Show
-                                                   (Resources
+                                                   (Properties.Resources
                                                       .MyLibrary_CannotCreateEngine,
                                                      Program.AssemblyTitle, MessageBoxButton.OK,
                                                      MessageBoxImage.Warning);
@@ -945,7 +917,7 @@ namespace Cake.DomainReuser
                         {
                             GenericLog.GetInstance().WriteException(ex);
 
-                            MessageBox.Show(Resources.MyLibrary_CannotGenerateLibrary_Exception,
+                            MessageBox.Show(Properties.Resources.MyLibrary_CannotGenerateLibrary_Exception,
                                              Program.AssemblyTitle, MessageBoxButton.OK,
                                              MessageBoxImage.Warning);
                         }
@@ -1026,14 +998,14 @@ namespace Cake.DomainReuser
                 if (Program.AnyKnowledgeInterfaceHasBeenLoaded)
                 {
                     MessageBox.Show(this,
-                                    Resources.COPYTO_IS_FROZEN_DUE_TO_LOADED_KNOWLEDGE_INTERFACES,
+                                    Properties.Resources.COPYTO_IS_FROZEN_DUE_TO_LOADED_KNOWLEDGE_INTERFACES,
                                     Program.AssemblyTitle, MessageBoxButton.OK,
                                     MessageBoxImage.Warning);
 
                     return;
                 }
 
-                DialogResult dialogResult = DialogResult.None;
+                DialogResult dialogResult = System.Windows.Forms.DialogResult.None;
 
                 CopyDatabaseController copyDatabaseController = null;
 
@@ -1047,7 +1019,7 @@ namespace Cake.DomainReuser
 
                     if (canCopy)
                     {
-                        if (MessageBox.Show(this, Resources.SAVE_CHANGES_BEFORE_COPY_DATABASE, Program.AssemblyTitle,
+                        if (MessageBox.Show(this, Properties.Resources.SAVE_CHANGES_BEFORE_COPY_DATABASE, Program.AssemblyTitle,
                                 MessageBoxButton.YesNo, MessageBoxImage.Asterisk) == MessageBoxResult.Yes)
                         {
                             canCopy = SaveEngine();
@@ -1092,11 +1064,11 @@ namespace Cake.DomainReuser
                     LogV15.GetInstance().WriteException(exception);
                 }
 
-                if (dialogResult == DialogResult.OK)
+                if (dialogResult == System.Windows.Forms.DialogResult.OK)
                 {
                     RefreshRulesUIAfterCopyTo();
 
-                    MessageBox.Show(this, Resources.ENGINE_COPIED_OK, Program.AssemblyTitle,
+                    MessageBox.Show(this, Properties.Resources.ENGINE_COPIED_OK, Program.AssemblyTitle,
                                      MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
                     Stopwatch copyToStopwatch = null;
@@ -1111,7 +1083,7 @@ namespace Cake.DomainReuser
                     StringBuilder stringBuilder = CopyToExtensions.GetStringVerboseFromCopyToVerbose(
                         dataStore.Engine.VerboseOfCopyToProcess,
                         dataStore.Engine.VerboseOfNotOntologyV17,
-                        dataStore.Engine.VerboseOfItemsToDelete, Resources.COPY_TO_REPORT_HEADER,
+                        dataStore.Engine.VerboseOfItemsToDelete, Properties.Resources.COPY_TO_REPORT_HEADER,
                         copyToStopwatch);
 
                     // Makes sure a report file is always written, even when no verbose text was
@@ -1125,9 +1097,9 @@ namespace Cake.DomainReuser
                                                                         KM_LogFileTypeToCreate
                                                                            .RepositoryView);
                 }
-                else if (dialogResult == DialogResult.Abort)
+                else if (dialogResult == System.Windows.Forms.DialogResult.Abort)
                 {
-                    MessageBox.Show(this, Resources.CANNOT_COPY_ENGINE, Program.AssemblyTitle,
+                    MessageBox.Show(this, Properties.Resources.CANNOT_COPY_ENGINE, Program.AssemblyTitle,
                                      MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
             }

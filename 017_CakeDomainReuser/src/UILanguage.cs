@@ -9,7 +9,7 @@ namespace Cake.DomainReuser
     /// The language of the program's texts (missing from the first commit): the one the user chose (the UILanguage
     /// setting), else the machine's; applied to the thread's UI culture and to the program's resources.
     /// </summary>
-    internal static class UILanguage
+    internal static partial class UILanguage
     {
         public static string GetLanguage()
         {

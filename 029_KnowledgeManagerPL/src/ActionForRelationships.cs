@@ -14,5 +14,12 @@ public enum ActionForRelationships
     /// <summary>
     /// Se editarán las metapropiedades de una o varias relaciones del KE
     /// </summary>
-    Edit = 2
+    Edit = 2,
+    // The names the thesaurus editor gives a relationship added (Create, Insert, NEW_RELATIONSHIP) and removed
+    // (Delete, DELETE_RELATIONSHIP_LINK).
+    Create = Add,
+    Insert = Add,
+    NEW_RELATIONSHIP = Add,
+    Delete = Remove,
+    DELETE_RELATIONSHIP_LINK = Remove
 }

@@ -6,7 +6,7 @@ namespace Cake.DomainReuser.BLL.InverseIndexer
     /// A transformation as the transformation screens list and run it: the artifact that stores it (its links as
     /// grouped metaproperties, its source connection in the comments).
     /// </summary>
-    public class Transformation
+    public partial class Transformation
     {
         public Transformation(Artifact Artifact)
         {

@@ -8,7 +8,7 @@ namespace Cake.DomainReuser.BLL
     /// types, clusters, sub-rules), how it is followed through the thesaurus (relationship type, children,
     /// synonyms) and whether it is optional, repetitive, a wildcard or an opposite restriction.
     /// </summary>
-    public class SlotAdvancedSetup
+    public partial class SlotAdvancedSetup
     {
         public List<string> NameRestriction { get; } = new List<string>();
 

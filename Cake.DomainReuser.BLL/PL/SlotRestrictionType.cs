@@ -10,6 +10,7 @@ namespace Cake.DomainReuser.BLL
         Tag,
         SemanticCluster,
         SemanticAndTermTag,
-        Pattern
+        Pattern,
+        NoRestriction
     }
 }

@@ -19,6 +19,14 @@ namespace Cake.Engine.Enums
         // An element being made (a library or quality certificate being imported or deleted): put back if that fails.
         CREATING,
         // A new element deleted before it was ever saved.
-        NewDeleted
+        NewDeleted,
+        // An element refuted (a pattern invalidated by its validation): kept, but no longer in force.
+        INVALIDATED,
+        // The names 017's transformation editor gives Deleted.
+        DELETED = Deleted,
+        // The name 017's artifact grid gives an element loaded and not edited since.
+        Unedited = Loaded,
+        // The name 017's thesaurus editor gives an element saved and present in the engine.
+        ACTIVE = Loaded
     }
 }

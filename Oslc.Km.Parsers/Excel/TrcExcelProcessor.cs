@@ -11,7 +11,7 @@ namespace Oslc.Km.Parsers.Excel
     /// Reads what the Excel-to-SRL schema is built on: a workbook's sheets and the headers (first row) of a sheet's
     /// columns, and converts between column letters and numbers.
     /// </summary>
-    public static class TrcExcelProcessor
+    public static partial class TrcExcelProcessor
     {
         /// <summary>
         /// The workbook's sheet names in their order.

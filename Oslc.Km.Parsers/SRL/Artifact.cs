@@ -5,7 +5,7 @@ namespace SRL
     /// <summary>
     /// A source's knowledge in the System Representation Language: its terms and relationships.
     /// </summary>
-    public class Artifact
+    public partial class Artifact
     {
         /// <summary>
         /// The type of the artifact that stands for a whole source.

@@ -3,7 +3,7 @@ namespace SRL
     /// <summary>
     /// A term of a source, with the cluster the source gives it (or none).
     /// </summary>
-    public class Term
+    public partial class Term
     {
         public Term(string name, string cluster)
         {

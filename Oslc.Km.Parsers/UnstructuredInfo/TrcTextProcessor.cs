@@ -13,7 +13,7 @@ namespace OSLC.Km.Parsers.UnstructuredInfo
     /// type Paragraph, kept as the metamodel's regular expression selects them (all of them without a metamodel),
     /// with the metamodel's strings to remove taken out.
     /// </summary>
-    public class TrcTextProcessor
+    public partial class TrcTextProcessor
     {
         private const string CharacterSeparator = "<SQACHARACTERSEPARATOR>";
         private const int RegularExpressionType = 1;

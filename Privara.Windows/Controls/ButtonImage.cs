@@ -8,7 +8,7 @@ using System.Windows.Media;
 
 namespace Privara.Windows.Controls
 {
-    public class ButtonImage : UserControl
+    public partial class ButtonImage : UserControl
     {
         private readonly Button normalButton = new Button();
         private readonly Button contextButton = new Button();

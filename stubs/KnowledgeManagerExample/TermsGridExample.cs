@@ -71,7 +71,7 @@ namespace KnowledgeManagerExample
             File.WriteAllText(json, Newtonsoft.Json.JsonConvert.SerializeObject(new List<SRL.Artifact> { sent }));
             string packed = null;
             SevenZipBase.CompressFileInTempFileName(json, ref packed);
-            QualityChecker checker = client.Zaldatix_GetQualityCheckers().Single();
+            var checker = client.Zaldatix_GetQualityCheckers().Single();
             Console.WriteLine("Sent '{0}' to '{1}': {2}; to checker 99: {3}", sent.Name, checker.QualityCheckerName,
                 client.StoreNewQualityRevision("author1", checker.Id, File.ReadAllBytes(packed)),
                 client.StoreNewQualityRevision("author1", 99, File.ReadAllBytes(packed)));

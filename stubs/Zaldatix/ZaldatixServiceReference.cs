@@ -25,7 +25,7 @@ namespace Cake.DomainReuser.BLL.ZaldatixServiceReference
         }
     }
 
-    public class ZaldatixSoapClient
+    public partial class ZaldatixSoapClient
     {
         public ZaldatixSoapClient()
             : this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ZALDATIX"))

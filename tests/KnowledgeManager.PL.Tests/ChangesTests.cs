@@ -91,7 +91,7 @@ namespace KnowledgeManager.PL.Tests
             RSHP rshp = thesaurus.RSHP_Add(partOf, null, 0, car, wheel, true, "0", "n");
             KE wheelSide = rshp.KEs_OrderedByConceptOrder[1];
             Assert.Equal(new object[] { wheel, 0d, "n", engine.NounType, true }, new object[] { wheelSide.Term, wheelSide.MinimumMultiplicity, engine.SCM_GetTextValueFromMultiplicityDouble(wheelSide.MaximumMultiplicity), wheel.Kind, wheel.Clusters.SetEquals(car.Clusters) });
-            Assert.Equal(new[] { car }, thesaurus.SemanticRootsTerms);
+            Assert.Equal(new[] { car }, thesaurus.RootTerms);
             Assert.Null(thesaurus.RSHP_Add(partOf, null, 0, car, wheel, false, "1", "1"));
             Assert.Throws<InvalidRshpException>(() => thesaurus.RSHP_Add(partOf, null, 0, wheel, car, false, "1", "1"));
             Assert.Throws<AlreadyExistingTermException>(() => thesaurus.RSHP_Add(engine.Semantics_EquivalenceType, null, 0, auto, wheel, false, "1", "1"));

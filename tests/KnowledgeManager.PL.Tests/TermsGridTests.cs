@@ -45,7 +45,7 @@ namespace KnowledgeManager.PL.Tests
             Assert.True(auto.IsSynonym);
             Assert.Equal(car, auto.FirstHeadTerm());
             Assert.Empty(auto.Parents);
-            Assert.Equal(new[] { vehicle }, thesaurus.SemanticRootsTerms);
+            Assert.Equal(new[] { vehicle }, thesaurus.RootTerms);
             Assert.Equal(1, thesaurus.Artifact.RSHPs.Count(r => r.KEs.Any(ke => ke.Term == vehicle)));
         }
 

@@ -48,7 +48,7 @@ namespace knowledgeManager.Tests
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(new[] { actuator, component }.ToHashSet(), form.SelectedTermTags);
-                Assert.DoesNotContain(engine.Term_Tags.Values, termTag => termTag.SelectedCakeElement);
+                Assert.DoesNotContain(engine.Term_Tags.Values, termTag => termTag.SelectedCakeElement == true);
             }
         }
 

@@ -88,7 +88,7 @@ namespace Cake.DomainReuser.Libraries
         /// wires every command and sets DataContext again so the bindings follow the new instance.
         /// Always returns true.
         /// </summary>
-        public bool Init(DataStore dataStore, bool mustDisplayLibraries, bool mustDisplayQualityCertificates, bool mustDisplayExternalConnectors, Window owner, Func<Library, bool> deleteQualityCertificateFunction, bool isSqa)
+        public bool Init(DataStore dataStore, bool mustDisplayLibraries, bool mustDisplayQualityCertificates, bool mustDisplayExternalConnectors, Window owner, Func<Library, bool> deleteQualityCertificateFunction, bool isSqa = false)
         {
             this.ViewModel = new LibrariesViewModel();
 

@@ -11,6 +11,9 @@ namespace Cake.DomainReuser.Properties {
             get {
                 return ((global::Cake.Engine.Enums.Mode)(this["Mode"]));
             }
+            set {
+                this["Mode"] = value;
+            }
         }
     }
 }

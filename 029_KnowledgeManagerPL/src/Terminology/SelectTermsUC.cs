@@ -13,7 +13,7 @@ namespace KnowledgeManager.PL.Terminology
     /// the engine's terms that meet the view's filters (ElementHostFilterControl). The grid's menu works on the
     /// terms; after a change the list is read again and the other terminology forms are told.
     /// </summary>
-    public class SelectTermsUC : UserControl
+    public partial class SelectTermsUC : UserControl
     {
         private readonly TermsDatagrid termsDatagrid;
         private readonly TextBox searchTextBox;

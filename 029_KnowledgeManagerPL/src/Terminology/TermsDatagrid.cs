@@ -811,7 +811,7 @@ namespace KnowledgeManager.PL.Terminology
                 // only when SemanticRootsTerms existed at that time.
                 if (ViewInTreeMenuItem.Visibility == Visibility.Visible && MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms != null)
                 {
-                    ViewInTreeMenuItem.Header = string.Format(Properties.Resources.VIEW_RELATIONSHIP_IN_CURRENT_VIEW_FORMAT, MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.FirstOrDefault()?.NormalizedNameFormat);
+                    ViewInTreeMenuItem.Header = string.Format(Properties.Resources.VIEW_RELATIONSHIP_IN_CURRENT_VIEW_FORMAT, MyDataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.NameFormat);
                 }
             }
             else {

@@ -11,7 +11,7 @@ namespace Cake.ThesaurusLibrary
         /// <summary>
         /// The terms that head the thesaurus: sources of its relationships that are no relationship's destination.
         /// </summary>
-        public List<Term> SemanticRootsTerms
+        public List<Term> RootTerms
         {
             get
             {

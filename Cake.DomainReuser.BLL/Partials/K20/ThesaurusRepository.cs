@@ -24,7 +24,7 @@ namespace Cake.ThesaurusLibrary
         public List<RootTermItem> GetRootTermsForComboBox()
         {
             List<RootTermItem> items = new List<RootTermItem> { new RootTermItem(My.Resources.Resources.SELECT_REPORT_DOMAIN, null) };
-            items.AddRange(SemanticRootsTerms.OrderBy(t => t.NormalizedNameFormat, StringComparer.CurrentCultureIgnoreCase)
+            items.AddRange(RootTerms.OrderBy(t => t.NormalizedNameFormat, StringComparer.CurrentCultureIgnoreCase)
                 .Select(t => new RootTermItem(t.NormalizedNameFormat, t)));
             return items;
         }

@@ -38,7 +38,7 @@ namespace Cake.ThesaurusLibrary
         {
             var terms = repository.ThesaurusTerms().Where(t => !t.IsSynonym).ToList();
             TotalNumberOfTerms = terms.Count;
-            TotalNumberOfTopTerms = repository.SemanticRootsTerms.Count;
+            TotalNumberOfTopTerms = repository.RootTerms.Count;
             TotalNumberOfChildren = terms.Count(t => repository.BroaderOf(t).Any());
             int synonyms = terms.Sum(t => repository.SynonymsOf(t).Count());
             int relationships = repository.RelationshipCount();

@@ -4,7 +4,7 @@ using Cake.Engine;
 
 namespace Cake.DomainReuser.BLL
 {
-    public static class SemanticAnalysisRepository
+    public partial class SemanticAnalysisRepository
     {
         /// <summary>
         /// The setup of a slot restricted by the whole pattern (the root of the pattern's slot tree), with the

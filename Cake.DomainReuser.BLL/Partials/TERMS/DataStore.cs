@@ -8,6 +8,6 @@ namespace Cake.DomainReuser.BLL
         /// <summary>
         /// The languages, besides the working one, that the screens show terms' translations in.
         /// </summary>
-        public ObservableCollection<Language> OtherLanguages { get; } = new ObservableCollection<Language>();
+        public ObservableCollection<Language> OtherLanguages { get; set; } = new ObservableCollection<Language>();
     }
 }

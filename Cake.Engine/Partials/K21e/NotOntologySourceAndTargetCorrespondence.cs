@@ -23,6 +23,17 @@ namespace Cake.Engine
         /// <summary>
         /// What the target already holds is kept; the selection is added to it.
         /// </summary>
-        copyCompleteDontDeleteOtherDatabase
+        copyCompleteDontDeleteOtherDatabase,
+        /// <summary>
+        /// The main window's copies into a library (IMOLA commits, ACC metadata libraries): the selection is added
+        /// to the new library as in copyCompleteDontDeleteOtherDatabase.
+        /// </summary>
+        RepresentativityFor_SameUri = copyCompleteDontDeleteOtherDatabase,
+        PaternalTransferData = copyCompleteDontDeleteOtherDatabase,
+        /// <summary>
+        /// The main window's library generation: the selection is added to the new library as in
+        /// copyCompleteDontDeleteOtherDatabase.
+        /// </summary>
+        Library = copyCompleteDontDeleteOtherDatabase
     }
 }

@@ -5,7 +5,14 @@ namespace Cake.Engine.Enums
     /// </summary>
     public enum KMSavingMode
     {
-        Normal
+        Normal,
+        /// <summary>Saves the repository alone.</summary>
+        SaveAndNoFederateDatabases,
+        /// <summary>Saves the repository and takes its changes to the active federated databases.</summary>
+        SaveAndFederateDatabases,
+        /// <summary>The names the main window's library commits give a plain save.</summary>
+        Save = Normal,
+        ExplicitCommit = Normal
     }
 }
 

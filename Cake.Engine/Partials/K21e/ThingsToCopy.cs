@@ -7,7 +7,7 @@ namespace Cake.Engine
     /// copy takes the word types, semantics, terms, patterns and stored configurations picked; the other selections
     /// are taken as the wizard gives them and not copied.
     /// </summary>
-    public class ThingsToCopy
+    public partial class ThingsToCopy
     {
         public ThingsToCopy(List<Term> Terms, List<Term_Tag> Term_Tags, List<SemanticItem> Clusters, List<SemanticItem> RelationshipTypes,
             List<Pattern> Patterns, List<Pattern_Group> PatternGroups, List<Abc> TokenizationRules, List<Affix> Affixes,

@@ -3,9 +3,10 @@ namespace Cake.Engine
     public partial class CAKEElement
     {
         /// <summary>
-        /// The element is ticked in a grid's check-box column.
+        /// The element is ticked in a grid's or tree's check-box column; null for the third state of a tree's
+        /// check box (some of the element's children ticked).
         /// </summary>
-        public bool SelectedCakeElement { get; set; }
+        public bool? SelectedCakeElement { get; set; }
 
         /// <summary>
         /// The knowledge library the element was loaded from; null for the repository's own elements.

@@ -13,6 +13,10 @@ namespace Cake.Engine
         /// The relationship types as the thesaurus converters name them (they order terms in a hierarchy).
         /// </summary>
         Hierarchical = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        /// <summary>
+        /// The relationship types as the main window's other thesaurus viewpoints name them (not symmetrical ones).
+        /// </summary>
+        Horizontal = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
         /// <summary>
         /// The semantics screen's names: relationship types (no cluster) and semantic clusters.
@@ -26,6 +30,14 @@ namespace Cake.Engine
         /// <summary>
         /// The name 017's Excel term import gives a cluster.
         /// </summary>
-        TOPIC = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
+        TOPIC = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
+        /// <summary>
+        /// The names 017's main window gives the relationship types (between terms) and the clusters (metadata).
+        /// </summary>
+        SEMANTIC_RELATION = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        SEMANTIC_RELATIONSHIP_TYPE = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        Term = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
+        METADATA = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
+        SEMANTIC_CLUSTER = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID
     }
 }

@@ -8,7 +8,7 @@ namespace Cake.SpecialSentenceManager.UI.Bll
     /// <summary>
     /// The special sentences of an indexer's engine, as the special-sentence screens keep them.
     /// </summary>
-    public class SpecialSentencesBl
+    public partial class SpecialSentencesBl
     {
         private readonly Indexer.Indexer indexer;
 

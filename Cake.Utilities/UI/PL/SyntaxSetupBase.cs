@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace Cake.Utilities
 {
-    public class SyntaxSetupBase : UserControl
+    public partial class SyntaxSetupBase : UserControl
     {
     }
 }

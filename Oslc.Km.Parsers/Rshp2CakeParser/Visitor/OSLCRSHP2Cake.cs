@@ -8,7 +8,7 @@ namespace Oslc.Km.Rshp2CakeParser.Visitor
     /// Visits SRL artifacts into an engine: their terms (nouns, created when missing, with their cluster) and
     /// their relationships (relationship types created when missing).
     /// </summary>
-    public class OSLCRSHP2Cake
+    public partial class OSLCRSHP2Cake
     {
         private readonly CAKEEngine engine;
 

@@ -14,5 +14,14 @@ namespace Cake.DomainReuser.Properties
             return string.Format(Resources.CANNOT_OPEN_INFERENCERULE_SELECTOR_FORMAT,
                 Settings.Default.Mode == Mode.Domain ? Resources.InferenceRule : Resources.Boilerplate);
         }
+
+        /// <summary>
+        /// The message when an inference rule (domain mode) or a boilerplate cannot be opened.
+        /// </summary>
+        public static string GetCannotOpenInferenceRule()
+        {
+            return string.Format(Resources.CANNOT_OPEN_SELECTED_INFERENCERULE_FORMAT,
+                Settings.Default.Mode == Mode.Domain ? Resources.InferenceRule : Resources.Boilerplate);
+        }
     }
 }

@@ -496,7 +496,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 
                             // Reselects the term so the detail view shows the new clusters; the
                             // grid is not refreshed.
-                            ChangeSelectedTerm(selectedKE, refreshGrid: false);
+                            ChangeSelectedTerm(selectedKE, false);
 
                             // The cursor is reset before each message box so it does not show a
                             // wait cursor.

@@ -55,11 +55,11 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 				// warnings, not as a failure.
 				if (string.IsNullOrEmpty(errorMessage))
 				{
-					MessageBox.Show(Resources.TERM_MERGED_SUCCESSFULLY, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+					MessageBox.Show(Properties.Resources.TERM_MERGED_SUCCESSFULLY, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 				}
 				else
 				{
-					MessageBox.Show(string.Format(Resources.TERM_MERGED_SUCCESSFULLY_WITH_WARNINGS_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+					MessageBox.Show(string.Format(Properties.Resources.TERM_MERGED_SUCCESSFULLY_WITH_WARNINGS_FORMAT, errorMessage), Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 				}
 				// Open forms are refreshed only if the destination name resolves both in the
 				// engine and as a thesaurus term.
@@ -198,7 +198,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 							// Unchecking a metadata term deletes its relationship to _parentKE, so
 							// the user must confirm first. If they decline, the selection is
 							// restored and the rest of the handling is skipped.
-							if (MessageBox.Show(string.Format(Resources.CONFIRM_REMOVE_METADATA_RSHP_QUESTION_FORMAT, this._parentKE.Term.NormalizedNameFormat, keSelected.Term.NormalizedNameFormat), Program.AssemblyTitle, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
+							if (MessageBox.Show(string.Format(Properties.Resources.CONFIRM_REMOVE_METADATA_RSHP_QUESTION_FORMAT, this._parentKE.Term.NormalizedNameFormat, keSelected.Term.NormalizedNameFormat), Program.AssemblyTitle, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
 							{
 								isChecked = true;
 							}
@@ -228,7 +228,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 
 								keSelected.SelectedCakeElement = !keSelected.SelectedCakeElement;
 							}
-							MessageBox.Show(Resources.CANNOT_CHECK_OR_UNCHECK_ELEMENT_DUE_TO_DELETE_IN_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+							MessageBox.Show(Properties.Resources.CANNOT_CHECK_OR_UNCHECK_ELEMENT_DUE_TO_DELETE_IN_ENGINE, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
 						}
 					}
 				}

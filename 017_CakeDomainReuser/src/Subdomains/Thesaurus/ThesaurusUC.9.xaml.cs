@@ -622,7 +622,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         internal Cake.Engine.Term AddNewTermNoGUI(Cake.DomainReuser.BLL.DataStore workingDataStore, string text, Cake.Engine.Language langToUse)
         {
             Term newTerm = null;
-            if (workingDataStore != null && !String.IsNullOrWhiteSpace(text))
+            if (workingDataStore != null && !string.IsNullOrWhiteSpace(text))
             {
                 List<Tuple<Pattern, Pattern_SLOT, SemanticItem, Int32>> currentRelationshipsList = null;
                 string result = string.Empty;
@@ -636,7 +636,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     //Adding new term searching variants/similar terms 
                     addTerm = workingDataStore.TermValidator.CheckSimilarTermsWhenAddTerm(text, workingTerm, out formattedResult, langToUse);
                     //If we do not add the term we present the options to find similar terms
-                    if (!addTerm && !String.IsNullOrWhiteSpace(formattedResult))
+                    if (!addTerm && !string.IsNullOrWhiteSpace(formattedResult))
                     {
                         #region Show Similar terms
                         // The confirmation is shown only when the validator refused the term and

@@ -9,7 +9,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
     /// The term editor's documentation: the thesaurus notes (scope, history, sources, classification code)
     /// and the term's key, alias and shape code in an ACC model.
     /// </summary>
-    public class TermDocumentationControl : UserControl
+    public partial class TermDocumentationControl : UserControl
     {
         private readonly TextBox scopeNoteTextBox = new TextBox { AcceptsReturn = true, TextWrapping = TextWrapping.Wrap, MinHeight = 60 };
         private readonly TextBox historyNoteTextBox = new TextBox { AcceptsReturn = true, TextWrapping = TextWrapping.Wrap, MinHeight = 40 };

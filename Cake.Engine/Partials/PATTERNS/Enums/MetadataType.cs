@@ -16,6 +16,8 @@ namespace Cake.Engine.Enums
         // The name 017's slot-restriction tooltip converter gives None.
         MT_NONE = None,
         // The name 017's Excel term import gives Simple.
-        SIMPLE = Simple
+        SIMPLE = Simple,
+        // The name 017's transformation editor gives a meta of a group of several (a slot link's four metas).
+        COMPLEX_METADATA = ComplexMulti
     }
 }

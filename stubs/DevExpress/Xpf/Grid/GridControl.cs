@@ -328,7 +328,7 @@ namespace DevExpress.Xpf.Grid
             System.IO.File.WriteAllLines(filePath, lines);
         }
 
-        internal object GetRow(int rowHandle)
+        public object GetRow(int rowHandle)
         {
             if (rows == null || rowHandle < 0)
                 return null;

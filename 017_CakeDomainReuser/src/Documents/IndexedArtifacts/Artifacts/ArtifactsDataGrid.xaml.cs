@@ -1,3 +1,4 @@
+extern alias docgen;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
 using Cake.Engine;
@@ -16,7 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Ascend.Windows.Forms;
-using Document.Generation.Processor.DocumentationManagement.GUI;
+using docgen::Document.Generation.Processor.DocumentationManagement.GUI;
 using Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer;
 using ArtifactsData = Cake.DomainReuser.BLL.ArtifactDataSet.ArtifactsDataTable;
 using static Cake.DomainReuser.BLL.ArtifactDataSet;

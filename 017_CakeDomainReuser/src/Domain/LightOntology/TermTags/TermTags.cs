@@ -49,7 +49,7 @@ namespace Cake.DomainReuser.Domain.LightOntology.TermTags
         /// </summary>
         public HashSet<Term_Tag> getSelectedTermTags()
         {
-            return new HashSet<Term_Tag>(engine.Term_Tags.Values.Where(termTag => termTag.SelectedCakeElement));
+            return new HashSet<Term_Tag>(engine.Term_Tags.Values.Where(termTag => termTag.SelectedCakeElement == true));
         }
 
         public void ClearPropertiesCheckboxAllTermTags()
@@ -65,7 +65,7 @@ namespace Cake.DomainReuser.Domain.LightOntology.TermTags
             foreach (Term_Tag termTag in engine.Term_Tags.Values.Where(termTag => termTag.Parent == parent).OrderBy(termTag => termTag.Order).ThenBy(termTag => termTag.Description))
             {
                 termTag.SelectedCakeElement = termTags != null && termTags.Contains(termTag);
-                TreeNode node = new TreeNode(termTag.Description) { Tag = termTag, Checked = termTag.SelectedCakeElement };
+                TreeNode node = new TreeNode(termTag.Description) { Tag = termTag, Checked = termTag.SelectedCakeElement == true };
                 nodes.Add(node);
                 AddNodes(node.Nodes, termTag, termTags);
             }

@@ -7,31 +7,16 @@ using colors = System.Drawing.Color;
 using pens = System.Drawing.Pens;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;
-using Cake.Engine.Artifacts.SubArtifacts;
-using Cake.Engine.Exceptions;
 using Cake.Engine.Enums;
-using Magnifying_Glass.Cake.Indexer;
-using KnowledgeManager.PL.Pattern;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Terminology;
 using KnowledgeManager.PL.Thesaurus;
-using Cake.DomainReuser.Domain.ConnectionToExternalTools.Strategies.ExecutionStrategies;
-using Cake.DomainReuser.Domain.ConnectionToExternalTools.Strategies.Factories;
+using KnowledgeManager.PL.Base;
 using Cake.DomainReuser.Properties;
-using Privara.Bases;
-using OwlOntology;
-using OwlOntology.Model;
-using Cake.Engine.Artifacts;
-using Cake.Engine.Pools;
-using Magnifying_Glass.Bridges.Indexing;
 using System.ComponentModel;
 using Cake.Utilities;
 using Cake.ThesaurusLibrary;
-using Cake.Utilities.Extensions;
 using Trace = System.Diagnostics.Trace;
-using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Patterns;
-using Cake.DomainReuser.Domain.ConnectionToExternalTools.Strategies.ExecutionStrategies.OnlyCompile;
-using Cake.DomainReuser.Domain.ConnectionToExternalTools.AnalyticsTools.ReuserMeter.ExecutionStrategies.OnlyCompile;
 using System.Drawing;
 using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models;
 using Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties;
@@ -891,7 +876,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                 selectedKE = _selectedKE;
             }
 
-            if (selectedKE != null && selectedKE.Term != null && selectedKE.Term.IsSynonym())
+            if (selectedKE != null && selectedKE.Term != null && selectedKE.Term.IsSynonym)
             {
                 selectedKE = dataStore.Engine.SCM_FirstHeadTermForTerm(selectedKE);
                 ChangeTerm(selectedKE, false);
@@ -968,9 +953,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                                                        (termEditionUserControl.RelationshipType != null && _selectedKE.Term.RSHP_Type == null) ||
                                                        _selectedKE.Term.Language.InternalCode != termEditionUserControl.Language.InternalCode ||
                                                        _selectedKE.Term.HasChangesInClusters(termEditionUserControl.Clusters) ||
-                                                       _selectedKE.Term.Gender != (byte)termEditionUserControl.Gender ||
+                                                       _selectedKE.Term.Gender != termEditionUserControl.Gender ||
                                                        _selectedKE.Term.AllowChangeGender != termEditionUserControl.AllowChangeGender ||
-                                                       _selectedKE.Term.Number != (byte)termEditionUserControl.Number ||
+                                                       _selectedKE.Term.Number != termEditionUserControl.Number ||
                                                        _selectedKE.Term.AllowChangeNumber != termEditionUserControl.AllowChangeNumber ||
                                                        _selectedKE.Term.Synchronize != termEditionUserControl.Synchronize ||
                                                        _selectedKE.Term.App_BaseCorpus != termEditionUserControl.App_BaseCorpus ||
@@ -1008,7 +993,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                                                                                      termEditionUserControl.Clusters, termEditionUserControl.EditingTerm.Language, trace,
                                                                                      termEditionUserControl.RelationshipType, termEditionUserControl.Gender, termEditionUserControl.AllowChangeGender,
                                                                                      termEditionUserControl.Number, termEditionUserControl.AllowChangeNumber,  termEditionUserControl.Synchronize,
-                                                                                     termEditionUserControl.App_BaseCorpus, termEditionUserControl.DF, termEditionUserControl.TFxDF,
+                                                                                     termEditionUserControl.App_BaseCorpus, (long)termEditionUserControl.DF, termEditionUserControl.TFxDF,
                                                                                      termEditionUserControl.TF, termEditionUserControl.EditingTerm.HistoryNote, termEditionUserControl.EditingTerm.Sources,
                                                                                      termEditionUserControl.EditingTerm.ClassificationCode, termEditionUserControl.EditingTerm.ScopeNote, termEditionUserControl.EditingTerm.ScopeNoteB,
                                                                                      _selectedKE.Term.BelongsToDomain, termEditionUserControl.Flag1, termEditionUserControl.Flag2, termEditionUserControl.Flag3,

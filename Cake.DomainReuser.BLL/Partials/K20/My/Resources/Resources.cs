@@ -3,7 +3,7 @@ namespace Cake.ThesaurusLibrary.My.Resources
     /// <summary>
     /// The thesaurus library's texts.
     /// </summary>
-    public static class Resources
+    public static partial class Resources
     {
         public static string OPEN_REPORT
         {

@@ -166,62 +166,62 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
             // collections this assignment fills.
             this.SlotConfiguration = slotConfiguration;
             ViewModel.SelectRelationshipTypeRestrictionCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectRelationshipTypeRestriction(false); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectRelationshipTypeRestriction(false); });
             ViewModel.CancelRelationshipTypeRestrictionCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectRelationshipTypeRestriction(true); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectRelationshipTypeRestriction(true); });
             ViewModel.AddNormalizationRuleCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddNormalizationRules(false); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddNormalizationRules(false); });
             ViewModel.AddNativeFormNormalizationRuleCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddNormalizationRules(true); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddNormalizationRules(true); });
             ViewModel.DeleteNormalizationRuleCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return AreThereNormalizationRules(); },
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return AreThereNormalizationRules(); },
                                                                            (obj) => { DeleteNormalizationRules(); });
             ViewModel.NormalizationRulesSearchCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SearchNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SearchNormalizationRules(); });
             ViewModel.NormalizationRulesSelectAllCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectAllNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectAllNormalizationRules(); });
             ViewModel.NormalizationRulesSelectNoneCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectNoneNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectNoneNormalizationRules(); });
             ViewModel.NormalizationRulesInvertSelectionCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { NormalizationRules_InvertSelection(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { NormalizationRules_InvertSelection(); });
             ViewModel.NormalizationRulesCopyToClipboardCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { CopyToClipboardNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { CopyToClipboardNormalizationRules(); });
             ViewModel.NormalizationRulesExportToExcelCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExportToExcelNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExportToExcelNormalizationRules(); });
             ViewModel.NormalizationRulesRefreshCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { RefreshNormalizationRules(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { RefreshNormalizationRules(); });
             ViewModel.SelectXbsRelationshipTypeCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectXbsRelationshipType(false); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectXbsRelationshipType(false); });
             ViewModel.CancelXbsRelationshipTypeCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectXbsRelationshipType(true); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectXbsRelationshipType(true); });
             ViewModel.AddExcludedTermCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { AddExcludedTerms(); });
             ViewModel.DeleteExcludedTermCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return AreThereExcludedTerms(); },
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return AreThereExcludedTerms(); },
                                                                            (obj) => { DeleteExcludedTerms(); });
             ViewModel.ExcludedTermsSearchCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SearchExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SearchExcludedTerms(); });
             ViewModel.ExcludedTermsSelectAllCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectAllExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectAllExcludedTerms(); });
             ViewModel.ExcludedTermsSelectNoneCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectNoneExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { SelectNoneExcludedTerms(); });
             ViewModel.ExcludedTermsInvertSelectionCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExcludedTerms_InvertSelection(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExcludedTerms_InvertSelection(); });
             ViewModel.ExcludedTermsCopyToClipboardCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { CopyToClipboardExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { CopyToClipboardExcludedTerms(); });
             ViewModel.ExcludedTermsExportToExcelCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExportToExcelExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { ExportToExcelExcludedTerms(); });
             ViewModel.ExcludedTermsRefreshCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { RefreshExcludedTerms(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { RefreshExcludedTerms(); });
             // Text generation is unavailable when the slot consists of a single subpattern
             // restriction. The button is also hidden unless Program.R_Plus is set.
             ViewModel.TextGenerationCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return (!isSlotComposedByOnlyOneSubpatternSlotRestrictionSetup); },
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { return (!isSlotComposedByOnlyOneSubpatternSlotRestrictionSetup); },
                                                                            (obj) => { TextGeneration(); });
             ViewModel.AcceptCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { Accept(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { Accept(); });
             ViewModel.CancelCommand =
-                     new Trc.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { Cancel(); });
+                     new Privara.Windows.MVVM.Commands.DelegateCommand<object>((obj) => { Cancel(); });
 
             // The visibility is set here rather than in XAML, so it is decided once per Init call.
             if (Program.R_Plus)
@@ -380,7 +380,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
                 {
                     this.SetSelectedNormalizationRule(selectedSingleStemmingRule);
 
-                    ((Trc.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteNormalizationRuleCommand).RaiseCanExecuteChanged();
+                    ((Privara.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteNormalizationRuleCommand).RaiseCanExecuteChanged();
                 }
             }
             catch (Exception exception)
@@ -461,7 +461,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
             // uses the fixed DELETE_1 text.
             if (result && (!String.IsNullOrEmpty(successMessage)))
             {
-                ((Trc.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteNormalizationRuleCommand).RaiseCanExecuteChanged();
+                ((Privara.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteNormalizationRuleCommand).RaiseCanExecuteChanged();
                 MessageBox.Show(Window.GetWindow(this),
                                 successMessage,
                                 Program.AssemblyTitle,
@@ -540,7 +540,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
 
         private void CopyToClipboardNormalizationRules()
         {
-            this.normalizationRulesGridControl.CopySelectedItemsToClipBoard(true);
+            this.normalizationRulesGridControl.CopySelectedItemsToClipboard();
         }
 
         private void ExportToExcelNormalizationRules()
@@ -684,7 +684,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
                     // selection is kept.
                     this.SetSelectedExcludedTerm(selectTermWindow.Term);
 
-                    ((Trc.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteExcludedTermCommand).RaiseCanExecuteChanged();
+                    ((Privara.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteExcludedTermCommand).RaiseCanExecuteChanged();
                 }
             }
             catch (Exception exception)
@@ -754,7 +754,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
 
             if (result && (!String.IsNullOrEmpty(successMessage)))
             {
-                ((Trc.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteExcludedTermCommand).RaiseCanExecuteChanged();
+                ((Privara.Windows.MVVM.Commands.DelegateCommand<object>)ViewModel.DeleteExcludedTermCommand).RaiseCanExecuteChanged();
                 MessageBox.Show(Window.GetWindow(this),
                                 successMessage,
                                 Program.AssemblyTitle,
@@ -843,7 +843,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
 
         private void CopyToClipboardExcludedTerms()
         {
-            this.excludedTermsGridControl.CopySelectedItemsToClipBoard(true);
+            this.excludedTermsGridControl.CopySelectedItemsToClipboard();
         }
 
         private void ExportToExcelExcludedTerms()

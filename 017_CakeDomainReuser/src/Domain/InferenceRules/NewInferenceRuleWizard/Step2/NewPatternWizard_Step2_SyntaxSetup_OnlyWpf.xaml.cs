@@ -383,7 +383,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
         /// </summary>
         private void WarningAndBack()
         {
-            bool accepted = System.Windows.Forms.MessageBox.Show(Resources.WarningToContinueWithPreviousStep, Program.AssemblyTitle, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes;
+            bool accepted = System.Windows.Forms.MessageBox.Show(Cake.DomainReuser.Properties.Resources.WarningToContinueWithPreviousStep, Program.AssemblyTitle, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes;
             if (accepted)
             {
                 this.Back();

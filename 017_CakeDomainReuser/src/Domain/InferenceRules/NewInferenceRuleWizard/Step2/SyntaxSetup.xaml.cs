@@ -64,7 +64,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
             // The message is shown after the finally block so the wait cursor is already cleared
             // when the dialog appears.
             if (!blnreturn)
-                MessageBox.Show(Window.GetWindow(this), Resources.COULD_NOT_SWAP_SLOTS, Program.AssemblyTitle,
+                MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.COULD_NOT_SWAP_SLOTS, Program.AssemblyTitle,
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
 
@@ -274,7 +274,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
             }
 
             if (!blnReturn)
-                MessageBox.Show(Window.GetWindow(this), Resources.CANNOT_DELETE_SLOT_RESTRICTION, Program.AssemblyTitle,
+                MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CANNOT_DELETE_SLOT_RESTRICTION, Program.AssemblyTitle,
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
 
@@ -384,7 +384,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
             // A user abort is not a failure, so the message appears only when the delete failed
             // without being cancelled.
             if (!blnReturn && !blnShouldAbort)
-                MessageBox.Show(Window.GetWindow(this), Resources.CANNOT_DELETE_SLOT_RESTRICTION, Program.AssemblyTitle,
+                MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CANNOT_DELETE_SLOT_RESTRICTION, Program.AssemblyTitle,
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
 
@@ -482,7 +482,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
             }
 
             if (!blnReturn)
-                MessageBox.Show(Window.GetWindow(this), Resources.CANNOT_DELETE_ALL_SLOTS, Program.AssemblyTitle,
+                MessageBox.Show(Window.GetWindow(this), Cake.DomainReuser.Properties.Resources.CANNOT_DELETE_ALL_SLOTS, Program.AssemblyTitle,
                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
 
@@ -652,7 +652,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
 
                 // The loading status is reset to ready before the dialog opens and again in
                 // finally, so the status ends ready after failure too.
-                SetStatusNeeded_Internal(Resources.Loading_BoilerPlate);
+                SetStatusNeeded_Internal(Cake.DomainReuser.Properties.Resources.Loading_BoilerPlate);
 
                 NewPatternWizard_Step2_SyntaxSetup_OnlyWpf test = new NewPatternWizard_Step2_SyntaxSetup_OnlyWpf();
 
@@ -666,7 +666,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
 
                 test.Init(dataStore, syntaxAnalysisss, slotSetups, tokenss, patternToOpen, false);
 
-                SetStatusNeeded_Internal(Resources.Status_Ready);
+                SetStatusNeeded_Internal(Cake.DomainReuser.Properties.Resources.Status_Ready);
 
                 test.Owner = Window.GetWindow(this);
                 // The sub-pattern is opened modally and its result is ignored, so nothing edited
@@ -682,7 +682,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
             }
             finally
             {
-                SetStatusNeeded_Internal(Resources.Status_Ready);
+                SetStatusNeeded_Internal(Cake.DomainReuser.Properties.Resources.Status_Ready);
 
                 Cursor = null;
             }

@@ -441,7 +441,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                     {
                         ViewModel.ConnectionXML = _Transformation.Comments;
                         Engine.CAKEEngine _aux = ViewModel.SourceEngine;
-                        bool _aux2 = BLL.InverseIndexer.InverseIndexerStaticFunctions.LoadEngineFromString(_Transformation.Comments, ref _DataStore.Engine, ref _aux, _sourceIndexerConfigurationId, Settings.Default.InitialRetrievalConfiguration, ref _couldNotFoundSourceDataBase);
+                        Engine.CAKEEngine _targetEngine = _DataStore.Engine;
+                        bool _aux2 = BLL.InverseIndexer.InverseIndexerStaticFunctions.LoadEngineFromString(_Transformation.Comments, ref _targetEngine, ref _aux, _sourceIndexerConfigurationId, Settings.Default.InitialRetrievalConfiguration, ref _couldNotFoundSourceDataBase);
                         if (!_aux2)
                         {
                             // Mostrar mensagem que avisa que a base de dados com o caminho <\?????>\<ficheiro> não foi encontrada/aberta
@@ -2761,7 +2762,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                             {
                                 // Primeiro tenatmos obter a configuração de indexacao
                                 int _errorCode = 0;
-                                _sourceIndexerConfiguration = IndexerConfiguration.Load(_SourceEngine, _sourceIndexerConfigurationId, out _errorCode);
+                                _sourceIndexerConfiguration = IndexerConfiguration.Load(_SourceEngine, (byte)_sourceIndexerConfigurationId, out _errorCode);
 
                                 if (_sourceIndexerConfiguration != null)
                                 {

@@ -12,7 +12,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models
     /// keeps as its model, with add, edit and delete buttons the editor answers (add without a model, edit and
     /// delete with one; none in read-only mode).
     /// </summary>
-    public class TermModelContainer : UserControl, IThesaurusTermControl, IDisposable
+    public partial class TermModelContainer : UserControl, IThesaurusTermControl, IDisposable
     {
         public readonly Button ButtonAdd = new Button { Content = "Add", Width = 70, Margin = new Thickness(0, 0, 4, 0) };
         public readonly Button ButtonEdit = new Button { Content = "Edit", Width = 70, Margin = new Thickness(0, 0, 4, 0) };

@@ -10,15 +10,14 @@ using Cake.Engine.Enums;
 using Cake.Utilities;
 using KnowledgeManager.PL;
 using KnowledgeManager.PL.Thesaurus;
+using KnowledgeManager.PL.Base;
+using Cake.ThesaurusManager;
 using Cake.IConnectionFactory;
 using Cake.DomainReuser.BLL;
 using Privara.Windows;
 using DevExpress.Xpf.Grid;
 using TBS.IndexingOutput.DAL;
-using Cake.ThesaurusManager;
-using Cake.DomainReuser.PL.Extensions;
 using Cake.DomainReuser.Properties;
-using Cake.Utilities.Helpers;
 using KnowledgeManager.PL.Extensions;
 
 
@@ -87,7 +86,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
 
                 RelationshipSuggestionsDatagrid.AnimatedSplitter.Visibility = System.Windows.Visibility.Collapsed;
 
-                RelationshipSuggestionsDatagrid.Init(SuggestionType.Thesaurus, false, dataStore);
+                RelationshipSuggestionsDatagrid.Init(SuggestionType.Thesaurus, false, dataStore, false);
 
                 // The by-term suggestions control is bound to the initial term. Later term changes
                 // reach it through UpdateUI(term) when its tab is shown.
@@ -589,7 +588,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
 
                                     if (eliminaTermino == true)
                                     {
-                                        dataStore.Vocabulary.ThesaurusRepository.RemoveTerm(secondaryTerm);
+                                        dataStore.Vocabulary.ThesaurusRepository.Term_Remove(secondaryTerm);
                                     }
 
                                     // In this branch, secondary is overwritten with the reloaded

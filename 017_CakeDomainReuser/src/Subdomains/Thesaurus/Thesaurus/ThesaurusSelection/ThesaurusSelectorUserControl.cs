@@ -43,7 +43,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.ThesaurusSelection
             }
             treePane.ThesaurusTreeControl.CheckAllMenuItem.Click += (sender, e) => SetChecks(ke => true);
             treePane.ThesaurusTreeControl.UncheckAllMenuItem.Click += (sender, e) => SetChecks(ke => false);
-            treePane.ThesaurusTreeControl.InvertCheckSelectionMenuItem.Click += (sender, e) => SetChecks(ke => !ke.SelectedCakeElement);
+            treePane.ThesaurusTreeControl.InvertCheckSelectionMenuItem.Click += (sender, e) => SetChecks(ke => ke.SelectedCakeElement != true);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.ThesaurusSelection
         /// </summary>
         public HashSet<Term> GetSelectedTerms(ref HashSet<KE> selectedKEs, ref HashSet<KE> individualSelectedKes)
         {
-            var checkedKEs = new HashSet<KE>(kes.Where(ke => ke.SelectedCakeElement));
+            var checkedKEs = new HashSet<KE>(kes.Where(ke => ke.SelectedCakeElement == true));
             var terms = new HashSet<Term>(checkedKEs.Select(ke => ke.Term));
             if (isTermSelection)
             {

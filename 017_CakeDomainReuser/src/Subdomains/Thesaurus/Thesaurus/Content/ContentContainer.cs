@@ -1,0 +1,32 @@
+using System.Text;
+using System.Windows.Controls;
+using Cake.Engine;
+
+namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Content
+{
+    /// <summary>
+    /// The content tab of an artifact's viewer (017's own, written from the viewer's calls): the content the artifact
+    /// keeps, shown as text; read-only when the viewer is.
+    /// </summary>
+    public class ContentContainer : UserControl
+    {
+        private readonly TextBox contentTextBox = new TextBox
+        {
+            TextWrapping = System.Windows.TextWrapping.Wrap,
+            AcceptsReturn = true,
+            VerticalScrollBarVisibility = ScrollBarVisibility.Auto
+        };
+
+        public ContentContainer()
+        {
+            Content = contentTextBox;
+        }
+
+        public bool Init(Artifact artifact, bool isReadOnly)
+        {
+            contentTextBox.Text = artifact?.Content != null ? Encoding.UTF8.GetString(artifact.Content) : string.Empty;
+            contentTextBox.IsReadOnly = isReadOnly;
+            return true;
+        }
+    }
+}

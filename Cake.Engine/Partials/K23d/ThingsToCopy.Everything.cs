@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Cake.Engine
+{
+    public partial class ThingsToCopy
+    {
+        /// <summary>
+        /// Picks everything a library made from the engine takes: its word types, clusters, relationship types,
+        /// terms and patterns (the complex ones too when asked), with the relations between the terms and the
+        /// patterns' groups. With languages given only the terms in the working language or in those languages are
+        /// taken (the terms without a language always are).
+        /// </summary>
+        public void FulfillWithEverything(CAKEEngine engine, bool copyComplexPatterns, List<Language> languages)
+        {
+            FulfillForImola(engine);
+            CopyComplexPatterns = copyComplexPatterns;
+            IncludedAssociationBetweenPatternsAndPatternsGroups = true;
+            if (languages != null && languages.Count > 0)
+            {
+                HashSet<int> codes = new HashSet<int>(languages.Where(l => l != null).Select(l => l.JC));
+                if (engine.WorkingLanguage != null)
+                {
+                    codes.Add(engine.WorkingLanguage.JC);
+                }
+                Terms.RemoveAll(term => term.Language != null && !codes.Contains(term.Language.JC));
+            }
+        }
+    }
+}
