@@ -60,6 +60,7 @@ namespace Cake.Engine
             Semantics_AssociationType = AddSemanticItem("Association", null);
             Semantics_AssociationType.IsSymmetrical = true;
             Semantics_LinguisticRSHP = AddSemanticItem("Linguistic relationship", null);
+            Semantics_GeneralizationSpecialization = AddSemanticItem("Generalization", null);
         }
 
         public bool Log { get; set; }

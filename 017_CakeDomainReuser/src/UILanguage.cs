@@ -14,7 +14,9 @@ namespace Cake.DomainReuser
         public static string GetLanguage()
         {
             string language = Settings.Default.UILanguage;
-            return string.IsNullOrWhiteSpace(language) ? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName : language;
+            CultureInfo current = CultureInfo.CurrentUICulture;
+            // The invariant culture's two letters ("iv") name no culture: it stays the invariant one.
+            return string.IsNullOrWhiteSpace(language) ? (current.Equals(CultureInfo.InvariantCulture) ? current.Name : current.TwoLetterISOLanguageName) : language;
         }
 
         /// <summary>

@@ -33,7 +33,6 @@ namespace KnowledgeManagerExample
             if (args.Length > 0 && args[0] == "artifacts") return ArtifactsExample.Run(args);
             if (args.Length > 0 && args[0] == "long-question") return LongQuestionExample.Run(args);
             if (args.Length > 0 && args[0] == "terms-grid") return TermsGridExample.Run(args);
-            if (args.Length > 0 && args[0] == "start") return StartExample.Run(args);
             if (args.Length > 0 && args[0] == "spell") return SpellCheckerExample.Run(args);
             if (args.Length > 0 && args[0] == "copy-database") return CopyDatabaseExample.Run(args);
             string screenshot = args.Length > 0 ? args[0] : null;

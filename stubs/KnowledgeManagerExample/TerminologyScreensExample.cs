@@ -23,9 +23,6 @@ namespace KnowledgeManagerExample
         {
             AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationCore"
                 ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RmsConnectionExample.PresentationCore.dll")) : null;
-            // The documents screen asks its questions with WPF's message box: OfficeHost's stand-in prints them and answers Yes.
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationFramework"
-                ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OfficeHost.PresentationFramework.dll")) : null;
             return RunScreens(args);
         }
 

@@ -53,7 +53,7 @@ namespace Cake.DomainReuser.BLL
                 return;
             }
             clustersInFile++;
-            SemanticItem cluster = engine.Semantics.Values.FirstOrDefault(item => item.Parent == parent && string.Equals(item.Name, entry.Name, StringComparison.OrdinalIgnoreCase));
+            SemanticItem cluster = engine.Semantics.Values.FirstOrDefault(item => item.Type == SemanticType.Cluster && item.Parent == parent && string.Equals(item.Name, entry.Name, StringComparison.OrdinalIgnoreCase));
             if (cluster == null)
             {
                 if (!createNewClusters)
@@ -62,6 +62,7 @@ namespace Cake.DomainReuser.BLL
                     return;
                 }
                 cluster = engine.AddSemanticItem(entry.Name, parent);
+                cluster.Type = SemanticType.Cluster;
                 clustersImported++;
             }
             if (createPreferredTerms)

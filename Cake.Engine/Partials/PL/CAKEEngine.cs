@@ -16,7 +16,7 @@ namespace Cake.Engine
         public static bool IsImola { get; set; }
 
         /// <summary>
-        /// The relationship type that links a general term to its specific ones; null when the engine has none.
+        /// The relationship type that links a general term to its specific ones (the thesaurus' hierarchy), made with the engine.
         /// </summary>
         public SemanticItem Semantics_GeneralizationSpecialization { get; set; }
 

@@ -4,6 +4,10 @@ namespace System.Windows
 {
     public class Window
     {
+        public void Hide()
+        {
+        }
+
         public Nullable<bool> ShowDialog()
         {
             throw new NotSupportedException("WPF windows cannot be shown under Mono: " + GetType().FullName);

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
-using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Domain.Terminology.ExcelImports;
 using Cake.Engine;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using Microsoft.Win32;
 
 namespace Cake.DomainReuser.Domain.Terminology.ExcelImport
 {
@@ -18,64 +15,25 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImport
     /// (TotalImportedAttributes1 counts them). Rows that cannot be imported and values already there go to
     /// ErrorsAndWarnings (column Errors). OK imports and closes with true.
     /// </summary>
-    public class ExcelAttributeImportWindow : Window
+    public class ExcelAttributeImportWindow : ExcelFileImportWindow
     {
-        private readonly TextBox filePath = new TextBox();
-
-        private DataStore dataStore;
-
         public ExcelAttributeImportWindow()
+            : base("Import attributes from Excel", "Excel (*.xlsx)|*.xlsx")
         {
-            Title = "Import attributes from Excel";
-            Width = 480;
-            SizeToContent = SizeToContent.Height;
-            DockPanel file = new DockPanel();
-            Button browse = new Button { Content = "...", MinWidth = 30, Margin = new Thickness(4, 0, 0, 0) };
-            browse.Click += (s, e) => Browse();
-            DockPanel.SetDock(browse, Dock.Right);
-            file.Children.Add(browse);
-            file.Children.Add(filePath);
-            StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 8, 0, 0) };
-            Button ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true };
-            ok.Click += (s, e) => Import();
-            buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(4, 0, 0, 0) });
-            StackPanel panel = new StackPanel { Margin = new Thickness(8) };
-            panel.Children.Add(file);
-            panel.Children.Add(buttons);
-            Content = panel;
         }
 
         public int TotalImportedAttributes1 { get; private set; }
 
         public DataTable ErrorsAndWarnings { get; private set; }
 
-        public void Init(DataStore dataStore)
+        protected override void ImportFile(string path)
         {
-            this.dataStore = dataStore;
-        }
-
-        private void Browse()
-        {
-            OpenFileDialog dialog = new OpenFileDialog { Filter = "Excel (*.xlsx)|*.xlsx" };
-            if (dialog.ShowDialog(this) == true)
-            {
-                filePath.Text = dialog.FileName;
-            }
-        }
-
-        private void Import()
-        {
-            if (string.IsNullOrWhiteSpace(filePath.Text))
-            {
-                return;
-            }
             ErrorsAndWarnings = new DataTable("ErrorsAndWarnings");
             ErrorsAndWarnings.Columns.Add("Errors", typeof(string));
             TotalImportedAttributes1 = 0;
             CAKEEngine engine = dataStore.Engine;
             int rowNumber = 1;
-            foreach (List<string> cells in ReadRows(filePath.Text).Skip(1))
+            foreach (List<string> cells in ReadRows(path).Skip(1))
             {
                 rowNumber++;
                 List<string> texts = cells.Select(c => (c ?? string.Empty).Trim()).ToList();
@@ -104,7 +62,6 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImport
                     TotalImportedAttributes1++;
                 }
             }
-            DialogResult = true;
         }
 
         /// <summary>

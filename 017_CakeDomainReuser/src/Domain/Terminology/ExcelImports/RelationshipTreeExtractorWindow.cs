@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
-using Cake.DomainReuser.BLL;
 using Cake.Engine;
-using Microsoft.Win32;
 
 namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
 {
@@ -16,31 +12,11 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
     /// created; TermsAdded and RelationshipsAdded count what is new; a row with no term one level up goes to
     /// ErrorsAsDataTable (term, error). OK imports and closes with true.
     /// </summary>
-    public class RelationshipTreeExtractorWindow : Window
+    public class RelationshipTreeExtractorWindow : ExcelFileImportWindow
     {
-        private readonly TextBox filePath = new TextBox();
-        private DataStore dataStore;
-
         public RelationshipTreeExtractorWindow()
+            : base("Import terms and relationships from Excel", TermExtractorResources.EXCELFILTERFILES)
         {
-            Title = "Import terms and relationships from Excel";
-            Width = 480;
-            SizeToContent = SizeToContent.Height;
-            DockPanel file = new DockPanel();
-            Button browse = new Button { Content = "...", MinWidth = 30, Margin = new Thickness(4, 0, 0, 0) };
-            browse.Click += (s, e) => Browse();
-            DockPanel.SetDock(browse, Dock.Right);
-            file.Children.Add(browse);
-            file.Children.Add(filePath);
-            StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 8, 0, 0) };
-            Button ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true };
-            ok.Click += (s, e) => Import();
-            buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = "Cancel", MinWidth = 75, IsCancel = true, Margin = new Thickness(4, 0, 0, 0) });
-            StackPanel panel = new StackPanel { Margin = new Thickness(8) };
-            panel.Children.Add(file);
-            panel.Children.Add(buttons);
-            Content = panel;
         }
 
         public int TermsAdded { get; private set; }
@@ -49,35 +25,16 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
 
         public DataTable ErrorsAsDataTable { get; private set; }
 
-        public void Init(DataStore dataStore)
+        protected override void ImportFile(string path)
         {
-            this.dataStore = dataStore;
-        }
-
-        private void Browse()
-        {
-            OpenFileDialog dialog = new OpenFileDialog { Filter = TermExtractorResources.EXCELFILTERFILES };
-            if (dialog.ShowDialog(this) == true)
-            {
-                filePath.Text = dialog.FileName;
-            }
-        }
-
-        private void Import()
-        {
-            if (string.IsNullOrWhiteSpace(filePath.Text))
-            {
-                return;
-            }
             ErrorsAsDataTable = new DataTable();
             ErrorsAsDataTable.Columns.Add(TermExtractorResources.COLUMNTERMTITLE);
             ErrorsAsDataTable.Columns.Add(TermExtractorResources.COLUMNERRORTITLE);
-            DataSet workbook = TermExtractorViewModel.ReadWorkbook(filePath.Text);
-            if (workbook.Tables.Count > 0)
+            DataTable sheet = FirstSheet(path);
+            if (sheet != null)
             {
-                Extract(workbook.Tables[0]);
+                Extract(sheet);
             }
-            DialogResult = true;
         }
 
         private void Extract(DataTable sheet)

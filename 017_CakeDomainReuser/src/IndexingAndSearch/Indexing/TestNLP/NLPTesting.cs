@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.Indexer;
 using Cake.Indexer.PatternsTree;
@@ -12,21 +11,11 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
     /// The main window's indexing test (formalization and repository tabs): a text indexed by the data store's indexer,
     /// one line per phrase found with the number of inference rules that match it.
     /// </summary>
-    public class NLPTesting : UserControl
+    public class NLPTesting : IndexerTestUserControl
     {
-        private DataStore dataStore;
-        private readonly TextBox textTextBox;
-        private readonly TextBox resultTextBox;
-
         public NLPTesting()
+            : base("testButton", "Test")
         {
-            textTextBox = new TextBox { Name = "textTextBox", Dock = DockStyle.Top, Height = 80, Multiline = true, ScrollBars = ScrollBars.Vertical };
-            Button testButton = new Button { Name = "testButton", Text = "Test", Dock = DockStyle.Top };
-            resultTextBox = new TextBox { Name = "resultTextBox", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both };
-            testButton.Click += (sender, e) => resultTextBox.Text = Test(textTextBox.Text);
-            Controls.Add(resultTextBox);
-            Controls.Add(testButton);
-            Controls.Add(textTextBox);
         }
 
         /// <summary>
@@ -41,12 +30,8 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
             this.dataStore = dataStore;
         }
 
-        private string Test(string text)
+        protected override string Test(string text)
         {
-            if (dataStore == null || dataStore.Indexer == null || string.IsNullOrEmpty(text))
-            {
-                return string.Empty;
-            }
             List<AuthoringInfo> results = dataStore.Indexer.IndexText(text, null);
             return string.Join(Environment.NewLine, results.Select(result =>
                 result.InputPhraseText + "\t" + (result.ValidPatterns != null ? result.ValidPatterns.Count : 0)));

@@ -1,9 +1,6 @@
-using System.Windows.Forms;
-using System.Windows.Forms.Integration;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus;
 using Cake.Engine;
-using KnowledgeManager.PL.Base;
-using KnowledgeManager.PL.Thesaurus;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties
 {
@@ -11,39 +8,21 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaPro
     /// The term details' metaproperties tab (WinForms): the term's metaproperties in the detail ribbon's
     /// properties tab, which tells when the term's sub-artifact is added or deleted.
     /// </summary>
-    public class MetapropertiesUserControl : KnowledgeManagerBaseUserControl, IThesaurusTermControl
+    public class MetapropertiesUserControl : ThesaurusTermControlHost<MetapropertiesUC>
     {
         public delegate void AddOrDeleteSubArtifactInTermEventHandler(KE originalKEToDrawArtifactContent, bool delete);
 
         public event AddOrDeleteSubArtifactInTermEventHandler AddOrDeleteSubArtifactInTerm;
 
-        private readonly MetapropertiesUC metapropertiesUC = new MetapropertiesUC();
-
         public MetapropertiesUserControl()
         {
-            metapropertiesUC.AddOrDeleteSubArtifactInTerm += (ke, delete) => AddOrDeleteSubArtifactInTerm?.Invoke(ke, delete);
-            Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = metapropertiesUC });
+            detail.AddOrDeleteSubArtifactInTerm += (ke, delete) => AddOrDeleteSubArtifactInTerm?.Invoke(ke, delete);
         }
 
         public bool Init(DataStore dataStore, KE selectedKE, bool showTotalRow, bool rtb, bool grid)
         {
             bool result = base.Init(dataStore);
-            return result && metapropertiesUC.Init(dataStore, selectedKE, showTotalRow, rtb, grid, false);
-        }
-
-        public void ChangeTerm(KE theKE)
-        {
-            metapropertiesUC.ChangeTerm(theKE);
-        }
-
-        public void ClearContents()
-        {
-            metapropertiesUC.ClearContents();
-        }
-
-        public void CheckModificationsInSelectedTerm()
-        {
-            metapropertiesUC.CheckModificationsInSelectedTerm();
+            return result && detail.Init(dataStore, selectedKE, showTotalRow, rtb, grid, false);
         }
     }
 }
