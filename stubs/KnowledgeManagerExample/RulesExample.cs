@@ -41,14 +41,20 @@ namespace KnowledgeManagerExample
             NewStandardBoilerPlateWizardControllerInForms controller = new NewStandardBoilerPlateWizardControllerInForms(dataStore);
             controller.PatternCompleted += (c, pattern, type) => Console.WriteLine("Wizard: rule \"{0}\" written", pattern.Description);
             controller.SetStatusNeeded += status => { };
-            // On loading, the metaproperty step's value editor opens 029's slot picker, a WPF window: under Mono WPF
-            // does not load, and the error reaches the host's handler as the main window's would take it.
-            Application.ThreadException += (s, e) => Console.WriteLine("Slot picker not shown: {0}", e.Exception.GetType().Name);
+            // On loading, the metaproperty step's value editor opens 029's slot picker, a WPF window: under Mono no WPF
+            // window is shown, and the editor warns that the slot cannot be selected; the example answers the warning.
             bool failed = false;
             int action = 0;
             Timer timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
+                Form warning = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                if (warning != null)
+                {
+                    Console.WriteLine("Slot picker not shown: warning answered");
+                    warning.Close();
+                    return;
+                }
                 Form step = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Name.StartsWith("NewInferenceRuleWizardStep"));
                 if (step == null)
                 {
