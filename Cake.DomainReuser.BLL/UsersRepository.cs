@@ -10,8 +10,9 @@ namespace Cake.DomainReuser.BLL
     public static partial class UsersRepository
     {
         /// <summary>
-        /// True when the user exists with that (encrypted) password; isAdmin tells whether the user
-        /// administers the repository. needEngineToCreateUser stays false: the user is in the table.
+        /// True when the user exists with that password, given as typed (the table keeps it ciphered, as the start and the
+        /// users form store it) or already encrypted; isAdmin tells whether the user administers the repository.
+        /// needEngineToCreateUser is true when the table has no users yet: the engine creates the known users on loading.
         /// </summary>
         public static bool ValidateUser(ICakeConnections connections, string userName, string password, ref bool needEngineToCreateUser, ref bool isAdmin)
         {
@@ -21,11 +22,14 @@ namespace Cake.DomainReuser.BLL
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())
                 {
+                    command.CommandText = "SELECT COUNT(*) FROM users";
+                    needEngineToCreateUser = Convert.ToInt32(command.ExecuteScalar()) == 0;
                     command.CommandText = "SELECT password, is_admin FROM users WHERE name = @name";
                     command.AddParameter("@name", userName);
                     using (IDataReader reader = command.ExecuteReader())
                     {
-                        if (!reader.Read() || !string.Equals(reader.GetString(0), password, StringComparison.Ordinal))
+                        if (!reader.Read() || !(string.Equals(reader.GetString(0), password, StringComparison.Ordinal)
+                            || string.Equals(reader.GetString(0), Users.CiphString(password ?? string.Empty), StringComparison.Ordinal)))
                         {
                             return false;
                         }

@@ -123,8 +123,12 @@ namespace knowledgeManager.Tests
             engine.WorkingLanguage = engine.EspanyolLanguage;
             engine.CreateAllKnownAffixes(engine.WorkingLanguage, false);
             Load(engine, engine.WorkingLanguage.JC, true);
+            // No users yet: the login is refused and the engine is to create them; the start hands them the password ciphered.
+            bool needEngineToCreateUser = false, isAdmin = false;
+            Assert.False(UsersRepository.ValidateUser(connections, "Administrator", "AdminAdmin", ref needEngineToCreateUser, ref isAdmin));
+            Assert.True(needEngineToCreateUser);
             string adminUser = null;
-            string adminPassword = "AdminAdmin";
+            string adminPassword = "41656F6C72466A747177";
             engine.CreateAllKnownUsers(ref adminUser, ref adminPassword);
 
             Assert.Equal(RepositorySchema.Version, RepositorySchema.ReadVersion(connections, 0));
@@ -139,7 +143,7 @@ namespace knowledgeManager.Tests
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
             Assert.Equal(engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u), store.Engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u));
             Assert.Equal(store.Engine.EspanyolLanguage.JC, store.Engine.WorkingLanguage.JC);
-            Assert.True(store.Users.ValidateUserLogin(adminUser, adminPassword));
+            Assert.True(store.Users.ValidateUserLogin(adminUser, "AdminAdmin"));
             Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
             Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
         }

@@ -77,7 +77,7 @@ namespace Cake.DomainReuser.BLL
         /// <summary>
         /// The program's password cipher: each character's code plus its position, in hexadecimal.
         /// </summary>
-        private static string CiphString(string plainText)
+        internal static string CiphString(string plainText)
         {
             StringBuilder result = new StringBuilder();
             for (int i = 0; i < plainText.Length; i++)
