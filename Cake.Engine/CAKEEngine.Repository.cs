@@ -58,10 +58,15 @@ namespace Cake.Engine
 
         /// <summary>
         /// The general elements (languages, the root tags and semantics, the generic number term) are created with
-        /// the engine, so there is nothing left to load here. Elements of a repository are added by the programs that read it.
+        /// the engine; those a repository holds (its languages, affixes and users) are read from it when it has the
+        /// schema, so that the start tells an existing repository from a new one by its affixes.
         /// </summary>
         public void LoadGeneralElements(object Progress = null, bool Reload = false)
         {
+            if (Connection != null && RepositorySchema.ReadVersion(Connection, 0) != null)
+            {
+                LoadFromRepository();
+            }
         }
 
         public Language LanguageFromJC(int JC)

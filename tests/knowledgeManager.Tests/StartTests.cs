@@ -136,6 +136,8 @@ namespace knowledgeManager.Tests
 
             // A repository with affixes: loaded into a new engine, its working language the affixes' one, and a data store.
             SessionEngine loaded = GrantedEngine(connections);
+            loaded.LoadGeneralElements();
+            Assert.NotEmpty(loaded.Affixes);
             DataStore store = Load(loaded, 0, false);
             loaded.WorkingLanguage = loaded.Affixes.Values.First().Language;
 
