@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -96,73 +95,33 @@ namespace Cake.Engine
 
         /// <summary>
         /// Takes the source engine's word types, semantics, terms, term relations, the domain's relationships between
-        /// terms and the patterns into this engine
-        /// (matched by name; new ones get LibId). Returns the number of terms taken.
+        /// terms and the patterns into this engine (matched by name; new word types and semantics get LibId; a pattern
+        /// this engine holds is kept as it is); the correspondence, when given, gets what each word type and semantic
+        /// became. Returns the number of terms taken.
         /// </summary>
-        private int TakeKnowledgeFrom(CAKEEngine Source, int LibId)
+        private int TakeKnowledgeFrom(CAKEEngine Source, int LibId, NotOntologySourceAndTargetCorrespondence Correspondence = null)
         {
-            Dictionary<Term_Tag, Term_Tag> tags = new Dictionary<Term_Tag, Term_Tag>();
+            EngineCopy copy = new EngineCopy(this, Correspondence, LibId, true);
             foreach (Term_Tag tag in Source.Term_Tags.Values.OrderBy(TagDepth))
             {
-                Term_Tag parent = tag.Parent != null && tags.ContainsKey(tag.Parent) ? tags[tag.Parent] : null;
-                Term_Tag target = Term_Tags.Values.FirstOrDefault(t => t.Parent == parent && string.Equals(t.Description, tag.Description, StringComparison.OrdinalIgnoreCase));
-                if (target == null)
-                {
-                    target = AddTerm_Tag(tag.Description, parent, tag.JC);
-                    target.IsVerb = tag.IsVerb;
-                    target.IsNumber = tag.IsNumber;
-                    target.LibId = LibId;
-                }
-                tags[tag] = target;
+                copy.Tag(tag);
             }
-
-            Dictionary<SemanticItem, SemanticItem> semantics = new Dictionary<SemanticItem, SemanticItem>();
             foreach (SemanticItem item in Source.Semantics.Values.OrderBy(SemanticDepth))
             {
-                SemanticItem parent = item.Parent != null && semantics.ContainsKey(item.Parent) ? semantics[item.Parent] : null;
-                SemanticItem target = Semantics.Values.FirstOrDefault(s => string.Equals(s.Name, item.Name, StringComparison.OrdinalIgnoreCase));
-                if (target == null)
-                {
-                    target = AddSemanticItem(item.Name, parent);
-                    target.IsSymmetrical = item.IsSymmetrical;
-                    target.LibId = LibId;
-                }
-                semantics[item] = target;
+                copy.Semantic(item);
             }
-
-            Dictionary<Term, Term> terms = new Dictionary<Term, Term>();
-            int taken = 0;
             foreach (Term term in Source.Terms.Values)
             {
-                Term_Tag kind = term.Kind != null && tags.ContainsKey(term.Kind) ? tags[term.Kind] : null;
-                Term target = Terms.Values.FirstOrDefault(t => t.Kind == kind && string.Equals(t.Name, term.Name, StringComparison.OrdinalIgnoreCase));
-                if (target == null)
-                {
-                    target = AddTerm(term.Name, kind);
-                    VerboseOfCopyToProcess.Add("Term: " + term.Name);
-                    taken++;
-                }
-                foreach (SemanticItem cluster in (term.Clusters ?? new HashSet<SemanticItem>()).Where(semantics.ContainsKey))
-                {
-                    target.AddCluster(semantics[cluster]);
-                }
-                terms[term] = target;
+                copy.TermOf(term);
             }
-
             foreach (Tuple<Term, Term, SemanticItem> relation in Source.TermRelations)
             {
-                Term ascendant = terms[relation.Item1];
-                Term descendant = terms[relation.Item2];
-                SemanticItem type = relation.Item3 != null ? semantics[relation.Item3] : null;
-                if (!TermRelations.Any(r => r.Item1 == ascendant && r.Item2 == descendant && r.Item3 == type))
-                {
-                    AddTermRelation(ascendant, descendant, type);
-                }
+                copy.Relation(relation);
             }
 
             if (Semantics_GeneralizationSpecialization == null && Source.Semantics_GeneralizationSpecialization != null)
             {
-                Semantics_GeneralizationSpecialization = semantics[Source.Semantics_GeneralizationSpecialization];
+                Semantics_GeneralizationSpecialization = copy.Semantic(Source.Semantics_GeneralizationSpecialization);
             }
             foreach (RSHP rshp in Source.DomainArtifact.RSHPs.Where(r => r.Kind != null && r.State != CAKEElementState.Deleted && r.State != CAKEElementState.REMOVED))
             {
@@ -172,52 +131,20 @@ namespace Cake.Engine
                 {
                     continue;
                 }
-                SemanticItem kind = semantics[rshp.Kind];
-                Term source = terms[side1.Term];
-                Term destination = terms[side2.Term];
+                SemanticItem kind = copy.Semantic(rshp.Kind);
+                Term source = copy.TermOf(side1.Term);
+                Term destination = copy.TermOf(side2.Term);
                 if (!DomainArtifact.RSHPs.Any(r => r.Kind == kind && r.KEs.Any(ke => ke.Concept_order == 1 && ke.Term == source) && r.KEs.Any(ke => ke.Concept_order == 2 && ke.Term == destination)))
                 {
                     AddRSHP(DomainArtifact, kind, source, destination);
                 }
             }
 
-            Dictionary<Pattern, Pattern> patterns = new Dictionary<Pattern, Pattern>();
-            List<Tuple<Pattern_SLOT, Pattern>> restrictions = new List<Tuple<Pattern_SLOT, Pattern>>();
             foreach (Pattern pattern in Source.Patterns.Values)
             {
-                Pattern target = Patterns.Values.FirstOrDefault(p => string.Equals(p.Description, pattern.Description, StringComparison.OrdinalIgnoreCase));
-                if (target == null)
-                {
-                    target = AddPattern(pattern.Description);
-                    target.Indexable = pattern.Indexable;
-                    target.Rule_Weight = pattern.Rule_Weight;
-                    target.Summary = pattern.Summary;
-                    target.Enabled = pattern.Enabled;
-                    foreach (Pattern_SLOT slot in pattern.Pattern_SLOTs)
-                    {
-                        Pattern_SLOT copy = target.AddSLOT(new Pattern_SLOT(this, NextCode()));
-                        copy.Weight = slot.Weight;
-                        copy.Optional_SLOT = slot.Optional_SLOT;
-                        copy.Wildcard = slot.Wildcard;
-                        copy.NameRestriction = slot.NameRestriction;
-                        copy.TermRestriction = slot.TermRestriction != null ? terms[slot.TermRestriction] : null;
-                        copy.TermTagRestriction = slot.TermTagRestriction != null ? tags[slot.TermTagRestriction] : null;
-                        copy.SemanticRestriction = slot.SemanticRestriction != null ? semantics[slot.SemanticRestriction] : null;
-                        copy.RSHP_TypeRestriction = slot.RSHP_TypeRestriction != null ? semantics[slot.RSHP_TypeRestriction] : null;
-                        if (slot.PatternRestriction != null)
-                        {
-                            restrictions.Add(Tuple.Create(copy, slot.PatternRestriction));
-                        }
-                    }
-                }
-                patterns[pattern] = target;
+                copy.PatternOf(pattern);
             }
-            foreach (Tuple<Pattern_SLOT, Pattern> restriction in restrictions)
-            {
-                restriction.Item1.PatternRestriction = patterns[restriction.Item2];
-            }
-
-            return taken;
+            return copy.TermsAdded;
         }
 
         private static int TagDepth(Term_Tag Tag)

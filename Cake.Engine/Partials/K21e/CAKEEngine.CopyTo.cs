@@ -20,16 +20,8 @@ namespace Cake.Engine
             }
             Target.ClearCopyToVerbose();
             ProcessStarted?.Invoke(this, "Copying", Terms.Count);
-            Target.TakeKnowledgeFrom(this, 0);
+            Target.TakeKnowledgeFrom(this, 0, Correspondence);
             EngineCopy copy = new EngineCopy(Target, Correspondence);
-            foreach (Term_Tag tag in Term_Tags.Values)
-            {
-                copy.Tag(tag);
-            }
-            foreach (SemanticItem item in Semantics.Values)
-            {
-                copy.Semantic(item);
-            }
             foreach (AI ai in AIs.Values.Where(a => a.Type == Enums.ConfigurationType.Indexer || a.Type == Enums.ConfigurationType.Retrieval))
             {
                 copy.Configuration(ai);
@@ -82,13 +74,7 @@ namespace Cake.Engine
             foreach (Tuple<Term, Term, SemanticItem> relation in TermRelations.Where(r => terms.Contains(r.Item1) && terms.Contains(r.Item2)
                 && (Things.IncludedSynonymAndAssociationRelationships || Things.RelationshipTypes.Contains(r.Item3))))
             {
-                Term ascendant = copy.TermOf(relation.Item1);
-                Term descendant = copy.TermOf(relation.Item2);
-                SemanticItem type = copy.Semantic(relation.Item3);
-                if (!Target.TermRelations.Any(r => r.Item1 == ascendant && r.Item2 == descendant && r.Item3 == type))
-                {
-                    Target.AddTermRelation(ascendant, descendant, type);
-                }
+                copy.Relation(relation);
             }
             Things.Patterns.ForEach(p => copy.PatternOf(p));
             Things.IndexingConfigurations.Concat(Things.RetrievalConfigurations).ToList().ForEach(a => copy.Configuration(a));
@@ -97,22 +83,33 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// One copy into a target engine: what each source element became there (found by name, else added).
+        /// One copy into a target engine: what each source element became there (found by name, else added; new word
+        /// types and semantics carry the copy's library code). A library take (TakeKnowledgeFrom) keeps every pattern
+        /// the target holds as it is; otherwise a pattern without slots is filled and reported.
         /// </summary>
         private class EngineCopy
         {
             private readonly CAKEEngine target;
             private readonly NotOntologySourceAndTargetCorrespondence correspondence;
+            private readonly int libId;
+            private readonly bool keepsPatterns;
             private readonly Dictionary<Term_Tag, Term_Tag> tags = new Dictionary<Term_Tag, Term_Tag>();
             private readonly Dictionary<SemanticItem, SemanticItem> semantics = new Dictionary<SemanticItem, SemanticItem>();
             private readonly Dictionary<Term, Term> terms = new Dictionary<Term, Term>();
             private readonly Dictionary<Pattern, Pattern> patterns = new Dictionary<Pattern, Pattern>();
 
-            public EngineCopy(CAKEEngine Target, NotOntologySourceAndTargetCorrespondence Correspondence)
+            public EngineCopy(CAKEEngine Target, NotOntologySourceAndTargetCorrespondence Correspondence, int LibId = 0, bool KeepsPatterns = false)
             {
                 target = Target;
                 correspondence = Correspondence ?? new NotOntologySourceAndTargetCorrespondence();
+                libId = LibId;
+                keepsPatterns = KeepsPatterns;
             }
+
+            /// <summary>
+            /// The number of terms the copy added to the target.
+            /// </summary>
+            public int TermsAdded { get; private set; }
 
             public Term_Tag Tag(Term_Tag Tag)
             {
@@ -130,6 +127,7 @@ namespace Cake.Engine
                         copied = target.AddTerm_Tag(Tag.Description, parent, Tag.JC);
                         copied.IsVerb = Tag.IsVerb;
                         copied.IsNumber = Tag.IsNumber;
+                        copied.LibId = libId;
                     }
                     tags[Tag] = copied;
                     correspondence.TermTagsCorrespondence[Tag.InternalCode] = copied.InternalCode;
@@ -151,6 +149,7 @@ namespace Cake.Engine
                     {
                         copied = target.AddSemanticItem(Item.Name, Semantic(Item.Parent));
                         copied.IsSymmetrical = Item.IsSymmetrical;
+                        copied.LibId = libId;
                     }
                     semantics[Item] = copied;
                     correspondence.SemanticsCorrespondence[Item.InternalCode] = copied.InternalCode;
@@ -176,6 +175,7 @@ namespace Cake.Engine
                     {
                         copied = target.AddTerm(Term.Name, kind);
                         target.VerboseOfCopyToProcess.Add("Term: " + Term.Name);
+                        TermsAdded++;
                     }
                     foreach (SemanticItem cluster in (Term.Clusters ?? new HashSet<SemanticItem>()).Where(semantics.ContainsKey))
                     {
@@ -184,6 +184,20 @@ namespace Cake.Engine
                     terms[Term] = copied;
                 }
                 return copied;
+            }
+
+            /// <summary>
+            /// The relation between the terms the source's ones became, added to the target when it lacks it.
+            /// </summary>
+            public void Relation(Tuple<Term, Term, SemanticItem> Relation)
+            {
+                Term ascendant = TermOf(Relation.Item1);
+                Term descendant = TermOf(Relation.Item2);
+                SemanticItem type = Semantic(Relation.Item3);
+                if (!target.TermRelations.Any(r => r.Item1 == ascendant && r.Item2 == descendant && r.Item3 == type))
+                {
+                    target.AddTermRelation(ascendant, descendant, type);
+                }
             }
 
             /// <summary>
@@ -201,8 +215,9 @@ namespace Cake.Engine
                     return copied;
                 }
                 copied = target.Patterns.Values.FirstOrDefault(p => string.Equals(p.Description, Pattern.Description, StringComparison.OrdinalIgnoreCase));
+                bool kept = copied != null && (keepsPatterns || copied.Pattern_SLOTs.Count > 0);
                 patterns[Pattern] = copied ?? (copied = target.AddPattern(Pattern.Description));
-                if (copied.Pattern_SLOTs.Count > 0)
+                if (kept)
                 {
                     return copied;
                 }
@@ -210,7 +225,10 @@ namespace Cake.Engine
                 copied.Rule_Weight = Pattern.Rule_Weight;
                 copied.Summary = Pattern.Summary;
                 copied.Enabled = Pattern.Enabled;
-                target.VerboseOfCopyToProcess.Add("Pattern: " + Pattern.Description);
+                if (!keepsPatterns)
+                {
+                    target.VerboseOfCopyToProcess.Add("Pattern: " + Pattern.Description);
+                }
                 foreach (Pattern_SLOT slot in Pattern.Pattern_SLOTs)
                 {
                     Pattern_SLOT slotCopy = copied.AddSLOT(new Pattern_SLOT(target, target.NextCode()));
