@@ -103,12 +103,13 @@ namespace RmsConnectionExample
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(50);
                 }
-                // The picture of the screen where the dialog is (Xvfb's).
-                using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(dialog.Width, dialog.Height))
+                // The picture of the screen where the dialog is (Xvfb's), as far as the dialog lies on the screen.
+                System.Drawing.Rectangle area = System.Drawing.Rectangle.Intersect(dialog.Bounds, Screen.PrimaryScreen.Bounds);
+                using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(area.Width, area.Height))
                 {
                     using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(picture))
                     {
-                        graphics.CopyFromScreen(dialog.Location, System.Drawing.Point.Empty, dialog.Size);
+                        graphics.CopyFromScreen(area.Location, System.Drawing.Point.Empty, area.Size);
                     }
                     picture.Save(screenshot, System.Drawing.Imaging.ImageFormat.Png);
                 }
