@@ -16,9 +16,10 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
 
         /// <param name="buttonName">The test button's name.</param>
         /// <param name="buttonText">The test button's text.</param>
-        protected IndexerTestUserControl(string buttonName, string buttonText)
+        /// <param name="textBoxName">The text box's name.</param>
+        protected IndexerTestUserControl(string buttonName, string buttonText, string textBoxName = "textTextBox")
         {
-            textTextBox = new TextBox { Name = "textTextBox", Dock = DockStyle.Top, Height = 80, Multiline = true, ScrollBars = ScrollBars.Vertical };
+            textTextBox = new TextBox { Name = textBoxName, Dock = DockStyle.Top, Height = 80, Multiline = true, ScrollBars = ScrollBars.Vertical };
             Button testButton = new Button { Name = buttonName, Text = buttonText, Dock = DockStyle.Top };
             resultTextBox = new TextBox { Name = "resultTextBox", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both };
             testButton.Click += (sender, e) => resultTextBox.Text = dataStore == null || dataStore.Indexer == null || string.IsNullOrEmpty(textTextBox.Text)
