@@ -21,14 +21,6 @@ namespace KnowledgeManagerExample
     {
         public static int Run(string[] args)
         {
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new System.Reflection.AssemblyName(e.Name).Name == "PresentationCore"
-                ? System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RmsConnectionExample.PresentationCore.dll")) : null;
-            return RunScreens(args);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static int RunScreens(string[] args)
-        {
             string screenshot = args.Length > 1 ? args[1] : null;
 
             SessionEngine engine = new SessionEngine();

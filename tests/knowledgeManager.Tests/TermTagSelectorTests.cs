@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Domain.LightOntology.TermTags;
@@ -24,9 +22,6 @@ namespace knowledgeManager.Tests
 
         public TermTagSelectorTests()
         {
-            // Mono has no WPF: the selector's Init overloads name ImageSource (RmsConnectionExample's stand-in).
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => new AssemblyName(e.Name).Name == "PresentationCore"
-                ? Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(new Uri(typeof(TermTagSelectorTests).Assembly.CodeBase).LocalPath), "RmsConnectionExample.PresentationCore.dll")) : null;
             component = engine.AddTerm_Tag("Component", engine.NounType, 101);
             actuator = engine.AddTerm_Tag("Actuator", component, 102);
             dataStore = new DataStore(engine, null, null, null, DateTime.Now);
