@@ -215,9 +215,9 @@ namespace knowledgeManager.Tests
                 Assert.Equal("True", RunAdministrativeFunction("-AF", "1"));
                 Assert.Equal("KM", ValidationSystem());
 
-                string unknown = RunAdministrativeFunction("-af", "x");
+                string unknown = RunAdministrativeFunction("-af", "7");
                 Assert.Contains("-af", unknown);
-                Assert.Contains(int.MinValue.ToString(), unknown);
+                Assert.Contains("'7'", unknown);
             }
             finally
             {
