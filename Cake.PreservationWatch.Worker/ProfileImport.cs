@@ -19,11 +19,22 @@ public static class ProfileImport
 
     public static async Task<int> RunAsync(IServiceProvider services, string path)
     {
+        string json;
+        try
+        {
+            json = await File.ReadAllTextAsync(path);
+        }
+        catch (IOException ex)
+        {
+            Console.Error.WriteLine($"The profile file was not read: {ex.Message}");
+            return 1;
+        }
+
         using var scope = services.CreateScope();
         var scraperRepository = scope.ServiceProvider.GetRequiredService<IScraperRepository>();
         var profileRepository = scope.ServiceProvider.GetRequiredService<IWatchProfileRepository>();
 
-        using var document = JsonDocument.Parse(await File.ReadAllTextAsync(path));
+        using var document = JsonDocument.Parse(json);
         var scraperIds = new List<string>();
         foreach (var element in document.RootElement.GetProperty("scrapers").EnumerateArray())
         {

@@ -18,8 +18,9 @@ namespace Cake.PreservationWatch.Worker;
 
 /// <summary>
 /// Starts the preservation-watch worker. "pause", "resume" and "status" send that command to a running
-/// worker through the pipe; "import-profile FILE" stores the scrapers and the profile of FILE and prints the
-/// profile id; with no command the worker runs the watch cycles of the profile "Watch:ProfileId".
+/// worker through the pipe. Past the engine's licence check, "import-profile FILE" stores the scrapers and the
+/// profile of FILE and prints the profile id; with no command the worker runs the watch cycles of the profile
+/// "Watch:ProfileId".
 /// </summary>
 public static class Program
 {
@@ -34,17 +35,15 @@ public static class Program
                 return PipeCommand(command);
         }
 
-        var builder = Host.CreateApplicationBuilder(command.Length > 0 ? args[1..] : args);
+        // The settings follow the command and, for "import-profile", its file.
+        var builder = Host.CreateApplicationBuilder(args[Math.Min(command == "import-profile" ? 2 : command.Length > 0 ? 1 : 0, args.Length)..]);
         AddWatch(builder.Services, builder.Configuration);
-
-        if (command == "import-profile")
+        if (command != "import-profile")
         {
-            using var host = builder.Build();
-            return await ProfileImport.RunAsync(host.Services, args.Length > 1 ? args[1] : "profile.example.json");
+            builder.Services.AddHostedService<WorkerExecutionNamedPipeServer>();
+            builder.Services.AddHostedService<PreservationWatchWorker>();
         }
 
-        builder.Services.AddHostedService<WorkerExecutionNamedPipeServer>();
-        builder.Services.AddHostedService<PreservationWatchWorker>();
         using var app = builder.Build();
         try
         {
@@ -56,9 +55,21 @@ public static class Program
             return 2;
         }
 
+        if (command == "import-profile")
+        {
+            return await ProfileImport.RunAsync(app.Services, args.Length > 1 ? args[1] : "profile.example.json");
+        }
+
         await app.RunAsync();
         return 0;
     }
+
+    /// <summary>
+    /// Opens the engine on the repository with its elements (the pattern groups the watch indexes with) under the
+    /// process's licence; a refused licence throws a LicenseException.
+    /// </summary>
+    internal static Func<ICakeConnections, SessionEngine> EngineConnector { get; set; } =
+        connections => new SessionEngine(true, connections, FeatureManager.CreateNew());
 
     /// <summary>
     /// Registers the watch stages (AddInfrastructure), the engine and data store they share, the
@@ -84,7 +95,7 @@ public static class Program
                 cakeSettings.DbUser, cakeSettings.DbPassword, cakeSettings.UseWindowsAuthentication, string.Empty, ref error)
                 ?? throw new InvalidOperationException(error);
         });
-        services.AddSingleton(sp => new SessionEngine(false, sp.GetRequiredService<ICakeConnections>(), FeatureManager.CreateNew()));
+        services.AddSingleton(sp => EngineConnector(sp.GetRequiredService<ICakeConnections>()));
         services.AddSingleton<CAKEEngine>(sp => sp.GetRequiredService<SessionEngine>());
         services.AddSingleton(sp =>
         {

@@ -174,6 +174,8 @@ CREATE TABLE IF NOT EXISTS languages (
     Initial VARCHAR(10) NOT NULL,
     Name VARCHAR(100) NULL
 );
+-- The language the watch's repositories give new alerts, profiles and scrapers.
+INSERT INTO languages (Initial, Name) SELECT 'EN', 'English' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM languages WHERE Initial = 'EN');
 
 CREATE TABLE IF NOT EXISTS artifact_types (
     Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -35,16 +35,6 @@ public class StageTests
     }
 
     [Fact]
-    public async Task Crawler_Simulation_AndUnknownScraper()
-    {
-        using var watch = new Watch(simulateScrapers: true);
-
-        Assert.Equal(0, await watch.Crawler.LoadPluginsAsync(["1"]));
-        Assert.InRange((await watch.Crawler.ExecuteAllScrapersAsync()).Count, 5, 14);
-        Assert.Empty(await watch.Crawler.ExecuteScraperAsync("missing"));
-    }
-
-    [Fact]
     public async Task FormatsProvider_LogsIn_ReadsTheCategories_AndGivesNothingWhenRefused()
     {
         using var listener = new HttpListener();

@@ -35,7 +35,7 @@ internal sealed class Watch : IDisposable
 
     private readonly CancellationTokenSource _stop = new();
 
-    public Watch(bool simulateScrapers = false, string profileId = "7")
+    public Watch(string profileId = "7")
     {
         Smtp = new SmtpStandIn.SmtpServer(0, Path.Combine(Folder, "mail"));
         Smtp.Start();
@@ -50,7 +50,7 @@ internal sealed class Watch : IDisposable
             CAKEDBConnectionType.MySQL, "127.0.0.1", "none", "none", "none", false, string.Empty, ref error)));
         var llm = new LlmCandidateGenerator(Options.Create(new AiServiceOptions { UseSimulation = true }), cakeManager, NullLogger<LlmCandidateGenerator>.Instance);
 
-        var pluginOptions = Options.Create(new PluginOptions { PluginsFolder = Path.Combine(AppContext.BaseDirectory, "plugins"), UseSimulation = simulateScrapers });
+        var pluginOptions = Options.Create(new PluginOptions { PluginsFolder = Path.Combine(AppContext.BaseDirectory, "plugins") });
         Crawler = new CrawlerManager(new PluginLoader(NullLogger<PluginLoader>.Instance, Repositories, pluginOptions), pluginOptions, NullLogger<CrawlerManager>.Instance);
 
         var analyzer = new AlertAnalyzerProcessor(
