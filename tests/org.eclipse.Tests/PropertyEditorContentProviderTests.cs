@@ -1,5 +1,5 @@
 using org.eclipse.opencert.infra.properties.property.presentation;
-using org.eclipse.Tests.Fixtures;
+using org.eclipse.Example;
 using Xunit;
 
 namespace org.eclipse.Tests

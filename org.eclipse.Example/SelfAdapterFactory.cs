@@ -1,6 +1,6 @@
 using org.eclipse.emf.common.notify;
 
-namespace org.eclipse.Tests.Fixtures
+namespace org.eclipse.Example
 {
 	/// <summary>Adapts a model object that is its own adapter to that adapter.</summary>
 	public sealed class SelfAdapterFactory : AdapterFactory

@@ -1,6 +1,6 @@
 using org.eclipse.emf.edit.provider;
 
-namespace org.eclipse.Tests.Fixtures
+namespace org.eclipse.Example
 {
 	/// <summary>A model object of a small tree that is its own tree item provider.</summary>
 	public sealed class TreeNode : ITreeItemContentProvider
