@@ -58,6 +58,19 @@ namespace SRL
         }
 
         /// <summary>
+        /// An element the source names within this artifact: an owned artifact of its type holding its term, the
+        /// term also listed here with the type as its cluster.
+        /// </summary>
+        public Artifact AddElement(string name, string type)
+        {
+            Artifact element = new Artifact(name) { Type = type };
+            element.Terms.Add(new Term(name, type));
+            OwnedArtifacts.Add(element);
+            Terms.Add(new Term(name, type));
+            return element;
+        }
+
+        /// <summary>
         /// The term the artifact stands for: the one of its name, else its first term (null when it has none).
         /// </summary>
         public Term GetTerm()

@@ -5,8 +5,9 @@ using Cake.Engine;
 namespace Oslc.Km.Rshp2CakeParser.Visitor
 {
     /// <summary>
-    /// Visits SRL artifacts into an engine: their terms (nouns, created when missing, with their cluster) and
-    /// their relationships (relationship types created when missing).
+    /// Visits SRL artifacts into an engine: their terms (nouns, created when missing, with their cluster), their
+    /// relationships (relationship types created when missing), their metaproperties and their owned artifacts (new
+    /// artifacts of their types, created when missing, each held by a KE of its owner in its order).
     /// </summary>
     public partial class OSLCRSHP2Cake
     {
@@ -38,6 +39,10 @@ namespace Oslc.Km.Rshp2CakeParser.Visitor
         public Artifact Visit(SRL.Artifact artifact, int libId, bool createTerms, bool createRelationships, object progress, bool saveInDb)
         {
             Artifact result = engine.AddArtifact(artifact.Name);
+            if (!string.IsNullOrWhiteSpace(artifact.Type))
+            {
+                result.ArtifactType = engine.ArtifactTypeFromName(artifact.Type) ?? new ArtifactType(engine, artifact.Type);
+            }
             VisitInto(result, artifact, createTerms, createRelationships);
             return result;
         }
@@ -71,6 +76,16 @@ namespace Oslc.Km.Rshp2CakeParser.Visitor
                         engine.AddRSHP(target, SemanticItemFromName(relationship.Kind), source, targetTerm);
                     }
                 }
+            }
+            foreach (SRL.MetaProperty metaProperty in artifact.MetaProperties)
+            {
+                new Meta(target, true, metaProperty.Name, metaProperty.Value);
+            }
+            int position = 1;
+            foreach (SRL.Artifact owned in artifact.OwnedArtifacts)
+            {
+                new KE(target, Visit(owned, 0, createTerms, createRelationships, null, false), (byte)position, position);
+                position++;
             }
         }
 
