@@ -55,7 +55,7 @@ namespace Cake.RepositoryConnectionManager.Tests
             Assert.Equal(Oslc.Km.Parsers.OslcKmType.ExcelFileUsingTemplate, OslcKmType.Excel.GetOslcKmTypeForParsers(null));
             Assert.Equal(Oslc.Km.Parsers.OslcKmType.XsltFile, OslcKmType.OslcKmType_SysML.GetOslcKmTypeForParsers(OslcKmSubType.OslcKmSubType_EA));
             Assert.Equal(Oslc.Km.Parsers.OslcKmType.SrlFile, OslcKmType.Constant.GetOslcKmTypeForParsers(null));
-            Assert.Throws<NotSupportedException>(() => OslcKmGenericParser.Parse(OslcKmType.SrlFile.GetOslcKmTypeForParsers(null), "x.srl", null, ""));
+            Assert.Null(OslcKmGenericParser.Parse(OslcKmType.SrlFile.GetOslcKmTypeForParsers(null), "x.srl", null, ""));
         }
 
         [Fact]
@@ -80,16 +80,54 @@ namespace Cake.RepositoryConnectionManager.Tests
         }
 
         [Fact]
-        public void PatternMetamodelIsRefused()
+        public void TextIsSplitByTheMetamodelsPatternsAndIndexedByItsIndexingPatterns()
         {
+            var engine = new CAKEEngine();
+            var component = engine.AddSemanticItem("Component", null);
+            engine.AddTerm("pump", engine.NounType).AddCluster(component);
+            engine.AddTerm("valve", engine.NounType).AddCluster(component);
+            engine.AddTerm("fuel", engine.NounType);
+            engine.AddTerm("supply", engine.VerbType).RSHP_Type = engine.AddSemanticItem("supplies", null);
+            Pattern requirement = engine.AddPattern("<noun> shall <verb> <noun>");
+            var subject = requirement.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.NounType, SemanticRestriction = component });
+            requirement.AddSLOT(new Pattern_SLOT { NameRestriction = "shall" });
+            var action = requirement.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.VerbType });
+            var target = requirement.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.NounType });
+            requirement.AddRSHPToGenerate(new System.Collections.Generic.List<Pattern_SLOT_RSHP_Info>
+            {
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = action, RoleOfTheSLOT = Cake.Engine.Enums.PatternSLOTKind.VERBSide, RSHP_OfTheSLOT = 1 },
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = subject, RoleOfTheSLOT = Cake.Engine.Enums.PatternSLOTKind.LeftSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 1 },
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = target, RoleOfTheSLOT = Cake.Engine.Enums.PatternSLOTKind.RightSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 2 },
+            });
+            Pattern draft = engine.AddPattern("tbd");
+            draft.AddSLOT(new Pattern_SLOT { NameRestriction = "tbd" });
+            // The metamodel as the generator writes it when patterns are chosen: type 2, the patterns by code.
             var metamodel = new UnstructuredModelData();
             var rule = (UnstructuredModelData.TypeParseRow)metamodel.TypeParse.NewRow();
             rule.Type = 2;
+            rule.Pattern = Serialize(requirement);
+            rule.AntiPattern = Serialize(draft);
+            rule.TypeMatchFIlter = ((int)TextualParsingEnums.FilterType.Bold).ToString();
+            rule.IsArtifact = true;
+            rule.PatternIndexing = Serialize(requirement);
             metamodel.TypeParse.AddTypeParseRow(rule);
             string metamodelPath = Path.Combine(folder, "patterns.xml");
             metamodel.WriteXml(metamodelPath);
+            string text = Write("spec.txt", "The pump shall supply fuel.\n\nIntroduction\n\nThe valve shall supply fuel tbd.\n\nThe valve shall supply fuel.\n");
 
-            Assert.Throws<NotSupportedException>(() => new TrcTextProcessor().ParseUnstructuredFile(Write("a.txt", "x"), metamodelPath, null, false));
+            var units = new TrcTextProcessor().ParseUnstructuredFile(text, metamodelPath, engine, false).Single().Value;
+
+            Assert.Equal(new[] { 1, 4 }, units.Keys);
+            var relationship = units[4].Item2.Relationships.Single();
+            Assert.Equal("valve supplies fuel", relationship.Source + " " + relationship.Kind + " " + relationship.Target);
+            Assert.Equal("The valve shall supply fuel.", units[4].Item2.Name);
+        }
+
+        private static string Serialize(Pattern pattern)
+        {
+            var writer = new StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(System.Collections.Generic.List<CustomSerializableEnginePatternGroup>)).Serialize(writer, new System.Collections.Generic.List<CustomSerializableEnginePatternGroup> { new CustomSerializableEnginePatternGroup(pattern.InternalCode, pattern.Description, CustomSerializableEnginePatternGroup.PatternType.Pattern) });
+            return writer.ToString();
         }
 
         [Fact]
