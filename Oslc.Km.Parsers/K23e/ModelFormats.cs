@@ -164,58 +164,98 @@ namespace Oslc.Km.Parsers.Simulink
     public static class TrcSimulinkProcessor
     {
         /// <summary>
-        /// A Simulink model saved as .slx (a zip of XML under simulink/): its blocks as elements of their block type
-        /// with their parameters, a subsystem stated as "subsystem contains block", a line as "source connected to
-        /// destination" (each branch's destination). The text format (.mdl) is not read.
+        /// A Simulink model, saved as .slx (a zip of XML under simulink/) or in the text format (.mdl): its blocks as
+        /// elements of their block type with their parameters, a subsystem stated as "subsystem contains block", a line
+        /// as "source connected to destination" (each branch's destination).
         /// </summary>
         public static List<SRL.Artifact> ProcessModel(string fileName)
         {
+            List<XDocument> parts = new List<XDocument>();
             if (string.Equals(Path.GetExtension(fileName), ".mdl", StringComparison.OrdinalIgnoreCase))
             {
-                throw new NotSupportedException("Simulink models are read from their .slx files: " + fileName);
+                parts.Add(ReadTextFormat(fileName));
             }
-            List<XDocument> parts = new List<XDocument>();
-            using (ZipArchive archive = new ZipArchive(File.OpenRead(fileName), ZipArchiveMode.Read))
+            else
             {
-                foreach (ZipArchiveEntry entry in archive.Entries.Where(entry => entry.FullName.StartsWith("simulink/", StringComparison.Ordinal) && entry.FullName.EndsWith(".xml", StringComparison.Ordinal)))
+                using (ZipArchive archive = new ZipArchive(File.OpenRead(fileName), ZipArchiveMode.Read))
                 {
-                    using (Stream stream = entry.Open())
+                    foreach (ZipArchiveEntry entry in archive.Entries.Where(entry => entry.FullName.StartsWith("simulink/", StringComparison.Ordinal) && entry.FullName.EndsWith(".xml", StringComparison.Ordinal)))
                     {
-                        parts.Add(XDocument.Load(stream));
+                        using (Stream stream = entry.Open())
+                        {
+                            parts.Add(XDocument.Load(stream));
+                        }
                     }
                 }
             }
             XElement modelElement = parts.SelectMany(part => part.Descendants("Model")).FirstOrDefault();
-            SRL.Artifact model = new SRL.Artifact((string)modelElement?.Attribute("Name") ?? Path.GetFileNameWithoutExtension(fileName)) { Type = "Simulink Model" };
+            SRL.Artifact model = new SRL.Artifact((modelElement != null ? Value(modelElement, "Name") : null) ?? Path.GetFileNameWithoutExtension(fileName)) { Type = "Simulink Model" };
             List<XElement> blocks = parts.SelectMany(part => part.Descendants("Block")).ToList();
-            Dictionary<string, string> namesBySid = blocks.Where(block => block.Attribute("SID") != null).GroupBy(block => (string)block.Attribute("SID")).ToDictionary(group => group.Key, group => (string)group.First().Attribute("Name"));
+            Dictionary<string, string> namesBySid = blocks.Where(block => Value(block, "SID") != null).GroupBy(block => Value(block, "SID")).ToDictionary(group => group.Key, group => Value(group.First(), "Name"));
             foreach (XElement block in blocks)
             {
-                SRL.Artifact element = model.AddElement((string)block.Attribute("Name"), (string)block.Attribute("BlockType"));
+                SRL.Artifact element = model.AddElement(Value(block, "Name"), Value(block, "BlockType"));
                 element.MetaProperties.AddRange(block.Elements("P").Select(parameter => new SRL.MetaProperty((string)parameter.Attribute("Name"), parameter.Value)));
                 XElement subsystem = block.Ancestors("Block").FirstOrDefault();
                 if (subsystem != null)
                 {
-                    model.Relationships.Add(new SRL.Relationship((string)subsystem.Attribute("Name"), "contains", element.Name));
+                    model.Relationships.Add(new SRL.Relationship(Value(subsystem, "Name"), "contains", element.Name));
                 }
             }
             foreach (XElement line in parts.SelectMany(part => part.Descendants("Line")))
             {
-                string source = BlockOfPort(namesBySid, line.Elements("P").FirstOrDefault(parameter => (string)parameter.Attribute("Name") == "Src"));
-                foreach (XElement destination in line.Descendants("P").Where(parameter => (string)parameter.Attribute("Name") == "Dst"))
+                string source = BlockOfPort(namesBySid, Value(line, "Src") ?? Value(line, "SrcBlock"));
+                foreach (XElement destination in line.Descendants("P").Where(parameter => (string)parameter.Attribute("Name") == "Dst" || (string)parameter.Attribute("Name") == "DstBlock"))
                 {
-                    model.Relationships.Add(new SRL.Relationship(source, "connected to", BlockOfPort(namesBySid, destination)));
+                    model.Relationships.Add(new SRL.Relationship(source, "connected to", BlockOfPort(namesBySid, destination.Value)));
                 }
             }
             return new List<SRL.Artifact> { model };
         }
 
         /// <summary>
-        /// The block name of a port "SID#out:1".
+        /// The text format as the .slx XML holds it: a line "Key {" opens an element of that name, "}" closes it, a line
+        /// "Key value" is a parameter (P) of the element it is in.
         /// </summary>
-        private static string BlockOfPort(Dictionary<string, string> namesBySid, XElement port)
+        private static XDocument ReadTextFormat(string fileName)
         {
-            string sid = port?.Value.Split('#')[0];
+            XElement root = new XElement("ModelInformation");
+            XElement current = root;
+            foreach (string line in File.ReadLines(fileName).Select(line => line.Trim()))
+            {
+                int separator = line.IndexOfAny(new[] { ' ', '\t' });
+                if (line.EndsWith("{", StringComparison.Ordinal))
+                {
+                    XElement section = new XElement(XmlConvert.EncodeLocalName(line.TrimEnd('{').Trim()));
+                    current.Add(section);
+                    current = section;
+                }
+                else if (line == "}")
+                {
+                    current = current.Parent ?? root;
+                }
+                else if (separator > 0)
+                {
+                    current.Add(new XElement("P", new XAttribute("Name", line.Substring(0, separator)), line.Substring(separator).Trim().Trim('"')));
+                }
+            }
+            return new XDocument(root);
+        }
+
+        /// <summary>
+        /// An element's attribute, else its parameter (P) of that name.
+        /// </summary>
+        private static string Value(XElement element, string name)
+        {
+            return (string)element.Attribute(name) ?? element.Elements("P").Where(parameter => (string)parameter.Attribute("Name") == name).Select(parameter => parameter.Value).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The block name of a port "SID#out:1", or the block a name gives.
+        /// </summary>
+        private static string BlockOfPort(Dictionary<string, string> namesBySid, string port)
+        {
+            string sid = port?.Split('#')[0];
             return sid != null && namesBySid.ContainsKey(sid) ? namesBySid[sid] : sid;
         }
     }
