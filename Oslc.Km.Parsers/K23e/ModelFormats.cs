@@ -44,7 +44,6 @@ namespace Oslc.Km.Parsers.SysMl
 
     public static class ProcesserAndParserXML
     {
-
         /// <summary>
         /// A SysML model: its classes as blocks, requirements (with their id and text) or classes by the stereotype
         /// applied to them, the parts of a block ("block has part type"), generalizations ("general is a class") and

@@ -62,6 +62,14 @@ namespace knowledgeManager.Tests
             return lines;
         }
 
+        /// <summary>
+        /// The first artifact read visited into a new artifact of the engine, as the main window indexes a model, listed.
+        /// </summary>
+        private List<string> Visited(List<SRL.Artifact> artifacts)
+        {
+            return Listing(new OSLCRSHP2Cake(engine).Visit(artifacts.FirstOrDefault(), null));
+        }
+
         private KnowledgeInterfaceLoadingResult LoadInterface(string type, string file, string additionalParameters)
         {
             RmsConnectionsDataTable connections = new RmsConnectionsDataTable();
@@ -147,7 +155,7 @@ namespace knowledgeManager.Tests
                 + "</cm:elements></cm:consulmodel>".Replace('\'', '"'));
 
             var artifacts = Oslc.Km.Parsers.PureVariant.ProcesserAndParserXML.ReadPVModel(file, true, "xsltModelVarPlano.xslt");
-            var listing = Listing(new OSLCRSHP2Cake(engine).Visit(artifacts.FirstOrDefault(), null));
+            var listing = Visited(artifacts);
 
             Assert.Contains("Car mandatory Engine", listing);
             Assert.Contains("Car optional Sunroof", listing);
@@ -169,7 +177,7 @@ namespace knowledgeManager.Tests
                 + "<packagedElement xmi:type='uml:Abstraction' xmi:id='s' client='e' supplier='r'/></uml:Model>" + stereotypes + "</xmi:XMI>").Replace('\'', '"'));
 
             var artifacts = Oslc.Km.Parsers.SysMl.ProcesserAndParserXML.ReadSysMLModel(tool, file);
-            var listing = Listing(new OSLCRSHP2Cake(engine).Visit(artifacts.FirstOrDefault(), null));
+            var listing = Visited(artifacts);
 
             Assert.Contains("Vehicle has part Engine", listing);
             Assert.Contains("Engine satisfy Power", listing);
@@ -197,7 +205,7 @@ namespace knowledgeManager.Tests
                 + "<ScalarVariable name='inflow' valueReference='1' causality='input'><Real/></ScalarVariable></ModelVariables></fmiModelDescription>");
 
             var artifacts = new List<SRL.Artifact> { Oslc.Km.Parsers.FMIFMU2.FMIFMU2SRL.TransformModelFMU2SRL(file) };
-            var listing = Listing(new OSLCRSHP2Cake(engine).Visit(artifacts.FirstOrDefault(), null));
+            var listing = Visited(artifacts);
 
             Assert.Contains("Tank output level", listing);
             Assert.Contains("Tank input inflow", listing);
@@ -216,7 +224,7 @@ namespace knowledgeManager.Tests
                 + "  Line {\n   SrcBlock \"speed\"\n   SrcPort 1\n   DstBlock \"gain\"\n   DstPort 1\n  }\n }\n}\n");
 
             var artifacts = Oslc.Km.Parsers.Simulink.TrcSimulinkProcessor.ProcessModel(file);
-            var listing = Listing(new OSLCRSHP2Cake(engine) { ExcludeTermsThatNotHaveClusters = false }.Visit(artifacts.FirstOrDefault(), null));
+            var listing = Visited(artifacts);
 
             Assert.Contains("speed connected to gain", listing);
             Assert.Contains("Gain: gain", listing);
@@ -229,7 +237,7 @@ namespace knowledgeManager.Tests
             string file = Write("controller.axml", "<Components><Component name='Controller'><Elements><Element name='speed'><ElementAttributes modelType='continuous' kind='variable'/></Element></Elements><MethodSignature name='calc'/></Component></Components>".Replace('\'', '"'));
 
             var artifacts = Oslc.Km.Parsers.ASCE.ProcesserAndParserASCE.ReadASCEMLModel(file, "ASCETransform.xslt");
-            var listing = Listing(new OSLCRSHP2Cake(engine).Visit(artifacts.FirstOrDefault(), null));
+            var listing = Visited(artifacts);
 
             Assert.Contains("Controller has element speed", listing);
             Assert.Contains("Controller has method calc", listing);
