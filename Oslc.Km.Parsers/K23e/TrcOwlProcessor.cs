@@ -42,7 +42,7 @@ namespace Oslc.Km.Parsers.Owl
                     IRdfReader reader = processingType == OwlProcessingType.TypeOwlProcessing.TURTLE ? (IRdfReader)new TurtleParser() : new RdfXmlParser();
                     reader.Load(graph, fileName);
                 }
-                catch (RdfException ex)
+                catch (Exception ex) when (ex is RdfException || ex is System.Xml.XmlException)
                 {
                     throw new InvalidDataException("The OWL ontology " + fileName + " could not be read: " + ex.Message, ex);
                 }
