@@ -25,7 +25,7 @@ namespace Quarinor.Bll
             BlockRepository = new BlockRepository(_database);
             RequirementRepository = new RequirementRepository(_database, BlockRepository, ProjectRepository);
             QualityCacheRepository = new QualityCacheRepository(_database);
-            IndividualMetricAssessmentRepository = new IndividualMetricAssessmentRepository();
+            IndividualMetricAssessmentRepository = new IndividualMetricAssessmentRepository(RequirementRepository);
             RequirementsAuthoringRepository = new RequirementsAuthoringRepository(this);
             QualityProjectRepository = new QualityProjectRepository(_database) { DatabaseManager = this };
         }

@@ -176,11 +176,11 @@ namespace Quarinor.Face.Dng
         }
 
         /// <summary>
-        /// The document at the URL, or null when the server doesn't hold it.
+        /// The document at the URL, in a configuration when one is given, or null when the server doesn't hold it.
         /// </summary>
-        internal JToken Read(string url)
+        internal JToken Read(string url, string configurationUri = null)
         {
-            string document = _client?.GetResource(url);
+            string document = _client?.GetResource(string.IsNullOrWhiteSpace(configurationUri) ? url : url + "?oslc_config.context=" + Uri.EscapeDataString(configurationUri));
             return document == null ? null : JToken.Parse(document);
         }
     }

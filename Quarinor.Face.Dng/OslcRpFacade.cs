@@ -27,8 +27,7 @@ namespace Quarinor.Face.Dng
                 return null;
             }
 
-            string url = string.IsNullOrWhiteSpace(configurationUri) ? uri : uri + "?oslc_config.context=" + System.Uri.EscapeDataString(configurationUri);
-            JObject document = _database.Read(url) as JObject;
+            JObject document = _database.Read(uri, configurationUri) as JObject;
             if (document == null)
             {
                 return null;

@@ -100,7 +100,7 @@ namespace Quarinor.Face.Dng
         }
 
         /// <summary>
-        /// The listing of the blocks of this component in the current mode.
+        /// The listing of the blocks of this component in the current mode and configuration.
         /// </summary>
         internal JArray ReadBlocks()
         {
@@ -108,7 +108,7 @@ namespace Quarinor.Face.Dng
             {
                 return new JArray();
             }
-            return (_database.Read(ComponentUri + (_database.IsFolderMode ? "/folders" : "/modules")) as JArray) ?? new JArray();
+            return (_database.Read(ComponentUri + (_database.IsFolderMode ? "/folders" : "/modules"), CurrentConfiguration?.ConfigurationUri) as JArray) ?? new JArray();
         }
 
         public HashSet<string> GetBlockCodes()

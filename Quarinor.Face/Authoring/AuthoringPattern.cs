@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Cake.Engine;
 
@@ -41,9 +42,11 @@ namespace Quarinor.Face.Authoring
         public List<string> Examples { get; set; }
 
         /// <summary>
-        /// The engine's pattern; null for the pseudo-pattern "all patterns".
+        /// The engine's pattern; null for the pseudo-pattern "all patterns". Left out of the XML and JSON answers
+        /// (it refers back to its engine).
         /// </summary>
         [XmlIgnore]
+        [IgnoreDataMember]
         public Pattern Pattern { get; set; }
     }
 }

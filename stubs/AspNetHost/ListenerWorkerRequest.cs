@@ -83,6 +83,9 @@ namespace AspNetHost
             return Path.Combine(HttpRuntime.AppDomainAppPath, relative.TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
         }
 
+        // IIS's value: the response is framed by the host (kept whole and sent with its length), not by ASP.NET.
+        public override string GetServerVariable(string name) => name == "GATEWAY_INTERFACE" ? "CGI/1.1" : base.GetServerVariable(name);
+
         public override string GetKnownRequestHeader(int index) => context.Request.Headers[GetKnownRequestHeaderName(index)];
 
         public override string GetUnknownRequestHeader(string name) => context.Request.Headers[name];

@@ -1,6 +1,8 @@
 // Stand-in for the requirements server: answers GET requests with the JSON document described for
-// the request's path; "{server}" in a document becomes the server's base URL. Requests must carry
-// the described user and password (basic); others get 401, unknown paths 404.
+// the request's path; "{server}" in a document becomes the server's base URL. A request in a
+// configuration (oslc_config.context, a stream or baseline) gets the document as that configuration
+// describes it, else the shared one. Requests must carry the described user and password (basic);
+// others get 401, unknown paths and configurations 404.
 using System;
 using System.IO;
 using System.Net;
@@ -15,6 +17,7 @@ namespace DngServer
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly JObject documents;
+        private readonly JObject configurations;
         private readonly string credentials;
         private readonly Thread worker;
 
@@ -25,6 +28,7 @@ namespace DngServer
         {
             JObject configuration = JObject.Parse(File.ReadAllText(configurationFile));
             documents = (JObject)configuration["documents"];
+            configurations = (JObject)configuration["configurations"] ?? new JObject();
             credentials = (string)configuration["user"] + ":" + (string)configuration["password"];
 
             Port = port > 0 ? port : FreePort();
@@ -89,7 +93,10 @@ namespace DngServer
                 return;
             }
 
-            JToken document = documents[context.Request.Url.AbsolutePath.TrimEnd('/')];
+            string path = context.Request.Url.AbsolutePath.TrimEnd('/');
+            string configurationUri = context.Request.QueryString["oslc_config.context"];
+            JObject inConfiguration = string.IsNullOrEmpty(configurationUri) ? new JObject() : configurations[new Uri(configurationUri).AbsolutePath] as JObject;
+            JToken document = inConfiguration == null ? null : inConfiguration[path] ?? documents[path];
             if (document == null)
             {
                 context.Response.StatusCode = 404;

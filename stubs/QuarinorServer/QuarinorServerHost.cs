@@ -31,9 +31,8 @@ namespace QuarinorServer
         }
 
         /// <summary>
-        /// The configuration: "> REQUEST" lines, each followed by the lines answered to it; a
-        /// request ending in "*" matches every request that starts with what comes before it.
-        /// Lines starting with "#" are comments.
+        /// The configuration: "> REQUEST" lines (with the id asked for), each followed by the lines
+        /// answered to it. Lines starting with "#" are comments.
         /// </summary>
         private static Dictionary<string, List<string>> Read(string configurationFile)
         {
@@ -61,22 +60,12 @@ namespace QuarinorServer
             return result;
         }
 
+        /// <summary>
+        /// The lines configured for the request; a request (or an id) the file doesn't hold is refused.
+        /// </summary>
         private List<string> Answer(string request)
         {
-            if (answers.TryGetValue(request.Trim(), out List<string> answer))
-            {
-                return answer;
-            }
-
-            foreach (KeyValuePair<string, List<string>> pair in answers)
-            {
-                if (pair.Key.EndsWith("*") && request.StartsWith(pair.Key.Substring(0, pair.Key.Length - 1), StringComparison.Ordinal))
-                {
-                    return pair.Value;
-                }
-            }
-
-            return new List<string> { "ERROR" };
+            return answers.TryGetValue(request.Trim(), out List<string> answer) ? answer : new List<string> { "ERROR" };
         }
 
         private void Accept()

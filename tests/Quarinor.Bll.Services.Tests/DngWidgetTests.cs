@@ -1,35 +1,33 @@
 using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.IO;
-using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Cake.ConnectionFactory.Enums;
 using Cake.Engine;
 using Cake.EngineManagement;
 using Cake.IConnectionFactory;
-using Cake.Indexer;
 using Core.Enums;
 using DngServer;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Formatters;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Privara.Licensing;
 using Privara.Licensing.PrivaraLicenses;
 using Quarinor.Authoring.Library.Tests;
 using Quarinor.Bll.Services.Controllers;
+using Quarinor.Bll.Services.Core.Sessions;
+using Quarinor.Bll.Services.Managers;
 using Quarinor.Bll.Services.Sessions;
-using Quarinor.Dal;
-using Quarinor.Face;
 using Quarinor.Face.Authoring;
-using Quarinor.Face.Enums;
-using Ralleno.NET.Processor.Requirements;
 using Xunit;
-using Dng = Quarinor.Face.Dng;
 
 namespace Quarinor.Bll.Services.Tests
 {
     /// <summary>
-    /// The widget session as /dng/connect makes it: the licence refuses its engine. The steps behind the
-    /// licence are taken as the session takes them, on a module of the requirements server stand-in, an
-    /// engine with one pattern and the quality database (MariaDB, quality_tests.sql).
+    /// The widget session as /dng/connect makes it: the licence refuses its engine. Behind the licence, the
+    /// widget's routes (/dng, /quality) on a module of the requirements server stand-in, an engine with one
+    /// pattern and the quality database (MariaDB, quality_tests.sql).
     /// </summary>
     public class DngWidgetTests
     {
@@ -70,70 +68,99 @@ namespace Quarinor.Bll.Services.Tests
         }
 
         [Fact]
-        public void TheWidgetStepsOnAModuleOfTheServer()
+        public void TheQualityOfARequirementIsSavedAndCountedInTheModuleChart()
+        {
+            using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
+            using (DNGWidgetSession session = ConnectBehindTheLicence(server))
+            {
+                string[] place = SwitchToTheModule(server, session, "/rm/cm/stream/_S1");
+                QualityController quality = new QualityController();
+
+                JObject matched = Json(quality.GetQualityForWorkProduct(session.Id, place[0], place[1], place[2], place[3], "Initial", place[4], place[2], GrantedEngine.GOOD_TEXT, patternGroupCode: 501));
+                Assert.Equal(new[] { (int)MatchingState.Matched, 3 }, new[] { (int)matched["ratAuthor"]["matchingState"], (int)matched["rat"]["globalQualityId"] });
+                JObject unmatched = Json(quality.GetQualityForWorkProduct(session.Id, place[0], place[1], place[2], place[3], "Initial", place[4], place[2], "alarm alarm quickly", patternGroupCode: 501));
+                Assert.Equal(new[] { (int)MatchingState.UNRECOGNIZED, 1 }, new[] { (int)unmatched["ratAuthor"]["matchingState"], (int)unmatched["rat"]["globalQualityId"] });
+
+                Assert.Equal(200, quality.SaveRequirement(session.Id, place[0], place[1], place[2], place[3], "Initial", place[4], place[2], GrantedEngine.GOOD_TEXT, patternGroupCode: 501).StatusCode);
+                JObject chart = Json(quality.GetCorrectnessDataForChartForCurrentModule(session.Id));
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { (int)chart["data"]["high"]["value"], (int)chart["data"]["low"]["value"], (int)chart["data"]["none"]["value"] });
+
+                JObject calculated = Json(quality.CalculateCorrectnessQualityForCurrentModule(session.Id));
+                Assert.Equal(new[] { 0, 2, 0 }, new[] { (int)calculated["data"]["high"]["value"], (int)calculated["data"]["low"]["value"], (int)calculated["data"]["none"]["value"] });
+            }
+        }
+
+        [Fact]
+        public void ThePatternsOfAGroupAreAnsweredAsJson()
+        {
+            using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
+            using (DNGWidgetSession session = ConnectBehindTheLicence(server))
+            {
+                SwitchToTheModule(server, session, "/rm/cm/stream/_S1");
+
+                JObject patterns = Json(new QualityController().GetPatternByPatternGroup(session.Id, 501));
+                Assert.Equal("The [System] shall [Verb] the [Noun]", (string)patterns["authoringPattern"][1]["description"]);
+            }
+        }
+
+        [Fact]
+        public void AnArtifactIsReadInTheConfigurationAsked()
+        {
+            using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
+            using (DNGWidgetSession session = ConnectBehindTheLicence(server))
+            {
+                string[] stream = SwitchToTheModule(server, session, "/rm/cm/stream/_S1");
+                string[] baseline = SwitchToTheModule(server, session, "/rm/cm/baseline/_B1");
+
+                DNGController dng = new DNGController();
+                Assert.Equal("The system shall stop the train when the speed exceeds the limit.",
+                    (string)Json(dng.GetQuality(session.Id, stream[0], stream[1], stream[2], stream[3], "Initial", stream[4], stream[2]))["description"]);
+                Assert.Equal("The train stops when it is too fast.",
+                    (string)Json(dng.GetQuality(session.Id, baseline[0], baseline[1], baseline[2], baseline[3], "Initial", baseline[4], baseline[2]))["description"]);
+            }
+        }
+
+        /// <summary>
+        /// The widget session as /dng/connect makes and keeps it, where the licence server has granted it: its
+        /// engine (built in memory on the quality database, quality_tests.sql), the lock on its database and the
+        /// RAT feature that the quality routes lock.
+        /// </summary>
+        private static DNGWidgetSession ConnectBehindTheLicence(DngServerHost server)
         {
             ICakeConnections connections = GrantedEngine.LoadQualityDatabase("quality_issue14", "quality14");
-            CAKEEngine engine = GrantedEngine.Build(out Pattern pattern);
-            Indexer indexer = new Indexer(engine, null);
+            CAKEEngine engine = GrantedEngine.Build(out _);
+            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
 
-            using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
-            {
-                // The session's SwitchCurrentProject / SwitchCurrentModule on the server.
-                Dng.Database database = new Dng.Database(server.BaseUrl + "/rm", server.BaseUrl + "/jts", server.BaseUrl + "/gc", "dnguser", "dngpassword", "k", "s", "Initial", true);
-                Assert.True(database.Connect());
-                database.CurrentProjectArea = database.GetProjectAreaByUri("_PA1");
-                database.Refresh();
-                Dng.Project project = (Dng.Project)database.Projects.First();
-                project.Open("dngpassword");
-                IBlock module = project.Blocks.First(b => b.Name == "Sample module");
-                Assert.Equal(2, module.Workproducts.Count());
+            DNGWidgetSession session = new DNGWidgetSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue14", "widget14", null, false, 0, 0, FeatureManager.CreateNew(), null,
+                server.BaseUrl + "/rm", server.BaseUrl + "/jts", server.BaseUrl + "/gc", "dnguser", "dngpassword", "k", "s", "Initial", true, RQSApp.DngWidget);
+            typeof(BaseCakeSession).GetField("_engine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, engine);
+            typeof(BaseCakeSession).GetProperty("DatabaseLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, new SemaphoreSlim(1));
+            typeof(DataBaseManagerSession).GetField("_auxiliarFeatureManager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, FeatureManager.CreateNew());
+            Assert.True(session.Connect(out int errorType, out string errorMessage), errorType + " " + errorMessage);
+            SessionManager.sessionStorage.Add(session);
+            return session;
+        }
 
-                DataBaseManager manager = new DataBaseManager(connections, 0, 0);
-                RequirementsAuthoringRepository repository = manager.RequirementsAuthoringRepository;
-                Assert.True(repository.InitProject(RQSApp.DngWidget, project, false, false));
-                Assert.True(repository.InitBlock(engine, module, true));
-                Assert.True(repository.SetDefaultMetricsForBlock(engine, 1, "Default metrics", false));
+        /// <summary>
+        /// Switches the session to the server's module in a configuration, with the default metrics; gives the first
+        /// requirement's, the configuration's, the component's, the module's and the project area's URIs.
+        /// </summary>
+        private static string[] SwitchToTheModule(DngServerHost server, DNGWidgetSession session, string configuration)
+        {
+            string[] place = { server.BaseUrl + "/rm/resources/TX_1", server.BaseUrl + configuration, server.BaseUrl + "/rm/cm/component/_C1",
+                server.BaseUrl + "/rm/resources/MD_1", server.BaseUrl + "/rm/projects/_PA1" };
+            Assert.True((bool)Json(new DNGController().SwitchCurrentModule(session.Id, place[4], place[2], "Initial", place[1], false, place[3]))["success"]);
+            Assert.True((bool)Json(new QualityController().SetMetricBaselineToCurrentModule(session.Id, 1, "Default metrics"))["result"]);
+            return place;
+        }
 
-                // Pattern groups and their patterns.
-                AuthoringPatternGroup group = Assert.Single(repository.GetPatternGroups(engine));
-                Assert.Equal("Functional", group.Name);
-                Assert.Equal(pattern.InternalCode, Assert.Single(repository.GetPatternsByPatternGroup(engine, group)).Code);
-
-                // Quality of a requirement text, saved for the first requirement of the module.
-                IWorkproductInformation first = module.GetWorkproductByCode("1");
-                Assert.True(repository.InitRequirement(engine, first, null, true));
-                int qualityId = 0, workproductId = 0;
-                string common = null, xml = null, log = null;
-                DateTime date = DateTime.MinValue;
-                double value = 0;
-                Assert.True(repository.SaveEditingRequirementQuality(indexer, engine, new CAKERetrieval(engine, 0), first.Header, GrantedEngine.GOOD_TEXT,
-                    group.Code, -1, false, new CorrectnessProcessor(), ref qualityId, ref common, ref xml, ref date, ref workproductId, ref log, ref value, "dnguser", false));
-                Assert.Equal(3, qualityId);
-
-                // Correctness of the module and its chart data, from the saved qualities of its requirements.
-                bool ok = true, changed = false;
-                int obtained = 0;
-                CAKERetrieval retrieval = new CAKERetrieval(engine, 0);
-                HashSet<IBlock> notFound = null;
-                System.Text.StringBuilder missing = null;
-                List<IBlock> blocks = new List<IBlock> { module };
-                List<IRequirementQuality> qualities = manager.RequirementRepository.GetQualityRequirementsFromBlockRequirements_CCCView(null, null, null, blocks, null,
-                    ref ok, ref changed, ref obtained, ref indexer, ref retrieval, false, null, null, ref notFound, ref missing, false);
-                Assert.True(repository.InitRequirement(engine, first, new ObservableCollection<IRequirementQuality>(qualities)));
-                Assert.True(manager.IndividualMetricAssessmentRepository.GetCorrectnessStatisticsForBlocks(database.Type.GetRms(), null, indexer, retrieval, false, true, false, ref blocks,
-                    out UsersInfo users, out UserInfo statistics, out string closure, out string low, out string medium, out string high, out string na, out bool cached));
-                Assert.Equal(new[] { 1, 0, 0, 0, 1 }, new[] { statistics.NumHigh, statistics.NumMedium, statistics.NumLow, statistics.NumNotAvailable, statistics.NumNone });
-                Assert.Equal("High", high);
-
-                // A requirement created in the module and deleted (RATSession.CreateNewWorkproduct / RemoveNewWorkproduct).
-                IWorkproductInformation created = module.CreateNewWorkproduct("dnguser", first);
-                Assert.True(module.WorkproductBelongsToNewReqs(created));
-                Assert.Equal(first.Description, created.Description);
-                ((IRequirement)created).MarkAsDeleted();
-                module.ExcludeWorkproductFromBlock(created);
-                Assert.False(module.WorkproductBelongsToNewReqs(created));
-                Assert.Equal(2, module.Workproducts.Count());
-            }
+        /// <summary>
+        /// The answer as MVC writes it.
+        /// </summary>
+        private static JObject Json(ObjectResult result)
+        {
+            Assert.True(result.StatusCode == 200, result.StatusCode + " " + result.Value);
+            return JObject.Parse(JsonConvert.SerializeObject(result.Value, JsonSerializerSettingsProvider.CreateSerializerSettings()));
         }
     }
 }

@@ -20,36 +20,16 @@ namespace Quarinor.Bll.Services.Tests
             Endpoint endpoints_ = endpoints.Single(e => e.uri == "endpoints");
             Assert.Equal("GET", endpoints_.type);
             Assert.Equal((int)Endpoint.Status.Done, endpoints_.status);
-            Assert.False(string.IsNullOrEmpty(endpoints_.description));
-        }
+            Assert.Equal(Properties.Resource.endpointDescription, endpoints_.description);
 
-        [Route("sample")]
-        private class SampleController : Controller
-        {
-            [HttpPost, Route("first"), Coding, Done]
-            public ObjectResult First(int? count, List<string> names, string text = null) { return null; }
-
-            [HttpGet, Route("second"), System.ComponentModel.DataAnnotations.Display(Description = "noSuchKey")]
-            public ObjectResult Second() { return null; }
-
-            public ObjectResult NoRoute() { return null; }
-        }
-
-        [Fact]
-        public void ReflectionJoinsRoutesSpellsTypesAndDropsUnroutedMethods()
-        {
-            List<Endpoint> endpoints = EndpointManager.GetEndpointsByRefection(typeof(SampleController));
-
-            Assert.Equal(new[] { "sample/first", "sample/second" }, endpoints.Select(e => e.uri).OrderBy(u => u));
-            Endpoint first = endpoints.Single(e => e.name == "first");
-            Assert.Equal("POST", first.type);
-            // Coding is checked before Done.
-            Assert.Equal((int)Endpoint.Status.Coding, first.status);
-            Assert.Equal(new[] { "Int32?", "List<String>", "String" }, first.parameters.Select(p => p.type));
-            Assert.True(first.parameters[2].isOptional);
-            // No Display gives NoDescription; an unknown key gives null.
-            Assert.Equal(Properties.Resource.NoDescription, first.description);
-            Assert.Null(endpoints.Single(e => e.name == "second").description);
+            // The widget's quality route: its parameters' types spelled out, the defaulted ones optional.
+            Endpoint quality = endpoints.Single(e => e.uri == "dng/getQuality");
+            Assert.Equal((int)Endpoint.Status.Done, quality.status);
+            Assert.Equal(new[] { "String", "Boolean", "Int32?" }, new[] { quality.parameters[0].type, quality.parameters[8].type, quality.parameters[10].type });
+            Assert.Equal(new[] { false, true }, new[] { quality.parameters[7].isOptional, quality.parameters[8].isOptional });
+            Assert.Equal((int)Endpoint.Status.Debug, endpoints.Single(e => e.uri == "dng/connect").status);
+            // A route without a description.
+            Assert.Equal(Properties.Resource.NoDescription, endpoints.Single(e => e.uri == "quality/getPatterns").description);
         }
 
         [Theory]

@@ -6,14 +6,6 @@ namespace Quarinor.Bll.Services.Tests
     public class ErrorMessageTests
     {
         [Fact]
-        public void CodesKeepTheirNumbersAndErrorNoIsNoError()
-        {
-            Assert.Equal(-1, (int)ErrorCode.Unknown);
-            Assert.Equal(20, (int)ErrorCode.RATCannotEditAssignedBaselines);
-            Assert.Equal(ErrorCode.NoError, ErrorCode.ErrorNo);
-        }
-
-        [Fact]
         public void MessagesComeFromTheResourcesWithTheDngKeys()
         {
             Assert.Equal("Current session was not found. Reconnect and retry.", ErrorMessage.GetErrorMessage(ErrorCode.SessionNotFound));

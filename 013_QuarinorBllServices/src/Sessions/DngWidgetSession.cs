@@ -277,6 +277,10 @@ namespace Quarinor.Bll.Services.Sessions
 				if (DngProject != null)
 				{
 					DataBaseManager.RequirementsAuthoringRepository.InitProject(global::Core.Enums.RQSApp.QUARINOR, DngProject, false, false);
+					// The quality cache of the project, which the quality of its requirements and modules reads.
+					Quarinor.Dal.IrqaProject.IrqaProjectRow projectRow = DataBaseManager.ProjectRepository.GetProjectByID(DataBaseManager.RequirementsAuthoringRepository.CurrentProjectId.Value);
+					DataBaseManager.CreateQualityCacheForProjectFromDatabase(new List<ConnectedProjectsInfo> { new ConnectedProjectsInfo(projectRow.id, projectRow.IrqaDataBase,
+						DngDatabase.Capabilities.BlockInternalCodesAreUniqueAtRepositoryLevel, projectRow.NullablePath, DngProject.GetBlockCodes()) }, DngProject.IsLoadingLogVerboseLevelEnabled());
 				}
 			}
 			else

@@ -4,13 +4,21 @@ using Quarinor.Dal;
 using Quarinor.Face;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 
 namespace Quarinor.Bll
 {
     public partial class IndividualMetricAssessmentRepository
     {
+        private readonly RequirementRepository _requirements;
+
+        internal IndividualMetricAssessmentRepository(RequirementRepository requirements)
+        {
+            _requirements = requirements;
+        }
+
         /// <summary>
-        /// Counts the requirements of the blocks by the quality level last saved for them: a requirement
+        /// Counts the requirements of the blocks by the quality level saved for them in the quality database: a requirement
         /// without saved quality counts as none, a saved quality without level (0) as not available.
         /// </summary>
         public bool GetCorrectnessStatisticsForBlocks(RequirementManagementSystem rms, ProcessState? processState, Indexer indexer, CAKERetrieval retrieval,
@@ -33,7 +41,12 @@ namespace Quarinor.Bll
                 {
                     return false;
                 }
-                Dictionary<string, IRequirementQuality> saved = (BlockRequirementQualities.Get(block) ?? new List<IRequirementQuality>())
+                bool attributesOk = true, attributesChanged = false;
+                int obtained = 0;
+                HashSet<IBlock> blocksNotFound = null;
+                StringBuilder workproductsNotFound = null;
+                Dictionary<string, IRequirementQuality> saved = _requirements.GetQualityRequirementsFromBlockRequirements_CCCView(null, null, null, new List<IBlock> { block }, null,
+                        ref attributesOk, ref attributesChanged, ref obtained, ref indexer, ref retrieval, false, null, null, ref blocksNotFound, ref workproductsNotFound, false)
                     .Where(q => q.WorkProductInternalCode != null)
                     .GroupBy(q => q.WorkProductInternalCode).ToDictionary(g => g.Key, g => g.Last());
                 foreach (IWorkproductInformation workproduct in block.Workproducts)

@@ -43,14 +43,11 @@ namespace Quarinor.Bll
         }
 
         /// <summary>
-        /// Makes a work product the current one, keeping the saved qualities of its block's requirements.
+        /// Makes a work product the current one. The saved qualities of its block's requirements are read from the
+        /// quality database where they are counted (the block statistics), so those given are not kept.
         /// </summary>
         public bool InitRequirement(CAKEEngine engine, IWorkproductInformation workproduct, ObservableCollection<IRequirementQuality> blockRequirementQualities)
         {
-            if (Block != null && blockRequirementQualities != null)
-            {
-                BlockRequirementQualities.Set(Block, blockRequirementQualities);
-            }
             return InitRequirement(engine, workproduct, (IDbTransaction)null, false);
         }
     }

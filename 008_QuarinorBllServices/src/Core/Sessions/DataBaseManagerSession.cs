@@ -102,7 +102,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
 
             else if (IsRAT && app == RQSApp.QUARINOR)
             {
-                _auxiliarFeatureManager = Privara.Licensing.FeatureManager.CreateNew();
+                var featureManager = Privara.Licensing.FeatureManager.CreateNew();
 
                 // Lock with the global license version when set, else the assembly version string,
                 // else with no version.
@@ -111,30 +111,33 @@ namespace Quarinor.Bll.Services.Core.Sessions
                     if (Assembly.GetExecutingAssembly() != null)
                     {
                         var model = Privara.Licensing.FeatureManager.Global.GetVersionString(this.GetType().Assembly);
-                        _auxiliarFeatureManager.Lock(Licenses.FullQuarinorLicense.Key, model);
+                        featureManager.Lock(Licenses.FullQuarinorLicense.Key, model);
                     }
                     else
-                        _auxiliarFeatureManager.Lock(Licenses.FullQuarinorLicense.Key);
+                        featureManager.Lock(Licenses.FullQuarinorLicense.Key);
                 }
                 else
-                    _auxiliarFeatureManager.Lock(Licenses.FullQuarinorLicense.Key, CAKEEngine.GlobalLicenseVersion);
+                    featureManager.Lock(Licenses.FullQuarinorLicense.Key, CAKEEngine.GlobalLicenseVersion);
+                // Kept only once locked: a refused lock is asked again at the next request.
+                _auxiliarFeatureManager = featureManager;
             }
             else if (!IsRAT && app == RQSApp.RAT)
             {
-                _auxiliarFeatureManager = Privara.Licensing.FeatureManager.CreateNew();
+                var featureManager = Privara.Licensing.FeatureManager.CreateNew();
 
                 if (string.IsNullOrWhiteSpace(CAKEEngine.GlobalLicenseVersion))
                 {
                     if (Assembly.GetExecutingAssembly() != null)
                     {
                         var model = Privara.Licensing.FeatureManager.Global.GetVersionString(this.GetType().Assembly);
-                        _auxiliarFeatureManager.Lock(Licenses.FullRatLicense.Key, model);
+                        featureManager.Lock(Licenses.FullRatLicense.Key, model);
                     }
                     else
-                        _auxiliarFeatureManager.Lock(Licenses.FullRatLicense.Key);
+                        featureManager.Lock(Licenses.FullRatLicense.Key);
                 }
                 else
-                    _auxiliarFeatureManager.Lock(Licenses.FullRatLicense.Key, CAKEEngine.GlobalLicenseVersion);
+                    featureManager.Lock(Licenses.FullRatLicense.Key, CAKEEngine.GlobalLicenseVersion);
+                _auxiliarFeatureManager = featureManager;
             }
 
             return tryToCreateLicense;
