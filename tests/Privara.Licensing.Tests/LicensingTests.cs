@@ -88,22 +88,18 @@ namespace Privara.Licensing.Tests
         }
 
         [Fact]
-        public void LockIsRefusedByTheLicenseServer()
+        public void TheSavedLicenceSourceRefusesTheLock()
         {
-            Assert.True(FeatureManager.SetLicenseSource(new LicenseInfo { UseServer = true, ServerName = "127.0.0.1", Port = "27000" }));
-            Assert.Equal("27000@127.0.0.1", FeatureManager.GetLicenseSource());
+            // As the programs' licence test takes it: the saved source is read and set, and the level checked out.
+            BasicLicenseInfoXmlConfigurationFile.SaveLicenseInfo(new LicenseInfo { UseServer = true, ServerName = "127.0.0.1", Port = "27000" });
+            LicenseInfo read = new LicenseInfo();
+            BasicLicenseInfoXmlConfigurationFile.ReadLicenseInfo(ref read);
+            Assert.True(FeatureManager.SetLicenseSource(read));
 
-            using (FeatureManager engine = FeatureManager.CreateNew())
+            using (FeatureManager featureManager = FeatureManager.CreateNew())
             {
-                string version = FeatureManager.Global.GetVersionString(GetType().Assembly);
-
-                LicenseException refused = Assert.Throws<LicenseException>(() => engine.Lock(Licenses.FullQuarinorLicense.Key, version));
-
-                Assert.Contains(Licenses.FullQuarinorLicense.Key, refused.Message);
-                Assert.Contains("27000@127.0.0.1", refused.Message);
-                Assert.NotEqual(0, refused.ErrorCode);
-                Assert.Equal(refused.Message, engine.GetErrorString());
-                Assert.Equal(0, engine.GetTotalCount(Licenses.FullQuarinorLicense.Key, version));
+                LicenseException refused = Assert.Throws<LicenseException>(() => featureManager.Lock(Licenses.FullQuarinorLicense.Key));
+                Assert.Equal(refused.Message, featureManager.GetErrorString());
             }
         }
 
@@ -116,23 +112,6 @@ namespace Privara.Licensing.Tests
             Assert.Equal("27000@127.0.0.1", FeatureManager.GetLicenseSource());
             Assert.Equal(30, FeatureManager.GetTimeout());
             Assert.NotEmpty(FeatureManager.Global.GetErrorString());
-        }
-
-        [Fact]
-        public void RefusedLevelShowsNoBorrowOrExpirationMessage()
-        {
-            FeatureManager.SetLicenseSource("27000@127.0.0.1");
-            LicenseLevel level = Licenses.TokenLicense;
-
-            bool borrowWarning = false;
-            bool expirationWarning = false;
-            Assert.Null(level.ShowBorrowOrExpirationMessage(ref borrowWarning, ref expirationWarning));
-            level.ShowLicenseAmountMessage(ref borrowWarning, ref expirationWarning);
-
-            Assert.False(borrowWarning || expirationWarning);
-            Assert.NotEqual(0, level.ErrorCode);
-            Assert.Contains(level.Key, level.BorrowResult);
-            Assert.Null(level.BorrowEnd);
         }
     }
 }

@@ -1,6 +1,7 @@
 using Quarinor.Authoring.Library.Errors;
 using QuarinorServer;
 using System;
+using System.Configuration;
 using System.IO;
 using Xunit;
 
@@ -11,6 +12,21 @@ namespace Quarinor.Authoring.Library.WS.Tests
     /// </summary>
     public class PrivaraAPIConnectionTests
     {
+        /// <summary>
+        /// The test host reads its own configuration file, not this project's: the service's settings take the values
+        /// of App.config (the Quarinor server's port, where none listens).
+        /// </summary>
+        static PrivaraAPIConnectionTests()
+        {
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(PrivaraAPI).Assembly.GetType("Quarinor.Authoring.Library.WS.Properties.Settings").GetProperty("Default").GetValue(null);
+            ClientSettingsSection section = (ClientSettingsSection)ConfigurationManager.OpenExeConfiguration(typeof(PrivaraAPIConnectionTests).Assembly.Location)
+                .GetSection("applicationSettings/" + settings.GetType().FullName);
+            foreach (SettingElement setting in section.Settings)
+            {
+                settings[setting.Name] = Convert.ChangeType(setting.Value.ValueXml.InnerText, settings.Properties[setting.Name].PropertyType);
+            }
+        }
+
         [Fact]
         public void ConnectWithoutUserInformationIsRefused()
         {

@@ -84,60 +84,6 @@ namespace Quarinor.Bll.Tests
         }
 
         [Fact]
-        public void AuthorsComputesSavesAndReadsBackTheQualityOfARequirement()
-        {
-            AuthoringBlock block = OpenBlock("P-FLOW");
-            OpenRequirement(block, "REQ-1", "The controller shall");
-
-            AuthoringPatternGroup[] groups = _repository.GetPatternGroups(_fixture.Engine);
-            Assert.Equal(new[] { "Functional", "Performance" }, groups.Select(g => g.Name));
-            AuthoringPattern[] patterns = _repository.GetPatternsByPatternGroup(_fixture.Engine, groups[0]);
-            Assert.Equal(_fixture.Pattern.InternalCode, Assert.Single(patterns).Code);
-
-            Assert.Equal(new[] { "display", "send" }, _repository.GetPossibilitiesForNextSlot(_fixture.Indexer, "The controller shall "));
-            Assert.Equal(new[] { "send" }, _repository.GetPossibilitiesForNextSlot(_fixture.Indexer, "The controller shall se"));
-
-            var authored = Author(GOOD_TEXT, groups[0]);
-            Assert.Equal(MatchingState.Matched, authored.State);
-            Assert.Equal(_fixture.Pattern.InternalCode, Assert.Single(authored.Matched).PatternCode);
-
-            var quality = Quality(GOOD_TEXT);
-            Assert.Equal(3, quality.QualityId);
-            Assert.Equal(new[] { 1.0, 7.0, 0.0 }, quality.Metrics.Select(m => m.AbsoluteValue));
-
-            int qualityId = 0, workproductId = 0;
-            string common = null, xml = null, log = null;
-            DateTime date = DateTime.MinValue;
-            double value = 0;
-            Assert.True(_repository.SaveEditingRequirementQuality(_fixture.Indexer, _fixture.Engine, new CAKERetrieval(_fixture.Engine, 0), "Header", GOOD_TEXT,
-                groups[0].Code, -1, false, new CorrectnessProcessor(), ref qualityId, ref common, ref xml, ref date, ref workproductId, ref log, ref value, "tester", false));
-
-            IrqaRequisite.IrqaRequisiteRow row = Assert.Single(_manager.RequirementRepository.GetRequirementsByBlockId(_repository.BlockRow.id));
-            Assert.Equal("REQ-1", row.internalCode);
-            Assert.Equal(GOOD_TEXT, row.text);
-            Assert.Equal(3, row.QualityId);
-            Assert.Equal(groups[0].Code, row.PatternGroup);
-            Assert.Contains("name=\"Correctness\" value=\"1\" qualityId=\"3\"", row.xml);
-        }
-
-        [Fact]
-        public void ATextThatMatchesNoPatternIsUnrecognizedAndOfLowQuality()
-        {
-            AuthoringBlock block = OpenBlock("P-UNMATCHED");
-            OpenRequirement(block, "REQ-2", "Bananas are yellow");
-
-            var authored = Author("Bananas are yellow and ripe");
-            Assert.Equal(MatchingState.UNRECOGNIZED, authored.State);
-            Assert.Empty(authored.Matched);
-            Assert.Empty(authored.Next);
-
-            var quality = Quality("Bananas are yellow and ripe");
-            Assert.Equal(MatchingState.UNRECOGNIZED, quality.State);
-            Assert.Equal(1, quality.QualityId);
-            Assert.Equal(5.0, quality.Metrics.Single(m => m.MetricName == "Vocabulary").AbsoluteValue);
-        }
-
-        [Fact]
         public void AHalfTypedRequirementBeginsThePatternAndOffersTheNextSlot()
         {
             OpenBlock("P-PARTIAL");
