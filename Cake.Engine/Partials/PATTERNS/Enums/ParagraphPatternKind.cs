@@ -5,6 +5,11 @@ namespace Cake.Engine.Enums
     /// </summary>
     public enum ParagraphPatternKind
     {
-        None
+        None,
+
+        /// <summary>
+        /// Any paragraph: a complex pattern, matched over a paragraph's sentences.
+        /// </summary>
+        AnyParagraph
     }
 }

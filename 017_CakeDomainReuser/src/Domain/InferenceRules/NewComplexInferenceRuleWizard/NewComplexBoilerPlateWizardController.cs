@@ -3,13 +3,15 @@ using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard;
 using Cake.Engine;
+using Cake.Engine.Enums;
 using KnowledgeManager.PL.Patterns.Wizard;
 
 namespace Cake.DomainReuser.Domain.InferenceRules.NewComplexInferenceRuleWizard
 {
     /// <summary>
     /// The wizard of a complex inference rule, opened from the main window's ribbon: the rule wizard's steps over the
-    /// rule given (at its syntax), or over a new rule when none is given.
+    /// rule given (at its syntax), or over a new rule when none is given. The rule written is a complex one (a paragraph
+    /// pattern), which the complex rules' view and filter list.
     /// </summary>
     public class NewComplexBoilerPlateWizardController : NewStandardBoilerPlateWizardControllerInForms
     {
@@ -22,6 +24,13 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewComplexInferenceRuleWizard
             : base(dataStore)
         {
             this.inferenceRule = inferenceRule;
+            PatternCompleted += (controller, pattern, controlType) =>
+            {
+                if (pattern.ParagraphPattern == ParagraphPatternKind.None)
+                {
+                    pattern.ParagraphPattern = ParagraphPatternKind.AnyParagraph;
+                }
+            };
         }
 
         /// <summary>
