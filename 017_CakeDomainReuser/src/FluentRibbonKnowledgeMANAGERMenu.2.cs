@@ -29,6 +29,14 @@ namespace Cake.DomainReuser
 
     public partial class FluentRibbonKnowledgeMANAGERMenu : RibbonWindow, INotifyPropertyChanged
     {
+        /// <summary>
+        /// The data store the window works on (the windows it opens without being handed one read it).
+        /// </summary>
+        internal Cake.DomainReuser.BLL.DataStore DataStore
+        {
+            get { return dataStore; }
+        }
+
         #region TERMINOLOGY RIBBON GROUP
 
         #region Thesaurus TAB

@@ -1,28 +1,36 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Properties;
+using Cake.Engine;
+using Cake.Engine.Enums;
 
 namespace Cake.DomainReuser.IMOLAAttributesManagement
 {
     /// <summary>
-    /// The attributes the IMOLA terms may have: their names and types, kept in the user's attributes file
-    /// (KnowledgeManager\IMOLA\Attributes.txt under the local application data: one attribute a line, name and type
-    /// tab separated); rows are added, edited and deleted in the grid, and OK saves them.
+    /// The attributes the IMOLA terms may have: the engine's ACC metadata terms (the metadata of its metadata instances
+    /// relationships, as the attributes import stores them), each with its name and type (the term's word type). Names
+    /// and types are edited in the grid and rows deleted (the attribute's relationships with it); OK writes them into
+    /// the engine.
     /// </summary>
     public class AttributesManagementWindow : Window
     {
         public class AttributeDefinition
         {
+            public Term Term { get; set; }
+
             public string Name { get; set; }
 
             public string Type { get; set; }
         }
 
         private readonly ObservableCollection<AttributeDefinition> attributes = new ObservableCollection<AttributeDefinition>();
+        private DataStore dataStore;
+        private List<AttributeDefinition> loaded;
 
         public AttributesManagementWindow()
         {
@@ -33,35 +41,31 @@ namespace Cake.DomainReuser.IMOLAAttributesManagement
         }
 
         /// <summary>
-        /// The user's attributes file.
+        /// The attributes of the main window's engine.
         /// </summary>
-        public static string AttributesFile
-        {
-            get
-            {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "KnowledgeManager", "IMOLA", "Attributes.txt");
-            }
-        }
-
         public void Init()
         {
+            Init(Program.LatestFluent.DataStore);
+        }
+
+        public void Init(DataStore dataStore)
+        {
+            this.dataStore = dataStore;
+            loaded = GetAttributes(dataStore);
             attributes.Clear();
-            if (File.Exists(AttributesFile))
+            foreach (AttributeDefinition attribute in loaded)
             {
-                foreach (string[] cells in File.ReadAllLines(AttributesFile).Where(line => line.Trim().Length > 0).Select(line => line.Split('\t')))
-                {
-                    attributes.Add(new AttributeDefinition { Name = cells[0].Trim(), Type = cells.Length > 1 ? cells[1].Trim() : string.Empty });
-                }
+                attributes.Add(new AttributeDefinition { Term = attribute.Term, Name = attribute.Name, Type = attribute.Type });
             }
 
-            DataGrid grid = new DataGrid { ItemsSource = attributes, AutoGenerateColumns = false, CanUserAddRows = true, CanUserDeleteRows = true };
+            DataGrid grid = new DataGrid { ItemsSource = attributes, AutoGenerateColumns = false, CanUserAddRows = false, CanUserDeleteRows = true };
             grid.Columns.Add(new DataGridTextColumn { Header = DatagridResources.AttributeNameColumn, Binding = new System.Windows.Data.Binding("Name") });
             grid.Columns.Add(new DataGridTextColumn { Header = DatagridResources.AttributeTypeColumn, Binding = new System.Windows.Data.Binding("Type") });
             Button ok = new Button { Content = "OK", MinWidth = 75, IsDefault = true };
             ok.Click += (sender, e) =>
             {
                 grid.CommitEdit(DataGridEditingUnit.Row, true);
-                Save();
+                SaveAttributes(this.dataStore, attributes, loaded.Where(old => !attributes.Any(kept => kept.Term == old.Term)));
                 DialogResult = true;
             };
             StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 8, 0, 0) };
@@ -74,11 +78,49 @@ namespace Cake.DomainReuser.IMOLAAttributesManagement
             Content = panel;
         }
 
-        private void Save()
+        /// <summary>
+        /// The metadata terms of the engine's live metadata instances relationships, by name.
+        /// </summary>
+        public static List<AttributeDefinition> GetAttributes(DataStore dataStore)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(AttributesFile));
-            File.WriteAllLines(AttributesFile, attributes.Where(a => !string.IsNullOrWhiteSpace(a.Name))
-                .Select(a => a.Name.Trim() + "\t" + (a.Type ?? string.Empty).Trim()));
+            CAKEEngine engine = dataStore.Engine;
+            return engine.DomainArtifact.RSHPs
+                .Where(rshp => rshp.Kind == engine.Semantics_Acc_MetadataInstances && rshp.State != CAKEElementState.Deleted && rshp.State != CAKEElementState.REMOVED)
+                .SelectMany(rshp => rshp.KEs.Where(ke => ke.Concept_order == 2 && ke.Term != null).Select(ke => ke.Term))
+                .Distinct().OrderBy(term => term.Name, StringComparer.CurrentCultureIgnoreCase)
+                .Select(term => new AttributeDefinition { Term = term, Name = term.Name, Type = term.Kind != null ? term.Kind.Description : string.Empty }).ToList();
+        }
+
+        /// <summary>
+        /// Writes the rows into their terms (a blank name keeps the term's; a type is a word type's name, an unknown one
+        /// keeps the term's) and deletes the metadata relationships of the attributes deleted.
+        /// </summary>
+        public static void SaveAttributes(DataStore dataStore, IEnumerable<AttributeDefinition> rows, IEnumerable<AttributeDefinition> deleted)
+        {
+            CAKEEngine engine = dataStore.Engine;
+            foreach (AttributeDefinition row in rows)
+            {
+                string name = string.IsNullOrWhiteSpace(row.Name) ? row.Term.Name : row.Name.Trim();
+                Term_Tag kind = engine.Term_TagFromName(row.Type, true) ?? row.Term.Kind;
+                if (name != row.Term.Name || kind != row.Term.Kind)
+                {
+                    row.Term.Name = name;
+                    row.Term.Kind = kind;
+                    if (row.Term.State != CAKEElementState.NEW)
+                    {
+                        row.Term.State = CAKEElementState.Modified;
+                    }
+                }
+            }
+            foreach (AttributeDefinition attribute in deleted.ToList())
+            {
+                foreach (Term instance in engine.DomainArtifact.RSHPs
+                    .Where(rshp => rshp.Kind == engine.Semantics_Acc_MetadataInstances && rshp.KEs.Any(ke => ke.Concept_order == 2 && ke.Term == attribute.Term))
+                    .SelectMany(rshp => rshp.KEs.Where(ke => ke.Concept_order == 1).Select(ke => ke.Term)).Distinct().ToList())
+                {
+                    dataStore.Vocabulary.ACC_DeleteMetadataRshp(instance, attribute.Term);
+                }
+            }
         }
     }
 }
