@@ -11,8 +11,8 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
 {
     /// <summary>
     /// The engine's semantic items of one kind (clusters or relationship types), with check boxes: chosen (Choose:
-    /// OK hands back SelectedSemantics), shown with their results (ViewResults: weight, concrete and abstract results
-    /// by item), or browsed (Init with the data store only).
+    /// OK hands back SelectedSemantics) or shown with their results (ViewResults: weight, concrete and abstract results
+    /// by item); or, Init with the data store only, edited in the semantics editor (the semantics screen).
     /// </summary>
     public class ClusterSelectorForm : KnowledgeManagerBaseForm
     {
@@ -54,16 +54,19 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
         }
 
         /// <summary>
-        /// Browses the data store engine's items of the kind.
+        /// Edits the data store engine's items of the kind: the semantics editor in place of the list.
         /// </summary>
         public bool Init(DataStore dataStore, SemanticType semanticType)
         {
             bool result = base.Init(dataStore);
             if (result)
             {
-                acceptButton.Visible = false;
-                semanticsList.CheckBoxes = false;
-                Fill(semanticType, null, null, null, null);
+                Semantics editor = new Semantics { Dock = DockStyle.Fill };
+                Controls.Clear();
+                Controls.Add(editor);
+                Width = 800;
+                Height = 600;
+                result = editor.Init(dataStore, semanticType);
             }
             return result;
         }
