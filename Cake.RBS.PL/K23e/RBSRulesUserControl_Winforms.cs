@@ -1,13 +1,17 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Cake.DomainReuser.BLL;
+using Cake.RBS.Compiler;
 using Core.Enums;
 
 namespace Cake.RBS.PL.RBS
 {
     /// <summary>
     /// The main window's rules panel (WinForms): the list of the data store engine's rules (RBSRulesUserControl)
-    /// hosted in the panel; Refresh reloads the list from the engine.
+    /// hosted in the panel, compiled as rules over the engine (RBS_EngineRuleCompiler) and run over it, the result
+    /// shown; Refresh reloads the list from the engine.
     /// </summary>
     public class RBSRulesUserControl_Winforms : UserControl
     {
@@ -26,7 +30,9 @@ namespace Cake.RBS.PL.RBS
         public void Init(DataStore dataStore, RQSApp app)
         {
             this.dataStore = dataStore;
-            rulesControl.Init(dataStore.Engine, dataStore.Retrieval, dataStore.Indexer, null, null, null, app, false, null);
+            RBS_EngineRuleCompiler compiler = new RBS_EngineRuleCompiler();
+            rulesControl.Init(dataStore.Engine, dataStore.Retrieval, dataStore.Indexer, () => compiler, () => new List<RuleParameter>(),
+                compiledRule => MessageBox.Show(Convert.ToString(compiler.Run(compiledRule, dataStore.Engine)), Text), app, false, null);
             rulesControl.LoadRules();
         }
 

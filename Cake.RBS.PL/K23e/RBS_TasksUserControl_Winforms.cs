@@ -1,16 +1,14 @@
-using System;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
-using Cake.Engine;
-using Cake.Engine.Enums;
 using Core.Enums;
 
 namespace Cake.RBS.PL.RBS.Tasks
 {
     /// <summary>
-    /// The main window's rule tasks panel (WinForms): the jobs the rule-based system runs rules for (the rule types)
-    /// and how many of the data store engine's rules each has; Refresh recounts them.
+    /// The main window's rule tasks panel (WinForms): the runs of the data store engine's rules in the session
+    /// (RBSTask), the latest first, with the rule, the job it is written for, when it ran and what came of it;
+    /// Refresh lists them again.
     /// </summary>
     public class RBS_TasksUserControl_Winforms : UserControl
     {
@@ -23,8 +21,11 @@ namespace Cake.RBS.PL.RBS.Tasks
             tasksList.Dock = DockStyle.Fill;
             tasksList.View = View.Details;
             tasksList.FullRowSelect = true;
-            tasksList.Columns.Add("Task", 250);
-            tasksList.Columns.Add("Rules", 80);
+            tasksList.Columns.Add("Rule", 200);
+            tasksList.Columns.Add("Job", 150);
+            tasksList.Columns.Add("Started", 140);
+            tasksList.Columns.Add("Finished", 140);
+            tasksList.Columns.Add("Outcome", 300);
             Controls.Add(tasksList);
         }
 
@@ -47,12 +48,14 @@ namespace Cake.RBS.PL.RBS.Tasks
         {
             tasksList.BeginUpdate();
             tasksList.Items.Clear();
-            foreach (RBSRuleType type in Enum.GetValues(typeof(RBSRuleType)))
+            foreach (RBSTask task in RBSTask.Ran.Where(t => t.Rule.Engine == dataStore.Engine).Reverse())
             {
-                int count = dataStore.Engine.RBS_Rules.Values.Count(r => r.Type == type && r.State != CAKEElementState.Deleted && r.State != CAKEElementState.REMOVED);
-                ListViewItem item = tasksList.Items.Add(type.ToString());
-                item.SubItems.Add(count.ToString());
-                item.Tag = type;
+                ListViewItem item = tasksList.Items.Add(task.Rule.Name);
+                item.SubItems.Add(task.Rule.Type.ToString());
+                item.SubItems.Add(task.Started.ToString());
+                item.SubItems.Add(task.Finished.HasValue ? task.Finished.Value.ToString() : string.Empty);
+                item.SubItems.Add(task.Outcome ?? string.Empty);
+                item.Tag = task;
             }
             tasksList.EndUpdate();
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Cake.Engine;
@@ -12,7 +13,8 @@ namespace Cake.RBS.PL.RBS
 {
     /// <summary>
     /// The list of the engine's rules: searched by name or description, names and descriptions edited in
-    /// place; in selection mode a double click picks the rule (OnRuleSelected).
+    /// place and saved; rules created, deleted, their code edited, compiled and run with the compiler, rule
+    /// parameters and run method given; in selection mode a double click picks the rule (OnRuleSelected).
     /// </summary>
     public partial class RBSRulesUserControl : UserControl
     {
@@ -40,8 +42,8 @@ namespace Cake.RBS.PL.RBS
         }
 
         /// <summary>
-        /// Sets the engine whose rules are listed, of typeToUse only when given. The list neither compiles
-        /// nor runs rules, so the retrieval, indexer, compiler, parameters, run method and app go unused here.
+        /// Sets the engine whose rules are listed, of typeToUse only when given, and the compiler, rule parameters and
+        /// run method the rules are compiled and run with (the retrieval, indexer and app go unused here).
         /// </summary>
         public void Init(CAKEEngine repository,
             CAKERetrieval retrieval,
@@ -55,6 +57,9 @@ namespace Cake.RBS.PL.RBS
         {
             viewModel.Repository = repository;
             viewModel.TypeToUse = typeToUse;
+            viewModel.LoadCompiler = loadCompiler;
+            viewModel.LoadRuleParameters = loadRuleParameters;
+            viewModel.CustomRunMethod = customRunMethod;
             this.selectionMode = selectionMode;
         }
 
@@ -90,6 +95,86 @@ namespace Cake.RBS.PL.RBS
         private void SearchTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             viewModel.SearchText = searchTextBox.Text;
+            ShowRows();
+        }
+
+        private void NewRuleButton_Click(object sender, RoutedEventArgs e)
+        {
+            string name = "New rule";
+            for (int number = 2; viewModel.Rows.Any(r => string.Equals(r.Name, name, StringComparison.CurrentCultureIgnoreCase)); number++)
+            {
+                name = string.Format("New rule ({0})", number);
+            }
+            RBS_Rule rule = viewModel.CreateRule(name);
+            ShowRows();
+            rulesGrid.SelectedItem = viewModel.Rows.FirstOrDefault(r => r.Rule == rule);
+        }
+
+        private void DeleteRuleButton_Click(object sender, RoutedEventArgs e)
+        {
+            RBS_Rule rule = CurrentRule;
+            if (rule != null && MessageBox.Show(string.Format("Delete the rule {0}?", rule.Name), rule.Name, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            {
+                viewModel.DeleteRule(rule);
+                ShowRows();
+            }
+        }
+
+        /// <summary>
+        /// The rule's using block and condition code in a window of their own; OK writes them to the rule.
+        /// </summary>
+        private void EditCodeButton_Click(object sender, RoutedEventArgs e)
+        {
+            RBS_Rule rule = CurrentRule;
+            if (rule == null)
+            {
+                return;
+            }
+            TextBox usingTextBox = new TextBox { Text = rule.UsingCode, AcceptsReturn = true, AcceptsTab = true, Height = 80, FontFamily = new System.Windows.Media.FontFamily("Consolas") };
+            TextBox conditionTextBox = new TextBox { Text = rule.ConditionCode, AcceptsReturn = true, AcceptsTab = true, Height = 220, FontFamily = usingTextBox.FontFamily };
+            Button ok = new Button { Content = "OK", IsDefault = true, MinWidth = 75, HorizontalAlignment = HorizontalAlignment.Right };
+            StackPanel panel = new StackPanel { Margin = new Thickness(8) };
+            panel.Children.Add(new TextBlock { Text = "Using" });
+            panel.Children.Add(usingTextBox);
+            panel.Children.Add(new TextBlock { Text = "Condition" });
+            panel.Children.Add(conditionTextBox);
+            panel.Children.Add(ok);
+            Window window = new Window { Title = rule.Name, Content = panel, Width = 640, SizeToContent = SizeToContent.Height, Owner = Window.GetWindow(this) };
+            ok.Click += (s, args) => window.DialogResult = true;
+            if (window.ShowDialog() == true)
+            {
+                viewModel.EditCode(rule, usingTextBox.Text, conditionTextBox.Text);
+            }
+        }
+
+        private void CompileButton_Click(object sender, RoutedEventArgs e)
+        {
+            RBS_Rule rule = CurrentRule;
+            if (rule != null)
+            {
+                List<RuleCompilationError> errors;
+                bool compiled = viewModel.CompileRule(rule, out errors) != null;
+                MessageBox.Show(compiled ? "The rule compiles." : string.Join(Environment.NewLine, errors.Select(error => error.ToString()).DefaultIfEmpty("The rule was not compiled.")),
+                    rule.Name, MessageBoxButton.OK, compiled ? MessageBoxImage.Information : MessageBoxImage.Warning);
+            }
+        }
+
+        private void RunButton_Click(object sender, RoutedEventArgs e)
+        {
+            RBS_Rule rule = CurrentRule;
+            if (rule != null)
+            {
+                Tasks.RBSTask task = viewModel.RunRule(rule);
+                if (!task.Succeeded)
+                {
+                    MessageBox.Show(task.Outcome, rule.Name, MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
+            }
+        }
+
+        private void SaveButton_Click(object sender, RoutedEventArgs e)
+        {
+            SaveChanges();
             ShowRows();
         }
 
