@@ -137,7 +137,7 @@ namespace Ralleno.NET.Services.Client
                 }
                 catch
                 {
-                    machine = new RallenoMachine();
+                    machine = this.StatusClient();
                 }
             }
 

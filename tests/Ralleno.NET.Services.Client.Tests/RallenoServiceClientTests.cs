@@ -1,35 +1,64 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
+using System.ServiceModel;
 using System.ServiceProcess;
 using Ralleno.NET.Services.Core;
+using Ralleno.NET.Services.Tests;
 using Xunit;
 
 namespace Ralleno.NET.Services.Client.Tests
 {
     public class RallenoServiceClientTests
     {
-        [Fact]
-        public void Agent_WritesTheConfigurationAndReportsTheMachine()
+        /// <summary>
+        /// Starts and stops the service the way the service host does.
+        /// </summary>
+        private class HostedClient : Client
         {
-            RallenoServiceClient agent = new RallenoServiceClient();
-            string folder = Path.GetDirectoryName(typeof(RallenoServiceClient).Assembly.Location);
+            public void StartService() { OnStart(new string[0]); }
+
+            public void StopService() { OnStop(); }
+        }
+
+        [Fact]
+        public void Service_AnswersTheAgentOverWcf()
+        {
+            string folder = Path.GetDirectoryName(typeof(Client).Assembly.Location);
             File.Delete(Path.Combine(folder, "RallenoConfiguration.json"));
 
-            // Mono has no service manager: the start is not carried out and the service reads as stopped.
-            RallenoMachine started = agent.StartClient("{ \"CrawlerSettings\": {} }", false);
-            Assert.Equal("{ \"CrawlerSettings\": {} }", File.ReadAllText(Path.Combine(folder, "RallenoConfiguration.json")));
-            Assert.Equal(ServiceControllerStatus.Stopped, started.status);
+            TcpListener turn = PortTurn.Take();
+            HostedClient service = new HostedClient();
+            service.StartService();
+            try
+            {
+                IRallenoService agent = new ChannelFactory<IRallenoService>(new BasicHttpBinding(), new EndpointAddress("http://127.0.0.1:8848/skynet")).CreateChannel();
 
-            RallenoMachine machine = agent.StatusClient();
-            Assert.Equal(Environment.MachineName.ToLower(), machine.name);
-            Assert.Equal(Ralleno.NET.Core.Utils.Utils.GetLocalIPv4(), machine.ip);
-            Assert.False(string.IsNullOrEmpty(machine.operative_system));
-            // No crawler process runs: its memory and start time read -1.
-            Assert.Equal("-1", machine.memory_usage);
-            Assert.Equal("-1", machine.start_at);
+                // Mono has no service manager: the start is not carried out and the crawler service reads as stopped.
+                RallenoMachine started = agent.StartClient("{ \"CrawlerSettings\": {} }", false);
+                Assert.Equal("{ \"CrawlerSettings\": {} }", File.ReadAllText(Path.Combine(folder, "RallenoConfiguration.json")));
+                Assert.Equal(ServiceControllerStatus.Stopped, started.status);
 
-            Assert.Equal(folder, agent.LocationClient());
-            Assert.Null(agent.StopClient().name);
+                RallenoMachine machine = agent.StatusClient();
+                Assert.Equal(Environment.MachineName.ToLower(), machine.name);
+                Assert.Equal("127.0.0.1", machine.ip);
+                Assert.False(string.IsNullOrEmpty(machine.operative_system));
+                // No crawler process runs: its memory and start time read -1.
+                Assert.Equal("-1", machine.memory_usage);
+                Assert.Equal("-1", machine.start_at);
+
+                Assert.Equal(folder, agent.LocationClient());
+
+                // The stop fails (no service manager): the answer is the machine as it stands.
+                RallenoMachine stopped = agent.StopClient();
+                Assert.Equal(machine.name, stopped.name);
+                Assert.Equal(ServiceControllerStatus.Stopped, stopped.status);
+            }
+            finally
+            {
+                service.StopService();
+                turn.Stop();
+            }
         }
     }
 }

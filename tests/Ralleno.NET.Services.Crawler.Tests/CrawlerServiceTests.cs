@@ -2,12 +2,14 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using System.Transactions;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Ralleno.NET.Services.Core;
+using Ralleno.NET.Services.Tests;
 using Xunit;
 
 namespace Ralleno.NET.Services.Crawler.Tests
@@ -70,6 +72,7 @@ namespace Ralleno.NET.Services.Crawler.Tests
             string file = Path.Combine(folder, "RallenoConfiguration.json");
             File.WriteAllText(file, File.ReadAllText(file).Replace("ralleno_example", "ralleno_tests_service"));
 
+            TcpListener turn = PortTurn.Take();
             HostedCrawler service = new HostedCrawler();
             service.StartService();
             try
@@ -91,6 +94,7 @@ namespace Ralleno.NET.Services.Crawler.Tests
             finally
             {
                 service.StopService();
+                turn.Stop();
             }
         }
     }
