@@ -82,14 +82,22 @@ namespace RmsConnectionExample
         }
 
         /// <summary>
-        /// Clicks "load projects", selects the first project of the tree, saves the picture and clicks "open";
-        /// prints what the caller reads back.
+        /// Clicks "load projects", expands the folders not loaded yet, selects the deepest project of the tree,
+        /// saves the picture and clicks "open"; prints what the caller reads back.
         /// </summary>
         private static int LoadSelectAndAccept(Form dialog, IRmsConnectionDialog connection, string screenshot)
         {
             Click("loadProjectsButton", dialog);
             TreeView tree = (TreeView)Field("projectsTree", dialog);
-            TreeNode project = All(tree.Nodes).FirstOrDefault(node => node.Tag is IProject);
+            TreeNode notLoaded;
+            System.Collections.Generic.HashSet<string> expanded = new System.Collections.Generic.HashSet<string>();
+            while ((notLoaded = All(tree.Nodes).FirstOrDefault(node => node is NotLoadedTreeNode && expanded.Add(node.Name))) != null)
+            {
+                Console.WriteLine("Folder expanded: {0}", notLoaded.Name);
+                notLoaded.Expand();
+                Application.DoEvents();
+            }
+            TreeNode project = All(tree.Nodes).Where(node => node.Tag is IProject).OrderByDescending(node => node.Level).FirstOrDefault();
             Console.WriteLine("Projects listed: {0}", string.Join(", ", All(tree.Nodes).Where(node => node.Tag is IProject).Select(node => node.Text)));
             if (project != null)
             {

@@ -114,7 +114,8 @@ namespace Quarinor.Face.Doors
                 var loaded = new List<IProject>();
                 var notLoaded = new List<string>();
                 owner.LoadProjectsFromPath("/", ref loaded, ref notLoaded);
-                owner.projects = projects = loaded;
+                // The projects loaded below the first levels since an earlier connection stay.
+                owner.projects = projects = loaded.Concat((projects ?? loaded).Where(p => !loaded.Any(l => string.Compare(l.Code, p.Code, false) == 0))).ToList();
                 owner.notLoadedPaths = notLoadedPaths = notLoaded;
                 catalog = owner.catalog;
             }
@@ -186,8 +187,8 @@ namespace Quarinor.Face.Doors
         }
 
         /// <summary>
-        /// The projects under the path down to MaxRmsLevelsByOperation levels, and the folders below them
-        /// (with a trailing '/') as not loaded.
+        /// The projects under the path down to MaxRmsLevelsByOperation levels (kept in Projects too), and the
+        /// folders below them (with a trailing '/') as not loaded.
         /// </summary>
         public void LoadProjectsFromPath(string path, ref List<IProject> projectsFound, ref List<string> notLoadedPathsFound)
         {
@@ -200,7 +201,7 @@ namespace Quarinor.Face.Doors
                     string[] steps = row[0].Substring(parent.Length).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                     if (steps.Length <= levels)
                     {
-                        projectsFound.Add(new Project(this, row[0], row[1]));
+                        projectsFound.Add(FindOrAdd(row));
                     }
                     else
                     {
