@@ -82,6 +82,22 @@ namespace Itenso.Rtf.Converter.Html.Tests
             Assert.Equal("<p><span>Before </span><span><i>it</i></span></p>\r\n<p>" + image + "</p>\r\n<p><span>After</span></p>\r\n", html32);
         }
 
+        private const string Table = "<table><tr><td>\r\n<p><span>a</span></p>\r\n</td><td>\r\n<p><span>b</span></p>\r\n</td></tr></table>\r\n<p><span>after</span></p>\r\n";
+
+        [Fact]
+        public void GetHTML32FromHTML_KeepsTablesAndTheirCells()
+        {
+            Assert.Equal(Table,
+                "<table><tr><td>a</td><td>b</td></tr></table><p>after</p>".GetHTML32FromHTML());
+        }
+
+        [Fact]
+        public void GetHTML32FromRTF_KeepsTablesAndTheirCells()
+        {
+            Assert.Equal(Table,
+                @"{\rtf1\ansi\trowd\cellx1000\cellx2000\intbl a\cell\intbl b\cell\row\pard after\par}".GetHTML32FromRTF());
+        }
+
         [Fact]
         public void GetPlainTextFromRtfOrHTML_ReadsRtf()
         {

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress RichEditDocumentServer's HTML import: reads the paragraphs, line breaks, bold, italic,
-// underline and data-URI PNG/JPEG images of an HTML text into RTF. Markup it does not know keeps only its text.
+// underline, tables (rows and cells) and data-URI PNG/JPEG images of an HTML text into RTF. Markup it does not know
+// keeps only its text.
 using System;
 using System.Net;
 using System.Text;
@@ -26,6 +27,7 @@ namespace DevExpress.XtraRichEdit
         {
             var rtf = new StringBuilder();
             int bold = 0, italic = 0, underline = 0, hidden = 0;
+            int rowStart = 0, cells = 0;
             bool paragraphHasContent = false;
             foreach (Match token in Tokens.Matches(html ?? string.Empty))
             {
@@ -83,6 +85,49 @@ namespace DevExpress.XtraRichEdit
                         rtf.Append(@"{\pict").Append(blip).Append(' ').Append(BitConverter.ToString(data).Replace("-", string.Empty)).Append('}');
                         paragraphHasContent = true;
                     }
+                }
+                else if (name == "|tr|" && step > 0)
+                {
+                    if (paragraphHasContent)
+                    {
+                        rtf.Append(@"\par ");
+                        paragraphHasContent = false;
+                    }
+                    rowStart = rtf.Length;
+                    cells = 0;
+                }
+                else if (name == "|tr|")
+                {
+                    // The row's definition goes before its cells: a cell boundary each inch.
+                    var definition = new StringBuilder(@"\trowd");
+                    for (int cell = 1; cell <= cells; cell++)
+                    {
+                        definition.Append(@"\cellx").Append(cell * 1440);
+                    }
+                    rtf.Insert(rowStart, definition.Append(' ').ToString()).Append(@"\row ");
+                }
+                else if (name == "|td|" || name == "|th|")
+                {
+                    if (step > 0)
+                    {
+                        cells++;
+                        rtf.Append(@"\intbl ");
+                    }
+                    else
+                    {
+                        // The cell's last paragraph ends with the cell.
+                        if (rtf.ToString().EndsWith(@"\par ", StringComparison.Ordinal))
+                        {
+                            rtf.Length -= 5;
+                        }
+                        rtf.Append(@"\cell ");
+                    }
+                    paragraphHasContent = false;
+                }
+                else if (name == "|table|" && step < 0)
+                {
+                    rtf.Append(@"\pard ");
+                    paragraphHasContent = false;
                 }
                 else if (BlockTags.Contains(name) && paragraphHasContent)
                 {

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress RichEditDocumentServer's RTF import and its HTML and plain text export: reads the
-// paragraphs, line breaks, bold, italic, underline, special characters and PNG/JPEG pictures of an RTF text.
+// paragraphs, line breaks, bold, italic, underline, special characters, tables (a paragraph per cell in the text)
+// and PNG/JPEG pictures of an RTF text.
 // Font tables, style sheets, document info and other destinations are skipped.
 using System;
 using System.Collections.Generic;
@@ -30,6 +31,10 @@ namespace DevExpress.XtraRichEdit
         private string closeTags = string.Empty;
         private int skipChars;
 
+        // Tables: the markup that opens the next paragraph, and whether a table, a row or a cell is open.
+        private string tableMarkup = string.Empty;
+        private bool inTable, tableOpen, rowOpen, cellOpen;
+
         // Group state: formats, skipped destination, picture group, \uc count.
         private bool bold, italic, underline, skip, inPicture;
         private int unicodeSkip = 1;
@@ -37,6 +42,8 @@ namespace DevExpress.XtraRichEdit
         public RtfContentReader(string rtf)
         {
             Read(rtf ?? string.Empty);
+            // The document's last paragraph mark lies after a table that ends the document.
+            inTable = inTable && rowOpen;
             EndParagraph();
             // Like the document's last paragraph mark, an empty paragraph at the end is not part of the content.
             int last = textParagraphs.Count - 1;
@@ -178,6 +185,28 @@ namespace DevExpress.XtraRichEdit
                 case "\n":
                     EndParagraph();
                     break;
+                case "trowd":
+                    if (!rowOpen)
+                    {
+                        tableMarkup += (tableOpen ? string.Empty : "<table>\r\n") + "<tr>\r\n";
+                        tableOpen = rowOpen = true;
+                    }
+                    break;
+                case "intbl":
+                    inTable = true;
+                    break;
+                case "pard":
+                    inTable = false;
+                    break;
+                case "cell":
+                    EndParagraph();
+                    AddToLastParagraph("</td>");
+                    cellOpen = false;
+                    break;
+                case "row":
+                    AddToLastParagraph("\r\n</tr>");
+                    rowOpen = false;
+                    break;
                 case "line":
                     AddMarkup("<br>", "\r\n");
                     break;
@@ -286,10 +315,29 @@ namespace DevExpress.XtraRichEdit
                 return;
             }
             CloseTags();
-            htmlParagraphs.Add("<p>" + (html.Length > 0 ? html.ToString() : "&nbsp;") + "</p>");
+            if (inTable && !cellOpen)
+            {
+                tableMarkup += "<td>";
+                cellOpen = true;
+            }
+            else if (!inTable && tableOpen)
+            {
+                AddToLastParagraph("\r\n</table>");
+                tableOpen = rowOpen = false;
+            }
+            htmlParagraphs.Add(tableMarkup + "<p>" + (html.Length > 0 ? html.ToString() : "&nbsp;") + "</p>");
+            tableMarkup = string.Empty;
             textParagraphs.Add(text.ToString());
             html.Clear();
             text.Clear();
+        }
+
+        private void AddToLastParagraph(string markup)
+        {
+            if (!skip && htmlParagraphs.Count > 0)
+            {
+                htmlParagraphs[htmlParagraphs.Count - 1] += markup;
+            }
         }
 
         private static string Ansi(byte code)
