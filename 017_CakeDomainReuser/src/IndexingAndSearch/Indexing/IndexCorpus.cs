@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.Engine;
 using Cake.Indexer;
 using Cake.Indexer.PatternsTree;
 
@@ -10,7 +10,8 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing
 {
     /// <summary>
     /// The main window's corpus indexing (artifacts tab): text files chosen by the user, each indexed by the data
-    /// store's indexer, one line per file with the number of phrases found (or the error that stopped it).
+    /// store's indexer as the index-a-file tester indexes a file and kept as an artifact of the engine (the artifact
+    /// grid lists it), one line per file with the number of phrases found (or the error that stopped it).
     /// </summary>
     public class IndexCorpus : UserControl
     {
@@ -47,22 +48,36 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing
                 {
                     return;
                 }
-                List<string> lines = new List<string>();
-                foreach (string fileName in openFileDialog.FileNames)
-                {
-                    try
-                    {
-                        List<AuthoringInfo> results = dataStore.Indexer.IndexText(File.ReadAllText(fileName), null);
-                        lines.Add(fileName + "\t" + results.Count);
-                    }
-                    catch (Exception ex)
-                    {
-                        Cake.Utilities.LogV15.GetInstance().WriteException(ex);
-                        lines.Add(fileName + "\t" + ex.Message);
-                    }
-                }
-                resultTextBox.Text = string.Join(Environment.NewLine, lines);
+                IndexFiles(openFileDialog.FileNames);
             }
+        }
+
+        /// <summary>
+        /// Indexes each file against all the indexable patterns into an artifact of its own, saved in the engine.
+        /// </summary>
+        public void IndexFiles(IEnumerable<string> fileNames)
+        {
+            dataStore.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+            List<string> lines = new List<string>();
+            foreach (string fileName in fileNames)
+            {
+                try
+                {
+                    Artifact artifact = ArtifactsRepository.CreateIndexArtifact(dataStore.Engine, false, fileName);
+                    string htmlIndexationResult = null;
+                    bool textHasChanges = false;
+                    List<AuthoringInfo> results = dataStore.Indexer.IndexTextFile(fileName, artifact.ArtifactType, ref artifact, ref htmlIndexationResult, ref textHasChanges);
+                    artifact.Physical_Name = fileName;
+                    artifact.Save();
+                    lines.Add(fileName + "\t" + results.Count);
+                }
+                catch (Exception ex)
+                {
+                    Cake.Utilities.LogV15.GetInstance().WriteException(ex);
+                    lines.Add(fileName + "\t" + ex.Message);
+                }
+            }
+            resultTextBox.Text = string.Join(Environment.NewLine, lines);
         }
     }
 }
