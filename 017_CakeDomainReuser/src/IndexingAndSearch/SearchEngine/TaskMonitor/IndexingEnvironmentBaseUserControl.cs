@@ -1,3 +1,4 @@
+using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL.Other_connections;
 using KnowledgeManager.PL.Base;
 
@@ -10,6 +11,11 @@ namespace Cake.DomainReuser.IndexingAndSearch.SearchEngine.TaskMonitor
     /// </summary>
     public class IndexingEnvironmentBaseUserControl : KnowledgeManagerBaseUserControl
     {
+        /// <summary>
+        /// The type of the crawler databases: the crawler's task driver keeps its tasks on MySQL (MariaDB).
+        /// </summary>
+        public const CAKEDBConnectionType CrawlerDatabaseType = CAKEDBConnectionType.MySQL;
+
         private EnvironmentDataSet.EnvironmentRow selectedIndexingEnvironment;
 
         public EnvironmentDataSet.EnvironmentRow SelectedIndexingEnvironment

@@ -33,9 +33,9 @@ namespace Cake.DomainReuser.IndexingAndSearch.SearchEngine.TaskMonitor
             {
                 this.crawlerDatabaseTypeComboBox.DataSource = Utilities.CakeDbConnectionTypeRepository.GetCakeDbConnectionsForComboBox();
                 // The value is set after DataSource so it can match an item's ID, since
-                // ValueMember is "ID". The box is then disabled, so the crawler database type
-                // always shows SQL Server.
-                this.crawlerDatabaseTypeComboBox.SelectedValue = ConnectionFactory.Enums.CAKEDBConnectionType.SQL_SERVER;
+                // ValueMember is "ID". The box is then disabled: it always shows the crawler
+                // database type.
+                this.crawlerDatabaseTypeComboBox.SelectedValue = CrawlerDatabaseType;
                 this.crawlerDatabaseTypeComboBox.Enabled = false;
                 // This runs after base.Init, because each monitor is given the dataStore that the
                 // base call prepared.
