@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceProcess;
 using Ralleno.NET.Services.Core;
-using Ralleno.NET.Services.Tests;
+using Ralleno.NET.Tests;
 using Xunit;
 
 namespace Ralleno.NET.Services.Client.Tests

@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace Ralleno.NET.Services.Tests
+namespace Ralleno.NET.Tests
 {
     /// <summary>
     /// The crawler's and the client agent's services both listen on port 8848, and their test assemblies may run

@@ -35,9 +35,7 @@ namespace knowledgeManager.Tests
         public void ProcessorTabListsItsTasksFromTheCrawlerDatabase()
         {
             Execute(string.Empty, "DROP DATABASE IF EXISTS `ralleno_tests_monitor`; CREATE DATABASE `ralleno_tests_monitor`");
-            Execute("ralleno_tests_monitor", "CREATE TABLE `Indexing` (`Id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY, `Uri` VARCHAR(2048) NOT NULL, `LocalFile` VARCHAR(2048) NULL, " +
-                "`Success` TINYINT(1) NULL, `Error` TEXT NULL, `ProcessDate` DATETIME NULL, `CreationDate` DATETIME NOT NULL, `CommunicationProtocol` VARCHAR(32) NULL, " +
-                "`DocId` BIGINT NOT NULL DEFAULT 0, `IsClustering` BIGINT NOT NULL DEFAULT 0); " +
+            Execute("ralleno_tests_monitor", "CREATE TABLE `Indexing` LIKE `ralleno_example`.`LocalFile`; " +
                 "INSERT INTO `Indexing` (`Uri`, `Success`, `Error`, `ProcessDate`, `CreationDate`) VALUES " +
                 "('file:///docs/a.txt', 1, NULL, '2026-01-02 10:00:00', '2026-01-01 09:00:00'), ('file:///docs/b.txt', 0, 'not found', '2026-01-02 10:00:00', '2026-01-01 09:00:00'), " +
                 "('file:///docs/c.txt', NULL, NULL, '2026-01-02 10:00:00', '2026-01-01 09:00:00'), ('file:///docs/d.txt', NULL, NULL, NULL, '2026-01-01 09:00:00')");
