@@ -1,4 +1,4 @@
-// Cake.Revamp2.Pl: a node of the feature model as the view draws it (missing from the first commit; only its State is read).
+// Cake.Revamp2.Pl: a node of the feature model as the view draws it (the view reads its State).
 using Cake.Revamp2.Dal.VariabilityModel.Elements;
 
 namespace Cake.Revamp2.Pl

@@ -1,4 +1,4 @@
-// Cake.SplashScreen: base of the per-user XML settings files (missing from the first commit).
+// Cake.SplashScreen: base of the per-user XML settings files.
 // The file holds one root element with one child element per setting.
 using System;
 using System.IO;

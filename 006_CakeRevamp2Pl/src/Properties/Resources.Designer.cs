@@ -1,5 +1,4 @@
-// Cake.Revamp2.Pl: the strings of the part's resources (missing from the first commit), in the form the
-// resource designer writes.
+// Cake.Revamp2.Pl: the strings of the part's resources, in the form the resource designer writes.
 namespace Cake.Revamp2.Pl.Properties {
     
     

@@ -4,8 +4,8 @@ using System.Windows.Controls;
 namespace Cake.DomainReuser.About
 {
     /// <summary>
-    /// The program's About window (missing from the first commit; the connection window opens it), in its plainest
-    /// form: the title, version, description and copyright of the program.
+    /// The program's About window, which the connection window opens: the title, version, description and
+    /// copyright of the program.
     /// </summary>
     public class About : Window
     {

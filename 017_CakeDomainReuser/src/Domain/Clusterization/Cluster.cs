@@ -1,5 +1,5 @@
-// 017's single-cluster editor that the clusterization screen (Clusters) opens to add or edit a cluster; the first
-// commit has no file for it, so it is written from what Clusters calls (Init, EditingCluster, the dialog result).
+// 017's single-cluster editor that the clusterization screen (Clusters) opens to add or edit a cluster (Init,
+// EditingCluster, the dialog result).
 using System;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;

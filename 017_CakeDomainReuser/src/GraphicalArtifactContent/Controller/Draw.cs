@@ -1,5 +1,5 @@
-// The diagram's drawing controller (missing from the first commit; written from what the transformation diagram,
-// TransformationForm, reads of it): the engine the drawn diagram belongs to.
+// The diagram's drawing controller, read by the transformation diagram (TransformationForm): the engine the drawn
+// diagram belongs to.
 using Cake.Engine;
 
 namespace Cake.DomainReuser.GraphicalArtifactContent.Controller

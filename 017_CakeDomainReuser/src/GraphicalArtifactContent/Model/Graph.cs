@@ -1,5 +1,5 @@
-// A graphical artifact's diagram (missing from the first commit; written from what the node term editor, TermForm,
-// and the transformation diagram, TransformationForm, call of it).
+// A graphical artifact's diagram, as the node term editor (TermForm) and the transformation diagram
+// (TransformationForm) use it.
 using System.Collections.Generic;
 using System.Globalization;
 

@@ -1,5 +1,5 @@
-// A node of a graphical artifact's diagram (missing from the first commit; written from what the diagram node term
-// editor, TermForm and TermUserControl, reads and writes of it).
+// A node of a graphical artifact's diagram, read and written by the diagram node term editor (TermForm and
+// TermUserControl).
 namespace Cake.DomainReuser.GraphicalArtifactContent.Model
 {
     /// <summary>

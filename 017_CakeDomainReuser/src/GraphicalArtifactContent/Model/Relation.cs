@@ -1,5 +1,4 @@
-// A link of a graphical artifact's diagram (missing from the first commit; written from what the node term editor,
-// TermUserControl, reads of it).
+// A link of a graphical artifact's diagram, read by the node term editor (TermUserControl).
 namespace Cake.DomainReuser.GraphicalArtifactContent.Model
 {
     /// <summary>

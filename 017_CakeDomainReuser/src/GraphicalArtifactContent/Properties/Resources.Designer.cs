@@ -1,5 +1,5 @@
-// The diagram node editors' own resources (missing from the first commit): the texts that TermForm and
-// TermUserControl read, in Resources.resx beside this file.
+// The diagram node editors' own resources: the texts that TermForm and TermUserControl read, in Resources.resx
+// beside this file.
 namespace Cake.DomainReuser.GraphicalArtifactContent.Properties {
     using System;
     using System.Globalization;

@@ -1,7 +1,6 @@
-// The diagram control (missing from the first commit; written from what the transformation diagram, TransformationForm,
-// calls of it). It stands in for the web visualization the program draws its diagrams with: the graph's nodes are
-// drawn as boxes in their flow order (those to be transformed into artifacts marked), and their places on the canvas
-// are written back to the nodes when asked.
+// The diagram control of the transformation diagram (TransformationForm). It stands in for the web visualization the
+// program draws its diagrams with: the graph's nodes are drawn as boxes in their flow order (those to be transformed
+// into artifacts marked), and their places on the canvas are written back to the nodes when asked.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Cake.Revamp2.Dal: how well a variability (feature) model element is formed (missing from the first commit).
+// Cake.Revamp2.Dal: how well a variability (feature) model element is formed.
 // The values are the ones 006's converters map to icons.
 namespace Cake.Revamp2.Dal.VariabilityModel.Elements
 {

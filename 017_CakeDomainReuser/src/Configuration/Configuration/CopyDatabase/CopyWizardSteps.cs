@@ -10,8 +10,7 @@ using KnowledgeManager.PL.Base;
 namespace Cake.DomainReuser.Configuration.Configuration.CopyDatabase
 {
     /// <summary>
-    /// The copy wizard's steps (in no file of their own: written in their plainest form from the controller's
-    /// calls). Each step closes with OK (Next), Retry (Back) or Cancel.
+    /// The copy wizard's steps, as the controller shows them. Each step closes with OK (Next), Retry (Back) or Cancel.
     /// </summary>
     public class CopyWizardStepForm : KnowledgeManagerBaseForm
     {

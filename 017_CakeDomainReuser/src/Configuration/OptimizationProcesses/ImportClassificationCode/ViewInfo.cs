@@ -1,7 +1,6 @@
-// 017's help viewer base (Cake.DomainReuser.DocViewer.ViewInfo; missing from the first commit, written from its one
-// subclass, the classification-code import, and its designer): a screen that shows its title and its help document
-// (an .rtf file under the program's folder) above the subclass's own controls, and the Save and Cancel buttons the
-// subclass's designer lays out.
+// 017's help viewer base (its subclass is the classification-code import): a screen that shows its title and its help
+// document (an .rtf file under the program's folder) above the subclass's own controls, and the Save and Cancel buttons
+// the subclass's designer lays out.
 using System;
 using System.IO;
 using System.Windows.Forms;

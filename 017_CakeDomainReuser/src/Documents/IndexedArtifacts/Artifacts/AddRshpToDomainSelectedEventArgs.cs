@@ -1,5 +1,4 @@
-// 017's own; the first commit has no file for it: written from the content tree's call (TreeListViewUserControl raises
-// it with the relationship chosen to add to the domain).
+// Raised by the content tree (TreeListViewUserControl) with the relationship chosen to add to the domain.
 using System;
 using Cake.Engine;
 

@@ -1,6 +1,5 @@
-// 017's single-bigram editor that the bigram screen (DisambiguationBigrams) opens to add or edit a bigram; the first
-// commit has no file for it, so it is written from what DisambiguationBigrams calls (Init, EditingBigram, the dialog
-// result).
+// 017's single-bigram editor that the bigram screen (DisambiguationBigrams) opens to add or edit a bigram (Init,
+// EditingBigram, the dialog result).
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
-// 017's indexing dialog that the documents-without-vocabulary screen (AddDocuments) opens on the checked documents; the
-// first commit has no file for it, so it is written from what AddDocuments calls (Init with the documents, the dialog
-// result: OK when indexed, Abort when the user cancelled, anything else a failure).
+// 017's indexing dialog that the documents-without-vocabulary screen (AddDocuments) opens on the checked documents
+// (Init with the documents; the dialog result: OK when indexed, Abort when the user cancelled, anything else a failure).
 using System;
 using System.Collections.Generic;
 using System.IO;

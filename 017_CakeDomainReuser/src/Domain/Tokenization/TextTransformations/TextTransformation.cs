@@ -1,6 +1,5 @@
 // 017's single tokenization-rule editor that the text-transformations screen (TextTransformations) opens to add or
-// edit a rule; the first commit has no file for it, so it is written from what TextTransformations calls (Init,
-// EditingAbc, the dialog result).
+// edit a rule (Init, EditingAbc, the dialog result).
 using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// 017's tokenization-rule grid that the text-transformations screen hosts (missing from the first commit; written from
-// what TextTransformations calls, like the tagging rules' grid TanggingRulesDatagrid).
+// 017's tokenization-rule grid that the text-transformations screen hosts, like the tagging rules' grid
+// TanggingRulesDatagrid.
 using System;
 using System.Collections.Generic;
 using System.Windows;

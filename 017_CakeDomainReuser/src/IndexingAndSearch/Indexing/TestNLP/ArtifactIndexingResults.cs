@@ -1,6 +1,6 @@
-// 017's indexing results panel (WinForms), which the index-a-file tester (IndexFile) holds below its file picker; the
-// first commit has no file for it, so it is written from what IndexFile calls: Init with the tabs to show, CleanTabs
-// before each run, and Init with the indexed artifact, the indexer's HTML result and the sentences' syntax analyses.
+// 017's indexing results panel (WinForms), which the index-a-file tester (IndexFile) holds below its file picker: Init
+// with the tabs to show, CleanTabs before each run, and Init with the indexed artifact, the indexer's HTML result and
+// the sentences' syntax analyses.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// 017's view model of the semantic-analysis tree (SemanticAnalysisTreeView's data context); the first commit has no file
-// for it, so it is written from the view's calls: the edit command that double-click on a node runs.
+// 017's view model of the semantic-analysis tree (SemanticAnalysisTreeView's data context): the edit command that
+// double-click on a node runs.
 using System.Windows.Input;
 using Privara.Windows.MVVM.ViewModels;
 

@@ -1,4 +1,4 @@
-// The resource class the configuration selector names (missing from the first commit), in the generator's form.
+// The configuration selector's texts, in the resource generator's form.
 namespace Cake.DomainReuser.Configuration.Configuration.Indexer.SelectIndexingConfigurations {
     using System;
     

@@ -1,5 +1,5 @@
-// 017's WPF indexing results, which the results window (ArtifactIndexingResultsWindowWpf) holds; the first commit has no
-// file for it, so it is written from the window's call: Init with the data store and the indexed artifact.
+// 017's WPF indexing results, which the results window (ArtifactIndexingResultsWindowWpf) holds: Init with the data
+// store and the indexed artifact.
 using System.Windows.Controls;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;

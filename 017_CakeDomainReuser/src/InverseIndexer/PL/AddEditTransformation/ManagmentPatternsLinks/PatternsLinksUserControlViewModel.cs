@@ -1,9 +1,8 @@
-// 017's transformation links editor's view model (missing from the first commit; written from the editor's calls and
-// its XAML's bindings): the transformation's identifier, name, description and term transformation, the source
-// connection and engines, the target engine, the target and source patterns with their selections, the links between
-// them, and the editor's commands. The editor keeps two sets of patterns and links, one for a different source
-// ontology and one for the target's own: UseDiferentSourceOntology picks the set the unsuffixed properties read and
-// write, and the Aux properties reach the other set.
+// 017's transformation links editor's view model: the transformation's identifier, name, description and term
+// transformation, the source connection and engines, the target engine, the target and source patterns with their
+// selections, the links between them, and the editor's commands. The editor keeps two sets of patterns and links, one
+// for a different source ontology and one for the target's own: UseDiferentSourceOntology picks the set the unsuffixed
+// properties read and write, and the Aux properties reach the other set.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;

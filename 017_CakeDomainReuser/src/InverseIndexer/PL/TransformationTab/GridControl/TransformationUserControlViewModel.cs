@@ -1,6 +1,6 @@
-// 017's transformation list's view model (missing from the first commit; written from the list's calls and its XAML's
-// bindings): the transformations listed and selected, whether the user may change them, and the list's commands, which
-// are asked again whether they can run when the list's menu opens or the transformations change.
+// 017's transformation list's view model: the transformations listed and selected, whether the user may change them,
+// and the list's commands, which are asked again whether they can run when the list's menu opens or the transformations
+// change.
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Cake.DomainReuser.BLL.InverseIndexer;

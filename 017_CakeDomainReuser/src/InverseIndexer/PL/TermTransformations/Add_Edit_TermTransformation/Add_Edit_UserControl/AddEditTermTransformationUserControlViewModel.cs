@@ -1,6 +1,6 @@
-// 017's term-transformation editor's view model (missing from the first commit; written from the editor's calls and
-// its XAML's bindings): the transformation's name, description and source connection, the source and target engines
-// and terms, the term links with the ones deleted, and the editor's commands; it holds state and notifies changes.
+// 017's term-transformation editor's view model: the transformation's name, description and source connection, the
+// source and target engines and terms, the term links with the ones deleted, and the editor's commands; it holds state
+// and notifies changes.
 using System.Collections.ObjectModel;
 using Cake.DomainReuser.BLL;
 using Cake.Engine;

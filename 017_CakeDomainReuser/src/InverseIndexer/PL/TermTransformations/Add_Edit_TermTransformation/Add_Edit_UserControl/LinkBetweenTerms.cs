@@ -1,6 +1,6 @@
-// 017's link of the term-transformation editor (missing from the first commit; written from the editor's calls and
-// its grid's columns): a source term written as a target term, the serialized connection of the source engine (empty
-// when it is the target's), the group of metaproperties that stores the link and the two ontologies' names.
+// 017's link of the term-transformation editor (a row of its grid): a source term written as a target term, the
+// serialized connection of the source engine (empty when it is the target's), the group of metaproperties that stores
+// the link and the two ontologies' names.
 using System.Collections.Generic;
 using Cake.Engine;
 
