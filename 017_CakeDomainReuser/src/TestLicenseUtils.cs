@@ -5,8 +5,8 @@ using Localizer = Cake.DomainReuser.Properties.Resources;
 namespace Cake.DomainReuser
 {
     /// <summary>
-    /// The connection window's licence test (missing from the first commit): the stored licence source is set and the
-    /// program's licence level checked out once, and the user told whether it was granted.
+    /// The connection window's licence test: the stored licence source is set and the program's licence level checked
+    /// out once, and the user told whether it was granted.
     /// </summary>
     internal static class TestLicenseUtils
     {

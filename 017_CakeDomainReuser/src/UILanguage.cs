@@ -6,8 +6,8 @@ using Cake.DomainReuser.Properties;
 namespace Cake.DomainReuser
 {
     /// <summary>
-    /// The language of the program's texts (missing from the first commit): the one the user chose (the UILanguage
-    /// setting), else the machine's; applied to the thread's UI culture and to the program's resources.
+    /// The language of the program's texts: the one the user chose (the UILanguage setting), else the machine's;
+    /// applied to the thread's UI culture and to the program's resources.
     /// </summary>
     internal static partial class UILanguage
     {

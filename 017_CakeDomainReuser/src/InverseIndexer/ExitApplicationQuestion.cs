@@ -5,9 +5,9 @@ using Cake.DomainReuser.BLL;
 namespace Cake.DomainReuser
 {
     /// <summary>
-    /// The question asked before an engine with unsaved changes is left (in no first-commit file; written from the
-    /// transformation screens' and the main window's calls): the changes (the log file's text, or the text given),
-    /// with the error that stopped a save when there was one; Yes saves, No discards, Cancel (when allowed) stays.
+    /// The question the transformation screens and the main window ask before an engine with unsaved changes is left:
+    /// the changes (the log file's text, or the text given), with the error that stopped a save when there was one;
+    /// Yes saves, No discards, Cancel (when allowed) stays.
     /// </summary>
     public class ExitApplicationQuestion : Form
     {

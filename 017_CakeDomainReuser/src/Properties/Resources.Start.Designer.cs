@@ -1,6 +1,6 @@
 namespace Cake.DomainReuser.Properties {
     
-    // The start's banner image for Zaldatix builds (missing from the first commit's Designer files; blank in the .resx).
+    // The start's banner image for Zaldatix builds (blank in the .resx).
     public partial class Resources {
         
         /// <summary>

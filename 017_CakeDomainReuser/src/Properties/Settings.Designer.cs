@@ -2,8 +2,8 @@ namespace Cake.DomainReuser.Properties {
     
     
     /// <summary>
-    ///   017's user settings, missing from the first commit; written with the members that its terminology,
-    ///   tokenization, tagging, light-ontology and clusterization screens read (the other areas add theirs).
+    ///   017's user settings: the members that its terminology, tokenization, tagging, light-ontology and
+    ///   clusterization screens read (the other areas' settings are in the Settings.*.cs files beside it).
     /// </summary>
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
         

@@ -1,5 +1,5 @@
-// The main window's IMOLA and ACC settings, in the settings generator's form (missing from the first commit); plain
-// defaults: no template database for new libraries, no current ACC division.
+// The main window's IMOLA and ACC settings, in the settings generator's form, with plain defaults: no template
+// database for new libraries, no current ACC division.
 namespace Cake.DomainReuser.Properties {
     
     internal sealed partial class Settings {

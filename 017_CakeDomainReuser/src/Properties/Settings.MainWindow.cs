@@ -1,4 +1,4 @@
-// The main window's settings, in the settings generator's form (missing from the first commit); plain defaults.
+// The main window's settings, in the settings generator's form, with plain defaults.
 namespace Cake.DomainReuser.Properties {
     
     internal sealed partial class Settings {

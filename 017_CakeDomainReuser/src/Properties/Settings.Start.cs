@@ -1,6 +1,6 @@
-// The start's and the connection window's settings, in the settings generator's form (missing from the first commit);
-// plain defaults: the first indexer and retrieval configurations, credentials may be remembered, the UI language of
-// the machine, no audit, no help file.
+// The start's and the connection window's settings, in the settings generator's form, with plain defaults: the first
+// indexer and retrieval configurations, credentials may be remembered, the UI language of the machine, no audit, no
+// help file.
 namespace Cake.DomainReuser.Properties {
     
     internal sealed partial class Settings {

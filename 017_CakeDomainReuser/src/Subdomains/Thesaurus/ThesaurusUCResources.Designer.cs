@@ -3,8 +3,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus {
     
     
     /// <summary>
-    ///   A strongly-typed resource class, for looking up localized strings, etc.: the thesaurus editor's texts
-    ///   (written with its .resx in their plainest form; no first-commit file held them).
+    ///   A strongly-typed resource class, for looking up localized strings, etc.: the thesaurus editor's texts.
     /// </summary>
     public class ThesaurusUCResources {
         

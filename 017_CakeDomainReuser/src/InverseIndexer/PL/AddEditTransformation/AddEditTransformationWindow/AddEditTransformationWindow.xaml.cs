@@ -4,8 +4,8 @@ using System.Windows;
 namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.AddEditTransformationWindow
 {
     /// <summary>
-    /// The transformation editor's window (in no first-commit file; written from its callers): it hosts the links editor
-    /// (ManagmentUserControl) on a transformation, new when the artifact given is null; OK saves it.
+    /// The transformation editor's window: it hosts the links editor (ManagmentUserControl) on a transformation, new
+    /// when the artifact given is null; OK saves it.
     /// </summary>
     public partial class AddEditTransformationWindow : Window
     {

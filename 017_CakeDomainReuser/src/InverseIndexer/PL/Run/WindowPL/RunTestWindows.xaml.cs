@@ -5,8 +5,7 @@ using System.Windows;
 namespace Cake.DomainReuser.InverseIndexer.PL.Run.WindowPL
 {
     /// <summary>
-    /// The window that runs or tests a transformation (in no first-commit file; written from its callers): it hosts the
-    /// run screen (RunTestUserControl).
+    /// The window that runs or tests a transformation: it hosts the run screen (RunTestUserControl).
     /// </summary>
     public partial class RunTestWindows : Window
     {
