@@ -8,7 +8,7 @@ using Cake.Engine.Enums;
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
     /// <summary>
-    /// A term's details in a window of their own (017's own, written from the thesaurus editor's calls): the detail
+    /// A term's details in a window of their own, opened by the thesaurus editor: the detail
     /// ribbon for one term, whose events the editor answers as it does its docked ribbon's.
     /// </summary>
     public class TermThesaurusRibbonWindow : Window

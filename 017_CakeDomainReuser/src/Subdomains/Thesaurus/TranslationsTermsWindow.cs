@@ -6,7 +6,7 @@ using KnowledgeManager.PL.Terminology.TermEdition.TranslationsUserControl;
 namespace Cake.DomainReuser.Subdomains.Thesaurus
 {
     /// <summary>
-    /// A term's translations viewed and edited in a window (017's own, written from the thesaurus editor's call): the
+    /// A term's translations viewed and edited in a window, opened by the thesaurus editor: the
     /// term editor's translations control.
     /// </summary>
     public class TranslationsTermsWindow : Window

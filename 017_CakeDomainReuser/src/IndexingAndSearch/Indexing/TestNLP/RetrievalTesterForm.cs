@@ -9,7 +9,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
 {
     /// <summary>
-    /// The retrieval tester opened after an indexed model is shown (017's own, written from the main window's call):
+    /// The retrieval tester the main window opens after an indexed model is shown:
     /// the text typed is looked for in the indexed artifact's content (its relationships, occurrences and
     /// metaproperties), and the elements that hold it are listed.
     /// </summary>

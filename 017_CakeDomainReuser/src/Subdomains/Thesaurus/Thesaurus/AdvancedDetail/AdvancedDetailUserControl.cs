@@ -12,7 +12,7 @@ using KnowledgeManager.PL.Thesaurus;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.AdvancedDetail
 {
     /// <summary>
-    /// The detail ribbon's advanced tab (017's own, written from the ribbon's calls): the term editor's semantic,
+    /// The detail ribbon's advanced tab: the term editor's semantic,
     /// management and statistics controls for the selected term; the ribbon reads them when it saves the term.
     /// </summary>
     public class AdvancedDetailUserControl : UserControl, IThesaurusTermControl, IDisposable

@@ -6,7 +6,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers
 {
     /// <summary>
-    /// A web search engine added to the thesaurus' search menu (017's own, written from the editor's calls): a name
+    /// A web search engine added to the thesaurus' search menu: a name
     /// and the address a term's search is appended to, kept in the web search engines' file.
     /// </summary>
     public class AddBrowser : Form

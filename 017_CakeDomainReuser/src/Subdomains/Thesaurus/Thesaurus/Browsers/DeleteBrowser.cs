@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers
 {
     /// <summary>
-    /// The web search engines to delete, checked in the list of those kept (017's own, written from the editor's
-    /// calls: the editor deletes them).
+    /// The web search engines to delete, checked in the list of those kept; the
+    /// thesaurus editor deletes them.
     /// </summary>
     public class DeleteBrowser : Form
     {

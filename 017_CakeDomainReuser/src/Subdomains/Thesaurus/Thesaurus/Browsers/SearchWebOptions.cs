@@ -5,7 +5,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Browsers
 {
     /// <summary>
-    /// What a term's web search takes besides the term (017's own, written from the editor's calls): its children,
+    /// What a term's web search takes besides the term: its children,
     /// parents and synonyms, kept with the thesaurus' settings when accepted.
     /// </summary>
     public class SearchWebOptions : Form

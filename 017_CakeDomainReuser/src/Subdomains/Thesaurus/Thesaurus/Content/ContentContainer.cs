@@ -5,7 +5,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Content
 {
     /// <summary>
-    /// The content tab of an artifact's viewer (017's own, written from the viewer's calls): the content the artifact
+    /// The content tab of an artifact's viewer: the content the artifact
     /// keeps, shown as text; read-only when the viewer is.
     /// </summary>
     public class ContentContainer : UserControl

@@ -11,7 +11,7 @@ using KnowledgeManager.PL.Thesaurus;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.GeneralDetail
 {
     /// <summary>
-    /// The detail ribbon's term tab (017's own, written from the ribbon's calls): the term's classifier, note and
+    /// The detail ribbon's term tab: the term's classifier, note and
     /// historical note in the term editor's documentation control; the ribbon saves them with the name.
     /// </summary>
     public class GeneralDetailUserControl : UserControl, IThesaurusTermControl, IDisposable

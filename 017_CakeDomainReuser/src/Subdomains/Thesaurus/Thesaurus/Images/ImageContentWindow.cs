@@ -6,7 +6,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
 {
     /// <summary>
-    /// A term's image added or changed in a window (017's own, written from the thesaurus editor's calls): the image
+    /// A term's image added or changed in a window, opened by the thesaurus editor: the image
     /// pane with a picture picked, kept on OK.
     /// </summary>
     public class ImageContentWindow : Window

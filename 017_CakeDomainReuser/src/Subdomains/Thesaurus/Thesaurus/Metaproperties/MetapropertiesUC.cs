@@ -8,7 +8,7 @@ using KnowledgeManager.PL.Thesaurus;
 namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaProperties
 {
     /// <summary>
-    /// The detail ribbon's properties tab (017's own, written from the ribbon's calls): the selected term's
+    /// The detail ribbon's properties tab: the selected term's
     /// metaproperties in the metaproperties grid, which tells when the term's sub-artifact is added or deleted.
     /// </summary>
     public class MetapropertiesUC : UserControl, IThesaurusTermControl, IDisposable

@@ -3,8 +3,8 @@ using Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models
 {
     /// <summary>
-    /// A term's model (the sub-artifact its element keeps, as the models tab shows it) added or edited in a window
-    /// (017's own, written from the thesaurus editor's calls): its content picked in the image pane and kept on
+    /// A term's model (the sub-artifact its element keeps, as the models tab shows it) added or edited in a window,
+    /// opened by the thesaurus editor: its content picked in the image pane and kept on
     /// OK, as the term's image is; adding makes the element's sub-artifact.
     /// </summary>
     public class ModelsWindow : ImageContentWindow

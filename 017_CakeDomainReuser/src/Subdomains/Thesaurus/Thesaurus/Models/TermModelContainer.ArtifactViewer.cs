@@ -5,7 +5,7 @@ using Cake.Engine;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models
 {
     /// <summary>
-    /// The models tab as the artifact viewer opens it (written from the viewer's calls): on a term, else on the
+    /// The models tab as the artifact viewer opens it: on a term, else on the
     /// artifact viewed; it tells its host when the artifact it shows was changed.
     /// </summary>
     public partial class TermModelContainer

@@ -8,7 +8,7 @@ using KnowledgeManager.PL.Thesaurus;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models
 {
     /// <summary>
-    /// The detail ribbon's models tab (017's own, written from the ribbon's calls): the artifact the selected term
+    /// The detail ribbon's models tab: the artifact the selected term
     /// keeps as its model, with add, edit and delete buttons the editor answers (add without a model, edit and
     /// delete with one; none in read-only mode).
     /// </summary>

@@ -11,7 +11,7 @@ using KnowledgeManager.PL.Thesaurus.RelationshipsWPF;
 namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
 {
     /// <summary>
-    /// The detail ribbon's relationships tab (017's own, written from the ribbon's calls): the term's thesaurus
+    /// The detail ribbon's relationships tab: the term's thesaurus
     /// relationships, added and removed in the term editor's relationship list.
     /// </summary>
     public class RelationshipsContainer : UserControl, IDisposable
@@ -104,7 +104,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
     }
 
     /// <summary>
-    /// The detail ribbon's synonyms tab (017's own, written from the ribbon's calls).
+    /// The detail ribbon's synonyms tab.
     /// </summary>
     public class SynonymsContainer : UserControl, IDisposable
     {

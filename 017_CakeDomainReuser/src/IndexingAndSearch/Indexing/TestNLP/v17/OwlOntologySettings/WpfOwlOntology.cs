@@ -8,7 +8,7 @@ using Microsoft.Win32;
 namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP.v17.OwlOntologySettings
 {
     /// <summary>
-    /// The settings of an OWL/Turtle ontology's indexing (017's own, written from the main window's call): the
+    /// The settings of an OWL/Turtle ontology's indexing, asked by the main window: the
     /// ontology files chosen, whether they are read through the OWL API (all as one model) and whether each is kept as
     /// a domain artifact. OK closes it with true.
     /// </summary>
