@@ -1,4 +1,4 @@
-// Privara.Windows: helpers that set the first keyboard focus of the program's WPF windows and controls (missing from the first commit).
+// Privara.Windows: helpers that set the first keyboard focus of the program's WPF windows and controls.
 using System;
 using System.Windows;
 

@@ -1,7 +1,7 @@
 namespace Core.CompilationMode.Enums
 {
     /// <summary>
-    /// Modes of a verification and validation build. The first commit names none of them; the
+    /// Modes of a verification and validation build. No code names one, so it has no members; the
     /// mode file's lines are parsed into this type.
     /// </summary>
     public enum CompilationModeEnumForVV

@@ -1,4 +1,4 @@
-// Oslc.Km.Parsers.Sql: the SQL parser's configuration editor (missing from the first commit): the SQL commands a
+// Oslc.Km.Parsers.Sql: the SQL parser's configuration editor: the SQL commands a
 // database source runs, edited as text and saved to the file the connection pages keep.
 using System.IO;
 using System.Windows;

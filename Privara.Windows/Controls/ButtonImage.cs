@@ -1,5 +1,5 @@
 // Privara.Windows: a ribbon-style button with an image above its label, shown either as a plain button
-// or as a context button that opens a menu (missing from the first commit).
+// or as a context button that opens a menu.
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-// Privara.Windows: a text box wrapped in a user control whose Text binds two-way (missing from the first commit).
+// Privara.Windows: a text box wrapped in a user control whose Text binds two-way.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;

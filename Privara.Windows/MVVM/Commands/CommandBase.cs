@@ -1,4 +1,4 @@
-// Privara.Windows: base of the library's ICommand implementations (missing from the first commit).
+// Privara.Windows: base of the library's ICommand implementations.
 using System;
 using System.Windows.Input;
 

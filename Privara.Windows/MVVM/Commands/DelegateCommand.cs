@@ -1,4 +1,4 @@
-// Privara.Windows: command that runs a delegate, with an optional can-execute test (missing from the first commit).
+// Privara.Windows: command that runs a delegate, with an optional can-execute test.
 using System;
 
 namespace Privara.Windows.MVVM.Commands

@@ -1,4 +1,4 @@
-// Privara.Windows: command that closes a dialog window as cancelled (missing from the first commit).
+// Privara.Windows: command that closes a dialog window as cancelled.
 using System.Windows;
 
 namespace Privara.Windows.MVVM.Commands

@@ -1,4 +1,4 @@
-// Privara.Windows: view model base that validates its fields through IDataErrorInfo (missing from the first commit).
+// Privara.Windows: view model base that validates its fields through IDataErrorInfo.
 // Subclasses answer OnValidateField with an error text, or an empty one when the field is valid.
 using System.ComponentModel;
 using System.Reflection;

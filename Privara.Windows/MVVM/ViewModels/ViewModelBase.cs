@@ -1,4 +1,4 @@
-// Privara.Windows: base of the program's view models, raising property change notifications (missing from the first commit).
+// Privara.Windows: base of the program's view models, raising property change notifications.
 using System.ComponentModel;
 
 namespace Privara.Windows.MVVM.ViewModels

@@ -1,4 +1,4 @@
-// Resources of Quarinor.PL (missing from the first commit): strings written from their use by the RAT launcher.
+// Resources of Quarinor.PL: the strings the RAT launcher reads.
 namespace Quarinor.PL.My.Resources {
     using System;
     
