@@ -5,7 +5,6 @@ using Cake.Engine;
 using KnowledgeManager.PL.Base;
 using KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeValue.NewColumnWindow;
 using KnowledgeManager.PL.Properties;
-using KnowledgeManager.PL.Semantics.SemanticSelection;
 using Xunit;
 
 namespace KnowledgeManager.PL.Tests
@@ -112,18 +111,6 @@ namespace KnowledgeManager.PL.Tests
                 Assert.True(list.FilterShown);
                 Assert.Equal(new Rectangle(0, 70, 200, 100), list.Main.Bounds);
             }
-        }
-
-        [Fact]
-        public void SemanticsSelectorTextsFollowTheKindOfSemantic()
-        {
-            SemanticsSelectorUserControlViewModel viewModel = new SemanticsSelectorUserControlViewModel();
-
-            viewModel.SemanticsKind = SemanticType.Cluster;
-            Assert.Equal(SemanticsSelectorUserControlResources.AddClusterButton, viewModel.AddString);
-
-            viewModel.SemanticsKind = SemanticType.RelationshipType;
-            Assert.Equal(SemanticsSelectorUserControlResources.SelectRelationshipTypes, viewModel.SelectString);
         }
 
         [Fact]

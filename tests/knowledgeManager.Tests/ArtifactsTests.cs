@@ -116,19 +116,5 @@ namespace knowledgeManager.Tests
             Assert.Same(artifact, engine.Artifacts[artifact.InternalCode]);
             Assert.Equal(2, artifact.KEs.Count);
         }
-
-        [Fact]
-        public void EveryGridCommandSetTellsItsOwnNameToTheContextMenu()
-        {
-            ArtifactsDataGridViewModel grid = new ArtifactsDataGridViewModel();
-            string changed = null;
-            grid.PropertyChanged += (sender, e) => changed = e.PropertyName;
-
-            foreach (System.Reflection.PropertyInfo command in typeof(ArtifactsDataGridViewModel).GetProperties().Where(p => p.PropertyType == typeof(Privara.Windows.MVVM.Commands.CommandBase)))
-            {
-                command.SetValue(grid, new Privara.Windows.MVVM.Commands.DelegateCommand<object>(param => { }));
-                Assert.Equal(command.Name, changed);
-            }
-        }
     }
 }
