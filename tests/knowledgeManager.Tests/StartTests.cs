@@ -20,8 +20,9 @@ namespace knowledgeManager.Tests
     /// is refused at the licence before the repository is touched; behind the licence (the engine given its repository
     /// as the granted creation would), the start's steps for an empty repository (known languages, the working
     /// language's affixes, the engine loaded with saving, the default users) are saved, and a second engine loaded
-    /// from the repository into a data store holds the same elements; a stored element the repository can't hold is a
-    /// loading error the start resolves; the administrative switches (-af) as Start performs them.
+    /// from the repository into a data store holds the same elements and takes the new administrator's login as the
+    /// start checks it; a stored element the repository can't hold is a loading error the start resolves; the
+    /// administrative switches (-af) through Program.Start.
     /// </summary>
     public class StartTests
     {
@@ -73,6 +74,16 @@ namespace knowledgeManager.Tests
             RetrievalConfiguration retrievalConfiguration = null;
             DataStore.LoadCreatedEngine(languageJC, 0, 0, save, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
             return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
+        }
+
+        /// <summary>
+        /// The start's check of the session's login against the loaded data store (it makes the user the active one).
+        /// </summary>
+        private static bool ValidateUser(DataStore store, string user, string password)
+        {
+            return (bool)typeof(Program).GetMethod("ValidateUser", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(DataStore), typeof(DomainReuserConnectionData) }, null).Invoke(Program.AppInstance,
+                new object[] { store, new DomainReuserConnectionData { DomainReuserUser = user, DomainReuserPassword = password } });
         }
 
         [Fact]
@@ -145,9 +156,9 @@ namespace knowledgeManager.Tests
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
             Assert.Equal(engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u), store.Engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u));
             Assert.Equal(store.Engine.EspanyolLanguage.JC, store.Engine.WorkingLanguage.JC);
-            Assert.True(store.Users.ValidateUserLogin(adminUser, "AdminAdmin"));
-            Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
-            Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
+            Assert.False(ValidateUser(store, adminUser, "wrong"));
+            Assert.True(ValidateUser(store, adminUser, "AdminAdmin"));
+            Assert.Equal(adminUser, ((CAKEEngine)store.Engine).ActiveUser.Login);
         }
 
         [Fact]
@@ -178,22 +189,12 @@ namespace knowledgeManager.Tests
         }
 
         /// <summary>
-        /// The start's administrative path as Start runs it without UI: the switches parsed, the -af value read as a
-        /// number (a value that is not one stays Int32.MinValue), and the function performed into the -o file.
+        /// The start run with an administrative function (-af), which it performs into the -o file without UI.
         /// </summary>
         private static string RunAdministrativeFunction(params string[] args)
         {
             string output = Path.GetTempFileName();
-            Program program = new Program();
-            MethodInfo parse = typeof(Program).GetMethod("ParseCommandLine", BindingFlags.Instance | BindingFlags.NonPublic);
-            MethodInfo value = typeof(Program).GetMethod("GetValueParameter", BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new[] { typeof(string), typeof(int).MakeByRefType() }, null);
-            MethodInfo perform = typeof(Program).GetMethod("PerformAdministrativeFunctions", BindingFlags.Instance | BindingFlags.NonPublic);
-            args = args.Concat(new[] { "-o", output }).ToArray();
-            parse.Invoke(program, new object[] { args });
-            object[] functionArgs = { "-af", int.MinValue };
-            Assert.True((bool)value.Invoke(program, functionArgs));
-            perform.Invoke(program, new object[] { (int)functionArgs[1], args });
+            Program.AppInstance.Start(args.Concat(new[] { "-o", output }).ToArray());
             string result = File.ReadAllText(output);
             File.Delete(output);
             return result;
