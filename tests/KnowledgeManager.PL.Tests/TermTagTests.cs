@@ -71,5 +71,32 @@ namespace KnowledgeManager.PL.Tests
                 Assert.Same(form.EditingTermTag, engine.Term_TagFromCode(form.EditingTermTag.InternalCode));
             }
         }
+
+        [Fact]
+        public void TermTagFormRefusesACodeOfZeroOrOneAnotherTagHolds()
+        {
+            SessionEngine engine = new SessionEngine();
+            engine.AddTerm_Tag("Component", engine.NounType, 101);
+            Term_Tag device = engine.AddTerm_Tag("Device", engine.NounType, 102);
+            using (TermTag form = new TermTag())
+            {
+                form.Init(new DataStore(engine, null), device, false);
+                form.Show();
+                Find<CheckBox>(form, "checkBoxUseKmCode").Checked = true;
+                NumericUpDown code = Find<NumericUpDown>(form, "kMCodeUpDown");
+
+                foreach (int refused in new[] { 0, 101 })
+                {
+                    code.Value = refused;
+                    Find<Button>(form, "okButton").PerformClick();
+                    Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                    Assert.Equal(102, device.JC);
+                }
+                code.Value = 103;
+                Find<Button>(form, "okButton").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal(103, device.JC);
+            }
+        }
     }
 }

@@ -11,7 +11,8 @@ namespace knowledgeManager.Tests
     /// <summary>
     /// The artifact types (017's artifact type screens) on an engine in memory: the editor's save moves a type under
     /// its generic type and refuses one below the type itself; the hierarchical selector's items follow the sub
-    /// types; the selector list finds types by name and hands back the one picked.
+    /// types; the selector list finds types by name and hands back the one picked, and keeps its list and count at their
+    /// gaps from the bottom of their box when it grows.
     /// </summary>
     public class ArtifactTypesTests
     {
@@ -68,6 +69,28 @@ namespace knowledgeManager.Tests
                 ((Button)form.Controls.Find("okButton", true)[0]).PerformClick();
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal("Safety requirement", form.Type.Name);
+            }
+        }
+
+        [Fact]
+        public void SelectorKeepsItsListAndCountAtTheirGapsFromTheBottomWhenItsBoxGrows()
+        {
+            using (SelectArtifactType form = new SelectArtifactType())
+            {
+                Control box = form.Controls.Find("artifactTypeGroupBox", true)[0];
+                Control grid = form.Controls.Find("artifactTypesDataGridView", true)[0];
+                Control label = form.Controls.Find("artifactTypeNumberLabel", true)[0];
+                int labelGap = box.Height - label.Top, gridGap = box.Height - grid.Bottom;
+                SessionEngine engine = new SessionEngine();
+                Add(engine, 1, "Requirement");
+                form.Init(new DataStore(engine, null, null, null, DateTime.Now), false);
+                form.Show();
+                box.Height += 100;
+
+                ((Button)form.Controls.Find("selectArtifactTypesButton", true)[0]).PerformClick();
+
+                Assert.Equal(labelGap, box.Height - label.Top);
+                Assert.Equal(gridGap, box.Height - grid.Bottom);
             }
         }
     }

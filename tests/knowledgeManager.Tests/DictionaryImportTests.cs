@@ -1,13 +1,16 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.Domain.Terminology.AddDictionaryByFile;
 using Cake.Engine;
 using Xunit;
 
 namespace knowledgeManager.Tests
 {
     /// <summary>
-    /// The add-dictionary screen's import: each listed file's terms into the engine with the file's term tag and semantic.
+    /// The add-dictionary screen's import: each listed file's terms into the engine with the file's term tag and semantic;
+    /// the screen's search panel hidden and shown again.
     /// </summary>
     public class DictionaryImportTests
     {
@@ -48,6 +51,26 @@ namespace knowledgeManager.Tests
 
             Assert.False(dataStore.DictionaryTag.AddDictionariesToKnowledgeBase(table, out string report, "Import", false, false));
             Assert.Contains("not read", File.ReadAllText(report));
+        }
+
+        [Fact]
+        public void TheSearchPanelIsHiddenAndShownAgain()
+        {
+            using (Form host = new Form())
+            using (AddDictionaryByFile screen = new AddDictionaryByFile())
+            {
+                host.Controls.Add(screen);
+                host.Show();
+                Control search = screen.Controls.Find("searchDictionaryGroupBox", true)[0];
+
+                screen.ExpandOrCollapseFilter();
+                Assert.False(search.Visible);
+                Assert.False(screen.FilterShown);
+
+                screen.ExpandOrCollapseFilter();
+                Assert.True(search.Visible);
+                Assert.True(screen.FilterShown);
+            }
         }
     }
 }
