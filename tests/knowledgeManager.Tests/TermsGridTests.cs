@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.Domain.Terminology.DevExpressV18;
 using Cake.Engine;
@@ -8,7 +9,7 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// The rules the DevExpress term grid's view model and commands rest on: the language it shows, the terms'
-    /// deletion check and their consolidation codes.
+    /// deletion check, their consolidation codes and the attributes typed by hand into their containers.
     /// </summary>
     public class TermsGridTests
     {
@@ -94,6 +95,17 @@ namespace knowledgeManager.Tests
             Assert.Equal(2, Artifact.CopyMetaToArtifact(grade, target, null, oldNewCatIds).ComplexMetaID);
             Assert.Equal(3, Artifact.CopyMetaToArtifact(pressure, target, null, oldNewCatIds).ComplexMetaID);
             Assert.Equal(4, target.MetaProperties.Count);
+        }
+
+        [Fact]
+        public void AttributesTypedByHandGoIntoTheTermsContainerWithoutTheLinesThatHaveNoTag()
+        {
+            Term pump = engine.AddTerm("pump", engine.NounType);
+
+            Assert.Equal(new[] { "Material=steel", "Pressure=10 bar" },
+                pump.AddZALDATIXProperties("Material\tsteel\n\t orphan\nPressure\t10 bar").Select(added => added.Item3 + "=" + added.Item4));
+            Assert.Equal(new[] { "Material=steel", "Pressure=10 bar" }, engine.GetContainerFromTermInsideOfLanguageContainer(pump, false, false)
+                .MetaProperties.Select(meta => meta.TagAsString + "=" + meta.ValueAsString));
         }
     }
 }
