@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.ClusterizationDataSet;
 using Cake.Engine;
@@ -7,7 +8,7 @@ using Xunit;
 namespace knowledgeManager.Tests
 {
     /// <summary>
-    /// The checks and lists of the clusterization screen and its single-cluster editor.
+    /// The checks and lists of the clusterization screen and its single-cluster editor, and the editor's save.
     /// </summary>
     public class ClusterizationTests
     {
@@ -43,6 +44,29 @@ namespace knowledgeManager.Tests
                 dataStore.ClusterizationRepository.GetClustersForDataGridView("hydr", "VALVE").Cast<ClusterizationRow>().Select(row => row.Name));
             Assert.True(dataStore.ClusterizationRepository.DeleteCluster(clone));
             Assert.Equal(2, dataStore.ClusterizationRepository.GetClustersForDataGridView().Rows.Count);
+        }
+
+        [Fact]
+        public void TheEditorRefusesAnotherClustersNameAndSavesAFreeOne()
+        {
+            Cluster hydraulics = engine.AddCluster("Hydraulics", "pump OR valve");
+            engine.AddCluster("Electrics", "wire");
+            using (Cake.DomainReuser.Domain.Clusterization.Cluster form = new Cake.DomainReuser.Domain.Clusterization.Cluster())
+            {
+                Assert.True(form.Init(dataStore, hydraulics, false));
+                form.Show();
+                Button accept = (Button)form.Controls["acceptButton"];
+
+                form.Controls["nameTextBox"].Text = "electrics";
+                accept.PerformClick();
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                Assert.Equal("Hydraulics", hydraulics.Name);
+
+                form.Controls["nameTextBox"].Text = "Hydraulic parts";
+                accept.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal("Hydraulic parts", hydraulics.Name);
+            }
         }
     }
 }
