@@ -77,6 +77,18 @@ namespace knowledgeManager.Tests
         }
 
         /// <summary>
+        /// A repository that has affixes loaded as the start loads it (Program.LoadCakeEngine: the general elements, the
+        /// affixes' language as the working one, the engine loaded) into the data store the start makes.
+        /// </summary>
+        private static DataStore LoadAsTheStart(SessionEngine engine)
+        {
+            object[] args = { ConnectionData(), null, engine, null, null, DateTime.MinValue, null, null, null, false };
+            typeof(Program).GetMethod("LoadCakeEngine", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            Assert.False((bool)args[9]);
+            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), (Cake.Indexer.Indexer)args[3], (IndexerConfiguration)args[4], (DateTime)args[5], false);
+        }
+
+        /// <summary>
         /// The start's check of the session's login against the loaded data store (it makes the user the active one).
         /// </summary>
         private static bool ValidateUser(DataStore store, string user, string password)
@@ -126,7 +138,8 @@ namespace knowledgeManager.Tests
         {
             ICakeConnections connections = EmptyRepository();
 
-            // The start's steps for a repository without affixes, with Spanish picked as the working language.
+            // The start's steps for a repository without affixes, with Spanish picked as the working language (the start's
+            // own branch for it closes the splash screen first, whose dispatcher call Mono's WindowsBase lacks).
             SessionEngine engine = GrantedEngine(connections);
             engine.LoadGeneralElements();
             Assert.Empty(engine.Affixes);
@@ -145,12 +158,8 @@ namespace knowledgeManager.Tests
             Assert.Equal(RepositorySchema.Version, RepositorySchema.ReadVersion(connections, 0));
             Assert.NotNull(engine.PortugueseLanguage);
 
-            // A repository with affixes: loaded into a new engine, its working language the affixes' one, and a data store.
-            SessionEngine loaded = GrantedEngine(connections);
-            loaded.LoadGeneralElements();
-            Assert.NotEmpty(loaded.Affixes);
-            DataStore store = Load(loaded, 0, false);
-            loaded.WorkingLanguage = loaded.Affixes.Values.First().Language;
+            // A repository with affixes: loaded by the start into a new engine, its working language the affixes' one.
+            DataStore store = LoadAsTheStart(GrantedEngine(connections));
 
             Assert.Equal(engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l), store.Engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l));
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
@@ -175,15 +184,19 @@ namespace knowledgeManager.Tests
             }
 
             SessionEngine loaded = GrantedEngine(connections);
-            Load(loaded, 0, false);
-            SEM_ErrorInfo error = Assert.Single(loaded.SEM_AppendedErrors());
-            Assert.Contains("'xx'", error.ToString());
-            Assert.True(loaded.SEM_ResolveError(error));
+            LoadAsTheStart(loaded);
+            // Each loading error resolved and then cleared, as the start does.
+            Assert.NotEmpty(loaded.SEM_AppendedErrors());
+            Assert.All(loaded.SEM_AppendedErrors(), error =>
+            {
+                Assert.Contains("'xx'", error.ToString());
+                Assert.True(loaded.SEM_ResolveError(error));
+            });
             loaded.ClearSemErrors();
             Assert.Empty(loaded.SEM_AppendedErrors());
 
             SessionEngine reloaded = GrantedEngine(connections);
-            Load(reloaded, 0, false);
+            LoadAsTheStart(reloaded);
             Assert.Empty(reloaded.SEM_AppendedErrors());
             Assert.Equal(engine.Affixes.Count, reloaded.Affixes.Count);
         }

@@ -5,6 +5,8 @@ using System.Text;
 using Cake.ConnectionFactory.Enums;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.BLL.InverseIndexer;
+using Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPatternsLinks;
+using Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.Indexer;
@@ -26,9 +28,22 @@ namespace knowledgeManager.Tests
             return pattern.AddSLOT(new Pattern_SLOT(pattern.Engine, ++code) { TermTagRestriction = tag, NameRestriction = word, Optional_SLOT = optional });
         }
 
-        private static void Link(Artifact transformation, string source, Pattern_SLOT target)
+        /// <summary>
+        /// A slot link stored as the links editor stores it (its group of four metaproperties).
+        /// </summary>
+        private static void Link(Artifact transformation, SlotLinkedInformation link)
         {
-            new Meta(transformation, true, source, target.Pattern.InternalCode + "/" + target.InternalCode, 0) { ComplexMetaID = Artifact.GetNewComplexMetaID(transformation) };
+            ManagmentPatternsLinksUserControl.CreateComplexMetaFromSlotLinkedInformation(new DataStore((SessionEngine)transformation.Engine, null, null, null, DateTime.Now), ref transformation, link);
+        }
+
+        private static void Link(Artifact transformation, Pattern_SLOT source, Pattern_SLOT target)
+        {
+            Link(transformation, new SlotLinkedInformation(source.Pattern, target.Pattern, source, target, new List<int> { source.InternalCode }, new List<int> { target.InternalCode }));
+        }
+
+        private static void Link(Artifact transformation, string input, Pattern_SLOT target)
+        {
+            Link(transformation, new SlotLinkedInformation(target.Pattern, input, target, new List<int> { target.InternalCode }));
         }
 
         private static string Text(List<InputInfo> tokens)
@@ -61,9 +76,9 @@ namespace knowledgeManager.Tests
 
             Artifact transformation = new Artifact(engine, "passive", engine.SlotsGenerationAndTranslationArtifactType, null, null, null, false, null, false, null, null, null, null, null, (string)null);
             engine.Artifacts.Add(transformation.InternalCode, transformation);
-            Link(transformation, requirement.InternalCode + "/" + obj.InternalCode, target[0]);
-            Link(transformation, requirement.InternalCode + "/" + action.InternalCode, target[2]);
-            Link(transformation, requirement.InternalCode + "/" + subject.InternalCode, target[4]);
+            Link(transformation, obj, target[0]);
+            Link(transformation, action, target[2]);
+            Link(transformation, subject, target[4]);
             Artifact terms = new Artifact(engine, "terms", engine.TermsGenerationAndTranslationArtifactType, null, null, null, false, transformation, false, null, null, null, null, null, (string)null);
             engine.Artifacts.Add(terms.InternalCode, terms);
             new Meta(terms, true, supplied.InternalCode.ToString(), supply.InternalCode.ToString(), 0);

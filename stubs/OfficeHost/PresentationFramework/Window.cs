@@ -4,6 +4,8 @@ namespace System.Windows
 {
     public class Window
     {
+        public WindowStartupLocation WindowStartupLocation { get; set; }
+
         public void Hide()
         {
         }

@@ -1,0 +1,8 @@
+// Stand-in for System.Windows.Controls.StackPanel (WPF, not in Mono): the type of a named control of a
+// window, so the window's class loads.
+namespace System.Windows.Controls
+{
+    public class StackPanel
+    {
+    }
+}
