@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,7 +23,7 @@ namespace knowledgeManager.Tests
     /// language's affixes, the engine loaded with saving, the default users) are saved, and a second engine loaded
     /// from the repository into a data store holds the same elements and takes the new administrator's login as the
     /// start checks it; a stored element the repository can't hold is a loading error the start resolves; the
-    /// administrative switches (-af) through Program.Start.
+    /// administrative switches (-af) through the program's start.
     /// </summary>
     public class StartTests
     {
@@ -189,12 +190,20 @@ namespace knowledgeManager.Tests
         }
 
         /// <summary>
-        /// The start run with an administrative function (-af), which it performs into the -o file without UI.
+        /// The program run with an administrative function (-af), which its start performs into the -o file without UI.
         /// </summary>
         private static string RunAdministrativeFunction(params string[] args)
         {
             string output = Path.GetTempFileName();
-            Program.AppInstance.Start(args.Concat(new[] { "-o", output }).ToArray());
+            ProcessStartInfo start = new ProcessStartInfo("mono", "knowledgeManager.exe " + string.Join(" ", args.Concat(new[] { "-o", output })))
+            {
+                UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
+            };
+            using (Process program = Process.Start(start))
+            {
+                program.WaitForExit();
+                Assert.Equal(0, program.ExitCode);
+            }
             string result = File.ReadAllText(output);
             File.Delete(output);
             return result;
