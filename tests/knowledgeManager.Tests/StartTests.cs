@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,8 +21,9 @@ namespace knowledgeManager.Tests
     /// is refused at the licence before the repository is touched; behind the licence (the engine given its repository
     /// as the granted creation would), the start's steps for an empty repository (known languages, the working
     /// language's affixes, the engine loaded with saving, the default users) are saved, and a second engine loaded
-    /// from the repository into a data store holds the same elements; a stored element the repository can't hold is a
-    /// loading error the start resolves; the administrative switches (-af) as Start performs them.
+    /// from the repository into a data store holds the same elements and takes the new administrator's login as the
+    /// start checks it; a stored element the repository can't hold is a loading error the start resolves; the
+    /// administrative switches (-af) through the program's start.
     /// </summary>
     public class StartTests
     {
@@ -75,6 +77,28 @@ namespace knowledgeManager.Tests
             return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
         }
 
+        /// <summary>
+        /// A repository that has affixes loaded as the start loads it (Program.LoadCakeEngine: the general elements, the
+        /// affixes' language as the working one, the engine loaded) into the data store the start makes.
+        /// </summary>
+        private static DataStore LoadAsTheStart(SessionEngine engine)
+        {
+            object[] args = { ConnectionData(), null, engine, null, null, DateTime.MinValue, null, null, null, false };
+            typeof(Program).GetMethod("LoadCakeEngine", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            Assert.False((bool)args[9]);
+            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), (Cake.Indexer.Indexer)args[3], (IndexerConfiguration)args[4], (DateTime)args[5], false);
+        }
+
+        /// <summary>
+        /// The start's check of the session's login against the loaded data store (it makes the user the active one).
+        /// </summary>
+        private static bool ValidateUser(DataStore store, string user, string password)
+        {
+            return (bool)typeof(Program).GetMethod("ValidateUser", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(DataStore), typeof(DomainReuserConnectionData) }, null).Invoke(Program.AppInstance,
+                new object[] { store, new DomainReuserConnectionData { DomainReuserUser = user, DomainReuserPassword = password } });
+        }
+
         [Fact]
         public void CreatingTheEngine_IsRefusedAtTheLicence_BeforeTheRepositoryIsTouched()
         {
@@ -115,7 +139,8 @@ namespace knowledgeManager.Tests
         {
             ICakeConnections connections = EmptyRepository();
 
-            // The start's steps for a repository without affixes, with Spanish picked as the working language.
+            // The start's steps for a repository without affixes, with Spanish picked as the working language (the start's
+            // own branch for it closes the splash screen first, whose dispatcher call Mono's WindowsBase lacks).
             SessionEngine engine = GrantedEngine(connections);
             engine.LoadGeneralElements();
             Assert.Empty(engine.Affixes);
@@ -134,20 +159,16 @@ namespace knowledgeManager.Tests
             Assert.Equal(RepositorySchema.Version, RepositorySchema.ReadVersion(connections, 0));
             Assert.NotNull(engine.PortugueseLanguage);
 
-            // A repository with affixes: loaded into a new engine, its working language the affixes' one, and a data store.
-            SessionEngine loaded = GrantedEngine(connections);
-            loaded.LoadGeneralElements();
-            Assert.NotEmpty(loaded.Affixes);
-            DataStore store = Load(loaded, 0, false);
-            loaded.WorkingLanguage = loaded.Affixes.Values.First().Language;
+            // A repository with affixes: loaded by the start into a new engine, its working language the affixes' one.
+            DataStore store = LoadAsTheStart(GrantedEngine(connections));
 
             Assert.Equal(engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l), store.Engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l));
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
             Assert.Equal(engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u), store.Engine.Users.Values.Select(u => u.Login + " " + u.IsAdministrator).OrderBy(u => u));
             Assert.Equal(store.Engine.EspanyolLanguage.JC, store.Engine.WorkingLanguage.JC);
-            Assert.True(store.Users.ValidateUserLogin(adminUser, "AdminAdmin"));
-            Assert.False(store.Users.ValidateUserLogin(adminUser, "wrong"));
-            Assert.True(store.Engine.SetActiveUserFromLogin(adminUser));
+            Assert.False(ValidateUser(store, adminUser, "wrong"));
+            Assert.True(ValidateUser(store, adminUser, "AdminAdmin"));
+            Assert.Equal(adminUser, ((CAKEEngine)store.Engine).ActiveUser.Login);
         }
 
         [Fact]
@@ -164,36 +185,38 @@ namespace knowledgeManager.Tests
             }
 
             SessionEngine loaded = GrantedEngine(connections);
-            Load(loaded, 0, false);
-            SEM_ErrorInfo error = Assert.Single(loaded.SEM_AppendedErrors());
-            Assert.Contains("'xx'", error.ToString());
-            Assert.True(loaded.SEM_ResolveError(error));
+            LoadAsTheStart(loaded);
+            // Each loading error resolved and then cleared, as the start does.
+            Assert.NotEmpty(loaded.SEM_AppendedErrors());
+            Assert.All(loaded.SEM_AppendedErrors(), error =>
+            {
+                Assert.Contains("'xx'", error.ToString());
+                Assert.True(loaded.SEM_ResolveError(error));
+            });
             loaded.ClearSemErrors();
             Assert.Empty(loaded.SEM_AppendedErrors());
 
             SessionEngine reloaded = GrantedEngine(connections);
-            Load(reloaded, 0, false);
+            LoadAsTheStart(reloaded);
             Assert.Empty(reloaded.SEM_AppendedErrors());
             Assert.Equal(engine.Affixes.Count, reloaded.Affixes.Count);
         }
 
         /// <summary>
-        /// The start's administrative path as Start runs it without UI: the switches parsed, the -af value read as a
-        /// number (a value that is not one stays Int32.MinValue), and the function performed into the -o file.
+        /// The program run with an administrative function (-af), which its start performs into the -o file without UI.
         /// </summary>
         private static string RunAdministrativeFunction(params string[] args)
         {
             string output = Path.GetTempFileName();
-            Program program = new Program();
-            MethodInfo parse = typeof(Program).GetMethod("ParseCommandLine", BindingFlags.Instance | BindingFlags.NonPublic);
-            MethodInfo value = typeof(Program).GetMethod("GetValueParameter", BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new[] { typeof(string), typeof(int).MakeByRefType() }, null);
-            MethodInfo perform = typeof(Program).GetMethod("PerformAdministrativeFunctions", BindingFlags.Instance | BindingFlags.NonPublic);
-            args = args.Concat(new[] { "-o", output }).ToArray();
-            parse.Invoke(program, new object[] { args });
-            object[] functionArgs = { "-af", int.MinValue };
-            Assert.True((bool)value.Invoke(program, functionArgs));
-            perform.Invoke(program, new object[] { (int)functionArgs[1], args });
+            ProcessStartInfo start = new ProcessStartInfo("mono", "knowledgeManager.exe " + string.Join(" ", args.Concat(new[] { "-o", output })))
+            {
+                UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
+            };
+            using (Process program = Process.Start(start))
+            {
+                program.WaitForExit();
+                Assert.Equal(0, program.ExitCode);
+            }
             string result = File.ReadAllText(output);
             File.Delete(output);
             return result;
