@@ -1,4 +1,4 @@
-// Cake.Utilities: names of the suite's applications (missing from the first commit).
+// Cake.Utilities: names of the suite's applications.
 using Core.Enums;
 
 namespace Cake.Utilities

@@ -1,5 +1,5 @@
 // Cake.Utilities: the banner at the top of the program's windows: a background picture, the product logo and
-// the program's title (missing from the first commit).
+// the program's title.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,5 +1,4 @@
-// Cake.Utilities: cache of the images that the program's converters load from assembly resources
-// (missing from the first commit).
+// Cake.Utilities: cache of the images that the program's converters load from assembly resources.
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;

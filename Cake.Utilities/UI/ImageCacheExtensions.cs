@@ -1,5 +1,5 @@
 // Cake.Utilities: the out-parameter form of ImageCache.GetImage that part of the program calls
-// (C# allows no ref and out overloads of one method, so this form is an extension; missing from the first commit).
+// (C# allows no ref and out overloads of one method, so this form is an extension).
 using System.Windows.Media.Imaging;
 
 namespace Cake.Utilities

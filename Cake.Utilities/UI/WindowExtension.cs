@@ -1,4 +1,4 @@
-// Cake.Utilities: window helpers shared by the program's WinForms and WPF windows (missing from the first commit).
+// Cake.Utilities: window helpers shared by the program's WinForms and WPF windows.
 using System;
 using System.Diagnostics;
 using System.Drawing;

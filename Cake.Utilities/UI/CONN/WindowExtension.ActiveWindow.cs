@@ -1,4 +1,4 @@
-// Cake.Utilities: the program's active WPF window (missing from the first commit).
+// Cake.Utilities: the program's active WPF window.
 using System.Linq;
 using System.Windows;
 

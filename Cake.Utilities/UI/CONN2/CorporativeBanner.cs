@@ -1,5 +1,5 @@
 // Cake.Utilities: the WinForms banner at the top of the program's dialogs: a background picture, the product
-// logo, a beta mark and the program's title (missing from the first commit).
+// logo, a beta mark and the program's title.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
 // Cake.Utilities: a text shown in a WinForms label keeps its ampersands instead of turning them into
-// mnemonics (missing from the first commit).
+// mnemonics.
 namespace Cake.Utilities
 {
     public static class WinFormsTextExtensions

@@ -1,4 +1,4 @@
-// Cake.Utilities: puts a WinForms form's controls in read-only mode (missing from the first commit).
+// Cake.Utilities: puts a WinForms form's controls in read-only mode.
 using System.Linq;
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
-// Cake.Utilities: the grids' invert-selection entry (missing from the first commit; 017's slot-link window and artifact
-// grid call it on a DevExpress grid).
+// Cake.Utilities: the grids' invert-selection entry (017's slot-link window and artifact grid call it on a
+// DevExpress grid).
 using System.Linq;
 using DevExpress.Xpf.Grid;
 

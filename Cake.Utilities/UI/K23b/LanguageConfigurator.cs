@@ -1,5 +1,5 @@
-// Cake.Utilities: the working-language picker an empty repository is opened with (missing from the first commit), in
-// its plainest working form: the languages listed, OK returns the chosen one's key in SelectedConfiguration.
+// Cake.Utilities: the working-language picker an empty repository is opened with: the languages listed, OK
+// returns the chosen one's key in SelectedConfiguration.
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;

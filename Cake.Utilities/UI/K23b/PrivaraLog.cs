@@ -1,7 +1,7 @@
 namespace Privara.Logging
 {
     /// <summary>
-    /// The licensing side's log (missing from the first commit): the name of the program its entries are written for.
+    /// The licensing side's log: the name of the program its entries are written for.
     /// </summary>
     public static class Log
     {

@@ -1,5 +1,5 @@
 // Cake.Utilities: a control that lists elements under configuration management and can ask for the
-// differences of one of them (missing from the first commit).
+// differences of one of them.
 using System;
 
 namespace Cake.Utilities.CM

@@ -1,4 +1,4 @@
-// Cake.Utilities: reloading a WinForms list in virtual mode after a change (missing from the first commit).
+// Cake.Utilities: reloading a WinForms list in virtual mode after a change.
 using System.Data;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Cake.Utilities: the grids' search filter over a DevExpress grid (missing from the first commit).
+// Cake.Utilities: the grids' search filter over a DevExpress grid.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

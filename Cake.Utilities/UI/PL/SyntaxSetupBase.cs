@@ -1,5 +1,5 @@
-// Cake.Utilities: base of the inference-rule wizard's syntax setup views (missing from the first commit); the
-// wizard's panels dispose them when cleared.
+// Cake.Utilities: base of the inference-rule wizard's syntax setup views; the wizard's panels dispose them when
+// cleared.
 using System.Windows.Controls;
 
 namespace Cake.Utilities

@@ -1,4 +1,4 @@
-// Cake.Utilities: finding the window that holds a WPF element (missing from the first commit).
+// Cake.Utilities: finding the window that holds a WPF element.
 using System.Windows;
 
 namespace Cake.Utilities

@@ -1,4 +1,4 @@
-// Cake.Utilities: a WPF window owned by a WinForms form (missing from the first commit).
+// Cake.Utilities: a WPF window owned by a WinForms form.
 using System.Windows;
 using System.Windows.Interop;
 

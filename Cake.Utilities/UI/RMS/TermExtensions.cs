@@ -4,8 +4,7 @@ using Core.Enums;
 namespace Cake.Utilities
 {
     /// <summary>
-    /// The icon of each application of the suite (its own icon files are not in the first commit: the system's
-    /// application icon stands in for them).
+    /// The icon of each application of the suite (the system's application icon stands in for each).
     /// </summary>
     public static class TermExtensions
     {

@@ -1,4 +1,4 @@
-// Cake.Utilities: the SRL content configuration's rules and defaults (missing from the first commit).
+// Cake.Utilities: the SRL content configuration's rules and defaults.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Cake.Utilities: the wait indicator shown while a window loads (missing from the first commit).
+// Cake.Utilities: the wait indicator shown while a window loads.
 using System.Windows.Input;
 
 namespace Cake.Utilities

@@ -1,4 +1,4 @@
-// Cake.Utilities: puts a WPF window or control in read-only mode (missing from the first commit).
+// Cake.Utilities: puts a WPF window or control in read-only mode.
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

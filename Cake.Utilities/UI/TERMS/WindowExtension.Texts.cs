@@ -1,4 +1,4 @@
-// Cake.Utilities: texts the program's windows share (missing from the first commit).
+// Cake.Utilities: texts the program's windows share.
 namespace Cake.Utilities
 {
     public static partial class WindowExtension

@@ -1,4 +1,4 @@
-// Cake.Utilities: a WPF window or control that can be shown read-only (missing from the first commit).
+// Cake.Utilities: a WPF window or control that can be shown read-only.
 using System.Windows;
 
 namespace Cake.Utilities

@@ -1,4 +1,4 @@
-// Cake.Utilities: finds the controls of a type inside a WPF element (missing from the first commit).
+// Cake.Utilities: finds the controls of a type inside a WPF element.
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;

@@ -1,4 +1,4 @@
-// Cake.Utilities: the tooltip the program's WPF views show for an element (missing from the first commit).
+// Cake.Utilities: the tooltip the program's WPF views show for an element.
 using System;
 using System.Collections;
 using System.Collections.Generic;

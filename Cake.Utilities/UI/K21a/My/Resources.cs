@@ -4,7 +4,7 @@ using System.IO;
 namespace Cake.Utilities.My.Resources
 {
     /// <summary>
-    /// Cake.Utilities' own images that its callers show (missing from the first commit): blank placeholders.
+    /// Cake.Utilities' own images that its callers show: blank placeholders.
     /// </summary>
     public partial class Resources
     {
