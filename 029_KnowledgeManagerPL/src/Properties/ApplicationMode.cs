@@ -1,4 +1,4 @@
-// KnowledgeManager.PL: the editing mode the Mode setting holds (missing from the first commit).
+// KnowledgeManager.PL: the editing mode the Mode setting holds.
 namespace KnowledgeManager.PL.Properties
 {
     public enum ApplicationMode

@@ -1,5 +1,5 @@
-// The grids' texts that 029 reads as Properties.DatagridResources (missing from the first commit): the same
-// resource file as 017's Cake.DomainReuser.Properties.DatagridResources, embedded here under 029's name.
+// The grids' texts that 029 reads as Properties.DatagridResources: the same resource file
+// as 017's Cake.DomainReuser.Properties.DatagridResources, embedded here under 029's name.
 namespace KnowledgeManager.PL.Properties
 {
     internal class DatagridResources

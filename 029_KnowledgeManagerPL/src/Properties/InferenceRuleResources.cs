@@ -1,5 +1,5 @@
-// The pattern grids' messages that 029 reads as Properties.InferenceRuleResources (missing from the first commit):
-// plain texts, the counts and patterns filled in.
+// The pattern grids' messages that 029 reads as Properties.InferenceRuleResources: plain
+// texts, the counts and patterns filled in.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The settings class the forms name (missing from the first commit), in the settings generator's form; the values are plain defaults.
+// The settings the forms read, in the settings generator's form; the values are plain defaults.
 namespace KnowledgeManager.PL.Properties {
     
     

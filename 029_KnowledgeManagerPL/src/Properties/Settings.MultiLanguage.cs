@@ -1,4 +1,4 @@
-// The language settings of the multi-language configuration (missing from the first commit), in the settings generator's form.
+// The language settings of the multi-language configuration, in the settings generator's form.
 namespace KnowledgeManager.PL.Properties {
     
     internal sealed partial class Settings {

@@ -1,4 +1,4 @@
-// The pattern grids' settings, in the settings generator's form (missing from the first commit); plain defaults.
+// The pattern grids' settings, in the settings generator's form; plain defaults.
 namespace KnowledgeManager.PL.Properties {
     
     internal sealed partial class Settings {

@@ -1,8 +1,7 @@
 namespace KnowledgeManager.PL.Parsers.XmlToSrlParserConfiguration
 {
     /// <summary>
-    /// The XML-to-SRL parser configuration's resource strings that 033 reads (the XmlToSrl user control's
-    /// resources are missing from the first commit).
+    /// The XML-to-SRL parser configuration's resource strings that 033 reads.
     /// </summary>
     public static class XmlToSrlUserControlResources
     {

@@ -1,4 +1,4 @@
-// The resource class TermTagSelectionWindow names (missing from the first commit), in the generator's form.
+// TermTagSelectionWindow's texts, in the resource generator's form.
 namespace KnowledgeManager.PL.TermTags.TermTagSelection {
     using System;
     

@@ -1,4 +1,4 @@
-// KnowledgeManager.PL: view model of the term tag picker (missing from the first commit).
+// KnowledgeManager.PL: view model of the term tag picker.
 using System.Windows.Input;
 using Cake.DomainReuser.BLL;
 using Privara.Windows.MVVM.ViewModels;

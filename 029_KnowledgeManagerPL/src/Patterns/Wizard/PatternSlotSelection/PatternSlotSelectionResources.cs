@@ -1,5 +1,5 @@
-// The slot pickers' texts that 029 reads as PatternSlotSelectionResources (missing from the first commit): plain
-// texts, {0} the name of the rules (Resources.InferenceRule) or the count.
+// The slot pickers' texts that 029 reads as PatternSlotSelectionResources: plain texts, {0}
+// the name of the rules (Resources.InferenceRule) or the count.
 namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
 {
     internal static class PatternSlotSelectionResources
