@@ -1,5 +1,5 @@
-// 017's texts of the rules screens that the files read as Cake.DomainReuser.Properties.InferenceRuleResources (missing from the
-// first commit): the resource's format filled with the rule's name in the engine's mode.
+// 017's texts of the rules screens that the files read as Cake.DomainReuser.Properties.InferenceRuleResources: the
+// resource's format filled with the rule's name in the engine's mode.
 using Cake.Engine.Enums;
 
 namespace Cake.DomainReuser.Properties

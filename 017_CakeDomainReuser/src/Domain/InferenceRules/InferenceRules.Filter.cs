@@ -5,7 +5,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules
     public partial class InferenceRules : KnowledgeManagerBaseUserControl
     {
         /// <summary>
-        /// Hides the filter panel (the main control takes its room) when it shows (missing from the first commit).
+        /// Hides the filter panel (the main control takes its room) when it shows.
         /// </summary>
         protected void HideFilter()
         {

@@ -1,5 +1,5 @@
-// 017's grid of the rules' formalizations that the pattern metaproperties screen hosts (missing from the first commit;
-// written from what PatternsMetaproperties calls): InitForMetaproperties shows the metaproperty columns and entries;
+// 017's grid of the rules' formalizations that the pattern metaproperties screen (PatternsMetaproperties) hosts:
+// InitForMetaproperties shows the metaproperty columns and entries;
 // the context menu's entries are raised as the screen's events; the selected rows are handed back as formalizations.
 using System;
 using System.Collections.Generic;

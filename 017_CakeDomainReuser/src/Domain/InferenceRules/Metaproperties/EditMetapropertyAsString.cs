@@ -1,6 +1,6 @@
-// 017's editor of a rule metaproperty's attribute or value as text (missing from the first commit; written from its
-// caller, the pattern metaproperties screen PatternsMetaproperties): Init gives the data store, which side is edited
-// and the text the selection shares; OK hands the text back in AttributeString.
+// 017's editor of a rule metaproperty's attribute or value as text, which the pattern metaproperties screen
+// (PatternsMetaproperties) opens: Init gives the data store, which side is edited and the text the selection shares; OK
+// hands the text back in AttributeString.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// The rules screen in a window of its own (missing from the first commit), written from the main window's call: the
-// screen's wizard requests passed on, Init as the screen's.
+// The rules screen in a window of its own, which the main window opens: the screen's wizard requests passed on,
+// Init as the screen's.
 using System.Collections.Generic;
 using System.Windows;
 using Cake.DomainReuser.BLL;

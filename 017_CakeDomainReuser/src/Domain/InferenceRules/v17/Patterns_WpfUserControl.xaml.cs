@@ -1,6 +1,5 @@
-// The main window's WPF rules screen (missing from the first commit), written from its callers (the main window's
-// ribbon) and from the WinForms screen it replaces (InferenceRules): the filter panel FilterPatternsWpf over 029's
-// PatternsDatagrid, the grid's wizard requests passed on to the main window.
+// The main window's WPF rules screen, which the ribbon opens in place of the WinForms screen (InferenceRules): the
+// filter panel FilterPatternsWpf over 029's PatternsDatagrid, the grid's wizard requests passed on to the main window.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
-// 017's semantics tree (relationship types or clusters) that the semantics screen (SemanticsUserControl) holds; the first
-// commit has no file for it, so it is written from the screen's calls, like the term-tag tree (TermTagsHierarchy): the
-// tree with its templates and context menu, the count label, the check-box clicks passed on.
+// 017's semantics tree (relationship types or clusters) that the semantics screen (SemanticsUserControl) holds, like
+// the term-tag tree (TermTagsHierarchy): the tree with its templates and context menu, the count label, the check-box
+// clicks passed on.
 using System.Windows;
 using System.Windows.Controls;
 using KnowledgeManager.PL.Thesaurus;

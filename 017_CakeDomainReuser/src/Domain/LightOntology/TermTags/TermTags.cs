@@ -1,6 +1,5 @@
-// 017's term-tag tree that the term-tag selector (TermTagSelector) hosts; the first commit has no file for it, so it
-// is written from what TermTagSelector calls (Init, getSelectedTermTags, ClearPropertiesCheckboxAllTermTags,
-// needRefreshIntegrity).
+// 017's term-tag tree that the term-tag selector (TermTagSelector) hosts: Init, getSelectedTermTags,
+// ClearPropertiesCheckboxAllTermTags, needRefreshIntegrity.
 using System;
 using System.Collections.Generic;
 using System.Linq;

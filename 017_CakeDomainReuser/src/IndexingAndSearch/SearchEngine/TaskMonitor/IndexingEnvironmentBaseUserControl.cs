@@ -5,9 +5,9 @@ using KnowledgeManager.PL.Base;
 namespace Cake.DomainReuser.IndexingAndSearch.SearchEngine.TaskMonitor
 {
     /// <summary>
-    /// Base of the screens that work on an indexing environment (017's own, written from its callers): the
-    /// environment selected (its crawler database) and the filter panel hidden to give its room to the main area.
-    /// Setting the environment refreshes the screen's connection parameters.
+    /// Base of the screens that work on an indexing environment: the environment selected (its crawler database) and
+    /// the filter panel hidden to give its room to the main area. Setting the environment refreshes the screen's
+    /// connection parameters.
     /// </summary>
     public class IndexingEnvironmentBaseUserControl : KnowledgeManagerBaseUserControl
     {

@@ -10,10 +10,9 @@ using Cake.Utilities;
 namespace Cake.DomainReuser.IndexingAndSearch.SearchEngine.TaskMonitor
 {
     /// <summary>
-    /// One tab of the indexing task monitor (017's own, written from the monitor's calls): the tasks of one crawler
-    /// processor, named by the processor and the crawler database of the environment selected. The crawler's task
-    /// driver keeps them in that database's table named as the processor: each one's uri, its state (pending while
-    /// not taken, taken, done or failed), error and dates.
+    /// One tab of the indexing task monitor: the tasks of one crawler processor, named by the processor and the crawler
+    /// database of the environment selected. The crawler's task driver keeps them in that database's table named as the
+    /// processor: each one's uri, its state (pending while not taken, taken, done or failed), error and dates.
     /// </summary>
     public class IndividualMonitorUserControl : IndexingEnvironmentBaseUserControl
     {

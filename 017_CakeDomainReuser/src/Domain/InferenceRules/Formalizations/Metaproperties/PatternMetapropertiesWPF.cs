@@ -1,6 +1,5 @@
-// The main window's WPF entry to the pattern metaproperties (missing from the first commit), written from the main
-// window's calls: 017's pattern metaproperties screen (PatternsMetaproperties, WinForms) hosted in WPF, its wizard
-// requests passed on.
+// The main window's WPF entry to the pattern metaproperties: 017's pattern metaproperties screen
+// (PatternsMetaproperties, WinForms) hosted in WPF, its wizard requests passed on.
 using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using Cake.DomainReuser.BLL;

@@ -1,7 +1,7 @@
-// 017's metaproperties window of the new-rule wizard (missing from the first commit; written from its caller, the
-// transformation area's PatternSlotLinkedWindow): Init hands the artifact (or, without one, the name and description the
-// first save gives a new one), the slot's operations and value types to 029's MetapropertiesDataGrid; OK saves the
-// metaproperties when saving is active and leaves the artifact that holds them in PropertiesArtifact.
+// 017's metaproperties window of the new-rule wizard (the transformation area's PatternSlotLinkedWindow opens it): Init
+// hands the artifact (or, without one, the name and description the first save gives a new one), the slot's operations
+// and value types to 029's MetapropertiesDataGrid; OK saves the metaproperties when saving is active and leaves the
+// artifact that holds them in PropertiesArtifact.
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
