@@ -1,4 +1,4 @@
--- Quasator.Next repository schema (MariaDB / MySQL), plainest form.
+-- Quasator.Next repository schema (MariaDB / MySQL).
 -- Users and security profiles: read by Cake.DomainReuser.BLL (UsersRepository, Cake.Security.Security).
 CREATE TABLE IF NOT EXISTS users (
     internal_code INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -1,4 +1,4 @@
--- Quality database of the Quarinor libraries (Quarinor.Bll.DataBaseManager), plainest form, MariaDB/MySQL.
+-- Quality database of the Quarinor libraries (Quarinor.Bll.DataBaseManager), MariaDB/MySQL.
 -- Tables as the typed DataSets of Quarinor.Dal name them.
 
 CREATE TABLE IF NOT EXISTS IrqaDataBase (

@@ -11,8 +11,7 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing
         /// <summary>
         /// The message to show for the value IndexerConfiguration.Load handed back: none when it is a
         /// configuration's code (0 or more, the code of the configuration loaded); the general
-        /// CANNOT_LOAD_CONFIGURATION for any other value, since no file says which value means which of the
-        /// v5.x messages of the configuration's type.
+        /// CANNOT_LOAD_CONFIGURATION for any other value (the negative values are not told apart).
         /// </summary>
         public static string DisplayLoadIndexerConfigurationErrorMessages(ConfigurationType configurationType, int outputValue)
         {

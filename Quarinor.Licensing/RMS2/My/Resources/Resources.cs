@@ -1,7 +1,7 @@
 namespace Quarinor.Licensing.My.Resources
 {
     /// <summary>
-    /// The licensing library's texts (VB's My.Resources) that its callers show, in their plainest form.
+    /// The licensing library's texts (VB's My.Resources) that its callers show.
     /// </summary>
     public static class Resources
     {
