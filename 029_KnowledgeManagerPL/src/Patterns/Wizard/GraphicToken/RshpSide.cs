@@ -14,7 +14,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.GraphicToken
     /// drags to another side, and its concept order, either automatic (the host computes it from the side's
     /// place) or typed by the user.
     /// The host answers the side's requests for sub-position kinds, roles, term tags, semantics and slot
-    /// restrictions through the Needed events; the side raises none of them yet (their editor is not written).
+    /// restrictions through the Needed events, which the side itself does not raise.
     /// </summary>
     public class RshpSide : KnowledgeManagerBaseUserControl
     {
