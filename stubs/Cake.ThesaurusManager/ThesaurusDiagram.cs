@@ -1,6 +1,6 @@
-// Stand-in for the thesaurus diagram renderer (Cake.ThesaurusManager, not in the repository): in place of the
-// drawn graph, the term and, below it, each live relationship of the artifact it takes part in, with the other
-// participant (and the relationship type when ShowRSHPType). Only the members the relationships screen calls.
+// Stand-in for the thesaurus diagram renderer (Cake.ThesaurusManager): in place of the drawn graph, the term and, below
+// it, each live relationship of the artifact it takes part in, with the other participant (and the relationship type
+// when ShowRSHPType). Only the members the relationships screen calls.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
