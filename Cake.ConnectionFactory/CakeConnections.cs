@@ -2,14 +2,16 @@ using Cake.ConnectionFactory.Enums;
 using Cake.IConnectionFactory;
 using MySqlConnector;
 using System;
+using System.Data.SQLite;
 using System.Collections.Generic;
 using System.Data;
 
 namespace Cake.ConnectionFactory
 {
     /// <summary>
-    /// The connections of one database. MySQL (MariaDB) connections are made with MySqlConnector;
-    /// the other kinds have no provider on this build.
+    /// The connections of one database. MySQL (MariaDB) connections are made with MySqlConnector; SQLite
+    /// files (SQLite, SQLITE, and the knowledge libraries' Cake_Lib files) with System.Data.SQLite, the file made
+    /// when missing; the other kinds have no provider on this build.
     /// </summary>
     public class CakeConnections : ICakeConnections
     {
@@ -69,6 +71,12 @@ namespace Cake.ConnectionFactory
                         Password = password
                     };
                     connection = new MySqlConnection(builder.ConnectionString);
+                    break;
+
+                case CAKEDBConnectionType.SQLite:
+                case CAKEDBConnectionType.SQLITE:
+                case CAKEDBConnectionType.Cake_Lib:
+                    connection = new SQLiteConnection(new SQLiteConnectionStringBuilder { DataSource = DataBase }.ConnectionString);
                     break;
 
                 default:

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Cake.Engine;
 using Cake.IConnectionFactory;
 
 namespace Cake.DomainReuser.BLL
@@ -12,7 +13,8 @@ namespace Cake.DomainReuser.BLL
         /// <summary>
         /// True when the user exists with that password, given as typed (the table keeps it ciphered, as the start and the
         /// users form store it) or already encrypted; isAdmin tells whether the user administers the repository.
-        /// needEngineToCreateUser is true when the table has no users yet: the engine creates the known users on loading.
+        /// needEngineToCreateUser is true when the repository has no users yet (a new, empty database has no users table):
+        /// the engine creates the known users on loading.
         /// </summary>
         public static bool ValidateUser(ICakeConnections connections, string userName, string password, ref bool needEngineToCreateUser, ref bool isAdmin)
         {
@@ -20,6 +22,11 @@ namespace Cake.DomainReuser.BLL
             using (IDbConnection connection = connections.CreateConnection())
             {
                 connection.Open();
+                if (!RepositorySchema.TableExists(connections, connection, 0, "users"))
+                {
+                    needEngineToCreateUser = true;
+                    return false;
+                }
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.CommandText = "SELECT COUNT(*) FROM users";

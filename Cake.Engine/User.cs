@@ -57,7 +57,8 @@ namespace Cake.Engine
         public int PermissionLevel { get; set; }
 
         /// <summary>
-        /// Keeps the user among the engine's saved users; a new user gets the next free code.
+        /// Keeps the user among the engine's saved users (a new user gets the next free code) and writes it to the users
+        /// table of the engine's repository.
         /// </summary>
         /// <param name="Commit">Commit at once</param>
         /// <param name="Transaction">Transaction to save in (none for the engine in memory)</param>
@@ -78,6 +79,7 @@ namespace Cake.Engine
                 }
             }
             State = CAKEElementState.Loaded;
+            Engine.SaveRepositoryUser(this);
             return true;
         }
 

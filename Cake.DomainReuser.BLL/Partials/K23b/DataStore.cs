@@ -61,24 +61,24 @@ namespace Cake.DomainReuser.BLL
         }
 
         /// <summary>
-        /// Loads a created engine from its repository: with save, what the engine holds (languages, affixes) is first
-        /// written to it (the schema made when missing); then the repository's languages, affixes and users are read.
+        /// Loads a created engine from its repository (the schema made when missing): with save, what the engine holds is
+        /// first written to it; then the repository's languages, affixes, elements and users are read.
         /// The working language is the one with languageJC (0 keeps the engine's). With createIndexer the indexer of
         /// the engine's default indexer configuration is made, and the retrieval configuration is the default one.
         /// </summary>
         public static void LoadCreatedEngine(int languageJC, int indexerConfigurationId, int retrievalConfigurationId, bool save, bool createIndexer, CAKEEngine engine,
             ref IndexerConfiguration indexerConfiguration, ref Cake.Indexer.Indexer indexer, ref DateTime indexerCreationDateTime, ref RetrievalConfiguration retrievalConfiguration)
         {
+            if (RepositorySchema.ReadVersion(engine.Connection, 0) == null)
+            {
+                string errors = null;
+                if (!RepositorySchema.Create(engine.Connection, 0, ref errors))
+                {
+                    throw new CakeEngineException(errors);
+                }
+            }
             if (save)
             {
-                if (RepositorySchema.ReadVersion(engine.Connection, 0) == null)
-                {
-                    string errors = null;
-                    if (!RepositorySchema.Create(engine.Connection, 0, ref errors))
-                    {
-                        throw new CakeEngineException(errors);
-                    }
-                }
                 engine.SaveToRepository();
             }
 

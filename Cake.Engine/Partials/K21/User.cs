@@ -26,7 +26,7 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Takes the user out of its engine's saved users.
+        /// Takes the user out of its engine's saved users and out of the users table of the engine's repository.
         /// </summary>
         /// <returns>Deleted? (false when it was not saved)</returns>
         public bool Delete()
@@ -41,6 +41,7 @@ namespace Cake.Engine
                 if (removed)
                 {
                     State = CAKEElementState.Deleted;
+                    Engine.DeleteRepositoryUser(this);
                 }
                 return removed;
             }

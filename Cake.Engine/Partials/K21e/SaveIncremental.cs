@@ -43,7 +43,7 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Saves what changed since the last save: the present state becomes the saved one.
+        /// Saves the engine to its repository: the present state becomes the saved one.
         /// </summary>
         public void SaveIncremental(Enums.KMSavingMode Mode, ref CFVerbose Verbose, ref FederatedConnectionVerbose FederatedVerbose)
         {

@@ -110,7 +110,7 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Adds a user to the engine and, when the engine has a repository, to its users table with its password.
+        /// Adds a user to the engine with its password (as it is to be stored); saving it writes it to the repository.
         /// </summary>
         private void AddRepositoryUser(User user, string password)
         {
@@ -118,16 +118,52 @@ namespace Cake.Engine
             {
                 return;
             }
+            user.Password = password ?? string.Empty;
             user.Save(true, null);
             Users[user.InternalCode] = user;
-            if (Connection != null)
+        }
+
+        /// <summary>
+        /// Writes a saved user to the users table of the engine's repository (when it has one with the schema): its
+        /// login, password as stored, name, permission and whether it administers the repository.
+        /// </summary>
+        internal void SaveRepositoryUser(User user)
+        {
+            if (Connection == null || string.IsNullOrWhiteSpace(user.Login) || RepositorySchema.ReadVersion(Connection, 0) == null)
             {
-                using (IDbConnection connection = Connection.CreateConnection())
+                return;
+            }
+            using (IDbConnection connection = Connection.CreateConnection())
+            {
+                connection.Open();
+                int updated;
+                using (IDbCommand command = RepositorySchema.Command(connection, 0, "UPDATE users SET password = COALESCE(@password, password), is_admin = @admin, full_name = @fullName, "
+                    + "permission = @permission WHERE name = @name", "@password", user.Password, "@admin", user.IsAdministrator ? 1 : 0, "@fullName", user.Name,
+                    "@permission", user.PermissionLevel, "@name", user.Login))
                 {
-                    connection.Open();
-                    RepositorySchema.Execute(connection, 0, "INSERT INTO users (name, password, is_admin) VALUES (@name, @password, @admin)",
-                        "@name", user.Login, "@password", password ?? string.Empty, "@admin", user.IsAdministrator ? 1 : 0);
+                    updated = command.ExecuteNonQuery();
                 }
+                if (updated == 0)
+                {
+                    RepositorySchema.Execute(connection, 0, "INSERT INTO users (name, password, is_admin, full_name, permission) VALUES (@name, @password, @admin, @fullName, @permission)",
+                        "@name", user.Login, "@password", user.Password ?? string.Empty, "@admin", user.IsAdministrator ? 1 : 0, "@fullName", user.Name, "@permission", user.PermissionLevel);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Takes a user out of the users table of the engine's repository.
+        /// </summary>
+        internal void DeleteRepositoryUser(User user)
+        {
+            if (Connection == null || string.IsNullOrWhiteSpace(user.Login) || RepositorySchema.ReadVersion(Connection, 0) == null)
+            {
+                return;
+            }
+            using (IDbConnection connection = Connection.CreateConnection())
+            {
+                connection.Open();
+                RepositorySchema.Execute(connection, 0, "DELETE FROM users WHERE name = @name", "@name", user.Login);
             }
         }
 
@@ -176,29 +212,40 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Writes the engine's languages and affixes to its repository (the users are written when they are made).
+        /// Writes the engine's languages, affixes and elements to its repository, in one transaction (the users are
+        /// written when they are saved).
         /// </summary>
         public void SaveToRepository()
         {
             using (IDbConnection connection = Connection.CreateConnection())
             {
                 connection.Open();
-                foreach (Language language in Languages.Values)
+                using (IDbTransaction transaction = connection.BeginTransaction())
                 {
-                    RepositorySchema.Execute(connection, 0, "DELETE FROM cake_languages WHERE jc = @jc", "@jc", language.JC);
-                    RepositorySchema.Execute(connection, 0, "INSERT INTO cake_languages (jc, name) VALUES (@jc, @name)", "@jc", language.JC, "@name", language.Name);
-                }
-                RepositorySchema.Execute(connection, 0, "DELETE FROM cake_affixes");
-                foreach (Affix affix in Affixes.Values)
-                {
-                    RepositorySchema.Execute(connection, 0, "INSERT INTO cake_affixes (internal_code, language_jc, item, type) VALUES (@code, @jc, @item, @type)",
-                        "@code", affix.InternalCode, "@jc", affix.Language == null ? 0 : affix.Language.JC, "@item", affix.Item, "@type", affix.Type);
+                    SaveToRepository(connection, transaction);
+                    transaction.Commit();
                 }
             }
         }
 
+        private void SaveToRepository(IDbConnection connection, IDbTransaction transaction)
+        {
+            foreach (Language language in Languages.Values)
+            {
+                RepositorySchema.Execute(connection, transaction, "DELETE FROM cake_languages WHERE jc = @jc", "@jc", language.JC);
+                RepositorySchema.Execute(connection, transaction, "INSERT INTO cake_languages (jc, name) VALUES (@jc, @name)", "@jc", language.JC, "@name", language.Name);
+            }
+            RepositorySchema.Execute(connection, transaction, "DELETE FROM cake_affixes");
+            foreach (Affix affix in Affixes.Values)
+            {
+                RepositorySchema.Execute(connection, transaction, "INSERT INTO cake_affixes (internal_code, language_jc, item, type) VALUES (@code, @jc, @item, @type)",
+                    "@code", affix.InternalCode, "@jc", affix.Language == null ? 0 : affix.Language.JC, "@item", affix.Item, "@type", affix.Type);
+            }
+            SaveElements(connection, transaction);
+        }
+
         /// <summary>
-        /// Reads the repository's languages (the ones the engine lacks are added), affixes and users into the engine.
+        /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements and users into the engine.
         /// </summary>
         public void LoadFromRepository()
         {
@@ -236,18 +283,17 @@ namespace Cake.Engine
                         }
                     }
                 }
-                using (IDbCommand command = RepositorySchema.Command(connection, 0, "SELECT name, is_admin FROM users ORDER BY internal_code"))
-                using (IDataReader reader = command.ExecuteReader())
+                LoadElements(connection);
+                foreach (Dictionary<string, object> row in ReadRows(connection, "users", "internal_code"))
                 {
-                    while (reader.Read())
+                    string login = (string)row["name"];
+                    if (!Users.Values.Any(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase)))
                     {
-                        string login = reader.GetString(0);
-                        if (!Users.Values.Any(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase)))
-                        {
-                            User user = new User(this, login, login, login, string.Empty, Convert.ToInt32(reader.GetValue(1)) != 0, false, false, string.Empty, string.Empty, 0, 0);
-                            user.Save(true, null);
-                            Users[user.InternalCode] = user;
-                        }
+                        User user = new User(this, login, row["full_name"] as string ?? login, login, string.Empty, Code(row, "is_admin") != 0, false, false, string.Empty,
+                            string.Empty, 0, Code(row, "permission"));
+                        user.Password = (string)row["password"];
+                        user.Save(true, null);
+                        Users[user.InternalCode] = user;
                     }
                 }
             }

@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
+using Cake.ConnectionFactory.Enums;
 using Cake.IConnectionFactory;
 
 namespace Cake.Engine
 {
     /// <summary>
-    /// The repository database an engine is created on, loaded from and saved to (plainest form, MariaDB/MySQL through
-    /// the connection factory): the version of the engine that wrote it, the engine's languages and affixes, and the
-    /// users (the "users" table the data store's users repository reads). Every table is made only when missing.
+    /// The repository database an engine is created on, loaded from and saved to (MariaDB through the connection
+    /// factory's MySQL type, a .lib file through its SQLite type): the version of the engine that wrote it, the engine's
+    /// languages, affixes, users (the "users" table the data store's users repository reads) and elements
+    /// (RepositorySchema.sql). Every table is made only when missing.
     /// </summary>
     public static class RepositorySchema
     {
@@ -16,13 +21,30 @@ namespace Cake.Engine
         /// </summary>
         public const string Version = CAKEEngine.Commercial_SW_Version;
 
-        private static readonly string[] Tables =
+        /// <summary>
+        /// The statements that make the repository's tables (RepositorySchema.sql, embedded), as the connection's
+        /// database takes them: on SQLite an AUTO_INCREMENT key is an INTEGER PRIMARY KEY.
+        /// </summary>
+        private static IEnumerable<string> Tables(ICakeConnections connections)
         {
-            "CREATE TABLE IF NOT EXISTS cake_version (version VARCHAR(32) NOT NULL)",
-            "CREATE TABLE IF NOT EXISTS cake_languages (jc INT NOT NULL PRIMARY KEY, name VARCHAR(100) NOT NULL)",
-            "CREATE TABLE IF NOT EXISTS cake_affixes (internal_code INT NOT NULL PRIMARY KEY, language_jc INT NOT NULL, item VARCHAR(64) NOT NULL, type CHAR(1) NOT NULL)",
-            "CREATE TABLE IF NOT EXISTS users (internal_code INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(128) NOT NULL UNIQUE, password VARCHAR(512) NOT NULL, is_admin TINYINT NOT NULL DEFAULT 0, security_profile_id INT NULL)"
-        };
+            string schema;
+            using (Stream stream = typeof(RepositorySchema).Assembly.GetManifestResourceStream("Cake.Engine.RepositorySchema.sql"))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                schema = string.Join("\n", reader.ReadToEnd().Split('\n').Where(line => !line.TrimStart().StartsWith("--")));
+            }
+            if (IsSQLite(connections))
+            {
+                schema = schema.Replace("INT NOT NULL AUTO_INCREMENT PRIMARY KEY", "INTEGER PRIMARY KEY");
+            }
+            return schema.Split(';').Select(statement => statement.Trim()).Where(statement => statement.Length > 0);
+        }
+
+        public static bool IsSQLite(ICakeConnections connections)
+        {
+            return connections.ConnectionType == CAKEDBConnectionType.SQLite || connections.ConnectionType == CAKEDBConnectionType.SQLITE
+                || connections.ConnectionType == CAKEDBConnectionType.Cake_Lib;
+        }
 
         public static bool IsLatest(string dbVersion)
         {
@@ -39,7 +61,7 @@ namespace Cake.Engine
                 using (IDbConnection connection = connections.CreateConnection())
                 {
                     connection.Open();
-                    foreach (string table in Tables)
+                    foreach (string table in Tables(connections))
                     {
                         Execute(connection, timeout, table);
                     }
@@ -84,7 +106,7 @@ namespace Cake.Engine
             using (IDbConnection connection = connections.CreateConnection())
             {
                 connection.Open();
-                if (!TableExists(connection, timeout, "cake_version"))
+                if (!TableExists(connections, connection, timeout, "cake_version"))
                 {
                     return null;
                 }
@@ -95,9 +117,11 @@ namespace Cake.Engine
             }
         }
 
-        public static bool TableExists(IDbConnection connection, int timeout, string table)
+        public static bool TableExists(ICakeConnections connections, IDbConnection connection, int timeout, string table)
         {
-            using (IDbCommand command = Command(connection, timeout, "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = @table", "@table", table))
+            using (IDbCommand command = Command(connection, timeout, IsSQLite(connections)
+                ? "SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = @table"
+                : "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = @table", "@table", table))
             {
                 return Convert.ToInt32(command.ExecuteScalar()) > 0;
             }
@@ -107,6 +131,15 @@ namespace Cake.Engine
         {
             using (IDbCommand command = Command(connection, timeout, sql, parameters))
             {
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public static void Execute(IDbConnection connection, IDbTransaction transaction, string sql, params object[] parameters)
+        {
+            using (IDbCommand command = Command(connection, 0, sql, parameters))
+            {
+                command.Transaction = transaction;
                 command.ExecuteNonQuery();
             }
         }

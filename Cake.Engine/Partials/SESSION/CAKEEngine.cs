@@ -36,11 +36,20 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// The engine keeps its elements in memory: saving records the present state as the saved one, so that
-        /// HasEngineChangedSinceLastReset reports the changes made after it. Without Commit nothing is recorded.
+        /// Writes what the engine holds to its repository (the schema made when missing) and, with Commit, records the
+        /// present state as the saved one, so that HasEngineChangedSinceLastReset reports the changes made after it.
         /// </summary>
         public void Save(bool Commit)
         {
+            if (Connection != null)
+            {
+                string errors = null;
+                if (RepositorySchema.ReadVersion(Connection, 0) == null && !RepositorySchema.Create(Connection, 0, ref errors))
+                {
+                    throw new CakeEngineException(errors);
+                }
+                SaveToRepository();
+            }
             if (Commit)
             {
                 savedFacetSizes = FacetSizes();

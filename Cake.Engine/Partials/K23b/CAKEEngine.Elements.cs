@@ -1,0 +1,482 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Cake.Engine.Enums;
+
+namespace Cake.Engine
+{
+    /// <summary>
+    /// The engine's elements written to and read from the element tables of its repository (RepositorySchema.sql): each
+    /// element table holds one collection of the engine by code, a column named after an element's property its value;
+    /// the patterns' slots, relationships, metaproperties and examples, the groups' patterns, the terms' clusters,
+    /// parents and head terms, the thesaurus relationships and the stored configurations have their own tables.
+    /// </summary>
+    public partial class CAKEEngine
+    {
+        /// <summary>
+        /// One element table: the engine's elements it holds, the element of a code (null when the engine has none)
+        /// and how the load makes one.
+        /// </summary>
+        private sealed class ElementTable
+        {
+            public string Name;
+            public Type Type;
+            public Func<IEnumerable<CAKEElement>> Elements;
+            public Func<int, CAKEElement> Find;
+            public Func<int, IDictionary<string, object>, CAKEElement> Make;
+        }
+
+        private ElementTable[] elementTables;
+
+        private ElementTable[] ElementTables
+        {
+            get
+            {
+                return elementTables ?? (elementTables = new[]
+                {
+                    Table("cake_libraries", Libraries, code => new Library(this, code, null)),
+                    Table("cake_term_tags", Term_Tags, code => new Term_Tag(this, null, null, false, string.Empty, code, 0, 0, 0, 0, false, false, 0, false, 0)),
+                    Table("cake_semantics", Semantics, code => new SemanticItem(this, code, null, null)),
+                    Table("cake_terms", Terms, code => new Term(this, code, null, null, null)),
+                    Table("cake_subdomains", SubDomains, code => new SubDomain(this, null, code, 0)),
+                    Table("cake_patterns", Patterns, code => new Pattern(this, code, null)),
+                    Table("cake_pattern_groups", Pattern_Groups, code => new Pattern_Group(this, code, null)),
+                    Table("cake_formalizations", Formalizations, code => new Formalization(this, code, null, null, null)),
+                    Table("cake_stemming_rules", StemmingRules, code => new Rule(this, code, null)),
+                    Table("cake_clarifier_rules", ClarifierRules, code => new ClarifierRule(this, code, null)),
+                    new ElementTable
+                    {
+                        Name = "cake_clarifier_rule_bits", Type = typeof(ClarifierRule_BIT),
+                        Elements = () => ClarifierRules.Values.SelectMany(r => r.Bits),
+                        Find = code => ClarifierRules.Values.SelectMany(r => r.Bits).FirstOrDefault(b => b.InternalCode == code),
+                        Make = (code, row) =>
+                        {
+                            ClarifierRule rule = (ClarifierRule)RepositoryReference(typeof(ClarifierRule), row["Rule"], null);
+                            ClarifierRule_BIT bit = new ClarifierRule_BIT(this, code, rule, null);
+                            rule?.Bits.Add(bit);
+                            return bit;
+                        }
+                    },
+                    new ElementTable
+                    {
+                        Name = "cake_clarifier_bit_subs_rules", Type = typeof(Clarifier_Rules_BIT_Subs_Rule),
+                        Elements = () => ClarifierRules.Values.SelectMany(r => r.Bits).SelectMany(b => b.SubsRules),
+                        Find = code => ClarifierRules.Values.SelectMany(r => r.Bits).SelectMany(b => b.SubsRules).FirstOrDefault(s => s.InternalCode == code),
+                        Make = (code, row) =>
+                        {
+                            ClarifierRule_BIT bit = (ClarifierRule_BIT)RepositoryReference(typeof(ClarifierRule_BIT), row["ClarifierRule_BIT"], null);
+                            Clarifier_Rules_BIT_Subs_Rule subsRule = new Clarifier_Rules_BIT_Subs_Rule(this, code, bit, null);
+                            bit?.SubsRules.Add(subsRule);
+                            return subsRule;
+                        }
+                    },
+                    Table("cake_abcs", Abcs, code => new Abc(this, code, null, null, 0, null, null, false)),
+                    Table("cake_bigrams", BigramsStatistics, code => new BigramStatistics(this, code, null, null, null)),
+                    Table("cake_artifact_types", ArtifactTypes, code => new ArtifactType(this, code, null)),
+                    Table("cake_rbs_rules", RBS_Rules, code => new RBS_Rule(this, code, null, default(RBSRuleType)))
+                });
+            }
+        }
+
+        private ElementTable Table<T>(string name, CakeIntegerDictionary<T> elements, Func<int, T> make) where T : CAKEElement
+        {
+            return new ElementTable
+            {
+                Name = name, Type = typeof(T), Elements = () => elements.Values,
+                Find = code => elements.TryGetValue(code, out T element) ? element : null,
+                Make = (code, row) =>
+                {
+                    T element = make(code);
+                    elements.Add(code, element);
+                    return element;
+                }
+            };
+        }
+
+        private static bool IsSaved(CAKEElement element)
+        {
+            return element.State != CAKEElementState.Deleted && element.State != CAKEElementState.REMOVED && element.State != CAKEElementState.NewDeleted
+                && element.State != CAKEElementState.Discarded;
+        }
+
+        /// <summary>
+        /// Writes every element the engine holds into the repository's element tables (their rows replaced).
+        /// </summary>
+        private void SaveElements(IDbConnection connection, IDbTransaction transaction)
+        {
+            foreach (ElementTable table in ElementTables)
+            {
+                SaveRows(connection, transaction, table.Name, table.Elements().Where(IsSaved).Select(e => Row(e, null, "internal_code", e.InternalCode)));
+            }
+            List<Pattern> patterns = Patterns.Values.Where(IsSaved).ToList();
+            SaveRows(connection, transaction, "cake_pattern_slots", patterns.SelectMany(p => p.Pattern_SLOTs.Select((s, i) => Row(s, p, "pattern_code", p.InternalCode, "slot_index", i + 1, "internal_code", s.InternalCode))));
+            SaveRows(connection, transaction, "cake_pattern_rshp_infos", patterns.SelectMany(p => p.RSHPsToGenerate().SelectMany((sides, r) =>
+                sides.Select((side, i) => Row(side, p, "pattern_code", p.InternalCode, "rshp", r + 1, "position", i + 1)))));
+            SaveRows(connection, transaction, "cake_pattern_metaproperties", patterns.SelectMany(p => p.METAPROPERTIES(false).Select((m, i) => Row(m, p, "pattern_code", p.InternalCode, "position", i + 1))));
+            SaveRows(connection, transaction, "cake_pattern_examples", patterns.SelectMany(p => p.Pattern_Examples.Select((e, i) => Row(e, p, "pattern_code", p.InternalCode, "position", i + 1))));
+            SaveRows(connection, transaction, "cake_pattern_group_patterns", Pattern_Groups.Values.Where(IsSaved).SelectMany(g => g.AllPatterns().Where(p => IsSaved(p.Key))
+                .Select(p => Row(null, null, "group_code", g.InternalCode, "pattern_code", p.Key.InternalCode, "weight", p.Value))));
+            SaveRows(connection, transaction, "cake_term_links", Terms.Values.Where(IsSaved).SelectMany(t =>
+                TermLinks(t).SelectMany(link => link.Value.Select((target, i) => Row(null, null, "term_code", t.InternalCode, "link", link.Key, "position", i + 1, "target_code", target.InternalCode)))));
+            SaveRows(connection, transaction, "cake_term_relations", TermRelations.Select((r, i) => Row(null, null, "position", i + 1, "ascendant_code", r.Item1.InternalCode,
+                "descendant_code", r.Item2.InternalCode, "rshp_type_code", r.Item3?.InternalCode)));
+            SaveRows(connection, transaction, "cake_ais", AIs.Values.Select(a => Row(null, null, "internal_code", (int)a.InternalCode, "name", a.Name, "type", (int)a.Type)));
+            SaveRows(connection, transaction, "cake_ai_parameters", AIs.Values.SelectMany(a => a.Parameters.Select(p => Row(null, null, "ai_code", (int)a.InternalCode, "name", p.Key, "value", p.Value))));
+        }
+
+        private static Dictionary<string, IEnumerable<CAKEElement>> TermLinks(Term term)
+        {
+            return new Dictionary<string, IEnumerable<CAKEElement>>
+            {
+                { nameof(Cake.Engine.Term.Clusters), (IEnumerable<CAKEElement>)term.Clusters ?? new CAKEElement[0] },
+                { nameof(Cake.Engine.Term.Parents), term.Parents },
+                { nameof(Cake.Engine.Term.HeadTerms), term.HeadTerms }
+            };
+        }
+
+        /// <summary>
+        /// A row to write: the element whose properties fill the columns named after them (the slots resolved in the
+        /// pattern given), and the values of the other columns by name.
+        /// </summary>
+        private static Tuple<object, Pattern, Dictionary<string, object>> Row(object element, Pattern pattern, params object[] columns)
+        {
+            Dictionary<string, object> values = new Dictionary<string, object>();
+            for (int i = 0; i + 1 < columns.Length; i += 2)
+            {
+                values[(string)columns[i]] = columns[i + 1];
+            }
+            return Tuple.Create(element, pattern, values);
+        }
+
+        private void SaveRows(IDbConnection connection, IDbTransaction transaction, string table, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>> rows)
+        {
+            List<string> columns = new List<string>();
+            using (IDbCommand command = RepositorySchema.Command(connection, 0, "SELECT * FROM " + table + " WHERE 1 = 0"))
+            {
+                command.Transaction = transaction;
+                using (IDataReader reader = command.ExecuteReader())
+                {
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        columns.Add(reader.GetName(i));
+                    }
+                }
+            }
+            using (IDbCommand command = RepositorySchema.Command(connection, 0, "DELETE FROM " + table))
+            {
+                command.Transaction = transaction;
+                command.ExecuteNonQuery();
+            }
+            using (IDbCommand command = RepositorySchema.Command(connection, 0, string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table,
+                string.Join(", ", columns.Select(c => "`" + c + "`")), string.Join(", ", columns.Select((c, i) => "@p" + i)))))
+            {
+                command.Transaction = transaction;
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    IDbDataParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    command.Parameters.Add(parameter);
+                }
+                foreach (Tuple<object, Pattern, Dictionary<string, object>> row in rows)
+                {
+                    for (int i = 0; i < columns.Count; i++)
+                    {
+                        object value;
+                        if (!row.Item3.TryGetValue(columns[i], out value))
+                        {
+                            PropertyInfo property = row.Item1 == null ? null : ElementProperty(row.Item1.GetType(), columns[i]);
+                            value = property == null ? null : RepositoryValue(property.GetValue(row.Item1, null), row.Item2);
+                        }
+                        ((IDbDataParameter)command.Parameters[i]).Value = value ?? DBNull.Value;
+                    }
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The public property a column is named after (the most derived one); null when there is none.
+        /// </summary>
+        private static PropertyInfo ElementProperty(Type type, string column)
+        {
+            for (Type current = type; current != null; current = current.BaseType)
+            {
+                PropertyInfo property = current.GetProperty(column, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (property != null && property.GetIndexParameters().Length == 0)
+                {
+                    return property;
+                }
+            }
+            return null;
+        }
+
+        private static object RepositoryValue(object value, Pattern pattern)
+        {
+            switch (value)
+            {
+                case null:
+                    return null;
+                case Language language:
+                    return language.JC;
+                case Pattern_SLOT slot:
+                    return pattern == null ? 0 : pattern.Pattern_SLOTs.IndexOf(slot) + 1;
+                case CAKEElement element:
+                    return element.InternalCode;
+                case Enum enumeration:
+                    return Convert.ToInt32(enumeration, CultureInfo.InvariantCulture);
+                case bool flag:
+                    return flag ? 1 : 0;
+                default:
+                    return value;
+            }
+        }
+
+        /// <summary>
+        /// The element a stored code names: a language by its JC, a slot by its place in the pattern, another element by
+        /// its code; null for none.
+        /// </summary>
+        private object RepositoryReference(Type type, object value, Pattern pattern)
+        {
+            if (value == null || value is DBNull)
+            {
+                return null;
+            }
+            int code = Convert.ToInt32(value, CultureInfo.InvariantCulture);
+            if (type == typeof(Language))
+            {
+                return LanguageFromJC(code);
+            }
+            if (type == typeof(Pattern_SLOT))
+            {
+                return pattern != null && code > 0 && code <= pattern.Pattern_SLOTs.Count ? pattern.Pattern_SLOTs[code - 1] : null;
+            }
+            ElementTable table = ElementTables.FirstOrDefault(t => type.IsAssignableFrom(t.Type));
+            return table == null ? null : table.Find(code);
+        }
+
+        /// <summary>
+        /// Gives the element the values of the row's columns named after its writable properties.
+        /// </summary>
+        private void ReadColumns(object element, IDictionary<string, object> row, Pattern pattern)
+        {
+            foreach (KeyValuePair<string, object> column in row)
+            {
+                PropertyInfo property = ElementProperty(element.GetType(), column.Key);
+                if (property == null || property.GetSetMethod(true) == null)
+                {
+                    continue;
+                }
+                Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                object value;
+                if (typeof(CAKEElement).IsAssignableFrom(type))
+                {
+                    value = RepositoryReference(type, column.Value, pattern);
+                }
+                else if (column.Value == null || column.Value is DBNull)
+                {
+                    if (type != property.PropertyType || !type.IsValueType)
+                    {
+                        property.SetValue(element, null, null);
+                    }
+                    continue;
+                }
+                else if (type.IsEnum)
+                {
+                    value = Enum.ToObject(type, Convert.ToInt64(column.Value, CultureInfo.InvariantCulture));
+                }
+                else
+                {
+                    value = Convert.ChangeType(column.Value, type, CultureInfo.InvariantCulture);
+                }
+                property.SetValue(element, value, null);
+            }
+        }
+
+        private static List<Dictionary<string, object>> ReadRows(IDbConnection connection, string table, string order)
+        {
+            List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+            using (IDbCommand command = RepositorySchema.Command(connection, 0, "SELECT * FROM " + table + (order == null ? string.Empty : " ORDER BY " + order)))
+            using (IDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    Dictionary<string, object> row = new Dictionary<string, object>();
+                    for (int i = 0; i < reader.FieldCount; i++)
+                    {
+                        row[reader.GetName(i)] = reader.GetValue(i);
+                    }
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        private static int Code(IDictionary<string, object> row, string column)
+        {
+            return row[column] is DBNull ? 0 : Convert.ToInt32(row[column], CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Reads the repository's elements into the engine: an element the engine holds under the same code takes the
+        /// stored values (its slots, links and relationships the stored ones), the others are made.
+        /// </summary>
+        private void LoadElements(IDbConnection connection)
+        {
+            List<Tuple<ElementTable, CAKEElement, Dictionary<string, object>>> loaded = new List<Tuple<ElementTable, CAKEElement, Dictionary<string, object>>>();
+            foreach (ElementTable table in ElementTables)
+            {
+                foreach (Dictionary<string, object> row in ReadRows(connection, table.Name, "internal_code"))
+                {
+                    int code = Code(row, "internal_code");
+                    CAKEElement element = table.Find(code) ?? table.Make(code, row);
+                    element.State = CAKEElementState.Loaded;
+                    nextCode = Math.Max(nextCode, code + 1);
+                    loaded.Add(Tuple.Create(table, element, row));
+                }
+            }
+
+            foreach (Pattern pattern in loaded.Select(l => l.Item2).OfType<Pattern>())
+            {
+                pattern.ClearStoredParts();
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_pattern_slots", "pattern_code, slot_index"))
+            {
+                Pattern pattern = PatternFromCode(Code(row, "pattern_code"));
+                if (pattern != null)
+                {
+                    Pattern_SLOT slot = new Pattern_SLOT(this, Code(row, "internal_code")) { Pattern = pattern, State = CAKEElementState.Loaded };
+                    pattern.Pattern_SLOTs.Add(slot);
+                }
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_pattern_slots", "pattern_code, slot_index"))
+            {
+                Pattern pattern = PatternFromCode(Code(row, "pattern_code"));
+                if (pattern != null)
+                {
+                    ReadColumns(pattern.Pattern_SLOTs[Code(row, "slot_index") - 1], row, pattern);
+                }
+            }
+
+            foreach (Tuple<ElementTable, CAKEElement, Dictionary<string, object>> element in loaded)
+            {
+                Pattern pattern = element.Item2 is Formalization ? PatternFromCode(Code(element.Item3, "Pattern")) : null;
+                ReadColumns(element.Item2, element.Item3, pattern);
+            }
+
+            foreach (IGrouping<Tuple<int, int>, Dictionary<string, object>> sides in ReadRows(connection, "cake_pattern_rshp_infos", "pattern_code, rshp, position")
+                .GroupBy(row => Tuple.Create(Code(row, "pattern_code"), Code(row, "rshp"))))
+            {
+                Pattern pattern = PatternFromCode(sides.Key.Item1);
+                pattern?.AddRSHPToGenerate(sides.Select(row =>
+                {
+                    Pattern_SLOT_RSHP_Info side = new Pattern_SLOT_RSHP_Info();
+                    ReadColumns(side, row, pattern);
+                    return side;
+                }).ToList());
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_pattern_metaproperties", "pattern_code, position"))
+            {
+                Pattern pattern = PatternFromCode(Code(row, "pattern_code"));
+                Pattern_METAPROPERTY_Info meta = new Pattern_METAPROPERTY_Info();
+                ReadColumns(meta, row, pattern);
+                pattern?.AddMETAPROPERTY(meta);
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_pattern_examples", "pattern_code, position"))
+            {
+                PatternFromCode(Code(row, "pattern_code"))?.Pattern_Examples.Add(new Pattern_Example(row["TextualExample"] as string));
+            }
+
+            foreach (Pattern_Group group in loaded.Select(l => l.Item2).OfType<Pattern_Group>())
+            {
+                group.ClearPatterns();
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_pattern_group_patterns", null))
+            {
+                Pattern pattern = PatternFromCode(Code(row, "pattern_code"));
+                if (pattern != null)
+                {
+                    Pattern_GroupFromCode(Code(row, "group_code"))?.AddPattern(pattern, Code(row, "weight"));
+                }
+            }
+
+            foreach (Term term in loaded.Select(l => l.Item2).OfType<Term>())
+            {
+                term.Clusters = null;
+                term.Parents.Clear();
+                term.HeadTerms.Clear();
+            }
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_term_links", "term_code, link, position"))
+            {
+                Term term = TermFromCode(Code(row, "term_code"));
+                string link = (string)row["link"];
+                if (term == null)
+                {
+                    continue;
+                }
+                if (link == nameof(Cake.Engine.Term.Clusters))
+                {
+                    SemanticItem cluster = SemanticItemFromCode(Code(row, "target_code"));
+                    if (cluster != null)
+                    {
+                        term.AddCluster(cluster);
+                    }
+                }
+                else
+                {
+                    Term target = TermFromCode(Code(row, "target_code"));
+                    if (target != null)
+                    {
+                        (link == nameof(Cake.Engine.Term.Parents) ? term.Parents : term.HeadTerms).Add(target);
+                    }
+                }
+            }
+            TermRelations.Clear();
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_term_relations", "position"))
+            {
+                Term ascendant = TermFromCode(Code(row, "ascendant_code"));
+                Term descendant = TermFromCode(Code(row, "descendant_code"));
+                if (ascendant != null && descendant != null)
+                {
+                    AddTermRelation(ascendant, descendant, SemanticItemFromCode(Code(row, "rshp_type_code")));
+                }
+            }
+
+            List<Dictionary<string, object>> parameters = ReadRows(connection, "cake_ai_parameters", null);
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_ais", "internal_code"))
+            {
+                byte code = (byte)Code(row, "internal_code");
+                AI ai = new AI(code, row["name"] as string, (ConfigurationType)Code(row, "type"));
+                foreach (Dictionary<string, object> parameter in parameters.Where(p => Code(p, "ai_code") == code))
+                {
+                    ai.Parameters[(string)parameter["name"]] = parameter["value"] as string;
+                }
+                AIs[code] = ai;
+            }
+        }
+    }
+
+    public partial class Pattern
+    {
+        /// <summary>
+        /// Drops the slots, relationships, metaproperties and examples, for the stored ones to be read in.
+        /// </summary>
+        internal void ClearStoredParts()
+        {
+            Pattern_SLOTs.Clear();
+            rshpsToGenerate.Clear();
+            metaProperties.Clear();
+            Pattern_Examples.Clear();
+        }
+    }
+
+    public partial class Pattern_Group
+    {
+        internal void ClearPatterns()
+        {
+            patterns.Clear();
+        }
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Cake.ConnectionFactory.Enums;
+using Cake.ConnectionFactory.Factory;
+using Cake.DomainReuser.BLL;
+using Cake.Engine;
+using Cake.Engine.Enums;
+using Cake.IConnectionFactory;
+using Cake.Indexer;
+using Cake.Indexer.PatternsTree;
+using Privara.Licensing;
+using Xunit;
+
+namespace knowledgeManager.Tests
+{
+    /// <summary>
+    /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
+    /// save and loaded by the start into a new data store; the users form's user logging in from the repository; the
+    /// start's user check on an empty database. The engines are given their repository as the granted licence would.
+    /// </summary>
+    public class EngineRepositoryTests
+    {
+        private const string Database = "km_engine35";
+
+        private static DomainReuserConnectionData ConnectionData()
+        {
+            return new DomainReuserConnectionData
+            {
+                ConnectionType = CAKEDBConnectionType.MySQL, Server = "127.0.0.1", DataBase = Database, User = "kmengine35", Password = "kmengine35"
+            };
+        }
+
+        private static ICakeConnections EmptyRepository()
+        {
+            string error = null;
+            ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", Database, "kmengine35", "kmengine35", false, null, ref error, true);
+            Assert.True(connections != null, error);
+            using (IDbConnection connection = connections.CreateConnection())
+            {
+                connection.Open();
+                List<string> tables = new List<string>();
+                using (IDbCommand command = RepositorySchema.Command(connection, 0, "SELECT table_name FROM information_schema.tables WHERE table_schema = DATABASE()"))
+                using (IDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        tables.Add(reader.GetString(0));
+                    }
+                }
+                tables.ForEach(table => RepositorySchema.Execute(connection, 0, "DROP TABLE " + table));
+            }
+            return connections;
+        }
+
+        /// <summary>
+        /// The start's engine on the repository, loaded (with saving what it holds for a new repository) into a data store.
+        /// </summary>
+        private static DataStore Start(ICakeConnections connections, bool save)
+        {
+            SessionEngine engine = new SessionEngine();
+            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            RetrievalConfiguration retrievalConfiguration = null;
+            DataStore.LoadCreatedEngine(engine.EnglishLanguage.JC, 0, 0, save, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
+            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
+        }
+
+        private static void SaveAsTheMainWindow(DataStore store)
+        {
+            CFVerbose verbose = null;
+            Assert.True(store.Save(KMSavingMode.Normal, ref verbose));
+        }
+
+        [Fact]
+        public void WhatTheScreensEdit_IsSaved_AndLoadedIntoANewDataStore_WhereItsPatternMatches()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            SessionEngine engine = store.Engine;
+            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 0);
+            SemanticItem devices = engine.AddSemanticItem("Devices", null);
+            engine.AddTerm("pump", component).AddCluster(devices);
+            engine.AddTerm("fuel", engine.NounType);
+            engine.AddTerm("supply", engine.VerbType).RSHP_Type = engine.AddSemanticItem("supplies", null);
+            Pattern rule = engine.AddPattern("<component> shall <verb> <noun>");
+            Pattern_SLOT subject = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = component, SemanticRestriction = devices });
+            rule.AddSLOT(new Pattern_SLOT { NameRestriction = "shall" });
+            Pattern_SLOT action = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.VerbType });
+            Pattern_SLOT target = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.NounType, Propagate_Children = true });
+            rule.AddRSHPToGenerate(new List<Pattern_SLOT_RSHP_Info>
+            {
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = action, RoleOfTheSLOT = PatternSLOTKind.VERBSide, RSHP_OfTheSLOT = 1 },
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = subject, RoleOfTheSLOT = PatternSLOTKind.LeftSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 1 },
+                new Pattern_SLOT_RSHP_Info { PatternSLOT = target, RoleOfTheSLOT = PatternSLOTKind.RightSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 2 },
+            });
+            rule.AddMETAPROPERTY(new Pattern_METAPROPERTY_Info { ATTRIBUTE_As_String = "owner", VALUE_As_Pattern_SLOT = subject });
+            engine.Pattern_Groups.Add(900, new Pattern_Group(engine, 900, "Requirements"));
+            engine.Pattern_Groups[900].AddPattern(rule, 3);
+            engine.AddAbc("A", "B", 1, "[0-9]+-[0-9]+", "Ranges").Order = 2;
+            SaveAsTheMainWindow(store);
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+
+            Term pump = loaded.Engine.Term("pump", false, false).Values.Single();
+            Assert.Equal("Component", pump.Kind.Description);
+            Assert.Same(loaded.Engine.NounType, pump.Kind.Parent);
+            Assert.Equal(new[] { "Devices" }, pump.Clusters.Select(c => c.Name));
+            Pattern loadedRule = loaded.Engine.Pattern_Groups[900].AllPatterns().Single(p => p.Value == 3).Key;
+            Assert.Equal(new[] { "Component", null, "Verb", "Noun" }, loadedRule.Pattern_SLOTs.Select(s => s.TermTagRestriction?.Description));
+            Assert.True(loadedRule.Pattern_SLOTs[3].Propagate_Children);
+            Assert.Same(loadedRule.Pattern_SLOTs[0], loadedRule.METAPROPERTIES(false).Single().VALUE_As_Pattern_SLOT);
+            Assert.Equal(new[] { 2, 0, 3 }, loadedRule.RSHPsToGenerate().Single().Select(side => loadedRule.Pattern_SLOTs.IndexOf(side.PatternSLOT)));
+            Assert.Equal(2, loaded.Engine.Abcs.Values.Single(a => a.Description == "Ranges").Order);
+
+            loaded.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+            const string sentence = "The pump shall supply fuel.";
+            SyntaxAnalysis analysis = Cake.Indexer.Indexer.GetSyntaxAnalysissFromAuthoringInfos(loaded.Indexer.IndexText(sentence, null), sentence, false, false).Single();
+            Assert.Contains("<component> shall <verb> <noun> [pump shall supply fuel]",
+                SyntaxAnalysisComposite.CreateSyntaxAnalysisCompositeFromSyntaxAnalysis(analysis).Children.Select(node => node.FormattedSemanticAnalysis));
+        }
+
+        [Fact]
+        public void AUserAddedInTheUsersForm_LogsInFromTheRepository()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            User user = null;
+
+            Assert.True(store.Users.InsertUser("Jane Roe", "jane", "secret", "secret", Permission.Write, ref user));
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+            Assert.True(loaded.Users.ValidateUserLogin("jane", "secret"));
+            Assert.Equal("Jane Roe", User.FromLogin(loaded.Engine, "jane").Name);
+        }
+
+        [Fact]
+        public void TheStartOnAnEmptyDatabase_IsToCreateTheUsers_AndStopsAtTheLicence()
+        {
+            ICakeConnections connections = EmptyRepository();
+            bool needEngineToCreateUser = false, isAdmin = false;
+
+            // Program.ValidateUser's check (the method itself shows the splash screen's status, WPF).
+            Assert.False(UsersRepository.ValidateUser(connections, "Administrator", "AdminAdmin", ref needEngineToCreateUser, ref isAdmin));
+
+            Assert.True(needEngineToCreateUser);
+            CAKEEngine engine = null;
+            IndexerConfiguration indexerConfiguration = null;
+            Cake.Indexer.Indexer indexer = null;
+            DateTime created = DateTime.MinValue;
+            Assert.Throws<LicenseException>(() => DataStore.CreateCakeEngineWithConnectionFactory(ConnectionData(), connections, 0, true, true, ref engine,
+                ref indexerConfiguration, ref indexer, ref created, null));
+        }
+    }
+}
