@@ -651,10 +651,10 @@ namespace Cake.DomainReuser
         }
 
         /// <summary>
-        /// Builds a library file. The template database is copied to a temp file, loaded as an
-        /// engine, filled with the current knowledge, labelled with the library definition, saved
-        /// and closed, and then compressed into the file the user chose. The temp file is deleted
-        /// in every case.
+        /// Builds a library file. The template database (when the settings name one) is copied to a
+        /// temp file, loaded as an SQLite (.lib) engine, filled with the current knowledge, labelled
+        /// with the library definition, saved and closed, and then compressed into the file the user
+        /// chose. The temp file is deleted in every case.
         /// </summary>
         private void OnGenerateLibrary()
         {
@@ -695,8 +695,12 @@ namespace Cake.DomainReuser
 
                             try
                             {
-                                System.IO.File.Copy(Settings.Default.BD_FOR_GENERATING_LIB,
-                                                     certificateLocation, true);
+                                // Without a template the empty temp file is the library's new SQLite database.
+                                if (!string.IsNullOrEmpty(Settings.Default.BD_FOR_GENERATING_LIB))
+                                {
+                                    System.IO.File.Copy(Settings.Default.BD_FOR_GENERATING_LIB,
+                                                         certificateLocation, true);
+                                }
                                 fileHasBeenCopied = true;
                             }
                             catch (Exception ex)
@@ -726,7 +730,7 @@ namespace Cake.DomainReuser
                                 string configMatchingDefinitionName                 = string.Empty;
 
                                 CAKEConnectionData connectionData = new CAKEConnectionData();
-                                connectionData.ConnectionType = CAKEDBConnectionType.MSAccess;
+                                connectionData.ConnectionType = CAKEDBConnectionType.Cake_Lib;
                                 connectionData.DataBase       = certificateLocation;
 
                                 bool loadEngineHasFailed = false;
@@ -780,8 +784,7 @@ namespace Cake.DomainReuser
                                     bool languagesAsSource = true;
 
                                     // Under Program.Ralsaren, the other visible languages from the
-                                    // settings are copied as targets rather than as sources, and
-                                    // the engine is saved before it is closed.
+                                    // settings are copied as targets rather than as sources.
                                     if (Program.Ralsaren)
                                     {
                                         languagesAsSource = false;
@@ -825,13 +828,10 @@ namespace Cake.DomainReuser
 
                                         if (result2)
                                         {
-                                            if (Program.Ralsaren)
-                                            {
-                                                CFVerbose cfv = null;
-                                                FederatedConnectionVerbose fcv = null;
-                                                certificateCakeEngine.SaveIncremental
-                                                    (KMSavingMode.Normal, ref cfv, ref fcv);
-                                            }
+                                            CFVerbose cfv = null;
+                                            FederatedConnectionVerbose fcv = null;
+                                            certificateCakeEngine.SaveIncremental
+                                                (KMSavingMode.Normal, ref cfv, ref fcv);
 
                                             // The engine must be disposed before compressing so
                                             // that the database file is complete and released. The

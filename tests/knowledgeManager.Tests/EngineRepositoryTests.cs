@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
@@ -61,6 +63,11 @@ namespace knowledgeManager.Tests
         {
             SessionEngine engine = new SessionEngine();
             typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
+            return Load(engine, save);
+        }
+
+        private static DataStore Load(SessionEngine engine, bool save)
+        {
             IndexerConfiguration indexerConfiguration = null;
             Cake.Indexer.Indexer indexer = null;
             DateTime created = DateTime.MinValue;
@@ -133,6 +140,58 @@ namespace knowledgeManager.Tests
             DataStore loaded = Start(store.Engine.Connection, false);
             Assert.True(loaded.Users.ValidateUserLogin("jane", "secret"));
             Assert.Equal("Jane Roe", User.FromLogin(loaded.Engine, "jane").Name);
+        }
+
+        /// <summary>
+        /// A library file's engine as CreateCakeEngineAndLoad opens it (Cake_Lib or SQLite through the connection factory).
+        /// </summary>
+        private static CAKEEngine LibraryFileEngine(CAKEDBConnectionType type, string file)
+        {
+            string error = null;
+            ICakeConnections connections = Factory.CreateFactory(type, null, file, null, null, false, null, ref error, true);
+            Assert.True(connections != null, error);
+            return Start(connections, false).Engine;
+        }
+
+        [Fact]
+        public void ALibraryGeneratedAsTheRibbonDoes_GivesItsTermsAndPatternsToAnEmptyEngine()
+        {
+            SessionEngine source = new SessionEngine();
+            Term_Tag component = source.AddTerm_Tag("Component", source.NounType, 101);
+            source.AddTerm("pump", component);
+            source.AddPattern("<component> shall open").AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            string libraryLocation = Path.GetTempFileName();
+            string destination = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lib");
+
+            // Generate Library (KnowledgeMANAGER.Ribbon's OnGenerateLibrary): the temp file's engine filled, named, saved, closed and compressed.
+            CAKEEngine library = LibraryFileEngine(CAKEDBConnectionType.Cake_Lib, libraryLocation);
+            library.IsLibEngine = true;
+            ThingsToCopy things = new ThingsToCopy();
+            things.FulfillWithEverything(source, true, null);
+            NotOntologySourceAndTargetCorrespondence correspondence;
+            Assert.True(source.CopyEntities(ref library, CopyEntitiesMode.Library, things, false, false, false, false, false, true, true, false, true, false, 0, out correspondence, true));
+            library.SetThisLibraryDefinition("Hydraulic parts", LibType.Definitions, "hydraulics", 2.5);
+            CFVerbose verbose = null;
+            FederatedConnectionVerbose federatedVerbose = null;
+            library.SaveIncremental(KMSavingMode.Normal, ref verbose, ref federatedVerbose);
+            library.Dispose(true);
+            Assert.True(SevenZipBase.CompressFileToTheGivenPath(libraryLocation, destination));
+
+            // The library import: the file uncompressed, opened as SQLite and imported into an empty engine.
+            string uncompressed = null;
+            Assert.True(SevenZipBase.UncompressFile(destination, "EngineRepositoryTests", ref uncompressed, true));
+            CAKEEngine imported = LibraryFileEngine(CAKEDBConnectionType.SQLite, uncompressed);
+            LibDef definition = imported.GetLibraryDefinitionAIOrCreateItIfDoesNotExist(false);
+            SessionEngine engine = new SessionEngine();
+            int processed;
+            string error;
+            Stopwatch timer;
+            Assert.True(engine.ImportLibrary(imported, true, definition.Type, definition.Uri, definition.Description, definition.Version, 1, null, false,
+                out processed, out error, out timer, true), error);
+
+            Assert.Equal("hydraulics", definition.Uri);
+            Assert.Equal("Component", engine.Term("pump", false, false).Values.Single().Kind.Description);
+            Assert.Equal("Component", engine.Patterns.Values.Single(p => p.Description == "<component> shall open").Pattern_SLOTs.Single().TermTagRestriction.Description);
         }
 
         [Fact]

@@ -51,5 +51,26 @@ namespace Cake.Engine
                 definitionAI.Parameters["History"] = History != null ? string.Join("\n", History) : string.Empty;
             }
         }
+
+        /// <summary>
+        /// The definition a library definition's stored configuration holds, as Save writes it.
+        /// </summary>
+        public static LibDef FromAI(AI DefinitionAI)
+        {
+            Dictionary<string, string> parameters = DefinitionAI.Parameters;
+            string value;
+            LibDef definition = new LibDef(DefinitionAI.InternalCode, DefinitionAI.Name, parameters.TryGetValue("Description", out value) ? value : string.Empty,
+                parameters.TryGetValue("Version", out value) ? double.Parse(value, CultureInfo.InvariantCulture) : 1,
+                parameters.TryGetValue("Type", out value) ? (LibType)System.Enum.Parse(typeof(LibType), value) : LibType.Context);
+            if (parameters.TryGetValue("RelatedBaseline", out value) && value.Length > 0)
+            {
+                definition.RelatedBaseline = int.Parse(value, CultureInfo.InvariantCulture);
+            }
+            if (parameters.TryGetValue("History", out value) && value.Length > 0)
+            {
+                definition.History = new List<string>(value.Split('\n'));
+            }
+            return definition;
+        }
     }
 }

@@ -453,7 +453,12 @@ namespace Cake.Engine
                 {
                     ai.Parameters[(string)parameter["name"]] = parameter["value"] as string;
                 }
+                ai.Engine = this;
                 AIs[code] = ai;
+                if (ai.Type == ConfigurationType.LibraryDefinition)
+                {
+                    LibraryDefinition = LibDef.FromAI(ai);
+                }
             }
         }
     }
