@@ -41,7 +41,8 @@ namespace Cake.EngineManagement
         private readonly Dictionary<string, SemaphoreSlim> _databaseLocks = new Dictionary<string, SemaphoreSlim>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
-        /// Creates an engine for a session from its connection parameters and licence (feature manager).
+        /// Creates an engine for a session from its connection parameters and licence (feature manager), loaded with
+        /// the elements of its repository.
         /// </summary>
         /// <param name="session">Session whose parameters are read</param>
         /// <param name="errorType">0, or one of the ERROR_ constants</param>
@@ -66,7 +67,7 @@ namespace Cake.EngineManagement
 
             try
             {
-                engine = new CAKEEngine(false, connections, session.FeatureManager as FeatureManager);
+                engine = new CAKEEngine(true, connections, session.FeatureManager as FeatureManager);
             }
             catch (LicenseException ex)
             {
