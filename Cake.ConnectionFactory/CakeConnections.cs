@@ -1,5 +1,6 @@
 using Cake.ConnectionFactory.Enums;
 using Cake.IConnectionFactory;
+using Microsoft.Data.SqlClient;
 using MySqlConnector;
 using System;
 using System.Data.SQLite;
@@ -11,7 +12,8 @@ namespace Cake.ConnectionFactory
     /// <summary>
     /// The connections of one database. MySQL (MariaDB) connections are made with MySqlConnector; SQLite
     /// files (SQLite, SQLITE, and the knowledge libraries' Cake_Lib files) with System.Data.SQLite, the file made
-    /// when missing; the other kinds have no provider on this build.
+    /// when missing; SQL Server (SQL_SERVER, MSSQL, SqlServer) with Microsoft.Data.SqlClient; the other kinds have
+    /// no provider on this build.
     /// </summary>
     public class CakeConnections : ICakeConnections
     {
@@ -71,6 +73,24 @@ namespace Cake.ConnectionFactory
                         Password = password
                     };
                     connection = new MySqlConnection(builder.ConnectionString);
+                    break;
+
+                case CAKEDBConnectionType.SQL_SERVER:
+                case CAKEDBConnectionType.MSSQL:
+                case CAKEDBConnectionType.SqlServer:
+                    SqlConnectionStringBuilder sqlServerBuilder = new SqlConnectionStringBuilder
+                    {
+                        DataSource = Server,
+                        InitialCatalog = DataBase,
+                        IntegratedSecurity = useWindowsAuthentication,
+                        TrustServerCertificate = true
+                    };
+                    if (!useWindowsAuthentication)
+                    {
+                        sqlServerBuilder.UserID = User;
+                        sqlServerBuilder.Password = password;
+                    }
+                    connection = new SqlConnection(sqlServerBuilder.ConnectionString);
                     break;
 
                 case CAKEDBConnectionType.SQLite:

@@ -171,7 +171,7 @@ namespace Cake.Engine
                 command.ExecuteNonQuery();
             }
             using (IDbCommand command = RepositorySchema.Command(connection, 0, string.Format("INSERT INTO {0} ({1}) VALUES ({2})", table,
-                string.Join(", ", columns.Select(c => "`" + c + "`")), string.Join(", ", columns.Select((c, i) => "@p" + i)))))
+                string.Join(", ", columns.Select(c => RepositorySchema.Quote(Connection, c))), string.Join(", ", columns.Select((c, i) => "@p" + i)))))
             {
                 command.Transaction = transaction;
                 for (int i = 0; i < columns.Count; i++)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Cake.ConnectionFactory.Enums;
 using Cake.IConnectionFactory;
 
@@ -23,7 +24,8 @@ namespace Cake.Engine
 
         /// <summary>
         /// The statements that make the repository's tables (RepositorySchema.sql, embedded), as the connection's
-        /// database takes them: on SQLite an AUTO_INCREMENT key is an INTEGER PRIMARY KEY.
+        /// database takes them: on SQLite an AUTO_INCREMENT key is an INTEGER PRIMARY KEY; SQL Server makes a missing
+        /// table through OBJECT_ID, its keys IDENTITY, its doubles FLOAT, its texts NVARCHAR(MAX), its names bracketed.
         /// </summary>
         private static IEnumerable<string> Tables(ICakeConnections connections)
         {
@@ -37,7 +39,26 @@ namespace Cake.Engine
             {
                 schema = schema.Replace("INT NOT NULL AUTO_INCREMENT PRIMARY KEY", "INTEGER PRIMARY KEY");
             }
+            else if (IsSqlServer(connections))
+            {
+                schema = Regex.Replace(schema, @"CREATE TABLE IF NOT EXISTS (\w+)", "IF OBJECT_ID('$1') IS NULL CREATE TABLE $1");
+                schema = Regex.Replace(schema.Replace("AUTO_INCREMENT", "IDENTITY(1,1)").Replace("DOUBLE", "FLOAT").Replace(" TEXT ", " NVARCHAR(MAX) "), "`(\\w+)`", "[$1]");
+            }
             return schema.Split(';').Select(statement => statement.Trim()).Where(statement => statement.Length > 0);
+        }
+
+        public static bool IsSqlServer(ICakeConnections connections)
+        {
+            return connections.ConnectionType == CAKEDBConnectionType.SQL_SERVER || connections.ConnectionType == CAKEDBConnectionType.MSSQL
+                || connections.ConnectionType == CAKEDBConnectionType.SqlServer;
+        }
+
+        /// <summary>
+        /// A column's name quoted as the connection's database takes it.
+        /// </summary>
+        public static string Quote(ICakeConnections connections, string column)
+        {
+            return IsSqlServer(connections) ? "[" + column + "]" : "`" + column + "`";
         }
 
         public static bool IsSQLite(ICakeConnections connections)
@@ -121,6 +142,7 @@ namespace Cake.Engine
         {
             using (IDbCommand command = Command(connection, timeout, IsSQLite(connections)
                 ? "SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = @table"
+                : IsSqlServer(connections) ? "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = @table"
                 : "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = @table", "@table", table))
             {
                 return Convert.ToInt32(command.ExecuteScalar()) > 0;
