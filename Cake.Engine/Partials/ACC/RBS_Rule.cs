@@ -26,13 +26,14 @@ namespace Cake.Engine
         public string ConditionCode { get; set; }
 
         /// <summary>
-        /// Loads the rules the connection window filters with; the engine holds its rules in memory, so
-        /// loading marks the engine as ready.
+        /// Loads the rules the connection window filters with: the engine's rules are read from its repository
+        /// (as its load reads them) and the engine is marked as ready.
         /// </summary>
         public static void LoadAllRBSRulesForConnectionWindow(CAKEEngine engine)
         {
             if (engine != null)
             {
+                engine.LoadRBSRulesFromRepository();
                 engine.IsRBSContentLoadedforConnectionWindow = true;
             }
         }
@@ -41,6 +42,7 @@ namespace Cake.Engine
         {
             if (engine != null)
             {
+                engine.LoadRBSRulesFromRepository();
                 engine.IsRBSContentLoadedforSIP = true;
             }
         }
@@ -49,6 +51,7 @@ namespace Cake.Engine
         {
             if (engine != null)
             {
+                engine.LoadRBSRulesFromRepository();
                 engine.IsRBSContentLoadedforTransformation = true;
             }
         }
@@ -57,6 +60,7 @@ namespace Cake.Engine
         {
             if (engine != null)
             {
+                engine.LoadRBSRulesFromRepository();
                 engine.IsRBSContentLoadedforV_V = true;
             }
         }

@@ -320,6 +320,31 @@ namespace Cake.Engine
         }
 
         /// <summary>
+        /// Reads the RBS rules of the engine's repository (when it has one with the schema) into the engine, as its load
+        /// reads them.
+        /// </summary>
+        internal void LoadRBSRulesFromRepository()
+        {
+            if (Connection == null || RepositorySchema.ReadVersion(Connection, 0) == null)
+            {
+                return;
+            }
+            using (IDbConnection connection = Connection.CreateConnection())
+            {
+                connection.Open();
+                ElementTable table = ElementTables.Single(t => t.Type == typeof(RBS_Rule));
+                foreach (Dictionary<string, object> row in ReadRows(connection, table.Name, "internal_code"))
+                {
+                    int code = Code(row, "internal_code");
+                    CAKEElement rule = table.Find(code) ?? table.Make(code, row);
+                    ReadColumns(rule, row, null);
+                    rule.State = CAKEElementState.Loaded;
+                    nextCode = Math.Max(nextCode, code + 1);
+                }
+            }
+        }
+
+        /// <summary>
         /// Reads the repository's elements into the engine: an element the engine holds under the same code takes the
         /// stored values (its slots, links and relationships the stored ones), the others are made.
         /// </summary>
