@@ -60,9 +60,8 @@ namespace Cake.Engine
 
         /// <summary>
         /// Imports a knowledge library into this engine: a new library entry (name, type, description, version,
-        /// order, comments, import date) and the library's word types, semantics, terms with their clusters and
-        /// relations, the domain's relationships between terms, and patterns with their slots. What this engine already holds under the same name is kept and
-        /// reused; what comes new carries the library's code. The count of terms taken comes back in
+        /// order, comments, import date) and the library's knowledge (TakeKnowledgeFrom). What this engine already holds
+        /// under the same name is kept and reused; what comes new carries the library's code and is the library's. The count of terms taken comes back in
         /// ProcessedItems. The flags the callers pass for where the library comes from and for reporting don't
         /// change the import.
         /// </summary>
@@ -95,9 +94,10 @@ namespace Cake.Engine
 
         /// <summary>
         /// Takes the source engine's word types, semantics, terms, term relations, the domain's relationships between
-        /// terms and the patterns into this engine (matched by name; new word types and semantics get LibId; a pattern
-        /// this engine holds is kept as it is); the correspondence, when given, gets what each word type and semantic
-        /// became. Returns the number of terms taken.
+        /// terms, the patterns (whole) and their groups, the tokenization and tagging rules, affixes and RBS rules into
+        /// this engine (matched by name; new word types and semantics get LibId, and what is new is the library's with
+        /// that code; a pattern this engine holds is kept as it is); the correspondence, when given, gets what each word
+        /// type and semantic became. Returns the number of terms taken.
         /// </summary>
         private int TakeKnowledgeFrom(CAKEEngine Source, int LibId, NotOntologySourceAndTargetCorrespondence Correspondence = null)
         {
@@ -123,26 +123,22 @@ namespace Cake.Engine
             {
                 Semantics_GeneralizationSpecialization = copy.Semantic(Source.Semantics_GeneralizationSpecialization);
             }
-            foreach (RSHP rshp in Source.DomainArtifact.RSHPs.Where(r => r.Kind != null && r.State != CAKEElementState.Deleted && r.State != CAKEElementState.REMOVED))
+            foreach (RSHP rshp in Source.DomainArtifact.RSHPs.Where(r => r.State != CAKEElementState.Deleted && r.State != CAKEElementState.REMOVED))
             {
-                KE side1 = rshp.KEs.FirstOrDefault(ke => ke.Concept_order == 1 && ke.Term != null);
-                KE side2 = rshp.KEs.FirstOrDefault(ke => ke.Concept_order == 2 && ke.Term != null);
-                if (side1 == null || side2 == null)
-                {
-                    continue;
-                }
-                SemanticItem kind = copy.Semantic(rshp.Kind);
-                Term source = copy.TermOf(side1.Term);
-                Term destination = copy.TermOf(side2.Term);
-                if (!DomainArtifact.RSHPs.Any(r => r.Kind == kind && r.KEs.Any(ke => ke.Concept_order == 1 && ke.Term == source) && r.KEs.Any(ke => ke.Concept_order == 2 && ke.Term == destination)))
-                {
-                    AddRSHP(DomainArtifact, kind, source, destination);
-                }
+                copy.DomainRSHP(rshp);
             }
 
             foreach (Pattern pattern in Source.Patterns.Values)
             {
                 copy.PatternOf(pattern);
+            }
+            foreach (Pattern_Group group in Source.Pattern_Groups.Values)
+            {
+                copy.GroupOf(group, true);
+            }
+            foreach (CAKEElement element in Source.Abcs.Values.Cast<CAKEElement>().Concat(Source.ClarifierRules.Values).Concat(Source.Affixes.Values).Concat(Source.RBS_Rules.Values))
+            {
+                copy.ElementOf(element);
             }
             return copy.TermsAdded;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine.RmsConnections;
 
@@ -70,8 +71,10 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Takes a library, quality certificate or external connector out of the repository's libraries. False when it
-        /// isn't this engine's.
+        /// Takes a library, quality certificate or external connector out of the repository's libraries, with the
+        /// knowledge that is its (what its import brought): the terms with their relations and relationships, the
+        /// patterns (out of their groups too), the word types, semantics, groups and rules. False when it isn't this
+        /// engine's.
         /// </summary>
         public bool RemoveLibrary(Library Library)
         {
@@ -80,8 +83,38 @@ namespace Cake.Engine
                 return false;
             }
             Libraries.Remove(Library.InternalCode);
+            HashSet<Term> terms = new HashSet<Term>(RemoveLibraryElements(Terms, Library));
+            TermRelations.RemoveAll(r => terms.Contains(r.Item1) || terms.Contains(r.Item2));
+            DomainArtifact.RSHPs.RemoveAll(r => r.MyLibrary == Library || r.KEs.Any(ke => terms.Contains(ke.Term)));
+            foreach (Term term in Terms.Values)
+            {
+                term.Parents.RemoveAll(terms.Contains);
+                term.HeadTerms.RemoveAll(terms.Contains);
+            }
+            foreach (Pattern pattern in RemoveLibraryElements(Patterns, Library))
+            {
+                Pattern_Groups.Values.ToList().ForEach(g => g.RemovePattern(pattern));
+            }
+            RemoveLibraryElements(Pattern_Groups, Library);
+            RemoveLibraryElements(Term_Tags, Library);
+            RemoveLibraryElements(Semantics, Library);
+            RemoveLibraryElements(Abcs, Library);
+            RemoveLibraryElements(ClarifierRules, Library);
+            RemoveLibraryElements(StemmingRules, Library);
+            RemoveLibraryElements(Affixes, Library);
+            RemoveLibraryElements(BigramsStatistics, Library);
+            RemoveLibraryElements(ArtifactTypes, Library);
+            RemoveLibraryElements(RBS_Rules, Library);
+            RemoveLibraryElements(Formalizations, Library);
             FollowLibrariesInViews();
             return true;
+        }
+
+        private static List<T> RemoveLibraryElements<T>(CakeIntegerDictionary<T> Elements, Library Library) where T : CAKEElement
+        {
+            List<T> removed = Elements.Values.Where(element => element.MyLibrary == Library).ToList();
+            removed.ForEach(element => Elements.Remove(element.InternalCode));
+            return removed;
         }
 
         private bool IsOwnLibrary(Library Library)

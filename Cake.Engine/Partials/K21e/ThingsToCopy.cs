@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace Cake.Engine
 {
     /// <summary>
-    /// The entities picked for a partial copy into another engine, and how far the copy reaches from them. The
-    /// copy takes the word types, semantics, terms, patterns and stored configurations picked; the other selections
-    /// are taken as the wizard gives them and not copied.
+    /// The entities picked for a partial copy into another engine, and how far the copy reaches from them.
     /// </summary>
     public partial class ThingsToCopy
     {
@@ -22,9 +20,22 @@ namespace Cake.Engine
             this.Clusters = Clusters ?? new List<SemanticItem>();
             this.RelationshipTypes = RelationshipTypes ?? new List<SemanticItem>();
             this.Patterns = Patterns ?? new List<Pattern>();
+            this.PatternGroups = PatternGroups ?? new List<Pattern_Group>();
+            this.TokenizationRules = TokenizationRules ?? new List<Abc>();
+            this.Affixes = Affixes ?? new List<Affix>();
+            this.NormalizationRules = NormalizationRules ?? new List<ClarifierRule>();
+            this.DisambiguationRules = DisambiguationRules ?? new List<Pattern_Group>();
+            this.Bigrams = Bigrams ?? new List<BigramStatistics>();
             this.IndexingConfigurations = IndexingConfigurations ?? new List<AI>();
             this.RetrievalConfigurations = RetrievalConfigurations ?? new List<AI>();
+            this.TermSuggestions = TermSuggestions ?? new List<Suggestion>();
+            this.RSHPSuggestions = RSHPSuggestions ?? new List<Suggestion>();
+            this.PatternSuggestions = PatternSuggestions ?? new List<Suggestion>();
             this.ClassificationClusters = ClassificationClusters ?? new List<SemanticItem>();
+            this.OrganizationalViewRSHPs = OrganizationalViewRSHPs ?? new List<RSHP>();
+            this.PBSViewRSHPs = PBSViewRSHPs ?? new List<RSHP>();
+            this.HumanAssymetricalSemanticViewRSHPs = HumanAssymetricalSemanticViewRSHPs ?? new List<RSHP>();
+            this.ArtifactTypes = ArtifactTypes ?? new List<ArtifactType>();
         }
 
         public List<Term> Terms { get; }
@@ -32,9 +43,22 @@ namespace Cake.Engine
         public List<SemanticItem> Clusters { get; }
         public List<SemanticItem> RelationshipTypes { get; }
         public List<Pattern> Patterns { get; }
+        public List<Pattern_Group> PatternGroups { get; }
+        public List<Abc> TokenizationRules { get; }
+        public List<Affix> Affixes { get; }
+        public List<ClarifierRule> NormalizationRules { get; }
+        public List<Pattern_Group> DisambiguationRules { get; }
+        public List<BigramStatistics> Bigrams { get; }
         public List<AI> IndexingConfigurations { get; }
         public List<AI> RetrievalConfigurations { get; }
+        public List<Suggestion> TermSuggestions { get; }
+        public List<Suggestion> RSHPSuggestions { get; }
+        public List<Suggestion> PatternSuggestions { get; }
         public List<SemanticItem> ClassificationClusters { get; }
+        public List<RSHP> OrganizationalViewRSHPs { get; }
+        public List<RSHP> PBSViewRSHPs { get; }
+        public List<RSHP> HumanAssymetricalSemanticViewRSHPs { get; }
+        public List<ArtifactType> ArtifactTypes { get; }
 
         public bool IncludedAssociationBetweenPatternsAndPatternsGroups { get; set; }
         /// <summary>The terms of the selected word types are copied too.</summary>

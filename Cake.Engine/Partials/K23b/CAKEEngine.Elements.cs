@@ -12,7 +12,8 @@ namespace Cake.Engine
     /// The engine's elements written to and read from the element tables of its repository (RepositorySchema.sql): each
     /// element table holds one collection of the engine by code, a column named after an element's property its value;
     /// the patterns' slots, relationships, metaproperties and examples, the groups' patterns, the terms' clusters,
-    /// parents and head terms, the thesaurus relationships and the stored configurations have their own tables.
+    /// parents and head terms, the term relations, the domain's relationships between terms (the thesaurus) and the
+    /// stored configurations have their own tables.
     /// </summary>
     public partial class CAKEEngine
     {
@@ -123,6 +124,10 @@ namespace Cake.Engine
                 TermLinks(t).SelectMany(link => link.Value.Select((target, i) => Row(null, null, "term_code", t.InternalCode, "link", link.Key, "position", i + 1, "target_code", target.InternalCode)))));
             SaveRows(connection, transaction, "cake_term_relations", TermRelations.Select((r, i) => Row(null, null, "position", i + 1, "ascendant_code", r.Item1.InternalCode,
                 "descendant_code", r.Item2.InternalCode, "rshp_type_code", r.Item3?.InternalCode)));
+            List<RSHP> domainRSHPs = DomainArtifact.RSHPs.Where(r => IsSaved(r) && r.Kind != null).ToList();
+            SaveRows(connection, transaction, "cake_domain_rshps", domainRSHPs.Select(r => Row(null, null, "internal_code", r.InternalCode, "kind_code", r.Kind.InternalCode)));
+            SaveRows(connection, transaction, "cake_domain_kes", domainRSHPs.SelectMany(r => r.KEs.Where(ke => ke.Term != null).Select(ke =>
+                Row(null, null, "rshp_code", r.InternalCode, "internal_code", ke.InternalCode, "term_code", ke.Term.InternalCode, "concept_order", (int)ke.Concept_order))));
             SaveRows(connection, transaction, "cake_ais", AIs.Values.Select(a => Row(null, null, "internal_code", (int)a.InternalCode, "name", a.Name, "type", (int)a.Type)));
             SaveRows(connection, transaction, "cake_ai_parameters", AIs.Values.SelectMany(a => a.Parameters.Select(p => Row(null, null, "ai_code", (int)a.InternalCode, "name", p.Key, "value", p.Value))));
         }
@@ -467,6 +472,20 @@ namespace Cake.Engine
                 {
                     AddTermRelation(ascendant, descendant, SemanticItemFromCode(Code(row, "rshp_type_code")));
                 }
+            }
+
+            List<Dictionary<string, object>> kes = ReadRows(connection, "cake_domain_kes", "rshp_code, concept_order");
+            DomainArtifact.RSHPs.Clear();
+            foreach (Dictionary<string, object> row in ReadRows(connection, "cake_domain_rshps", "internal_code"))
+            {
+                int code = Code(row, "internal_code");
+                RSHP rshp = new RSHP(DomainArtifact, true, SemanticItemFromCode(Code(row, "kind_code")), null, 0, false, false, 0, false, false, false, false, 0, 0, code);
+                foreach (Dictionary<string, object> ke in kes.Where(k => Code(k, "rshp_code") == code))
+                {
+                    new KE(rshp, TermFromCode(Code(ke, "term_code")), (byte)Code(ke, "concept_order"), 0, 0, 0, Code(ke, "internal_code"));
+                    nextCode = Math.Max(nextCode, Code(ke, "internal_code") + 1);
+                }
+                nextCode = Math.Max(nextCode, code + 1);
             }
 
             List<Dictionary<string, object>> parameters = ReadRows(connection, "cake_ai_parameters", null);

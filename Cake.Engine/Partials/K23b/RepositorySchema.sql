@@ -29,6 +29,9 @@ CREATE TABLE IF NOT EXISTS cake_terms (internal_code INT NOT NULL PRIMARY KEY, `
 CREATE TABLE IF NOT EXISTS cake_term_links (term_code INT NOT NULL, link VARCHAR(32) NOT NULL, position INT NOT NULL, target_code INT NOT NULL);
 -- The thesaurus relationships between terms (ascendant, descendant, relationship type).
 CREATE TABLE IF NOT EXISTS cake_term_relations (position INT NOT NULL, ascendant_code INT NOT NULL, descendant_code INT NOT NULL, rshp_type_code INT NULL);
+-- The relationships between terms the domain holds (the thesaurus' trees): each with its type, and its sides' terms.
+CREATE TABLE IF NOT EXISTS cake_domain_rshps (internal_code INT NOT NULL PRIMARY KEY, kind_code INT NULL);
+CREATE TABLE IF NOT EXISTS cake_domain_kes (rshp_code INT NOT NULL, internal_code INT NOT NULL, term_code INT NOT NULL, concept_order INT NOT NULL);
 CREATE TABLE IF NOT EXISTS cake_subdomains (internal_code INT NOT NULL PRIMARY KEY, `Name` TEXT NULL, `Parent_InternalCode` INT NULL, `MyLibrary` INT NULL);
 CREATE TABLE IF NOT EXISTS cake_patterns (internal_code INT NOT NULL PRIMARY KEY, `Description` TEXT NULL, `Indexable` TINYINT NULL, `Rule_Weight` INT NULL,
     `Summary` TINYINT NULL, `ISFalseRepetitivePattern` TINYINT NULL, `OriginalPatternIfRepetitivePattern` INT NULL, `DoNotFormalizeRSHPsIfNegative` TINYINT NULL,
