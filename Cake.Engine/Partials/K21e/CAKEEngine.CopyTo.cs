@@ -157,8 +157,8 @@ namespace Cake.Engine
                     if (copied == null)
                     {
                         copied = Added(target.AddTerm_Tag(Tag.Description, parent, Tag.JC));
-                        copied.IsVerb = Tag.IsVerb;
-                        copied.IsNumber = Tag.IsNumber;
+                        tags[Tag] = copied;
+                        CopyValues(Tag, copied, null);
                         copied.LibId = libId;
                     }
                     tags[Tag] = copied;
@@ -180,7 +180,8 @@ namespace Cake.Engine
                     if (copied == null)
                     {
                         copied = Added(target.AddSemanticItem(Item.Name, Semantic(Item.Parent)));
-                        copied.IsSymmetrical = Item.IsSymmetrical;
+                        semantics[Item] = copied;
+                        CopyValues(Item, copied, null);
                         copied.LibId = libId;
                     }
                     semantics[Item] = copied;
@@ -190,7 +191,7 @@ namespace Cake.Engine
             }
 
             /// <summary>
-            /// The term in the target (with its word type, and its clusters the copy takes).
+            /// The term in the target (a new one with the source's values, its word type, and its clusters the copy takes).
             /// </summary>
             public Term TermOf(Term Term)
             {
@@ -206,6 +207,8 @@ namespace Cake.Engine
                     if (copied == null)
                     {
                         copied = Added(target.AddTerm(Term.Name, kind));
+                        terms[Term] = copied;
+                        CopyValues(Term, copied, null);
                         target.VerboseOfCopyToProcess.Add("Term: " + Term.Name);
                         TermsAdded++;
                     }
@@ -443,7 +446,8 @@ namespace Cake.Engine
             private static readonly HashSet<string> NotCopied = new HashSet<string>
             {
                 nameof(CAKEElement.Engine), nameof(CAKEElement.InternalCode), nameof(CAKEElement.State), nameof(CAKEElement.MyLibrary),
-                nameof(CAKEElement.SelectedCakeElement), nameof(CAKEElement.TooltipCheckBox), nameof(CAKEElement.BackgroundCheckBox)
+                nameof(CAKEElement.SelectedCakeElement), nameof(CAKEElement.TooltipCheckBox), nameof(CAKEElement.BackgroundCheckBox),
+                nameof(Cake.Engine.Term.NormalizedName), nameof(Cake.Engine.Term.NormalizedNameFormat)
             };
 
             private object Copied(CAKEElement Element, Pattern SourcePattern)
