@@ -20,7 +20,7 @@ namespace knowledgeManager.Tests
     /// <summary>
     /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
     /// save and loaded by the start into a new data store; the users form's user logging in from the repository; the
-    /// start's user check on an empty database. The engines are given their repository as the granted licence would.
+    /// start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
     /// </summary>
     public class EngineRepositoryTests
     {
@@ -140,6 +140,24 @@ namespace knowledgeManager.Tests
             DataStore loaded = Start(store.Engine.Connection, false);
             Assert.True(loaded.Users.ValidateUserLogin("jane", "secret"));
             Assert.Equal("Jane Roe", User.FromLogin(loaded.Engine, "jane").Name);
+        }
+
+        [Fact]
+        public void ARename_IsAChangeTheGuardsSee_UntilSaved()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
+            SaveAsTheMainWindow(store);
+            Assert.False(store.ChangesInEngine());
+
+            pump.Name = "pumps";
+
+            List<EntityName> entities = null;
+            List<string> changes = null;
+            Assert.True(store.ChangesInEngine(ref entities, ref changes));
+            Assert.Equal(new[] { "Terms" }, changes);
+            SaveAsTheMainWindow(store);
+            Assert.False(store.ChangesInEngine());
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using Cake.Engine.Enums;
 
 namespace Cake.Engine
@@ -24,6 +25,7 @@ namespace Cake.Engine
         private sealed class ElementTable
         {
             public string Name;
+            public string Facet;
             public Type Type;
             public Func<IEnumerable<CAKEElement>> Elements;
             public Func<int, CAKEElement> Find;
@@ -38,19 +40,19 @@ namespace Cake.Engine
             {
                 return elementTables ?? (elementTables = new[]
                 {
-                    Table("cake_libraries", Libraries, code => new Library(this, code, null)),
-                    Table("cake_term_tags", Term_Tags, code => new Term_Tag(this, null, null, false, string.Empty, code, 0, 0, 0, 0, false, false, 0, false, 0)),
-                    Table("cake_semantics", Semantics, code => new SemanticItem(this, code, null, null)),
-                    Table("cake_terms", Terms, code => new Term(this, code, null, null, null)),
-                    Table("cake_subdomains", SubDomains, code => new SubDomain(this, null, code, 0)),
-                    Table("cake_patterns", Patterns, code => new Pattern(this, code, null)),
-                    Table("cake_pattern_groups", Pattern_Groups, code => new Pattern_Group(this, code, null)),
-                    Table("cake_formalizations", Formalizations, code => new Formalization(this, code, null, null, null)),
-                    Table("cake_stemming_rules", StemmingRules, code => new Rule(this, code, null)),
-                    Table("cake_clarifier_rules", ClarifierRules, code => new ClarifierRule(this, code, null)),
+                    Table("cake_libraries", nameof(Libraries), Libraries, code => new Library(this, code, null)),
+                    Table("cake_term_tags", nameof(Term_Tags), Term_Tags, code => new Term_Tag(this, null, null, false, string.Empty, code, 0, 0, 0, 0, false, false, 0, false, 0)),
+                    Table("cake_semantics", nameof(Semantics), Semantics, code => new SemanticItem(this, code, null, null)),
+                    Table("cake_terms", nameof(Terms), Terms, code => new Term(this, code, null, null, null)),
+                    Table("cake_subdomains", nameof(SubDomains), SubDomains, code => new SubDomain(this, null, code, 0)),
+                    Table("cake_patterns", nameof(Patterns), Patterns, code => new Pattern(this, code, null)),
+                    Table("cake_pattern_groups", nameof(Pattern_Groups), Pattern_Groups, code => new Pattern_Group(this, code, null)),
+                    Table("cake_formalizations", nameof(Formalizations), Formalizations, code => new Formalization(this, code, null, null, null)),
+                    Table("cake_stemming_rules", nameof(StemmingRules), StemmingRules, code => new Rule(this, code, null)),
+                    Table("cake_clarifier_rules", nameof(ClarifierRules), ClarifierRules, code => new ClarifierRule(this, code, null)),
                     new ElementTable
                     {
-                        Name = "cake_clarifier_rule_bits", Type = typeof(ClarifierRule_BIT),
+                        Name = "cake_clarifier_rule_bits", Facet = nameof(ClarifierRules), Type = typeof(ClarifierRule_BIT),
                         Elements = () => ClarifierRules.Values.SelectMany(r => r.Bits),
                         Find = code => ClarifierRules.Values.SelectMany(r => r.Bits).FirstOrDefault(b => b.InternalCode == code),
                         Make = (code, row) =>
@@ -63,7 +65,7 @@ namespace Cake.Engine
                     },
                     new ElementTable
                     {
-                        Name = "cake_clarifier_bit_subs_rules", Type = typeof(Clarifier_Rules_BIT_Subs_Rule),
+                        Name = "cake_clarifier_bit_subs_rules", Facet = nameof(ClarifierRules), Type = typeof(Clarifier_Rules_BIT_Subs_Rule),
                         Elements = () => ClarifierRules.Values.SelectMany(r => r.Bits).SelectMany(b => b.SubsRules),
                         Find = code => ClarifierRules.Values.SelectMany(r => r.Bits).SelectMany(b => b.SubsRules).FirstOrDefault(s => s.InternalCode == code),
                         Make = (code, row) =>
@@ -74,19 +76,19 @@ namespace Cake.Engine
                             return subsRule;
                         }
                     },
-                    Table("cake_abcs", Abcs, code => new Abc(this, code, null, null, 0, null, null, false)),
-                    Table("cake_bigrams", BigramsStatistics, code => new BigramStatistics(this, code, null, null, null)),
-                    Table("cake_artifact_types", ArtifactTypes, code => new ArtifactType(this, code, null)),
-                    Table("cake_rbs_rules", RBS_Rules, code => new RBS_Rule(this, code, null, default(RBSRuleType)))
+                    Table("cake_abcs", nameof(Abcs), Abcs, code => new Abc(this, code, null, null, 0, null, null, false)),
+                    Table("cake_bigrams", nameof(BigramsStatistics), BigramsStatistics, code => new BigramStatistics(this, code, null, null, null)),
+                    Table("cake_artifact_types", nameof(ArtifactTypes), ArtifactTypes, code => new ArtifactType(this, code, null)),
+                    Table("cake_rbs_rules", nameof(RBS_Rules), RBS_Rules, code => new RBS_Rule(this, code, null, default(RBSRuleType)))
                 });
             }
         }
 
-        private ElementTable Table<T>(string name, CakeIntegerDictionary<T> elements, Func<int, T> make) where T : CAKEElement
+        private ElementTable Table<T>(string name, string facet, CakeIntegerDictionary<T> elements, Func<int, T> make) where T : CAKEElement
         {
             return new ElementTable
             {
-                Name = name, Type = typeof(T), Elements = () => elements.Values,
+                Name = name, Facet = facet, Type = typeof(T), Elements = () => elements.Values,
                 Find = code => elements.TryGetValue(code, out T element) ? element : null,
                 Make = (code, row) =>
                 {
@@ -108,28 +110,109 @@ namespace Cake.Engine
         /// </summary>
         private void SaveElements(IDbConnection connection, IDbTransaction transaction)
         {
+            foreach (Tuple<string, string, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>>> table in ElementRows())
+            {
+                SaveRows(connection, transaction, table.Item2, table.Item3);
+            }
+        }
+
+        /// <summary>
+        /// The rows the repository's element tables hold of the engine: each table with the facet of the engine it is
+        /// part of (the collection's name: the patterns' slots, relationships, metaproperties and examples are part of
+        /// Patterns, the terms' links of Terms, the domain's relationships of TermRelations).
+        /// </summary>
+        private List<Tuple<string, string, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>>>> ElementRows()
+        {
+            List<Tuple<string, string, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>>>> tables = new List<Tuple<string, string, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>>>>();
+            void Add(string facet, string table, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>> rows)
+            {
+                tables.Add(Tuple.Create(facet, table, rows));
+            }
             foreach (ElementTable table in ElementTables)
             {
-                SaveRows(connection, transaction, table.Name, table.Elements().Where(IsSaved).Select(e => Row(e, null, "internal_code", e.InternalCode)));
+                Add(table.Facet, table.Name, table.Elements().Where(IsSaved).Select(e => Row(e, null, "internal_code", e.InternalCode)));
             }
             List<Pattern> patterns = Patterns.Values.Where(IsSaved).ToList();
-            SaveRows(connection, transaction, "cake_pattern_slots", patterns.SelectMany(p => p.Pattern_SLOTs.Select((s, i) => Row(s, p, "pattern_code", p.InternalCode, "slot_index", i + 1, "internal_code", s.InternalCode))));
-            SaveRows(connection, transaction, "cake_pattern_rshp_infos", patterns.SelectMany(p => p.RSHPsToGenerate().SelectMany((sides, r) =>
+            Add(nameof(Patterns), "cake_pattern_slots", patterns.SelectMany(p => p.Pattern_SLOTs.Select((s, i) => Row(s, p, "pattern_code", p.InternalCode, "slot_index", i + 1, "internal_code", s.InternalCode))));
+            Add(nameof(Patterns), "cake_pattern_rshp_infos", patterns.SelectMany(p => p.RSHPsToGenerate().SelectMany((sides, r) =>
                 sides.Select((side, i) => Row(side, p, "pattern_code", p.InternalCode, "rshp", r + 1, "position", i + 1)))));
-            SaveRows(connection, transaction, "cake_pattern_metaproperties", patterns.SelectMany(p => p.METAPROPERTIES(false).Select((m, i) => Row(m, p, "pattern_code", p.InternalCode, "position", i + 1))));
-            SaveRows(connection, transaction, "cake_pattern_examples", patterns.SelectMany(p => p.Pattern_Examples.Select((e, i) => Row(e, p, "pattern_code", p.InternalCode, "position", i + 1))));
-            SaveRows(connection, transaction, "cake_pattern_group_patterns", Pattern_Groups.Values.Where(IsSaved).SelectMany(g => g.AllPatterns().Where(p => IsSaved(p.Key))
+            Add(nameof(Patterns), "cake_pattern_metaproperties", patterns.SelectMany(p => p.METAPROPERTIES(false).Select((m, i) => Row(m, p, "pattern_code", p.InternalCode, "position", i + 1))));
+            Add(nameof(Patterns), "cake_pattern_examples", patterns.SelectMany(p => p.Pattern_Examples.Select((e, i) => Row(e, p, "pattern_code", p.InternalCode, "position", i + 1))));
+            Add(nameof(Pattern_Groups), "cake_pattern_group_patterns", Pattern_Groups.Values.Where(IsSaved).SelectMany(g => g.AllPatterns().Where(p => IsSaved(p.Key))
                 .Select(p => Row(null, null, "group_code", g.InternalCode, "pattern_code", p.Key.InternalCode, "weight", p.Value))));
-            SaveRows(connection, transaction, "cake_term_links", Terms.Values.Where(IsSaved).SelectMany(t =>
+            Add(nameof(Terms), "cake_term_links", Terms.Values.Where(IsSaved).SelectMany(t =>
                 TermLinks(t).SelectMany(link => link.Value.Select((target, i) => Row(null, null, "term_code", t.InternalCode, "link", link.Key, "position", i + 1, "target_code", target.InternalCode)))));
-            SaveRows(connection, transaction, "cake_term_relations", TermRelations.Select((r, i) => Row(null, null, "position", i + 1, "ascendant_code", r.Item1.InternalCode,
+            Add(nameof(TermRelations), "cake_term_relations", TermRelations.Select((r, i) => Row(null, null, "position", i + 1, "ascendant_code", r.Item1.InternalCode,
                 "descendant_code", r.Item2.InternalCode, "rshp_type_code", r.Item3?.InternalCode)));
             List<RSHP> domainRSHPs = DomainArtifact.RSHPs.Where(r => IsSaved(r) && r.Kind != null).ToList();
-            SaveRows(connection, transaction, "cake_domain_rshps", domainRSHPs.Select(r => Row(null, null, "internal_code", r.InternalCode, "kind_code", r.Kind.InternalCode)));
-            SaveRows(connection, transaction, "cake_domain_kes", domainRSHPs.SelectMany(r => r.KEs.Where(ke => ke.Term != null).Select(ke =>
+            Add(nameof(TermRelations), "cake_domain_rshps", domainRSHPs.Select(r => Row(null, null, "internal_code", r.InternalCode, "kind_code", r.Kind.InternalCode)));
+            Add(nameof(TermRelations), "cake_domain_kes", domainRSHPs.SelectMany(r => r.KEs.Where(ke => ke.Term != null).Select(ke =>
                 Row(null, null, "rshp_code", r.InternalCode, "internal_code", ke.InternalCode, "term_code", ke.Term.InternalCode, "concept_order", (int)ke.Concept_order))));
-            SaveRows(connection, transaction, "cake_ais", AIs.Values.Select(a => Row(null, null, "internal_code", (int)a.InternalCode, "name", a.Name, "type", (int)a.Type)));
-            SaveRows(connection, transaction, "cake_ai_parameters", AIs.Values.SelectMany(a => a.Parameters.Select(p => Row(null, null, "ai_code", (int)a.InternalCode, "name", p.Key, "value", p.Value))));
+            Add(nameof(AIs), "cake_ais", AIs.Values.Select(a => Row(null, null, "internal_code", (int)a.InternalCode, "name", a.Name, "type", (int)a.Type)));
+            Add(nameof(AIs), "cake_ai_parameters", AIs.Values.SelectMany(a => a.Parameters.Select(p => Row(null, null, "ai_code", (int)a.InternalCode, "name", p.Key, "value", p.Value))));
+            return tables;
+        }
+
+        private static readonly Dictionary<Type, PropertyInfo[]> storedProperties = new Dictionary<Type, PropertyInfo[]>();
+
+        /// <summary>
+        /// The state of each facet of the engine, as the text of the rows its repository's tables would hold of it (every
+        /// value the element's properties give, not only the ones the tables have columns for): a change to any element
+        /// changes its facet's state.
+        /// </summary>
+        private Dictionary<string, string> FacetStates()
+        {
+            Dictionary<string, StringBuilder> states = new Dictionary<string, StringBuilder>();
+            foreach (Tuple<string, string, IEnumerable<Tuple<object, Pattern, Dictionary<string, object>>>> table in ElementRows())
+            {
+                StringBuilder state;
+                if (!states.TryGetValue(table.Item1, out state))
+                {
+                    states[table.Item1] = state = new StringBuilder();
+                }
+                foreach (Tuple<object, Pattern, Dictionary<string, object>> row in table.Item3)
+                {
+                    state.Append(table.Item2);
+                    foreach (KeyValuePair<string, object> column in row.Item3)
+                    {
+                        state.Append('|').Append(column.Key).Append('=').Append(column.Value);
+                    }
+                    if (row.Item1 != null)
+                    {
+                        foreach (PropertyInfo property in StoredProperties(row.Item1.GetType()))
+                        {
+                            state.Append('|').Append(property.Name).Append('=').Append(RepositoryValue(property.GetValue(row.Item1, null), row.Item2));
+                        }
+                    }
+                    state.AppendLine();
+                }
+            }
+            return states.ToDictionary(s => s.Key, s => s.Value.ToString());
+        }
+
+        /// <summary>
+        /// The writable properties of an element's class whose values are plain or elements.
+        /// </summary>
+        private static PropertyInfo[] StoredProperties(Type type)
+        {
+            lock (storedProperties)
+            {
+                PropertyInfo[] properties;
+                if (!storedProperties.TryGetValue(type, out properties))
+                {
+                    storedProperties[type] = properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                        .Where(p => p.GetIndexParameters().Length == 0 && p.GetGetMethod() != null && p.GetSetMethod(true) != null
+                            && p.Name != nameof(CAKEElement.Engine) && p.Name != nameof(CAKEElement.State) && p.Name != nameof(CAKEElement.SelectedCakeElement)
+                            && p.Name != nameof(CAKEElement.TooltipCheckBox) && p.Name != nameof(CAKEElement.BackgroundCheckBox))
+                        .Where(p =>
+                        {
+                            Type propertyType = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+                            return propertyType.IsPrimitive || propertyType.IsEnum || propertyType == typeof(string) || propertyType == typeof(DateTime)
+                                || typeof(CAKEElement).IsAssignableFrom(propertyType);
+                        }).ToArray();
+                }
+                return properties;
+            }
         }
 
         private static Dictionary<string, IEnumerable<CAKEElement>> TermLinks(Term term)

@@ -245,7 +245,8 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements and users into the engine.
+        /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements and users into the
+        /// engine, which then holds no changes (HasEngineChangedSinceLastReset).
         /// </summary>
         public void LoadFromRepository()
         {
@@ -297,6 +298,7 @@ namespace Cake.Engine
                     }
                 }
             }
+            savedFacetStates = FacetStates();
         }
     }
 

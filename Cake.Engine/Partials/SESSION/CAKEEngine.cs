@@ -5,7 +5,7 @@ namespace Cake.Engine
 {
     public partial class CAKEEngine
     {
-        private Dictionary<string, int> savedFacetSizes;
+        private Dictionary<string, string> savedFacetStates;
 
         /// <summary>
         /// The repository connection the engine was opened on (the sessions build their quality database on it).
@@ -13,21 +13,22 @@ namespace Cake.Engine
         public ICakeConnections ConnectionFactory => Connection;
 
         /// <summary>
-        /// True when a facet of the engine (terms, tags, semantics, patterns, pattern groups, abcs, clarifier rules)
-        /// holds another number of elements than when the engine was last saved; an engine never saved counts as
-        /// changed when it holds elements. The changed facets are returned by name.
+        /// True when a facet of the engine (its terms, tags, semantics, patterns, pattern groups, abcs, clarifier rules,
+        /// term relations and the other collections it saves) holds other elements or values than when the engine was
+        /// last saved or loaded: an added, removed or renamed element, an edited pattern or slot, a relation. An engine
+        /// never saved counts as changed when it holds elements. The changed facets are returned by name.
         /// </summary>
         public bool HasEngineChangedSinceLastReset(ref HashSet<string> modifiedFacets)
         {
             modifiedFacets = new HashSet<string>();
-            foreach (KeyValuePair<string, int> facet in FacetSizes())
+            foreach (KeyValuePair<string, string> facet in FacetStates())
             {
-                int savedSize = 0;
-                if (savedFacetSizes != null)
+                string savedState = string.Empty;
+                if (savedFacetStates != null)
                 {
-                    savedFacetSizes.TryGetValue(facet.Key, out savedSize);
+                    savedFacetStates.TryGetValue(facet.Key, out savedState);
                 }
-                if (facet.Value != savedSize)
+                if (facet.Value != savedState)
                 {
                     modifiedFacets.Add(facet.Key);
                 }
@@ -52,22 +53,8 @@ namespace Cake.Engine
             }
             if (Commit)
             {
-                savedFacetSizes = FacetSizes();
+                savedFacetStates = FacetStates();
             }
-        }
-
-        private Dictionary<string, int> FacetSizes()
-        {
-            return new Dictionary<string, int>
-            {
-                { nameof(Terms), Terms.Count },
-                { nameof(Term_Tags), Term_Tags.Count },
-                { nameof(Semantics), Semantics.Count },
-                { nameof(Patterns), Patterns.Count },
-                { nameof(Pattern_Groups), Pattern_Groups.Count },
-                { nameof(Abcs), Abcs.Count },
-                { nameof(ClarifierRules), ClarifierRules.Count }
-            };
         }
     }
 }
