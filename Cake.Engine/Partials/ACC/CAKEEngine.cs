@@ -1,3 +1,4 @@
+using System.Linq;
 using Cake.Engine.Enums;
 
 namespace Cake.Engine
@@ -11,19 +12,25 @@ namespace Cake.Engine
         private SemanticItem semantics_Acc_MetadataInstances;
 
         /// <summary>
-        /// The semantic view of the metadata catalog (the first ACC view), made on first use.
+        /// The semantic view of the metadata catalog (the first ACC view): the engine's root semantic of that name (one
+        /// its repository holds), made on first use.
         /// </summary>
         public SemanticItem Semantics_Acc_MetadataCatalog
         {
-            get { return semantics_Acc_MetadataCatalog ?? (semantics_Acc_MetadataCatalog = AddSemanticItem("Metadata catalog", null)); }
+            get { return semantics_Acc_MetadataCatalog ?? (semantics_Acc_MetadataCatalog = RootSemanticItem("Metadata catalog")); }
         }
 
         /// <summary>
-        /// The semantic view of the metadata instances (the second ACC view), made on first use.
+        /// The semantic view of the metadata instances (the second ACC view), found or made as the catalog's.
         /// </summary>
         public SemanticItem Semantics_Acc_MetadataInstances
         {
-            get { return semantics_Acc_MetadataInstances ?? (semantics_Acc_MetadataInstances = AddSemanticItem("Metadata instances", null)); }
+            get { return semantics_Acc_MetadataInstances ?? (semantics_Acc_MetadataInstances = RootSemanticItem("Metadata instances")); }
+        }
+
+        private SemanticItem RootSemanticItem(string Name)
+        {
+            return Semantics.Values.FirstOrDefault(s => s.Parent == null && s.Name == Name) ?? AddSemanticItem(Name, null);
         }
 
         /// <summary>

@@ -43,11 +43,30 @@ namespace Cake.Engine
 
         /// <summary>
         /// The ACC metadata differences between this engine and the other (a previous metadata snapshot): as
-        /// CM_GetDifferencesForCAKEElements, with no baseline.
+        /// CM_GetDifferencesForCAKEElements, with no baseline, and the catalog and instance relationships both hold
+        /// (same type and sides) whose values (the KEs after the two sides) changed, as modified.
         /// </summary>
         public bool CM_GetDifferencesForAccMetadata(CAKEEngine otherEngine, ref ChangesOnCMElements changes, ref string errorMessage)
         {
-            return CM_GetDifferencesForCAKEElements(otherEngine, null, null, null, ref changes, ref errorMessage, null);
+            if (!CM_GetDifferencesForCAKEElements(otherEngine, null, null, null, ref changes, ref errorMessage, null))
+            {
+                return false;
+            }
+            List<RSHP> compared = LiveDomainRshps(otherEngine);
+            foreach (RSHP rshp in LiveDomainRshps(this).Where(r => r.Kind.IsAcc_MetadataCatalog || r.Kind.IsAcc_MetadataInstances))
+            {
+                RSHP same = compared.FirstOrDefault(r => SameName(r.Kind.Name, rshp.Kind.Name) && SameSides(r, rshp));
+                if (same != null && !ValueNames(rshp).SequenceEqual(ValueNames(same), StringComparer.OrdinalIgnoreCase))
+                {
+                    (rshp.Kind.IsAcc_MetadataCatalog ? changes.ACC_CatalogRshps_Modified : changes.ACC_InstancesRshps_Modified).Add(new ModifiedCMElement(rshp, same));
+                }
+            }
+            return true;
+        }
+
+        private static IEnumerable<string> ValueNames(RSHP Rshp)
+        {
+            return Rshp.KEs.Where(ke => ke.Concept_order > 2 && ke.Term != null).OrderBy(ke => ke.Concept_order).Select(ke => ke.Term.Name);
         }
     }
 
