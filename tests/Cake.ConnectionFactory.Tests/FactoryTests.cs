@@ -34,9 +34,27 @@ namespace Cake.ConnectionFactory.Tests
         public void TypeWithoutProvider_CannotConnect()
         {
             string error = string.Empty;
-            var connections = Factory.Factory.CreateFactory(CAKEDBConnectionType.SqlServer, "127.0.0.1", "db", "sa", "x", false, string.Empty, ref error);
+            var connections = Factory.Factory.CreateFactory(CAKEDBConnectionType.MSAccess, "127.0.0.1", "db", "sa", "x", false, string.Empty, ref error);
 
             Assert.Throws<NotSupportedException>(() => connections.CreateConnection());
+        }
+
+        [Fact]
+        public void ALibraryFile_IsAnSQLiteDatabase_MadeWhenMissing()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lib");
+            string error = string.Empty;
+            var connections = Factory.Factory.CreateFactory(CAKEDBConnectionType.Cake_Lib, null, file, null, null, false, string.Empty, ref error, true);
+            Assert.True(connections != null, error);
+
+            using (var connection = connections.CreateConnection())
+            {
+                connection.Open();
+                using var command = connection.CreateCommand();
+                command.CommandText = "CREATE TABLE terms (name TEXT); INSERT INTO terms VALUES ('pump'); SELECT name FROM terms";
+                Assert.Equal("pump", command.ExecuteScalar());
+            }
+            Assert.True(File.Exists(file));
         }
 
         [Theory]
