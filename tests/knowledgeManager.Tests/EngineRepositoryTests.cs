@@ -89,8 +89,9 @@ namespace knowledgeManager.Tests
             SessionEngine engine = store.Engine;
             Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 0);
             SemanticItem devices = engine.AddSemanticItem("Devices", null);
-            engine.AddTerm("pump", component).AddCluster(devices);
-            engine.AddTerm("fuel", engine.NounType);
+            Term pumpTerm = engine.AddTerm("pump", component);
+            pumpTerm.AddCluster(devices);
+            engine.AddRSHP(engine.DomainArtifact, engine.AddSemanticItem("is part of", null), pumpTerm, engine.AddTerm("fuel", engine.NounType));
             engine.AddTerm("supply", engine.VerbType).RSHP_Type = engine.AddSemanticItem("supplies", null);
             Pattern rule = engine.AddPattern("<component> shall <verb> <noun>");
             Pattern_SLOT subject = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = component, SemanticRestriction = devices });
@@ -115,6 +116,8 @@ namespace knowledgeManager.Tests
             Assert.Equal("Component", pump.Kind.Description);
             Assert.Same(loaded.Engine.NounType, pump.Kind.Parent);
             Assert.Equal(new[] { "Devices" }, pump.Clusters.Select(c => c.Name));
+            Assert.Equal(new[] { "fuel" }, loaded.Engine.SCM_GetKEsForRelationship_Type(loaded.Engine.Semantics.Values.Single(s => s.Name == "is part of")).Values
+                .Where(ke => ke.Term != pump).Select(ke => ke.Term.Name));
             Pattern loadedRule = loaded.Engine.Pattern_Groups[900].AllPatterns().Single(p => p.Value == 3).Key;
             Assert.Equal(new[] { "Component", null, "Verb", "Noun" }, loadedRule.Pattern_SLOTs.Select(s => s.TermTagRestriction?.Description));
             Assert.True(loadedRule.Pattern_SLOTs[3].Propagate_Children);

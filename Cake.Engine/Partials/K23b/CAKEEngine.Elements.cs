@@ -14,7 +14,7 @@ namespace Cake.Engine
     /// element table holds one collection of the engine by code, a column named after an element's property its value;
     /// the patterns' slots, relationships, metaproperties and examples, the groups' patterns, the terms' clusters,
     /// parents and head terms, the term relations, the domain's relationships between terms (the thesaurus) and the
-    /// stored configurations have their own tables.
+    /// stored configurations have their own tables. An external connector's connection is read back from its URI.
     /// </summary>
     public partial class CAKEEngine
     {
@@ -477,6 +477,11 @@ namespace Cake.Engine
             {
                 Pattern pattern = element.Item2 is Formalization ? PatternFromCode(Code(element.Item3, "Pattern")) : null;
                 ReadColumns(element.Item2, element.Item3, pattern);
+            }
+            foreach (Library connector in loaded.Select(l => l.Item2).OfType<Library>().Where(l => !string.IsNullOrEmpty(l.External_Uri)))
+            {
+                string error;
+                connector.ExternalConnectorRow = Library.GetExternalConnectorRowFromUri(connector.External_Uri, out error);
             }
 
             foreach (IGrouping<Tuple<int, int>, Dictionary<string, object>> sides in ReadRows(connection, "cake_pattern_rshp_infos", "pattern_code, rshp, position")
