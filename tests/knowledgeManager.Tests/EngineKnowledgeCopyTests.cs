@@ -21,7 +21,14 @@ namespace knowledgeManager.Tests
 
         private static SessionEngine Source()
         {
-            SessionEngine engine = new SessionEngine();
+            return Knowledge(new SessionEngine());
+        }
+
+        /// <summary>
+        /// The engine given the knowledge the tests copy (and EngineRepositoryTests save).
+        /// </summary>
+        internal static SessionEngine Knowledge(SessionEngine engine)
+        {
             Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 101);
             Term pump = engine.AddTerm("pump", component);
             engine.AddTerm("fuel", engine.NounType);
@@ -47,7 +54,7 @@ namespace knowledgeManager.Tests
             return engine;
         }
 
-        private static void AssertSameKnowledge(CAKEEngine engine)
+        internal static void AssertSameKnowledge(CAKEEngine engine)
         {
             Pattern rule = engine.Pattern_Groups.Values.Single(g => g.Name == "Requirements").AllPatterns().Single(p => p.Value == 3).Key;
             Assert.Equal(new[] { "Component", null, "Verb", "Noun" }, rule.Pattern_SLOTs.Select(s => s.TermTagRestriction?.Description));

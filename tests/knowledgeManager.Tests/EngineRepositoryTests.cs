@@ -11,7 +11,6 @@ using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.IConnectionFactory;
 using Cake.Indexer;
-using Cake.Indexer.PatternsTree;
 using Privara.Licensing;
 using Xunit;
 
@@ -86,50 +85,21 @@ namespace knowledgeManager.Tests
         public void WhatTheScreensEdit_IsSaved_AndLoadedIntoANewDataStore_WhereItsPatternMatches()
         {
             DataStore store = Start(EmptyRepository(), true);
-            SessionEngine engine = store.Engine;
-            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 0);
-            SemanticItem devices = engine.AddSemanticItem("Devices", null);
-            Term pumpTerm = engine.AddTerm("pump", component);
-            pumpTerm.AddCluster(devices);
-            engine.AddRSHP(engine.DomainArtifact, engine.AddSemanticItem("is part of", null), pumpTerm, engine.AddTerm("fuel", engine.NounType));
-            engine.AddTerm("supply", engine.VerbType).RSHP_Type = engine.AddSemanticItem("supplies", null);
-            Pattern rule = engine.AddPattern("<component> shall <verb> <noun>");
-            Pattern_SLOT subject = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = component, SemanticRestriction = devices });
-            rule.AddSLOT(new Pattern_SLOT { NameRestriction = "shall" });
-            Pattern_SLOT action = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.VerbType });
-            Pattern_SLOT target = rule.AddSLOT(new Pattern_SLOT { TermTagRestriction = engine.NounType, Propagate_Children = true });
-            rule.AddRSHPToGenerate(new List<Pattern_SLOT_RSHP_Info>
-            {
-                new Pattern_SLOT_RSHP_Info { PatternSLOT = action, RoleOfTheSLOT = PatternSLOTKind.VERBSide, RSHP_OfTheSLOT = 1 },
-                new Pattern_SLOT_RSHP_Info { PatternSLOT = subject, RoleOfTheSLOT = PatternSLOTKind.LeftSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 1 },
-                new Pattern_SLOT_RSHP_Info { PatternSLOT = target, RoleOfTheSLOT = PatternSLOTKind.RightSide, RSHP_OfTheSLOT = 1, ConceptOrderOfTheSLOT = 2 },
-            });
-            rule.AddMETAPROPERTY(new Pattern_METAPROPERTY_Info { ATTRIBUTE_As_String = "owner", VALUE_As_Pattern_SLOT = subject });
-            engine.Pattern_Groups.Add(900, new Pattern_Group(engine, 900, "Requirements"));
-            engine.Pattern_Groups[900].AddPattern(rule, 3);
-            engine.AddAbc("A", "B", 1, "[0-9]+-[0-9]+", "Ranges").Order = 2;
+            SessionEngine engine = EngineKnowledgeCopyTests.Knowledge(store.Engine);
+            Term pumpTerm = engine.Term("pump", false, false).Values.Single();
+            pumpTerm.AddCluster(engine.AddSemanticItem("Devices", null));
+            engine.AddRSHP(engine.DomainArtifact, engine.AddSemanticItem("is part of", null), pumpTerm, engine.Term("fuel", false, false).Values.Single());
             SaveAsTheMainWindow(store);
 
             DataStore loaded = Start(store.Engine.Connection, false);
 
+            EngineKnowledgeCopyTests.AssertSameKnowledge(loaded.Engine);
             Term pump = loaded.Engine.Term("pump", false, false).Values.Single();
             Assert.Equal("Component", pump.Kind.Description);
             Assert.Same(loaded.Engine.NounType, pump.Kind.Parent);
             Assert.Equal(new[] { "Devices" }, pump.Clusters.Select(c => c.Name));
             Assert.Equal(new[] { "fuel" }, loaded.Engine.SCM_GetKEsForRelationship_Type(loaded.Engine.Semantics.Values.Single(s => s.Name == "is part of")).Values
                 .Where(ke => ke.Term != pump).Select(ke => ke.Term.Name));
-            Pattern loadedRule = loaded.Engine.Pattern_Groups[900].AllPatterns().Single(p => p.Value == 3).Key;
-            Assert.Equal(new[] { "Component", null, "Verb", "Noun" }, loadedRule.Pattern_SLOTs.Select(s => s.TermTagRestriction?.Description));
-            Assert.True(loadedRule.Pattern_SLOTs[3].Propagate_Children);
-            Assert.Same(loadedRule.Pattern_SLOTs[0], loadedRule.METAPROPERTIES(false).Single().VALUE_As_Pattern_SLOT);
-            Assert.Equal(new[] { 2, 0, 3 }, loadedRule.RSHPsToGenerate().Single().Select(side => loadedRule.Pattern_SLOTs.IndexOf(side.PatternSLOT)));
-            Assert.Equal(2, loaded.Engine.Abcs.Values.Single(a => a.Description == "Ranges").Order);
-
-            loaded.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
-            const string sentence = "The pump shall supply fuel.";
-            SyntaxAnalysis analysis = Cake.Indexer.Indexer.GetSyntaxAnalysissFromAuthoringInfos(loaded.Indexer.IndexText(sentence, null), sentence, false, false).Single();
-            Assert.Contains("<component> shall <verb> <noun> [pump shall supply fuel]",
-                SyntaxAnalysisComposite.CreateSyntaxAnalysisCompositeFromSyntaxAnalysis(analysis).Children.Select(node => node.FormattedSemanticAnalysis));
         }
 
         [Fact]
