@@ -79,7 +79,11 @@ namespace Cake.Engine
                     Table("cake_abcs", nameof(Abcs), Abcs, code => new Abc(this, code, null, null, 0, null, null, false)),
                     Table("cake_bigrams", nameof(BigramsStatistics), BigramsStatistics, code => new BigramStatistics(this, code, null, null, null)),
                     Table("cake_artifact_types", nameof(ArtifactTypes), ArtifactTypes, code => new ArtifactType(this, code, null)),
-                    Table("cake_rbs_rules", nameof(RBS_Rules), RBS_Rules, code => new RBS_Rule(this, code, null, default(RBSRuleType)))
+                    Table("cake_rbs_rules", nameof(RBS_Rules), RBS_Rules, code => new RBS_Rule(this, code, null, default(RBSRuleType))),
+                    Table("cake_contractions", nameof(Contractions), Contractions, code => new Contraction(this, code, null, null)),
+                    Table("cake_qualifications", nameof(Qualifications), Qualifications, code => new Qualification(this, code, null, null)),
+                    Table("cake_special_sentences", nameof(SpecialSentences), SpecialSentences, code => new Special_Sentence(this, code, null, 0)),
+                    Table("cake_suggestions", nameof(Suggestions), Suggestions, code => new Suggestion { Engine = this, InternalCode = code })
                 });
             }
         }

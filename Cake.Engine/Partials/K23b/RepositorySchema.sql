@@ -74,6 +74,12 @@ CREATE TABLE IF NOT EXISTS cake_artifact_types (internal_code INT NOT NULL PRIMA
     `MyLibrary` INT NULL);
 CREATE TABLE IF NOT EXISTS cake_rbs_rules (internal_code INT NOT NULL PRIMARY KEY, `Name` TEXT NULL, `Description` TEXT NULL, `Type` INT NULL, `UsingCode` TEXT NULL,
     `ConditionCode` TEXT NULL, `MyLibrary` INT NULL);
+CREATE TABLE IF NOT EXISTS cake_contractions (internal_code INT NOT NULL PRIMARY KEY, `ShortForm` TEXT NULL, `Term` INT NULL, `MyLibrary` INT NULL);
+CREATE TABLE IF NOT EXISTS cake_qualifications (internal_code INT NOT NULL PRIMARY KEY, `Term` INT NULL, `Qualifier` INT NULL, `MyLibrary` INT NULL);
+CREATE TABLE IF NOT EXISTS cake_special_sentences (internal_code INT NOT NULL PRIMARY KEY, `Sentence` TEXT NULL, `TypeId` INT NULL, `MyLibrary` INT NULL);
+CREATE TABLE IF NOT EXISTS cake_suggestions (internal_code INT NOT NULL PRIMARY KEY, `Term1` INT NULL, `Term2` INT NULL, `RelationshipType` INT NULL,
+    `RelationshipRole` TEXT NULL, `Type` INT NULL, `SuggestedAction` INT NULL, `Status` INT NULL, `Description` TEXT NULL, `Answer` TEXT NULL, `AnswerDate` DATETIME NULL,
+    `CreationDate` DATETIME NULL, `PatternSuggestion` TEXT NULL, `WorkProductID` INT NULL, `MyLibrary` INT NULL);
 -- The indexer and retrieval configurations (AIs) and their parameters.
 CREATE TABLE IF NOT EXISTS cake_ais (internal_code INT NOT NULL PRIMARY KEY, name VARCHAR(255) NULL, type INT NOT NULL);
 CREATE TABLE IF NOT EXISTS cake_ai_parameters (ai_code INT NOT NULL, name VARCHAR(255) NOT NULL, value TEXT NULL);
