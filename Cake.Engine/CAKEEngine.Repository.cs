@@ -22,7 +22,11 @@ namespace Cake.Engine
             globalLicenseVersion = version ?? string.Empty;
         }
 
-        public static string GlobalLicense => globalLicense;
+        public static string GlobalLicense
+        {
+            get { return globalLicense; }
+            set { globalLicense = value ?? string.Empty; }
+        }
 
         public static string GlobalLicenseVersion => globalLicenseVersion;
 

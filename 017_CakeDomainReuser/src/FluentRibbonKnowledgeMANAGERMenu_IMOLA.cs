@@ -168,7 +168,11 @@ namespace Cake.DomainReuser
                                 // The configured template database is copied to the temporary
                                 // path. That copy becomes the library that is filled and
                                 // compressed.
-                                File.Copy(Properties.Settings.Default.BD_FOR_GENERATING_LIB, temporaryFilePath, true);
+                                // Without a template the empty temp file is the library's new SQLite database.
+                                if (!string.IsNullOrEmpty(Properties.Settings.Default.BD_FOR_GENERATING_LIB))
+                                {
+                                    File.Copy(Properties.Settings.Default.BD_FOR_GENERATING_LIB, temporaryFilePath, true);
+                                }
                                 continueExecution = true;
                             }
                             catch (Exception exMcd)

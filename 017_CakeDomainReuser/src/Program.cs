@@ -505,7 +505,7 @@ namespace Cake.DomainReuser
                                         // The engine gets the resolved level key, for example the
                                         // key of KnowledgeManagerFullLicense, so that its own
                                         // feature checks match the UI.
-                                        CAKEEngine.SetGlobalLicenseInfo(LLevel.Key, CAKEEngine.GlobalLicenseVersion);
+                                        CAKEEngine.GlobalLicense = LLevel.Key;
                                     }
                                     else
                                     {

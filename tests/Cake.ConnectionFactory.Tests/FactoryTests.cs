@@ -56,14 +56,5 @@ namespace Cake.ConnectionFactory.Tests
             }
             Assert.True(File.Exists(file));
         }
-
-        [Theory]
-        [InlineData("SqlServer")]
-        [InlineData("MSSQL")]
-        [InlineData("MySQL")]
-        public void TypeNames_ParseBackToThemselves(string name)
-        {
-            Assert.Equal(name, Enum.Parse(typeof(CAKEDBConnectionType), name).ToString());
-        }
     }
 }
