@@ -9,7 +9,7 @@ namespace Document.Generation.Plugin.VerificationAndValidation
         /// Inserts the status pie diagram placeholder: one label¬value pair per result state, the
         /// title, and one chart config entry (label¬color) per state, followed by an embedded
         /// Excel pie chart whose GUID is appended to the tag. The artifact type tells verification
-        /// from validation in the tag; isValidation is not read here.
+        /// from validation in the tag; isValidation titles the chart for validation.
         /// </summary>
         private void InsertPieDiagram(string artifactType, bool isValidation)
         {
@@ -19,7 +19,8 @@ namespace Document.Generation.Plugin.VerificationAndValidation
 
                 Selection selection = PrepareSelection();
 
-                string title = Document.Generation.Plugin.VerificationAndValidation.Properties.Resources.VerificationStatusDiagram;
+                string title = isValidation ? Document.Generation.Plugin.VerificationAndValidation.Properties.Resources.ValidationStatusDiagram
+                    : Document.Generation.Plugin.VerificationAndValidation.Properties.Resources.VerificationStatusDiagram;
 
                 // "VerifiedLabel¬Verified($TRC_PARM$)...($TRC_PARM$)Title($TRC_PARM$)($TRC_CHARTCONFIG$)VerifiedLabel¬Color..."
                 string dataAlternativeText = VerifiedLabelPropertyName + escapeCharacter + VerifiedPropertyName;

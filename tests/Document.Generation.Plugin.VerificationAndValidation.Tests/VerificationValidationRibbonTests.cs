@@ -60,6 +60,16 @@ namespace Document.Generation.Plugin.VerificationAndValidation.Tests
         }
 
         [Fact]
+        public void ValidationStatusDiagramIsTitledForValidation()
+        {
+            Application.Documents.Add();
+
+            var chart = Click("btnValidationStatusDiagram").Single(control => control.Tag.StartsWith("Chart($TRC_SEP$)"));
+            Assert.Equal("Validation Status", chart.Title);
+            Assert.Contains("Validation Status($TRC_PARM$)($TRC_CHARTCONFIG$)", chart.Tag);
+        }
+
+        [Fact]
         public void ClickWithNoDocumentOpenIsCaught()
         {
             Application.ActiveDocument = null;

@@ -817,6 +817,15 @@ namespace Document.Generation.Plugin.VerificationAndValidation.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Validation Status.
+        /// </summary>
+        internal static string ValidationStatusDiagram {
+            get {
+                return ResourceManager.GetString("ValidationStatusDiagram", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Verification Status.
         /// </summary>
         internal static string VerificationStatusDiagram {
