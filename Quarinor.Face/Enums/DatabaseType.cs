@@ -16,6 +16,12 @@ namespace Quarinor.Face.Enums
         SparxEnterpriseArchitect,
         Synergy,
         Rhapsody,
-        Word
+        Word,
+        Excel,
+        Reqif,
+        Reqtify,
+        Native,
+        Oslc,
+        Km
     }
 }

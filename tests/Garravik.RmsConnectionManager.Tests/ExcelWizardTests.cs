@@ -18,7 +18,15 @@ namespace Garravik.RmsConnectionManager.Tests
     {
         private static WorkBookConfigurationTester Tester(params string[][][] sheets)
         {
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            string file = WriteWorkbook(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx"), sheets);
+            return new WorkBookConfigurationTester(new WorkBook(null, file)) { CodeColumn = "Id", DescriptionColumn = "Text" };
+        }
+
+        /// <summary>
+        /// A workbook of the sheets given (rows of cells, the first row the headers).
+        /// </summary>
+        internal static string WriteWorkbook(string file, params string[][][] sheets)
+        {
             using (var document = SpreadsheetDocument.Create(file, SpreadsheetDocumentType.Workbook))
             {
                 WorkbookPart workbookPart = document.AddWorkbookPart();
@@ -32,7 +40,7 @@ namespace Garravik.RmsConnectionManager.Tests
                     workbookPart.Workbook.Sheets.Append(new Sheet { Id = workbookPart.GetIdOfPart(part), SheetId = (uint)(s + 1), Name = "Sheet" + (s + 1) });
                 }
             }
-            return new WorkBookConfigurationTester(new WorkBook(null, file)) { CodeColumn = "Id", DescriptionColumn = "Text" };
+            return file;
         }
 
         [Fact]

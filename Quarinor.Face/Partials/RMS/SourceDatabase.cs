@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Quarinor.Face.Enums;
 using Quarinor.Face.Integrity;
 
@@ -7,24 +8,22 @@ namespace Quarinor.Face
 {
     /// <summary>
     /// A repository face opened from its connection source alone (a folder or file of a file-based tool, or a
-    /// service address): the tools behind them are hosts not rebuilt here, so the face keeps its connection
-    /// parameters and quality database choice and lists no projects.
+    /// service address): it keeps its connection parameters and quality database choice, and connecting lists
+    /// the projects its tool reads from the source.
     /// </summary>
     public abstract class SourceDatabase : IDatabase
     {
         private string connectionSource;
         private Dictionary<string, string> connectionParams = Face.ConnectionParams.Parse(null);
 
-        protected SourceDatabase(string connectionSource)
+        protected SourceDatabase(string connectionSource, DatabaseType type)
         {
             Capabilities = new DatabaseCapabilities();
             ConnectionSource = connectionSource;
+            Type = type;
         }
 
-        public DatabaseType Type
-        {
-            get { return DatabaseType.Unknown; }
-        }
+        public DatabaseType Type { get; }
 
         public string Server
         {
@@ -70,10 +69,21 @@ namespace Quarinor.Face
 
         public string CustomQualityDatabase { get; set; }
 
+        /// <summary>
+        /// Lists the source's projects; false when the source is not there to read.
+        /// </summary>
         public bool Connect()
         {
-            Projects = new List<IProject>().AsReadOnly();
-            return true;
+            Projects = ReadProjects()?.ToList().AsReadOnly();
+            return Projects != null;
+        }
+
+        /// <summary>
+        /// The projects the source holds, or null when it cannot be read (a tool whose source is not read here).
+        /// </summary>
+        protected virtual IEnumerable<IProject> ReadProjects()
+        {
+            return null;
         }
 
         public void Disconnect()

@@ -4,6 +4,11 @@ namespace System.Windows
 {
     public static class MessageBox
     {
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+            return Show(messageBoxText, caption, button, icon);
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             Console.WriteLine("  [message box, {0}] {1}: {2}", icon, caption, messageBoxText);

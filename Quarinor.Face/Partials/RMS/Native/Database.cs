@@ -6,7 +6,7 @@ namespace Quarinor.Face.Native
     public class Database : SourceDatabase
     {
         public Database(string connectionSource, bool readOnly)
-            : base(connectionSource)
+            : base(connectionSource, Enums.DatabaseType.Native)
         {
         }
     }

@@ -6,7 +6,7 @@ namespace Quarinor.Face.Oslc
     public class Database : SourceDatabase
     {
         public Database(string connectionSource, string catalog)
-            : base(connectionSource)
+            : base(connectionSource, Enums.DatabaseType.Oslc)
         {
         }
     }

@@ -8,7 +8,7 @@ namespace Quarinor.Face.OslcKm
     public class Database : SourceDatabase
     {
         public Database(string connectionSource, ref CAKEEngine engine)
-            : base(connectionSource)
+            : base(connectionSource, Enums.DatabaseType.Km)
         {
             Engine = engine;
         }

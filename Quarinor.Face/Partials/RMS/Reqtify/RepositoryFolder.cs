@@ -6,7 +6,7 @@ namespace Quarinor.Face.Reqtify
     public class RepositoryFolder : SourceDatabase
     {
         public RepositoryFolder(string connectionSource, bool readOnly)
-            : base(connectionSource)
+            : base(connectionSource, Enums.DatabaseType.Reqtify)
         {
         }
     }

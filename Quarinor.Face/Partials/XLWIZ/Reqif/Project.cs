@@ -39,7 +39,7 @@ namespace Quarinor.Face.Reqif
             get
             {
                 return Elements("SPECIFICATION")
-                    .Select(s => new Block(this, (string)s.Attribute("IDENTIFIER"), (string)s.Attribute("LONG-NAME")))
+                    .Select(s => new Block(this, s))
                     .ToList();
             }
         }
@@ -122,7 +122,7 @@ namespace Quarinor.Face.Reqif
 
         private string ConfigurationFile => Path.ChangeExtension(Location, "eqa");
 
-        private IEnumerable<XElement> Elements(string localName)
+        internal IEnumerable<XElement> Elements(string localName)
         {
             if (document == null)
             {
