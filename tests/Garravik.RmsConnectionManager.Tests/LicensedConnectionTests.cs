@@ -1,13 +1,14 @@
-using System.Data;
-using Cake.ConnectionFactory.Enums;
+using System;
+using System.IO;
 using Cake.Engine;
-using Cake.IConnectionFactory;
+using Quarinor.Licensing;
+using QuarinorServer;
 using Xunit;
 
 namespace Garravik.RmsConnectionManager.Tests
 {
     /// <summary>
-    /// The connection window's engine and quality database opening stays behind the licence.
+    /// The connection window's engine opening stays behind the licence.
     /// </summary>
     public class LicensedConnectionTests
     {
@@ -16,29 +17,27 @@ namespace Garravik.RmsConnectionManager.Tests
             WpfStandIns.Register();
         }
 
-        /// <summary>
-        /// A quality database that answers (nothing is read from it before the licence).
-        /// </summary>
-        private class AnsweringDatabase : ICakeConnections
-        {
-            public CAKEDBConnectionType ConnectionType => CAKEDBConnectionType.MySQL;
-            public string Server => "127.0.0.1";
-            public string DataBase => "quality";
-            public string User => "alice";
-            public string SecurityInformation => null;
-            public IDbConnection CreateConnection() => throw new System.NotSupportedException();
-            public bool CheckConnection(ref string error) => true;
-            public void DisconnectAditionalConnections() { }
-        }
-
         [Fact]
         public void TheEngineIsNotOpenedWhenTheLicenceServerRefuses()
         {
-            CAKEEngine engine = null;
-            string errorMessage = null;
-            Assert.False(GetIndexerFromSesServer.CreateEngine(new AnsweringDatabase(), ref engine, ref errorMessage, false));
-            Assert.Null(engine);
-            Assert.StartsWith("No license source is set", errorMessage);
+            using (var server = new QuarinorServerHost(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QuarinorServer.conf")))
+            {
+                string refusal = null;
+                // The Quarinor licence check the window is given: the licence source from the Quarinor server.
+                GarravikConnectionWindow.CheckLicenseDelegate quarinorLicence = (ref string errorMessage) =>
+                {
+                    bool isAdministrator = false;
+                    bool canIndex = false;
+                    bool valid = LicenseChecker.IsQuarinorValidLicense("127.0.0.1", server.Port, true, null, null, false, ref isAdministrator, ref canIndex, ref errorMessage);
+                    refusal = errorMessage;
+                    return valid;
+                };
+                CAKEEngine engine = null;
+
+                Assert.False(GetIndexerFromSesServer.CreateEngine(quarinorLicence, ref engine));
+                Assert.Null(engine);
+                Assert.StartsWith("The license server '27000@127.0.0.1' refused feature", refusal);
+            }
         }
     }
 }
