@@ -7,3 +7,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Document.Generation.Plugin.Tests")]
 [assembly: InternalsVisibleTo("Quarinor.Authoring.Library.Client.Excel.Tests")]
 [assembly: InternalsVisibleTo("Document.Generation.Plugin.VerificationAndValidation.Tests")]
+[assembly: InternalsVisibleTo("Quarinor.Authoring.Library.Client.Word.Plugin.Tests")]
