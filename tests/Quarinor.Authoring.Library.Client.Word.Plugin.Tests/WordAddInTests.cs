@@ -11,21 +11,6 @@ namespace Quarinor.Authoring.Library.Client.Word.Plugin.Tests
 
     public class WordAddInTests
     {
-        private class Services : IServiceProvider
-        {
-            private readonly Word.Application application;
-
-            public Services(Word.Application application)
-            {
-                this.application = application;
-            }
-
-            public object GetService(Type serviceType)
-            {
-                return application;
-            }
-        }
-
         [Fact]
         public void AuthoringTheSelectionOfASavedDocumentStartsTheLauncherWhichIsRefusedWithoutTheSesServer()
         {
@@ -35,7 +20,7 @@ namespace Quarinor.Authoring.Library.Client.Word.Plugin.Tests
                 : null;
             var application = new Word.Application();
             Word.Document document = application.Documents.Add();
-            var addIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), new Services(application));
+            var addIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), new OfficeHost.HostServices(application));
             addIn.Initialize();
             addIn.OnStartup();
             RibbonBase ribbon = addIn.GetRibbonObjects().OfType<RibbonBase>().Single();
