@@ -5,9 +5,9 @@ using Cake.Engine;
 namespace Garravik.RmsConnectionManager
 {
     /// <summary>
-    /// The connection to a file-based repository: a folder of Excel workbooks or of a Reqtify project, or a
-    /// single file (the program's own XML format, ReqIF). The connection string is the path; the project is the
-    /// file or folder.
+    /// The connection to a file-based repository: a workbook of a folder of Excel workbooks, the folder of a Reqtify
+    /// project, or a single file (the program's own XML format, ReqIF). The connection string is the path (for Excel
+    /// the workbook's folder); the project is the file or folder (for Excel the workbook).
     /// </summary>
     public class FileConnectionWindow : SimpleConnectionWindow
     {
@@ -19,25 +19,27 @@ namespace Garravik.RmsConnectionManager
             AddButton("Browse...", Browse);
         }
 
-        private bool IsFolderRepository => RMSType == RequirementManagementSystem.Excel || RMSType == RequirementManagementSystem.Reqtify;
+        private bool IsFolderRepository => RMSType == RequirementManagementSystem.Reqtify;
+
+        private bool IsExcel => RMSType == RequirementManagementSystem.Excel;
 
         public override string GetSelectedServerName => string.Empty;
 
-        public override string GetSelectedProjectName => Path.GetFileName(GetSelectedConnectionString.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
+        public override string GetSelectedProjectName => Path.GetFileName(GetSelectedProjectInternalCode.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
 
-        public override string GetSelectedProjectInternalCode => GetSelectedConnectionString;
+        public override string GetSelectedProjectInternalCode => pathTextBox.Text.Trim();
 
-        public override string GetSelectedConnectionString => pathTextBox.Text.Trim();
+        public override string GetSelectedConnectionString => IsExcel ? Path.GetDirectoryName(GetSelectedProjectInternalCode) : GetSelectedProjectInternalCode;
 
         protected override bool Init(string rmsConnectionString, string projectInternalCode, string projectName, string userName, string password, string server)
         {
-            pathTextBox.Text = rmsConnectionString ?? string.Empty;
+            pathTextBox.Text = (IsExcel ? projectInternalCode : rmsConnectionString) ?? string.Empty;
             return true;
         }
 
         protected override string ValidateFields()
         {
-            string path = GetSelectedConnectionString;
+            string path = GetSelectedProjectInternalCode;
             bool exists = IsFolderRepository ? Directory.Exists(path) : File.Exists(path);
             return exists ? null : string.Format("'{0}' does not exist.", path);
         }
@@ -46,7 +48,7 @@ namespace Garravik.RmsConnectionManager
         {
             if (IsFolderRepository)
             {
-                using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = GetSelectedConnectionString })
+                using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = GetSelectedProjectInternalCode })
                 {
                     if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
@@ -56,7 +58,7 @@ namespace Garravik.RmsConnectionManager
             }
             else
             {
-                using (System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog { FileName = GetSelectedConnectionString })
+                using (System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog { FileName = GetSelectedProjectInternalCode })
                 {
                     if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
