@@ -41,6 +41,7 @@ namespace Cake.Engine
         // A knowledge interface (external connector) of the repository, read through its OSLC-KM connection.
         REMOTEOSLCKM,
         Dng = DoorsNextGeneration,
+        DNG = DoorsNextGeneration,
         ReqPro = RequisitePro,
         IRQA = Irqa,
         RMS_DOORS = Doors,

@@ -11,6 +11,17 @@ namespace Quarinor.Dal
     {
         private const string ConnectionsRelation = "QualityProject_QualityProjectConnection";
 
+        /// <summary>
+        /// The state of a quality project's connection, as its ConnectionStatus column holds it.
+        /// </summary>
+        public enum ProjectConnectionStatus
+        {
+            NotTested,
+            Success,
+            Error,
+            InternalError
+        }
+
         public QualityProjectDataSet()
         {
             DataSetName = "QualityProjectDataSet";
