@@ -47,7 +47,8 @@ public class VersionRoutesTests
 
         Assert.Equal(HttpStatusCode.OK, (await client.PutAsync($"/versions/{NeedC}/revert/1", null)).StatusCode);
         var current = await JsonAsync(await client.GetAsync($"/versions/{NeedC}/diff?versionA=1"));
-        Assert.Empty(current.GetProperty("updatedScalarProperties").EnumerateArray());
+        // Right after the revert the live workproduct, read with its properties and HTML description, is version 1.
+        Assert.All(current.EnumerateObject(), list => Assert.Empty(list.Value.EnumerateArray()));
         Assert.Equal(3, (await JsonAsync(await client.GetAsync($"/versions/{NeedC}"))).GetArrayLength());
 
         var missing = await client.GetAsync($"/versions/{NeedC}/diff?versionA=99&versionB=1");

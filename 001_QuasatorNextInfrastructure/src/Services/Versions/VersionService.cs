@@ -176,17 +176,28 @@ namespace Quasator.Next.Infrastructure.Services.Versions
                     return Result<WorkproductDiffDto, AppError>.Failure(new AppError("Invalid parameters","Version Id must not be null"));
             }
             
+            // The live side is read as versions are saved: with its properties and its description
+            // in the form the module's source takes.
+            var capabilities = await _capabilitiesService.GetRichCapabilitiesByWorkproductId(workproductId);
+            var liveOptions = new WorkproductQueryOptions
+            {
+                ModuleAccessLevel = options.ModuleAccessLevel,
+                IncludeMetas = true,
+                LoadDescription = true,
+                RichCapability = capabilities.IsSuccess ? capabilities.Value : null
+            };
+
             // The content for versionA is passed first, so its values become OldValue in the diff
             // and the values for versionB become NewValue.
             var resultA = (versionA != null)
                 ? await _workproductVersionService.GetVersionContentFromElement(workproductId, (int)versionA, options)
-                : await _workproductRepository.GetFullWorkproductById(workproductId, options);
+                : await _workproductRepository.GetFullWorkproductById(workproductId, liveOptions);
             
             if (resultA.IsFailure)
                 return Result<WorkproductDiffDto, AppError>.Failure(new AppError(resultA.Error.Code, resultA.Error.Details));
 
             var result = (versionB != null) ? (await _workproductVersionService.GetVersionContentFromElement(workproductId, (int)versionB, options)) :
-                (await _workproductRepository.GetFullWorkproductById(workproductId, options));
+                (await _workproductRepository.GetFullWorkproductById(workproductId, liveOptions));
 
             if (result.IsFailure)
                 return Result<WorkproductDiffDto, AppError>.Failure(new AppError(result.Error.Code, result.Error.Details));
