@@ -13,9 +13,9 @@ namespace Cake.DomainReuser.BLL
         public Cake.Security.Security SecurityManager { get; }
 
         /// <summary>
-        /// The indexer of the repository's indexing configuration.
+        /// The indexer of the repository's indexing configuration (a field: callers pass it by reference).
         /// </summary>
-        public Cake.Indexer.Indexer Indexer { get; set; }
+        public Cake.Indexer.Indexer Indexer;
 
         public DataStore(SessionEngine engine, ICakeConnections connections)
         {

@@ -26,7 +26,10 @@ namespace Cake.DomainReuser.BLL
             CreationDateTime = creationDateTime;
         }
 
-        public CAKERetrieval Retrieval { get; private set; }
+        /// <summary>
+        /// The retrieval over the engine (a field: callers pass it by reference).
+        /// </summary>
+        public CAKERetrieval Retrieval;
 
         public IndexerConfiguration IndexerConfiguration { get; private set; }
 

@@ -225,10 +225,8 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
                 try
                 {
                     session.QualityManager.Requirement.WorkProductInternalCode = workProductInternalCode;
-                    var indexer = session.DataStore.Indexer;
-                    var retrieval = session.DataStore.Retrieval;
                     requirementQuality = session.DataBaseManager.RequirementsAuthoringRepository.BuildQualityRequirementFromIWorkproductInformation(
-                                                    ref indexer, ref retrieval, session.QualityManager.Requirement
+                                                    ref session.DataStore.Indexer, ref session.DataStore.Retrieval, session.QualityManager.Requirement
                                                     , session.QualityManager.Module);
                     if (requirementQuality != null)
                     {
