@@ -1,6 +1,4 @@
 using Cake.SemanticSearch.Core;
-using Cake.SemanticSearch.Core.Models;
-using Cake.SemanticSearch.Core.Providers.ElasticProvider;
 using Cake.Services.Core.DataModel;
 using Elasticsearch.Stub;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -10,22 +8,15 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
-using Quasator.Next.Domain.Configuration;
-using Quasator.Next.Infrastructure.Managers;
-using Quasator.Next.Infrastructure.Session;
-using Quasator.Next.Infrastructure.Session.Configuration;
-using Quasator.Next.Services.Authentication;
-using Quasator.Next.Services.Session;
+using Quasator.Next.Services.Startup;
 using Quasator.Next.Services.Startup.Extensions.AppBuilderExtensions;
 using Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 
 namespace Quasator.Next.Services.Tests;
 
 /// <summary>
-/// The service as Program starts it once the licence is granted: the internal engine session on the
-/// test database, the registrations InfrastructureBootstrap makes after the licence, then Program's
-/// own pipeline, served in memory.
+/// The service as Program starts it, with the engine licence granted for the test database only
+/// (ServiceSession.EngineConnector), served in memory.
 /// </summary>
 public sealed class GrantedHost : IAsyncLifetime
 {
@@ -49,6 +40,8 @@ public sealed class GrantedHost : IAsyncLifetime
         ["Tools:Sherlock"] = "no",
         ["Tools:Traceability"] = "false",
         ["Security:AccessLevelMinRefreshIntervalSeconds"] = "0",
+        ["ElasticSearch:IndexName"] = "artifacts",
+        ["PreservationFormats:IsSimulation"] = "true",
     };
 
     private int _clients;
@@ -104,40 +97,21 @@ public sealed class GrantedHost : IAsyncLifetime
         if (ServiceSession.EngineConnector is not GrantedEngineConnector)
             ServiceSession.EngineConnector = new GrantedEngineConnector(ServiceSession.EngineConnector, TestDatabase.Name);
 
-        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ApplicationName = "Quasator.Next.Services" });
-        builder.WebHost.UseTestServer();
-        builder.Configuration.AddInMemoryCollection(Settings);
-        builder.Host.UseAppSerilog(builder.Configuration);
-
-        var cakeSettings = builder.Configuration.GetSection("CakeSettings").Get<CakeSettings>()!;
-        var session = SesNextSessionManager.Connect(cakeSettings, out var error, new SesSessionConnectOptions("InternalAdmin", null, null, null))
-            ?? throw new InvalidOperationException(error);
-        SesNextSessionManager.Internal_SessionId = session.Id;
-        SesNextSessionManager.Internal_Session = session;
-
         // The Elasticsearch stand-in on a free port of 127.0.0.1: what the setting ElasticSearch:Uri points at.
         _elastic = ElasticsearchServer.Create("http://127.0.0.1:0");
         await _elastic.StartAsync();
         var elasticUrl = _elastic.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First();
-        Search = new SemanticSearchClient(new ElasticProvider(elasticUrl, "artifacts", "", ""),
-            new SemanticSearchParameters { Engine = session.Engine, Indexer = session.DataStore?.Indexer });
 
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ApplicationName = "Quasator.Next.Services" });
+        builder.WebHost.UseTestServer();
+        builder.Configuration.AddInMemoryCollection(Settings);
+        builder.Configuration["ElasticSearch:Uri"] = elasticUrl;
+        builder.Host.UseAppSerilog(builder.Configuration);
+        builder.Services.AddSingleton<IStartupFilter, ClientAddressFilter>();
+
+        // Program.Main's steps.
+        InfrastructureBootstrap.Initialize(builder);
         var services = builder.Services;
-        services.AddSingleton(new ElasticSettings(elasticUrl, "artifacts", "batch-logs", "", ""));
-        services.AddSingleton(Search);
-        services.AddSingleton<IStartupFilter, ClientAddressFilter>();
-        services.AddSingleton(cakeSettings);
-        services.Configure<JwtOptions>(builder.Configuration.GetSection("Jwt"));
-        services.AddSingleton<JwtTokenService>();
-        services.Configure<AuthenticationOptions>(builder.Configuration.GetSection("Authentication"));
-        services.Configure<SecurityOptions>(builder.Configuration.GetSection("Security"));
-        services.AddSingleton(new AiServiceOptions());
-        services.AddSingleton(sp => new SesNextSessionCache(cakeSettings, sp.GetRequiredService<AiServiceOptions>(),
-            sp.GetRequiredService<ILogger<SesNextSessionCache>>()));
-        services.AddSingleton<SesSecuritySnapshotCache>();
-        services.AddScoped<SesNextSessionInitializer>();
-
-        services.AddSingleton(new Quasator.Next.Domain.Configuration.Preservation.PreservationConfigurationEndpoints(string.Empty, string.Empty, string.Empty, string.Empty, true));
         services.AddAppDatabase();
         services.AddAppCors();
         services.AddAppControllers();
@@ -150,6 +124,7 @@ public sealed class GrantedHost : IAsyncLifetime
         _app = builder.Build();
         _app.UseAppMiddleware();
         await _app.StartAsync();
+        Search = _app.Services.GetRequiredService<SemanticSearchClient>();
     }
 
     public async Task DisposeAsync()
