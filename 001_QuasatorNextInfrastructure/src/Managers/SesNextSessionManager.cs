@@ -161,9 +161,7 @@ namespace Quasator.Next.Infrastructure.Managers
                             // Patterns must be indexed before a new session is used for authoring,
                             // so this runs only once, on creation.
                             session.DataStore.Indexer.RefreshPatternsTreeWithAllIndexablePatterns();
-#if QNEXT_QUALITY
                             session.DataBaseManager.TraceabilityRepository.Init(session.DataStore.Engine, session.DataStore, session_user);
-#endif
                         }
                     }
 

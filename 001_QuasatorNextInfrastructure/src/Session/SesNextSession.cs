@@ -1,22 +1,14 @@
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Infrastructure.Session.Configuration;
-#if QNEXT_LLM
 using Quasator.Next.Infrastructure.Session.Llms;
-#endif
-#if QNEXT_QUALITY
 using Quasator.Next.Infrastructure.Session.Quality;
-#endif
 using Cake.ConnectionFactory.Enums;
 using Cake.Engine;
 using Cake.Enums;
 using Cake.Services.Core.DataModel;
 using System.Threading;
-#if QNEXT_MAPPINGS
 using SRL.Mappings.Core.CM;
-#endif
-#if QNEXT_QUALITY
 using Quarinor.Bll;
-#endif
 
 
 namespace Quasator.Next.Infrastructure.Session
@@ -34,10 +26,8 @@ namespace Quasator.Next.Infrastructure.Session
         public string SesUser => string.IsNullOrWhiteSpace(AdUser) ? UserName : AdUser;
         public string AdUser { get; set; } = string.Empty;
         public Cake.Security.Security SecurityManager => DataStore.SecurityManager;
-#if QNEXT_QUALITY
         /*Almacen de datos para las configuraciones de session<---> base de datos*/
         public DataBaseManager DataBaseManager { get; internal set; }
-#endif
 
         /*Almacen de niveles de acceso del usuario dentro de la BBDD segun sus Grupos.
         Los accesos al dictionary se sincronizan con AccessLevelSyncRoot.
@@ -57,13 +47,10 @@ namespace Quasator.Next.Infrastructure.Session
         private int _disconnectCalled;
 
         private CAKEEngine _cmEngine;
-#if QNEXT_MAPPINGS
         private MappeableElementConfigurationManagement _cmBL;
-#endif
 
         public CAKEEngine CmEngine => _cmEngine;
 
-#if QNEXT_MAPPINGS
         public MappeableElementConfigurationManagement CmBL
         {
             get
@@ -97,15 +84,11 @@ namespace Quasator.Next.Infrastructure.Session
             }
         }
 
-#endif
 
-#if QNEXT_LLM
         /*Las configuraciones asociadas solo al usuario y la sesión se encuentran aquí, en el Objeto de sesión*/
         private SessionNextLlm _sessionLlm;
         public SessionNextLlm SessionLlm => _sessionLlm;
-#endif
 
-#if QNEXT_QUALITY
         /* Quality Manager instance associated with this session. */
         private SessionQuality _qualityManager;
         public SessionQuality QualityManager
@@ -116,7 +99,6 @@ namespace Quasator.Next.Infrastructure.Session
                 return _qualityManager;
             }
         }
-#endif
 
         /// <summary>
         /// DbType must match a CAKEDBConnectionType name, because Enum.Parse throws on unknown or
@@ -129,12 +111,8 @@ namespace Quasator.Next.Infrastructure.Session
                cakeSettings.BaseEngineRefreshTimeout,
                options?.Id)
         {
-#if QNEXT_LLM
             _sessionLlm = new SessionNextLlm(aiServiceOptions);
-#endif
-#if QNEXT_QUALITY
             _qualityManager = new SessionQuality();
-#endif
         }
 
         public override bool Connect(out int errorType, out string errorMessage)
@@ -143,7 +121,6 @@ namespace Quasator.Next.Infrastructure.Session
 
             // DataBaseManager is created only after a successful base connect and stays null
             // otherwise. It needs the indexer and retrieval codes the connect loads.
-#if QNEXT_QUALITY
             if (connected)
             {
                 var strConnection = string.Empty;
@@ -152,7 +129,6 @@ namespace Quasator.Next.Infrastructure.Session
                 DataBaseManager = new DataBaseManager(connection, DataStore.Indexer.IndexerConfiguration.InternalCode,
                     DataStore.Retrieval.RetrievalConfigurationId);
             }
-#endif
             return connected;
         }
 
@@ -167,13 +143,9 @@ namespace Quasator.Next.Infrastructure.Session
             // are then cleared, but the guard above stops CmBL from rebuilding them in any later
             // Disconnect.
             _cmEngine?.Dispose(false);
-#if QNEXT_MAPPINGS
             _cmBL?.Dispose();
-#endif
             _cmEngine = null;
-#if QNEXT_MAPPINGS
             _cmBL = null;
-#endif
         }
 
         protected override void EngineStartReload()

@@ -47,7 +47,6 @@ public sealed class SesNextSessionInitializer
             _logger.LogWarning(ex, "Failed to refresh indexer pattern tree for {User}", username);
         }
 
-#if QNEXT_QUALITY
         try
         {
             session.DataBaseManager?.TraceabilityRepository?.Init(
@@ -57,7 +56,6 @@ public sealed class SesNextSessionInitializer
         {
             _logger.LogWarning(ex, "Failed to initialize TraceabilityRepository for {User}", username);
         }
-#endif
 
         await PopulateAccessLevelAsync(session, username, force: false).ConfigureAwait(false);
     }

@@ -40,7 +40,26 @@ public interface IEntityRepository<T> where T : class
     Task<Result<bool, AppError>> Delete(int id);
 
     /// <summary>
-    /// Deletes the rows of the filter and gives their number.
+    /// Deletes the rows of the filter (all rows without one) and gives their number.
     /// </summary>
-    Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>> filter);
+    Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>>? filter = null);
+
+    /// <summary>
+    /// The rows of the ids that exist.
+    /// </summary>
+    Task<Result<IEnumerable<T>, AppError>> GetByIds(IEnumerable<int> ids);
+
+    /// <summary>
+    /// Writes the properties the partial entity sets; a missing row is a failure.
+    /// </summary>
+    Task<Result<T, AppError>> Update(int id, PartialEntity<T> partialEntity);
+
+    /// <summary>
+    /// The row's snapshot (its image, null when it has none); a missing row is a failure.
+    /// </summary>
+    Task<Result<byte[], AppError>> GetSnapshotById(int id);
+
+    Task<Result<bool, AppError>> SetSnapshot(int id, byte[] snapshot);
+
+    Task<Result<bool, AppError>> DeleteSnapshot(int id);
 }

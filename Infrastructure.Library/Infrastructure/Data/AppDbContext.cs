@@ -1,3 +1,4 @@
+using System.Text.Json;
 using Domain.Entity.Entities.Llm;
 using Domain.Entity.Entities.Artifacts;
 using Domain.Entity.Entities.Connection;
@@ -10,6 +11,7 @@ using Domain.Entity.Entities.Versions;
 using Domain.Entity.Entities.TechnicalManagement;
 using Domain.Entity.Entities.Measures;
 using Domain.Entity.Entities.Quality;
+using Domain.Entity.Entities.Quiz;
 using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
 
@@ -65,6 +67,8 @@ public class AppDbContext : DbContext
     public DbSet<QuarinorMetricEntity> QuarinorMetrics => Set<QuarinorMetricEntity>();
     public DbSet<QuarinorMetricRangeEntity> QuarinorMetricRanges => Set<QuarinorMetricRangeEntity>();
     public DbSet<IrqaRequisiteEntity> IrqaRequisites => Set<IrqaRequisiteEntity>();
+    public DbSet<QuizTemplateEntity> QuizTemplates => Set<QuizTemplateEntity>();
+    public DbSet<QuestionEntity> Questions => Set<QuestionEntity>();
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
@@ -305,6 +309,16 @@ public class AppDbContext : DbContext
         modelBuilder.Entity<LlmChatEntity>(e => { e.ToTable("llm_chats"); e.HasKey(c => c.Id); });
         modelBuilder.Entity<LlmNotebookEntity>(e => { e.ToTable("llm_notebooks"); e.HasKey(n => n.Id); });
         modelBuilder.Entity<LlmActionEntity>(e => { e.ToTable("llm_actions"); e.HasKey(a => a.Id); });
+        // A quiz keeps its question ids, in order, as a JSON list.
+        modelBuilder.Entity<QuizTemplateEntity>(e =>
+        {
+            e.ToTable("quiz_templates");
+            e.HasKey(q => q.Id);
+            e.Property(q => q.QuestionIds).HasConversion(
+                ids => JsonSerializer.Serialize(ids, (JsonSerializerOptions?)null),
+                json => JsonSerializer.Deserialize<List<int>>(json, (JsonSerializerOptions?)null));
+        });
+        modelBuilder.Entity<QuestionEntity>(e => { e.ToTable("quiz_questions"); e.HasKey(q => q.Id); });
 
         // The quality database's tables (Quarinor.Dal/Sql/quality.mariadb.sql), read by the Metric and Quality repositories.
         modelBuilder.Entity<IrqaDataBaseEntity>(e =>

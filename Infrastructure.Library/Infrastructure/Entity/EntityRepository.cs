@@ -116,7 +116,7 @@ public class EntityRepository<T> : IEntityRepository<T> where T : class
             var entity = await _context.Set<T>().FindAsync(id);
             if (entity == null)
             {
-                return Result<bool, AppError>.Failure(new AppError("NotFound", $"No {typeof(T).Name} with id {id}."));
+                return Result<bool, AppError>.Failure(NotFound(id));
             }
             _context.Set<T>().Remove(entity);
             await _context.SaveChangesAsync();
@@ -128,15 +128,92 @@ public class EntityRepository<T> : IEntityRepository<T> where T : class
         }
     }
 
-    public async Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>> filter)
+    public async Task<Result<int, AppError>> DeleteAll(Expression<Func<T, bool>>? filter = null)
     {
         try
         {
-            return Result<int, AppError>.Success(await _context.Set<T>().Where(filter).ExecuteDeleteAsync());
+            return Result<int, AppError>.Success(await _context.Set<T>().Where(filter ?? (_ => true)).ExecuteDeleteAsync());
         }
         catch (Exception ex)
         {
             return Result<int, AppError>.Failure(new AppError("DatabaseError", ex.Message));
         }
     }
+    public async Task<Result<IEnumerable<T>, AppError>> GetByIds(IEnumerable<int> ids)
+    {
+        try
+        {
+            var wanted = ids.ToList();
+            return Result<IEnumerable<T>, AppError>.Success(await _context.Set<T>().AsNoTracking()
+                .Where(e => wanted.Contains(EF.Property<int>(e, "Id"))).ToListAsync());
+        }
+        catch (Exception ex)
+        {
+            return Result<IEnumerable<T>, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<T, AppError>> Update(int id, PartialEntity<T> partialEntity)
+    {
+        try
+        {
+            var entity = await _context.Set<T>().FindAsync(id);
+            if (entity == null)
+            {
+                return Result<T, AppError>.Failure(NotFound(id));
+            }
+            partialEntity.ApplyTo(entity);
+            await _context.SaveChangesAsync();
+            return Result<T, AppError>.Success(entity);
+        }
+        catch (Exception ex)
+        {
+            return Result<T, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public async Task<Result<byte[], AppError>> GetSnapshotById(int id)
+    {
+        try
+        {
+            var entity = await _context.Set<T>().FindAsync(id);
+            return entity == null
+                ? Result<byte[], AppError>.Failure(NotFound(id))
+                : Result<byte[], AppError>.Success((byte[])_context.Entry(entity).Property(SnapshotColumn).CurrentValue!);
+        }
+        catch (Exception ex)
+        {
+            return Result<byte[], AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    public Task<Result<bool, AppError>> SetSnapshot(int id, byte[] snapshot) => WriteSnapshot(id, snapshot);
+
+    public Task<Result<bool, AppError>> DeleteSnapshot(int id) => WriteSnapshot(id, null);
+
+    /// <summary>
+    /// The snapshot is the entity's Snapshot column; an entity without one answers a database error.
+    /// </summary>
+    private const string SnapshotColumn = "Snapshot";
+
+    private async Task<Result<bool, AppError>> WriteSnapshot(int id, byte[]? snapshot)
+    {
+        try
+        {
+            var entity = await _context.Set<T>().FindAsync(id);
+            if (entity == null)
+            {
+                return Result<bool, AppError>.Failure(NotFound(id));
+            }
+            _context.Entry(entity).Property(SnapshotColumn).CurrentValue = snapshot;
+            await _context.SaveChangesAsync();
+            return Result<bool, AppError>.Success(true);
+        }
+        catch (Exception ex)
+        {
+            return Result<bool, AppError>.Failure(new AppError("DatabaseError", ex.Message));
+        }
+    }
+
+    private static AppError NotFound(int id) => new("NotFound", $"No {typeof(T).Name} with id {id}.");
 }

@@ -40,7 +40,7 @@ public static class QuizTemplateMappingExtensions
     /// Trims the name and caps it at the 250-character artifact name width; null becomes an empty
     /// string. For example, 300 characters become the first 250.
     /// </summary>
-    public static string TruncateForArtifactName(string name) =>
+    public static string TruncateForArtifactName(this string name) =>
         (name ?? string.Empty).Trim() is { Length: > 250 } t ? t[..250] : (name ?? string.Empty).Trim();
 
     /// <summary>

@@ -3,78 +3,68 @@ using Microsoft.Extensions.DependencyInjection;
 using Cake.PreservationWatch.Core.Abstractions;
 using Cake.PreservationWatch.Infrastructure.Repositories;
 using Domain.Entity;
+using Domain.Mapper.Workproduct;
 using Domain.Repository.Artifact;
 using Domain.Repository.Artifacts;
-using Infrastructure.RepositoryImplementation.Artifacts;
-using Quasator.Next.Domain.Services.Preservation;
-using Quasator.Next.Infrastructure.Services;
 using Domain.Repository.Cake;
-#if QNEXT_LATER
-using Domain.Mapper.Workproduct;
 using Domain.Repository.Cake.Ontology;
-#endif
 using Domain.Repository.Mappeable.Document;
 using Domain.Repository.Quality;
 using Domain.Repository.Security;
 using Domain.Repository.Traceability;
 using Domain.Services.Mappeable;
+using Domain.Services.Measurement;
+using Domain.Services.Stats;
 using Domain.Services.Traceability;
-#if QNEXT_LATER
 using Domain.Services.Workproduct;
-using Infrastructure.RepositoryImplementation.Cake.Ontology;
-#endif
 using Domain.Services.PropertiesGlossary;
 using Domain.Services.TextConverter;
+using Infrastructure.Entity;
+using Infrastructure.RepositoryImplementation.Artifacts;
 using Infrastructure.RepositoryImplementation.Cake;
+using Infrastructure.RepositoryImplementation.Cake.Ontology;
+using Infrastructure.RepositoryImplementation.Measures;
 using Infrastructure.RepositoryImplementation.Mappeable.Document;
 using Infrastructure.RepositoryImplementation.Quality;
 using Infrastructure.RepositoryImplementation.Security;
 using Infrastructure.RepositoryImplementation.Traceability;
 using Infrastructure.Services.Mappeable;
 using Infrastructure.Services.PropertiesGlossary;
-using Infrastructure.Services.TextConverter;
+using Infrastructure.Services.Stats;
 using Infrastructure.Services.Traceability;
 using Domain.Services.EngineeringProject;
 using Infrastructure.Services.EngineeringProject;
-using Infrastructure.Entity;
+using Infrastructure.Services.TextConverter;
 using Quasator.Next.Domain.Configuration;
 using Quasator.Next.Domain.Services.Document;
 using Quasator.Next.Domain.Services.Llm;
 using Quasator.Next.Domain.Services.Logger;
-using Quasator.Next.Domain.Services.Quality;
-#if QNEXT_LATER
-using Quasator.Next.Domain.Services.Quiz;
-#endif
-using Quasator.Next.Domain.Services.Searcher;
+using Quasator.Next.Domain.Services.Measures;
+using Quasator.Next.Domain.Services.Preservation;
 using Quasator.Next.Domain.Services.Properties;
+using Quasator.Next.Domain.Services.Quality;
+using Quasator.Next.Domain.Services.Quiz;
+using Quasator.Next.Domain.Services.Searcher;
+using Quasator.Next.Domain.Services.TechnicalManagement;
 using Quasator.Next.Domain.Services.Versions;
 using Quasator.Next.Infrastructure.Managers;
 using Quasator.Next.Infrastructure.Managers.Quality;
+using Quasator.Next.Infrastructure.Services;
+using Quasator.Next.Infrastructure.Services.Document;
+using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Services.Quality;
-#if QNEXT_LATER
 using Quasator.Next.Infrastructure.Services.Quiz;
-#endif
 using Quasator.Next.Infrastructure.Services.Sherlock;
 using Quasator.Next.Infrastructure.Services.Sherlock.Context;
 using Quasator.Next.Infrastructure.Services.Sherlock.Plugins;
+using Quasator.Next.Infrastructure.Services.TechnicalManagement;
 using Quasator.Next.Infrastructure.Services.Versions;
 using Domain.Services.Version;
 using Infrastructure.Services.Version;
-using Quasator.Next.Infrastructure.Services.Document;
-using Quasator.Next.Domain.Services.TechnicalManagement;
-using Quasator.Next.Infrastructure.Services.TechnicalManagement;
-using Domain.Services.Measurement;
-using Domain.Services.Stats;
-using Infrastructure.RepositoryImplementation.Measures;
-using Infrastructure.Services.Stats;
-using Quasator.Next.Domain.Services.Measures;
-using Quasator.Next.Infrastructure.Services.Measures;
 using Quasator.Next.Infrastructure.Utils;
 
 namespace Quasator.Next.Services.Startup.Extensions.ServiceCollectionExtensions;
 
-// QNEXT_LATER: registrations (and their usings) that no route reaches and whose types no file holds
-// (artifacts, terms, ontology, workproduct mapping, quiz); they stay out of the build.
 public static class ApplicationServicesExtensions
 {
     /// <summary>
@@ -152,14 +142,10 @@ public static class ApplicationServicesExtensions
     private static void AddCakeRepositories(IServiceCollection services)
     {
         services.AddScoped<IPropertyRepository, PropertyRepository>();
-#if QNEXT_LATER
         services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IArtifactRepository, ArtifactRepository>();
-#endif
         services.AddScoped<IGrammaticalRepository, GrammaticalRepository>();
-#if QNEXT_LATER
         services.AddScoped<ITermRepository, TermRepository>();
-#endif
         services.AddScoped<IMeasuresRepository, MeasuresRepository>();
         // The global:: prefix is needed for the same namespace clash, because a bare Domain or
         // Infrastructure would bind to the Quasator.Next namespaces.
@@ -181,15 +167,13 @@ public static class ApplicationServicesExtensions
     {
         services.AddScoped<IWorkproductRepository, WorkproductRepository>();
         services.AddScoped<IModuleRepository, ModuleRepository>();
-        services.AddScoped<IConnectionService, ConnectionService>();
         services.AddScoped<ISearchService, SearchService>();
         services.AddScoped<ICapabilitiesService, CapabilitiesService>();
-        services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
-#if QNEXT_LATER
         services.AddScoped<IRichTextService, RichTextService>();
         services.AddScoped<IWorkproductMappingService, WorkproductMappingService>();
+        services.AddScoped<IConnectionService, ConnectionService>();
+        services.AddScoped<IDocumentPropertiesService, DocumentPropertiesService>();
         services.AddScoped<IModuleConfigurationRepository, ModuleConfigurationRepository>();
-#endif
     }
 
     private static void AddTraceabilityServices(IServiceCollection services)
@@ -219,7 +203,6 @@ public static class ApplicationServicesExtensions
 
     private static void AddAlertServices(IServiceCollection services)
     {
-        services.AddScoped<IArtifactTypeRepository, ArtifactTypeRepository>();
         services.AddScoped<IWatchProfileRepository, WatchProfileRepository>();
         services.AddScoped<IScraperRepository, ScrapperRepository>();
         services.AddScoped<IAlertRepository, AlertRepository>();
@@ -263,13 +246,11 @@ public static class ApplicationServicesExtensions
 
     private static void AddEntityMapping(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddSingleton<MetadataValueConverterRegistry>();
         // This open generic singleton gives one shared EntityMapper for each closed type argument,
         // reused across all requests. It must not take scoped dependencies, because scope
         // validation rejects a singleton that captures a scoped service.
         services.AddSingleton(typeof(EntityMapper<>));
-#endif
         // This open generic registration gives each scope its own EntityRepository for every
         // entity type that is requested.
         services.AddScoped(typeof(IEntityRepository<>), typeof(EntityRepository<>));
@@ -310,10 +291,8 @@ public static class ApplicationServicesExtensions
 
     private static void AddQuizServices(IServiceCollection services)
     {
-#if QNEXT_LATER
         services.AddScoped<IQuizService, QuizService>();
         services.AddScoped<IQuestionService, QuestionService>();
-#endif
     }
 
     /// <summary>
