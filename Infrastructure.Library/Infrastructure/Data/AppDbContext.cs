@@ -14,6 +14,7 @@ using Domain.Entity.Entities.Quality;
 using Domain.Entity.Entities.Quiz;
 using Domain.Model.Cake;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
 
 namespace Infrastructure.Data;
 
@@ -316,7 +317,11 @@ public class AppDbContext : DbContext
             e.HasKey(q => q.Id);
             e.Property(q => q.QuestionIds).HasConversion(
                 ids => JsonSerializer.Serialize(ids, (JsonSerializerOptions?)null),
-                json => JsonSerializer.Deserialize<List<int>>(json, (JsonSerializerOptions?)null));
+                json => JsonSerializer.Deserialize<List<int>>(json, (JsonSerializerOptions?)null),
+                new ValueComparer<List<int>?>(
+                    (a, b) => a == null ? b == null : b != null && a.SequenceEqual(b),
+                    ids => ids == null ? 0 : ids.Aggregate(0, HashCode.Combine),
+                    ids => ids == null ? null : ids.ToList()));
         });
         modelBuilder.Entity<QuestionEntity>(e => { e.ToTable("quiz_questions"); e.HasKey(q => q.Id); });
 
