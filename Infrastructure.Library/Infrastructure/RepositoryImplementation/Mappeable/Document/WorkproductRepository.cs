@@ -1,5 +1,4 @@
 using System.Net;
-using System.Text.RegularExpressions;
 using Cake.Enums;
 using Cake.Next.Domain.Core;
 using Domain.Dto.Cake;
@@ -9,6 +8,7 @@ using Domain.Filter.Workproduct;
 using Domain.Repository.Mappeable.Document;
 using Infrastructure.Data;
 using Infrastructure.QueryUtils;
+using Infrastructure.Services.TextConverter;
 using Microsoft.EntityFrameworkCore;
 using RichTextManager.Capabilities;
 
@@ -234,13 +234,7 @@ public class WorkproductRepository : IWorkproductRepository
             ? (text == null ? null : WebUtility.HtmlEncode(text))
             : html;
 
-    private static string? ToPlainText(string? html)
-    {
-        if (html == null) return null;
-        var text = Regex.Replace(html, @"<br\s*/?>|</p>|</div>|</li>", "\n", RegexOptions.IgnoreCase);
-        text = Regex.Replace(text, "<[^>]*>", string.Empty);
-        return WebUtility.HtmlDecode(text).Trim();
-    }
+    private static string? ToPlainText(string? html) => html == null ? null : TextConverterService.HtmlToPlainText(html);
 
     private static WorkproductFullDto ToDto(WorkproductEntity workproduct, bool includeMetas, bool loadDescription, WorkproductQueryOptions? options)
     {
