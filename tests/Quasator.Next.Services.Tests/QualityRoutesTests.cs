@@ -104,6 +104,19 @@ public class QualityRoutesTests
         Assert.Equal(2, result.GetProperty("Quality").GetProperty("GlobalQualityId").GetInt32());
         Assert.Equal((int)Quarinor.Face.Authoring.MatchingState.Matched, result.GetProperty("Authoring").GetProperty("MatchingState").GetInt32());
         Assert.Equal(pattern.InternalCode, Assert.Single(result.GetProperty("Authoring").GetProperty("MatchedPatterns").EnumerateArray()).GetProperty("PatternCode").GetInt32());
+
+        // An HTML text is scored as its text.
+        var html = await JsonAsync(await client.PostAsJsonAsync("/quality/calculate", new { text = "<p>The controller shall <b>display</b> the alarm</p>" }), HttpStatusCode.OK);
+        Assert.Equal(2, html.GetProperty("Quality").GetProperty("GlobalQualityId").GetInt32());
+        Assert.Equal((int)Quarinor.Face.Authoring.MatchingState.Matched, html.GetProperty("Authoring").GetProperty("MatchingState").GetInt32());
+
+        // The pattern group picked in the request, one of the engine's, is the one authoring runs against.
+        var group = new Pattern_Group(engine, 70, "Requirements");
+        group.AddPattern(pattern, 1);
+        engine.Pattern_Groups.Add(group.InternalCode, group);
+        var picked = await JsonAsync(await client.PostAsJsonAsync("/quality/calculate",
+            new { patternGroupId = 70, isOnlyAuthoring = true, text = "The controller shall display the alarm" }), HttpStatusCode.OK);
+        Assert.Equal(70, Assert.Single(picked.GetProperty("Authoring").GetProperty("MatchedPatterns").EnumerateArray()).GetProperty("PatternGroupCode").GetInt32());
     }
 
     [Fact]

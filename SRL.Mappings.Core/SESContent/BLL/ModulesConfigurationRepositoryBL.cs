@@ -4,9 +4,8 @@ using Quarinor.Face;
 namespace SRL.Mappings.SESContent.BLL;
 
 /// <summary>
-/// The patterns and pattern groups a module's configuration restricts authoring to. The repository keeps
-/// no per-module configuration, so a module has none of its own: authoring then runs against the
-/// engine's whole pattern tree.
+/// The patterns and pattern groups authoring may pick from for a module. The repository keeps no per-module
+/// configuration, so they are the engine's own.
 /// </summary>
 public static class ModulesConfigurationRepositoryBL
 {
@@ -15,8 +14,8 @@ public static class ModulesConfigurationRepositoryBL
     /// </summary>
     public static void GetPatternsAndPatternGroups(string moduleCodeInSource, ref List<Pattern> patterns, ref List<Pattern_Group> patternGroups, CAKEEngine engine)
     {
-        patterns = new List<Pattern>();
-        patternGroups = new List<Pattern_Group>();
+        patterns = engine?.Patterns.Values.ToList() ?? new List<Pattern>();
+        patternGroups = engine?.Pattern_Groups.Values.ToList() ?? new List<Pattern_Group>();
     }
 
     /// <summary>

@@ -136,8 +136,11 @@ namespace Quasator.Next.Infrastructure.Services.Quality
         /// </summary>
         /// <param name="session">The session context for the calculation.</param>
         /// <param name="requirementText">The text of the requirement to calculate quality for.</param>
+        /// <param name="patternGroupId">The pattern group authoring runs against; -1 for none.</param>
+        /// <param name="patternId">The pattern authoring runs against; -1 for none.</param>
+        /// <param name="isOnlyAuthoring">Whether only the authoring step runs.</param>
         /// <returns>A Result containing the QualityResultDto on success or an AppError on failure.</returns>
-        public Result<QualityResultDto, AppError> CalculateByText(BaseCakeSession session, string requirementText)
+        public Result<QualityResultDto, AppError> CalculateByText(BaseCakeSession session, string requirementText, int patternGroupId = -1, int patternId = -1, bool isOnlyAuthoring = false)
         {
             if (session is not SesNextSession nextSession)  {
                 return Result<QualityResultDto, AppError>.Failure(
@@ -161,9 +164,9 @@ namespace Quasator.Next.Infrastructure.Services.Quality
             // 2. Call the quality calculation logic
             Result<QualityResultDto, AppError> calcResult = CalculateQuality(
                 nextSession.QualityManager.Requirement,
-                -1, // No specific pattern group
-                -1, // No specific pattern
-                false, // Not in authoring-only mode,
+                patternGroupId,
+                patternId,
+                isOnlyAuthoring,
                 nextSession
             );
 

@@ -12,7 +12,7 @@ public interface IQualityService
 {
     Task<Result<bool, AppError>> InitializeQualityModule(BaseCakeSession session, int moduleId);
 
-    Result<QualityResultDto, AppError> CalculateByText(BaseCakeSession session, string requirementText);
+    Result<QualityResultDto, AppError> CalculateByText(BaseCakeSession session, string requirementText, int patternGroupId = -1, int patternId = -1, bool isOnlyAuthoring = false);
 
     Result<WorkproductQualityDto, AppError> GetExistingQualityById(BaseCakeSession session, string workproductInternalCode);
 }

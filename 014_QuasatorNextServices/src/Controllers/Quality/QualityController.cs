@@ -77,9 +77,8 @@ namespace Quasator.Next.Services.Controllers.Quality
             {
                 return BadRequest(new { message = "Quality module is not initialized for the specified module code in SAS." });
             }
-            // Only the text is forwarded; patternGroupId, patternId and isOnlyAuthoring from the
-            // request are not used by this call.
-            var result = _qualityService.CalculateByText(session, request.text);
+            // A pattern group or pattern left out of the request is none (-1).
+            var result = _qualityService.CalculateByText(session, request.text, request.patternGroupId ?? -1, request.patternId ?? -1, request.isOnlyAuthoring ?? false);
             if (result.IsSuccess)
             {
                 // Newtonsoft serialization with reference preservation writes each object once and
