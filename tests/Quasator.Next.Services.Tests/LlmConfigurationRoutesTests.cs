@@ -1,7 +1,13 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Cake.PreservationWatch.Infrastructure;
+using Cake.PreservationWatch.Infrastructure.AI;
+using Cake.PreservationWatch.Infrastructure.Configuration.AiServiceConfiguration;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Options;
 using MySqlConnector;
+using Quasator.Next.Infrastructure.Managers;
 
 namespace Quasator.Next.Services.Tests;
 
@@ -42,5 +48,33 @@ public class LlmConfigurationRoutesTests
         var patch = new HttpRequestMessage(HttpMethod.Patch, "/sherlock/configuration/active/auto-detect-context") { Content = JsonContent.Create(new { autoDetectContext = true }) };
         Assert.True((await JsonAsync(await client.SendAsync(patch))).GetProperty("autoDetectContext").GetBoolean());
         Assert.True((await JsonAsync(await client.GetAsync("/sherlock/configuration/active"))).GetProperty("autoDetectContext").GetBoolean());
+    }
+    [Fact]
+    public async Task The_watch_analysis_takes_a_kept_LLM_configuration_by_name_and_none_for_an_unknown_name()
+    {
+        Execute("DELETE FROM llm_configurations");
+        Execute("INSERT INTO llm_configurations (Name, IsActive, MainModelName) VALUES ('Main', 0, 'large')");
+        var session = SesNextSessionManager.Internal_Session;
+        var logger = new MessageLogger();
+        Task<bool> InitializeAsync(string name) => new LlmAnalysisService(Options.Create(new AiServiceOptions { UseActiveLlms = false, LlmName = name }),
+            new CakeManager(session.Engine, session.DataStore), logger).InitializeAsync();
+
+        Assert.False(await InitializeAsync("Unknown"));
+        Assert.Equal("LLM Controller initialized but failed to find configuration for model: Unknown", logger.Messages.Last());
+        // The kept configuration is found; no LLM service answers it.
+        Assert.False(await InitializeAsync("Main"));
+        Assert.Equal("Failed to connect to LLM service with model Main. Error: No LLM service is available.", logger.Messages.Last());
+    }
+
+    private sealed class MessageLogger : ILogger<LlmAnalysisService>
+    {
+        public List<string> Messages { get; } = new();
+
+        public IDisposable? BeginScope<TState>(TState state) where TState : notnull => null;
+
+        public bool IsEnabled(LogLevel logLevel) => true;
+
+        public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception? exception, Func<TState, Exception?, string> formatter)
+            => Messages.Add(formatter(state, exception));
     }
 }

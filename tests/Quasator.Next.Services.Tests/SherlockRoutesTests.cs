@@ -7,7 +7,7 @@ namespace Quasator.Next.Services.Tests;
 
 /// <summary>
 /// The assistant's chats, notebooks and actions over the LLM stand-in, with an active configuration that
-/// offers the function "Summarize".
+/// offers the functions "Summarize" (which needs the model) and "GetWorkproduct" (the document plug-in's).
 /// </summary>
 [Collection(GrantedHostCollection.Name)]
 public class SherlockRoutesTests
@@ -34,7 +34,7 @@ public class SherlockRoutesTests
     private async Task<HttpClient> LoginWithActiveConfigurationAsync(string user, string device)
     {
         Execute("DELETE FROM llm_configurations");
-        Execute("INSERT INTO llm_configurations (Name, IsActive, MainModelName, SerializedSESFunctions) VALUES ('Main', 1, 'large', '{\"Summarize\": {\"Name\": \"Summarize\"}}')");
+        Execute("INSERT INTO llm_configurations (Name, IsActive, MainModelName, SerializedSESFunctions) VALUES ('Main', 1, 'large', '{\"Summarize\": {\"Name\": \"Summarize\"}, \"GetWorkproduct\": {\"Name\": \"GetWorkproduct\"}}')");
         return await SessionRoutesTests.LoginAsync(_host, user, device);
     }
 
@@ -139,10 +139,11 @@ public class SherlockRoutesTests
         Assert.DoesNotContain((await JsonAsync(await alice.GetAsync("/sherlock/chat/all"))).EnumerateArray(),
             c => c.GetProperty("codeInSource").GetString() == read.GetProperty("notebook").GetProperty("chat").GetProperty("codeInSource").GetString());
 
-        // A function run in the notebook is saved as its newest action.
-        var run = await JsonAsync(await alice.PostAsJsonAsync($"/sherlock/notebook/{id}/executeSkFunction", new { functionName = "Summarize", additionalInfo = "braking" }));
-        Assert.StartsWith("Result of Summarize for \"braking\"", run.GetProperty("action").GetProperty("resultData").GetString());
-        Assert.Equal("Summarize", (await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}/actions/last"))).GetProperty("actionType").GetString());
+        // A function run in the notebook, of the plug-ins the last chat turn loaded, is saved as its newest action.
+        await alice.GetStringAsync("/sherlock/ask?message=Hello");
+        var run = await JsonAsync(await alice.PostAsJsonAsync($"/sherlock/notebook/{id}/executeSkFunction", new { functionName = "GetWorkproduct", additionalInfo = "0" }));
+        Assert.Equal("Invalid workproduct ID. Must be a positive integer.", run.GetProperty("action").GetProperty("resultData").GetString());
+        Assert.Equal("GetWorkproduct", (await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}/actions/last"))).GetProperty("actionType").GetString());
 
         Assert.Equal(HttpStatusCode.OK, (await alice.DeleteAsync($"/sherlock/notebook/{id}/chat/clear")).StatusCode);
         Assert.Equal(0, (await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}"))).GetProperty("messages").GetArrayLength());
@@ -174,19 +175,18 @@ public class SherlockRoutesTests
     public async Task A_function_run_for_a_module_is_saved_as_an_action()
     {
         var client = await LoginWithActiveConfigurationAsync("alice", "device-action");
-        var run = await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", documentId = TestDatabase.ModuleId }));
+        var run = await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "GetWorkproduct", additionalInfo = $"{WorkproductData.Req1}", documentId = TestDatabase.ModuleId }));
         Assert.Equal("Function executed and action saved successfully.", run.GetProperty("message").GetString());
 
-        var actions = await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=Summarize"));
+        var actions = await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=GetWorkproduct"));
         var action = Assert.Single(actions.EnumerateArray());
         Assert.Equal("alice", action.GetProperty("user").GetString());
         var actionId = action.GetProperty("id").GetInt32();
-        Assert.StartsWith("Result of Summarize", (await JsonAsync(await client.GetAsync($"/sherlock/actions/{actionId}"))).GetProperty("resultData").GetString());
+        Assert.StartsWith($"{{\"id\":{WorkproductData.Req1},", (await JsonAsync(await client.GetAsync($"/sherlock/actions/{actionId}"))).GetProperty("resultData").GetString());
 
-        // A run on an element's context is answered with that context and saved for no document.
-        var onElement = await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize", contextElementId = WorkproductData.Req1 }));
-        Assert.EndsWith("(context: ConnectionContext 1)", onElement.GetProperty("data").GetProperty("resultData").GetString());
-        Assert.Single((await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=Summarize"))).EnumerateArray());
+        // A run on an element's context is saved for no document.
+        await JsonAsync(await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "GetWorkproduct", additionalInfo = $"{WorkproductData.Req1}", contextElementId = WorkproductData.Req1 }));
+        Assert.Single((await JsonAsync(await client.GetAsync($"/sherlock/actions/module/{TestDatabase.ModuleId}?actionName=GetWorkproduct"))).EnumerateArray());
 
         Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/sherlock/actions/{actionId}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/sherlock/actions/{actionId}")).StatusCode);
@@ -205,6 +205,10 @@ public class SherlockRoutesTests
         var unknown = await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Translate" });
         Assert.Equal(HttpStatusCode.InternalServerError, unknown.StatusCode);
         Assert.Contains("FunctionNotFound", await unknown.Content.ReadAsStringAsync());
+        // A configured function that no plug-in holds needs the model, which the LLM service stand-in does not run.
+        var needsModel = await client.PostAsJsonAsync("/sherlock/executeSkFunction", new { functionName = "Summarize" });
+        Assert.Equal(HttpStatusCode.InternalServerError, needsModel.StatusCode);
+        Assert.Contains("No LLM service is available to run Summarize", await needsModel.Content.ReadAsStringAsync());
 
         Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsync("/sherlock/chat/current/999999", null)).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await _host.CreateClient().GetAsync("/sherlock/chat/all")).StatusCode);

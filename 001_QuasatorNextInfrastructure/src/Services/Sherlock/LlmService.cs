@@ -308,7 +308,8 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock
             LlmContextRequest? contextRequest = null,
             string? additionalInfo = null,
             string? simulatedUserPrompt = null,
-            IReadOnlyList<LlmContextRequest>? extraContexts = null)
+            IReadOnlyList<LlmContextRequest>? extraContexts = null,
+            object[]? externalPlugins = null)
         {
             if (session is not SesNextSession llmSession)
             {
@@ -348,7 +349,7 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock
             // function call and for the next request, since the extras loaded here are not
             // described by any key.
             llmSession.SessionLlm.CurrentLoadedContextKey = null;
-            await EnsureContextAsync(llmSession, resolvedContextRequest, extraContexts);
+            await EnsureContextAsync(llmSession, resolvedContextRequest, extraContexts, externalPlugins);
             var result = await _chatService.ExecuteSkFunction(session, llmSession.SessionLlm.CurrentChat!, functionName, additionalInfo, simulatedUserPrompt);
             llmSession.SessionLlm.CurrentLoadedContextKey = null;
             return result;

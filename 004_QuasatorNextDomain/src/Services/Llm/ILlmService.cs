@@ -25,7 +25,7 @@ public interface ILlmService
     Task EnsureContextAsync(BaseCakeSession session, LlmContextRequest? primaryContext = null, IReadOnlyList<LlmContextRequest>? extraContexts = null, object[]? externalPlugins = null);
 
     Task<Result<List<LlmResponse>, AppError>> ExecuteSkFunction(BaseCakeSession session, string functionName, LlmContextRequest? contextRequest = null,
-        string? additionalInfo = null, string? simulatedUserPrompt = null, IReadOnlyList<LlmContextRequest>? extraContexts = null);
+        string? additionalInfo = null, string? simulatedUserPrompt = null, IReadOnlyList<LlmContextRequest>? extraContexts = null, object[]? externalPlugins = null);
 
     Task<Result<string, AppError>> UpdateCurrentChatTitle(BaseCakeSession session, string userInput, string llmOutput);
 }

@@ -162,13 +162,18 @@ public class SherlockController : ControllerBase
             ];
         }
 
+        // The plug-ins are made for this request, as for a chat turn, so that their repositories are this
+        // request's.
+        var plugins = _sherlockExternalPluginFactory.CreatePlugins(session, request.ContextModuleId, request.ContextElementId);
+
         var result = await _llmService.ExecuteSkFunction(
                 session,
                 request.FunctionName,
                 contextRequest,
                 request.AdditionalInfo,
                 request.SimulatedUserPrompt,
-                executionContextRequests);
+                executionContextRequests,
+                plugins);
 
         // A failure in the service is reported as a 500 that includes its error code and details.
         // Either one may be null and then shows as empty.

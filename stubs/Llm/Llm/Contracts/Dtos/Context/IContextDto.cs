@@ -1,7 +1,0 @@
-// Stand-in for Llm.Contracts.Dtos.Context.IContextDto (one piece of context given to the LLM with a chat).
-namespace Llm.Contracts.Dtos.Context
-{
-    public interface IContextDto
-    {
-    }
-}

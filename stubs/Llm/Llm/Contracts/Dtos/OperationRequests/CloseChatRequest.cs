@@ -1,8 +1,0 @@
-// Stand-in for Llm.Contracts.Dtos.OperationRequests.CloseChatRequest (a request to close a living chat).
-namespace Llm.Contracts.Dtos.OperationRequests
-{
-    public class CloseChatRequest
-    {
-        public string ChatId { get; set; }
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in for Llm.Contracts.Dtos.SesSKFunctionBase (a semantic-kernel function of an LLM configuration).
-namespace Llm.Contracts.Dtos
-{
-    public class SesSKFunctionBase
-    {
-        public string Name { get; set; } = string.Empty;
-    }
-}
