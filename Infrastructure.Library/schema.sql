@@ -379,3 +379,28 @@ CREATE TABLE IF NOT EXISTS workproduct_versions (
     content LONGTEXT NOT NULL,
     UNIQUE KEY (workproduct_id, version_id)
 );
+
+-- The quiz templates and their questions (question ids and options as JSON): read and written by Infrastructure's
+-- quiz and question services.
+CREATE TABLE IF NOT EXISTS quiz_templates (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(250) NOT NULL,
+    Description LONGTEXT NULL,
+    DurationMinutes INT NULL,
+    IsActive TINYINT(1) NULL,
+    IsRetriable TINYINT(1) NULL,
+    IsDownloadable TINYINT(1) NULL,
+    HasCorrectAnswers TINYINT(1) NULL,
+    QuestionIds LONGTEXT NULL
+);
+
+CREATE TABLE IF NOT EXISTS quiz_questions (
+    Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(250) NOT NULL,
+    Text LONGTEXT NULL,
+    IsMultiselection TINYINT(1) NULL,
+    RequiredAnswerCount INT NULL,
+    SerializedOptions LONGTEXT NULL,
+    SerializedAttributes LONGTEXT NULL,
+    Snapshot LONGBLOB NULL
+);
