@@ -18,6 +18,19 @@ namespace Cake.Engine
 
         public int RetrievalConfigurationId { get; private set; }
 
+        /// <summary>
+        /// The retrieval's configuration: the one the engine stores under the retrieval's id, or the defaults under
+        /// that id when the engine stores none.
+        /// </summary>
+        public RetrievalConfiguration RetrievalConfig
+        {
+            get
+            {
+                int code = 0;
+                return RetrievalConfiguration.Load(Engine, (byte)RetrievalConfigurationId, ref code) ?? new RetrievalConfiguration { InternalCode = RetrievalConfigurationId };
+            }
+        }
+
         public void Dispose()
         {
             Engine = null;

@@ -127,7 +127,7 @@ namespace Quasator.Next.Infrastructure.Session
                 var connection = Cake.ConnectionFactory.Factory.Factory.CreateFactory(DbType, DbServer, DbName, DbUser,
                     DbPassword, UseWindowsAuthentication, string.Empty, ref strConnection, false, false);
                 DataBaseManager = new DataBaseManager(connection, DataStore.Indexer.IndexerConfiguration.InternalCode,
-                    DataStore.Retrieval.RetrievalConfigurationId);
+                    DataStore.Retrieval.RetrievalConfig.InternalCode);
             }
             return connected;
         }
