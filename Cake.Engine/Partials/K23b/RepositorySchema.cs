@@ -73,7 +73,8 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Makes the missing tables and stores the version. False with the reason in errors when the database refuses.
+        /// Makes the missing tables (and the engine's columns of a users table made before) and stores the version. False
+        /// with the reason in errors when the database refuses.
         /// </summary>
         public static bool Create(ICakeConnections connections, int timeout, ref string errors)
         {
@@ -86,6 +87,7 @@ namespace Cake.Engine
                     {
                         Execute(connection, timeout, table);
                     }
+                    AddUserColumns(connection, timeout);
                 }
             }
             catch (Exception ex)
@@ -95,6 +97,31 @@ namespace Cake.Engine
             }
 
             return WriteVersion(connections, timeout, ref errors);
+        }
+
+        /// <summary>
+        /// Gives a users table the repository already had (the services' schema makes it with login, password and
+        /// administrator only) the columns the engine keeps a user's full name and permission in.
+        /// </summary>
+        private static void AddUserColumns(IDbConnection connection, int timeout)
+        {
+            HashSet<string> columns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            using (IDbCommand command = Command(connection, timeout, "SELECT * FROM users WHERE 1 = 0"))
+            using (IDataReader reader = command.ExecuteReader())
+            {
+                for (int i = 0; i < reader.FieldCount; i++)
+                {
+                    columns.Add(reader.GetName(i));
+                }
+            }
+            if (!columns.Contains("full_name"))
+            {
+                Execute(connection, timeout, "ALTER TABLE users ADD full_name VARCHAR(255) NULL");
+            }
+            if (!columns.Contains("permission"))
+            {
+                Execute(connection, timeout, "ALTER TABLE users ADD permission INT NULL");
+            }
         }
 
         /// <summary>
