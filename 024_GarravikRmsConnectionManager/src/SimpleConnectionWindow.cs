@@ -9,7 +9,7 @@ using Cake.Utilities;
 namespace Garravik.RmsConnectionManager
 {
     /// <summary>
-    /// A connection dialog in its plainest form: the connection's name and description above the fields of its
+    /// A connection dialog: the connection's name and description above the fields of its
     /// repository (added by the derived window), then Accept and Cancel. The name must be given and must not
     /// name another connection (the validation function tells).
     /// </summary>

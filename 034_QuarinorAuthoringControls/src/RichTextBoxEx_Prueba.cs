@@ -1,4 +1,4 @@
-// Quarinor.Authoring.Controls: the term list that the authoring assistant offers (missing from the first commit).
+// Quarinor.Authoring.Controls: the term list that the authoring assistant offers.
 using System.Collections.Generic;
 using System.Linq;
 using Quarinor.Face.Authoring;

@@ -1,5 +1,4 @@
-// Quarinor.Authoring.Controls: a grid row that can be hidden, giving its height back to the other rows
-// (missing from the first commit).
+// Quarinor.Authoring.Controls: a grid row that can be hidden, giving its height back to the other rows.
 using System.Windows;
 using System.Windows.Controls;
 

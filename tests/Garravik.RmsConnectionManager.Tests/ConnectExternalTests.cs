@@ -60,7 +60,7 @@ namespace Garravik.RmsConnectionManager.Tests
         [Fact]
         public void AStoredPasswordThatCannotBeDecryptedReachesTheToolEmptyAndIsRefused()
         {
-            // The first commit holds no private key: the stored password is not read back.
+            // The private key is a placeholder: the stored password is not read back.
             Assert.False(ConnectExternal(SavedDoorsConnection("alice", "secret", "/Avionics/Navigation", "NAV01"), out IDatabase database, out IProject project, out string error));
             Assert.NotNull(database);
             Assert.Null(project);

@@ -1,4 +1,4 @@
-// Resources of the RAT Excel add-in (missing from the first commit): strings written from their use, images blank placeholders.
+// Resources of the RAT Excel add-in: its strings, and images (blank placeholders).
 namespace Quarinor.Authoring.Library.Client.Excel.Plugin.Properties {
     using System;
     

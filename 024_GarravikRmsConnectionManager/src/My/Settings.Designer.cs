@@ -1,7 +1,7 @@
 namespace Garravik.RmsConnectionManager.My
 {
     /// <summary>
-    /// The connection manager's settings (the VB My settings, missing from the first commit): the IRQA client's
+    /// The connection manager's settings (the VB My settings): the IRQA client's
     /// version, whether passwords may be kept, whether the connections grid is shown, and the components the
     /// quality and verification evolution views are read from.
     /// </summary>

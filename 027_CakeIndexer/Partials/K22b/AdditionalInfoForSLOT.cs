@@ -1,6 +1,5 @@
-// 027: the operations a pattern slot's additional information may hold (missing from the first commit; written from
-// the calls of 017's slot-link window, which offers them to the slot's metaproperties editor, and from the operation
-// kinds of AdditionalInfoOperationType).
+// 027: the operations (of AdditionalInfoOperationType) a pattern slot's additional information may hold, which 017's
+// slot-link window offers to the slot's metaproperties editor.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Resources of the RAT launcher (missing from the first commit): strings written from their use in ExcelLauncher.
+// Resources of the RAT launcher: the strings ExcelLauncher uses.
 namespace Quarinor.Authoring.Library.Client.Excel.Properties {
     using System;
     

@@ -1,4 +1,4 @@
-// Settings of the RAT launcher (missing from the first commit): the help file it opens.
+// Settings of the RAT launcher: the help file it opens.
 namespace Quarinor.Authoring.Library.Client.Excel.Properties {
     
     

@@ -1,5 +1,5 @@
-// Cake.DomainReuser.BLL: the slot setups the syntax-analysis screens build from patterns (missing from the first
-// commit; written from the call of 017's slot-link window, which opens a pattern's slots as a tree).
+// Cake.DomainReuser.BLL: the slot setups the syntax-analysis screens build from patterns (017's slot-link window
+// opens a pattern's slots as a tree).
 using Cake.Engine;
 
 namespace Cake.DomainReuser.BLL

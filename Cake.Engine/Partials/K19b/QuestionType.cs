@@ -1,7 +1,7 @@
 namespace Cake.Engine.Enums
 {
     /// <summary>
-    /// The type of a question raised while handling a quality issue, stored by its byte id. No file names its values.
+    /// The type of a question raised while handling a quality issue, stored by its byte id; no value is named.
     /// </summary>
     public enum QuestionType : byte
     {

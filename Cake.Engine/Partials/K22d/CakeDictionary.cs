@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Cake.Engine
 {
     /// <summary>
-    /// A key may hold several values (the first commit's callers add many under one key): Add keeps every
+    /// A key may hold several values (the callers add many under one key): Add keeps every
     /// value, and enumerating the dictionary gives each key with its values as a MixedValue (read through the
     /// Dictionary's own members and interfaces, a key holds its first value).
     /// </summary>

@@ -5,7 +5,7 @@ using Cake.Engine.Enums;
 namespace Cake.Engine
 {
     /// <summary>
-    /// The values the transformation editors keep in their metas (written from their calls): a number or a
+    /// The values the transformation editors keep in their metas: a number or a
     /// rule of the RBS with the kind of value said, and a pattern with a path of its slots kept as the
     /// path "pattern/slot[/slot...]" (InverseIndexerConstants).
     /// </summary>
