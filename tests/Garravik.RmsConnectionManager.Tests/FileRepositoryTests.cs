@@ -10,7 +10,7 @@ using Xunit;
 namespace Garravik.RmsConnectionManager.Tests
 {
     /// <summary>
-    /// File repositories (a ReqIF file, a folder of Excel workbooks) opened through the login window's
+    /// File repositories (a ReqIF file, a folder of Excel workbooks, a knowledge interface's file) opened through the login window's
     /// connection from a saved connection file, their requirements read by the blocks' saved configuration.
     /// </summary>
     public class FileRepositoryTests : IDisposable
@@ -85,6 +85,20 @@ namespace Garravik.RmsConnectionManager.Tests
             Assert.Equal("Bob", sheet.GetWorkproductByCode("R2").Author);
             sheet.ClearWorkproducts();
             Assert.Empty(sheet.Workproducts);
+        }
+
+        [Fact]
+        public void KnowledgeInterfaceFileOpensWithItsParagraphsAsRequirements()
+        {
+            string file = Path.Combine(folder, "pumps.txt");
+            File.WriteAllText(file, "The pump shall stop.\n\nThe valve shall open.\n");
+            string connectionString = new OslcKmConfigurationOptionsBase(Oslc.Km.Parsers.OslcKmType.BlackBox, file, false, string.Empty) { SelectedOslcKmSource = OslcKmSource.FileSystem, SelectedOslcKmType = OslcKmType.OslcKmType_Unstructured }.GetConnectionString(null);
+
+            IBlock block = ConnectExternal(RequirementManagementSystem.Km, connectionString, file).Blocks.Single();
+
+            Assert.Equal("pumps", block.Name);
+            Assert.Equal(new[] { "1", "2" }, block.Workproducts.Select(w => w.WorkProductInternalCode));
+            Assert.Equal("The valve shall open.", block.GetWorkproductByCode("2").Description);
         }
     }
 }

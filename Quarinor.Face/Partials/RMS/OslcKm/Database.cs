@@ -1,9 +1,12 @@
+using System.Collections.Generic;
+using System.IO;
 using Cake.Engine;
 
 namespace Quarinor.Face.OslcKm
 {
     /// <summary>
-    /// A knowledge source (OslcKm) opened from its connection source with the engine that reads it.
+    /// A knowledge source (OslcKm) opened from its connection source (a knowledge interface's connection string) with
+    /// the engine that reads it: the file the interface reads is its one project.
     /// </summary>
     public class Database : SourceDatabase
     {
@@ -14,5 +17,12 @@ namespace Quarinor.Face.OslcKm
         }
 
         public CAKEEngine Engine { get; }
+
+        protected override IEnumerable<IProject> ReadProjects()
+        {
+            CAKEEngine engine = Engine;
+            OslcKmConfigurationOptionsBase options = OslcKmConfigurationOptionsBase.GetOslcKmConfigurationOptionsFromConnectionString(Name, () => engine);
+            return File.Exists(options.UriString) ? new IProject[] { new Project(this, options) } : null;
+        }
     }
 }
