@@ -5,8 +5,8 @@ using Cake.Engine;
 namespace Quarinor.Face.OslcKm
 {
     /// <summary>
-    /// A knowledge source (OslcKm) opened from its connection source (a knowledge interface's connection string) with
-    /// the engine that reads it: the file the interface reads is its one project.
+    /// A knowledge source (OslcKm) opened from its connection source (a knowledge interface's connection string),
+    /// kept with the engine it is opened for: the file the interface reads is its one project.
     /// </summary>
     public class Database : SourceDatabase
     {
@@ -20,8 +20,7 @@ namespace Quarinor.Face.OslcKm
 
         protected override IEnumerable<IProject> ReadProjects()
         {
-            CAKEEngine engine = Engine;
-            OslcKmConfigurationOptionsBase options = OslcKmConfigurationOptionsBase.GetOslcKmConfigurationOptionsFromConnectionString(Name, () => engine);
+            OslcKmConfigurationOptionsBase options = OslcKmConfigurationOptionsBase.GetOslcKmConfigurationOptionsFromConnectionString(Name, () => Engine);
             return File.Exists(options.UriString) ? new IProject[] { new Project(this, options) } : null;
         }
     }
