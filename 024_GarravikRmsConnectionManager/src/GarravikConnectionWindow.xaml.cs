@@ -1085,6 +1085,7 @@ namespace Garravik.RmsConnectionManager
                         database = new Quarinor.Face.Oslc.Database(rmsConnectionSource, string.Empty);
                         break;
 
+                    case Cake.Engine.RequirementManagementSystem.OslcKm:
                     case Cake.Engine.RequirementManagementSystem.Km:
                         AddParameterToRmsConnectionSource(rms, ref rmsConnectionSource, Quarinor.Face.ConnectionParams.ProjectLogin, user);
                         AddParameterToRmsConnectionSource(rms, ref rmsConnectionSource, Quarinor.Face.ConnectionParams.ProjectPassword, password);
