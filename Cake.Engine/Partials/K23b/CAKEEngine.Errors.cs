@@ -16,7 +16,12 @@ namespace Cake.Engine
         {
             lock (semErrors)
             {
-                semErrors.Add(new SEM_ErrorInfo(message, resolution));
+                // The start reads the repository's general elements twice (LoadGeneralElements, then LoadCreatedEngine):
+                // an error already waiting is not added again.
+                if (!semErrors.Exists(error => error.Message == message))
+                {
+                    semErrors.Add(new SEM_ErrorInfo(message, resolution));
+                }
             }
         }
 
