@@ -19,7 +19,7 @@ namespace Quarinor.Face.Dng
 
         public IBlock Block { get; private set; }
 
-        public string WorkProductInternalCode { get; }
+        public string WorkProductInternalCode { get; set; }
 
         public string WorkProductUri { get; }
 

@@ -7,13 +7,13 @@ namespace Quarinor.Face
     {
         IBlock Block { get; }
 
-        string WorkProductInternalCode { get; }
+        string WorkProductInternalCode { get; set; }
 
         string WorkProductUri { get; }
 
         string Header { get; }
 
-        string Description { get; }
+        string Description { get; set; }
 
         string Author { get; }
 

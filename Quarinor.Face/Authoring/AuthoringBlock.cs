@@ -8,7 +8,7 @@ namespace Quarinor.Face.Authoring
     /// </summary>
     public partial class AuthoringBlock : IBlock
     {
-        private readonly List<AuthoringRequirement> _requirements = new List<AuthoringRequirement>();
+        private readonly List<IRequirement> _requirements = new List<IRequirement>();
 
         public AuthoringBlock(AuthoringProject project, string code, string name, string location, string description, string url,
             bool canCreateRequirements, bool canEditRequirements, bool canDeleteRequirements, bool canCalculateQuality,
@@ -61,7 +61,7 @@ namespace Quarinor.Face.Authoring
 
         public IEnumerable<IWorkproductInformation> Workproducts => _requirements;
 
-        public void AddBlockRequirement(AuthoringRequirement requirement, bool replaceSameCode)
+        public void AddBlockRequirement(IRequirement requirement, bool replaceSameCode)
         {
             if (replaceSameCode)
             {
@@ -77,7 +77,7 @@ namespace Quarinor.Face.Authoring
 
         public void ExcludeWorkproductFromBlock(IWorkproductInformation workproduct)
         {
-            _requirements.Remove(workproduct as AuthoringRequirement);
+            _requirements.Remove(workproduct as IRequirement);
         }
 
         public void ClearWorkproducts()

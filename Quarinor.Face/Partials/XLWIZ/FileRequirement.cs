@@ -17,13 +17,13 @@ namespace Quarinor.Face
 
         public IBlock Block { get; private set; }
 
-        public string WorkProductInternalCode { get; }
+        public string WorkProductInternalCode { get; set; }
 
         public string WorkProductUri => null;
 
         public string Header { get; }
 
-        public string Description { get; }
+        public string Description { get; set; }
 
         public string DescriptionRtf => Description;
 

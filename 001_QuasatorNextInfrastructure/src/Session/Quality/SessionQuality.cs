@@ -24,7 +24,7 @@ public class SessionQuality
     public IProject? Project { get; set; }
     public IBlock? Module { get; set; }
     public IrqaBlockRow? BlockRow { get; set; }
-    public Quarinor.Face.Authoring.AuthoringRequirement? Requirement { get; set; }
+    public IRequirement? Requirement { get; set; }
     public string? SesModuleCodeInSource { get; set; }
     
     public RuleGroups? RuleGroups { get; set; }
