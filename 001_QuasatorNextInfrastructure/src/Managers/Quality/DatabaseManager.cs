@@ -7,7 +7,7 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
         /// <summary>
         /// The DSN field of the authoring database is always left empty.
         /// </summary>
-        public Quarinor.Face.Authoring.AuthoringDatabase BuildDatabaseFromRow(Quarinor.Dal.IrqaDataBase.IrqaDataBaseRow db)
+        public Quarinor.Face.Authoring.AuthoringDatabase BuildDatabaseFromRow(Quarinor.Dal.IrqaDatabase.IrqaDatabaseRow db)
         {
             return new Quarinor.Face.Authoring.AuthoringDatabase(db.NullableType, db.NullableDSNName, db.NullableName, string.Empty, db.NullableDB_user, db.NullableDB_password);
         }
@@ -20,7 +20,7 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
         {
             id = null;
             Quarinor.Face.Authoring.AuthoringDatabase result = null;
-            Quarinor.Dal.IrqaDataBase.IrqaDataBaseRow databaseRow = session.DataBaseManager.DatabaseRepository.GetDatabaseByID(databaseId, null);
+            Quarinor.Dal.IrqaDatabase.IrqaDatabaseRow databaseRow = session.DataBaseManager.DatabaseRepository.GetDatabaseByID(databaseId, null);
             if (databaseRow != null)
             {
                 result = BuildDatabaseFromRow(databaseRow);

@@ -5,13 +5,13 @@ namespace Quarinor.Dal
     /// <summary>
     /// Typed DataSet of the table IrqaDataBase: requirements tools (databases) the quality database knows.
     /// </summary>
-    public partial class IrqaDataBase : TypedDataSet<IrqaDataBase.IrqaDataBaseDataTable>
+    public partial class IrqaDatabase : TypedDataSet<IrqaDatabase.IrqaDatabaseDataTable>
     {
-        public IrqaDataBaseDataTable IrqaDataBaseTable => Table;
+        public IrqaDatabaseDataTable IrqaDatabaseTable => Table;
 
-        public partial class IrqaDataBaseDataTable : TypedTable<IrqaDataBaseRow>
+        public partial class IrqaDatabaseDataTable : TypedTable<IrqaDatabaseRow>
         {
-            public IrqaDataBaseDataTable() : base("IrqaDataBase", builder => new IrqaDataBaseRow(builder))
+            public IrqaDatabaseDataTable() : base("IrqaDataBase", builder => new IrqaDatabaseRow(builder))
             {
                 Columns.Add(new DataColumn("id", typeof(int)) { AllowDBNull = false });
                 Columns.Add(new DataColumn("Name", typeof(string)) { AllowDBNull = false });
@@ -27,19 +27,19 @@ namespace Quarinor.Dal
 
             public DataColumn ServerColumn => Columns["Server"];
 
-            public void AddIrqaDataBaseRow(IrqaDataBaseRow row)
+            public void AddIrqaDatabaseRow(IrqaDatabaseRow row)
             {
                 Rows.Add(row);
             }
         }
 
-        public partial class IrqaDataBaseRow : DataRow
+        public partial class IrqaDatabaseRow : DataRow
         {
-            internal IrqaDataBaseRow(DataRowBuilder builder) : base(builder)
+            internal IrqaDatabaseRow(DataRowBuilder builder) : base(builder)
             {
             }
 
-            private IrqaDataBaseDataTable TypedTable => (IrqaDataBaseDataTable)Table;
+            private IrqaDatabaseDataTable TypedTable => (IrqaDatabaseDataTable)Table;
 
             public int id
             {

@@ -1,8 +1,8 @@
 namespace Quarinor.Dal
 {
-    public partial class IrqaDataBase
+    public partial class IrqaDatabase
     {
-        public partial class IrqaDataBaseRow
+        public partial class IrqaDatabaseRow
         {
             public int? NullableType => IsNull(TypedTable.TypeColumn) ? null : (int?)Type;
 
