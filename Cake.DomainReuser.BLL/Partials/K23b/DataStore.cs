@@ -62,7 +62,8 @@ namespace Cake.DomainReuser.BLL
 
         /// <summary>
         /// Loads a created engine from its repository (the schema made when missing): with save, what the engine holds is
-        /// first written to it; then the repository's languages, affixes, elements and users are read.
+        /// first written to it; then the repository's languages, affixes, elements and users are read, unless the engine
+        /// already read them and holds no change since.
         /// The working language is the one with languageJC (0 keeps the engine's). With createIndexer the indexer of
         /// the engine's default indexer configuration is made, and the retrieval configuration is the default one.
         /// </summary>
@@ -82,7 +83,12 @@ namespace Cake.DomainReuser.BLL
                 engine.SaveToRepository();
             }
 
-            engine.LoadFromRepository();
+            // The start opens the engine with its elements (LoadGeneralElements): one that holds what its repository
+            // holds is not read a second time.
+            if (save || !engine.HoldsWhatItsRepositoryHolds)
+            {
+                engine.LoadFromRepository();
+            }
 
             if (languageJC != 0)
             {

@@ -16,12 +16,7 @@ namespace Cake.Engine
         {
             lock (semErrors)
             {
-                // The start reads the repository's general elements twice (LoadGeneralElements, then LoadCreatedEngine):
-                // an error already waiting is not added again.
-                if (!semErrors.Exists(error => error.Message == message))
-                {
-                    semErrors.Add(new SEM_ErrorInfo(message, resolution));
-                }
+                semErrors.Add(new SEM_ErrorInfo(message, resolution));
             }
         }
 

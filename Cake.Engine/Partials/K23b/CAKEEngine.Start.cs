@@ -244,6 +244,20 @@ namespace Cake.Engine
             SaveElements(connection, transaction);
         }
 
+        private bool readFromRepository;
+
+        /// <summary>
+        /// True when the engine has read its repository and holds no change since: reading it again gives nothing new.
+        /// </summary>
+        public bool HoldsWhatItsRepositoryHolds
+        {
+            get
+            {
+                HashSet<string> modifiedFacets = null;
+                return readFromRepository && !HasEngineChangedSinceLastReset(ref modifiedFacets);
+            }
+        }
+
         /// <summary>
         /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements and users into the
         /// engine, which then holds no changes (HasEngineChangedSinceLastReset).
@@ -299,6 +313,7 @@ namespace Cake.Engine
                 }
             }
             savedFacetStates = FacetStates();
+            readFromRepository = true;
         }
     }
 
