@@ -22,7 +22,7 @@ namespace Cake.SplashScreen.Tests
                 int number = 90;
                 while (File.Exists("/tmp/.X" + number + "-lock"))
                     number++;
-                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", ":" + number + " -nolisten tcp") { UseShellExecute = false });
+                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", ":" + number + " -nolisten tcp -noreset") { UseShellExecute = false });
                 Thread.Sleep(1000);
                 Environment.SetEnvironmentVariable("DISPLAY", ":" + number);
             }

@@ -25,7 +25,7 @@ namespace KnowledgeManager.PL.Tests
                 int number = 90;
                 while (File.Exists("/tmp/.X" + number + "-lock"))
                     number++;
-                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", ":" + number + " -nolisten tcp") { UseShellExecute = false });
+                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", ":" + number + " -nolisten tcp -noreset") { UseShellExecute = false });
                 for (int i = 0; i < 50 && !File.Exists("/tmp/.X11-unix/X" + number); i++)
                     Thread.Sleep(100);
                 Environment.SetEnvironmentVariable("DISPLAY", ":" + number);
