@@ -91,6 +91,28 @@ namespace Garravik.RmsConnectionManager.Tests
         }
 
         [Fact]
+        public void DoorsDialogAcceptsAProjectOfAnExpandedFolderWithItsServer()
+        {
+            using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
+            {
+                dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false);
+                dialog.Show();
+                foreach ((string field, string text) in new[] { ("connectionNameTextBox", "Avionics"), ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret") })
+                {
+                    ((Control)Member(dialog, field)).Text = text;
+                }
+                ((IButtonControl)Member(dialog, "loadProjectsButton")).PerformClick();
+                TreeView tree = (TreeView)Member(dialog, "projectsTree");
+                All(tree.Nodes).Single(node => node is NotLoadedTreeNode).Expand();
+                tree.SelectedNode = All(tree.Nodes).Single(node => node.Text == "FCS Requirements");
+                ((IButtonControl)Member(dialog, "openSplitButton")).PerformClick();
+
+                Assert.Equal("/Avionics/Flight Control/FCS Requirements", dialog.GetSelectedProjectName);
+                Assert.Equal(server.Port + "@127.0.0.1", dialog.GetSelectedServerName);
+            }
+        }
+
+        [Fact]
         public void DoorsDialogLoadsNothingWithAnEmptyServerAndRefusesANameAlreadySaved()
         {
             using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())

@@ -19,6 +19,8 @@ namespace Quarinor.Face.Doors
         private List<IProject> projects;
         private List<string> notLoadedPaths;
         private List<string[]> catalog;
+        // The database that names the server, handed to the projects: this one, or the one Connect made.
+        private Database owner;
         private bool autoCloseErrorWindow = true;
         private bool loadAllLevelsWhenOpeningProject;
 
@@ -106,7 +108,7 @@ namespace Quarinor.Face.Doors
         public bool Connect(bool autoCloseErrorWindowOnLoginError)
         {
             autoCloseErrorWindow = autoCloseErrorWindowOnLoginError;
-            Database owner = Server == null ? new Database(ConnectionSource) : this;
+            owner = Server == null ? new Database(ConnectionSource) : this;
             owner.IsLoadingLogVerboseLevelEnabled = IsLoadingLogVerboseLevelEnabled;
             bool connected = owner.LoadCatalog();
             if (connected)
@@ -265,7 +267,7 @@ namespace Quarinor.Face.Doors
             IProject project = projects.FirstOrDefault(p => string.Compare(p.Code, row[1], false) == 0);
             if (project == null)
             {
-                project = new Project(this, row[0], row[1]);
+                project = new Project(owner ?? this, row[0], row[1]);
                 projects.Add(project);
             }
 
