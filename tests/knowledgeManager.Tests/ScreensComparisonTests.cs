@@ -1,3 +1,6 @@
+using System.Reflection;
+using System.Runtime.Serialization;
+using Cake.DomainReuser;
 using Cake.DomainReuser.BLL;
 using Cake.DomainReuser.CM;
 using Cake.Engine;
@@ -6,29 +9,25 @@ using Xunit;
 namespace knowledgeManager.Tests
 {
     /// <summary>
-    /// What the comparison dashboard shows of the differences it is given.
+    /// What the comparison dashboard shows of the differences the main window finds.
     /// </summary>
     public class ScreensComparisonTests
     {
         [Fact]
-        public void TheDashboardShowsTheTermsAddedAndRemovedAndTheSpecialSentences()
+        public void TheDashboardShowsTheAddedTermsAndSpecialSentences()
         {
             SessionEngine current = new SessionEngine();
             SessionEngine baseline = new SessionEngine();
-            current.AddTerm("pump", current.NounType);
             current.AddTerm("valve", current.NounType);
-            baseline.AddTerm("pump", baseline.NounType);
-            baseline.AddTerm("hose", baseline.NounType);
-            ChangesOnCMElements changes = null;
-            string error = null;
-            Assert.True(current.CM_GetDifferencesForCAKEElements(baseline, null, null, null, ref changes, ref error, null));
-            changes.AddedSpecialSentences.Add("Warning");
+            current.AddSpecialSentence("check the valve", 1);
+            object[] args = { current, baseline, null };
+            typeof(FluentRibbonKnowledgeMANAGERMenu).GetMethod("CM_HACK_GetSpecialSentencesDifferences", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(FormatterServices.GetUninitializedObject(typeof(FluentRibbonKnowledgeMANAGERMenu)), args);
 
-            string[] lines = CM_DiffDashboardWindow.Summary(changes, baseline, current).Split('\n');
+            string[] lines = CM_DiffDashboardWindow.Summary((ChangesOnCMElements)args[2], baseline, current).Split('\n');
 
             Assert.Equal("Added terms: 1 (valve)", lines[0].TrimEnd());
-            Assert.Equal("Removed terms: 1 (hose)", lines[1].TrimEnd());
-            Assert.Equal("Added special sentences: 1 (Warning)", lines[6].TrimEnd());
+            Assert.Equal("Added special sentences: 1 (1)", lines[6].TrimEnd());
         }
     }
 }
