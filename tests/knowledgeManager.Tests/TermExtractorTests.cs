@@ -30,7 +30,7 @@ namespace knowledgeManager.Tests
 
             Assert.True(Import(dataStore, ref pump, "From the sheet", "ACC-7", false));
             Assert.Equal("A machine that moves fluids.", pump.ScopeNote);
-            Assert.Equal("ACC-7", pump.acc_key);
+            Assert.Equal("ACC-7", pump.Acc_Key);
             Assert.Equal(new[] { pump }, dataStore.Vocabulary.GetTermsWithThisAccKey("ACC-7"));
 
             Assert.True(Import(dataStore, ref pump, "From the sheet", "ACC-8", true));

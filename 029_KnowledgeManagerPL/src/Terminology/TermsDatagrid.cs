@@ -1245,7 +1245,7 @@ namespace KnowledgeManager.PL.Terminology
                             // does not stop the batch.
                             result = MyDataStore.Vocabulary.CreateOrUpdateTerm(ref theTerm, theTerm.NormalizedName, newTermTag, newClusters, newLanguage, fieldSetup.AllowChangeClusters, newRelationshipType, newGender, newAllowChangeGender, newNumber, newAllowChangeNumber, newSynchronize, new_App_BaseCorpus, (long)newDF, newTFxDF, newTF, newHistoryNote, newSources, newClassificationCode, newScopeNote, newScopeNoteB, newBelongsToDomain, newFlag1, newFlag2, newFlag3, newFlag4, newAccentsException, newCustomCapitalize,
                                                     out models, null, null, null, null, out messageError, out newTheTerm, out isReallyNew,
-                                                    theTerm.acc_key, theTerm.acc_alias, theTerm.acc_shpCode, theTerm.Idiom1, theTerm.Idiom2, theTerm.Idiom3, theTerm.Idiom4, false);
+                                                    theTerm.Acc_Key, theTerm.Acc_Alias, theTerm.Acc_ShpCode, theTerm.Idiom1, theTerm.Idiom2, theTerm.Idiom3, theTerm.Idiom4, false);
                             // A failed update is counted and its message collected, and result is
                             // reset to true so the loop moves on. For example, 10 selected terms
                             // with 2 failing gives "2 of 10" plus both messages in one report.

@@ -13,7 +13,7 @@ namespace Cake.DomainReuser.BLL
         /// </summary>
         public HashSet<Term> GetTermsWithThisAccKey(string accKey)
         {
-            return new HashSet<Term>(engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted && term.acc_key == accKey));
+            return new HashSet<Term>(engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted && term.Acc_Key == accKey));
         }
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Cake.DomainReuser.BLL
         /// </summary>
         public HashSet<Term> GetTermsWithThisShpKey(string accShpCode)
         {
-            return new HashSet<Term>(engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted && term.acc_shpCode == accShpCode));
+            return new HashSet<Term>(engine.Terms.Values.Where(term => term.State != CAKEElementState.Deleted && term.Acc_ShpCode == accShpCode));
         }
 
         /// <summary>
@@ -43,9 +43,9 @@ namespace Cake.DomainReuser.BLL
                 sources = Kept(term.Sources, sources);
                 classificationCode = Kept(term.ClassificationCode, classificationCode);
                 scopeNote = Kept(term.ScopeNote, scopeNote);
-                accKey = Kept(term.acc_key, accKey);
-                accAlias = Kept(term.acc_alias, accAlias);
-                accShpCode = Kept(term.acc_shpCode, accShpCode);
+                accKey = Kept(term.Acc_Key, accKey);
+                accAlias = Kept(term.Acc_Alias, accAlias);
+                accShpCode = Kept(term.Acc_ShpCode, accShpCode);
                 idiom1 = Kept(term.Idiom1, idiom1);
                 idiom2 = Kept(term.Idiom2, idiom2);
                 idiom3 = Kept(term.Idiom3, idiom3);

@@ -50,9 +50,9 @@ namespace Cake.ThesaurusLibrary
             term.ScopeNote = scopeNote;
             term.HistoryNote = historyNote;
             term.Sources = sources;
-            term.acc_key = accKey;
-            term.acc_alias = accAlias;
-            term.acc_shpCode = accShpCode;
+            term.Acc_Key = accKey;
+            term.Acc_Alias = accAlias;
+            term.Acc_ShpCode = accShpCode;
             term.Gender = gender;
             term.Number = number;
             term.AllowChangeGender = allowChangeGender;

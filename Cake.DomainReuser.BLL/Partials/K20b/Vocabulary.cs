@@ -19,7 +19,7 @@ namespace Cake.DomainReuser.BLL
             List<Tuple<Pattern, Pattern_SLOT, SemanticItem, int>> warnings;
             Term existingTerm;
             string errorMessage;
-            if (!ValidateTerm(term, term.Name, termTag, null, true, out warnings, term.acc_key, term.acc_alias, term.acc_shpCode,
+            if (!ValidateTerm(term, term.Name, termTag, null, true, out warnings, term.Acc_Key, term.Acc_Alias, term.Acc_ShpCode,
                 out existingTerm, out errorMessage, term.Language))
             {
                 message = errorMessage;

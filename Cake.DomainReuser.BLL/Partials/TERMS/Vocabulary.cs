@@ -156,9 +156,9 @@ namespace Cake.DomainReuser.BLL
             term.Revised = revised;
             term.AccentsException = accentsException;
             term.CustomCapitalization = customCapitalization;
-            term.acc_key = accKey;
-            term.acc_alias = accAlias;
-            term.acc_shpCode = accShpCode;
+            term.Acc_Key = accKey;
+            term.Acc_Alias = accAlias;
+            term.Acc_ShpCode = accShpCode;
             term.Idiom1 = idiom1;
             term.Idiom2 = idiom2;
             term.Idiom3 = idiom3;

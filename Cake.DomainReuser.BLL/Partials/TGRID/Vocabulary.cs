@@ -128,7 +128,7 @@ namespace Cake.DomainReuser.BLL
             return CreateOrUpdateTerm(ref newTerm, name, termTag, clusters, language, true, relationshipType, gender, allowChangeGender, number,
                 allowChangeNumber, synchronize, appBaseCorpus, (long)df, tfxdf, tf, historyNote, sources, classificationCode, scopeNote, scopeNoteB,
                 belongsToDomain, flag1, flag2, flag3, revised, accentsException, customCapitalize, out warnings, null, null, null, null, out errorMessage,
-                out existingTerm, out termAlreadyExists, term.acc_key, term.acc_alias, term.acc_shpCode, term.Idiom1, term.Idiom2, term.Idiom3,
+                out existingTerm, out termAlreadyExists, term.Acc_Key, term.Acc_Alias, term.Acc_ShpCode, term.Idiom1, term.Idiom2, term.Idiom3,
                 term.Idiom4, false);
         }
 

@@ -23,8 +23,8 @@ CREATE TABLE IF NOT EXISTS cake_terms (internal_code INT NOT NULL PRIMARY KEY, `
     `Revised` TINYINT NULL, `TranslationInPivot` INT NULL, `TranslationInWorking` INT NULL, `OriginalTermOfVariability` INT NULL, `LanguageImpact` DOUBLE NULL,
     `DomainImpact` DOUBLE NULL, `RetrievalImpact` DOUBLE NULL, `AdditionalImpact` DOUBLE NULL, `Idiom1` TEXT NULL, `Idiom2` TEXT NULL, `Idiom3` TEXT NULL,
     `Idiom4` TEXT NULL, `Role` INT NULL, `App_Domain` BIGINT NULL, `Pro_BaseCorpus` DOUBLE NULL, `Pro_Domain` DOUBLE NULL, `IsCaseSensitive` TINYINT NULL,
-    `AccentsException` TINYINT NULL, `CustomCapitalization` TINYINT NULL, `ScopeNoteB` TEXT NULL, `MC` INT NULL, `IsConsolidated` TINYINT NULL, `acc_alias` TEXT NULL,
-    `acc_key` TEXT NULL, `acc_shpCode` TEXT NULL, `MyLibrary` INT NULL);
+    `AccentsException` TINYINT NULL, `CustomCapitalization` TINYINT NULL, `ScopeNoteB` TEXT NULL, `MC` INT NULL, `IsConsolidated` TINYINT NULL, `Acc_Alias` TEXT NULL,
+    `Acc_Key` TEXT NULL, `Acc_ShpCode` TEXT NULL, `MyLibrary` INT NULL);
 -- A term's clusters, parents and head terms (link: the property's name), in their order.
 CREATE TABLE IF NOT EXISTS cake_term_links (term_code INT NOT NULL, link VARCHAR(32) NOT NULL, position INT NOT NULL, target_code INT NOT NULL);
 -- The thesaurus relationships between terms (ascendant, descendant, relationship type).

@@ -65,9 +65,9 @@ namespace Cake.Engine
             this.ScopeNoteB = ScopeNoteBParam;
             this.MC = MCParam;
             this.IsConsolidated = IsConsolidatedParam;
-            this.acc_alias = acc_aliasParam;
-            this.acc_key = acc_keyParam;
-            this.acc_shpCode = acc_shpCodeParam;
+            this.Acc_Alias = acc_aliasParam;
+            this.Acc_Key = acc_keyParam;
+            this.Acc_ShpCode = acc_shpCodeParam;
             if (Synchronize)
             {
                 Engine.Terms.Add(InternalCode, this);
@@ -225,10 +225,10 @@ namespace Cake.Engine
         /// <summary>
         /// The term's alias, key and shape code in an ACC model.
         /// </summary>
-        public string acc_alias { get; set; }
+        public string Acc_Alias { get; set; }
 
-        public string acc_key { get; set; }
+        public string Acc_Key { get; set; }
 
-        public string acc_shpCode { get; set; }
+        public string Acc_ShpCode { get; set; }
     }
 }

@@ -785,9 +785,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             general.Note,
                             general.HistoricalNote,
                             term.Sources,
-                            term.acc_key,
-                            term.acc_alias,
-                            term.acc_shpCode,
+                            term.Acc_Key,
+                            term.Acc_Alias,
+                            term.Acc_ShpCode,
                             (GenderKind)term.Gender,
                             (NumberKind)term.Number,
                             term.AllowChangeGender,
@@ -846,9 +846,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             termEditionUserControl.TermTag,
             termEditionUserControl.Clusters,
             false, out patNFills_Suggestion,
-            termEditionUserControl.EditingTerm.acc_key,
-            termEditionUserControl.EditingTerm.acc_alias,
-            termEditionUserControl.EditingTerm.acc_shpCode, out resultTerm, out errorMessage);
+            termEditionUserControl.EditingTerm.Acc_Key,
+            termEditionUserControl.EditingTerm.Acc_Alias,
+            termEditionUserControl.EditingTerm.Acc_ShpCode, out resultTerm, out errorMessage);
                                 //esta función crea el término con los mismos datos que recibe de la vista, por eso
                                 //todos los parámetros obligatorios
                                 if (s)
@@ -877,9 +877,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                                         out patNFills_Suggestion,
                                         null, null, null, null,
                                         out errorMessage, out resultTerm, out modifiedByDestinationAndVariantesBelongsToDestination,
-                                        termEditionUserControl.EditingTerm.acc_key,
-                                        termEditionUserControl.EditingTerm.acc_alias,
-                                        termEditionUserControl.EditingTerm.acc_shpCode);
+                                        termEditionUserControl.EditingTerm.Acc_Key,
+                                        termEditionUserControl.EditingTerm.Acc_Alias,
+                                        termEditionUserControl.EditingTerm.Acc_ShpCode);
 
                                 }
                             }

@@ -82,9 +82,9 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             historyNoteTextBox.Text = term?.HistoryNote;
             sourcesTextBox.Text = term?.Sources;
             classificationCodeTextBox.Text = term?.ClassificationCode;
-            accKeyTextBox.Text = term?.acc_key;
-            accAliasTextBox.Text = term?.acc_alias;
-            accShpCodeTextBox.Text = term?.acc_shpCode;
+            accKeyTextBox.Text = term?.Acc_Key;
+            accAliasTextBox.Text = term?.Acc_Alias;
+            accShpCodeTextBox.Text = term?.Acc_ShpCode;
             return true;
         }
     }

@@ -926,7 +926,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                         // again.
                         result = dataStore.Vocabulary.ThesaurusRepository.Term_Modify(this._selectedKE.Term, termTextBox.Text,
                                                                                         general.Classifier, general.Note, general.HistoricalNote, this._selectedKE.Term.Sources,
-                                                                                        _selectedKE.Term.acc_key, _selectedKE.Term.acc_alias, _selectedKE.Term.acc_shpCode, (GenderKind)_selectedKE.Term.Gender, (NumberKind)_selectedKE.Term.Number,
+                                                                                        _selectedKE.Term.Acc_Key, _selectedKE.Term.Acc_Alias, _selectedKE.Term.Acc_ShpCode, (GenderKind)_selectedKE.Term.Gender, (NumberKind)_selectedKE.Term.Number,
                                                                                         _selectedKE.Term.AllowChangeGender, _selectedKE.Term.AllowChangeNumber, _selectedKE.Term.Role, out modifierTerm,
                                                                                         _selectedKE.Term.Idiom1, _selectedKE.Term.Idiom2, _selectedKE.Term.Idiom3, _selectedKE.Term.Idiom4, _selectedKE.Term.Kind,
                                                                                         false
@@ -978,7 +978,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                                 // again after the try block, because result stays false.
                                 result = dataStore.Vocabulary.ValidateTerm(_selectedKE.Term, termTextBox.Text, termEditionUserControl.TermTag,
                                                                                  termEditionUserControl.Clusters, true, out removedAttachments,
-                                                                                 termEditionUserControl.EditingTerm.acc_key, termEditionUserControl.EditingTerm.acc_alias, termEditionUserControl.EditingTerm.acc_shpCode,
+                                                                                 termEditionUserControl.EditingTerm.Acc_Key, termEditionUserControl.EditingTerm.Acc_Alias, termEditionUserControl.EditingTerm.Acc_ShpCode,
                                                                                  out replacementTermToSynchronize, out validationErrorMessage, null);
 
                                 if (result)
@@ -1000,7 +1000,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                                                                                      termEditionUserControl.Revised, _selectedKE.Term.AccentsException, _selectedKE.Term.CustomCapitalization,
                                                                                       out removedAttachments, null,null,null,null, out validationErrorMessage, out replacementTermToSynchronize,
                                                                                      out modifyPattern, null, null, null, null,
-                                                                                     termEditionUserControl.EditingTerm.acc_key, termEditionUserControl.EditingTerm.acc_alias, termEditionUserControl.EditingTerm.acc_shpCode, true);
+                                                                                     termEditionUserControl.EditingTerm.Acc_Key, termEditionUserControl.EditingTerm.Acc_Alias, termEditionUserControl.EditingTerm.Acc_ShpCode, true);
 
 
                                 }
