@@ -30,7 +30,7 @@ namespace knowledgeManager.Tests
             Assert.True(engine.CM_PrepareEngineFromBaselineId(baselineId, ref baselineEngine, ref error), error);
             // The diff window's header for the baseline's side: the baseline in baseline mode, else its repository (none).
             Assert.Equal(new[] { engine.Baselines[baselineId].Identifier, string.Empty },
-                new[] { baselineEngine.CM_WhereItComesFrom(true), baselineEngine.CM_WhereItComesFrom(false) });
+                new[] { CMElement.CM_WhereItComesFrom(baselineEngine, true), CMElement.CM_WhereItComesFrom(baselineEngine, false) });
             ChangesOnCMElements changes = null;
             Assert.True(engine.CM_GetDifferencesForCAKEElements(baselineEngine, engine.Baselines[baselineId], null, null, ref changes, ref error, null));
             return changes;

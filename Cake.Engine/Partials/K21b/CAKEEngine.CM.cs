@@ -19,19 +19,6 @@ namespace Cake.Engine
         public Ontology_Baseline CM_SourceBaseline { get; private set; }
 
         /// <summary>
-        /// Where the elements of this engine, being compared, come from: in baseline mode the baseline it was prepared
-        /// from, otherwise its repository; empty when it has neither.
-        /// </summary>
-        public string CM_WhereItComesFrom(bool baselineMode)
-        {
-            if (baselineMode && CM_SourceBaseline != null)
-            {
-                return CM_SourceBaseline.ToString();
-            }
-            return DBSource ?? string.Empty;
-        }
-
-        /// <summary>
         /// Creates an ontology baseline of the engine as it stands now (its word types, semantics, terms, relations
         /// and patterns), made by the user with the comments as its identifier (or "Baseline N" without comments).
         /// The baseline's code comes back in BaselineId. With IncludeMetrics the sizes of the frozen knowledge are

@@ -74,7 +74,7 @@ namespace Cake.DomainReuser.CM.SCM
 
             // The colon is appended only when the label is non-blank, so an empty header stays
             // empty instead of showing just ":".
-            string cmHeaderLabel = _cmEngine.CM_WhereItComesFrom(baselineMode);
+            string cmHeaderLabel = CMElement.CM_WhereItComesFrom(_cmEngine, baselineMode);
             if (!string.IsNullOrWhiteSpace(cmHeaderLabel))
             {
                 cmHeaderLabel += colon;
@@ -83,7 +83,7 @@ namespace Cake.DomainReuser.CM.SCM
             this.LeftSideGroupbox.Header = cmHeaderLabel;
 
 
-            string currentHeaderLabel = _currentEngine.CM_WhereItComesFrom(baselineMode);
+            string currentHeaderLabel = CMElement.CM_WhereItComesFrom(_currentEngine, baselineMode);
             if (!string.IsNullOrWhiteSpace(currentHeaderLabel))
             {
                 currentHeaderLabel += colon;
