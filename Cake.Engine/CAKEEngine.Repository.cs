@@ -93,21 +93,23 @@ namespace Cake.Engine
 
         public void Dispose()
         {
-            Dispose(true);
+            Dispose(false);
         }
 
         /// <summary>
-        /// Drops the engine's elements and its connection's extra connections.
+        /// Drops the engine's elements and its connection's extra connections. overMemoryUsed tells an engine let go
+        /// because the process holds more memory than it should: the memory it held is then collected at once.
         /// </summary>
-        public void Dispose(bool Disposing)
+        public void Dispose(bool overMemoryUsed)
         {
-            if (Disposing)
+            Connection?.DisconnectAditionalConnections();
+            Terms.Clear();
+            Patterns.Clear();
+            Term_Tags.Clear();
+            Semantics.Clear();
+            if (overMemoryUsed)
             {
-                Connection?.DisconnectAditionalConnections();
-                Terms.Clear();
-                Patterns.Clear();
-                Term_Tags.Clear();
-                Semantics.Clear();
+                GC.Collect();
             }
         }
     }

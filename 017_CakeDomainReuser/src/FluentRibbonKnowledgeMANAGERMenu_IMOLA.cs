@@ -300,7 +300,7 @@ namespace Cake.DomainReuser
                                         string version = string.Empty;
                                         try
                                         {
-                                            RepositoryVersion kmVersion = null;
+                                            DbVersionResult kmVersion = null;
                                             kmVersion = engine.GetVersion();
 
                                             if (kmVersion != null && !string.IsNullOrWhiteSpace(kmVersion.DbVersion))
@@ -330,7 +330,7 @@ namespace Cake.DomainReuser
                                         // temporary database is no longer held open while it is
                                         // read.
                                         if (engine != null)
-                                            engine.Dispose();
+                                            engine.Dispose(overMemoryUsed: false);
 
                                         // The temporary database is compressed into the commits
                                         // folder under the timestamped name. Only the compressed
@@ -487,7 +487,7 @@ namespace Cake.DomainReuser
                             if (engine != null)
                             {
                                 engine.ProcessStarted -= AppendEngineNotification_GenerateLibrary;
-                                engine.Dispose();
+                                engine.Dispose(overMemoryUsed: false);
                             }
                             
                             try

@@ -170,7 +170,7 @@ namespace Cake.Engine
         /// <summary>
         /// The version stored in the repository of a connection; sqliteNotFound tells a SQLite file that is not there.
         /// </summary>
-        public static RepositoryVersion GetVersion(Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow connectionRow, ref bool sqliteNotFound, ref int timeout)
+        public static DbVersionResult GetVersion(Quarinor.Licensing.Server.RqsConnectionsDataSet.RqsConnectionsRow connectionRow, ref bool sqliteNotFound, ref int timeout)
         {
             IDbConnection connection = null;
             ICakeConnections connections = CreateConnFactFromConnectionParams(connectionRow, ref connection, ref sqliteNotFound);
@@ -180,7 +180,7 @@ namespace Cake.Engine
             }
             try
             {
-                return new RepositoryVersion(RepositorySchema.ReadVersion(connections, timeout));
+                return new DbVersionResult(RepositorySchema.ReadVersion(connections, timeout));
             }
             finally
             {
@@ -333,9 +333,9 @@ namespace Cake.Engine
     /// <summary>
     /// The version a repository database holds (null for an empty one).
     /// </summary>
-    public class RepositoryVersion
+    public class DbVersionResult
     {
-        public RepositoryVersion(string dbVersion)
+        public DbVersionResult(string dbVersion)
         {
             DbVersion = dbVersion;
         }

@@ -5,9 +5,9 @@ namespace Cake.Engine
         /// <summary>
         /// The version stored in the engine's repository database.
         /// </summary>
-        public RepositoryVersion GetVersion()
+        public DbVersionResult GetVersion()
         {
-            return new RepositoryVersion(RepositorySchema.ReadVersion(Connection, 0));
+            return new DbVersionResult(RepositorySchema.ReadVersion(Connection, 0));
         }
     }
 }
