@@ -11,12 +11,12 @@ namespace Cake.Engine
         public CAKERetrieval(CAKEEngine Engine, int RetrievalConfigurationId)
         {
             this.Engine = Engine;
-            this.RetrievalConfigurationId = RetrievalConfigurationId;
+            retrievalConfigurationId = RetrievalConfigurationId;
         }
 
-        public CAKEEngine Engine { get; private set; }
+        private readonly int retrievalConfigurationId;
 
-        public int RetrievalConfigurationId { get; private set; }
+        public CAKEEngine Engine { get; private set; }
 
         /// <summary>
         /// The retrieval's configuration: the one the engine stores under the retrieval's id, or the defaults under
@@ -27,7 +27,7 @@ namespace Cake.Engine
             get
             {
                 int code = 0;
-                return RetrievalConfiguration.Load(Engine, (byte)RetrievalConfigurationId, ref code) ?? new RetrievalConfiguration { InternalCode = RetrievalConfigurationId };
+                return RetrievalConfiguration.Load(Engine, (byte)retrievalConfigurationId, ref code) ?? new RetrievalConfiguration { InternalCode = retrievalConfigurationId };
             }
         }
 

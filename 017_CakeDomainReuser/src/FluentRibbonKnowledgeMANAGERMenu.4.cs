@@ -396,7 +396,7 @@ namespace Cake.DomainReuser
             // Both active codes are written before Init or LoadDatagrid runs, so anything that
             // reads them from StringConstants during those calls sees the current data store.
             StringConstants.IndexerConfigurationActive = dataStore.Configuration.InternalCode;
-            StringConstants.RetrievalConfigurationActive = dataStore.Retrieval.RetrievalConfigurationId;
+            StringConstants.RetrievalConfigurationActive = dataStore.Retrieval.RetrievalConfig.InternalCode;
 
             if (indexingUserControl == null)
             {
