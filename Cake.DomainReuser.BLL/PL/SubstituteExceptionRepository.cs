@@ -35,7 +35,7 @@ namespace Cake.DomainReuser.BLL
         /// </summary>
         public bool AddExceptiontoSubstitute(Substitute substitute, Term term, ref S_Exception exception)
         {
-            if (substitute == null || term == null || substitute.Exceptions().Any(e => e.Term == term))
+            if (substitute == null || term == null || substitute.S_Exceptions().Any(e => e.Term == term))
             {
                 return false;
             }

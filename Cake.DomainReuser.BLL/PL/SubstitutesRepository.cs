@@ -161,7 +161,7 @@ namespace Cake.DomainReuser.BLL
             {
                 return false;
             }
-            foreach (S_Exception exception in substitute.Exceptions())
+            foreach (S_Exception exception in substitute.S_Exceptions())
             {
                 engine.SubstituteExceptions.Remove(exception.InternalCode);
                 exception.State = CAKEElementState.Deleted;

@@ -16,7 +16,7 @@ namespace Cake.Engine
         /// <summary>
         /// The terms the substitute is not applied to.
         /// </summary>
-        public List<S_Exception> Exceptions()
+        public List<S_Exception> S_Exceptions()
         {
             return Engine == null ? new List<S_Exception>() : Engine.SubstituteExceptions.Values.Where(exception => exception.Substitute == this).ToList();
         }

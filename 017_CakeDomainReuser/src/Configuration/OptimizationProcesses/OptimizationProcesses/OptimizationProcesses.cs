@@ -70,8 +70,8 @@ namespace Cake.DomainReuser.Configuration.OptimizationProcesses.OptimizationProc
 
             if (affixSubstitute != null && otherAffixSubstitute != null) {
 
-                var aux_Exceptions = affixSubstitute.Exceptions();
-                var other_Exceptions = otherAffixSubstitute.Exceptions();
+                var aux_Exceptions = affixSubstitute.S_Exceptions();
+                var other_Exceptions = otherAffixSubstitute.S_Exceptions();
                 if (aux_Exceptions != null) {
                     // Deleted exceptions are dropped so that pending deletions do not make
                     // otherwise equal substitutes differ.
