@@ -101,7 +101,7 @@ namespace knowledgeManager.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             int code = 0;
-            RetrievalConfiguration loaded = RetrievalConfiguration.Load(dataStore.Engine, dataStore.Engine.AIs.Keys.Single(), ref code);
+            RetrievalConfiguration loaded = RetrievalConfiguration.Load(dataStore.Engine, (byte)dataStore.Engine.AIs.Keys.Single(), ref code);
             Assert.Equal("Strict", loaded.Name);
             Assert.Equal(0.8D, loaded.SemanticAcceptanceThreshold);
             Assert.Equal("Default", IndexerConfiguration.Load(dataStore.Engine, (byte)code, out code).Name);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine.Enums;
 
@@ -6,14 +5,15 @@ namespace Cake.Engine
 {
     public partial class CAKEEngine
     {
-        private Dictionary<byte, AI> ais;
+        private CakeIntegerDictionary<AI> ais;
 
         /// <summary>
-        /// The engine's stored configurations (indexer and retrieval) by code.
+        /// The engine's stored configurations (indexer and retrieval) by code; the lists bind to its observable
+        /// collection.
         /// </summary>
-        public Dictionary<byte, AI> AIs
+        public CakeIntegerDictionary<AI> AIs
         {
-            get { return ais ?? (ais = new Dictionary<byte, AI>()); }
+            get { return ais ?? (ais = new CakeIntegerDictionary<AI>()); }
         }
 
         /// <summary>

@@ -185,8 +185,8 @@ namespace Cake.DomainReuser.Configuration.Configuration.Indexer.IndexerConfigura
             {
                 // The grid binds to the engine's observable collection, so that collection must
                 // exist first.
-                dataStore.Engine.AIsAsCakeIntegerDictionary.CheckCollectionIsObservable();
-                myView = indexingConfigurationsDataGrid1.IndexingConfigurationsDatagridWPF.LoadDatasInDatagrid(dataStore.Engine.AIsAsCakeIntegerDictionary.ObservableCollection,
+                dataStore.Engine.AIs.CheckCollectionIsObservable();
+                myView = indexingConfigurationsDataGrid1.IndexingConfigurationsDatagridWPF.LoadDatasInDatagrid(dataStore.Engine.AIs.ObservableCollection,
                                     this.indexingConfigurationsDataGrid1.IdentifierColumn.SortMemberPath,
                                     System.ComponentModel.ListSortDirection.Ascending);
 
