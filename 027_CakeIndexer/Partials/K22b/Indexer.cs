@@ -43,8 +43,8 @@ namespace Cake.Indexer
                     Engine.WorkingLanguage, false, null, false, null, null, null, null, null, FilePath);
             }
             byte[] content = Encoding.UTF8.GetBytes(text);
-            TextHasChanges = Artifact.Content == null || !Artifact.Content.SequenceEqual(content);
-            Artifact.Content = content;
+            TextHasChanges = Artifact.Snapshot == null || !Artifact.Snapshot.SequenceEqual(content);
+            Artifact.Snapshot = content;
             List<AuthoringInfo> result = IndexText(text, Artifact);
             HtmlIndexationResult = GetHtmlIndexationResult(result);
             return result;

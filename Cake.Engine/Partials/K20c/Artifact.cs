@@ -12,7 +12,7 @@ namespace Cake.Engine
         {
             if (Content)
             {
-                this.Content = null;
+                this.Snapshot = null;
             }
             if (MetaProperties)
             {

@@ -31,7 +31,7 @@ namespace Cake.Engine
             foreach (Artifact artifact in AllSubArtifactsInSCM().Select(ke => ke.ArtifactAsReference))
             {
                 hasImage |= artifact.VisualRepresentation != null;
-                hasTermModel |= artifact.Content != null;
+                hasTermModel |= artifact.Snapshot != null;
                 hasDocument |= (artifact.KEs != null && artifact.KEs.Count > 0) || (artifact.RSHPs != null && artifact.RSHPs.Count > 0);
                 hasDefinition |= artifact.MetaProperties != null && artifact.MetaProperties.Count > 0;
             }

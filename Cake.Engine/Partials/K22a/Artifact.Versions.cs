@@ -96,7 +96,7 @@ namespace Cake.Engine
             Artifact copy = new Artifact(Engine, InternalCode, Name)
             {
                 ConsistencyToken = ConsistencyToken, ArtifactType = ArtifactType, Language = Language, Description = Description,
-                CodeInSource = CodeInSource, Physical_Name = Physical_Name, Uri = Uri, Comments = Comments, Content = Content,
+                CodeInSource = CodeInSource, Physical_Name = Physical_Name, Uri = Uri, Comments = Comments, Snapshot = Snapshot,
                 FatherArtifact = FatherArtifact, Term = Term,
             };
             foreach (RSHP rshp in RSHPs.Where(rshp => rshp.State != CAKEElementState.Deleted))

@@ -18,7 +18,7 @@ namespace Cake.Engine
             this.CodeInSource = CodeInSource;
             this.VisualCode = VisualCode;
             this.Language = Language;
-            this.Content = Content;
+            this.Snapshot = Content;
             this.Uri = Uri;
             this.FatherArtifact = Parent as Artifact;
         }
@@ -31,7 +31,7 @@ namespace Cake.Engine
 
         public Language Language { get; set; }
 
-        public byte[] Content { get; set; }
+        public byte[] Snapshot { get; set; }
 
         public string Uri { get; set; }
 

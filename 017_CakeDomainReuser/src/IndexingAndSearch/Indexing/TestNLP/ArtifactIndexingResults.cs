@@ -83,7 +83,7 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP
                 return false;
             }
             this.dataStore = dataStore;
-            textTextBox.Text = artifact.Content != null ? System.Text.Encoding.UTF8.GetString(artifact.Content) : string.Empty;
+            textTextBox.Text = artifact.Snapshot != null ? System.Text.Encoding.UTF8.GetString(artifact.Snapshot) : string.Empty;
             FillSyntax(syntaxAnalysiss ?? new List<SyntaxAnalysis>());
             foreach (RSHP rshp in artifact.RSHPs)
             {

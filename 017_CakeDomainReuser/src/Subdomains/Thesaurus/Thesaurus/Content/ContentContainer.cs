@@ -24,7 +24,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Content
 
         public bool Init(Artifact artifact, bool isReadOnly)
         {
-            contentTextBox.Text = artifact?.Content != null ? Encoding.UTF8.GetString(artifact.Content) : string.Empty;
+            contentTextBox.Text = artifact?.Snapshot != null ? Encoding.UTF8.GetString(artifact.Snapshot) : string.Empty;
             contentTextBox.IsReadOnly = isReadOnly;
             return true;
         }

@@ -150,14 +150,14 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                 }
                 else
                 {
-                    this.artifactToDraw.Content = mydecodedbytestr;
+                    this.artifactToDraw.Snapshot = mydecodedbytestr;
 
 
                 }
             }
             else
             {
-                this.DetailedArtifact.Content = mydecodedbytestr;
+                this.DetailedArtifact.Snapshot = mydecodedbytestr;
             }
             return returnValue;
         }
@@ -256,7 +256,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
         {
             if (this.DetailedArtifact != null)
             {
-                Byte[] MySnapshot = this.DetailedArtifact.Content;
+                Byte[] MySnapshot = this.DetailedArtifact.Snapshot;
 
                 if (MySnapshot != null && MySnapshot.Length > 0)
                 {
@@ -364,7 +364,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                 {
                     // Clearing the snapshot and redrawing switches the control to the "No image"
                     // state, with only Add visible.
-                    DetailedArtifact.Content = null;
+                    DetailedArtifact.Snapshot = null;
                     this.LoadArtifactSnapShot();
                 }
             }
@@ -392,7 +392,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                     if (this.originalKEToDrawArtifactContent != null && this.originalKEToDrawArtifactContent.ArtifactAsReference != null)
                     {
                         this.artifactToDraw = this.originalKEToDrawArtifactContent.ArtifactAsReference;
-                        Byte[] MySnapshot = this.artifactToDraw.Content;
+                        Byte[] MySnapshot = this.artifactToDraw.Snapshot;
 
                         if (MySnapshot != null && MySnapshot.Length > 0)
                         {
@@ -412,7 +412,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                 // Content is reported when the term has sub-artifacts in the SCM or a detailed
                 // artifact has a snapshot. Drawing still needs MyselectedKE.ArtifactAsReference.
                 bool hasContent = (this.MyselectedKE != null && this.MyselectedKE.Term != null && this.MyselectedKE.Term.HasSubArtifactsInSCM) ||
-                    (this.DetailedArtifact != null && this.DetailedArtifact.Content != null);
+                    (this.DetailedArtifact != null && this.DetailedArtifact.Snapshot != null);
 
                 if (hasContent)
                 {
@@ -428,7 +428,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                             dataStore.Engine.LoadArtifacts(this.artifactToDraw.InternalCode, true);
                         }
 
-                        if (this.artifactToDraw != null && this.artifactToDraw.Content != null)
+                        if (this.artifactToDraw != null && this.artifactToDraw.Snapshot != null)
                         {
 
                             this.MyImage.Visibility = Visibility.Visible;
@@ -438,7 +438,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                             this.ButtonDelete.Visibility = System.Windows.Visibility.Visible;
                             this.ButtonEdit.Visibility = System.Windows.Visibility.Visible;
 
-                            Byte[] MySnapshot = this.artifactToDraw.Content;
+                            Byte[] MySnapshot = this.artifactToDraw.Snapshot;
 
                             if (MySnapshot != null && MySnapshot.Length > 0)
                             {
