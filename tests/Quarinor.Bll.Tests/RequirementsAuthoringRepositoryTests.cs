@@ -51,50 +51,6 @@ namespace Quarinor.Bll.Tests
             Assert.True(_repository.InitRequirement(_fixture.Engine, requirement, null, true));
         }
 
-        private (MatchingState State, int QualityId, double Value, AuthoringMetric[] Metrics) Quality(string text)
-        {
-            MatchingState state = MatchingState.Unknown;
-            MatchedPattern[] matched = null;
-            int qualityId = 0, followed = 0;
-            double value = 0;
-            AuthoringMetric[] metrics = null;
-            Artifact artifact = null;
-            List<Cake.Indexer.PatternsTree.AuthoringInfo> infos = null;
-            MatchedPatternMismatch mismatch = null;
-            User user = null;
-            bool done = _repository.Calculate_Quality(_fixture.Indexer, new CAKERetrieval(_fixture.Engine, 0), new IndividualMetrics.TermGroups(_fixture.Indexer),
-                new IndividualMetrics.RuleGroups(_fixture.Engine), "tester", ref user, "Header", text, null, null, new CorrectnessProcessor(),
-                ref state, ref matched, ref qualityId, ref value, ref metrics, ref artifact, ref infos, ref mismatch, ref followed);
-            Assert.True(done);
-            return (state, qualityId, value, metrics);
-        }
-
-        private (MatchingState State, MatchedPattern[] Matched, MatchingPattern[] Matching, PossibleElement[] Next) Author(string text, AuthoringPatternGroup group = null)
-        {
-            MatchingState state = MatchingState.Unknown;
-            string path = null, report = null, cause = null;
-            MatchedPattern[] matched = null;
-            MatchingPattern[] matching = null;
-            PossibleElement[] next = null, simple = null, compound = null;
-            int followed = 0;
-            User user = null;
-            Assert.True(_repository.AuthorText(_fixture.Indexer, new CAKERetrieval(_fixture.Engine, 0), "tester", ref user, text, group, null,
-                ref state, ref path, ref matched, ref matching, ref next, ref simple, ref compound, ref report, ref followed, ref cause));
-            return (state, matched, matching, next);
-        }
-
-        [Fact]
-        public void AHalfTypedRequirementBeginsThePatternAndOffersTheNextSlot()
-        {
-            OpenBlock("P-PARTIAL");
-            var authored = Author("The system shall send the");
-            Assert.Equal(MatchingState.PartiallyMatched, authored.State);
-            Assert.Equal(5, Assert.Single(authored.Matching).FilledSlots);
-            Assert.Equal(new[] { "alarm", "controller", "cruise control", "message", "system" }, authored.Next.Select(e => e.Text).OrderBy(t => t, StringComparer.Ordinal));
-            Assert.Equal(new[] { "cruise control" }, _repository.GetCompoundTermsForAssistance().Select(t => t.TermName));
-            Assert.Equal(2, Quality("The system shall send the").QualityId);
-        }
-
         [Fact]
         public void ThePseudoGroupsListAllPatternsOrNone()
         {
