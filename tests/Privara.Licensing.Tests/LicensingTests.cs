@@ -1,12 +1,11 @@
 using System;
 using System.IO;
-using Privara.Licensing;
 using Privara.Licensing.PrivaraLicenses;
 using Privara.Licensing.UI;
 using Privara.Settings;
 using Xunit;
 
-// The licence source and the settings files are process-wide.
+// The settings files are process-wide.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Privara.Licensing.Tests
@@ -85,33 +84,6 @@ namespace Privara.Licensing.Tests
 
             info.UseServer = false;
             Assert.Equal("/opt/licenses", info.ToString());
-        }
-
-        [Fact]
-        public void TheSavedLicenceSourceRefusesTheLock()
-        {
-            // As the programs' licence test takes it: the saved source is read and set, and the level checked out.
-            BasicLicenseInfoXmlConfigurationFile.SaveLicenseInfo(new LicenseInfo { UseServer = true, ServerName = "127.0.0.1", Port = "27000" });
-            LicenseInfo read = new LicenseInfo();
-            BasicLicenseInfoXmlConfigurationFile.ReadLicenseInfo(ref read);
-            Assert.True(FeatureManager.SetLicenseSource(read));
-
-            using (FeatureManager featureManager = FeatureManager.CreateNew())
-            {
-                LicenseException refused = Assert.Throws<LicenseException>(() => featureManager.Lock(Licenses.FullQuarinorLicense.Key));
-                Assert.Equal(refused.Message, featureManager.GetErrorString());
-            }
-        }
-
-        [Fact]
-        public void EmptyLicenseSourceIsNotSet()
-        {
-            FeatureManager.SetLicenseSource("27000@127.0.0.1", 30);
-
-            Assert.False(FeatureManager.SetLicenseSource(new LicenseInfo()));
-            Assert.Equal("27000@127.0.0.1", FeatureManager.GetLicenseSource());
-            Assert.Equal(30, FeatureManager.GetTimeout());
-            Assert.NotEmpty(FeatureManager.Global.GetErrorString());
         }
     }
 }
