@@ -97,8 +97,7 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Drops the engine's elements and its connection's extra connections. overMemoryUsed tells an engine let go
-        /// because the process holds more memory than it should: the memory it held is then collected at once.
+        /// Drops the engine's elements and its connection's extra connections, whatever overMemoryUsed tells.
         /// </summary>
         public void Dispose(bool overMemoryUsed)
         {
@@ -107,10 +106,6 @@ namespace Cake.Engine
             Patterns.Clear();
             Term_Tags.Clear();
             Semantics.Clear();
-            if (overMemoryUsed)
-            {
-                GC.Collect();
-            }
         }
     }
 }
