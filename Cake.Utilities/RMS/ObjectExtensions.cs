@@ -3,7 +3,7 @@ namespace Cake.Utilities
     public static partial class ObjectExtensions
     {
         /// <summary>
-        /// VB's "Is Nothing" as the converted code reads it.
+        /// Whether the value is null (VB's "Is Nothing").
         /// </summary>
         public static bool IsNull(this object value)
         {

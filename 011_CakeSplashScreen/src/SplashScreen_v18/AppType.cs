@@ -1,5 +1,4 @@
 // Cake.SplashScreen: the programs a splash screen can be shown for.
-// The values are the ones the program's callers pass.
 namespace Cake.SplashScreen.SplashScreen_v18
 {
     public class AppType

@@ -3,7 +3,7 @@ using Microsoft.VisualBasic.ApplicationServices;
 namespace Garravik.RmsConnectionManager.My
 {
     /// <summary>
-    /// VB's My.MyProject as the code reads it: the running program's application information.
+    /// My.MyProject: the running program's application information.
     /// </summary>
     internal static class MyProject
     {

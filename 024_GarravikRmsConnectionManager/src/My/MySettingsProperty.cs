@@ -1,7 +1,7 @@
 namespace Garravik.RmsConnectionManager.My
 {
     /// <summary>
-    /// VB's My.Settings, as the converted callers name it.
+    /// The project's settings, as My.Settings.
     /// </summary>
     internal static class MySettingsProperty
     {

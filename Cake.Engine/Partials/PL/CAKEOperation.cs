@@ -1,7 +1,7 @@
 namespace Cake.Engine.Enums
 {
     /// <summary>
-    /// The operation a metaproperty value takes part in (as its callers name them).
+    /// The operation a metaproperty value takes part in.
     /// </summary>
     public enum CAKEOperation
     {

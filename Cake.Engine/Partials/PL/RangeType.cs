@@ -1,7 +1,7 @@
 namespace Cake.Engine.Enums
 {
     /// <summary>
-    /// How a bound of a metaproperty's value range counts (as its callers name them).
+    /// How a bound of a metaproperty's value range counts.
     /// </summary>
     public enum RangeType
     {

@@ -1,8 +1,8 @@
 namespace Cake.Engine
 {
     /// <summary>
-    /// The two kinds of semantic item: relationship types (with their roles) and semantic clusters.
-    /// Callers name them in two spellings.
+    /// The two kinds of semantic item: relationship types (with their roles) and semantic clusters, each also by
+    /// its shorter names.
     /// </summary>
     public enum SemanticType
     {
@@ -10,11 +10,11 @@ namespace Cake.Engine
         SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID = 2,
         RelationshipType = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The relationship types as the thesaurus converters name them (they order terms in a hierarchy).
+        /// The relationship types, which order terms in a hierarchy.
         /// </summary>
         Hierarchical = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The relationship types as the main window's other thesaurus viewpoints name them (not symmetrical ones).
+        /// The relationship types that are not symmetrical.
         /// </summary>
         Horizontal = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
