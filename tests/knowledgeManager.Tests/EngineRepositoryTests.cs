@@ -7,6 +7,7 @@ using System.Linq;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.BLL.ClusterizationDataSet;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.IConnectionFactory;
@@ -18,8 +19,8 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
-    /// save and loaded by the start into a new data store; the users form's user logging in from the repository; the
-    /// start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
+    /// save and loaded by the start into a new data store (with the clusters screen's clusters); the users form's user
+    /// logging in from the repository; the start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
     /// </summary>
     public class EngineRepositoryTests
     {
@@ -100,6 +101,19 @@ namespace knowledgeManager.Tests
             Assert.Equal(new[] { "Devices" }, pump.Clusters.Select(c => c.Name));
             Assert.Equal(new[] { "fuel" }, loaded.Engine.SCM_GetKEsForRelationship_Type(loaded.Engine.Semantics.Values.Single(s => s.Name == "is part of")).Values
                 .Where(ke => ke.Term != pump).Select(ke => ke.Term.Name));
+        }
+
+        [Fact]
+        public void AClusterAddedInTheClustersScreen_IsSaved_AndLoadedWithItsTerms()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            store.ClusterizationRepository.InsertCluster("Valve family", "valve OR gate valve");
+            SaveAsTheMainWindow(store);
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+
+            ClusterizationRow row = Assert.Single(loaded.ClusterizationRepository.GetClustersForDataGridView().Cast<ClusterizationRow>());
+            Assert.Equal(new[] { "Valve family", "valve OR gate valve" }, new[] { row.Name, row.Expression });
         }
 
         [Fact]

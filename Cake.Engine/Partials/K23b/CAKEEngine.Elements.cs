@@ -83,7 +83,8 @@ namespace Cake.Engine
                     Table("cake_contractions", nameof(Contractions), Contractions, code => new Contraction(this, code, null, null)),
                     Table("cake_qualifications", nameof(Qualifications), Qualifications, code => new Qualification(this, code, null, null)),
                     Table("cake_special_sentences", nameof(SpecialSentences), SpecialSentences, code => new Special_Sentence(this, code, null, 0)),
-                    Table("cake_suggestions", nameof(Suggestions), Suggestions, code => new Suggestion { Engine = this, InternalCode = code })
+                    Table("cake_suggestions", nameof(Suggestions), Suggestions, code => new Suggestion { Engine = this, InternalCode = code }),
+                    Table("cake_clusters", nameof(ClusterizationClusters), ClusterizationClusters, code => new Cluster(this, code, null, null))
                 });
             }
         }

@@ -80,6 +80,8 @@ CREATE TABLE IF NOT EXISTS cake_special_sentences (internal_code INT NOT NULL PR
 CREATE TABLE IF NOT EXISTS cake_suggestions (internal_code INT NOT NULL PRIMARY KEY, `Term1` INT NULL, `Term2` INT NULL, `RelationshipType` INT NULL,
     `RelationshipRole` TEXT NULL, `Type` INT NULL, `SuggestedAction` INT NULL, `Status` INT NULL, `Description` TEXT NULL, `Answer` TEXT NULL, `AnswerDate` DATETIME NULL,
     `CreationDate` DATETIME NULL, `PatternSuggestion` TEXT NULL, `WorkProductID` INT NULL, `MyLibrary` INT NULL);
+-- The clusters of the clusterization screen: a name and the expression of the terms it holds.
+CREATE TABLE IF NOT EXISTS cake_clusters (internal_code INT NOT NULL PRIMARY KEY, `Name` TEXT NULL, `Expression` TEXT NULL);
 -- The indexer and retrieval configurations (AIs) and their parameters.
 CREATE TABLE IF NOT EXISTS cake_ais (internal_code INT NOT NULL PRIMARY KEY, name VARCHAR(255) NULL, type INT NOT NULL);
 CREATE TABLE IF NOT EXISTS cake_ai_parameters (ai_code INT NOT NULL, name VARCHAR(255) NOT NULL, value TEXT NULL);
