@@ -19,8 +19,9 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
-    /// save and loaded by the start into a new data store (with the clusters screen's clusters); the users form's user
-    /// logging in from the repository; the start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
+    /// save and loaded by the start into a new data store (with the clusters screen's clusters and a baseline reverted to
+    /// after the load); the users form's user logging in from the repository; the
+    /// start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
     /// </summary>
     public class EngineRepositoryTests
     {
@@ -114,6 +115,29 @@ namespace knowledgeManager.Tests
 
             ClusterizationRow row = Assert.Single(loaded.ClusterizationRepository.GetClustersForDataGridView().Cast<ClusterizationRow>());
             Assert.Equal(new[] { "Valve family", "valve OR gate valve" }, new[] { row.Name, row.Expression });
+        }
+
+        [Fact]
+        public void ABaselineOfTheSavedKnowledge_IsLoaded_AndTheLoadedEngineRevertsToIt()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
+            SaveAsTheMainWindow(store);
+            Stopwatch total = null, metrics = null;
+            int id = 0;
+            string error = null;
+            Assert.True(store.Engine.CM_CreateBaseline("ana", "Before review", false, false, ref total, ref metrics, ref id, ref error), error);
+            pump.Name = "pumps";
+            SaveAsTheMainWindow(store);
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+
+            Ontology_Baseline baseline = Assert.Single(loaded.Engine.Baselines.Values);
+            Assert.Equal("Before review", baseline.Identifier);
+            CAKEEngine baselineEngine = null;
+            Assert.True(loaded.Engine.CM_PrepareEngineFromBaselineId(baseline.InternalCode, ref baselineEngine, ref error), error);
+            Assert.True(loaded.Engine.CM_RevertToBaseline(baselineEngine, ref error).Success, error);
+            Assert.Equal(new[] { "pump" }, loaded.Engine.Terms.Values.Select(t => t.Name).Where(name => name.StartsWith("pump")));
         }
 
         [Fact]

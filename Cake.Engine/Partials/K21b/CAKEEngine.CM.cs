@@ -34,9 +34,10 @@ namespace Cake.Engine
         /// <summary>
         /// Creates an ontology baseline of the engine as it stands now (its word types, semantics, terms, relations
         /// and patterns), made by the user with the comments as its identifier (or "Baseline N" without comments).
-        /// The baseline's code comes back in BaselineId. With IncludeMetrics the sizes of the frozen knowledge are
-        /// counted and written to the engine's log, timed apart in MetricsTimer. Light versions are not kept by
-        /// this engine, so ResetLightVersions changes nothing.
+        /// The baseline, with the knowledge it froze, is written to the engine's repository at once when it has the
+        /// schema (else with the engine's next save). The baseline's code comes back in BaselineId. With
+        /// IncludeMetrics the sizes of the frozen knowledge are counted and written to the engine's log, timed apart
+        /// in MetricsTimer. Light versions are not kept by this engine, so ResetLightVersions changes nothing.
         /// </summary>
         public bool CM_CreateBaseline(string UserName, string Comments, bool IncludeMetrics, bool ResetLightVersions, ref Stopwatch TotalTimer, ref Stopwatch MetricsTimer, ref int BaselineId, ref string ErrorMessage)
         {
@@ -49,6 +50,7 @@ namespace Cake.Engine
             Ontology_Baseline baseline = new Ontology_Baseline(this, code, identifier, DateTime.Now, UserName, string.Empty, BaselineType.ONTOLOGY_BASELINE);
             Baselines.Add(code, baseline);
             baselineContents[code] = contents;
+            SaveBaselines();
             if (IncludeMetrics)
             {
                 MetricsTimer = MetricsTimer ?? new Stopwatch();
@@ -66,13 +68,13 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Fills the engine to compare with (a new one when null) with the knowledge the baseline froze. False with
-        /// the reason when the engine has no such baseline.
+        /// Fills the engine to compare with (a new one when null) with the knowledge the baseline froze (read from the
+        /// repository for a baseline loaded with the engine). False with the reason when the engine has no such baseline.
         /// </summary>
         public bool CM_PrepareEngineFromBaselineId(int BaselineId, ref CAKEEngine CMEngine, ref string ErrorMessage)
         {
-            CAKEEngine contents;
-            if (!baselineContents.TryGetValue(BaselineId, out contents))
+            CAKEEngine contents = BaselineContents(BaselineId);
+            if (contents == null)
             {
                 ErrorMessage = string.Format("There is no baseline {0}.", BaselineId);
                 return false;

@@ -212,8 +212,8 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Writes the engine's languages, affixes and elements to its repository, in one transaction (the users are
-        /// written when they are saved).
+        /// Writes the engine's languages, affixes, elements and the baselines the repository lacks to its repository, in
+        /// one transaction (the users are written when they are saved).
         /// </summary>
         public void SaveToRepository()
         {
@@ -242,6 +242,7 @@ namespace Cake.Engine
                     "@code", affix.InternalCode, "@jc", affix.Language == null ? 0 : affix.Language.JC, "@item", affix.Item, "@type", affix.Type);
             }
             SaveElements(connection, transaction);
+            SaveBaselines(connection, transaction);
         }
 
         private bool readFromRepository;
@@ -259,8 +260,8 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements and users into the
-        /// engine, which then holds no changes (HasEngineChangedSinceLastReset).
+        /// Reads the repository's languages (the ones the engine lacks are added), affixes, elements, baselines and users
+        /// into the engine, which then holds no changes (HasEngineChangedSinceLastReset).
         /// </summary>
         public void LoadFromRepository()
         {
@@ -299,6 +300,7 @@ namespace Cake.Engine
                     }
                 }
                 LoadElements(connection);
+                LoadBaselines(connection);
                 foreach (Dictionary<string, object> row in ReadRows(connection, "users", "internal_code"))
                 {
                     string login = (string)row["name"];

@@ -25,7 +25,8 @@ namespace Cake.Engine
         /// <summary>
         /// The statements that make the repository's tables (RepositorySchema.sql, embedded), as the connection's
         /// database takes them: on SQLite an AUTO_INCREMENT key is an INTEGER PRIMARY KEY; SQL Server makes a missing
-        /// table through OBJECT_ID, its keys IDENTITY, its doubles FLOAT, its texts NVARCHAR(MAX), its names bracketed.
+        /// table through OBJECT_ID, its keys IDENTITY, its doubles FLOAT, its texts NVARCHAR(MAX), its blobs
+        /// VARBINARY(MAX), its names bracketed.
         /// </summary>
         private static IEnumerable<string> Tables(ICakeConnections connections)
         {
@@ -42,7 +43,7 @@ namespace Cake.Engine
             else if (IsSqlServer(connections))
             {
                 schema = Regex.Replace(schema, @"CREATE TABLE IF NOT EXISTS (\w+)", "IF OBJECT_ID('$1') IS NULL CREATE TABLE $1");
-                schema = Regex.Replace(schema.Replace("AUTO_INCREMENT", "IDENTITY(1,1)").Replace("DOUBLE", "FLOAT").Replace(" TEXT ", " NVARCHAR(MAX) "), "`(\\w+)`", "[$1]");
+                schema = Regex.Replace(schema.Replace("AUTO_INCREMENT", "IDENTITY(1,1)").Replace("DOUBLE", "FLOAT").Replace(" TEXT ", " NVARCHAR(MAX) ").Replace("LONGBLOB", "VARBINARY(MAX)"), "`(\\w+)`", "[$1]");
             }
             return schema.Split(';').Select(statement => statement.Trim()).Where(statement => statement.Length > 0);
         }

@@ -82,6 +82,9 @@ CREATE TABLE IF NOT EXISTS cake_suggestions (internal_code INT NOT NULL PRIMARY 
     `CreationDate` DATETIME NULL, `PatternSuggestion` TEXT NULL, `WorkProductID` INT NULL, `MyLibrary` INT NULL);
 -- The clusters of the clusterization screen: a name and the expression of the terms it holds.
 CREATE TABLE IF NOT EXISTS cake_clusters (internal_code INT NOT NULL PRIMARY KEY, `Name` TEXT NULL, `Expression` TEXT NULL);
+-- The ontology baselines: each with the knowledge it froze (content: a repository of this schema in a SQLite file).
+CREATE TABLE IF NOT EXISTS cake_baselines (internal_code INT NOT NULL PRIMARY KEY, identifier TEXT NULL, created_on DATETIME NULL, created_by TEXT NULL,
+    cluster TEXT NULL, baseline_type INT NOT NULL, content LONGBLOB NOT NULL);
 -- The indexer and retrieval configurations (AIs) and their parameters.
 CREATE TABLE IF NOT EXISTS cake_ais (internal_code INT NOT NULL PRIMARY KEY, name VARCHAR(255) NULL, type INT NOT NULL);
 CREATE TABLE IF NOT EXISTS cake_ai_parameters (ai_code INT NOT NULL, name VARCHAR(255) NOT NULL, value TEXT NULL);
