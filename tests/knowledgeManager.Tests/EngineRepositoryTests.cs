@@ -20,7 +20,7 @@ namespace knowledgeManager.Tests
     /// <summary>
     /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
     /// save and loaded by the start into a new data store (with the clusters screen's clusters and a baseline reverted to
-    /// after the load); the users form's user logging in from the repository; the
+    /// after the load); a generated library imported; the users form's user logging in from the repository; the
     /// start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
     /// </summary>
     public class EngineRepositoryTests
@@ -183,12 +183,15 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
-        public void ALibraryGeneratedAsTheRibbonDoes_GivesItsTermsAndPatternsToAnEmptyEngine()
+        public void ALibraryGeneratedAsTheRibbonDoes_GivesItsTermsPatternsAndGroupsToAnEmptyEngine()
         {
             SessionEngine source = new SessionEngine();
             Term_Tag component = source.AddTerm_Tag("Component", source.NounType, 101);
             source.AddTerm("pump", component);
-            source.AddPattern("<component> shall open").AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            Pattern opens = source.AddPattern("<component> shall open");
+            opens.AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            source.Pattern_Groups.Add(900, new Pattern_Group(source, 900, "Safety rules"));
+            source.Pattern_Groups[900].AddPattern(opens, 3);
             string libraryLocation = Path.GetTempFileName();
             string destination = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lib");
 
@@ -221,6 +224,7 @@ namespace knowledgeManager.Tests
             Assert.Equal("hydraulics", definition.Uri);
             Assert.Equal("Component", engine.Term("pump", false, false).Values.Single().Kind.Description);
             Assert.Equal("Component", engine.Patterns.Values.Single(p => p.Description == "<component> shall open").Pattern_SLOTs.Single().TermTagRestriction.Description);
+            Assert.Equal(new[] { "<component> shall open" }, engine.Pattern_Groups.Values.Single(g => g.Name == "Safety rules").AllPatterns().Keys.Select(p => p.Description));
         }
 
         [Fact]

@@ -4,7 +4,8 @@ namespace Cake.Engine
     {
         /// <summary>
         /// As CopyEntities(ref Target, Mode, Things, ref Correspondence), with the copy's options given as arguments,
-        /// in the order ThingsToCopy holds them: they are written into Things before the copy.
+        /// in the order ThingsToCopy holds them: an option given is added to the ones Things asks for (what Things
+        /// already asks for is kept), and the active indexer configuration is written into Things before the copy.
         /// </summary>
         public bool CopyEntities(ref CAKEEngine Target, CopyEntitiesMode Mode, ThingsToCopy Things,
             bool IncludedAssociationBetweenPatternsAndPatternsGroups, bool IncludedTermsFromTermTags, bool IncludedTermsFromClusters,
@@ -15,18 +16,18 @@ namespace Cake.Engine
             Correspondence = null;
             if (Things != null)
             {
-                Things.IncludedAssociationBetweenPatternsAndPatternsGroups = IncludedAssociationBetweenPatternsAndPatternsGroups;
-                Things.IncludedTermsFromTermTags = IncludedTermsFromTermTags;
-                Things.IncludedTermsFromClusters = IncludedTermsFromClusters;
-                Things.IncludedTermsFromRelationshipTypes = IncludedTermsFromRelationshipTypes;
+                Things.IncludedAssociationBetweenPatternsAndPatternsGroups = Things.IncludedAssociationBetweenPatternsAndPatternsGroups || IncludedAssociationBetweenPatternsAndPatternsGroups;
+                Things.IncludedTermsFromTermTags = Things.IncludedTermsFromTermTags || IncludedTermsFromTermTags;
+                Things.IncludedTermsFromClusters = Things.IncludedTermsFromClusters || IncludedTermsFromClusters;
+                Things.IncludedTermsFromRelationshipTypes = Things.IncludedTermsFromRelationshipTypes || IncludedTermsFromRelationshipTypes;
                 Things.IncludedSynonymAndAssociationRelationships = Things.IncludedSynonymAndAssociationRelationships || IncludedSynonymAndAssociationRelationships;
-                Things.CopyComplexPatterns = CopyComplexPatterns;
-                Things.CopyRBSRules = CopyRBSRules;
-                Things.CheckPatternNamesInTargetDatabaseWhenCopyPatterns = CheckPatternNamesInTargetDatabaseWhenCopyPatterns;
-                Things.NotOntology = NotOntology;
-                Things.DatabaseClearedParam = DatabaseClearedParam;
+                Things.CopyComplexPatterns = Things.CopyComplexPatterns || CopyComplexPatterns;
+                Things.CopyRBSRules = Things.CopyRBSRules || CopyRBSRules;
+                Things.CheckPatternNamesInTargetDatabaseWhenCopyPatterns = Things.CheckPatternNamesInTargetDatabaseWhenCopyPatterns || CheckPatternNamesInTargetDatabaseWhenCopyPatterns;
+                Things.NotOntology = Things.NotOntology || NotOntology;
+                Things.DatabaseClearedParam = Things.DatabaseClearedParam || DatabaseClearedParam;
                 Things.IndexerConfigurationActive = IndexerConfigurationActive;
-                Things.UseReflectionForNotOntologyCopy = UseReflectionForNotOntologyCopy;
+                Things.UseReflectionForNotOntologyCopy = Things.UseReflectionForNotOntologyCopy || UseReflectionForNotOntologyCopy;
             }
             return CopyEntities(ref Target, Mode, Things, ref Correspondence);
         }
