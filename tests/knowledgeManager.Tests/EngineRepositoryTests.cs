@@ -7,6 +7,7 @@ using System.Linq;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
+using Cake.DomainReuser.BLL.ClusterizationDataSet;
 using Cake.Engine;
 using Cake.Engine.Enums;
 using Cake.IConnectionFactory;
@@ -18,7 +19,8 @@ namespace knowledgeManager.Tests
 {
     /// <summary>
     /// The engine's repository (MariaDB km_engine35, engine_tests.sql): what the screens edit saved by the main window's
-    /// save and loaded by the start into a new data store; the users form's user logging in from the repository; the
+    /// save and loaded by the start into a new data store (with the clusters screen's clusters and a baseline reverted to
+    /// after the load); a generated library imported; the users form's user logging in from the repository; the
     /// start's user check on an empty database; a rename seen as a change until saved. The engines are given their repository as the granted licence would.
     /// </summary>
     public class EngineRepositoryTests
@@ -103,6 +105,42 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void AClusterAddedInTheClustersScreen_IsSaved_AndLoadedWithItsTerms()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            store.ClusterizationRepository.InsertCluster("Valve family", "valve OR gate valve");
+            SaveAsTheMainWindow(store);
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+
+            ClusterizationRow row = Assert.Single(loaded.ClusterizationRepository.GetClustersForDataGridView().Cast<ClusterizationRow>());
+            Assert.Equal(new[] { "Valve family", "valve OR gate valve" }, new[] { row.Name, row.Expression });
+        }
+
+        [Fact]
+        public void ABaselineOfTheSavedKnowledge_IsLoaded_AndTheLoadedEngineRevertsToIt()
+        {
+            DataStore store = Start(EmptyRepository(), true);
+            Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
+            SaveAsTheMainWindow(store);
+            Stopwatch total = null, metrics = null;
+            int id = 0;
+            string error = null;
+            Assert.True(store.Engine.CM_CreateBaseline("ana", "Before review", false, false, ref total, ref metrics, ref id, ref error), error);
+            pump.Name = "pumps";
+            SaveAsTheMainWindow(store);
+
+            DataStore loaded = Start(store.Engine.Connection, false);
+
+            Ontology_Baseline baseline = Assert.Single(loaded.Engine.Baselines.Values);
+            Assert.Equal("Before review", baseline.Identifier);
+            CAKEEngine baselineEngine = null;
+            Assert.True(loaded.Engine.CM_PrepareEngineFromBaselineId(baseline.InternalCode, ref baselineEngine, ref error), error);
+            Assert.True(loaded.Engine.CM_RevertToBaseline(baselineEngine, ref error).Success, error);
+            Assert.Equal(new[] { "pump" }, loaded.Engine.Terms.Values.Select(t => t.Name).Where(name => name.StartsWith("pump")));
+        }
+
+        [Fact]
         public void AUserAddedInTheUsersForm_LogsInFromTheRepository()
         {
             DataStore store = Start(EmptyRepository(), true);
@@ -145,12 +183,15 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
-        public void ALibraryGeneratedAsTheRibbonDoes_GivesItsTermsAndPatternsToAnEmptyEngine()
+        public void ALibraryGeneratedAsTheRibbonDoes_GivesItsTermsPatternsAndGroupsToAnEmptyEngine()
         {
             SessionEngine source = new SessionEngine();
             Term_Tag component = source.AddTerm_Tag("Component", source.NounType, 101);
             source.AddTerm("pump", component);
-            source.AddPattern("<component> shall open").AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            Pattern opens = source.AddPattern("<component> shall open");
+            opens.AddSLOT(new Pattern_SLOT { TermTagRestriction = component });
+            source.Pattern_Groups.Add(900, new Pattern_Group(source, 900, "Safety rules"));
+            source.Pattern_Groups[900].AddPattern(opens, 3);
             string libraryLocation = Path.GetTempFileName();
             string destination = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".lib");
 
@@ -183,6 +224,7 @@ namespace knowledgeManager.Tests
             Assert.Equal("hydraulics", definition.Uri);
             Assert.Equal("Component", engine.Term("pump", false, false).Values.Single().Kind.Description);
             Assert.Equal("Component", engine.Patterns.Values.Single(p => p.Description == "<component> shall open").Pattern_SLOTs.Single().TermTagRestriction.Description);
+            Assert.Equal(new[] { "<component> shall open" }, engine.Pattern_Groups.Values.Single(g => g.Name == "Safety rules").AllPatterns().Keys.Select(p => p.Description));
         }
 
         [Fact]
