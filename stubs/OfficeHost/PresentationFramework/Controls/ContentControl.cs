@@ -1,8 +1,9 @@
-// Stand-in for System.Windows.Controls.ContentControl (WPF, not in Mono): the type of a named control of a
-// window (or the base of one), so the window's class loads.
+// Stand-in for System.Windows.Controls.ContentControl (WPF, not in Mono): an element holding one content (the base of
+// user controls); the content is kept, not shown.
 namespace System.Windows.Controls
 {
-    public class ContentControl
+    public class ContentControl : FrameworkElement
     {
+        public object Content { get; set; }
     }
 }

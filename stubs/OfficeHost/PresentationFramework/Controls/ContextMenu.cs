@@ -1,8 +1,7 @@
-// Stand-in for System.Windows.Controls.ContextMenu (WPF, not in Mono): the type of a named control of a
-// window (or the base of one), so the window's class loads.
+// Stand-in for System.Windows.Controls.ContextMenu (WPF, not in Mono): the menu of an element, holding its entries.
 namespace System.Windows.Controls
 {
-    public class ContextMenu
+    public class ContextMenu : ItemsControl
     {
     }
 }

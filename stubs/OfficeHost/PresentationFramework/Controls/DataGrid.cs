@@ -1,8 +1,21 @@
-// Stand-in for System.Windows.Controls.DataGrid (WPF, not in Mono): the type of a named control of a
-// window, so the window's class loads.
+// Stand-in for System.Windows.Controls.DataGrid (WPF, not in Mono): a grid with its columns and settings over the items
+// of its source; no row is drawn.
 namespace System.Windows.Controls
 {
-    public class DataGrid
+    using System.Collections.ObjectModel;
+
+    public class DataGrid : ItemsControl
     {
+        public DataGrid()
+        {
+            Columns = new ObservableCollection<DataGridColumn>();
+            AutoGenerateColumns = true;
+        }
+
+        public ObservableCollection<DataGridColumn> Columns { get; private set; }
+
+        public bool AutoGenerateColumns { get; set; }
+
+        public bool IsReadOnly { get; set; }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for System.Windows.Controls.HeaderedItemsControl (WPF, not in Mono): the type of a named control of a
-// window, so the window's class loads.
+// Stand-in for System.Windows.Controls.HeaderedItemsControl (WPF, not in Mono): items under a header (a menu item's
+// text).
 namespace System.Windows.Controls
 {
-    public class HeaderedItemsControl
+    public class HeaderedItemsControl : ItemsControl
     {
+        public object Header { get; set; }
     }
 }

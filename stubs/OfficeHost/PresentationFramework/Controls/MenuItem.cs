@@ -1,8 +1,9 @@
-// Stand-in for System.Windows.Controls.MenuItem (WPF, not in Mono): the type of a named control of a
-// window (or the base of one), so the window's class loads.
+// Stand-in for System.Windows.Controls.MenuItem (WPF, not in Mono): a menu entry with its header and the handlers of
+// its Click; no menu is shown here, so it is not clicked.
 namespace System.Windows.Controls
 {
-    public class MenuItem
+    public class MenuItem : HeaderedItemsControl
     {
+        public event RoutedEventHandler Click;
     }
 }
