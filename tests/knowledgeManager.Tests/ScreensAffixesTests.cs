@@ -1,37 +1,36 @@
+using System.Collections;
 using System.Linq;
-using System.Text.RegularExpressions;
+using System.Windows.Forms.Integration;
 using Cake.DomainReuser.BLL;
-using Cake.Engine;
 using KnowledgeManager.PL.Stemming.Affixes;
 using Xunit;
 
 namespace knowledgeManager.Tests
 {
     /// <summary>
-    /// The affixes grid lists the engine's affixes by text and type (WPF: through the filter it applies to its view).
+    /// The affixes screen's grid lists the engine's affixes by text, filtered by text and type.
     /// </summary>
     public class ScreensAffixesTests
     {
         [Fact]
-        public void TheAffixesAreListedByTypeAndTextAndAnEditedOneByItsNewText()
+        public void TheAffixesAreListedByTextAndFilteredByTextAndType()
         {
-            SessionEngine engine = new SessionEngine();
-            Cake.Engine.Affix ing = engine.AddAffix("ing", "S");
+            var engine = new SessionEngine();
+            var ing = engine.AddAffix("ing", "S");
             engine.AddAffix("ed", "S");
             engine.AddAffix("re", "P");
-            DataStore dataStore = new DataStore(engine, null, null, null, System.DateTime.Now);
+            var dataStore = new DataStore(engine, null, null, null, System.DateTime.Now);
+            var screen = new Affixes();
+            screen.Init(dataStore);
+            var grid = (AffixesDatagrid)((ElementHost)screen.Controls.Find("ElementHost", true)[0]).Child;
+            string Listed(IEnumerable view) => string.Join(" ", view.Cast<Cake.Engine.Affix>().Select(affix => affix.Item));
 
-            string[] Listed(string text, string type)
-            {
-                Regex regex = null;
-                return engine.Affixes.Values.Where(affix => AffixesFilter.Shows(affix, text, type, ref regex, false)).Select(affix => affix.Item).ToArray();
-            }
-
-            Assert.Equal(new[] { "ing", "ed", "re" }, Listed(string.Empty, null));
-            Assert.Equal(new[] { "ing", "ed" }, Listed(null, "s"));
-            Assert.Equal(new[] { "re" }, Listed("R", null));
+            Assert.Equal("ed ing re", Listed(grid.AffixesDatagridWPF.ItemsSource));
+            grid.ApplyFilters(null, "s");
+            Assert.Equal("ed ing", Listed(grid.AffixesView));
             Assert.True(dataStore.Affixes.UpdateAffixes(ing, "ung", "P"));
-            Assert.Equal(new[] { "ung" }, Listed("un", "P"));
+            grid.ApplyFilters("un", "P");
+            Assert.Equal("ung", Listed(grid.AffixesView));
         }
     }
 }
