@@ -22,7 +22,7 @@ namespace Garravik.RmsConnectionManager.Tests
             AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
             {
                 string name = new AssemblyName(e.Name).Name;
-                string file = name == "PresentationFramework" ? "OfficeHost.PresentationFramework.dll" : name == "PresentationCore" ? "RmsConnectionExample.PresentationCore.dll" : null;
+                string file = name == "PresentationFramework" ? "OfficeHost.PresentationFramework.dll" : name == "PresentationCore" ? "PresentationCore.StandIn.dll" : null;
                 return file == null ? null : Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
             };
         }

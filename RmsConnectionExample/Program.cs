@@ -29,7 +29,7 @@ namespace RmsConnectionExample
             {
                 string name = new AssemblyName(e.Name).Name;
                 string file = name == "PresentationFramework" ? "OfficeHost.PresentationFramework.dll"
-                    : name == "PresentationCore" ? "RmsConnectionExample.PresentationCore.dll" : null;
+                    : name == "PresentationCore" ? "PresentationCore.StandIn.dll" : null;
                 return file == null ? null : Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
             };
             bool emptyServer = args.Contains("empty-server");
