@@ -4,6 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
@@ -14,6 +15,7 @@ using Cake.IConnectionFactory;
 using Cake.Indexer;
 using Privara.Licensing;
 using Xunit;
+using Program = Cake.DomainReuser.Program;
 
 namespace knowledgeManager.Tests
 {
@@ -77,6 +79,18 @@ namespace knowledgeManager.Tests
             return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
         }
 
+        /// <summary>
+        /// A repository holding affixes loaded as the start loads it (Program.LoadCakeEngine) into a new data store.
+        /// </summary>
+        private static DataStore LoadAsTheStart(ICakeConnections connections)
+        {
+            SessionEngine engine = new SessionEngine();
+            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
+            object[] args = { ConnectionData(), null, engine, null, null, DateTime.MinValue, null, null, null, false };
+            typeof(Program).GetMethod("LoadCakeEngine", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
+            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), (Cake.Indexer.Indexer)args[3], (IndexerConfiguration)args[4], (DateTime)args[5], false);
+        }
+
         private static void SaveAsTheMainWindow(DataStore store)
         {
             CFVerbose verbose = null;
@@ -108,10 +122,11 @@ namespace knowledgeManager.Tests
         public void AClusterAddedInTheClustersScreen_IsSaved_AndLoadedWithItsTerms()
         {
             DataStore store = Start(EmptyRepository(), true);
+            store.Engine.CreateAllKnownAffixes(store.Engine.EnglishLanguage, false);
             store.ClusterizationRepository.InsertCluster("Valve family", "valve OR gate valve");
             SaveAsTheMainWindow(store);
 
-            DataStore loaded = Start(store.Engine.Connection, false);
+            DataStore loaded = LoadAsTheStart(store.Engine.Connection);
 
             ClusterizationRow row = Assert.Single(loaded.ClusterizationRepository.GetClustersForDataGridView().Cast<ClusterizationRow>());
             Assert.Equal(new[] { "Valve family", "valve OR gate valve" }, new[] { row.Name, row.Expression });
@@ -121,6 +136,7 @@ namespace knowledgeManager.Tests
         public void ABaselineOfTheSavedKnowledge_IsLoaded_AndTheLoadedEngineRevertsToIt()
         {
             DataStore store = Start(EmptyRepository(), true);
+            store.Engine.CreateAllKnownAffixes(store.Engine.EnglishLanguage, false);
             Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
             SaveAsTheMainWindow(store);
             Stopwatch total = null, metrics = null;
@@ -130,7 +146,7 @@ namespace knowledgeManager.Tests
             pump.Name = "pumps";
             SaveAsTheMainWindow(store);
 
-            DataStore loaded = Start(store.Engine.Connection, false);
+            DataStore loaded = LoadAsTheStart(store.Engine.Connection);
 
             Ontology_Baseline baseline = Assert.Single(loaded.Engine.Baselines.Values);
             Assert.Equal("Before review", baseline.Identifier);
@@ -157,6 +173,7 @@ namespace knowledgeManager.Tests
         public void ARename_IsAChangeTheGuardsSee_UntilSaved()
         {
             DataStore store = Start(EmptyRepository(), true);
+            store.Engine.CreateAllKnownAffixes(store.Engine.EnglishLanguage, false);
             Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
             SaveAsTheMainWindow(store);
             Assert.False(store.ChangesInEngine());
