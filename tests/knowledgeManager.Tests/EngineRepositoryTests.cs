@@ -4,7 +4,6 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Cake.ConnectionFactory.Enums;
 using Cake.ConnectionFactory.Factory;
 using Cake.DomainReuser.BLL;
@@ -15,7 +14,6 @@ using Cake.IConnectionFactory;
 using Cake.Indexer;
 using Privara.Licensing;
 using Xunit;
-using Program = Cake.DomainReuser.Program;
 
 namespace knowledgeManager.Tests
 {
@@ -64,19 +62,8 @@ namespace knowledgeManager.Tests
         /// </summary>
         private static DataStore Start(ICakeConnections connections, bool save)
         {
-            SessionEngine engine = new SessionEngine();
-            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
-            return Load(engine, save);
-        }
-
-        private static DataStore Load(SessionEngine engine, bool save)
-        {
-            IndexerConfiguration indexerConfiguration = null;
-            Cake.Indexer.Indexer indexer = null;
-            DateTime created = DateTime.MinValue;
-            RetrievalConfiguration retrievalConfiguration = null;
-            DataStore.LoadCreatedEngine(engine.EnglishLanguage.JC, 0, 0, save, true, engine, ref indexerConfiguration, ref indexer, ref created, ref retrievalConfiguration);
-            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), indexer, indexerConfiguration, created, false);
+            SessionEngine engine = StartTests.GrantedEngine(connections);
+            return StartTests.Load(engine, engine.EnglishLanguage.JC, save);
         }
 
         /// <summary>
@@ -84,11 +71,7 @@ namespace knowledgeManager.Tests
         /// </summary>
         private static DataStore LoadAsTheStart(ICakeConnections connections)
         {
-            SessionEngine engine = new SessionEngine();
-            typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
-            object[] args = { ConnectionData(), null, engine, null, null, DateTime.MinValue, null, null, null, false };
-            typeof(Program).GetMethod("LoadCakeEngine", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
-            return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), (Cake.Indexer.Indexer)args[3], (IndexerConfiguration)args[4], (DateTime)args[5], false);
+            return StartTests.LoadAsTheStart(ConnectionData(), StartTests.GrantedEngine(connections));
         }
 
         private static void SaveAsTheMainWindow(DataStore store)

@@ -56,7 +56,7 @@ namespace knowledgeManager.Tests
         /// <summary>
         /// The engine as the granted licence would give it: created on the repository's connections.
         /// </summary>
-        private static SessionEngine GrantedEngine(ICakeConnections connections)
+        internal static SessionEngine GrantedEngine(ICakeConnections connections)
         {
             SessionEngine engine = new SessionEngine();
             typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
@@ -67,7 +67,7 @@ namespace knowledgeManager.Tests
         /// The engine loaded as the start loads it (saving what it holds first when asked), with its indexer and
         /// retrieval, in a data store.
         /// </summary>
-        private static DataStore Load(SessionEngine engine, int languageJC, bool save)
+        internal static DataStore Load(SessionEngine engine, int languageJC, bool save)
         {
             IndexerConfiguration indexerConfiguration = null;
             Cake.Indexer.Indexer indexer = null;
@@ -81,9 +81,9 @@ namespace knowledgeManager.Tests
         /// A repository that has affixes loaded as the start loads it (Program.LoadCakeEngine: the general elements, the
         /// affixes' language as the working one, the engine loaded) into the data store the start makes.
         /// </summary>
-        private static DataStore LoadAsTheStart(SessionEngine engine)
+        internal static DataStore LoadAsTheStart(DomainReuserConnectionData connectionData, SessionEngine engine)
         {
-            object[] args = { ConnectionData(), null, engine, null, null, DateTime.MinValue, null, null, null, false };
+            object[] args = { connectionData, null, engine, null, null, DateTime.MinValue, null, null, null, false };
             typeof(Program).GetMethod("LoadCakeEngine", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
             Assert.False((bool)args[9]);
             return new DataStore(engine, DataStore.CreateCakeRetrieval(engine, 0), (Cake.Indexer.Indexer)args[3], (IndexerConfiguration)args[4], (DateTime)args[5], false);
@@ -160,7 +160,7 @@ namespace knowledgeManager.Tests
             Assert.NotNull(engine.PortugueseLanguage);
 
             // A repository with affixes: loaded by the start into a new engine, its working language the affixes' one.
-            DataStore store = LoadAsTheStart(GrantedEngine(connections));
+            DataStore store = LoadAsTheStart(ConnectionData(), GrantedEngine(connections));
 
             Assert.Equal(engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l), store.Engine.Languages.Values.Select(l => l.JC + " " + l.Name).OrderBy(l => l));
             Assert.Equal(engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a), store.Engine.Affixes.Values.Select(a => a.Language.JC + " " + a.Item).OrderBy(a => a));
@@ -185,7 +185,7 @@ namespace knowledgeManager.Tests
             }
 
             SessionEngine loaded = GrantedEngine(connections);
-            LoadAsTheStart(loaded);
+            LoadAsTheStart(ConnectionData(), loaded);
             // Each loading error resolved and then cleared, as the start does.
             Assert.NotEmpty(loaded.SEM_AppendedErrors());
             Assert.All(loaded.SEM_AppendedErrors(), error =>
@@ -197,7 +197,7 @@ namespace knowledgeManager.Tests
             Assert.Empty(loaded.SEM_AppendedErrors());
 
             SessionEngine reloaded = GrantedEngine(connections);
-            LoadAsTheStart(reloaded);
+            LoadAsTheStart(ConnectionData(), reloaded);
             Assert.Empty(reloaded.SEM_AppendedErrors());
             Assert.Equal(engine.Affixes.Count, reloaded.Affixes.Count);
         }
