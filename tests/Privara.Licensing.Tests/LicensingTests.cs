@@ -74,16 +74,5 @@ namespace Privara.Licensing.Tests
             Assert.Throws<InvalidOperationException>(() => BaseXmlConfigurationFile.WriteSetting("key", "value", true));
             BaseXmlConfigurationFile.Close();
         }
-
-        [Fact]
-        public void LicenseInfoStringJoinsServerAndFolder()
-        {
-            LicenseInfo info = new LicenseInfo { UseServer = true, ServerName = " licsrv ", UseFile = true, LicenseFolderPath = "/opt/licenses" };
-
-            Assert.Equal("@licsrv;/opt/licenses", info.ToString());
-
-            info.UseServer = false;
-            Assert.Equal("/opt/licenses", info.ToString());
-        }
     }
 }

@@ -1,9 +1,8 @@
-// Stand-in for System.Windows.Controls.ContentControl (WPF, not in Mono): an element holding one content (the base of
-// user controls); the content is kept, not shown.
+// Stand-in for System.Windows.Controls.ContentControl (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class ContentControl : FrameworkElement
+    public class ContentControl
     {
-        public object Content { get; set; }
     }
 }

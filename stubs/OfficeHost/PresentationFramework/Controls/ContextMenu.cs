@@ -1,7 +1,8 @@
-// Stand-in for System.Windows.Controls.ContextMenu (WPF, not in Mono): the menu of an element, holding its entries.
+// Stand-in for System.Windows.Controls.ContextMenu (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class ContextMenu : ItemsControl
+    public class ContextMenu
     {
     }
 }

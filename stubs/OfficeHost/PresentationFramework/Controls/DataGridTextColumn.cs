@@ -1,8 +1,8 @@
-// Stand-in for System.Windows.Controls.DataGridTextColumn (WPF, not in Mono): a grid column showing its bound value as
-// text.
+// Stand-in for System.Windows.Controls.DataGridTextColumn (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class DataGridTextColumn : DataGridBoundColumn
+    public class DataGridTextColumn
     {
     }
 }

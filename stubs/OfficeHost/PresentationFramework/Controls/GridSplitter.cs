@@ -1,9 +1,8 @@
-// Stand-in for System.Windows.Controls.GridSplitter (WPF, not in Mono): the base of a splitter between a grid's rows or
-// columns, keeping which it resizes; nothing is dragged.
+// Stand-in for System.Windows.Controls.GridSplitter (WPF, not in Mono): the base of a window's splitter, so the
+// window's class loads.
 namespace System.Windows.Controls
 {
-    public class GridSplitter : FrameworkElement
+    public class GridSplitter
     {
-        public GridResizeDirection ResizeDirection { get; set; }
     }
 }

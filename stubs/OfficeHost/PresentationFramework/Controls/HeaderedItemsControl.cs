@@ -1,9 +1,8 @@
-// Stand-in for System.Windows.Controls.HeaderedItemsControl (WPF, not in Mono): items under a header (a menu item's
-// text).
+// Stand-in for System.Windows.Controls.HeaderedItemsControl (WPF, not in Mono): the type of a named control of a
+// window, so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class HeaderedItemsControl : ItemsControl
+    public class HeaderedItemsControl
     {
-        public object Header { get; set; }
     }
 }

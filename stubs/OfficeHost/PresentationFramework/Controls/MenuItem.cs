@@ -1,9 +1,8 @@
-// Stand-in for System.Windows.Controls.MenuItem (WPF, not in Mono): a menu entry with its header and the handlers of
-// its Click; no menu is shown here, so it is not clicked.
+// Stand-in for System.Windows.Controls.MenuItem (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class MenuItem : HeaderedItemsControl
+    public class MenuItem
     {
-        public event RoutedEventHandler Click;
     }
 }

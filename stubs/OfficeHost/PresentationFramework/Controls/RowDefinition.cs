@@ -1,8 +1,8 @@
-// Stand-in for System.Windows.Controls.RowDefinition (WPF, not in Mono): a grid row and its height.
+// Stand-in for System.Windows.Controls.RowDefinition (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
     public class RowDefinition
     {
-        public GridLength Height { get; set; }
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in for System.Windows.Controls.UserControl (WPF, not in Mono): the base of a window's or panel's own control,
-// holding its content.
+// Stand-in for System.Windows.Controls.UserControl (WPF, not in Mono): the type of a named control of a
+// window (or the base of one), so the window's class loads.
 namespace System.Windows.Controls
 {
-    public class UserControl : ContentControl
+    public class UserControl
     {
     }
 }
