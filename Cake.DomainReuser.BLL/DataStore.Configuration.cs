@@ -5,7 +5,7 @@ namespace Cake.DomainReuser.BLL
     public partial class DataStore
     {
         /// <summary>
-        /// The data store's indexing configuration, as the spell-checker tester and the main window name it.
+        /// The data store's indexing configuration (another name for IndexerConfiguration).
         /// </summary>
         public IndexerConfiguration Configuration
         {

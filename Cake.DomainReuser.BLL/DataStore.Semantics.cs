@@ -3,7 +3,7 @@ namespace Cake.DomainReuser.BLL
     public partial class DataStore
     {
         /// <summary>
-        /// The semantic items' repository, as the screens that list the relationship types name it (see Semantic).
+        /// The semantic items' repository (another name for Semantic).
         /// </summary>
         public SemanticRepository Semantics
         {

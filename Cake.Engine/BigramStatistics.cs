@@ -24,7 +24,7 @@ namespace Cake.Engine
         public Term_Tag SecondTermTag { get; set; }
 
         /// <summary>
-        /// The first and second term tags as the bigram screens' filters name them.
+        /// Other names for the first and second term tags.
         /// </summary>
         public Term_Tag Term_Tag1
         {

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Cake.Engine
 {
     /// <summary>
-    /// A term as the central repository names it: its normalized name, word type (name, KM code, whether a noun
+    /// A term of the central repository: its normalized name, word type (name, KM code, whether a noun
     /// type) and language (name, KM code).
     /// </summary>
     public class TermInfo

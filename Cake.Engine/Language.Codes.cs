@@ -3,7 +3,7 @@ namespace Cake.Engine
     public partial class Language
     {
         /// <summary>
-        /// The language's code (its JC), as the screens compare it with the working-language constants.
+        /// The language's code (its JC).
         /// </summary>
         public int ID
         {
@@ -16,16 +16,16 @@ namespace Cake.Engine
         }
 
         /// <summary>
-        /// One of the engine's own working languages (not one the user added).
-        /// </summary>
-        /// <summary>
-        /// The language as the screens name it.
+        /// The language's display name.
         /// </summary>
         public string WordLanguage
         {
             get { return Name; }
         }
 
+        /// <summary>
+        /// One of the engine's own working languages (not one the user added).
+        /// </summary>
         public bool IsNative
         {
             get

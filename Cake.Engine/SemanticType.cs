@@ -19,20 +19,20 @@ namespace Cake.Engine
         Horizontal = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         Cluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The semantics screen's names: relationship types (no cluster) and semantic clusters.
+        /// Other names for the relationship types (no cluster) and the semantic clusters.
         /// </summary>
         None = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         SemanticCluster = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The relationship types as 017's semantic-item converter names them.
+        /// Another name for the relationship types.
         /// </summary>
         RELATIONSHIP = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The name 017's Excel term import gives a cluster.
+        /// Another name for the semantic clusters.
         /// </summary>
         TOPIC = SEMANTIC_CLUSTER_SEMANTIC_TYPE_ID,
         /// <summary>
-        /// The names 017's main window gives the relationship types (between terms) and the clusters (metadata).
+        /// Other names for the relationship types (between terms) and the semantic clusters (metadata).
         /// </summary>
         SEMANTIC_RELATION = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,
         SEMANTIC_RELATIONSHIP_TYPE = RELATIONSHIP_TYPE_SEMANTIC_TYPE_ID,

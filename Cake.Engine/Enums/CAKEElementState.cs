@@ -22,11 +22,11 @@ namespace Cake.Engine.Enums
         NewDeleted,
         // An element refuted (a pattern invalidated by its validation): kept, but no longer in force.
         INVALIDATED,
-        // The names 017's transformation editor gives Deleted.
+        // Another name for Deleted.
         DELETED = Deleted,
-        // The name 017's artifact grid gives an element loaded and not edited since.
+        // Another name for Loaded: an element loaded and not edited since.
         Unedited = Loaded,
-        // The name 017's thesaurus editor gives an element saved and present in the engine.
+        // Another name for Loaded: an element saved and present in the engine.
         ACTIVE = Loaded
     }
 }

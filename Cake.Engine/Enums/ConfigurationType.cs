@@ -6,15 +6,15 @@ namespace Cake.Engine.Enums
     public enum ConfigurationType
     {
         Indexer = 1,
-        /// <summary>The indexer's configuration (with its tree base), as the transformation run screen names it.</summary>
+        /// <summary>Another name for Indexer: the indexer's configuration (with its tree base).</summary>
         WithTreeBase = Indexer,
         Retrieval = 2,
         LibraryDefinition = 3,
-        /// <summary>The AI that fills the metadata (the main window's ACC_AiForMetadata).</summary>
+        /// <summary>The AI that fills the metadata.</summary>
         AiForMetadata = 4,
-        // The configurations 017's transformation editor offers for the source ontology.
+        // The indexing configurations offered for a transformation's source ontology.
         TBX_EXPORT_OPTIONS = 5,
-        /// <summary>The ACC metadata snapshots the main window's metadata commits store and compare against.</summary>
+        /// <summary>The ACC metadata snapshots that metadata commits store and compare against.</summary>
         Acc = 6
     }
 }

@@ -13,11 +13,11 @@ namespace Cake.Engine.Enums
         ComplexMulti,
         // A term transformation's link: a source term written as a target term.
         Link,
-        // The name 017's slot-restriction tooltip converter gives None.
+        // Another name for None.
         MT_NONE = None,
-        // The name 017's Excel term import gives Simple.
+        // Another name for Simple.
         SIMPLE = Simple,
-        // The name 017's transformation editor gives a meta of a group of several (a slot link's four metas).
+        // Another name for ComplexMulti: a meta of a group of several values.
         COMPLEX_METADATA = ComplexMulti
     }
 }

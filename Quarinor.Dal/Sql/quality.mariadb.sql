@@ -1,5 +1,5 @@
 -- Quality database of the Quarinor libraries (Quarinor.Bll.DataBaseManager), MariaDB/MySQL.
--- Tables as the typed DataSets of Quarinor.Dal name them.
+-- The tables of Quarinor.Dal's typed DataSets.
 
 CREATE TABLE IF NOT EXISTS IrqaDataBase (
   id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -3,7 +3,7 @@ using Cake.ConnectionFactory.Enums;
 namespace Quarinor.Licensing.Server
 {
     /// <summary>
-    /// The quality database types as the engine's connection factory names them.
+    /// Maps a quality database type to the engine's connection type.
     /// </summary>
     public static class Extensions
     {

@@ -24,6 +24,12 @@ namespace KnowledgeManager.PL.Terminology
         private Term_Tag termTag;
         private SemanticItem semantic;
 
+        /// <summary>
+        /// Asks the host to refresh the terms' integrity view after terms change. The picker changes no term, so
+        /// it never raises it.
+        /// </summary>
+        public EventHandler needRefreshIntegrity;
+
         public SelectTerm()
         {
             Text = "Select term";
