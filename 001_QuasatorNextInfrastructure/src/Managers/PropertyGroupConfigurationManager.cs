@@ -29,6 +29,7 @@ public class PropertyGroupConfigurationManager
             {
                 // Reset so a failed load for this JC does not reuse the list from the previous JC.
                 localPgs = null;
+                localNativeProperties = null;
                 using (var _step = StartupTimer.Step($"PropertyGroupConfig: load artifact type JC {jc}"))
                 {
                     try
@@ -48,7 +49,7 @@ public class PropertyGroupConfigurationManager
                 }
                 // Native properties are always cached for the JC, falling back to the defaults
                 // when the load gave nothing.
-                NativePropertiesByArtifactJC.Add(jc, DefaultNativeProperties);
+                NativePropertiesByArtifactJC[jc] = DefaultNativeProperties;
                 if (localNativeProperties != null && localNativeProperties.Count > 0)
                 {
                     // Union keeps the loaded properties first, then adds the defaults that are
