@@ -54,7 +54,7 @@ namespace Quasator.Next.Infrastructure.Managers.Quality
             matchingState = MatchingState.NoSent;
             nextPossibleTerms = null;
             // With no block row selected, the metrics check runs without a block id.
-            bool calculateQuality = session.QualityManager.BlockRow != null ? session.DataBaseManager.RequirementsAuthoringRepository.HasBlockMetrics(session.QualityManager.BlockRow.id) : session.DataBaseManager.RequirementsAuthoringRepository.HasBlockMetrics();
+            bool calculateQuality = session.DataBaseManager != null && (session.QualityManager.BlockRow != null ? session.DataBaseManager.RequirementsAuthoringRepository.HasBlockMetrics(session.QualityManager.BlockRow.id) : session.DataBaseManager.RequirementsAuthoringRepository.HasBlockMetrics());
 
             if (session.DataBaseManager != null && session.Engine != null && session.DataStore.Indexer != null && session.DataStore.Retrieval != null && calculateQuality)
             {
