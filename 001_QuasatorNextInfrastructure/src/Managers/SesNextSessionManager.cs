@@ -120,10 +120,10 @@ namespace Quasator.Next.Infrastructure.Managers
             var timeOutSeconds = options.TimeOutSeconds ?? defaultSessionTimeOutSeconds;
 
             error = string.Empty;
+            lock (connect_mtx)
+            {
             try
             {
-                lock (connect_mtx)
-                {
                     // The out value stays null when Id is empty or unknown, which sends control
                     // into the creation branch below.
                     var sessionExists = !string.IsNullOrEmpty(options.Id) && SessionManager.GetSession<SesNextSession>(options.Id, out session);
@@ -180,7 +180,6 @@ namespace Quasator.Next.Infrastructure.Managers
                         session = null;
                     }
                 }
-            }
             catch (Exception ex)
             {
                 // A session that failed part-way is disposed so it is never registered below.
@@ -199,6 +198,7 @@ namespace Quasator.Next.Infrastructure.Managers
                 {
                     SessionManager.AddSession(session);
                 }
+            }
             }
 
             return session;
