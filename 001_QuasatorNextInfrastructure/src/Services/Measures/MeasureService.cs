@@ -188,11 +188,11 @@ public class MeasureService : IMeasureService
               $"{Escape(m.MeasureIndicator)}{theSeparator}{Escape(m.ExecutionLog)}{theSeparator}" +
               $"{m.LastCalculationDate}{theSeparator}{Escape(m.TheEngineer)}");
 
-            // The simple value, unit, tolerance operator and tolerance value are written raw, not
-            // through Escape. A comma or quote in them shifts the columns of this row.
+            // The simple value, unit, tolerance operator and tolerance value are quoted through
+            // Escape, so a comma or quote in them stays inside its own column.
             if (!string.IsNullOrEmpty(m.TheValueInMeasureString))
             {
-                sb.Append($"{theSeparator}{m.TheValueInMeasureString}{theSeparator}{m.MeasurementUnit}{theSeparator}{m.MeasureToleranceOperator}{theSeparator}{m.MeasureToleranceValue}");
+                sb.Append($"{theSeparator}{Escape(m.TheValueInMeasureString)}{theSeparator}{Escape(m.MeasurementUnit)}{theSeparator}{Escape(Convert.ToString(m.MeasureToleranceOperator))}{theSeparator}{Escape(Convert.ToString(m.MeasureToleranceValue))}");
             }
             else
             {
@@ -210,8 +210,8 @@ public class MeasureService : IMeasureService
                     {
                         if (!string.IsNullOrEmpty(complexValue))
                         {
-                            // Complex values are also written raw without quoting.
-                            sb.Append($"{theSeparator}{complexValue}");
+                            // Complex values are also quoted through Escape.
+                            sb.Append($"{theSeparator}{Escape(complexValue)}");
                         }
                         else
                         {
@@ -763,9 +763,13 @@ public class MeasureService : IMeasureService
 
         var source = DocumentImageSource.FromStream(ms);
         var img = doc.Images.Insert(doc.Range.End, source);
-        // A scale of 1 keeps the pixel width equal to maxWidth, so the bar fills the image column.
-        img.ScaleX = 1;
-        img.ScaleY = 1;
+        // The image is shrunk when its reported size in document units is larger than maxWidth.
+        if (img.Size.Width > 0 && img.Size.Width > maxWidth)
+        {
+            float scale = maxWidth / img.Size.Width;
+            img.ScaleX = scale;
+            img.ScaleY = scale;
+        }
         doc.InsertText(img.Range.End, "\n");
     }
 
@@ -942,8 +946,8 @@ public class MeasureService : IMeasureService
         // Only history entries with a numeric ValueString are plotted, in date order. Dictionary
         // entries have a null ValueString and are skipped.
         var entries = m.GetMeasureHistory
-            .Where(e => !string.IsNullOrEmpty(e.ValueString) && float.TryParse(e.ValueString, out _))
-            .Select(e => new { Date = e.Date, Value = float.Parse(e.ValueString) })
+            .Where(e => !string.IsNullOrEmpty(e.ValueString) && float.TryParse(e.ValueString, NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+            .Select(e => new { Date = e.Date, Value = float.Parse(e.ValueString, NumberStyles.Float, CultureInfo.InvariantCulture) })
             .OrderBy(e => e.Date)
             .ToList();
         // A line needs at least two points. A single value draws nothing here.
@@ -1091,7 +1095,7 @@ public class MeasureService : IMeasureService
 
     private static bool HasHistory(MeasureDto m) =>
         m.GetMeasureHistory != null &&
-        m.GetMeasureHistory.Any(e => !string.IsNullOrEmpty(e.ValueString) && float.TryParse(e.ValueString, out _));
+        m.GetMeasureHistory.Any(e => !string.IsNullOrEmpty(e.ValueString) && float.TryParse(e.ValueString, NumberStyles.Float, CultureInfo.InvariantCulture, out _));
 
     #endregion
 }
