@@ -117,6 +117,10 @@ namespace Quasator.Next.Infrastructure.Services.Quiz
             if (existingResult.IsFailure)
                 return Result<QuestionDto, AppError>.Failure(existingResult.Error);
 
+            if (string.IsNullOrWhiteSpace(question.Text))
+                return Result<QuestionDto, AppError>.Failure(
+                    new AppError("InvalidInput", "Question text must not be empty."));
+
             var entity = question.ToEntity();
 
             if (string.IsNullOrEmpty(entity.SerializedOptions))
