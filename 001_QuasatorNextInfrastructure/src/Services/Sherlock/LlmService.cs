@@ -374,9 +374,9 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock
             var initResult = await _sessionInitializer.EnsureInitializedAsync(llmSession);
             if (!initResult.IsSuccess)
             {
-                // Relies on an implicit conversion from string to the result type; the error
-                // detail text is what gets returned.
-                return initResult.Error.Details!;
+                // The error detail text is returned as a failure result.
+                return Result<string, AppError>.Failure(
+                    new AppError("SessionInitializationFailed", initResult.Error.Details!));
             }
 
             var newTitle = await llmSession.SessionLlm.LlmEngine.GenerateConversationTitle(userInput, llmOutput);
