@@ -247,7 +247,7 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock.Plugins
                 rich_capability: richCapabilitiesModuleResult.IsSuccess ? richCapabilitiesModuleResult.Value : null,
                 sesUser: this.Session?.SesUser,
                 title: name,
-                sesUserAccessLevels: this.Session.AccessLevelForCurrentUser);
+                sesUserAccessLevels: this.Session?.AccessLevelForCurrentUser);
 
 
 
@@ -263,7 +263,7 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock.Plugins
                     Name = createdReq.Name,
                     ModuleId = ModuleId.Value,
                     SessionId = Session?.Id ?? string.Empty,
-                    ChangedBy = Session.SesUser,
+                    ChangedBy = Session?.SesUser,
                     ChangedAt = DateTime.Now
                 });
                 return $"Requirement '{name}' created successfully with ID: {wp.Value.Id}";
@@ -280,8 +280,13 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock.Plugins
             [Description("The explicit ID (CodeInSAS) of the existing requirement to update.")] int requirementId,
             [Description("The full replacement requirement content in HTML format. Write this as a proper normative requirement using 'shall' statements. Use HTML tags (e.g. <p>, <ul>, <li>, <b>) to structure the content.")] string newDescription)
         {
-            // Unlike create, this method never checks ModuleId first, so ModuleId.Value is read
-            // directly here and below.
+            // Updating requires module context, so a missing ModuleId stops here before
+            // ModuleId.Value is read below.
+            if (!ModuleId.HasValue)
+            {
+                return "Invalid ModuleId provided. ModuleId must be a positive integer.";
+            }
+
             if (this.Session != null && this.Session.AccessLevelForCurrentUser is not null && this.Session.AccessLevelForCurrentUser.Count > 0)
             {
                 if (this.Session.AccessLevelForCurrentUser.TryGetValue(ModuleId.Value, out AccessLevelType accessLevel) && accessLevel == AccessLevelType.Locked)
@@ -307,13 +312,13 @@ namespace Quasator.Next.Infrastructure.Services.Sherlock.Plugins
 
             var updateResult = await _workproductRepository.UpdateWorkproduct(
                 requirementId,
-                this.Session.SesUser,
+                this.Session?.SesUser,
                 new UpdateWorkproductDto
                 {
                     HtmlDescription = newDescription
                 },
                 richCapabilitiesWpResult.IsSuccess ? richCapabilitiesWpResult.Value : null,
-                this.Session.AccessLevelForCurrentUser);
+                this.Session?.AccessLevelForCurrentUser);
 
             if (updateResult.IsSuccess)
             {
