@@ -219,9 +219,22 @@ public class SessionNextLlm
        
 		// Reset state
         _llmConfig = llmConfig;
-        // The new config is mapped without the formatting rule that InitializeEngine appends, and
-        // no new connect is made here.
+        // The new config gets the same formatting rule that InitializeEngine appends and is sent
+        // to the engine on a new connect.
+		_llmConfig.SystemPrompt += "\n\nCRITICAL FORMATTING RULE: Whenever mentioning an element, requirement, or component with a 'CodeInSAS' reference, you must use the following exact format: {{element name} [codeInSAS]}. Example {{document 1} [3455]}";
         _currentLlmDto = LlmMapper.MapToLlmConfigurationDto(_llmConfig);
+
+		var connectResult = _llmEngine.HandleConnect(new ConnectRequest
+		{
+            UserName = "SESNEXT User",
+            ConfigurationDto = _currentLlmDto
+        });
+
+        if (!connectResult.Success)
+        {
+            return Result<bool, AppError>.Failure(
+                new AppError("connect", "Failed to connect to LLM service. Details: " + connectResult.Message));
+        }
 
 		// Clear loaded project context
 		CurrentLoadedContextKey = null;
