@@ -1,7 +1,7 @@
 namespace Quasator.Next.Infrastructure.Utils;
 /// <summary>
-/// Decode reads the bytes as UTF-8 but Encode writes them as ASCII, so non-ASCII text does not
-/// round-trip.
+/// Decode reads the bytes as UTF-8 and Encode writes them as UTF-8, so non-ASCII text
+/// round-trips.
 /// </summary>
 internal sealed class Base64Utils
 {
@@ -12,6 +12,6 @@ internal sealed class Base64Utils
     }
     public static string Base64Encode(string text)
     {
-        return Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(text));
+        return Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text));
     }
 }
