@@ -130,7 +130,18 @@ public sealed class ScraperPlugin : IDisposable
     // Types are tried in order, and the first one that creates and initializes cleanly wins. A
     // type that throws is logged and skipped.
     bool isInitialized = false;
-    foreach (var type in assembly.GetTypes())
+    Type[] types;
+    try
+    {
+      types = assembly.GetTypes();
+    }
+    catch (ReflectionTypeLoadException ex)
+    {
+      _logWarning?.Invoke($"Failed to load types from '{pluginDlls[0]}' for scraper '{Name}': {ex.Message}");
+      return false;
+    }
+
+    foreach (var type in types)
     {
       isInitialized = await ValidateTypeAndInitialize(type, artifactsToMonitorize, cancellationToken);
       if (isInitialized)
@@ -189,15 +200,14 @@ public sealed class ScraperPlugin : IDisposable
         var instance = Activator.CreateInstance(type) as IScraperPlugin;
         if (instance != null)
         {
-          // The instance is kept even if its initialization then throws or a dependency fails to
-          // resolve. In that case the method returns false, but ScrapeAsync can still reach this
-          // instance.
-          _innerPlugin = instance;
-          await _innerPlugin.InitializeAsync(artifactsToMonitorize, cancellationToken);
+          // The instance is kept only when its initialization completes and every dependency
+          // resolves; otherwise the method returns false and the instance is not kept.
+          await instance.InitializeAsync(artifactsToMonitorize, cancellationToken);
           // A dependency that failed to resolve while the plugin initialized makes the load fail,
           // even though InitializeAsync itself completed.
           if (!_assemblyResolutionFailed)
           {
+            _innerPlugin = instance;
             isValid = true;
           }
         }
