@@ -127,7 +127,7 @@ namespace Ralleno.NET.Core.CAKE
                 // threadCakeEngine.
                 LoadCreatedEngine(languageJC, indexerConfigurationIndex, loadGeneralElements, createIndexer);
 
-                if (this.threadCakeEngine != null && this.threadCakeEngine.AIFromCode(retrievalConfigurationId) == null && this.threadCakeEngine.AIFromCode(retrievalConfigurationId) != null)
+                if (this.threadCakeEngine != null && this.threadCakeEngine.AIFromCode(retrievalConfigurationId) != null)
                 {
                     retrieval = new CAKERetrieval(threadCakeEngine, retrievalConfigurationId);
                 }
@@ -260,6 +260,7 @@ namespace Ralleno.NET.Core.CAKE
                 // Si cambian de nombre de servidor de la conexion a la ddbb hay que volver a conectar (para el ontoMirror)
                 if (cakeDriver == null || cakeConnector.ServerName != cakeDriver?.ThreadCakeIndexer?.Repository?.DBServer || cakeConnector.DatabaseName != cakeDriver?.threadCakeIndexer?.Repository?.DBSource)
                 {
+                    CakeDriver oldDriver = cakeDriver;
                     cakeDriver = new CakeDriver();
                     cakeDriver.CreateCakeEngine(
                         cakeConnector.ServerLicense,
@@ -276,9 +277,10 @@ namespace Ralleno.NET.Core.CAKE
                         cakeConnector.SecurityInformation,
                         refreshCustomOntologyDictionary);
                     // Remove then Add replaces any entry without a duplicate-key exception. The
-                    // replaced driver is not disposed here.
+                    // replaced driver is disposed once the new one is stored.
                     threadsInfo.Remove(callingThread);
                     threadsInfo.Add(callingThread, cakeDriver);
+                    oldDriver?.Dispose();
                 }
             }
             else
