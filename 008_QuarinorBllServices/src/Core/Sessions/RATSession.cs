@@ -1107,7 +1107,7 @@ namespace Quarinor.Bll.Services.Core.Sessions
             if (!Disposed())
             {
                 // Check if it is possible to make this action
-                if ((Module.Project.Database is Database db && db.IsFolderMode) || (!(Module.Project.Database is Database) && Module.Project.Database.Capabilities.CanCreateNewRequirements))
+                if (Module != null && ((Module.Project.Database is Database db && db.IsFolderMode) || (!(Module.Project.Database is Database) && Module.Project.Database.Capabilities.CanCreateNewRequirements)))
                 {
                     // Inserts a new workproduct or the clone of reference workproduct in the module
                     newWorkproduct = Module?.CreateNewWorkproduct(_rmsUser, referenceWorkproduct);
