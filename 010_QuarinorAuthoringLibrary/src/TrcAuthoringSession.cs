@@ -2031,10 +2031,11 @@ namespace Quarinor.Authoring.Library
               {
                 // The previous requirement is rebuilt only if one was open when the report
                 // started. Its traces and extra attributes are passed as null, so those are not
-                // restored. InitRequirement overwrites code here, so a failure during restore
-                // replaces the report's own result code.
+                // restored. InitRequirement writes to its own code here, so the restore does not
+                // replace the report's own result code.
                 if (originalWorkproductInformation != null)
                 {
+                  ErrorCode restoreCode;
                   (_module as AuthoringBlock).ClearBlockRequirements();
                   InitRequirement(originalWorkproductInformation.AbsoluteNumber,
                     originalWorkproductInformation.Header, originalWorkproductInformation.Description,
@@ -2044,7 +2045,7 @@ namespace Quarinor.Authoring.Library
                     originalWorkproductInformation.Level, originalWorkproductInformation.Code,
                   null, originalWorkproductInformation.VersionCount, originalWorkproductInformation.NumOleObjects,
                     originalWorkproductInformation.ModuleVolatilityCount, originalWorkproductInformation.AuthorEmailAddress, null,
-                    out code);
+                    out restoreCode);
                 }
               }
               else if(_module!=null)
