@@ -226,12 +226,13 @@ namespace Cake.SplashScreen
             splashScreenInstance.Refresh();
 
             // In threaded mode this loop is the splash thread's message pump. It ends when the
-            // form is disposed after fade-out, or as soon as CloseForm clears
+            // form is disposed after fade-out, even if CloseForm has already cleared
             // splashScreenInstance.
             if (threaded)
             {
-                splashScreenInstance.IsThreaded = threaded;
-                while (splashScreenInstance != null && !splashScreenInstance.IsDisposed)
+                SplashScreen form = splashScreenInstance;
+                form.IsThreaded = threaded;
+                while (!form.IsDisposed)
                 {
                     Thread.Sleep(TimerInterval);
                     Application.DoEvents();
