@@ -102,9 +102,9 @@ namespace Cake.SplashScreen
         public List<double> GetProgressBarPercents()
         {
             List<double> result = null;
-            // When GetSetting returns the default, the result is a one-item list, not null, so
-            // firstLaunch stays false. Only an empty setting returns null.
-            string percentsString = GetSetting(PercentsNodeName, "0.0015");
+            // When GetSetting returns the default, the result is null, so firstLaunch can be
+            // detected. An empty setting also returns null.
+            string percentsString = GetSetting(PercentsNodeName, "");
             if (!string.IsNullOrWhiteSpace(percentsString))
             {
                 // Splits on whitespace. The trailing space written by SetProgressBarPercents
