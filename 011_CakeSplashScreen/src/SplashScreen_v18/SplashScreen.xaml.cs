@@ -203,15 +203,15 @@ namespace Cake.SplashScreen.SplashScreen_v18
                 string databaseTitle = string.Empty;
                 if (parametersArray.Length > 0 && parametersArray[0].GetType() == typeof(AppType.AppTypeEnum))
                     appName = (AppType.AppTypeEnum)parametersArray[0];
-                if (parametersArray.Length > 1 && parametersArray[1].GetType() == typeof(string))
+                if (parametersArray.Length > 1 && parametersArray[1] is string)
                     appPath = (string)parametersArray[1];
-                if (parametersArray.Length > 2 && parametersArray[2].GetType() == typeof(string))
+                if (parametersArray.Length > 2 && parametersArray[2] is string)
                     server = (string)parametersArray[2];
-                if (parametersArray.Length > 3 && parametersArray[3].GetType() == typeof(string))
+                if (parametersArray.Length > 3 && parametersArray[3] is string)
                     database = (string)parametersArray[3];
-                if (parametersArray.Length > 4 && parametersArray[4].GetType() == typeof(string))
+                if (parametersArray.Length > 4 && parametersArray[4] is string)
                     serverTitle = (string)parametersArray[4];
-                if (parametersArray.Length > 5 && parametersArray[5].GetType() == typeof(string))
+                if (parametersArray.Length > 5 && parametersArray[5] is string)
                     databaseTitle = (string)parametersArray[5];
 
                 // The constructor's fourth parameter is the status text, so appPath is passed
@@ -259,6 +259,8 @@ namespace Cake.SplashScreen.SplashScreen_v18
             }
             finally
             {
+                if (Monitor.IsEntered(mutex))
+                    Monitor.Exit(mutex);
                 if (localInstance != null)
                 {
                     try
