@@ -617,10 +617,19 @@ namespace Quarinor.Bll.Services.Controllers
                         string fileId = null;
 
                         // A missing or blank report path leaves fileContent null, stores nothing
-                        // and sends no 200 body.
+                        // and sends the error code in a 200 body.
                         if (string.IsNullOrWhiteSpace(filePath) || !System.IO.File.Exists(filePath))
                         {
                             fileContent = null;
+                            res = StatusCode(200, new
+                            {
+                                success = false,
+                                errorCode = new
+                                {
+                                    errorCode = (int) errorCode,
+                                    errorMessage = ErrorMessage.GetErrorMessage(errorCode)
+                                }
+                            });
                         }
                         else
                         {
