@@ -398,11 +398,11 @@ namespace Quarinor.Bll.Services.Sessions
 			lock (this)
 			{
 				// Key over every switch input. Boolean text is "True" or "False". A repeat call
-				// with identical inputs returns success without touching the server.
+				// with identical inputs and no cache refresh returns success without touching the server.
 				string keyAddition = (projectAreaUri ?? string.Empty) + (projectUri ?? string.Empty) + (projectAdditionalParameters ?? string.Empty) + (contextConfigurationUri ?? string.Empty) + isFolderMode + (moduleUri ?? string.Empty);
 				var switchModuleHash = (keyAddition).ToSha256();
 
-				if (string.IsNullOrWhiteSpace(_switchModuleHash) || string.Compare(_switchModuleHash, switchModuleHash) != 0)
+				if (needRefreshDNGCache || string.IsNullOrWhiteSpace(_switchModuleHash) || string.Compare(_switchModuleHash, switchModuleHash) != 0)
 				{
 					// New quality attribute names invalidate the loaded project and module, so
 					// both are reloaded.
