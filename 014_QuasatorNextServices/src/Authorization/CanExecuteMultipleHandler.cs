@@ -33,6 +33,7 @@ public class CanExecuteMultipleHandler : AuthorizationHandler<CanExecuteMultiple
         // Each refusal goes on its own line. The merger finds its fields line by line, so the line
         // breaks must stay.
         var errors = new StringBuilder();
+        var refused = false;
 
         foreach (var operation in requirement.Operations)
         {
@@ -47,21 +48,25 @@ public class CanExecuteMultipleHandler : AuthorizationHandler<CanExecuteMultiple
 
             if (!canExecute)
             {
-                errors.AppendLine(errorMessage);
+                refused = true;
+                if (!string.IsNullOrWhiteSpace(errorMessage))
+                {
+                    errors.AppendLine(errorMessage);
+                }
             }
         }
 
-        // Nothing appended means every check passed. The merger is called only when there is text,
+        // Nothing appended means no refusal gave any text. The merger is called only when there is text,
         // because it throws on blank input.
         var mergedMessage = errors.Length > 0
             ? SecurityPermissionMessageMerger.MergeCanExecuteFalseMessages(errors.ToString())
             : null;
 
-        // An empty merged message would fall through to Succeed even though some operation was
-        // refused.
-        if (!string.IsNullOrEmpty(mergedMessage))
+        // Any refusal fails the requirement, even when the merged message is empty.
+        if (refused || !string.IsNullOrEmpty(mergedMessage))
         {
-            context.Fail(new AuthorizationFailureReason(this, mergedMessage));
+            context.Fail(new AuthorizationFailureReason(this,
+                string.IsNullOrEmpty(mergedMessage) ? "You do not have permission to perform this operation." : mergedMessage));
             return Task.CompletedTask;
         }
 
