@@ -77,6 +77,7 @@ public class LlmConfigurationController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     [ProducesResponseType(StatusCodes.Status404NotFound)]
     [ProducesResponseType(StatusCodes.Status500InternalServerError)]
+    [Authorize(Policy = "View chatManage chats")]
     public async Task<IActionResult> PatchActiveAutoDetectContext([FromBody] UpdateAutoDetectContextDto dto)
     {
         var configuration = await _configurationProvider.GetActiveLlmConfigurationEntity();
