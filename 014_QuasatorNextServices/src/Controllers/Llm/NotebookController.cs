@@ -206,7 +206,8 @@ public class NotebookController : ControllerBase
         }
 
         if (!string.IsNullOrEmpty(session.SessionLlm.CurrentLoadedContextKey)
-            && !session.SessionLlm.CurrentLoadedContextKey.StartsWith(notebookResult.Value.Chat.CodeInSource!))
+            && (notebookResult.Value.Chat == null
+                || !session.SessionLlm.CurrentLoadedContextKey.StartsWith(notebookResult.Value.Chat.CodeInSource!)))
         {
             var resetResult = await _llmService.ResetNotebookContextAsync(session);
             if (!resetResult.IsSuccess)
