@@ -478,6 +478,7 @@ public class MeasuresController : ControllerBase
     [ProducesResponseType(400)]
     [ProducesResponseType(401)]
     [ProducesResponseType(500)]
+    [Authorize(Policy = "Open project")]
     public async Task<IActionResult> ExportCsv([FromQuery] List<int> ids, [FromQuery] int perimeterId, [FromQuery] MeasureLevel level = default)
     {
         // The checks run in a fixed order: the list is present and not empty, every id is at least
@@ -590,6 +591,7 @@ public class MeasuresController : ControllerBase
     [ProducesResponseType(400)]
     [ProducesResponseType(401)]
     [ProducesResponseType(500)]
+    [Authorize(Policy = "Open project")]
     public async Task<IActionResult> ExportPdf([FromQuery] List<int> ids, [FromQuery] int perimeterId, [FromQuery] MeasureLevel level = default)
     {
         // The same three checks in the same order as the CSV export, so both exports reject the
