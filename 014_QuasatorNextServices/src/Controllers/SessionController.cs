@@ -106,6 +106,11 @@ namespace Quasator.Next.Services.Controllers
         [EnableRateLimiting("auth")]
         public async Task<ObjectResult> Login([FromBody] LoginRequestDto? request)
         {
+            if (!PasswordLoginEnabled)
+            {
+                NoStore();
+                return StatusCode(403, new { msg = "Password login is not available on this deployment." });
+            }
             // Whitespace-only credentials are rejected here before they reach the credential
             // check.
             if (request == null || string.IsNullOrWhiteSpace(request.Username) ||
@@ -317,6 +322,10 @@ namespace Quasator.Next.Services.Controllers
         public async Task<ObjectResult> WindowsAuthentication()
         {
             NoStore();
+            if (!WindowsLoginEnabled)
+            {
+                return StatusCode(403, new { msg = "Windows authentication is not available on this deployment.", windowsAuthAvailable = false });
+            }
             // isIframe only tells whether the Referer path contains /editor-extension. It is
             // echoed back to the client and logged.
             var isHtmlRequest = Request.Headers.ContainsKey("Referer") &&
