@@ -159,6 +159,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] CreateTechnicalManagementWorkproductDto body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -186,6 +187,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] TechnicalManagementWorkproductDto body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -215,6 +217,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] TechnicalManagementWorkproductDto body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -243,6 +246,7 @@ public class TechnicalManagementController : ControllerBase
         int id,
         [FromQuery] string user)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -267,6 +271,7 @@ public class TechnicalManagementController : ControllerBase
         int id,
         [FromQuery] string user)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -291,6 +296,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] BatchCreateWorkproductRequest body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -322,6 +328,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] BatchUpdateWorkproductRequest body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
@@ -354,6 +361,7 @@ public class TechnicalManagementController : ControllerBase
         [FromQuery] string user,
         [FromBody] BatchDeleteWorkproductRequest body)
     {
+        user = User.Identity?.Name;
         if (string.IsNullOrWhiteSpace(user))
         {
             return BadRequest(new { Message = "Query parameter 'user' is required." });
