@@ -459,7 +459,7 @@ namespace Quasator.Next.Services.Controllers.Traceability
                         moduleCache[sourceModuleId] = loaded;
                         if (!registeredModuleIds.Contains(sourceModuleId))
                         {
-                            loaded.RegisterAsUsingMe(loaded);
+                            loaded.RegisterAsUsingMe(traceabilityProject);
                             registeredModuleIds.Add(sourceModuleId);
                         }
                     }
@@ -471,7 +471,7 @@ namespace Quasator.Next.Services.Controllers.Traceability
                         moduleCache[targetModuleId] = loaded;
                         if (!registeredModuleIds.Contains(targetModuleId))
                         {
-                            loaded.RegisterAsUsingMe(loaded);
+                            loaded.RegisterAsUsingMe(traceabilityProject);
                             registeredModuleIds.Add(targetModuleId);
                         }
                     }
