@@ -107,10 +107,10 @@ public static class AuthExtensions
             AddCanExecutePolicy(options, "Manage template", "OG_0200_ETO_0170_ManageTemplate");
             AddCanExecutePolicy(options, "Save template", "OG_0200_ETO_0180_SaveTemplate");
             AddCanExecutePolicy(options, "Finish template", "OG_0200_ETO_0190_FinishTemplate");
-            AddCanExecutePolicy(options, "Show graphical information", "OG_0200_ETO_0200_ShowGraphicalInformationInTemplate");
-            AddCanExecutePolicy(options, "Manage version", "OG_0200_ETO_0210_ManageVersionInTemplate");
-            AddCanExecutePolicy(options, "View log", "OG_0200_ETO_0220_ViewLogInTemplate");
-            AddCanExecutePolicy(options, "Manage activity", "OG_0200_ETO_0240_ManageActivityInTemplate");
+            AddCanExecutePolicy(options, "Show graphical information in template", "OG_0200_ETO_0200_ShowGraphicalInformationInTemplate");
+            AddCanExecutePolicy(options, "Manage version in template", "OG_0200_ETO_0210_ManageVersionInTemplate");
+            AddCanExecutePolicy(options, "View log in template", "OG_0200_ETO_0220_ViewLogInTemplate");
+            AddCanExecutePolicy(options, "Manage activity in template", "OG_0200_ETO_0240_ManageActivityInTemplate");
             AddCanExecutePolicy(options, "Manage Notifications", "OG_0200_ETO_0250_ManageNotifications");
             AddCanExecutePolicy(options, "ManageReports", "OG_0200_ETO_0260_ManageReports");
             #endregion
@@ -167,7 +167,7 @@ public static class AuthExtensions
             AddCanExecutePolicy(options, "Open traceability module", "OG_0500_ETO_0025_OpenTraceabilityModule");
             AddCanExecutePolicy(options, "Manage traceability modules", "OG_0500_ETO_0030_ManageTraceabilityModules");
             AddCanExecutePolicy(options, "Show module map panel", "OG_0500_ETO_0035_ShowModuleMapPanel");
-            AddCanExecutePolicy(options, "Generate Report", "OG_0500_ETO_0040_GenerateReport");
+            AddCanExecutePolicy(options, "Generate traceability report", "OG_0500_ETO_0040_GenerateReport");
             AddCanExecutePolicy(options, "Manage traces", "OG_0500_ETO_0045_ManageTraces");
             AddCanExecutePolicy(options, "Show trace details", "OG_0500_ETO_0050_ShowTraceDetails");
             AddCanExecutePolicy(options, "Show impact analysis", "OG_0500_ETO_0055_ShowImpactAnalysis");
@@ -263,7 +263,7 @@ public static class AuthExtensions
             #region OG_1100_InteroperabilityOperations
             AddCanExecutePolicy(options, "Interoperability Operations", "OG_1100_InteroperabilityOperations");
             AddCanExecutePolicy(options, "Open Interoperability", "OG_1100_ETO_0010_OpenInteroperability");
-            AddCanExecutePolicy(options, "Manage Interoperability", "OG_1100_ETO_0015_ManageInteroperability");
+            AddCanExecutePolicy(options, "Manage Interoperability (module)", "OG_1100_ETO_0015_ManageInteroperability");
             AddCanExecutePolicy(options, "Execute Interoperability", "OG_1100_ETO_0020_ExecuteInteroperability");
             AddCanExecutePolicy(options, "Show Interoperability Last Execution Log", "OG_1100_ETO_0025_ShowInteroperabilityLastExecutionLog");
             AddCanExecutePolicy(options, "Show Interoperability All Execution Logs", "OG_1100_ETO_0030_ShowInteroperabilityAllExecutionLogs");
