@@ -158,13 +158,13 @@ public static class DatabaseExtensions
         CakeSettings cakeSettings)
     {
         // MARS lets one connection hold several open readers, and the server certificate is
-        // accepted without validation.
+        // validated.
         var builder = new SqlConnectionStringBuilder
         {
             DataSource = cakeSettings.DbServer,
             InitialCatalog = cakeSettings.DbName,
             MultipleActiveResultSets = true,
-            TrustServerCertificate = true
+            TrustServerCertificate = false
         };
 
         if (cakeSettings.UseWindowsAuthentication)
@@ -222,7 +222,7 @@ public static class DatabaseExtensions
             $"Password={cakeSettings.DbPassword};" +
             $"TreatTinyAsBoolean=false;" +
             $"CharSet=utf8mb4;" +
-            $"SslMode=None;" +
+            $"SslMode=Preferred;" +
             $"Pooling=true;" +
             $"MinimumPoolSize=0;" +
             $"MaximumPoolSize=100;" +
