@@ -296,9 +296,8 @@ namespace Quasator.Next.Services.Utilities
                 return imagePropertyTags;
             }
 
-            // If Value is null, the comparison is false, so the null check does not short-circuit
-            // here.
-            if (!definitionsResult.IsSuccess || definitionsResult.Value?.Count <= 0)
+            // A null Value is treated the same as an empty list.
+            if (!definitionsResult.IsSuccess || !(definitionsResult.Value?.Count > 0))
             {
                 return imagePropertyTags;
             }
@@ -384,7 +383,7 @@ namespace Quasator.Next.Services.Utilities
                     }
                     if (otherAttributeDefinitions?.Count > 0)
                     {
-                        foreach (var workproductDto in workproductDtos)
+                        foreach (var workproductDto in workproducts)
                         {
                             if (workproductDto.Metas?.Count > 0)
                             {
