@@ -371,12 +371,26 @@ namespace Quarinor.Authoring.Library.WS.IisDeployment
                     application.Bindings.RemoveAt(i);
                 }
 
-                // The binding takes the hash of the first certificate in the local machine store,
+                // The binding takes the hash of the first currently valid certificate with a private
+                // key in the local machine store, or of the first certificate when none qualifies,
                 // so the store must hold at least one certificate; if it is empty this throws and
                 // the outer handler prints the error after the site has already been created and
                 // committed. The binding has an empty host name and listens on every address at
                 // the given port, for example "*:443:".
-                application.Bindings.Add(string.Format("*:{0}:", applicationPort), store.Certificates[0].GetCertHash(), "MY");
+                X509Certificate2 certificate = null;
+                foreach (X509Certificate2 candidate in store.Certificates)
+                {
+                    if (candidate.HasPrivateKey && candidate.NotBefore <= DateTime.Now && candidate.NotAfter >= DateTime.Now)
+                    {
+                        certificate = candidate;
+                        break;
+                    }
+                }
+                if (certificate == null)
+                {
+                    certificate = store.Certificates[0];
+                }
+                application.Bindings.Add(string.Format("*:{0}:", applicationPort), certificate.GetCertHash(), "MY");
             }
         }
 
