@@ -118,6 +118,7 @@ namespace Itenso.Rtf.Converter.Html {
                 // Restore the original tags
                 resultHTML32 = RestoreTagsChangedInHTML(resultHTML32);
                 resultHTML32 = RestoreSRCChangeInHTML(resultHTML32);
+                if (NewAndOriginalSRC != null) { NewAndOriginalSRC.Clear(); }
                 // EMPTY_HTML32 is used as a pattern, so every empty paragraph in the result is
                 // removed, not just a trailing one.
                 Regex rgx = new Regex(EMPTY_HTML32);
