@@ -44,9 +44,10 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
             if (owner != null)
             {
                 this.Owner = owner;
-                // The owner is hidden while this dialog is open; DoAccept and DoCancel show it
-                // again, so any other close path leaves it hidden.
+                // The owner is hidden while this dialog is open; it is shown again when the
+                // dialog closes, whichever way it is closed.
                 this.Owner.Hide();
+                this.Closed += (sender, args) => owner.Show();
             }
         }
 
@@ -61,6 +62,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
             {
                 this.Owner = owner;
                 this.Owner.Hide();
+                this.Closed += (sender, args) => owner.Show();
             }
 
             if (windowIcon != null)
