@@ -227,9 +227,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
             valuetext.Value = rule.ItemKey;
             valuetext.Text = rule.ItemName;
 
-            // Only Text is set here, not Tag, so ValidateUI rejects an unchanged rule until a new
-            // search fills the Tag.
+            // The text shows the name, and the Tag keeps the key and name, as after a search.
             itemComboBox.Text = valuetext.Text;
+            itemComboBox.Tag = valuetext;
         }
 
         /// <summary>
