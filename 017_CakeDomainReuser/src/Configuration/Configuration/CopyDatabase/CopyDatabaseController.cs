@@ -597,12 +597,11 @@ namespace Cake.DomainReuser.Configuration.Configuration.CopyDatabase
 
                     if (wizardResult == System.Windows.Forms.DialogResult.Retry)
                     {
-                        // Going back re-enters the wizard from the earlier step. A copy only runs
-                        // when the final result of that nested run is OK.
+                        // Going back re-enters the wizard from the earlier step. That nested run
+                        // does its own copy, so this level only returns its result.
                         wizardResult = this.ShowWizard(currentStep, wizardResult);
                     }
-
-                    if (wizardResult == System.Windows.Forms.DialogResult.OK)
+                    else if (wizardResult == System.Windows.Forms.DialogResult.OK)
                     {
                         CopyTo_Timer.Start();
                         Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
