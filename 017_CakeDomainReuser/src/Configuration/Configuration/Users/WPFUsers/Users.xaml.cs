@@ -271,6 +271,11 @@ namespace Cake.DomainReuser.Configuration.Configuration.Users.WPFUsers
                 {
                     MessageBox.Show(deleteErrorMessage, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 }
+
+                if (selectedUsers != null && selectedUsers.Count > 0)
+                {
+                    LoadUsersDataGridView();
+                }
             }
         }
 
