@@ -26,9 +26,6 @@ namespace Cake.DomainReuser.Converters
 
                 if (model != null)
                 {
-                    // This unloads every loaded artifact on each conversion, before the lookup.
-                    model.DataStore.UnloadAllLoadedArtifacts(null);
-
                     Cake.Engine.Artifact artifact = model.DataStore.Engine.ArtifactFromCode(codigoArtifact);
                     if (artifact != null)
                     {
