@@ -46,7 +46,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
             set
             {
                 // Reference comparison: putting back the same list raises no notification, which
-                // is why SetContents raises it itself after refilling in place.
+                // is why SetContents raises it itself after filling the field directly.
                 if (this.contents != value)
                 {
                     this.contents = value;
@@ -63,16 +63,9 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
         /// <param name="maxNumberOfElements"></param>
         internal void SetContents(RSHPKEComposite rootCompositeNode, bool scanInWidthOrInDepth, int maxNumberOfElements)
         {
-            // The existing list is cleared and reused rather than replaced, so the Contents setter
-            // would see no change; the explicit notification at the end is required.
-            if (contents != null)
-            {
-                contents.Clear();
-            }
-            else
-            {
-                contents = new List<RSHPKEComposite>();
-            }
+            // A new list replaces the previous one so the bound grid sees a new reference; the
+            // field is set directly, so the explicit notification at the end is required.
+            contents = new List<RSHPKEComposite>();
 
             HashSet<RSHPKEComposite> scannedElements = new HashSet<RSHPKEComposite>();
             HashSet<int> scannedArtifacts = new HashSet<int>();
@@ -112,14 +105,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactContent
         /// <param name="maxNumberOfElements"></param>
         internal void SetContents(ObservableCollection<RSHPKEComposite> rootCompositeNodes, bool scanInWidthOrInDepth, int maxNumberOfElements)
         {
-            if (contents != null)
-            {
-                contents.Clear();
-            }
-            else
-            {
-                contents = new List<RSHPKEComposite>();
-            }
+            contents = new List<RSHPKEComposite>();
             // rootOccs serves as the visited set for every root, so a node reachable from several
             // roots is listed once.
             if (rootCompositeNodes?.Count > 0)
