@@ -173,8 +173,8 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 
         public void SetReadOnlyModeOnControls(bool isReadOnly)
         {
-            _termModelUC.IsEnabled = isReadOnly;
-            _contentUC.IsEnabled = isReadOnly;
+            _termModelUC.IsEnabled = !isReadOnly;
+            _contentUC.IsEnabled = !isReadOnly;
         }
 
         /// <summary>
