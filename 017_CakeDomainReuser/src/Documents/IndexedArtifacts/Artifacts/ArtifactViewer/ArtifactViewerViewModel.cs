@@ -374,10 +374,10 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
 
         //------------------------------------------------------------------------------------
 
-        private const string IsFormalRepresentationsVisibleName = "IsFormalRepresentationsVisible";
+        private const string IsFormalRepresentationsVisibleName = "IsFormalRepresentationVisible";
         /// <summary>
-        /// The name raised below is "IsFormalRepresentationsVisible", with an extra s, which
-        /// differs from the property name.
+        /// The name raised below is "IsFormalRepresentationVisible", which matches the property
+        /// name.
         /// </summary>
         private bool _isFormalRepresentationVisible;
         public bool IsFormalRepresentationVisible
