@@ -204,9 +204,8 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts
         {
             int[] rows = this.ArtifactsGrid.GetSelectedRowHandles();
             
-            // Row handle 0 is never stored, so selecting the first row leaves lastItemSelected on
-            // the previously selected row.
-            if (rows != null && rows.Count() > 0 && rows.FirstOrDefault() != 0)
+            // The first selected row handle is stored so that a refresh can reselect it.
+            if (rows != null && rows.Count() > 0)
             {
                 this.lastItemSelected = rows.FirstOrDefault();
             }
