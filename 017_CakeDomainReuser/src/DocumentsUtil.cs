@@ -138,7 +138,7 @@ namespace Cake.DomainReuser
         {
             string fullPath = null;
             string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), GetAppFolderName(), GetProductFolderName(), "Logo");
-            string[] files = Directory.GetFiles(filePath, "logo.*");
+            string[] files = Directory.Exists(filePath) ? Directory.GetFiles(filePath, "logo.*") : null;
 
             if (files != null && files.Length > 0)
             {
