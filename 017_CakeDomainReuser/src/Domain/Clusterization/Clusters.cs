@@ -497,9 +497,9 @@ namespace Cake.DomainReuser.Domain.Clusterization
             if (success && clone != null)
             {
                 LoadClustersDataGridView(clone);
-                // The follow-up edit runs only when the repository reports no unavailable values.
+                // The follow-up edit runs only when the repository reports unavailable values.
                 // In that case the clone is selected first, so EditCluster opens on it.
-                if (containedUnavailableValues == false)
+                if (containedUnavailableValues)
                 {
                     MessageBox.Show(FindForm(), Cake.DomainReuser.Properties.Resources.DUPLICATE_CLUSTER_OK_NEEDS_MORE_FINE_TUNING, Program.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     EditCluster();
