@@ -216,6 +216,12 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaPro
 
                 this.RepetitiveSlot = view.IsRepetitiveSlot;
                 this.attributeSlotTextBox.Text = patternSlot.GetFormattedString();
+                if (this.metaproperty == null)
+                {
+                    this.patternSlot = patternSlot;
+                    return;
+                }
+
                 // The attribute side leaves ValueType alone. The value side sets the slot type,
                 // which the other panels test so they can drop VALUE_As_Pattern_SLOT when
                 // switching away from it.
