@@ -976,8 +976,8 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp
         private GradientPanel AddSideToTheRightOfTheLeftSides()
         {
             // Column 0 holds the fixed left panel, so new left sides start at column 1. The new
-            // side is inserted just to its right.
-            return AddSideAtIndex(leftSidesTableLayoutPanel, 1, keyPanel, 0);
+            // side is appended after the last column.
+            return AddSideAtIndex(leftSidesTableLayoutPanel, leftSidesTableLayoutPanel.ColumnCount, keyPanel, 0);
         }
         /// <summary>
         /// Adds a left side before the first left side panel
@@ -2113,7 +2113,6 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp
                 else
                 {
                     slotIndex = GetRshpSideIndex(rightSidesTableLayoutPanel, side);
-                    slotIndex += leftSidesTableLayoutPanel.ColumnCount - 1;
 
                     RefreshAutomaticConceptOrderInSide(rightSidesTableLayoutPanel, slotIndex);
                 }
