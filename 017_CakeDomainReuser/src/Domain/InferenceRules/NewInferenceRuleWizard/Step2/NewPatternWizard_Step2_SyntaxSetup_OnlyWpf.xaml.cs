@@ -261,7 +261,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
                         this.ViewModel.NextButtonVisible = false;
                         this.ViewModel.FinishButtonVisible = false;
 
-                        this.syntaxSetup1.Init(dataStore, semanticAnalysisss, slotSetups, tokenList, pattern, isNewSlotRestriction, true, null, null, null, null);
+                        isWellInitialized = this.syntaxSetup1.Init(dataStore, semanticAnalysisss, slotSetups, tokenList, pattern, isNewSlotRestriction, true, null, null, null, null);
                     }
                 }
                 else
@@ -424,11 +424,10 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
                 // validate, and the slot-free warning is shown instead.
                 if (inputList != null && inputList.Count > 0 && tokenList != null && tokenList.Count > 0)
                 {
-                    // Take only existing slot setups with restrictions
+                    // Keep one entry per slot; non-existing slots or slots without restrictions are null
                     var slotSetups = (from slotSetup in inputList.Cast<SlotSetup>()
-                                            where !slotSetup.IsNonExisting() && slotSetup.SlotRestrictions != null && slotSetup.SlotRestrictions.Count > 0
-                                            select slotSetup.SlotRestrictions.ToList()).ToList();
-                    if (slotSetups != null && slotSetups.Count > 0)
+                                            select (!slotSetup.IsNonExisting() && slotSetup.SlotRestrictions != null && slotSetup.SlotRestrictions.Count > 0) ? slotSetup.SlotRestrictions.ToList() : null).ToList();
+                    if (slotSetups != null && slotSetups.Any(s => s != null))
                     {
                         List<SlotAdvancedSetup> slotAdvancedSetupList = this.SlotAdvancedSetups;
                         int i = 0;
@@ -442,7 +441,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
                             // Inside a slot the restrictions are tried in order until one
                             // validates. The restrictions after the accepting one are neither
                             // validated nor checked for numbers.
-                            result = false;
+                            result = slotSetups[i] == null;
                             List<SlotRestrictionSetup> slotRestrictionSetupList = slotSetups[i];
                             SlotAdvancedSetup slotAdvancedSetup = slotAdvancedSetupList[i];
                             int j = 0;
@@ -536,7 +535,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
                             i = 0;
                             while (result && i < slotSetups.Count)
                             {
-                                result = false;
+                                result = slotSetups[i] == null;
                                 List<SlotRestrictionSetup> slotRestrictionSetupList = slotSetups[i];
                                 int j = 0;
                                 while (!result && j < slotRestrictionSetupList.Count)
@@ -669,8 +668,11 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Step2
                 {
                     foreach (SyntaxInputInfo syntaxInputInfo in syntaxInputInfoToModify)
                     {
-                        syntaxInputInfo.InputInfo.InputTerm = engine.GenericNumberTerm;
-                        syntaxInputInfo.InputInfo.InputText = engine.GenericNumberTerm.NormalizedName;
+                        if (syntaxInputInfo != null)
+                        {
+                            syntaxInputInfo.InputInfo.InputTerm = engine.GenericNumberTerm;
+                            syntaxInputInfo.InputInfo.InputText = engine.GenericNumberTerm.NormalizedName;
+                        }
                     }
                 }
             }
