@@ -168,7 +168,6 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard
             this.deleteSelectedSlotsToolStripMenuItem});
             this.openSelectionContextMenuStrip.Name = "contextMenuStrip1";
             resources.ApplyResources(this.openSelectionContextMenuStrip, "openSelectionContextMenuStrip");
-            this.openSelectionContextMenuStrip.Click += new System.EventHandler(this.openTheSelectionInANewWindowsToolStripMenuItem_Click);
             // 
             // openTheSelectionInANewWindowsToolStripMenuItem
             // 
