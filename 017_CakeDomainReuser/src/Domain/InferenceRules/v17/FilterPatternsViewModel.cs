@@ -700,15 +700,15 @@ namespace Cake.DomainReuser.Domain.InferenceRules.v17
 
         private const String OnlyClusterAndTermTagRestrictionsPropertyName = "OnlyClusterAndTermTagRestrictions";
 
-        private const String TextRestrictionIsEnabledPropertyName = "TextRestrictionIsEnabledPropertyName";
+        private const String TextRestrictionIsEnabledPropertyName = "TextRestrictionIsEnabled";
 
-        private const String TermRestrictionIsEnabledPropertyName = "TermRestrictionIsEnabledPropertyName";
+        private const String TermRestrictionIsEnabledPropertyName = "TermRestrictionIsEnabled";
 
-        private const String TermTagRestrictionIsEnabledPropertyName = "TermTagRestrictionIsEnabledPropertyName";
+        private const String TermTagRestrictionIsEnabledPropertyName = "TermTagRestrictionIsEnabled";
 
-        private const String ClusterRestrictionIsEnabledPropertyName = "ClusterRestrictionIsEnabledPropertyName";
+        private const String ClusterRestrictionIsEnabledPropertyName = "ClusterRestrictionIsEnabled";
 
-        private const String PatternRestrictionIsEnabledPropertyName = "PatternRestrictionIsEnabledPropertyName";
+        private const String PatternRestrictionIsEnabledPropertyName = "PatternRestrictionIsEnabled";
 
         private const String PatternEnabledPropertyName = "PatternEnabled";
 
