@@ -67,10 +67,9 @@ namespace Cake.DomainReuser.Domain.LightOntology.Semantics
 
             if (success)
             {
-                // Assigns the field directly rather than through SelectedSemantic, so
-                // elementTextBox is not refreshed here and keeps its current text until
-                // SelectElement sets the property.
-                this.selectedSemantic = selectedSemantic;
+                // Assigns through SelectedSemantic so elementTextBox shows the initial
+                // semantic (or is cleared when none is given).
+                SelectedSemantic = selectedSemantic;
                 if (isSemanticCluster)
                 {
                     // simpleResource names the concept kind inside the CANNOT_SELECT_SEMANTIC
