@@ -338,6 +338,7 @@ namespace Cake.DomainReuser.Domain.Terminology.AddDictionaryByFile
                 LogV15.GetInstance().WriteException(ex);
                 ok = false;
                 Cursor = Cursors.Default;
+                MessageBox.Show(FindForm(), ex.Message, Program.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -939,9 +940,9 @@ namespace Cake.DomainReuser.Domain.Terminology.AddDictionaryByFile
                 // Rows are looked up by grid index in the view, so every selected row is read
                 // while the grid still holds its old count; the grid is only resized after the
                 // loop ends.
-                foreach (DataGridViewRow row in dictionaryDataGridView.SelectedRows)
+                var rowsToDelete = dictionaryDataGridView.SelectedRows.Cast<DataGridViewRow>().Select(row => (DictionaryTagDataSet.DictionaryTagRow)dictionaryDataView[row.Index].Row).ToList();
+                foreach (var theRow in rowsToDelete)
                 {
-                    var theRow = (DictionaryTagDataSet.DictionaryTagRow)dictionaryDataView[row.Index].Row;
                     dataStore.DictionaryTag.DeleteDictionaryTagToDataTable(ref dictionaryDataTable, theRow);
                 }
 
