@@ -611,7 +611,7 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                             {
                                 ClusterString = dr[ViewModel.Cluster]?.ToString();
                             }
-                            else if (myCluster != null)
+                            else if (!ViewModel.IsExcelColumn && myCluster != null)
                             {
                                 ClusterString = myCluster.NameFormat;
                             }
@@ -660,17 +660,12 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                                         currentTerm = possibleExistingTerms.FirstOrDefault();
                                     else
                                     {
+                                        excelError = true;
                                         // errors is keyed by term text, so only the first failure
                                         // for a given term string is recorded; later rows with the
                                         // same text and a different problem are not reported.
                                         if (!errors.ContainsKey(termString))
                                         {
-                                            // excelError is set only when the term is not yet in
-                                            // errors, so a repeated ambiguous code with the same
-                                            // term text falls through and is processed as if no
-                                            // error occurred.
-                                            excelError = true;
-
                                             if (!string.IsNullOrWhiteSpace(DocumentumCode))
                                             {
                                                 errors.Add(termString, String.Format(Properties.Resources.ACC_DOCUMENTUM_CODE_ALREADY_EXISTS_FORMAT, DocumentumCode, termString));
@@ -706,10 +701,10 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
                             if (!excelError)
                             {
                                 #region Búsqueda del cluster
-                                // A fixed cluster chosen in the dialog (myCluster) overrides any
-                                // per-row cluster and bypasses the "cluster does not exist"
+                                // In fixed mode, a cluster chosen in the dialog (myCluster) is
+                                // used for every row and bypasses the "cluster does not exist"
                                 // options.
-                                if (myCluster == null)
+                                if (myCluster == null || ViewModel.IsExcelColumn)
                                 {
                                     if (string.IsNullOrEmpty(ClusterString))
                                     {
@@ -1233,8 +1228,8 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
         #region Clusters
 
         /// <summary>
-        /// Clearing resets only the displayed value and the cache of the current mode; the fixed
-        /// cluster stored in the myCluster field stays set and still overrides rows in LoadTerms.
+        /// Clearing resets the displayed value and the cache of the current mode; in fixed mode it
+        /// also drops the cluster stored in the myCluster field.
         /// </summary>
         private void ClearClusterFile()
         {
@@ -1242,7 +1237,10 @@ namespace Cake.DomainReuser.Domain.Terminology.ExcelImports
             if (ViewModel.IsExcelColumn)
                 ViewModel.ClusterCache = string.Empty;
             else
+            {
                 ViewModel.ClusterCache2 = string.Empty;
+                myCluster = null;
+            }
         }
 
         private void SearchClusterFile()
