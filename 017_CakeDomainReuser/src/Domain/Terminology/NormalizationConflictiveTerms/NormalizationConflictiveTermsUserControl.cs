@@ -183,7 +183,7 @@ namespace Cake.DomainReuser.Domain.Terminology.NormalizationConflictiveTerms
                     }
                     else
                     {
-                        this.belongsToDomainCheckBox.CheckState = CheckState.Indeterminate;
+                        this.belongsToDomainCheckBox.CheckState = CheckState.Unchecked;
                     }
                 }
             }
@@ -218,7 +218,7 @@ namespace Cake.DomainReuser.Domain.Terminology.NormalizationConflictiveTerms
                     }
                     else
                     {
-                        this.synonymCheckBox.CheckState = CheckState.Indeterminate;
+                        this.synonymCheckBox.CheckState = CheckState.Unchecked;
                     }
                 }
             }
