@@ -847,6 +847,10 @@ namespace Cake.DomainReuser.Domain.Tokenization.TextTransformations {
 			// flags.
 			this.idEqualsCheckBox.CheckState = CheckState.Unchecked;
 			this.idEqualsNumericUpDown.Value = 0;
+			this.idGreaterThanCheckBox.CheckState = CheckState.Unchecked;
+			this.idLowerThanCheckBox.CheckState = CheckState.Unchecked;
+			this.orderEqualsCheckBox.CheckState = CheckState.Unchecked;
+			this.enabledCheckBox.CheckState = CheckState.Indeterminate;
 			this.typeComboBox.SelectedIndex = 0;
 			this.orderGreaterThanCheckBox.CheckState = CheckState.Unchecked;
 			this.orderLowerThanCheckBox.CheckState = CheckState.Unchecked;
