@@ -48,7 +48,7 @@ namespace Cake.DomainReuser
 		void ConceptualModelForClusterTBImport_Click() {
 
 			// These handlers are attached only for the length of this import and are always
-			// detached again in the finally block, whether the import succeeds, fails or throws.
+			// detached again before the method returns, whether the import succeeds, fails, throws or is cancelled.
 			dataStore.Vocabulary.ThesaurusRepository.ProcessFinished += new EventHandler(ThesaurusRepository_ProcessFinished);
 			dataStore.Vocabulary.ThesaurusRepository.ProcessStarted += new _CakeThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
 			dataStore.Vocabulary.ThesaurusRepository.SetStatus += new _CakeThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
@@ -61,6 +61,13 @@ namespace Cake.DomainReuser
 			openFileDialog.Title = Cake.DomainReuser.Properties.Resources.OpenFileDialogImportTitle;
 			openFileDialog.DereferenceLinks = false;
 			Nullable<Boolean> result = openFileDialog.ShowDialog(this);
+
+			if (result != true) {
+				this.BarVisibilityInThesaurusImport = false;
+				dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
+				dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new _CakeThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
+				dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new _CakeThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
+			}
 
 			if (result == true) {
 
@@ -81,6 +88,7 @@ namespace Cake.DomainReuser
 					// hierarchical extension in the chosen file. Cancelling skips the import, but
 					// the finally block still resets the status, the cursor and the handlers.
 					if (dataStore.Vocabulary.ThesaurusRepository.FormatHierarchycallyExtension(openFileDialog.FileName)) {
+						containsHierarchicallyExtensions = true;
 						if (MessageBox.Show(this, string.Format(Cake.DomainReuser.Properties.Resources.IMPORT_NEW_CLUSTERS, Path.GetFileName(openFileDialog.FileName)), this.Title, MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.Cancel) {
 							userCancel = true;
 						}
