@@ -248,6 +248,7 @@ namespace Cake.DomainReuser
                 string excecptionAuxAsString = null;
                 CFVerbose verboseErrorsAux = null;
                 bool cancelSaveTransaction = false;
+                bool splashScreenShown = false;
 
                 try
                 {
@@ -297,6 +298,7 @@ namespace Cake.DomainReuser
                         if (atLeastOneDBFederated && KMSavingMode.SaveAndFederateDatabases == typeOfSave)
                         {
                             Cake.SplashScreen.SplashScreen_v18.SplashScreen.ShowSplashScreen(AppType.AppTypeEnum.m_eCAKEndAutomaticFederation, Properties.Resources.SAVING_AND_FEDERATING_CHANGES, string.Empty, string.Empty, string.Empty, string.Empty);
+                            splashScreenShown = true;
                         }
                         // verboseErrorsAux is filled by Save. When it comes back non-null, the
                         // federation report window is shown after the result message, even if the
@@ -305,6 +307,7 @@ namespace Cake.DomainReuser
                         if (atLeastOneDBFederated && KMSavingMode.SaveAndFederateDatabases == typeOfSave)
                         {
                             Cake.SplashScreen.SplashScreen_v18.SplashScreen.CloseForm();
+                            splashScreenShown = false;
                             // This short pause gives the splash screen time to close before the
                             // result message box is shown.
                             Thread.Sleep(250);
@@ -328,6 +331,11 @@ namespace Cake.DomainReuser
                 {
 
                     Mouse.OverrideCursor = null;
+
+                    if (splashScreenShown)
+                    {
+                        Cake.SplashScreen.SplashScreen_v18.SplashScreen.CloseForm();
+                    }
 
                     dataStore.Engine.FederationMessage -= Engine_FederationStatus;
                     dataStore.Engine.ProcessStarted -= Engine_ProcessStarted;
