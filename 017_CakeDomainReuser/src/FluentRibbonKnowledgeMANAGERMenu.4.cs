@@ -742,9 +742,9 @@ namespace Cake.DomainReuser
             // panel, initialized with the RetrievalConfiguration type.
             IndexerConfigurationsUserControl retrievalUserControl = GetWpfUserControlFromStack<IndexerConfigurationsUserControl>(toggleButton);
 
-            // Only the indexer code is refreshed here; RetrievalConfigurationActive keeps the
-            // value it last received.
+            // Both active codes are refreshed here before Init or LoadDatagrid runs.
             StringConstants.IndexerConfigurationActive = dataStore.Configuration.InternalCode;
+            StringConstants.RetrievalConfigurationActive = dataStore.Retrieval.RetrievalConfig.InternalCode;
 
             if (retrievalUserControl == null)
             {
