@@ -711,6 +711,8 @@ namespace Cake.DomainReuser
             }
             else if (splitButton != null && button == null && !selectedTabChanged && !doesntRebuild)
             {
+                windowToPutInFront.OnRefreshPendingSuggestions -= RefreshPendingSuggestions;
+                windowToPutInFront.needRefreshIntegrity -= NeedsRefreshingIntegrity;
                 windowToPutInFront.OnRefreshPendingSuggestions += RefreshPendingSuggestions;
                 windowToPutInFront.needRefreshIntegrity += NeedsRefreshingIntegrity;
                 windowToPutInFront.Init(dataStore, semanticItem, false);
