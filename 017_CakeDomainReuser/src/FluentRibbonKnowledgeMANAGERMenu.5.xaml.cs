@@ -185,13 +185,13 @@ namespace Cake.DomainReuser
         }
 
         /// <summary>
-        /// Handles a cancel from any wizard opened by this window. Only a controller whose exact
-        /// runtime type is NewStandardBoilerPlateWizardController is processed. Any other
-        /// controller, including a subclass, is ignored and is not disposed here.
+        /// Handles a cancel from any wizard opened by this window. Only a controller whose
+        /// runtime type is NewStandardBoilerPlateWizardControllerInForms is processed. Any other
+        /// controller is ignored and is not disposed here.
         /// </summary>
         private void patternControllerInForms_PatternCancelled(NewStandardBoilerPlateWizardController controller, System.Type controlType, bool isDuplicate)
         {
-            if (controller != null && controller.GetType() == typeof(NewStandardBoilerPlateWizardController))
+            if (controller != null && controller is NewStandardBoilerPlateWizardControllerInForms)
             {
                 NewStandardBoilerPlateWizardControllerInForms controllerInForms;
                 // When isDuplicate is true, the rule being edited is deleted so the duplicate is
@@ -228,9 +228,8 @@ namespace Cake.DomainReuser
                     }
                 }
                 // This cast can only succeed if the runtime object is a
-                // NewStandardBoilerPlateWizardControllerInForms. Since the check above requires
-                // the exact type NewStandardBoilerPlateWizardController, the cast throws
-                // InvalidCastException whenever the runtime type differs from the base.
+                // NewStandardBoilerPlateWizardControllerInForms, which the check above
+                // guarantees.
                 controllerInForms = (NewStandardBoilerPlateWizardControllerInForms)controller;
                 controllerInForms.Dispose();
                 controllerInForms = null;
