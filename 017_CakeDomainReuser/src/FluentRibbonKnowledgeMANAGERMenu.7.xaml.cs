@@ -291,7 +291,10 @@ namespace Cake.DomainReuser
 
                 #region Debug
 
-                var x = dataStore.Engine.SCM_GetAllAscendantsForTermAndRelationshipType(selectedTermsKK.First(), dataStore.Engine.Semantics_Composition);
+                if (selectedTermsKK != null && selectedTermsKK.Any())
+                {
+                    var x = dataStore.Engine.SCM_GetAllAscendantsForTermAndRelationshipType(selectedTermsKK.First(), dataStore.Engine.Semantics_Composition);
+                }
 
                 #endregion
 
