@@ -687,6 +687,7 @@ namespace Cake.DomainReuser
                         kbuc.InitProgressNeeded -= InitializeProgressBar;
                         kbuc.NextProgressBarValueNeeded -= NextProgressBarValue;
                         kbuc.FinalizeProgressBarValueNeeded -= FinalizeProgressBar;
+                        kbuc.SplashNeeded -= SplashNeeded;
                     }
                     WpfUserControl.Children.Clear();
                 }
