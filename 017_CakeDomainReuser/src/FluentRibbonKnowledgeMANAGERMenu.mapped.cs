@@ -92,9 +92,11 @@ namespace Cake.DomainReuser
             {
                 string vealErrorMessages;
 
-                // The model is exported under the fixed name "ModelTest"; the result and error
-                // messages are not shown to the user.
+                // The model is exported under the fixed name "ModelTest"; any error messages are
+                // shown to the user.
                 var result = Oslc.Km.Parsers.v2.Vel.Processor.GenerateVelFile(sfd.FileName, "ModelTest", this.dataStore.Engine, out vealErrorMessages);
+                if (!String.IsNullOrEmpty(vealErrorMessages))
+                    MessageBox.Show(vealErrorMessages, Title, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
