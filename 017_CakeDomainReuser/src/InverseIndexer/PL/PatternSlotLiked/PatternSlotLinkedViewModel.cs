@@ -67,10 +67,10 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
         private const string SwitchPatternsCommandPropertyName = "SwitchPatternsCommand";
         private const string AcceptCommandPropertyName = "AcceptCommand";
         /// <summary>
-        /// This string does not match the property name AddAdditionalInfoToSlot, so setting that
-        /// command does not refresh a binding to it; change the two together.
+        /// This string matches the property name AddAdditionalInfoToSlot, so setting that
+        /// command refreshes a binding to it; change the two together.
         /// </summary>
-        private const string AddAdditionalInfoToSlotPropertyName = "AddAdicionalInfoToSlot";
+        private const string AddAdditionalInfoToSlotPropertyName = "AddAdditionalInfoToSlot";
         private const string SearchCommandPropertyName = "SearchCommand";
         private const string SelectAllClickCommandPropertyName = "SelectAllClickCommand";
         private const string SelectNoneClickCommandPropertyName = "SelectNoneClickCommand";
