@@ -85,9 +85,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
                 this.PatternSlotTree2.Init(dataStore);
 
                 // _Link must already be set here. A null Link on a first call leaves it null, so
-                // this line throws.
-                this.ViewModel.SelectedPattern1 = this._Link.SourcePattern;
-                this.ViewModel.SelectedPattern2 = this._Link.TargetPattern;
+                // both selected patterns stay unset.
+                this.ViewModel.SelectedPattern1 = this._Link?.SourcePattern;
+                this.ViewModel.SelectedPattern2 = this._Link?.TargetPattern;
 
                 this.UpdateVisualTree(this.ViewModel.SelectedPattern1, this.ViewModel.PatternSelector1);
                 this.UpdateVisualTree(this.ViewModel.SelectedPattern2, this.ViewModel.PatternSelector2);
@@ -168,8 +168,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
                 this.PatternSlotTree1.Init(dataStore);
                 this.PatternSlotTree2.Init(dataStore);
 
-                this.ViewModel.SelectedPattern1 = this._Link.SourcePattern;
-                this.ViewModel.SelectedPattern2 = this._Link.TargetPattern;
+                this.ViewModel.SelectedPattern1 = this._Link?.SourcePattern;
+                this.ViewModel.SelectedPattern2 = this._Link?.TargetPattern;
 
                 this.UpdateVisualTree(this.ViewModel.SelectedPattern1, this.ViewModel.PatternSelector1);
                 this.UpdateVisualTree(this.ViewModel.SelectedPattern2, this.ViewModel.PatternSelector2);
@@ -237,12 +237,12 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
             {
                 // The link's own list is rewritten only here, on OK. Until then every add or
                 // remove works on the CurrentLinks copy, and Cancel leaves the Link unchanged.
-                this._Link.LinksPatternSlot.Clear();
-
-                // At least one link is required. If there are none, the old links are already
-                // cleared, but the method returns false.
+                // At least one link is required. If there are none, the old links are kept and
+                // the method returns false.
                 if (this.ViewModel.CurrentLinks.Count > 0)
                 {
+                    this._Link.LinksPatternSlot.Clear();
+
                     foreach (var linkslotSlot in this.ViewModel.CurrentLinks)
                     {
                         this._Link.LinksPatternSlot.Add(linkslotSlot);
@@ -646,7 +646,11 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
             // ones are kept. Hidden ones are skipped, as those were already deleted. The
             // dictionary is emptied so a second OK, for example from the Closing prompt, deletes
             // nothing twice.
-            if (this._DictionaryPatternSLOTArtifacts?.Count > 0)
+            // Save returns false when the list of links is empty. The window then stays open, and
+            // the artifacts below are left as they are.
+            var result = this.Save();
+
+            if (result && this._DictionaryPatternSLOTArtifacts?.Count > 0)
             {
                 foreach (var pattern_SLOT in this._DictionaryPatternSLOTArtifacts.Keys)
                 {
@@ -659,10 +663,6 @@ namespace Cake.DomainReuser.InverseIndexer.PL.PatternSlotLiked
 
                 this._DictionaryPatternSLOTArtifacts.Clear();
             }
-
-            // Save returns false when the list of links is empty. The window then stays open, but
-            // the artifact changes above have already been applied.
-            var result = this.Save();
 
             Mouse.OverrideCursor = Cursors.Arrow;
             if (result)
