@@ -226,7 +226,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                         if (links != null && !string.IsNullOrWhiteSpace(links.First().TagAsString) && !string.IsNullOrWhiteSpace(links.First().ValueAsString))
                         {
                             sourceSplit = links.First().TagAsString.Split('/');
-                            targetSplit = links.First().TagAsString.Split('/');
+                            targetSplit = links.First().ValueAsString.Split('/');
+                            SourcePatternSLOTsList = new List<Pattern_SLOT>();
+                            TargetPatternSLOTsList = new List<Pattern_SLOT>();
                             isFirst = true;//reseting 
                             // A path needs at least two segments, a pattern and one slot. A
                             // shorter path leaves the pattern and slot list unchanged.
