@@ -121,6 +121,13 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                 }
             }
 
+            // With no other ontology chosen, source terms are picked from the target ontology.
+            if (this.ViewModel.SourceEngine == null && !this.ViewModel.UseDiferentSourceOntology)
+            {
+                this.ViewModel.SourceEngine = this.ViewModel.TargetEngine;
+                this.ViewModel.SourceEngineAux = this.ViewModel.TargetEngine;
+            }
+
             if (this._DataStore != null && this._DataStore.Engine != null)
             {
                 // The target ontology is always the engine of the DataStore that was passed in.
@@ -408,17 +415,18 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                     this.ViewModel.TermsLinkedSelected.TargetTerm = this.ViewModel.SelectedTargetTerm;
 
                     // When the edited link belongs to an ontology other than the current one, the
-                    // current source engine is disposed and the link's own ontology is loaded.
+                    // current source engine is disposed unless it is the target engine, and the
+                    // link's own ontology is loaded.
                     // This makes later term picks come from that ontology. If loading fails, only
                     // a log entry is written and SourceEngine may stay null.
                     if (!String.IsNullOrWhiteSpace(this.ViewModel.TermsLinkedSelected.ConnectionXML) && String.Compare(this.ViewModel.ConnectionXML, this.ViewModel.TermsLinkedSelected.ConnectionXML) != 0)
                     {
                         this.ViewModel.UseDiferentSourceOntology = true;
-                        if (this.ViewModel.SourceEngine != null)
+                        if (this.ViewModel.SourceEngine != null && this.ViewModel.SourceEngine != this.ViewModel.TargetEngine)
                         {
                             // Dispose is called directly here, not through DisposeSourceEngine, so
-                            // the user is not asked about unsaved changes, and SourceEngineAux is
-                            // left untouched.
+                            // the user is not asked about unsaved changes. SourceEngineAux is set
+                            // below together with the newly loaded engine.
                             this.ViewModel.SourceEngine.Dispose(this._DisposeSoruceEngineLicence);
                             this.ViewModel.SourceEngine = null;
                         }
@@ -430,6 +438,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                             GenericLog.GetInstance().WriteEntry(errorMsg);
                         }
                         this.ViewModel.SourceEngine = SourceEngine;
+                        this.ViewModel.SourceEngineAux = SourceEngine;
                     }
                 }
 
@@ -560,6 +569,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                                 {
                                     if (ComplexMeta != null)
                                     {
+                                        SourceTerm = null;
+                                        Tag = null;
+                                        TargetTerm = null;
                                         if (!string.IsNullOrWhiteSpace(Ontology))
                                         {
                                             // When the user re-pointed this group to a new
@@ -602,8 +614,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                                             Console.WriteLine(ex);
                                         }
                                         // SourceTerm, Tag and TargetTerm are declared outside the
-                                        // loop and are never reset for each link, so a value can
-                                        // carry over from an earlier link.
+                                        // loop and are reset at the start of each link, so no
+                                        // value carries over from an earlier link.
                                         if (SourceTerm == null)
                                         {
                                             try
@@ -810,7 +822,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
 
                             // Only links without stored metadata, that is links added in this
                             // session, get new metas. Loaded links keep the metas they already
-                            // have, which Load may have corrected in place.
+                            // have, which Load may have corrected in place, and those metas take
+                            // the link's current terms.
                             if (itemLink.ComplexMeta != null && itemLink.ComplexMeta.Count == 0)
                             {
                                 // All four metas of one link share a new complex meta id and store
@@ -853,6 +866,33 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.Add_Edit_TermT
                                 meta4.AdditionalInfo = -1;
                                 meta4.Tag_Ontology = itemLink.ConnectionXML;
 
+                            }
+                            else if (itemLink.ComplexMeta != null)
+                            {
+                                foreach (Meta storedMeta in itemLink.ComplexMeta)
+                                {
+                                    if (storedMeta == null)
+                                    {
+                                        continue;
+                                    }
+                                    storedMeta.ValueAsTerm = itemLink.TargetTerm;
+                                    if (storedMeta.AdditionalInfo == -4)
+                                    {
+                                        storedMeta.TagAsInteger = itemLink.SourceTerm.InternalCode;
+                                    }
+                                    else if (storedMeta.AdditionalInfo == -3)
+                                    {
+                                        storedMeta.TagAsString = itemLink.SourceTerm.NormalizedName;
+                                    }
+                                    else if (storedMeta.AdditionalInfo == -2)
+                                    {
+                                        storedMeta.TagAsInteger = itemLink.SourceTerm.Kind.InternalCode;
+                                    }
+                                    else if (storedMeta.AdditionalInfo == -1)
+                                    {
+                                        storedMeta.TagAsString = itemLink.SourceTerm.Kind.ToString();
+                                    }
+                                }
                             }
                         }
                     }
