@@ -112,6 +112,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.SelectorWindow
             if (dataStore != null && CurrentArtifacts != null && CurrentArtifacts.Count() > 0)
             {
                 this.ViewModel.TermsTransformation = new ObservableCollection<Artifact>(CurrentArtifacts.ToList());
+                complete = true;
 
                 TermTransformationDataGridView.CurrentItem = null;
                 TermTransformationDataGridView.SelectedItem = null;
@@ -224,7 +225,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TermTransformations.SelectorWindow
                 TermTransformationDataGridView.SelectedItems = null;
                 this.ViewModel.SelectedTermsTransformation = null;
             }
-            else
+            else if (this._DataStore != null)
             {
                 // Full-list mode always has a collection from Load, so no null check is needed
                 // here; Load then replaces it with a new one.
