@@ -662,12 +662,14 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 					// CurrentTransformations, which can change the bound selection.
 					foreach (var transformation in this.ViewModel.SelectedTransformations.ToList())
 					{
+						bool deleted = false;
 						// Verificar se é uma transformação do tipo SIP
 						if (_SIMMode && transformation.Artifact.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType)
 						{
 							// Delete returns null on success; anything else is a message listing
 							// what could not be deleted.
 							var Messages = transformation.Delete(_DeleteCustomCodeTransformation);
+							deleted = Messages == null;
 							if(Messages != null)
 							{
 								MessageBox.Show(string.Format("{0}{1}", TransformationResources.CannNotDeleteRules, Messages.ToString()), _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
@@ -690,11 +692,11 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 							else if (CanDoThis)
 							{
 								transformation.Delete(null);
+								deleted = true;
 							}
 						}
-						// The row is removed from the list even when Delete was not run because of
-						// unsaved changes or a declined prompt.
-						if (ViewModel.CurrentTransformations.Contains(transformation))
+						// The row is removed from the list only when its deletion went ahead.
+						if (deleted && ViewModel.CurrentTransformations.Contains(transformation))
 							ViewModel.CurrentTransformations.Remove(transformation);
 
 						AllTransformationsProp = this.ViewModel.CurrentTransformations;
@@ -720,14 +722,17 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 			{
 				if (this.ViewModel.CurrentTransformations != null && this.ViewModel.CurrentTransformations.Count > 0)
 				{
-					// CurrentTransformations is not modified inside this loop; it is cleared only
-					// afterwards, so enumerating it directly is allowed.
+					var deletedTransformations = new List<Transformation>();
+					// CurrentTransformations is not modified inside this loop; deleted items are
+					// removed only afterwards, so enumerating it directly is allowed.
 					foreach (var transformation in this.ViewModel.CurrentTransformations)
 					{
 						// Verificar se é uma transformação do tipo SIP
 						if (_SIMMode && transformation.Artifact.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType)
 						{
 							var Messages = transformation.Delete(_DeleteCustomCodeTransformation);
+							if (Messages == null)
+								deletedTransformations.Add(transformation);
 							if (Messages != null)
 							{
 								MessageBox.Show(string.Format("{0}{1}", TransformationResources.CannNotDeleteRules, Messages.ToString()), _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
@@ -748,12 +753,13 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 							else if (CanDoThis)
 							{
 								transformation.Delete(null);
+								deletedTransformations.Add(transformation);
 							}
 						}
 					}
-					// The list is cleared even for items whose deletion was skipped, so they
-					// disappear until the next refresh.
-					this.ViewModel.CurrentTransformations.Clear();
+					// Only items whose deletion went ahead are removed from the list.
+					foreach (var deletedTransformation in deletedTransformations)
+						this.ViewModel.CurrentTransformations.Remove(deletedTransformation);
 					AllTransformationsProp = this.ViewModel.CurrentTransformations;
 				}
 			}
@@ -815,9 +821,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 							Mouse.OverrideCursor = null;
 							strBuilderErrors.AppendFormat("{0}{1}", TransformationResources.CannotEditTransformation, Environment.NewLine);
 							strBuilderErrors.AppendFormat("{0} - {1}: {2}", '\t', TransformationResources.Transformation, transformation.Artifact.Name);
-							// Break leaves the loop at once, but the message is only built at the
-							// end of each pass, so when this is the first item the dialog shows an
-							// empty text.
+							// Break leaves the loop at once; the message is built after the loop,
+							// so this error is still shown.
 							break;
 						}
 
@@ -840,20 +845,20 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 							strBuilderErrors.Append(Environment.NewLine);
 						}
 					}
-					// The message is rebuilt from both builders on every pass, so after the loop
-					// it holds the successes followed by the failures. Example: one copied and one
-					// failed gives the success header, one line, a blank line, the error header
-					// and one line.
-					if (!String.IsNullOrWhiteSpace(strBuilder.ToString()))
-					{
-						Message = String.Format("{0}{1}", TransformationResources.SuccessDuplicateTransformations, Environment.NewLine);
-						Message = String.Format("{0}{1}", Message, strBuilder.ToString());
-					}
-					if (!String.IsNullOrWhiteSpace(strBuilderErrors.ToString()))
-					{
-						Message = String.Format("{0}{1}{2}{3}", Message, Environment.NewLine, TransformationResources.ErrorDuplicateTransformations, Environment.NewLine);
-						Message = String.Format("{0}{1}", Message, strBuilderErrors.ToString());
-					}
+				}
+				// The message is built from both builders after the loop, so it holds the
+				// successes followed by the failures. Example: one copied and one
+				// failed gives the success header, one line, a blank line, the error header
+				// and one line.
+				if (!String.IsNullOrWhiteSpace(strBuilder.ToString()))
+				{
+					Message = String.Format("{0}{1}", TransformationResources.SuccessDuplicateTransformations, Environment.NewLine);
+					Message = String.Format("{0}{1}", Message, strBuilder.ToString());
+				}
+				if (!String.IsNullOrWhiteSpace(strBuilderErrors.ToString()))
+				{
+					Message = String.Format("{0}{1}{2}{3}", Message, Environment.NewLine, TransformationResources.ErrorDuplicateTransformations, Environment.NewLine);
+					Message = String.Format("{0}{1}", Message, strBuilderErrors.ToString());
 				}
 				Mouse.OverrideCursor = null;
 				MessageBox.Show(Message, _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
