@@ -161,6 +161,26 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
                 this.AcceptCommandImplementation(param);
             });
 
+            ViewModel.SearchCommand = new DelegateCommand<object>(param =>
+            {
+                this.SearchCommandImplementation(param);
+            });
+
+            ViewModel.CopyToClipboardCommand = new DelegateCommand<object>(param =>
+            {
+                this.CopyToClipboardCommandImplementation(param);
+            });
+
+            ViewModel.ExportToExcelCommand = new DelegateCommand<object>(param =>
+            {
+                this.ExportToExcelCommandImplementation(param);
+            });
+
+            ViewModel.RefreshCommand = new DelegateCommand<object>(param =>
+            {
+                this.RefreshCommandImplementation(param);
+            });
+
             return result;
         }
 
@@ -339,10 +359,11 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
                 this.TransformationDataGridView.SelectedItems = null;
                 this.ViewModel.SelectedTransformation = null;
             }
-            else
+            else if (_DataStore != null)
             {
                 // Clearing is needed because LoadAllArtifacts only appends. Without it, each
-                // refresh would duplicate the rows.
+                // refresh would duplicate the rows. A list given empty to the list overload
+                // leaves no data store, and Refresh then does nothing.
                 ViewModel.Transformation.Clear();
                 LoadAllArtifacts(this.filterTransformations);
             }
