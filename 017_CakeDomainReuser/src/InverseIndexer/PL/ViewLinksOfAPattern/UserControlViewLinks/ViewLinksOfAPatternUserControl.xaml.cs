@@ -118,6 +118,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.ViewLinksOfAPattern.UserControlVie
                 {
                     foreach (Artifact artifact in artifacts)
                     {
+                        // Comments holds the source connection of a transformation from another
+                        // ontology. Only transformations within this ontology (empty Comments) are
+                        // read, because both paths are resolved against this engine.
                         if (string.IsNullOrWhiteSpace(artifact.Comments))
                         {
                             if (!artifact.IsLoaded)
@@ -195,7 +198,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.ViewLinksOfAPattern.UserControlVie
                                                 if (!ViewModel.LinkBy.Contains(itemTuplet))
                                                 {
                                                     ViewModel.LinkBy.Add(itemTuplet);
-                                                    AllDictionaries.Add(itemTuplet, DictionaryLinks);
+                                                    AllDictionaries[itemTuplet] = DictionaryLinks;
                                                 }
                                             }
                                         }
@@ -353,9 +356,10 @@ namespace Cake.DomainReuser.InverseIndexer.PL.ViewLinksOfAPattern.UserControlVie
                         ManagmentPatternsLinksUserControl.CreateComplexMetaFromSlotLinkedInformation(ViewModel.DataStore, ref artifactPattern, slotLinkedInfo);
                     }
 
-                    // The link count is increased from the first slot link, so LinksPatternSlot
-                    // needs at least one entry at this point.
-                    ManagmentPatternsLinksUserControl.IncreaseNumberOfLinks(ViewModel.DataStore, link.LinksPatternSlot.First<SlotLinkedInformation>());
+                    // The link count is increased from the first slot link, only when
+                    // LinksPatternSlot has at least one entry.
+                    if (link.LinksPatternSlot != null && link.LinksPatternSlot.Any())
+                        ManagmentPatternsLinksUserControl.IncreaseNumberOfLinks(ViewModel.DataStore, link.LinksPatternSlot.First<SlotLinkedInformation>());
                     // The artifact is saved once, after all metas have been recreated.
                     artifactPattern.Save(true, null);
                 }
