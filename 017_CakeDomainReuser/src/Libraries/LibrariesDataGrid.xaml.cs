@@ -101,6 +101,11 @@ namespace Cake.DomainReuser.Libraries
         /// </summary>
         private void ImportLibrary()
         {
+            if (_readonlyMode)
+            {
+                return;
+            }
+
             StringBuilder stringBuilderVerboseDelete = null;
             string returnLibraryInfoIfError = null;
             int processedTerms = 0;
