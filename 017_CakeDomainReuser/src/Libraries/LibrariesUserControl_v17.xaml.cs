@@ -880,10 +880,9 @@ namespace Cake.DomainReuser.Libraries
 
                             if (result2.HasValue && result2.Value)
                             {
-                                // Saving from this window passes no container, so the serialized
-                                // row gets container id 0 and any container assigned earlier is
-                                // not kept.
-                                string connectionAsString = SetOslcKmParamsAndSerialize(connWindow.ConnectionName, connWindow.ConnectionDescription, connWindow.UriString, connWindow.ConnectionString, null);
+                                // Saving from this window keeps the container id already stored
+                                // in the connector row.
+                                string connectionAsString = SetOslcKmParamsAndSerialize(connWindow.ConnectionName, connWindow.ConnectionDescription, connWindow.UriString, connWindow.ConnectionString, selectedItemExternalConnectorRow.NullableKeId);
                                 System.Diagnostics.Stopwatch parseRelationTimer = new Stopwatch();
                                 parseRelationTimer.Start();
                                 result1 = _dataStore.Engine.UpdateExternalLibraryUriInDb(selectedItem, connectionAsString);
@@ -1206,8 +1205,8 @@ namespace Cake.DomainReuser.Libraries
         }
 
         /// <summary>
-        /// Returns true only when the non-OWL parser yields at least one artifact. The OWL branch
-        /// never sets the result, so it returns false even when parsing succeeds.
+        /// Returns true when the OWL file is parsed, or when the non-OWL parser yields at least
+        /// one artifact.
         /// </summary>
         internal static bool LoadContentsFromExternalSource(CAKEEngine workingEngine, RmsConnectionsRow externalConnector, bool ownerOfKnowledgeIsMyself, bool visitDomain, int libId, bool refreshThesaurusManagerInCaseOfAddingToTheDomainArtifact, DataStore dataStore)
         {
@@ -1247,12 +1246,14 @@ namespace Cake.DomainReuser.Libraries
                     if (visitDomain && (!KeId.HasValue || KeId.Value <= 0))
                     {
                         asRecursiveReferenceArtifact = OWL2SRLVisitor4.ParseOntologyFile(uriString, workingEngine, true, libId, true);
+                        result = true;
                     }
                     else
                     {
                         Artifact loadedArtifact = null;
                         KE ke = null;
                         loadedArtifact = OWL2SRLVisitor4.ParseOntologyFile(uriString, workingEngine, false, libId, true);
+                        result = true;
                         // An id that matches no container leaves the parsed artifact unattached.
                         if (KeId.HasValue && KeId.Value > 0)
                         {
