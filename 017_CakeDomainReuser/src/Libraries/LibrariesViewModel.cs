@@ -91,6 +91,7 @@ namespace Cake.DomainReuser.Libraries
             {
                 _displayingExternalConnectors = value;
                 OnPropertyChanged(DisplayingExternalConnectorsPropertyName);
+                OnPropertyChanged("NotDisplayingExternalConnectors");
                 OnPropertyChanged(IMPORTED_LIBRARIES_GROUPBOXPropertyName);
                 OnPropertyChanged(LibrariesNumberLabelPropertyName);
                 OnPropertyChanged(MyFilterPropertyName);
