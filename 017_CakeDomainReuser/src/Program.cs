@@ -592,6 +592,7 @@ namespace Cake.DomainReuser
                                     // checks "<= 10".
                                     int loadCakeEngineAttemptsCount = 0;
                                     bool needsLanguage = false;
+                                    errorOnIndexer = false;
 
                                     do
                                     {
