@@ -100,7 +100,7 @@ namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
 
 
         /// <summary>
-        /// The subdomain argument is always replaced: a new default subdomain when the engine has
+        /// A null subdomain argument is replaced: a new default subdomain when the engine has
         /// none, otherwise the engine's first subdomain.
         /// </summary>
         public bool Init(DataStore dataStore, SubDomain subdomain, bool selector, HashSet<Pattern_Group> selectedPatternsGroups)
@@ -109,13 +109,13 @@ namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
 
             if (initialized)
             {
-                if (dataStore.Engine.SubDomains.Values.Count == 0)
+                if (subdomain == null && dataStore.Engine.SubDomains.Values.Count == 0)
                 {
                     // The engine has no subdomains, so a default one is built from settings with
                     // zero for both numeric arguments.
                     subdomain = new SubDomain(dataStore.Engine, Cake.DomainReuser.Properties.Settings.Default.DefaultSubDomain, 0, 0);
                 }
-                else
+                else if (subdomain == null)
                 {
                     subdomain = dataStore.Engine.SubDomains.Values.FirstOrDefault();
 
