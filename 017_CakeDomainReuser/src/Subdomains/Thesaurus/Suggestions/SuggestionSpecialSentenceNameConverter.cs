@@ -19,16 +19,16 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
 
-            // Stays null when fewer than two values arrive or the type table is not loaded, so the
-            // cell shows nothing in those cases.
+            // Stays null when fewer than two values arrive, the second is not an int, or the type
+            // table is not loaded, so the cell shows nothing in those cases.
             string result = null;
-            if (values != null && values.Length >= 2)
+            if (values != null && values.Length >= 2 && values[1] is int)
             {
                 SpecialSentencesGUIDataSet.SpecialSentenceTypeDataTable specialSentenceTypeDataTable = null;
 
                 specialSentenceTypeDataTable = StringConstants.SpecialSentencesTypes;
 
-                // The second bound value must be a boxed int, or this cast throws. The first value
+                // The second bound value is known to be a boxed int here. The first value
                 // is not read.
                 int specialSentenceId = (int)values[1];
                 if (specialSentenceTypeDataTable != null)
