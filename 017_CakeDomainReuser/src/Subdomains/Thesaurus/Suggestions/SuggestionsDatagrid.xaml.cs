@@ -1177,8 +1177,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
                         {
                             errors.AppendLine();
                             // Reads Term1 of each failed suggestion. A suggestion that failed
-                            // because Term1 was missing throws NullReferenceException here.
-                            errors.Append(item.Key.Term1.NormalizedNameFormat);
+                            // because Term1 was missing is listed with an empty name.
+                            errors.Append(item.Key.Term1 != null ? item.Key.Term1.NormalizedNameFormat : string.Empty);
                             errors.Append(":\t");
                             errors.AppendLine(item.Value);
 
@@ -1293,7 +1293,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
         private void CreateSpecialSentenceFromSuggestion()
         {
             Cake.Engine.Suggestion singleselectedSuggestion = SelectedSuggestion;
-            if (singleselectedSuggestion != null)
+            if (singleselectedSuggestion != null && singleselectedSuggestion.Term1 != null)
             {
                 SpecialSentenceManager.UI.SpecialSentence specialSentenceForm = new SpecialSentenceManager.UI.SpecialSentence();
                 string specialSentenceTypeName = null;
@@ -1306,8 +1306,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
                         specialSentenceTypeName = row.Name;
                     }
                 }
-                // Term1 must be set. A suggestion without it throws NullReferenceException here,
-                // and nothing catches it.
+                // Term1 must be set. A suggestion without it is reported as not complete below.
                 specialSentenceForm.Init(specialSentenceTypeName, singleselectedSuggestion.Term1.NormalizedNameFormat, null);
                 if (specialSentenceForm.ShowDialog() == DialogResult.OK)
                 {
@@ -1585,8 +1584,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
         #endregion
         #region General
         /// <summary>
-        /// A double-click on a pending suggestion approves it through the relationship flow
-        /// whatever this grid's type is. For manual-assessment and metric grids, and for
+        /// A double-click on a pending suggestion approves it through the flow of this grid's
+        /// type. For manual-assessment and metric grids, and for
         /// suggestions already decided, it opens the editor instead. In selector mode it does
         /// nothing.
         /// </summary>
@@ -1599,7 +1598,18 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions
                 {
                     if (selectedSuggestion.Status == SuggestionStatus.Suggested && !doubleClickMeansViewDetails)
                     {
-                        ExecuteRelationshipsSuggestions(true, new List<Cake.Engine.Suggestion>() { selectedSuggestion });
+                        if (MySuggestionType == SuggestionType.TermSuggestion)
+                        {
+                            ExecuteTermsSuggestions(true, new List<Cake.Engine.Suggestion>() { selectedSuggestion });
+                        }
+                        else if (MySuggestionType == SuggestionType.PatternSuggestion)
+                        {
+                            ExecutePatternSuggestion(true, new List<Cake.Engine.Suggestion>() { selectedSuggestion });
+                        }
+                        else
+                        {
+                            ExecuteRelationshipsSuggestions(true, new List<Cake.Engine.Suggestion>() { selectedSuggestion });
+                        }
                     }
                     else
                     {
