@@ -209,7 +209,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                 // The extension, for example ".png", is matched as a substring of the filter text
                 // above, so a file is accepted only if its extension appears somewhere in that
                 // text.
-                if (dlg.Filter.Contains(System.IO.Path.GetExtension(dlg.FileName)))
+                string extension = System.IO.Path.GetExtension(dlg.FileName).ToLowerInvariant();
+                if (extension.Length > 0 && dlg.Filter.Contains(extension))
                 {
                     dlg.OpenFile().Dispose();
                     using (System.IO.FileStream fs = new System.IO.FileStream(dlg.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
@@ -366,6 +367,18 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
                     // state, with only Add visible.
                     DetailedArtifact.Snapshot = null;
                     this.LoadArtifactSnapShot();
+                }
+            }
+            else if (this.artifactToDraw != null)
+            {
+                if (ShowMessageBox(Window.GetWindow(this), string.Format(Properties.Resources.IMAGE_ARTIFACT_DELETE_QUESTION, this.artifactToDraw.NameFormat), MessageBoxButton.YesNo, MessageBoxImage.Asterisk, MessageBoxResult.Yes) == MessageBoxResult.Yes)
+                {
+                    this.artifactToDraw.Snapshot = null;
+                    ClearImageVisualContent();
+                    this.MyImage.Visibility = Visibility.Hidden;
+                    this.ButtonAdd.Visibility = System.Windows.Visibility.Visible;
+                    this.ButtonDelete.Visibility = System.Windows.Visibility.Hidden;
+                    this.ButtonEdit.Visibility = System.Windows.Visibility.Hidden;
                 }
             }
         }
