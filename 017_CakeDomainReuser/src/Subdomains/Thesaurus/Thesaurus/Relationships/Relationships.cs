@@ -414,6 +414,12 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
                         LoadRshpsTreeListView(rootCategories, this.selectedKE.Term);
                     }
                 }
+                else
+                {
+                    this.rshps = new List<RSHP>();
+                    this.rootCategories = null;
+                    ChangeCategorizedRelationships();
+                }
             }
         }
 
