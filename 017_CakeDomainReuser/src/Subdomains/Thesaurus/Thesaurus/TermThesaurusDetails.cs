@@ -412,9 +412,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
         }
         private void okButton_Click(object sender, EventArgs e)
         {
-            // Accept runs here and again inside Close, so the term is saved twice and any error
-            // message can appear twice.
-            Accept(false);
+            // Close runs Accept and closes the host form only when it succeeds.
             Close();
         }
         #endregion
@@ -922,8 +920,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                     {
                         // Term_Modify runs first with the name and notes, and only afterwards are
                         // the advanced-tab fields validated and saved through CreateOrUpdateTerm.
-                        // A failure here is overwritten if the advanced tab later sets result
-                        // again.
+                        // When this fails, the advanced tab is not processed and result stays
+                        // false.
                         result = dataStore.Vocabulary.ThesaurusRepository.Term_Modify(this._selectedKE.Term, termTextBox.Text,
                                                                                         general.Classifier, general.Note, general.HistoricalNote, this._selectedKE.Term.Sources,
                                                                                         _selectedKE.Term.Acc_Key, _selectedKE.Term.Acc_Alias, _selectedKE.Term.Acc_ShpCode, (GenderKind)_selectedKE.Term.Gender, (NumberKind)_selectedKE.Term.Number,
@@ -937,7 +935,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                         result = true;
                     }
 
-                    if (termEditionUserControl != null)
+                    if (result && termEditionUserControl != null)
                     {
 
                         if (termEditionUserControl.ValidateTermTag() && termEditionUserControl.ValidateLanguage()
