@@ -1024,12 +1024,13 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             // would leave the wait cursor in place, because there is no finally block.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             VisibleOrNotVisibleContentWhenNotTermsOrTermsInThesaurus(true);
+            bool termChanged = selectedKE != null && selectedKE != this.selectedKE;
             this.selectedKE = selectedKE;
 
             TermRichTextBox.IsReadOnly = this.IsReadOnlyRibbon;
             TermTagRichTextBox.IsReadOnly = this.IsReadOnlyRibbon;
             //Change conditions
-            if (selectedKE != null && selectedKE != this.selectedKE)
+            if (termChanged)
             {
                 TermClicked(_termButton, true);
                 SynonymsClicked(_synonymsButton, true);
