@@ -151,10 +151,16 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 		private void AddBrowser(string nameButton)
 		{
 			MenuItem nBrowser = new MenuItem();
-			// The engine name is used both as the element Name and as the Header.
-			// SearchTermInBrowser looks up the URL from the Header, so the two must stay equal to
-			// the stored key.
-			nBrowser.Name = nameButton;
+			// The engine name is used as the Header, and also as the element Name when it is a
+			// valid element name. SearchTermInBrowser looks up the URL from the Header, so the
+			// Header must stay equal to the stored key.
+			try
+			{
+				nBrowser.Name = nameButton;
+			}
+			catch (ArgumentException)
+			{
+			}
 			nBrowser.Header = nameButton;
 			nBrowser.Click += new RoutedEventHandler(newBrowswerButton_Click);
 			this.ThesaurusHierarchy.ThesaurusTreeControl.SearchEngines.Items.Add(nBrowser);
