@@ -193,7 +193,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 				{
 					if (keSelected.Term != null)
 					{
-						if (keSelected.Term.IsMetadata && sender is CheckBox checkBox && checkBox.IsChecked == false)
+						if (keSelected.Term.IsMetadata && this._parentKE != null && sender is CheckBox checkBox && checkBox.IsChecked == false)
 						{
 							// Unchecking a metadata term deletes its relationship to _parentKE, so
 							// the user must confirm first. If they decline, the selection is
