@@ -373,15 +373,15 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         /// </summary>
         private void CheckOrUncheck_Base(bool invertSelection, bool newState = false)
         {
-            // Several root KEs can share one Term. The set makes each term change once; in
-            // term-selector mode a second pass would otherwise invert the same Term back again.
+            // Several root KEs can share one Term. In term-selector mode the set makes each term
+            // change once; a second pass would otherwise invert the same Term back again.
             var hashTermsChecked = new HashSet<Term>();
 
             if (ROOT_KES != null && ROOT_KES.Count > 0)
             {
                 foreach (var ke in ROOT_KES.Values)
                 {
-                    if (ke.Term != null && !hashTermsChecked.Contains(ke.Term))
+                    if (ke.Term != null && (!isTermSelector || !hashTermsChecked.Contains(ke.Term)))
                     {
                         CheckOrUncheckKEOrTerm_OnlyCheckbox(ke, invertSelection, newState);
                         hashTermsChecked.Add(ke.Term);
