@@ -361,10 +361,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 Cursor = System.Windows.Input.Cursors.Wait;
                 try
                 {
-                    // With a null dataStore this line throws; the exception is logged by the catch
-                    // and the method returns the result of base.Init, so the
-                    // configuration-management path relies on the catch.
-                    if (dataStore.OtherLanguages != null)
+                    // With a null dataStore the language subscription is skipped.
+                    if (dataStore?.OtherLanguages != null)
                     {
                         // Every later change to OtherLanguages rebuilds the language list. The
                         // handler is added on each call to Init, so calling Init twice on the same
@@ -484,6 +482,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 catch (Exception error)
                 {
                     Cake.Utilities.LogV15.GetInstance().WriteException(error);
+                    isOk = false;
                 }
                 finally
                 {
@@ -497,8 +496,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 this.ManageMenuTreeOptionsForZaldatix();
             }
 
-            // An exception inside the try does not reset isOk, so a failure after the details Init
-            // can still return true.
+            // An exception inside the try resets isOk, so a failure returns false.
             return isOk;
         }
 
@@ -519,13 +517,13 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 
             // The null-conditional Count is null when OtherLanguages is null, and null > 0 is
             // false, so the add is skipped.
-            if (dataStore.OtherLanguages?.Count > 0)
+            if (dataStore?.OtherLanguages?.Count > 0)
             {
                 list.AddRange(dataStore.OtherLanguages);
             }
 
             // The working language passed as the current choice can be null for a new project.
-            ThesaurusHierarchy.LoadLanguages(list, dataStore.Engine.WorkingLanguage);
+            ThesaurusHierarchy.LoadLanguages(list, dataStore?.Engine?.WorkingLanguage);
         }
 
         private void LoadTree()
