@@ -922,9 +922,12 @@ namespace Quarinor.Authoring.Library.WS
                     }
                     try
                     {
-                        HtmlDoc.LoadHtml(plainText);
+                        lock (HtmlDoc)
+                        {
+                            HtmlDoc.LoadHtml(plainText);
 
-                        plainText = HtmlDoc.DocumentNode.SelectSingleNode("//body").InnerText;
+                            plainText = HtmlDoc.DocumentNode.SelectSingleNode("//body").InnerText;
+                        }
 
                         textType = "HTML";
                     }
