@@ -18,12 +18,17 @@ namespace Quarinor.Authoring.Library.WS
 #pragma warning disable S2korc // Blocking operations should not be nested
                 // Double-checked lock: the outer null test skips the lock once a manager exists,
                 // and the inner test stops two threads that both saw null from each building one.
-                // If setup reports failure, the exception is thrown and manager stays set, so
-                // later reads return that same manager without retrying.
+                // If setup reports failure, the exception is thrown and manager stays null, so
+                // a later read tries setup again.
                 if (manager == null) lock (_mtxStats) if (manager == null)
                         {
-                            manager = new UserStatsManager(out bool ok, out string message);
-                            if (!ok) throw new Exception(message);
+                            var created = new UserStatsManager(out bool ok, out string message);
+                            if (!ok)
+                            {
+                                created.Dispose();
+                                throw new Exception(message);
+                            }
+                            manager = created;
                         }
 #pragma warning restore S2korc // Blocking operations should not be nested
 
