@@ -772,9 +772,11 @@ namespace Quarinor.Authoring.Library.Client.Excel.Plugin
                 {
                     if (MessageBoxResult.Yes == MessageBox.Show(Properties.Resources.EQA_EXIST, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.YesNo, MessageBoxImage.Exclamation))
                     {
-                        ConfigureExistsEqaFile();
-                        isConfigurationValid = true;
-                        MessageBox.Show(Properties.Resources.CONFIGURATIONSUCCESUFULL, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        if (ConfigureExistsEqaFile())
+                        {
+                            isConfigurationValid = true;
+                            MessageBox.Show(Properties.Resources.CONFIGURATIONSUCCESUFULL, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                        }
 
                     }
                     else
