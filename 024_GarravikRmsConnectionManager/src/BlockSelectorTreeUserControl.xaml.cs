@@ -98,7 +98,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
             currentSelection = qpi.CreateSelectionMemento();
         }
 
-        db = qpi.DbManager;
+        db = qpi?.DbManager;
 
         LoadBlocks();
         BlockSelectorWindow.UpdateMessages(myModel);
@@ -109,7 +109,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
     {
         this.sess = session;
         this.multiSelection = multiSelection;
-        Init(session?.QualityProject);
+        Init(session?.QualityProject, multiSelection);
         if (session != null)
         {
             BlockSelectorWindow.UpdateMessages(myModel, session.RequirementManagementSystem);
@@ -159,7 +159,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
     private void DoSearch(string filterText)
     {
         lastFilter = filterText;
-        if (string.IsNullOrWhiteSpace(lastFilter))
+        if (string.IsNullOrWhiteSpace(lastFilter) || qpi == null)
         {
             ProjectsTreeView.ItemsSource = qpi?.ProjectConnections;
         }
@@ -245,7 +245,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
             qpi.ProjectConnections[0].IsExpanded = true;
         }
 
-        if (qpi.ProjectConnections.Select(p => p).SelectMany(p => p.Blocks).Any(b => b is AggregatedBlockItem))
+        if (qpi != null && qpi.ProjectConnections.Select(p => p).SelectMany(p => p.Blocks).Any(b => b is AggregatedBlockItem))
         {
             AggregatedBlockWarningGrid.Visibility = Visibility.Visible;
         }
@@ -348,7 +348,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
     private void SelectAllBlocks_Click(object sender, RoutedEventArgs e)
     {
 
-        foreach (ProjectConnectionItem p in ProjectsTreeView.Items)
+        foreach (ProjectConnectionItem p in ProjectsTreeView.Items.OfType<ProjectConnectionItem>())
             DoSelectBlocks(true, p);
         if (IsValidSelection())
         {
@@ -376,7 +376,7 @@ public partial class BlockSelectorTreeUserControl : UserControl
     private void UnselectAllBlocks_Click(object sender, RoutedEventArgs e)
     {
 
-        foreach (ProjectConnectionItem p in ProjectsTreeView.Items)
+        foreach (ProjectConnectionItem p in ProjectsTreeView.Items.OfType<ProjectConnectionItem>())
             DoSelectBlocks(false, p);
         if (IsValidSelection())
         {
