@@ -98,12 +98,11 @@ namespace Garravik.RmsConnectionManager
         }
 
         /// <summary>
-        /// Clicking the read-only text box clears the choice just like the delete button; it never
-        /// opens the picker.
+        /// Clicking the read-only text box opens the picker just like the search button.
         /// </summary>
         private void txtQualityConnecionDB_MouseClick(System.Object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.Search(true);
+            this.Search(false);
         }
 
         private void Search(bool delete)
