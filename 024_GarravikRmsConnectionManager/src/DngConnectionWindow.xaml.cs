@@ -772,8 +772,8 @@ namespace Garravik.RmsConnectionManager
             {
                 this.ViewModel.SelectedConfiguration = null;
                 System.Windows.Input.Mouse.OverrideCursor = Cursors.Wait;
-                // The cast assumes a selected project; with none, SetSelectedContextConfiguration
-                // fails on a null project and leaves the wait cursor set.
+                // With no selected project, SetSelectedContextConfiguration only clears the
+                // configuration state held by the view model.
                 Quarinor.Face.Dng.Project selectedProject = ((Quarinor.Face.Dng.Project)this.ViewModel.SelectedProject);
                 this.SetSelectedContextConfiguration(selectedProject, false, null);
                 // Clearing the configuration clears the quality attributes too, as they belonged
@@ -871,7 +871,10 @@ namespace Garravik.RmsConnectionManager
             // that project depend on its CurrentConfiguration.
             this.ViewModel.SelectedConfiguration = selectedConfiguration;
             this.ViewModel.IsGlobalConfigurationSelected = isGlobalConfigurationSelected;
-            ((Quarinor.Face.Dng.Project)selectedProject).CurrentConfiguration = selectedConfiguration;
+            if (selectedProject != null)
+            {
+                ((Quarinor.Face.Dng.Project)selectedProject).CurrentConfiguration = selectedConfiguration;
+            }
         }
 
         private void RefreshQualityAttributes(string additionalParameters)
