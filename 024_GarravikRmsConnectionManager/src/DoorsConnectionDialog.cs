@@ -429,7 +429,7 @@ namespace Garravik.RmsConnectionManager
                         {
                             string customQualityDatabase = string.Empty;
                             this.initialDatabase.ConnectionParams.TryGetValue(ConnectionParams.CustomQualityDatabase, out customQualityDatabase);
-                            if (customQualityDatabase != null)
+                            if (!string.IsNullOrEmpty(customQualityDatabase))
                             {
                                 string licenseServer = null;
                                 int licensePort = -1;
@@ -1008,7 +1008,7 @@ namespace Garravik.RmsConnectionManager
                         fakeNode.TreeView.SelectedNode = fakeNode;
                     }
                     // Ensure that at least the path to the selected project is shown as expanded
-                    else if ((currentProject != null) && (string.Compare(currentProject.Database.Server, db.Server, true) == 0) && (string.Compare(currentProject.Database.Name, db.Name, true) == 0) && (string.Compare(currentVersion, DoorsConnectionDialog.GetVersionFromConnectionSource(db.ConnectionParams), false) == 0))
+                    else if ((currentProject != null) && (db.NotLoadedPaths != null) && (string.Compare(currentProject.Database.Server, db.Server, true) == 0) && (string.Compare(currentProject.Database.Name, db.Name, true) == 0) && (string.Compare(currentVersion, DoorsConnectionDialog.GetVersionFromConnectionSource(db.ConnectionParams), false) == 0))
                     {
                         // When the current project lies inside a folder that was not loaded, the
                         // first such folder whose path prefixes its Location is loaded. The method
@@ -1221,7 +1221,7 @@ namespace Garravik.RmsConnectionManager
                     fakeNode.TreeView.SelectedNode = fakeNode;
                 }
                 // Ensure that at least the path to the selected project is shown as expanded
-                else if ((currentProject != null) && (string.Compare(currentProject.Database.Server, db.Server, true) == 0) && (string.Compare(currentProject.Database.Name, db.Name, true) == 0) && (string.Compare(currentVersion, DoorsConnectionDialog.GetVersionFromConnectionSource(db.ConnectionParams), false) == 0))
+                else if ((currentProject != null) && (myNotLoadedPaths != null) && (string.Compare(currentProject.Database.Server, db.Server, true) == 0) && (string.Compare(currentProject.Database.Name, db.Name, true) == 0) && (string.Compare(currentVersion, DoorsConnectionDialog.GetVersionFromConnectionSource(db.ConnectionParams), false) == 0))
                 {
                     var referenceProjects = myNotLoadedPaths.Where(path => ((Project)currentProject).Location.StartsWith(path)).Select(path => path);
                     string referenceProject = referenceProjects.FirstOrDefault();
