@@ -687,8 +687,9 @@ namespace Garravik.RmsConnectionManager
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // A close with no DialogResult, such as the title-bar button, goes through the same
-            // confirmation as Cancel, and refusing keeps the window open.
-            if (!DialogResult.HasValue)
+            // confirmation as Cancel, and refusing keeps the window open; going back closes
+            // without asking.
+            if (!DialogResult.HasValue && !IsCancelledToGoBack)
             {
                 e.Cancel = this.Cancel();
             }
