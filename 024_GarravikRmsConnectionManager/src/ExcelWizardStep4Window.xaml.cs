@@ -382,8 +382,8 @@ namespace Garravik.RmsConnectionManager
 
         /// <summary>
         /// Writes the current choices into the tester and runs the full check. Returns whether it
-        /// passed. Any exception is logged and counts as a failure, because testResult then keeps
-        /// its initial value.
+        /// passed. Any exception is logged and reported, and counts as a failure, because
+        /// testResult then keeps its initial value.
         /// </summary>
         private bool TestConfiguration(bool showErrorOnSuccess)
         {
@@ -405,6 +405,7 @@ namespace Garravik.RmsConnectionManager
             catch (System.Exception ex)
             {
                 LogV15.GetInstance().WriteException(ex);
+                MessageBox.Show(this, My.Resources.Resources.ERROR_CANNOT_SET_CONFIGURATION, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             finally
             {
