@@ -178,6 +178,7 @@ namespace Garravik.RmsConnectionManager
             {
                 // On an exception the result is the default TestResult's Passed value.
                 LogV15.GetInstance().WriteException(ex);
+                _ = MessageBox.Show(this, Garravik.RmsConnectionManager.My.Resources.Resources.ERROR_CANNOT_SET_CONFIGURATION, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
             finally
             {
@@ -190,8 +191,8 @@ namespace Garravik.RmsConnectionManager
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             // A close with no DialogResult, such as the title bar close button, goes through the
-            // cancel confirmation. Next and Cancel set DialogResult, so they skip it.
-            if (!DialogResult.HasValue)
+            // cancel confirmation. Next and Cancel set DialogResult, and Back sets its flag, so they skip it.
+            if (!DialogResult.HasValue && !IsCancelledToGoBack)
             {
                 e.Cancel = Cancel();
             }
