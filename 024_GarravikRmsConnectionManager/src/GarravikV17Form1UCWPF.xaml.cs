@@ -639,6 +639,9 @@ namespace Garravik.RmsConnectionManager
                                         // Server
                                         AddToHeaderRow(headerRowInfo, "DoorsServer", headerRowInfoLoaded);
                                         metricsContent.Add(string.Empty);
+                                        // Port
+                                        AddToHeaderRow(headerRowInfo, "DoorsPort", headerRowInfoLoaded);
+                                        metricsContent.Add(string.Empty);
                                     }
 
                                     // Doors Aditional parameters.
