@@ -590,9 +590,11 @@ namespace Garravik.RmsConnectionManager
             }
             catch (Exception ex)
             {
-                // Any exception during loading is only logged; the loading panel may then stay
-                // visible because it is hidden only on the success path.
+                // Any exception during loading is logged and reported; the loading panel is hidden.
                 LogV15.GetInstance().WriteException(ex);
+                loadingPanel.Visible = false;
+                Cursor = Cursors.Default;
+                MessageBox.Show(this, ex.Message, WindowExtension.GetCurrentExeTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
