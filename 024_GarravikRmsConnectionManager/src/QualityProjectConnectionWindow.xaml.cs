@@ -399,8 +399,8 @@ namespace Garravik.RmsConnectionManager
                         {
                             prj = ((IRmsProjectConnectionDialog)dlg).ConnectedProject;
                         }
-                        // The row is only added to the visible list when a project could be
-                        // resolved. In the other case it stays in the table and Ok is still set.
+                        // Credentials and blocks are only set up when a project could be
+                        // resolved. In either case the row is added to the visible list and Ok is set.
                         if (prj != null)
                         {
                             QualityProjectConnectionCredentials credentials = 
@@ -466,8 +466,8 @@ namespace Garravik.RmsConnectionManager
                             // The project is closed before its database is disconnected.
                             prj.Close();
                             prj.Database.Disconnect();
-                            this.ViewModel.Projects.Add(newConnection);
                         }
+                        this.ViewModel.Projects.Add(newConnection);
                         Ok = true;
                     }
                     catch (Exception ex)
@@ -922,10 +922,15 @@ namespace Garravik.RmsConnectionManager
                                 Ok = this.EditConnection<DngConnectionWindow>(connection, localManagementSystem, ref cancel);
                                 break;
                             }
+                        case (int)RequirementManagementSystem.Reqtify:
+                            {
+                                Ok = this.EditConnection<FileConnectionWindow>(connection, localManagementSystem, ref cancel);
+                                break;
+                            }
                         default:
                             {
-                                // Any connection type that is not listed here, such as Reqtify, is
-                                // edited with the Talraria dialog.
+                                // Any connection type that is not listed here is edited with the
+                                // Talraria dialog.
                                 Ok = this.EditConnection<TalrariaRequirementsConnectionDialog>(connection, localManagementSystem, ref cancel);
                                 break;
                             }
@@ -992,7 +997,7 @@ namespace Garravik.RmsConnectionManager
                 }
                 var connections = this.QualityProjectData.QualityProjectConnection.Where(
                     c => c.RowState != DataRowState.Detached && c.RowState != DataRowState.Deleted && c.UIOrder > deletedRowUIOrder).Select(
-                        c => c).ToList();
+                        c => c).OrderBy(c => c.UIOrder).ToList();
                 // After a delete, the rows that followed the deleted one are shifted up by one so
                 // that UIOrder stays a gapless 1..n sequence. MoveConnections only shifts the
                 // selected rows when the slot just above the first one is still in range.
@@ -1127,6 +1132,7 @@ namespace Garravik.RmsConnectionManager
                                 // away again afterwards.
                                 bool shouldClearPassword = true;
                                 bool cancel = false;
+                                bool rememberDeclined = false;
                                 string userPassword;
                                 QualityProjectCredentials qtyCred = this.credentialStorage[this.QualityProjectData.QualityProject[0]];
                                 QualityProjectConnectionCredentials credentials = null;
@@ -1159,7 +1165,8 @@ namespace Garravik.RmsConnectionManager
                                                 userPassword = RSACryptography.Encrypt(userPassword);
                                             }
                                             credentials.Passwd = userPassword;
-                                            shouldClearPassword = !dlg.RmsRepositoryCredentials.ViewModel.RememberCredentials;
+                                            rememberDeclined = !dlg.RmsRepositoryCredentials.ViewModel.RememberCredentials;
+                                            shouldClearPassword = rememberDeclined;
                                         }
                                         else
                                         {
@@ -1218,8 +1225,9 @@ namespace Garravik.RmsConnectionManager
                                         }
                                         db.Disconnect();
                                         // Once a connection attempt has been made, the credentials
-                                        // are kept only if the user is allowed to remember them.
-                                        shouldClearPassword = !this.canUserRememberCredentials;
+                                        // are kept only if the user is allowed to remember them and
+                                        // did not decline to.
+                                        shouldClearPassword = rememberDeclined || !this.canUserRememberCredentials;
                                     }
                                 }
                                 if (shouldClearPassword)
