@@ -137,9 +137,9 @@ namespace Garravik.RmsConnectionManager
                         }
                     }
                 }
-                // The result is cast straight from the nullable, so it depends on at least one
-                // project connection having set a value.
-                return (Cake.Engine.RequirementManagementSystem)(rms.Value);
+                // When no project connection set a value, the session's own requirement
+                // management system is returned.
+                return rms.HasValue ? (Cake.Engine.RequirementManagementSystem)(rms.Value) : _requirementManagementSystem;
             }
         }
 
