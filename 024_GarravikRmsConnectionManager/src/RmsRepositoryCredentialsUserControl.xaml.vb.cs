@@ -65,9 +65,12 @@ namespace Garravik.RmsConnectionManager
             get { return ViewModel.User; }
         }
 
+        /// <summary>
+        /// The typed password, or the remembered one while the box still shows the placeholder.
+        /// </summary>
         public string Password
         {
-            get { return requirementRepositoryPasswordTextBox.Password; }
+            get { return string.CompareOrdinal(requirementRepositoryPasswordTextBox.Password, DummyPassword) == 0 ? ViewModel.Password : requirementRepositoryPasswordTextBox.Password; }
         }
 
         public bool RememberCredentials
@@ -245,6 +248,9 @@ namespace Garravik.RmsConnectionManager
                             string passwd = cnnCreds.Passwd;
                             if (!string.IsNullOrWhiteSpace(passwd))
                                 passwd = RSACryptography.Decrypt(passwd);
+                            this.ViewModel.Password = passwd;
+                            requirementRepositoryPasswordTextBox.Password = DummyPassword;
+                            this.ViewModel.RememberCredentials = !string.IsNullOrWhiteSpace(this.ViewModel.Password);
 
                             if (!this.ViewModel.RememberCredentials && string.IsNullOrWhiteSpace(this.ViewModel.User))
                             {
