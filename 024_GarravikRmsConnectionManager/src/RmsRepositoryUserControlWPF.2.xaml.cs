@@ -653,8 +653,8 @@ namespace Garravik.RmsConnectionManager
                             rqprow.Id = newRqPRid.Value;
 
                             // convertedConfigurationsCount receives the id of any configuration
-                            // inserted here; the method's return value is not checked.
-                            this.InsertOslcKmConfigurationForQPIfNeeded(qualityProjectRep.DatabaseManager, rqprow, newRqPRid, ref convertedConfigurationsCount, tran);
+                            // inserted here; a failed configuration insert clears insertSuccess.
+                            insertSuccess = this.InsertOslcKmConfigurationForQPIfNeeded(qualityProjectRep.DatabaseManager, rqprow, newRqPRid, ref convertedConfigurationsCount, tran);
                         }
                         else
                         {
