@@ -167,7 +167,7 @@ namespace Garravik.RmsConnectionManager
         /// </summary>
         public static string Fill_Log_File(string columnsTitleInfo, List<List<string>> rows)
         {
-                            string tempPath = System.IO.Path.GetTempFileName();
+                            string tempPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString() + ".txt");
                             FileStream log = new FileStream(tempPath, FileMode.Append, FileAccess.Write);
 
                             string[] csvColumnsTitleInfo = columnsTitleInfo.Split(',');
@@ -197,7 +197,7 @@ namespace Garravik.RmsConnectionManager
 
                             StreamWriter FileStream = new StreamWriter(log);
 
-                            // GetTempFileName creates an empty file, so this seek leaves the
+                            // The file is newly created and empty, so this seek leaves the
                             // position at 0.
                             FileStream.BaseStream.Seek(0, SeekOrigin.End);
 
