@@ -18,6 +18,7 @@ namespace Garravik.RmsConnectionManager
     public partial class SelectConfigurationWindow : System.Windows.Window
     {
         private Quarinor.Face.Dng.Project dngProject;
+        private DNGConfiguration acceptedGlobalConfiguration;
 
         public SelectConfigurationWindow()
         {
@@ -34,7 +35,7 @@ namespace Garravik.RmsConnectionManager
             {
                 DNGConfiguration selection = default(DNGConfiguration);
                 if (this.myModel.IsGlobalConfigurationChecked)
-                    selection = ConfigSelector_Global.SelectedConfiguration;
+                    selection = acceptedGlobalConfiguration != default(DNGConfiguration) ? acceptedGlobalConfiguration : ConfigSelector_Global.SelectedConfiguration;
                 else
                     selection = ConfigSelector_Local.SelectedConfiguration;
                 return selection; 
@@ -116,12 +117,13 @@ namespace Garravik.RmsConnectionManager
                     {
                         var selectedConfiguration = ConfigSelector_Global.SelectedConfiguration;
                         // Passed by ref, so this call may replace the local copy with another
-                        // configuration; that replacement is not stored back into the selector, so
-                        // SelectedConfiguration still returns the grid row. A false result means
+                        // configuration; that replacement is kept in acceptedGlobalConfiguration, so
+                        // SelectedConfiguration returns it. A false result means
                         // the global configuration has no matching local configuration, and a
                         // warning is shown.
                         if (dngProject.GetTheRightConfigurationForThisGC(ref selectedConfiguration))
                         {
+                            acceptedGlobalConfiguration = selectedConfiguration;
                             DialogResult = true;
                             return;
                         }
