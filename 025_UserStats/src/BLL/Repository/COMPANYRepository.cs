@@ -95,7 +95,7 @@ namespace User.Stats.BLL.Repository
 
             try
             {
-                result = GetCompanyRowByCode(code);
+                result = GetTableAdpater().GetCompanyRowByCode(code);
 
                 if (result == null)
                 {
