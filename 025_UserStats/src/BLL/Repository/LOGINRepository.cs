@@ -141,7 +141,7 @@ namespace User.Stats.BLL.Repository
             }
             catch (Exception)
             {
-                row = null;
+                throw;
             }
 
             return row;
