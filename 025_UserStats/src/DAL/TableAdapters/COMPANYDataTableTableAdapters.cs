@@ -197,7 +197,8 @@ namespace User.Stats.DAL.TableAdapters {
             SelectFromIDCommand,
             SelectFromCompanyNameCommand,
             SelectFromCompanyCodeCommand,
-            InsertIntoCompanyCommand};
+            InsertIntoCompanyCommand,
+            UpdateCompanyNameCommand};
         }
     }
 }
