@@ -30,6 +30,7 @@ public sealed class LlmAnalysisService : IAiAnalysisService
     /// </summary>
     private LlmController? _llmController;
     private LlmConfiguration? _llmConfig;
+    private bool _llmDisconnected;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="LlmAnalysisService"/> class.
@@ -63,6 +64,7 @@ public sealed class LlmAnalysisService : IAiAnalysisService
 
         // Initialize LLM controller directly
         _llmController = new LlmController();
+        _llmDisconnected = false;
         // A failed Init skips configuration lookup and connection, and the method returns false.
         bool success = _llmController.Init(_cakeManager.Engine, _cakeManager.DataStore, true);
 
@@ -172,6 +174,17 @@ public sealed class LlmAnalysisService : IAiAnalysisService
             return Task.FromResult<IReadOnlyList<ObsolescenceAlertCandidate>>([]);
         }
 
+        // Reconnect when a previous call disconnected the engine
+        if (_llmDisconnected && _llmConfig != null)
+        {
+            string connectError = AlertGeneratorResources.FailedToConnectToLLMServiceErrorMessage;
+            _llmDisconnected = !_llmController.ConnectToLlmEngine(_llmConfig, ref connectError);
+            if (_llmDisconnected)
+            {
+                _logger.LogError(AlertGeneratorResources.FailedToConnectToLLMServiceWithModelErrorMessage, _options.LlmName, connectError);
+            }
+        }
+
         // Start or Set Chat
         LlmChat chat = new("LLM Chat", "", null, false);
         // The result and the out value of StartChat are discarded, so execution goes ahead even if
@@ -205,9 +218,10 @@ public sealed class LlmAnalysisService : IAiAnalysisService
                 // Both error strings are passed by ref and are never read afterwards.
                 string disconnectError = null!;
                 _llmController.CloseCurrentChat(ref closeChatError);
-                // Disconnecting here means a second call on the same instance runs on a
-                // disconnected engine, because only InitializeAsync connects.
+                // Disconnecting here is recorded so that the next call on the same instance
+                // reconnects before starting its chat.
                 _llmController.DisconnectFromLlmEngine(ref disconnectError, false);
+                _llmDisconnected = true;
             }
         }
         else
