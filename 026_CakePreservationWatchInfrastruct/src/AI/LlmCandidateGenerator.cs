@@ -28,6 +28,7 @@ public sealed class LlmCandidateGenerator : IAlertCandidateGenerator
     /// </summary>
     private LlmController? _llmController;
     private LlmConfiguration? _llmConfig;
+    private bool _engineDisconnected;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="LlmCandidateGenerator"/> class.
@@ -59,6 +60,7 @@ public sealed class LlmCandidateGenerator : IAlertCandidateGenerator
         }
 
         _llmController = new LlmController();
+        _engineDisconnected = false;
         var success = _llmController.Init(
             _cakeManager.Engine,
             _cakeManager.DataStore,
@@ -170,6 +172,15 @@ public sealed class LlmCandidateGenerator : IAlertCandidateGenerator
             return Task.FromResult<IEnumerable<ObsolescenceAlertCandidate>>([]);
         }
 
+        if (_engineDisconnected)
+        {
+            if (!InitializeLlm())
+            {
+                return Task.FromResult(Enumerable.Empty<ObsolescenceAlertCandidate>());
+            }
+            _engineDisconnected = false;
+        }
+
         // Start or Set Chat
         var chat = new LlmChat("LLM Chat", "", null, false);
         // The start result is discarded; execution does not depend on it.
@@ -198,9 +209,9 @@ public sealed class LlmCandidateGenerator : IAlertCandidateGenerator
                 string closeChatError = null!;
                 string disconnectError = null!;
                 _llmController.CloseCurrentChat(ref closeChatError);
-                // Drops the connection made in InitializeAsync, so a later call on the same
-                // instance has no reconnection step here.
+                // Drops the connection; a later call on the same instance reconnects first.
                 _llmController.DisconnectFromLlmEngine(ref disconnectError, false);
+                _engineDisconnected = true;
             }
         }
         else
