@@ -3,6 +3,7 @@ using Cake.PreservationWatch.Core.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -80,9 +81,8 @@ public sealed class KeywordSeverityStrategy : IAlertPrioritizationStrategy
         // Check critical keywords
         foreach (var (keyword, score) in CriticalKeywords)
         {
-            // Substring matching overlaps: text containing "end of life" also contains "life" but
-            // not "eol"; yet text with words like "people" contains "eol" and scores 90.
-            if (detectedText.Contains(keyword.ToLowerInvariant(), StringComparison.OrdinalIgnoreCase) ||
+            // Whole-word matching: text with words like "people" does not count as containing "eol".
+            if (Regex.IsMatch(detectedText, $@"\b{Regex.Escape(keyword.ToLowerInvariant())}\b", RegexOptions.IgnoreCase) ||
                 triggerKeywords.Contains(keyword.ToLowerInvariant()))
             {
                 matches.Add((keyword, score, "Critical"));
