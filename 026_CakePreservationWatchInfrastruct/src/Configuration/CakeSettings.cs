@@ -1,3 +1,5 @@
+using System.Diagnostics.CodeAnalysis;
+
 namespace Cake.PreservationWatch.Infrastructure.Configuration;
 
 /// <summary>
@@ -72,6 +74,7 @@ public class CakeSettings
     /// </summary>
     public required int BaseEngineRefreshTimeout { get; set; }
 
+    [SetsRequiredMembers]
     public CakeSettings(
         string dbType,
         string dbServer,
