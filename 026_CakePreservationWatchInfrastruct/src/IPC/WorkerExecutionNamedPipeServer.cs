@@ -31,8 +31,12 @@ public class WorkerExecutionNamedPipeServer : BackgroundService
                 
                 var pipeSecurity = new System.IO.Pipes.PipeSecurity();
                 pipeSecurity.AddAccessRule(new System.IO.Pipes.PipeAccessRule(
-                    new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null),
-                    System.IO.Pipes.PipeAccessRights.ReadData | System.IO.Pipes.PipeAccessRights.WriteData | System.IO.Pipes.PipeAccessRights.CreateNewInstance | System.IO.Pipes.PipeAccessRights.ReadExtendedAttributes | System.IO.Pipes.PipeAccessRights.WriteExtendedAttributes | System.IO.Pipes.PipeAccessRights.ReadAttributes | System.IO.Pipes.PipeAccessRights.WriteAttributes | System.IO.Pipes.PipeAccessRights.ReadPermissions,
+                    System.Security.Principal.WindowsIdentity.GetCurrent().User!,
+                    System.IO.Pipes.PipeAccessRights.FullControl,
+                    System.Security.AccessControl.AccessControlType.Allow));
+                pipeSecurity.AddAccessRule(new System.IO.Pipes.PipeAccessRule(
+                    new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinAdministratorsSid, null),
+                    System.IO.Pipes.PipeAccessRights.ReadData | System.IO.Pipes.PipeAccessRights.WriteData | System.IO.Pipes.PipeAccessRights.ReadExtendedAttributes | System.IO.Pipes.PipeAccessRights.WriteExtendedAttributes | System.IO.Pipes.PipeAccessRights.ReadAttributes | System.IO.Pipes.PipeAccessRights.WriteAttributes | System.IO.Pipes.PipeAccessRights.ReadPermissions,
                     System.Security.AccessControl.AccessControlType.Allow));
 
                 _logger.LogDebug("Creating NamedPipe server instance...");
