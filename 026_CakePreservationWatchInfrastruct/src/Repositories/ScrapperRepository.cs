@@ -41,7 +41,7 @@ public class ScrapperRepository : IScraperRepository
             existingScraper = await _appDbContext.Artifacts
                 .Include(a => a.Metadatas)
                 .Include(a => a.ArtifactType)
-                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId, cancellationToken);
+                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
         }
 
         Artifact artifact;
@@ -158,7 +158,7 @@ public class ScrapperRepository : IScraperRepository
                 existingScraper = await _appDbContext.Artifacts
                     .Include(a => a.Metadatas)
                     .Include(a => a.ArtifactType)
-                    .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId, cancellationToken);
+                    .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
             }
 
             if (existingScraper is not null)
@@ -207,7 +207,7 @@ public class ScrapperRepository : IScraperRepository
             artifact = await _appDbContext.Artifacts
                 .Include(a => a.Metadatas)
                 .Include(a => a.ArtifactType)
-                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId, cancellationToken);
+                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
         }
 
         if (artifact is not null)
