@@ -58,7 +58,9 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
             artifact = await _appDbContext.Artifacts
                .Include(a => a.Metadatas)
                .Include(a => a.ArtifactType)
-               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId, cancellationToken);
+               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId &&
+                    a.ArtifactType != null &&
+                    a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
         }
 
         // The loaded artifact is tracked by the context, so updating it in place is enough for
@@ -261,7 +263,9 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
             artifact = await _appDbContext.Artifacts
                .Include(a => a.Metadatas)
                .Include(a => a.ArtifactType)
-               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId, cancellationToken);
+               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId &&
+                    a.ArtifactType != null &&
+                    a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
         }
 
         if (artifact != null)
