@@ -1227,8 +1227,10 @@ namespace Cake.Indexer.HPIA
                             {
                                 foreach (var pattern in patternStructByRootTermTag.Patterns3Dec)
                                 {
-                                    // Level-0 leaf flags are not checked here, so a single-word
-                                    // pattern is never reported as fulfilled.
+                                    // Level-0 leaf flags are checked here, so a single-word
+                                    // pattern is reported as fulfilled.
+                                    if (pattern.Value.IsLeafNode) { fulfilledPatterns.Add(pattern.Key); }
+
                                     fulfillingPatterns.Add(new TestStruct(pattern.Key, pattern.Value.SlotNodes));
                                 }
                             }
