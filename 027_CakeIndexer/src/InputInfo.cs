@@ -716,9 +716,9 @@ namespace Cake.Indexer
     }
 
     /// <summary>
-    /// Neighbours, sub-tokens, candidates and the selected candidate are copied deeply, so
-    /// SelectedCandidate in the target is a separate object, not a member of the target's
-    /// Candidates.
+    /// Sub-tokens, candidates and the selected candidate are copied deeply, while neighbours are
+    /// shared by reference, so SelectedCandidate in the target is a separate object, not a member
+    /// of the target's Candidates.
     /// </summary>
     public InputInfo Copy(InputInfo TargetInputInfo)
     {
@@ -728,10 +728,9 @@ namespace Cake.Indexer
       TargetInputInfo.InputTerm_Tag = this.InputTerm_Tag;
       TargetInputInfo.InputSemantics = this.InputSemantics;
 
-      // Copying neighbours copies their own neighbours too, so two linked tokens would copy each
-      // other back and forth without end.
-      if (this.PreviousInfo != null) { TargetInputInfo.PreviousInfo = this.PreviousInfo.Copy(new InputInfo()); }
-      if (this.NextInfo != null) { TargetInputInfo.NextInfo = this.NextInfo.Copy(new InputInfo()); }
+      // Neighbours are shared by reference, not copied.
+      if (this.PreviousInfo != null) { TargetInputInfo.PreviousInfo = this.PreviousInfo; }
+      if (this.NextInfo != null) { TargetInputInfo.NextInfo = this.NextInfo; }
       if (this.SubTokens != null)
       {
         TargetInputInfo.SubTokens = new List<InputInfo>();
@@ -820,9 +819,9 @@ namespace Cake.Indexer
             {
               if (currSelectedCandidate.InputTerm_Tag != null && currSelectedCandidate.InputTerm_Tag != TermToAssign.Kind)
                 result = 7; // Tag incoherence.
-              if (currSelectedCandidate.InputSemantics != null && clusters != null && clusters.Count > 0)
+              if (currSelectedCandidate.InputSemantics != null && TermToAssign.Clusters != null && TermToAssign.Clusters.Count > 0)
               {
-                if (!clusters.Contains(this.InputSemantics))
+                if (!TermToAssign.Clusters.Contains(currSelectedCandidate.InputSemantics))
                   result = 8; // Cluster incoherence.
               }
             }
@@ -869,7 +868,7 @@ namespace Cake.Indexer
         this.InputTerm_Tag = TermToAssign.Kind;
 
         InputInfo currSelectedCandidate = null;
-        if (this.Candidates.Count == 1)
+        if (this.Candidates != null && this.Candidates.Count == 1)
         {
           foreach (var currCandidate in this.Candidates)
           {
@@ -922,8 +921,8 @@ namespace Cake.Indexer
       var SemanticItem = string.Empty;
       if (this.InputSemantics != null)
         SemanticItem = string.Format(InputSemanticItemXmlAttributeFormat, this.InputSemantics.InternalCode);
-      var finalText = EscapeBraces(InputText);
-      var finalOriginalText = EscapeBraces(OriginalInputText);
+      var finalText = System.Security.SecurityElement.Escape(InputText);
+      var finalOriginalText = System.Security.SecurityElement.Escape(OriginalInputText);
 
       Result = string.Format(InputInfoXmlFormat, Result, finalText, finalOriginalText, TermTag, SemanticItem);
 
