@@ -405,11 +405,11 @@ namespace Cake.Indexer.PatternsTree
                    GenerateNewMetasWithValuesAsInputInfo(Pattern_METAPROPERTY_Info, IsWildCard, oArt, ValidSLOTsStackClone, oMeta,
                                                          NewPopulatedMetas, AllInputInfoCandidates, ThePatternFulfilled);
                  }
-                 // Each template meta is removed from the artifact after its copies exist; they
-                 // are still in MetasProducedInternally, from where the attribute-side generators
-                 // added them.
+                 // Each template meta is removed from the artifact and from MetasProducedInternally
+                 // after its copies exist.
                  foreach (Meta oMeta in PopulatedMetas)
                  {
+                   MetasProducedInternally.Remove(oMeta);
                    oMeta.Remove();
                  }
                  PopulatedMetas.Clear();
@@ -423,10 +423,11 @@ namespace Cake.Indexer.PatternsTree
          }
          if (PopulatedMeta != null)
          {
-            // When the value side yields nothing the meta is removed from the artifact, yet it
-            // stays in MetasProducedInternally and is still returned to the caller.
+            // When the value side yields nothing the meta is removed from the artifact and from
+            // MetasProducedInternally.
             if (!FillMetaPropertyWithValueSideNew(ref PopulatedMeta, Pattern_METAPROPERTY_Info, ValidSLOTsStackClone, RestrictionInfo))
             {
+              MetasProducedInternally.Remove(PopulatedMeta);
               PopulatedMeta.Remove();
               PopulatedMeta = null;
             }
@@ -450,6 +451,7 @@ namespace Cake.Indexer.PatternsTree
            {
              foreach (Meta oMeta in oErasedMetas)
              {
+               MetasProducedInternally.Remove(oMeta);
                oMeta.Remove();
              }
              oErasedMetas.Clear();
