@@ -799,14 +799,14 @@ namespace Cake.Indexer.PatternsTree
                 foreach (Pattern_SLOT item in OrderedPattern_SLOTs.Values)
                 {
                     // The last compulsory slot is the highest-weight slot that is neither optional
-                    // nor a wildcard and whose ComplexOr differs from the previous compulsory
-                    // slot. This way the members of one OR group after the first do not move it
-                    // forward.
+                    // nor a wildcard and whose ComplexOr is zero or differs from the previous
+                    // compulsory slot. This way the members of one OR group after the first do not
+                    // move it forward.
                     if (!item.IsOptional &&
                         !item.IsWildCard &&
                         LastCompulsoryWeight < item.Weight &&
                         LastCompulsoryWeight < item.Weight &&
-                        LastCompulsoryOR != item.ComplexOr)
+                        (item.ComplexOr == 0 || LastCompulsoryOR != item.ComplexOr))
                     {
                         LastCompulsoryWeight = item.Weight;
                         LastCompulsoryOR = item.ComplexOr;
