@@ -128,6 +128,10 @@ namespace Cake.Indexer.PatternsTree
                 //// This generates RSHPs and RSHPs according to Occurrences
                 this.GenerateOnlyRSHPs(IndexInfo, ArtifactToUse, DeleteArtifactContent, ref MustGenerateSummary);
             }
+            else if (DeleteArtifactContent)
+            {
+                ArtifactToUse.DeleteContents();
+            }
 
             //// An easier algorithm for just Occurrences
             if (this.IndexConfiguration.GenerateOccurrences)
@@ -2151,11 +2155,10 @@ namespace Cake.Indexer.PatternsTree
                 {
                     LeftSituation = LeftSides[i];
 
-                    tLeft = 0;
-                    tRight = 0;
-
                     for (int j = i + 1; j <= LeftSides.Count - 1; j++)
                     {
+                        tLeft = 0;
+                        tRight = 0;
                         oRSHP = this.CreateRSHPWithoutKEs(oArt, this.LocalEngine.Semantics_AssociationType, null, 0, null, 0, out RotateKEsDueToVerbSemantics);
 
                         LeftCandidate = LeftSides[j];
@@ -2210,11 +2213,10 @@ namespace Cake.Indexer.PatternsTree
                 {
                     RightSituation = RightSides[i];
 
-                    tLeft = 0;
-                    tRight = 0;
-
                     for (int j = i + 1; j <= RightSides.Count - 1; j++)
                     {
+                        tLeft = 0;
+                        tRight = 0;
                         oRSHP = this.CreateRSHPWithoutKEs(oArt, this.LocalEngine.Semantics_AssociationType, null, 0, null, 0, out RotateKEsDueToVerbSemantics);
 
                         RightCandidate = RightSides[j];
