@@ -1847,7 +1847,7 @@ namespace Cake.Indexer.PhraseIdentificator
                     if (hayTerminosComplejosSeparados || InputContainsAnyOfThePhraseIdentificatorSeparators(simpleTermNormalizedName) || TermIsAffectedByAnyTokenizationRule(simpleTermNormalizedName, ref additionalInputInfoCandidates))
                     {
                         inputsABuscar = null;
-                        if (hayTerminosComplejosSeparados && CompoundTermsForJP.TryGetValue(term, out inputsABuscar))
+                        if (hayTerminosComplejosSeparados && this.CompoundTermsForJP.TryGetValue(term, out inputsABuscar))
                         {
                             foreach (var item in inputsABuscar)
                             {
@@ -1924,7 +1924,7 @@ namespace Cake.Indexer.PhraseIdentificator
                         {                            
                             if (hayTerminosComplejosSeparados)
                             {
-                                if (CompoundTermsForJP.TryGetValue(term, out inputsABuscar))
+                                if (this.CompoundTermsForJP.TryGetValue(term, out inputsABuscar))
                                 {
                                     secondInputInfoAux3_list = inputsABuscar.Select(c => c.ToArray()).ToList();
                                 }
@@ -2547,7 +2547,7 @@ namespace Cake.Indexer.PhraseIdentificator
                 Term value = null;
                 // When the whole key already exists, the prefix walk is skipped. Only the final
                 // value is reconciled with whatever is stored there.
-                if (!DictionaryIdentifierTerms.TryGetValue(key, out value))
+                if (key == null || !DictionaryIdentifierTerms.TryGetValue(key, out value))
                 {
                     if (DictionarySB == null)
                     {
