@@ -124,7 +124,7 @@ namespace Cake.Indexer.WordsToNumbers
                                 {
                                     this.dictionaryOfNumbersLetters.Add(item.B, value);
 
-                                    if (this.ActivateNumbersToWord)
+                                    if (this.ActivateNumbersToWord && !this.dictionaryOfLettersNumbers.ContainsKey(value.Key.ToString()))
                                     {
                                         this.dictionaryOfLettersNumbers.Add(value.Key.ToString(), new KeyValuePair<string, bool>(item.B, value.Value));
                                     }
@@ -247,7 +247,7 @@ namespace Cake.Indexer.WordsToNumbers
                     }
                     else
                     {
-                        words = NumberToWords(input, ListMultiplier);
+                        words = this.dictionaryOfLettersNumbers.Count > 0 ? NumberToWords(input, ListMultiplier) : null;
                         if (words != null)
                         {
                             inputInfo.OriginalInputText = inputInfo.InputText;
