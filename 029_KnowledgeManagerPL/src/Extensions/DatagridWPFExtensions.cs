@@ -71,8 +71,14 @@ namespace KnowledgeManager.PL.Extensions
             if (datagrid != null)
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                datagrid.SelectAll();
-                Mouse.OverrideCursor = null;
+                try
+                {
+                    datagrid.SelectAll();
+                }
+                finally
+                {
+                    Mouse.OverrideCursor = null;
+                }
             }
         }
 
@@ -440,17 +446,6 @@ namespace KnowledgeManager.PL.Extensions
 
                 var cakeElementCollection = new CollectionViewSource { Source = observableCAKEElements };
                 cakeElementCollectionView = cakeElementCollection.View;
-                if (useAlphanumericComparer)
-                {
-                    // The cast relies on the view being a ListCollectionView. If it fails, the
-                    // exception is swallowed and the comparer is not applied.
-                    try
-                    {
-                        ((ListCollectionView)cakeElementCollectionView).CustomSort = new AlphanumericComparerKE();
-                    }
-                    catch (Exception)
-                    { }
-                }
 
                 if (cakeElementCollectionView != null)
                 {
@@ -461,6 +456,18 @@ namespace KnowledgeManager.PL.Extensions
                             // Each name is a property path, sorted ascending in the order given.
                             cakeElementCollectionView.SortDescriptions.Add(new SortDescription(sortDescription, ListSortDirection.Ascending));
                         }
+                    }
+
+                    if (useAlphanumericComparer)
+                    {
+                        // The cast relies on the view being a ListCollectionView. If it fails, the
+                        // exception is swallowed and the comparer is not applied.
+                        try
+                        {
+                            ((ListCollectionView)cakeElementCollectionView).CustomSort = new AlphanumericComparerKE();
+                        }
+                        catch (Exception)
+                        { }
                     }
 
                     if (treeView.ItemsSource != null)
