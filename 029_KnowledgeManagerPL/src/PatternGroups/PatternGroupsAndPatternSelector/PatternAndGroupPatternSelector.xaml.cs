@@ -200,8 +200,8 @@ namespace KnowledgeManager.PL.PatternGroups.PatternGroupsAndPatternSelector
         {
             var elements = Element.BuildElementsFromPatternGroupsAndPatterns(PatternGroups, Patterns);
 
-            // With no elements, an existing collection is kept as it is rather than cleared, so a
-            // refresh after everything was removed shows whatever the grid already holds.
+            // With no elements, an existing collection is emptied rather than replaced, so a
+            // refresh after everything was removed shows an empty grid.
             if(elements?.Count > 0)
             {
                 if(ViewModel.Elements == null)
@@ -225,6 +225,10 @@ namespace KnowledgeManager.PL.PatternGroups.PatternGroupsAndPatternSelector
                 if (ViewModel.Elements == null)
                 {
                     ViewModel.Elements = new System.Collections.ObjectModel.ObservableCollection<Element>();
+                }
+                else
+                {
+                    ViewModel.Elements.Clear();
                 }
             }
 
