@@ -33,8 +33,9 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties.MetaPropertiesAttributeVal
         {
             System.Collections.Generic.IList<DateTime> selectedDates = CalendarNavigator.SelectedDates;
             // Keeps only the first selected date; with a multi-date selection the rest are
-            // dropped, and an empty list here would throw.
-            _selectedDate = selectedDates[0];
+            // dropped, and an empty list keeps the previously stored date.
+            if (selectedDates.Count > 0)
+                _selectedDate = selectedDates[0];
         }
 
         private void OkButton_Click(object sender, RoutedEventArgs e)
