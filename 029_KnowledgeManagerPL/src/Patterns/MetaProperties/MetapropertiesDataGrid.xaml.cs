@@ -1397,8 +1397,8 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
                                         System.Windows.Forms.MessageBox.Show(showMessage, WindowExtension.GetCurrentExeTitle(), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 
                                         // The success text is recounted from what is left in this
-                                        // row. If the values listed in removeList were removed, ok
-                                        // keeps its value from an earlier row.
+                                        // row. The values left are then deleted, and if none are
+                                        // left, ok keeps its value from an earlier row.
                                         if (selectedMetaproperty.Count == 1)
                                         {
                                             msg = KnowledgeManager.PL.Properties.Resources.DELETE_1_METAPROPERTY_OK;
@@ -1406,6 +1406,11 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
                                         else
                                         {
                                             msg = String.Format(KnowledgeManager.PL.Properties.Resources.DELETE_N_METAPROPERTIES_OK_FORMAT, selectedMetaproperty.Count);
+                                        }
+
+                                        if (selectedMetaproperty.Count > 0)
+                                        {
+                                            ok = this.DeleteMetaproperties(selectedMetaproperty);
                                         }
                                     }
                                     else
@@ -2183,6 +2188,7 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
                     // SCM for its semantic. The first add then creates the artifact under that KE.
                     this.originalKEToDrawArtifactContent = this._dataStore.Engine.SCM_FirstKEinSCMForASemantic(this.MyselectedKE.Term, this._dataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms);
 
+                    this.metapropertiesDataTable = new ObservableCollection<MetaList<SlotRestrictionSetup_MetapropertyInfo>>();
                     this.propertiesDataGrid.ItemsSource = null;
 
                     // In multi mode a term with no artifact starts its first complex group at id
