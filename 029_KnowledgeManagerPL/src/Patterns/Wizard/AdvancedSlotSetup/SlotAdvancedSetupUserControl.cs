@@ -804,7 +804,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.AdvancedSlotSetup
             // reflects the data store after adds or deletes.
             VocabularyDataSet.VocabularyDataTable newAliasDataTable = this.dataStore.Vocabulary.GetTermsForDataGridView(advancedSetup);
 
-            if (string.IsNullOrEmpty(this.resultSortExpressionExcludedTerm))
+            if (newAliasDataTable != null && string.IsNullOrEmpty(this.resultSortExpressionExcludedTerm))
             {
                 // The sort expression is built once and kept across reloads, so a sort the user
                 // chose by clicking a header survives later loads.
@@ -1102,7 +1102,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.AdvancedSlotSetup
             // over it.
             RulesDataSet.RULESDataTable subRuleDataTable = this.dataStore.Patterns.GetRulesForDataGridView(advancedSetup);
 
-            if (string.IsNullOrEmpty(this.resultSortExpressionSubRule))
+            if (subRuleDataTable != null && string.IsNullOrEmpty(this.resultSortExpressionSubRule))
             {
                 // As with excluded terms, the first load fixes the default ascending sort by
                 // description, and later loads reuse whatever sort is current.
