@@ -334,8 +334,6 @@ namespace KnowledgeManager.PL.Stemming.Affixes
                             // Then update editing affix
                             success = this.dataStore.Affixes.UpdateAffixes(this.editingaffix, this.affixTextBox.Text, this.SelectedAffixType);
 
-                            success = true;
-
                             if (!success)
                             {
                                 this.Cursor = Cursors.Default;
