@@ -232,7 +232,7 @@ namespace KnowledgeManager.PL.Stemming.Affixes
         {
             // Both filters are cleared before the view is re-filtered, so every affix is shown
             // again.
-            this.affixTypeComboBox.Text = string.Empty;
+            this.affixTypeComboBox.SelectedIndex = -1;
             this.affixTextBox.Text = string.Empty;
 
             this.ApplyFiltersInView();
