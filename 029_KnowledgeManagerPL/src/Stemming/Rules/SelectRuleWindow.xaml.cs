@@ -271,6 +271,10 @@ namespace KnowledgeManager.PL.Stemming.Rules
                     {
                         this.ReCreateIndexer();
                     }
+                    else
+                    {
+                        this.LoadRulesDataGridView();
+                    }
                 }
             }
             catch (Exception ex)
