@@ -340,7 +340,7 @@ namespace KnowledgeManager.PL.TermTags
                 bool kmCOdeOk = ValidateControlJC(checkBoxUseKmCode.Checked, kMCodeUpDown, errorProvider1, editingTermTag);
 
 
-                controlsOk &= kmCOdeOk & ValidateAppDomainNumericUpDown() & ValidateCorpusStatsNumericUpDown() & ValidateAppCorpusNumericUpDown()
+                controlsOk &= kmCOdeOk & ValidateAppDomainNumericUpDown() & ValidateCorpusStatsNumericUpDown() & ValidateAppCorpusNumericUpDown() & ValidateTermTagType()
 ;
                 string comments = commentsTextBox.Text;
                 // Sin errores en la informaciуn tecleada por el usuario...
