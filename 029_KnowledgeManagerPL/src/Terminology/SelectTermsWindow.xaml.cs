@@ -159,16 +159,16 @@ namespace KnowledgeManager.PL.Terminology {
 			if (internalcanCheckOnlyOne) {
 				selectedTermsCheckbox = SelectTermUserControl.GetSelectedTerms();
 			} else if (enumTs == EnumThesaurusSelector.ThesaurusSelector) {
-				selectedTermsCheckbox = SelectTermUserControl.GetSelectedTermsWithModels();
-			} else if (enumTs == EnumThesaurusSelector.ThesaurusSelectorWithModels) {
 				selectedTermsCheckbox = SelectTermUserControl.GetSelectedTermsFromCheckbox();
+			} else if (enumTs == EnumThesaurusSelector.ThesaurusSelectorWithModels) {
+				selectedTermsCheckbox = SelectTermUserControl.GetSelectedTermsWithModels();
 			} else if (enumTs == EnumThesaurusSelector.ThesaurusSelectorWithMetaproperties) {
 				selectedTermsCheckbox = SelectTermUserControl.GetSelectedTermsWithMetas();
 			}
 
 			// The selection has already been copied into selectedTermsCheckbox, so clearing the
 			// control's checkbox state here does not lose the result handed back to the caller.
-			ClearPropertiesCheckbox();
+			if (!internalcanCheckOnlyOne || selectedTermsCheckbox.Count == 1) ClearPropertiesCheckbox();
 			if (internalcanCheckOnlyOne) {
 				// Exactly one term is required. Zero or several terms show a warning and return,
 				// leaving the window open for another try.
