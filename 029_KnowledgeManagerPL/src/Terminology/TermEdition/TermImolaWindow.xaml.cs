@@ -247,8 +247,8 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
 
                 // This runs last, because it overwrites the checked state, enabled state and
                 // tooltip set from the term earlier in Init. It bases them on the tag the edition
-                // control now holds.
-                ChangeStateBelongsToDomainFromTermTag(nameTextBox.IsEnabled, termEditionUserControl1.TermTag);
+                // control now holds; an existing term keeps its stored flag.
+                ChangeStateBelongsToDomainFromTermTag(term != null ? term.BelongsToDomain : nameTextBox.IsEnabled, termEditionUserControl1.TermTag);
             }
 
             catch (Exception ex)
@@ -628,8 +628,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             if (selectedTermTag != null)
             {
                 // The first argument sets the checked state, not the enabled state. Init passes
-                // nameTextBox.IsEnabled here, so a panel opened from suggestions shows the box
-                // unchecked.
+                // the stored flag of an existing term, and nameTextBox.IsEnabled for a new one.
                 domainCheckBox.IsChecked = isBelongsToDomainEnabled;
 
                 if (!selectedTermTag.HasAVerbTermTagAsARoot)
