@@ -223,9 +223,9 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 this.LoadRelationshipsofTerm();
 
                 // This call runs last and overwrites the domain state set earlier from the term.
-                // The checkbox ends up checked exactly when the name box is enabled and a tag is
-                // selected, so it is false when the term came from suggestions.
-                this.ChangeStateBelongsToDomainFromTermTag(this.nameTextBox.IsEnabled, this.termSemanticUserControl.TermTag);
+                // When a tag is selected, an existing term keeps its stored flag; otherwise the
+                // checkbox is checked exactly when the name box is enabled.
+                this.ChangeStateBelongsToDomainFromTermTag(term != null ? term.BelongsToDomain : this.nameTextBox.IsEnabled, this.termSemanticUserControl.TermTag);
             }
             catch (Exception ex)
             {
@@ -384,6 +384,10 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
 
                                 if (accept)
                                 {
+                                    if (this.EditingTerm == null)
+                                    {
+                                        this.EditingTerm = newTerm;
+                                    }
                                     // Every translation control is given the saved term before it
                                     // creates or removes its translation, so that new translations
                                     // attach to the term just created on insert.
@@ -401,7 +405,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // the term already saved.
                                 if (accept && !cancel)
                                 {
-                                    // On insert EditingTerm is still null until here. Setting it
+                                    // On insert EditingTerm is set once the save succeeds, which
                                     // lets a later Cancel delete the term that was just created.
                                     if (this.EditingTerm == null)
                                     {
@@ -473,8 +477,8 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
         void Cancel()
         {
             // In edit mode Cancel only reports false. In insert mode it first deletes EditingTerm,
-            // which is set only after a successful Accept, and if that delete fails the panel
-            // stays open. An insert cancelled before anything was saved raises no event at all.
+            // which is set only after a successful save, and if that delete fails the panel
+            // stays open. An insert cancelled before anything was saved only reports false.
             if (!this.isInsert)
             {
                 this.DialogResultHandLer?.Invoke(this, false);
@@ -492,13 +496,17 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                         MessageBox.Show(Window.GetWindow(this), KnowledgeManager.PL.Properties.Resources.CANNOT_DELETE_1_TERM, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Warning);
                     }
                 }
+                else
+                {
+                    this.DialogResultHandLer?.Invoke(this, false);
+                }
             }
         }
         /// <summary>
         /// Resets the domain controls and then rebuilds them from the selected tag. Only tags
         /// rooted in a verb tag let the user change the flag; unclassified tags show a forced-false
         /// tooltip and all other tags a forced-true tooltip. The checkbox value is set from the
-        /// first argument, not from the term's stored flag.
+        /// first argument, which Init gives as the stored flag of an existing term.
         /// </summary>
         private void ChangeStateBelongsToDomainFromTermTag(bool isBelongsToDomainEnabled, Term_Tag selectedTermTag)
         {
