@@ -102,7 +102,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             this.withoutNewTerm = withoutNewTerm;
             this.readOnly = ReadOnly;
 
-            return this.Init(dataStore, term, isInsert, false, language, AllowChangeClusters, ReadOnly: false);
+            return this.Init(dataStore, term, isInsert, false, language, AllowChangeClusters, ReadOnly: ReadOnly);
         }
         
         public bool Init(DataStore dataStore, Term term, bool isInsert, bool fromSuggestions = false, Language language = null, bool AllowChangeClusters = false, bool ReadOnly = false)
@@ -204,6 +204,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 }
 
                 this.ChangeStateBelongsToDomainFromTermTag(isBelongsToDomainEnabled, this.termEditionUserControl1.TermTag);
+                result = true;
             }
             catch (Exception ex)
             {
