@@ -305,6 +305,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition.TranslationsUserControl
 
                 // An empty baseline means a later blank LostFocus will not reach here again.
                 this._originalTranslation = string.Empty;
+                _PreviousTranslation = null;
             }
         }
 
