@@ -649,8 +649,8 @@ namespace KnowledgeManager.PL.Terminology
                 {
                     this.thesaurusControl = thesaurusControl;
 
-                    // The stored hideNewTermOption field is passed in and stored again by LoadUI.
-                    LoadUI(term, hideNewTermOption);
+                    // The withoutNewTerm argument is passed in and stored by LoadUI.
+                    LoadUI(term, withoutNewTerm != 0);
                 }
                 catch (Exception exception)
                 {
