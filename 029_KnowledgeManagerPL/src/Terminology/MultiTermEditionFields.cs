@@ -6,7 +6,7 @@ namespace KnowledgeManager.PL.Terminology
 {
     /// <summary>
     /// The values the multi-term editor applies to every term selected: a field left null keeps each term's own
-    /// value (the relationship type is applied as it is).
+    /// value.
     /// </summary>
     public class MultiTermEditionFields
     {

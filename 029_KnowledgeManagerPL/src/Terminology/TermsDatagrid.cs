@@ -712,10 +712,10 @@ namespace KnowledgeManager.PL.Terminology
                 // From here on, enable means "rows exist and the selection may be opened". Each
                 // later item narrows it further.
                 enable = enable && canEdit;
-                // With more than one row in the grid, Edit needs change rights rather than open
-                // rights, because editing can become a batch edit. For example, with 5 rows, open
-                // rights and no change rights, Edit ends up disabled.
-                if (this.TermsWPFDataGrid.Items != null && this.TermsWPFDataGrid.Items.Count > 1)
+                // With more than one row selected, Edit needs change rights rather than open
+                // rights, because editing becomes a batch edit. For example, with 5 selected rows,
+                // open rights and no change rights, Edit ends up disabled.
+                if (this.TermsWPFDataGrid.SelectedItems != null && this.TermsWPFDataGrid.SelectedItems.Count > 1)
                     canEdit = canChange;
 
                 EditTermMenuItem.IsEnabled = enable && canEdit;
@@ -1334,7 +1334,10 @@ namespace KnowledgeManager.PL.Terminology
                     newSemantics = fieldSetup.Clusters;
                 }
                 //Relationship type
-                newRelationshipType = fieldSetup.RelationshipType;
+                if (fieldSetup.RelationshipType != null)
+                {
+                    newRelationshipType = fieldSetup.RelationshipType;
+                }
                 //Gender
                 if (fieldSetup.Gender.HasValue)
                 {
