@@ -304,7 +304,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
 
             if (CAKEEngine.IsImola)
             {
-                if (SelectedSemantic != null && SelectedSemantic.Equals(dataStore.Engine.Semantics_EquivalenceType))
+                if (SelectedSemantic != null && Term1?.Language != null && SelectedSemantic.Equals(dataStore.Engine.Semantics_EquivalenceType))
                 {
                     ViewModel.AvailableTerms =
                         new ObservableCollection<Term>(
@@ -477,7 +477,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
             if ( result )
             {
                 this.thesaurus = theThesaurus;
-                this.fromAuthoring = true;
+                this.fromAuthoring = isFromAuthoring;
             }
 
             DataContext = this.ViewModel;
@@ -774,6 +774,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
             {
                 this.childrenCannotBeAdded = new List<string>();
             }
+            this.childrenCannotBeAdded.Clear();
 
             try
             {
@@ -925,7 +926,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
             if (doMerge)
             {
                 NotValidNewSynonymQuestion dialogNotValidNewSynonymQuestion = new NotValidNewSynonymQuestion();
-                result = dialogNotValidNewSynonymQuestion.Init(this.dataStore, this.source, this.destination.NormalizedName);
+                result = dialogNotValidNewSynonymQuestion.Init(this.dataStore, this.source, (this.destination ?? ViewModel.Term2?.FirstOrDefault())?.NormalizedName);
                 dialogNotValidNewSynonymQuestion.SetMergeButtonIsEnabled(this.AllowMerge);
 
                 if (result == true)
@@ -957,7 +958,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
 
                 else
                 {
-                    if (!string.IsNullOrWhiteSpace(error))
+                    if (!string.IsNullOrWhiteSpace(error) || childrenCannotBeAdded?.Count > 0)
                     {
                         this.myErrorSuggestion = error;
                         if (childrenCannotBeAdded?.Count > 0)
@@ -969,6 +970,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
                                 sb.Append(childNot).Append(Environment.NewLine);
 
                             }
+                            error = sb.ToString();
                         }
 
                         this.DialogResult = null;
