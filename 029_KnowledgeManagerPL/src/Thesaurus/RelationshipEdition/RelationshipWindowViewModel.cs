@@ -480,7 +480,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
                 var artifactToUse = this.SelectedSemantic.Engine.ArtifactForCalculatingHierarchies ?? this.SelectedSemantic.Engine.DomainArtifact;
                     
                 // There is no reason to search
-                if (Term1.IsVariabilityTerm)
+                if (Term1 != null && Term1.IsVariabilityTerm)
                 {
                     // A relationship clashes when it has the same semantic, one of sub-kinds
                     // 1100250 or 1100200 and the same group id, and either starts from another
