@@ -186,7 +186,7 @@ namespace Quarinor.Authoring.Library.Client.Word.Plugin
         {
             var currentExeTitle = WindowExtension.GetCurrentExeTitle();
 
-            string fileFullName = Globals.ThisAddIn.Application.ActiveWindow.Document.Path;
+            string fileFullName = Path.Combine(Globals.ThisAddIn.Application.ActiveWindow.Document.Path, Globals.ThisAddIn.Application.ActiveWindow.Document.Name);
             string documentNameAndExt = Globals.ThisAddIn.Application.ActiveWindow.Document.Name;
             string directoryName = Path.GetDirectoryName(fileFullName);
 
