@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceProcess;
@@ -21,7 +22,10 @@ namespace Ralleno.NET.Services.Client
 
         protected override void OnStart(string[] args)
         {
-            this.InitService();
+            if (!this.InitService())
+            {
+                throw new InvalidOperationException("Service host could not be opened at " + _address);
+            }
         }
 
         protected override void OnStop()
@@ -58,8 +62,9 @@ namespace Ralleno.NET.Services.Client
 
                 isOk = true;
             }
-            catch
+            catch (Exception ex)
             {
+                this.EventLog.WriteEntry(ex.ToString(), EventLogEntryType.Error);
                 isOk = false;
             }
             return isOk;
