@@ -22,6 +22,7 @@ namespace Ralleno.NET.Services.Client
         private static ComputerInfo computerInfo;
         private object mutex = new object();
         private static ServiceController skynet;
+        private static PerformanceCounter cpuCounter;
 
         public RallenoMachine StartClient(string configFile, bool gui)
         {
@@ -90,13 +91,17 @@ namespace Ralleno.NET.Services.Client
             Process[] process = null;
             try
             {
-                machine.cpu_usage = skynet != null ? string.Format("{0}%", new PerformanceCounter
+                if (skynet != null && cpuCounter == null)
+                {
+                    cpuCounter = new PerformanceCounter
                     {
                         CategoryName = "Process",
                         CounterName = "% Processor Time",
                         InstanceName = this.processName,
                         ReadOnly = true
-                    }.NextValue()) : string.Empty;
+                    };
+                }
+                machine.cpu_usage = skynet != null ? string.Format("{0}%", cpuCounter.NextValue()) : string.Empty;
 
                 process = Process.GetProcessesByName(this.processName);
                 if (process != null && process.Length > 0)
@@ -112,6 +117,7 @@ namespace Ralleno.NET.Services.Client
             }
             catch
             {
+                cpuCounter = null;
                 machine.cpu_usage = string.Empty;
                 machine.memory_usage = "-1";
                 machine.start_at = "-1";
