@@ -84,8 +84,8 @@ namespace Cake.RepositoryConnectionManager
 
             if (oslcKmConfigurationOptions != null)
             {
-                // The SQL file path is loaded from the "ParsingConfigurationPath" parameter.
-                this.ViewModel.SqlFile = oslcKmConfigurationOptions.GetStringParameterByNameFromConnectionParams("ParsingConfigurationPath");
+                // The SQL file path is loaded from the additional parameters, where it is saved.
+                this.ViewModel.SqlFile = oslcKmConfigurationOptions.GetStringParameterByNameFromConnectionParams(ConnectionParams.AdditionalParameters);
 
                 this.bannerImage = bannerImage;
                 this.bannerBackgroundImage = bannerBackgroundImage;
