@@ -267,11 +267,19 @@ namespace Cake.RepositoryConnectionManager
                 // ViewModel.OslcKmTypeUserControl.
                 ViewModel.OslcKmSource = oslcKmConfigurationOptions.SelectedOslcKmSource;
 
+                if (!OslcKmSourceAndOslcKmTypeAndOslcKmTypeBasicConfigurationUserControls.ContainsKey(oslcKmConfigurationOptions.SelectedOslcKmSource))
+                {
+                    this.ViewModel.OslcKmBasicConfigurationUserControl = null;
+                }
+
                 this.ViewModel.OslcKmTypeUserControl.Init(oslcKmConfigurationOptions);
 
-                // This passes ViewModel.OslcKmBasicConfigurationUserControl without a null check.
-                // It is only non-null if the type selector's Init raised SelectedItemChanged.
-                this.OslcKmBasicConfigurationUserControl_Init(this.ViewModel.OslcKmBasicConfigurationUserControl, oslcKmConfigurationOptions);
+                // ViewModel.OslcKmBasicConfigurationUserControl is null for a source with no
+                // basic-configuration control, so it is only initialised when present.
+                if (this.ViewModel.OslcKmBasicConfigurationUserControl != null)
+                {
+                    this.OslcKmBasicConfigurationUserControl_Init(this.ViewModel.OslcKmBasicConfigurationUserControl, oslcKmConfigurationOptions);
+                }
 
                 this.LoadAdvancedConfigurationOptions(oslcKmConfigurationOptions);
             }          
