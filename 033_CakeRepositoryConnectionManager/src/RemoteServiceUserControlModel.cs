@@ -43,7 +43,7 @@ namespace Cake.RepositoryConnectionManager
 
                 if (string.IsNullOrWhiteSpace(SelectedWebServiceUrl))
                 {
-                    message = null;
+                    message = "A web service address is required.";
                 }
                 else
                 {
