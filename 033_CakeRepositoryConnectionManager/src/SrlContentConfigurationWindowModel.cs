@@ -198,9 +198,9 @@ namespace Cake.RepositoryConnectionManager
                     newRow = result.NewArtifactTypeConfigurationRow();
                     newRow.ArtifactType = dr.ArtifactType;
                     if (!dr.IsIndexableNull()) newRow.Indexable = dr.Indexable;
-                    // AsArtifact is guarded by the Indexable null check, not its own, so it is
-                    // copied only when Indexable is set.
-                    if (!dr.IsIndexableNull()) newRow.AsArtifact = dr.AsArtifact;
+                    // AsArtifact is guarded by its own null check, so it is copied only when
+                    // AsArtifact is set.
+                    if (!dr.IsNull("AsArtifact")) newRow.AsArtifact = dr.AsArtifact;
                     if (!dr.IsQualityUnitNull()) newRow.QualityUnit = dr.QualityUnit;
                     if (!dr.IsParseMetaPropertiesNull()) newRow.ParseMetaProperties = dr.ParseMetaProperties;
                     if (!dr.IsIsTextualNull()) newRow.IsTextual = dr.IsTextual;
