@@ -72,5 +72,41 @@ namespace knowledgeManager.Tests
                 Assert.True(screen.FilterShown);
             }
         }
+
+        [Fact]
+        public void DeletingSeveralListedFilesRemovesExactlyTheSelectedOnes()
+        {
+            SessionEngine engine = new SessionEngine();
+            DataStore dataStore = new DataStore(engine, null, null, null, System.DateTime.Now);
+            string[] files = Enumerable.Range(0, 4).Select(i => Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt")).ToArray();
+            foreach (string file in files)
+            {
+                File.WriteAllText(file, "valve");
+            }
+            using (Form host = new Form())
+            using (AddDictionaryByFile screen = new AddDictionaryByFile())
+            {
+                host.Controls.Add(screen);
+                host.Show();
+                Assert.True(screen.Init(dataStore, null));
+                foreach (string file in files)
+                {
+                    screen.Controls.Find("dictionaryTextBox", true)[0].Text = file;
+                    ((Button)screen.Controls.Find("addDictionaryButton", true)[0]).PerformClick();
+                }
+                DataGridView grid = (DataGridView)screen.Controls.Find("dictionaryDataGridView", true)[0];
+                Assert.Equal(4, grid.RowCount);
+
+                // The third row is picked first, then the first one.
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                grid.Rows[0].Selected = true;
+                grid.ContextMenuStrip.Items["deleteDictionaryToolStripMenuItem"].PerformClick();
+
+                Assert.Equal(2, grid.RowCount);
+                Assert.Equal(files[1], grid.Rows[0].Cells["DictionarySourceColumn"].Value);
+                Assert.Equal(files[3], grid.Rows[1].Cells["DictionarySourceColumn"].Value);
+            }
+        }
     }
 }

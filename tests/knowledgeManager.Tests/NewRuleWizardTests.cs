@@ -125,5 +125,29 @@ namespace knowledgeManager.Tests
             Assert.Equal(3, rule.Pattern_SLOTs.Count);
             Assert.Same(rule.Pattern_SLOTs[1], rule.RSHPsToGenerate().Single().First().PatternSLOT);
         }
+
+        [Fact]
+        public void ARelationshipWithTwoLeftSidesKeepsTheirOrderInTheEditor()
+        {
+            wizard.AnalyseSentence("The pump shall supply fuel.");
+            Rshp_PatternSlotSetup relationship = Relationship(3, 0, 4);
+            relationship.LeftSides.Add(Side(wizard.SlotSetups[1], PatternSLOTKind.LeftSide, 1));
+            using (System.Windows.Forms.Form host = new System.Windows.Forms.Form())
+            {
+                Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp.GraphicRshp graphicRshp = new Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp.GraphicRshp();
+                host.Controls.Add(graphicRshp);
+                host.Show();
+                graphicRshp.Init(new DataStore(engine, null, indexer, indexer.IndexConfiguration, DateTime.Now));
+                graphicRshp.GetSlotIndex = tokens => tokens != null && tokens.SlotSetup != null ? wizard.SlotSetups.IndexOf(tokens.SlotSetup) : (int?)null;
+                foreach (Rshp_PatternSlotBitSetup side in new[] { relationship.VerbSide }.Concat(relationship.LeftSides).Concat(relationship.RightSides))
+                {
+                    side.GraphicTokens = new GraphicTokens { SlotSetup = side.SlotSetup, Tokens = new System.Collections.Generic.List<SyntaxInputInfo> { wizard.Tokens[wizard.SlotSetups.IndexOf(side.SlotSetup)] } };
+                }
+
+                Assert.True(graphicRshp.LoadRshp(relationship));
+
+                Assert.Equal(new[] { wizard.SlotSetups[0], wizard.SlotSetups[1] }, graphicRshp.GetRshpSetup(1).LeftSides.Select(side => side.SlotSetup));
+            }
+        }
     }
 }
