@@ -249,6 +249,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 // tooltip set from the term earlier in Init. It bases them on the tag the edition
                 // control now holds; an existing term keeps its stored flag.
                 ChangeStateBelongsToDomainFromTermTag(term != null ? term.BelongsToDomain : nameTextBox.IsEnabled, termEditionUserControl1.TermTag);
+                returnValue = true;
             }
 
             catch (Exception ex)
@@ -591,7 +592,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             {
                 // For an insert, Cancel deletes the term that was created. If the delete fails, no
                 // result is raised and the panel stays open. When EditingTerm is null there is
-                // nothing to delete, and no result is raised either.
+                // nothing to delete, and Cancel only reports false.
                 if (EditingTerm != null)
                 {
                     if (EditingTerm.Delete())
@@ -610,6 +611,13 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                             WindowExtension.GetCurrentExeTitle(),
                             MessageBoxButton.OK,
                             MessageBoxImage.Exclamation);
+                    }
+                }
+                else
+                {
+                    if (DialogResultHandLer != null)
+                    {
+                        DialogResultHandLer(this, false);
                     }
                 }
             }
