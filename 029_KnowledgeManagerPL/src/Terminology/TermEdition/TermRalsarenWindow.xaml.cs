@@ -133,7 +133,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
         public bool Init(DataStore dataStore, Term term, bool isInsert, bool fromSuggestions = false, 
             Language language = null, bool AllowChangeClusters = false, bool ReadOnly = false)
         {
-            // Result is never set to true, so Init returns false both on success and on failure.
+            // Result is set to true once every step has run; a failure returns false.
             bool Result = false;
             this.readOnly = ReadOnly;
             try
@@ -226,6 +226,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 // When a tag is selected, an existing term keeps its stored flag; otherwise the
                 // checkbox is checked exactly when the name box is enabled.
                 this.ChangeStateBelongsToDomainFromTermTag(term != null ? term.BelongsToDomain : this.nameTextBox.IsEnabled, this.termSemanticUserControl.TermTag);
+                Result = true;
             }
             catch (Exception ex)
             {
