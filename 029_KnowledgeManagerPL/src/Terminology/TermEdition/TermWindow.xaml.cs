@@ -303,7 +303,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 participatesAsExampleForClusterSlotInPatterns = null;
                                 // A local copy is passed by ref because a property cannot be. For
                                 // a new term the store creates the Term and returns it here. It is
-                                // written back to EditingTerm only after translations are saved.
+                                // written back to EditingTerm once the save succeeds.
                                 var internalEditingTerm = this.EditingTerm;
                                 // The four callbacks run inside the save, in this order: cannot
                                 // edit, cannot insert, already exists, and errors from patterns.
@@ -339,6 +339,10 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // written only after a successful save, never before.
                                 if (isAccepted)
                                 {
+                                    if (this.EditingTerm == null)
+                                    {
+                                        this.EditingTerm = internalEditingTerm;
+                                    }
                                     if (this.translationTermsUserControl != null)
                                     {
                                         var collection = this.translationTermsUserControl.translationUserControls;
@@ -430,7 +434,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
         /// <summary>
         /// A new term already exists in the store while its panel is open, so cancelling deletes
         /// it. If the delete fails, the panel stays open and no result is raised. An insert with no
-        /// term raises nothing.
+        /// term only reports false.
         /// </summary>
         private void Cancel()
         {
@@ -446,6 +450,10 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                     {
                         MessageBox.Show(Window.GetWindow(this), Properties.Resources.CANNOT_DELETE_1_TERM, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Warning);
                     }
+                }
+                else
+                {
+                    DialogResultHandLer?.Invoke(this, false);
                 }
             }
             else
