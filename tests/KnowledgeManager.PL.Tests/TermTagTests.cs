@@ -54,6 +54,26 @@ namespace KnowledgeManager.PL.Tests
         }
 
         [Fact]
+        public void TermTagFormRefusesANounAndVerbTypeTogether()
+        {
+            SessionEngine engine = new SessionEngine();
+            Term_Tag component = engine.AddTerm_Tag("Component", engine.NounType, 101);
+            using (TermTag form = new TermTag())
+            {
+                form.Init(new DataStore(engine, null), component, false);
+                form.Show();
+
+                Find<CheckBox>(form, "nounTypeCheckBox").Checked = true;
+                Find<CheckBox>(form, "verbTypeCheckBox").Checked = true;
+                Find<Button>(form, "okButton").PerformClick();
+
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+                Assert.False(component.Noun_Type);
+                Assert.False(component.Verb_type);
+            }
+        }
+
+        [Fact]
         public void TermTagFormInsertsANewTagUnderItsParent()
         {
             SessionEngine engine = new SessionEngine();
