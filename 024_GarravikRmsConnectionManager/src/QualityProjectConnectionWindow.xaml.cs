@@ -723,7 +723,7 @@ namespace Garravik.RmsConnectionManager
                         {
                             this.Cursor = Cursors.Wait;
                             credentials.UID = dlg.RmsRepositoryCredentials.ViewModel.User;
-                            userPassword = dlg.RmsRepositoryCredentials.requirementRepositoryPasswordTextBox.Password;
+                            userPassword = dlg.RmsRepositoryCredentials.Password;
                             if (!string.IsNullOrWhiteSpace(userPassword))
                             {
                                 // The credential store keeps the password encrypted, and it is
@@ -1159,7 +1159,7 @@ namespace Garravik.RmsConnectionManager
                                         if (dlg.ShowDialog() == true)
                                         {
                                             credentials.UID = dlg.RmsRepositoryCredentials.ViewModel.User;
-                                            userPassword = dlg.RmsRepositoryCredentials.requirementRepositoryPasswordTextBox.Password;
+                                            userPassword = dlg.RmsRepositoryCredentials.Password;
                                             if (!string.IsNullOrWhiteSpace(userPassword))
                                             {
                                                 userPassword = RSACryptography.Encrypt(userPassword);
