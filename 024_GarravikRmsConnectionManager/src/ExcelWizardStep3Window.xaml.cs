@@ -673,6 +673,8 @@ namespace Garravik.RmsConnectionManager
             catch (Exception ex)
             {
                 LogV15.GetInstance().WriteException(ex);
+                System.Windows.MessageBox.Show(this, My.Resources.Resources.ERROR_CANNOT_SET_CONFIGURATION,
+                    Cake.Utilities.WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Warning);
             }
             finally
             {
