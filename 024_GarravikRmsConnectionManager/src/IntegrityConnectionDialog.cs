@@ -897,7 +897,7 @@ namespace Garravik.RmsConnectionManager
                         string customQualityDatabaseId = string.Empty;
                         initialDatabase.ConnectionParams.TryGetValue(ConnectionParams.CustomQualityDatabase, out customQualityDatabaseId);
 
-                        if (customQualityDatabaseId is not null)
+                        if (!string.IsNullOrEmpty(customQualityDatabaseId))
                         {
                             //We obtain connection parameters
                             string licenseServerURL = null;
