@@ -304,7 +304,7 @@ namespace Garravik.RmsConnectionManager
                     {
                         string customQualityDatabaseString = string.Empty;
                         initialRepository.ConnectionParams.TryGetValue(ConnectionParams.CustomQualityDatabase, out customQualityDatabaseString);
-                        if (customQualityDatabaseString != null)
+                        if (!string.IsNullOrEmpty(customQualityDatabaseString))
                         {
                             string trunkHost = null;
                             int trunkPort = -1;
