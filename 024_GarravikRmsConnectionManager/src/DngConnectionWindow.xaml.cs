@@ -220,7 +220,7 @@ namespace Garravik.RmsConnectionManager
                 {
                     string db = string.Empty;
                     this.initialDatabase.ConnectionParams.TryGetValue(Quarinor.Face.ConnectionParams.CustomQualityDatabase, out db);
-                    if (db != null)
+                    if (!string.IsNullOrEmpty(db))
                     {
                         string licServer = null;
                         int licPort = -1;
