@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Cake.Engine;
 using IRQASVRLib;
 using Quarinor.Face;
+using Quarinor.Licensing;
+using QuarinorServer;
 using RmsToolServer;
 using Xunit;
 
@@ -126,6 +128,38 @@ namespace Garravik.RmsConnectionManager.Tests
                 dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false);
                 Assert.NotEmpty(FillAndAccept(dialog, "Avionics (2019)", ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret")));
                 Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void DoorsDialogOpensASavedConnectionWhoseSpecificQualityDatabaseWasNotChosen()
+        {
+            // The client login file (in the user's configuration folder) names the running Quarinor server.
+            string previousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string configHome = Path.Combine(Path.GetTempPath(), "config_" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            try
+            {
+                using (QuarinorServerHost quarinor = new QuarinorServerHost(0, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QuarinorServer.conf")))
+                using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
+                {
+                    QuarinorClientLoginXmlConfigurationFile.SaveLicenseServer("127.0.0.1");
+                    QuarinorClientLoginXmlConfigurationFile.SaveLicensePort(quarinor.Port);
+                    // Saved with "specific quality database" ticked and none chosen: the id is stored blank.
+                    string saved = "provider=doors;DatabaseServer=" + server.Port + "@127.0.0.1;version=9.7;UseActiveQualityDatabase=False;CustomQualityDatabase=";
+
+                    Assert.True(dialog.Init(NameExists, RequirementManagementSystem.Doors, 7, "Avionics", null, saved, "NAV01", "/Avionics/Navigation", false));
+                    Assert.Equal("127.0.0.1", ((Control)Member(dialog, "serverTextbox")).Text);
+                    Assert.Equal(server.Port.ToString(), ((Control)Member(dialog, "portTextbox")).Text);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", previousConfigHome);
+                if (Directory.Exists(configHome))
+                {
+                    Directory.Delete(configHome, true);
+                }
             }
         }
 
