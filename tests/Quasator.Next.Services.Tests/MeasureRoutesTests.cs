@@ -90,7 +90,7 @@ public class MeasureRoutesTests
         Assert.Equal(3, lines.Length);
         Assert.EndsWith("\"Tolerance Value\",\"High\",\"Low\"", lines[0]);
         Assert.StartsWith("\"Coverage\",\"Requirements traced to tests\",Simple,", lines[1]);
-        Assert.EndsWith(",5,3", lines[2]);
+        Assert.EndsWith(",\"5\",\"3\"", lines[2]);
 
         // Module 8 lies outside the perimeter: nothing to export.
         Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync($"/measures/export/csv?ids={TestDatabase.OtherModuleId}&perimeterId={Perimeter}")).StatusCode);
