@@ -97,6 +97,36 @@ public class MeasureRoutesTests
     }
 
     [Fact]
+    public async Task Csv_export_keeps_a_unit_with_a_comma_in_its_own_column()
+    {
+        Sql("UPDATE measures SET measurement_unit = 'tests, per requirement' WHERE name = 'Coverage'");
+        var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-m");
+
+        var response = await client.GetAsync($"/measures/export/csv?ids={TestDatabase.ModuleId}&perimeterId={Perimeter}");
+        var lines = Encoding.UTF8.GetString(await response.Content.ReadAsByteArrayAsync()).Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+        var header = CsvFields(lines[0]);
+        var coverage = CsvFields(lines[1]);
+        Assert.Equal(header.Count, coverage.Count);
+        Assert.Equal("tests, per requirement", coverage[header.IndexOf("Measurement Unit")]);
+    }
+
+    private static List<string> CsvFields(string line)
+    {
+        var fields = new List<string>();
+        var field = new StringBuilder();
+        var quoted = false;
+        for (var i = 0; i < line.Length; i++)
+        {
+            if (quoted && line[i] == '"' && i + 1 < line.Length && line[i + 1] == '"') { field.Append('"'); i++; }
+            else if (line[i] == '"') quoted = !quoted;
+            else if (line[i] == ',' && !quoted) { fields.Add(field.ToString()); field.Clear(); }
+            else field.Append(line[i]);
+        }
+        fields.Add(field.ToString());
+        return fields;
+    }
+
+    [Fact]
     public async Task Pdf_report_is_produced()
     {
         var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-m");

@@ -150,6 +150,18 @@ public class SherlockRoutesTests
     }
 
     [Fact]
+    public async Task A_notebook_whose_chat_is_not_made_yet_takes_its_modules_as_context()
+    {
+        var alice = await LoginWithActiveConfigurationAsync("alice", "device-notebook-nochat");
+        var id = (await JsonAsync(await alice.PostAsJsonAsync("/sherlock/notebook", new { name = "Signals", moduleIds = new[] { TestDatabase.ModuleId } }))).GetProperty("notebook").GetProperty("id").GetInt32();
+        Execute($"UPDATE llm_notebooks SET ChatId = NULL WHERE Id = {id}");
+
+        // The session holds the context of alice's own chat when the notebook's modules are loaded.
+        await JsonAsync(await alice.GetAsync($"/sherlock/refreshConnectionContext?moduleIds={TestDatabase.ModuleId}"));
+        Assert.True((await JsonAsync(await alice.GetAsync($"/sherlock/notebook/{id}/context?moduleIds={TestDatabase.ModuleId}"))).GetProperty("success").GetBoolean());
+    }
+
+    [Fact]
     public async Task Only_the_owner_shares_a_notebook_and_others_then_see_it()
     {
         var alice = await LoginWithActiveConfigurationAsync("alice", "device-share-a");
