@@ -57,7 +57,7 @@ namespace Cake.SplashScreen.Tests
         {
             SplashScreenXmlConfigurationFile config = new SplashScreenXmlConfigurationFile();
             Assert.Equal(0.0015, config.GetMillisecondIncrement());
-            Assert.Equal(new List<double> { 0.0015 }, config.GetProgressBarPercents());
+            Assert.Null(config.GetProgressBarPercents());
             Assert.True(config.SetMillisecondIncrement(0.0125));
             Assert.Contains("<Increment>.012500</Increment>", File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Example Vendor", "Cake.SplashScreen", "splashscreen.config")));
             Assert.Equal(0.0125, config.GetMillisecondIncrement());
