@@ -55,6 +55,20 @@ namespace Cake.Indexer.Tests
         }
 
         [Fact]
+        public void TokenXmlReadsBackWithItsTextAndTerm()
+        {
+            EngineFixture f = new EngineFixture();
+            InputInfo token = new InputInfo(f.Pump, "R&D \"pump\" {v2}", "R&D \"pump\" {v2}", f.Engine.NounType);
+
+            SyntaxAnalysis[] analyses = SyntaxAnalysisExtensions.FromXml("<SA><S>" + token.ToXml() + "</S></SA>", f.Engine);
+
+            InputInfo read = Assert.Single(Assert.Single(analyses).Tokens);
+            Assert.Equal("R&D \"pump\" {v2}", read.InputText);
+            Assert.Equal("R&D \"pump\" {v2}", read.OriginalInputText);
+            Assert.Same(f.Pump, read.InputTerm);
+        }
+
+        [Fact]
         public void SlotRestrictionFailureIsExplainedInTheMatchingLog()
         {
             EngineFixture f = new EngineFixture();

@@ -31,13 +31,13 @@ public class ScraperPluginTests
     }
     """;
 
-  private static string BuildPlugin(string pluginsFolder, string name)
+  private static string BuildPlugin(string pluginsFolder, string name, string source = PluginSource)
   {
     var references = ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")!).Split(Path.PathSeparator)
       .Append(typeof(IScraperPlugin).Assembly.Location)
       .Select(p => MetadataReference.CreateFromFile(p));
     var compilation = CSharpCompilation.Create("Echo.Plugin.Scraper",
-      new[] { CSharpSyntaxTree.ParseText(PluginSource, new CSharpParseOptions(LanguageVersion.Latest)) },
+      new[] { CSharpSyntaxTree.ParseText(source, new CSharpParseOptions(LanguageVersion.Latest)) },
       references, new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary));
     var folder = Directory.CreateDirectory(Path.Combine(pluginsFolder, name)).FullName;
     var emit = compilation.Emit(Path.Combine(folder, "Echo.Plugin.Scraper.dll"));
@@ -86,5 +86,21 @@ public class ScraperPluginTests
     Assert.Contains("*.Plugin*.dll", Assert.Single(warnings));
     Assert.Empty(await scraper.ScrapeAsync());
     Assert.False(await scraper.ValidateConfigurationAsync());
+  }
+
+  [Fact]
+  public async Task PluginWhoseInitializationThrows_IsNotKept_AndScrapesNothing()
+  {
+    var plugins = Path.Combine(Path.GetTempPath(), "pw-plugins-" + Guid.NewGuid().ToString("N"));
+    BuildPlugin(plugins, "Broken", PluginSource.Replace("{ _artifacts = artifacts; return Task.CompletedTask; }",
+      "{ _artifacts = artifacts; throw new InvalidOperationException(\"no feed configured\"); }"));
+    var warnings = new List<string>();
+    var scraper = new ScraperPlugin { Name = "Broken", Description = "test" };
+
+    Assert.False(await scraper.InitializeAsync(Artifacts, warnings.Add, plugins));
+    Assert.Contains(warnings, w => w.Contains("no feed configured"));
+    Assert.Empty(await scraper.ScrapeAsync());
+    Assert.False(await scraper.ValidateConfigurationAsync());
+    scraper.Dispose();
   }
 }
