@@ -45,7 +45,7 @@ namespace User.Stats.BLL.Repository
                 {
                     if (company.NullableId != null)
                     {
-                        result = GetUserRowByCompanyIdAndUserCode(company.NullableId.Value, userCode);
+                        result = GetTableAdpater().GetUserRowByCompanyIdAndUserCode(company.NullableId.Value, userCode);
 
                         if (result == null)
                         {
@@ -68,8 +68,7 @@ namespace User.Stats.BLL.Repository
         }
 
         /// <summary>
-        /// A query failure returns null, which the caller treats as a missing user and tries to
-        /// insert.
+        /// A query failure returns null.
         /// </summary>
         private DAL.DataSet.USERDataSet.USERRow GetUserRowByCompanyIdAndUserCode(long companyId, string userCode)
         {
