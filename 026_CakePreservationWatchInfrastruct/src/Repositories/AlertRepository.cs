@@ -96,14 +96,14 @@ public sealed class AlertRepository : IAlertRepository
         Artifact? existingArtifact = null;
 
         // A positive integer Id means "update if found"; an empty, non-numeric, zero or negative
-        // Id, or an Id with no matching row, falls through to creating a new artifact.
+        // Id, or an Id with no matching alert row, falls through to creating a new artifact.
         if (!string.IsNullOrEmpty(alert.Id) && int.TryParse(alert.Id, out int alertId) && alertId > 0)
         {
             // Load existing alert
             existingArtifact = await _appDbContext.Artifacts
                                                     .Include(a => a.Metadatas)
                                                     .Include(a => a.ArtifactType)
-                                                    .FirstOrDefaultAsync(a => a.Cod_artifact == alertId, cancellationToken);
+                                                    .FirstOrDefaultAsync(a => a.Cod_artifact == alertId && a.ArtifactType != null && a.ArtifactType.Name == ALERT_ARTIFACT_TYPE_NAME, cancellationToken);
         }
 
         Artifact artifact;
@@ -212,7 +212,7 @@ public sealed class AlertRepository : IAlertRepository
                 existingArtifact = await _appDbContext.Artifacts
                                                       .Include(a => a.Metadatas)
                                                       .Include(a => a.ArtifactType)
-                                                      .FirstOrDefaultAsync(a => a.Cod_artifact == alertId, cancellationToken);
+                                                      .FirstOrDefaultAsync(a => a.Cod_artifact == alertId && a.ArtifactType != null && a.ArtifactType.Name == ALERT_ARTIFACT_TYPE_NAME, cancellationToken);
             }
 
             if (existingArtifact != null)
