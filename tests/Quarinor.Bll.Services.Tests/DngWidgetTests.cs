@@ -120,6 +120,55 @@ namespace Quarinor.Bll.Services.Tests
             }
         }
 
+        [Fact]
+        public void AQualityAskedWithACacheRefreshReadsTheModuleAgain()
+        {
+            string changed = Path.Combine(Path.GetTempPath(), "dngserver-changed-" + Guid.NewGuid() + ".json");
+            File.WriteAllText(changed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "dngserver.json"))
+                .Replace("The system shall stop the train when the speed exceeds the limit.", "The system shall stop the train at the limit."));
+            DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json"));
+            try
+            {
+                using (DNGWidgetSession session = ConnectBehindTheLicence(server))
+                {
+                    string[] stream = SwitchToTheModule(server, session, "/rm/cm/stream/_S1");
+                    DNGController dng = new DNGController();
+                    Assert.Equal("The system shall stop the train when the speed exceeds the limit.",
+                        (string)Json(dng.GetQuality(session.Id, stream[0], stream[1], stream[2], stream[3], "Initial", stream[4], stream[2]))["description"]);
+
+                    // The requirement is changed on the server.
+                    int port = server.Port;
+                    server.Dispose();
+                    server = new DngServerHost(port, changed);
+
+                    Assert.Equal("The system shall stop the train at the limit.",
+                        (string)Json(dng.GetQuality(session.Id, stream[0], stream[1], stream[2], stream[3], "Initial", stream[4], stream[2], needRefreshDNGCache: true))["description"]);
+                }
+            }
+            finally
+            {
+                server.Dispose();
+                File.Delete(changed);
+            }
+        }
+
+        [Fact]
+        public void BeforeAModuleIsChosenTheReportAnswersItsErrorAndNoRequirementIsCreated()
+        {
+            using (DngServerHost server = new DngServerHost(0, Path.Combine(AppContext.BaseDirectory, "dngserver.json")))
+            using (DNGWidgetSession session = ConnectBehindTheLicence(server))
+            {
+                QualityController quality = new QualityController();
+
+                JObject report = Json(quality.GetCorrectnessReportForCurrentModule(session.Id));
+                Assert.False((bool)report["success"]);
+                Assert.NotEqual(0, (int)report["errorCode"]["errorCode"]);
+
+                JObject created = Json(quality.CreateRequirementInCurrentFolder(session.Id));
+                Assert.Equal(JTokenType.Null, created["newWorkProductInternalCode"].Type);
+            }
+        }
+
         /// <summary>
         /// The widget session as /dng/connect makes and keeps it, where the licence server has granted it: its
         /// engine (built in memory on the quality database, quality_tests.sql), the lock on its database and the
