@@ -82,6 +82,17 @@ namespace Itenso.Rtf.Converter.Html.Tests
             Assert.Equal("<p><span>Before </span><span><i>it</i></span></p>\r\n<p>" + image + "</p>\r\n<p><span>After</span></p>\r\n", html32);
         }
 
+        [Fact]
+        public void GetHTML32FromRTF_AfterAnHtmlWithAnImageKeepsItsOwnImage()
+        {
+            "<p>Before</p><p id='i1'><img src='data:image/png;base64,AAECAw=='/></p>".GetHTML32FromHTML();
+
+            string html32 = @"{\rtf1\ansi Logo {\pict\pngblip 0a0b0c}\par}".GetHTML32FromRTF();
+
+            Assert.Contains("data:image/png;base64,CgsM", html32);
+            Assert.DoesNotContain("AAECAw==", html32);
+        }
+
         private const string Table = "<table><tr><td>\r\n<p><span>a</span></p>\r\n</td><td>\r\n<p><span>b</span></p>\r\n</td></tr></table>\r\n<p><span>after</span></p>\r\n";
 
         [Fact]
