@@ -88,6 +88,19 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
         }
 
         [Fact]
+        public void SetupFromAnEqaFileThatDoesNotLoadIsNotDone()
+        {
+            excel.Open("badsetup.xlsx", Requirements);
+            SaveSetup("badsetup.xlsx", qualityLevelColumn: null);
+
+            string said = excel.Click("btnSetup");
+
+            Assert.Contains("The column setup (.eqa) of this workbook could not be loaded.", said);
+            Assert.DoesNotContain("The columns have been set up successfully.", said);
+            Assert.Contains("The columns of this sheet are not set up for authoring.", excel.Click("btnAuthoring"));
+        }
+
+        [Fact]
         public void AColumnOfTheSetupMissingFromTheSheetNeedsSetupAgain()
         {
             SaveSetup("renamed.xlsx");
