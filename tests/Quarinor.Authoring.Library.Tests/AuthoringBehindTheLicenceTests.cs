@@ -1,8 +1,10 @@
+using Quarinor.Authoring.Library.Auxiliar;
 using Quarinor.Authoring.Library.Errors;
 using Quarinor.Face;
 using Quarinor.Face.Authoring;
 using Quarinor.Face.Enums;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -46,6 +48,29 @@ namespace Quarinor.Authoring.Library.Tests
                 Assert.True(session.GetRequirementAttributes(out string reqCode, out string header, out string text, out code), code.ToString());
                 Assert.Equal(new[] { "R1", "R1", "The controller shall display" }, new[] { reqCode, header, text });
                 Assert.Equal("3 " + GrantedAuthoringSession.GOOD_TEXT, GrantedAuthoringSession.SavedQuality("quality_issue12_auth", "R1"));
+            }
+        }
+
+        [Fact]
+        public void AReportThatIsNotWrittenWhileARequirementIsOpenIsAnsweredAsFailed()
+        {
+            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
+            {
+                Assert.True(session.InitProject(DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1", out ErrorCode code), code.ToString());
+                Assert.True(session.InitBlock("M1", "Controller", "requirements.csv", "Controller requirements", "", out code), code.ToString());
+                Assert.True(session.InitRequirement("3", "R3", "The controller shall display", "", "ann", "ann", DateTime.Now, DateTime.Now, "ann", 1,
+                    "R3", new Link[0], 1, 0, 0, "ann@acme", new AdditionalAttribute[0], out code), code.ToString());
+
+                // Two requirements of the report share one address, which the report can't take.
+                var requirements = new List<ReportRequirementInfo>
+                {
+                    new ReportRequirementInfo { AbsoluteNumber = "4", Code = "R4", Header = "R4", Url = "http://rm/R4", Description = GrantedAuthoringSession.GOOD_TEXT },
+                    new ReportRequirementInfo { AbsoluteNumber = "5", Code = "R5", Header = "R5", Url = "http://rm/R4", Description = GrantedAuthoringSession.GOOD_TEXT }
+                };
+
+                Assert.False(session.GenerateCorrectnessReport(requirements, out string path, out code, true));
+                Assert.Equal(ErrorCode.ErrorOnQualityReportGeneration, code);
+                Assert.Equal(string.Empty, path);
             }
         }
 
