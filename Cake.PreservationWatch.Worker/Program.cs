@@ -108,7 +108,7 @@ public static class Program
 
         var connectionString =
             $"Server={cakeSettings.DbServer};Database={cakeSettings.DbName};User={cakeSettings.DbUser};" +
-            $"Password={cakeSettings.DbPassword};TreatTinyAsBoolean=false;CharSet=utf8mb4;SslMode=None;";
+            $"Password={cakeSettings.DbPassword};TreatTinyAsBoolean=false;CharSet=utf8mb4;SslMode=Preferred;";
         services.AddDbContext<AppDbContext>(options =>
             options.UseMySql(connectionString, ServerVersion.Parse(configuration["CakeSettings:ServerVersion"] ?? "10.11-mariadb")));
 
