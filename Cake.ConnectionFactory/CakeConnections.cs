@@ -83,7 +83,7 @@ namespace Cake.ConnectionFactory
                         DataSource = Server,
                         InitialCatalog = DataBase,
                         IntegratedSecurity = useWindowsAuthentication,
-                        TrustServerCertificate = true
+                        TrustServerCertificate = false
                     };
                     if (!useWindowsAuthentication)
                     {
