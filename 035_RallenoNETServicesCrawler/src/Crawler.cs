@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceProcess;
@@ -21,7 +22,10 @@ namespace Ralleno.NET.Services.Crawler
 
         protected override void OnStart(string[] args)
         {
-            InitService();
+            if (!InitService())
+            {
+                throw new InvalidOperationException("Service host could not be opened at " + _address);
+            }
         }
 
         protected override void OnStop()
@@ -73,8 +77,9 @@ namespace Ralleno.NET.Services.Crawler
 
                 isSuccessful = true;
             }
-            catch
+            catch (Exception ex)
             {
+                this.EventLog.WriteEntry(ex.ToString(), EventLogEntryType.Error);
                 isSuccessful = false;
             }
 
