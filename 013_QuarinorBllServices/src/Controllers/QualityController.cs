@@ -302,7 +302,7 @@ namespace Quarinor.Bll.Services.Controllers
 
                         if (wi == null)
                         {
-                            wi = ((FaceSession)session)?.Module.GetWorkproductByCode(artifactURI);
+                            wi = ((FaceSession)session)?.Module?.GetWorkproductByCode(artifactURI);
                         }
 
                         res = StatusCode(
@@ -416,7 +416,7 @@ namespace Quarinor.Bll.Services.Controllers
                         
                         // The module is refreshed before the calculation, so the results reflect
                         // its current contents rather than a state cached in the session.
-                        session.Module.Refresh();
+                        session.Module?.Refresh();
                         // The chart data is read only if the calculation succeeded. Otherwise data
                         // is null, while errorCode still carries the reason.
                         qualitySource = session.CalculateQualityForCurrentModule(out errorCode, out executionTime, out reqCount, true);
