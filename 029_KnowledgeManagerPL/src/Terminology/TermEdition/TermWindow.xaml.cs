@@ -195,15 +195,16 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 
                 this.LoadRelationshipsofTerm();
 
-                // With no tag selected, true is passed, but the handler ignores it and leaves the
-                // flag unchecked.
+                // With no tag selected, the handler ignores the value and leaves the flag
+                // unchecked. An existing term keeps its stored flag; a new one takes the tag's
+                // suggestion.
                 var isBelongsToDomainEnabled = true;
                 if (this.termEditionUserControl1.TermTag != null)
                 {
                     isBelongsToDomainEnabled = this.termEditionUserControl1.TermTag.BelongsToDomain_Suggested;
                 }
 
-                this.ChangeStateBelongsToDomainFromTermTag(isBelongsToDomainEnabled, this.termEditionUserControl1.TermTag);
+                this.ChangeStateBelongsToDomainFromTermTag(term != null ? term.BelongsToDomain : isBelongsToDomainEnabled, this.termEditionUserControl1.TermTag);
                 result = true;
             }
             catch (Exception ex)
@@ -476,8 +477,8 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
             this.infoPictureBox.ToolTip = string.Empty;
             if (selectedTermTag != null)
             {
-                // The value comes from the caller, which is the tag's suggested value during Init,
-                // before the enabled state is decided.
+                // The value comes from the caller: during Init the stored flag of an existing term
+                // or the tag's suggested value for a new one, before the enabled state is decided.
                 this.domainCheckBox.IsChecked = isBelongsToDomainEnabled;
 
                 if (!selectedTermTag.HasAVerbTermTagAsARoot)
