@@ -835,7 +835,7 @@ namespace Garravik.RmsConnectionManager
         /// <summary>
         /// Rebuilds the whole tree from a fresh connection. Projects become nodes keyed by
         /// Location, and folders that were not loaded become lazy NotLoadedTreeNode entries. Errors
-        /// are logged rather than thrown, so the loading panel can stay visible after a failure.
+        /// are logged and reported rather than thrown, and the loading panel is hidden.
         /// </summary>
         private void RefreshProjects(bool reload, bool openRootNode, bool autoCloseDOORSWindowOnLoginError, int numberOfLevelsForEachNodeExpansion)
         {
@@ -1032,6 +1032,9 @@ namespace Garravik.RmsConnectionManager
                     ProjectData.SetProjectError(ex);
                     Exception exception = ex;
                     LogV15.GetInstance().WriteException(exception);
+                    this.loadingPanel.Visible = false;
+                    this.Cursor = Cursors.Default;
+                    MessageBox.Show(this, ex.Message, WindowExtension.GetCurrentExeTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ProjectData.ClearProjectError();
                 }
             }
@@ -1242,6 +1245,9 @@ namespace Garravik.RmsConnectionManager
                 ProjectData.SetProjectError(ex);
                 Exception exception = ex;
                 LogV15.GetInstance().WriteException(exception);
+                this.loadingPanel.Visible = false;
+                this.Cursor = Cursors.Default;
+                MessageBox.Show(this, ex.Message, WindowExtension.GetCurrentExeTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ProjectData.ClearProjectError();
             }
         }
