@@ -256,10 +256,9 @@ namespace Cake.DomainReuser
 
         public void ConceptualModelTBImport_Click()
         {
-            // The repository handlers are attached here, before the file dialog, and detached only
-            // in the finally block below; if the user closes the dialog without choosing a file,
-            // the finally never runs and the handlers stay attached, so a later import adds them a
-            // second time.
+            // The repository handlers are attached here, before the file dialog, and detached in
+            // the finally block below, or at the end when the user closes the dialog without
+            // choosing a file, so a later import never adds them a second time.
             dataStore.Vocabulary.ThesaurusRepository.ProcessFinished += ThesaurusRepository_ProcessFinished;
             dataStore.Vocabulary.ThesaurusRepository.ProcessStarted += ThesaurusRepository_ProcessStarted;
             dataStore.Vocabulary.ThesaurusRepository.SetStatus += ThesaurusRepository_SetStatus;
@@ -411,6 +410,13 @@ namespace Cake.DomainReuser
                 RefreshUserControlAfterImportThesaurus(this.ConceptualModelTBOrganizationalViewpoint);
                 RefreshUserControlAfterImportThesaurus(this.ConceptualModelTBPbsViewpoint);
                 RefreshUserControlAfterImportThesaurus(this.ConceptualModelTBOtherThesaurusViewpoints);
+            }
+            else
+            {
+                this.BarVisibilityInThesaurusImport = false;
+                dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= ThesaurusRepository_ProcessFinished;
+                dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= ThesaurusRepository_ProcessStarted;
+                dataStore.Vocabulary.ThesaurusRepository.SetStatus -= ThesaurusRepository_SetStatus;
             }
         }
 
