@@ -48,8 +48,8 @@ namespace Cake.DomainReuser {
       int termsCount = 0;
       System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
       // The repository progress events are subscribed only for the length of this export. The
-      // finally block removes the same handlers, so a repeated export does not call each handler
-      // twice.
+      // finally block, or the cancel branch, removes the same handlers, so a repeated export does
+      // not call each handler twice.
       dataStore.Vocabulary.ThesaurusRepository.ProcessFinished += new EventHandler(ThesaurusRepository_ProcessFinished);
       dataStore.Vocabulary.ThesaurusRepository.ProcessStarted += new ThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
       dataStore.Vocabulary.ThesaurusRepository.SetStatus += new ThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
@@ -158,6 +158,11 @@ namespace Cake.DomainReuser {
           dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new ThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
           System.Windows.Input.Mouse.OverrideCursor = null;
         }
+      }
+      else {
+        dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
+        dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new ThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
+        dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new ThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
       }
       // The cursor is also reset here because the cancel path never enters the try block.
       System.Windows.Input.Mouse.OverrideCursor = null;
