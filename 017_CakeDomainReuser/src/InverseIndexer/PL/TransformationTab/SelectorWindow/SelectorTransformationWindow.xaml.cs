@@ -139,8 +139,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
         /// </returns>
         public bool Init(DataStore dataStore, IEnumerable<Artifact> CurrentArtifacts, FilterTransformations filterTransformations, Core.Enums.RQSApp app = Core.Enums.RQSApp.KM)
         {
-            // This overload returns false on every path, so callers cannot use the result to tell
-            // whether the list was loaded.
+            // This overload returns true only when the given list was loaded.
             bool result = false;
 
             // A null or empty list leaves the grid as it was. Count() may enumerate the sequence,
@@ -149,6 +148,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
             {
                 this.CurrentArtifacts = CurrentArtifacts;
                 ViewModel.Transformation = new ObservableCollection<Artifact>(CurrentArtifacts.ToList());
+                result = true;
                 this.TransformationDataGridView.CurrentItem = null;
                 this.TransformationDataGridView.SelectedItem = null;
                 this.TransformationDataGridView.SelectedItems = null;
