@@ -1242,6 +1242,8 @@ namespace Cake.Indexer.HPIA
                     {
                         foreach (var pattern in node.Patterns3Dec)
                         {
+                            if (pattern.Value.IsLeafNode) { fulfilledPatterns.Add(pattern.Key); }
+
                             fulfillingPatterns.Add(new TestStruct(pattern.Key, pattern.Value.SlotNodes));
                         }
                     }
