@@ -565,6 +565,7 @@ namespace Cake.Indexer.PatternsTree
                                 // with oRSHP null if no KE was counted.
                                 this.RemoveKEsFromRSHP(oRSHP);
 
+                                this.RSHPsProducedInternally.Remove(oRSHP);
                                 oRSHP.Remove();
                             }
                         }
@@ -1628,6 +1629,7 @@ namespace Cake.Indexer.PatternsTree
                     if ((PatternOfTheVerb != null && PatternOfTheVerb.DoNotFormalizeRSHPsIfNegative) & IsNegativeRSHP)
                     {
                         this.RemoveKEsFromRSHP(oRSHP);
+                        this.RSHPsProducedInternally.Remove(oRSHP);
                         oRSHP.Remove();
                     }
                 }
@@ -2184,6 +2186,7 @@ namespace Cake.Indexer.PatternsTree
                         if (tLeft != 1 || tRight != 1)
                         {
                             this.RemoveKEsFromRSHP(oRSHP);
+                            this.RSHPsProducedInternally.Remove(oRSHP);
                             oRSHP.Remove();
                         }
 
@@ -2237,6 +2240,7 @@ namespace Cake.Indexer.PatternsTree
                         if (tLeft != 1 || tRight != 1)
                         {
                             this.RemoveKEsFromRSHP(oRSHP);
+                            this.RSHPsProducedInternally.Remove(oRSHP);
                             oRSHP.Remove();
                         }
 
