@@ -16,8 +16,8 @@ public sealed class LlmSimulation
     /// </summary>
     private static readonly TimeSpan RegexMatchTimeout = TimeSpan.FromSeconds(5);
     /// <summary>
-    /// Matched as lowercase substrings against lowercased content, so "eol" also matches inside
-    /// longer words and counts toward confidence.
+    /// Matched as whole words against lowercased content, so "eol" does not match inside longer
+    /// words such as "people".
     /// </summary>
     private static readonly string[] ObsolescenceKeywords =
     [
@@ -60,7 +60,7 @@ public sealed class LlmSimulation
 
         // Simulate AI detection based on keywords
         var detectedKeywords = ObsolescenceKeywords
-            .Where(kw => content.Contains(kw))
+            .Where(kw => Regex.IsMatch(content, $@"\b{Regex.Escape(kw)}\b", RegexOptions.None, RegexMatchTimeout))
             .ToList();
 
         if (detectedKeywords.Count == 0)
