@@ -199,7 +199,9 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
                 artifact = await _appDbContext.Artifacts
                     .Include(a => a.Metadatas)
                     .Include(a => a.ArtifactType)
-                    .FirstOrDefaultAsync(a => a.Cod_artifact == profileId, cancellationToken);
+                    .FirstOrDefaultAsync(a => a.Cod_artifact == profileId &&
+                        a.ArtifactType != null &&
+                        a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
             }
 
             // The update-or-insert rule is the same as in SaveWatchProfileAsync. A positive id
