@@ -165,7 +165,7 @@ namespace User.Stats.DAL.TableAdapters
 
         protected override System.Data.IDbCommand[] GetAllCommands()
         {
-            return new System.Data.IDbCommand[] { SelectFromIDCommand, SelectFromLoginCommand, InsertIntoLoginCommand };
+            return new System.Data.IDbCommand[] { SelectFromIDCommand, SelectFromLoginCommand, InsertIntoLoginCommand, UpdateIntoLoginCommand };
         }
     }
 }
