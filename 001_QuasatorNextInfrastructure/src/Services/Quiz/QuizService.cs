@@ -106,6 +106,10 @@ namespace Quasator.Next.Infrastructure.Services.Quiz
                 {
                     return Result<QuizTemplateDto, AppError>.Failure(new AppError("InvalidInput", "Quiz template Id must be a positive integer."));
                 }
+                if (string.IsNullOrWhiteSpace(quizTemplateDto.Name))
+                {
+                    return Result<QuizTemplateDto, AppError>.Failure(new AppError("InvalidInput", "Quiz template name must not be empty."));
+                }
                 // The existence check runs first, so an unknown Id returns the repository's lookup
                 // error before any partial update is attempted.
                 var existingResult = await _quizTemplateRepository.GetById(quizTemplateDto.Id);
@@ -199,6 +203,10 @@ namespace Quasator.Next.Infrastructure.Services.Quiz
                 if (question.Id <= 0)
                 {
                     return Result<QuestionDto, AppError>.Failure(new AppError("InvalidInput", "Question Id must be a positive integer."));
+                }
+                if (string.IsNullOrWhiteSpace(question.Text))
+                {
+                    return Result<QuestionDto, AppError>.Failure(new AppError("InvalidInput", "Question text must not be empty."));
                 }
                 var quizTemplateResult = await _quizTemplateRepository.GetById(quizId);
                 if (quizTemplateResult.IsFailure)
