@@ -429,6 +429,7 @@ public class MeasuresController : ControllerBase
     [ProducesResponseType(400)]
     [ProducesResponseType(401)]
     [ProducesResponseType(500)]
+    [Authorize(Policy = "Open project")]
     public async Task<ActionResult<List<HierarchicalMeasureDto>>> GetMeasuresByPerimeterHierarchy([FromRoute] int perimeterId, [FromRoute] int measureId)
     {
         // The perimeter is checked before the measure, so a request with both ids invalid gets the
