@@ -25,5 +25,20 @@ namespace Cake.Indexer.Tests
 
             Assert.Equal(new[] { statement }, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
         }
+
+        [Fact]
+        public void HpiaPreFilterKeepsAOneWordPattern()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            Pattern noun = f.Engine.AddPattern("<noun>");
+            noun.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+
+            var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("pump").Single()));
+
+            Assert.Equal(new[] { noun }, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+        }
     }
 }
