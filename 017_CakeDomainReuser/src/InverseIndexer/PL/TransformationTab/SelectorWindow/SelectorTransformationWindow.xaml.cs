@@ -93,36 +93,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
                 this.TransformationDataGridView.SelectedItems = null;
                 this.ViewModel.SelectedTransformation = null;
 
-                // Commands:
-                ViewModel.AcceptCommand = new DelegateCommand<object>(param =>
-                {
-                    this.AcceptCommandImplementation(param);
-                }
-                    );
-
-                ViewModel.SearchCommand = new DelegateCommand<object>(param =>
-                {
-                    this.SearchCommandImplementation(param);
-                }
-                    );
-
-                ViewModel.CopyToClipboardCommand = new DelegateCommand<object>(param =>
-                {
-                    this.CopyToClipboardCommandImplementation(param);
-                }
-                    );
-
-                ViewModel.ExportToExcelCommand = new DelegateCommand<object>(param =>
-                {
-                    this.ExportToExcelCommandImplementation(param);
-                }
-                    );
-
-                ViewModel.RefreshCommand = new DelegateCommand<object>(param =>
-                {
-                    this.RefreshCommandImplementation(param);
-                }
-                    );
+                this.InitCommands();
             }
 
             return result;
@@ -155,33 +126,45 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.SelectorWindow
                 this.ViewModel.SelectedTransformation = null;
             }
 
-            // Commands:
+            this.InitCommands();
+
+            return result;
+        }
+
+        /// <summary>
+        /// Wires the window's commands (accept, search, copy, export and refresh) to their implementations.
+        /// </summary>
+        private void InitCommands()
+        {
             ViewModel.AcceptCommand = new DelegateCommand<object>(param =>
             {
                 this.AcceptCommandImplementation(param);
-            });
+            }
+                );
 
             ViewModel.SearchCommand = new DelegateCommand<object>(param =>
             {
                 this.SearchCommandImplementation(param);
-            });
+            }
+                );
 
             ViewModel.CopyToClipboardCommand = new DelegateCommand<object>(param =>
             {
                 this.CopyToClipboardCommandImplementation(param);
-            });
+            }
+                );
 
             ViewModel.ExportToExcelCommand = new DelegateCommand<object>(param =>
             {
                 this.ExportToExcelCommandImplementation(param);
-            });
+            }
+                );
 
             ViewModel.RefreshCommand = new DelegateCommand<object>(param =>
             {
                 this.RefreshCommandImplementation(param);
-            });
-
-            return result;
+            }
+                );
         }
 
         /// <summary>
