@@ -137,7 +137,7 @@ public class SessionNextLlm
 	/// <returns>Result indicating success or failure with context</returns>
 	public Result<bool, AppError> InitializeEngine(LlmConfigurationEntity llmConfig)
 	{
-		// Returning early keeps the prompt suffix below from being appended a second time and
+		// Returning early keeps the prompt suffix from being appended a second time and
 		// skips a second connect.
 		if (_isInitialized)
 		{
@@ -149,29 +149,12 @@ public class SessionNextLlm
 		// call runs Init again.
 		_llmEngine.Init(failOnAssistantInitialization);
         
-        // Store the configuration
-        _llmConfig = llmConfig;
-
-		// Static instruction appended to every LLM system prompt to guarantee a uniform CodeInSAS
-		// reference format. The LLM consumes this block as part of the DTO sent on Connect.
-		_llmConfig.SystemPrompt += "\n\nCRITICAL FORMATTING RULE: Whenever mentioning an element, requirement, or component with a 'CodeInSAS' reference, you must use the following exact format: {{element name} [codeInSAS]}. Example {{document 1} [3455]}";
-
-        // Map to DTO
-        _currentLlmDto = LlmMapper.MapToLlmConfigurationDto(_llmConfig);
-
-		// Connect to LLM service
-		var connectResult = _llmEngine.HandleConnect(new ConnectRequest
-		{
-            UserName = "SESNEXT User",
-            ConfigurationDto = _currentLlmDto
-        });
-
         // On failure _llmConfig already holds the suffixed prompt while _isInitialized stays
         // false, so a retry with the same entity appends the rule again.
-        if (!connectResult.Success)
+        var connectResult = ConnectWithConfiguration(llmConfig);
+        if (connectResult.IsFailure)
         {
-            return Result<bool, AppError>.Failure(
-                new AppError("connect", "Failed to connect to LLM service. Details: " + connectResult.Message));
+            return connectResult;
         }
         else
 		{
@@ -217,13 +200,39 @@ public class SessionNextLlm
             }
 		}
        
-		// Reset state
+		// Reset state: the new config gets the same formatting rule as in InitializeEngine and is
+		// sent to the engine on a new connect.
+		var connectResult = ConnectWithConfiguration(llmConfig);
+		if (connectResult.IsFailure)
+		{
+			return connectResult;
+		}
+
+		// Clear loaded project context
+		CurrentLoadedContextKey = null;
+
+		return Result<bool, AppError>.Success(true);
+	}
+
+	/// <summary>
+	/// Stores the configuration with the formatting rule appended to its system prompt, maps it
+	/// and connects the engine with it.
+	/// </summary>
+	/// <param name="llmConfig">The LLM configuration entity</param>
+	/// <returns>Success, or the connect failure with the service's message</returns>
+	private Result<bool, AppError> ConnectWithConfiguration(LlmConfigurationEntity llmConfig)
+	{
+        // Store the configuration
         _llmConfig = llmConfig;
-        // The new config gets the same formatting rule that InitializeEngine appends and is sent
-        // to the engine on a new connect.
+
+		// Static instruction appended to every LLM system prompt to guarantee a uniform CodeInSAS
+		// reference format. The LLM consumes this block as part of the DTO sent on Connect.
 		_llmConfig.SystemPrompt += "\n\nCRITICAL FORMATTING RULE: Whenever mentioning an element, requirement, or component with a 'CodeInSAS' reference, you must use the following exact format: {{element name} [codeInSAS]}. Example {{document 1} [3455]}";
+
+        // Map to DTO
         _currentLlmDto = LlmMapper.MapToLlmConfigurationDto(_llmConfig);
 
+		// Connect to LLM service
 		var connectResult = _llmEngine.HandleConnect(new ConnectRequest
 		{
             UserName = "SESNEXT User",
@@ -235,9 +244,6 @@ public class SessionNextLlm
             return Result<bool, AppError>.Failure(
                 new AppError("connect", "Failed to connect to LLM service. Details: " + connectResult.Message));
         }
-
-		// Clear loaded project context
-		CurrentLoadedContextKey = null;
 
 		return Result<bool, AppError>.Success(true);
 	}
