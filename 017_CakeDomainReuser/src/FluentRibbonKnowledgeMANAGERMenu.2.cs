@@ -64,9 +64,7 @@ namespace Cake.DomainReuser
 
 			if (result != true) {
 				this.BarVisibilityInThesaurusImport = false;
-				dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
-				dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new _CakeThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
-				dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new _CakeThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
+				DetachThesaurusRepositoryHandlers();
 			}
 
 			if (result == true) {
@@ -227,12 +225,20 @@ namespace Cake.DomainReuser
 					// equal by target and method, so this detaches the handler added at the start
 					// of the method. That keeps repeated imports from stacking duplicate status
 					// and progress handlers on the shared repository.
-					dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
-					dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new _CakeThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
-					dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new _CakeThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
+					DetachThesaurusRepositoryHandlers();
 					Mouse.OverrideCursor = null;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Detaches the progress and status handlers that a thesaurus import or export attaches to
+		/// the shared repository, so a later one does not report twice.
+		/// </summary>
+		private void DetachThesaurusRepositoryHandlers() {
+			dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
+			dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new _CakeThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
+			dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new _CakeThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
 		}
 
 		/// <summary>

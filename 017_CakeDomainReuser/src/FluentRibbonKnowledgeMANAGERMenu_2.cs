@@ -399,9 +399,7 @@ namespace Cake.DomainReuser
                     // Detaching must mirror the three subscriptions made at the top of the import;
                     // a missed pair would make every later import report progress and status
                     // twice.
-                    dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= ThesaurusRepository_ProcessFinished;
-                    dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= ThesaurusRepository_ProcessStarted;
-                    dataStore.Vocabulary.ThesaurusRepository.SetStatus -= ThesaurusRepository_SetStatus;
+                    DetachThesaurusRepositoryHandlers();
                     Mouse.OverrideCursor = null;
                 }
                 // These refreshes run after the finally block, so the views are refreshed again
@@ -414,9 +412,7 @@ namespace Cake.DomainReuser
             else
             {
                 this.BarVisibilityInThesaurusImport = false;
-                dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= ThesaurusRepository_ProcessFinished;
-                dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= ThesaurusRepository_ProcessStarted;
-                dataStore.Vocabulary.ThesaurusRepository.SetStatus -= ThesaurusRepository_SetStatus;
+                DetachThesaurusRepositoryHandlers();
             }
         }
 

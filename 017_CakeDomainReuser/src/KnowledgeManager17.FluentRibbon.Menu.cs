@@ -153,16 +153,12 @@ namespace Cake.DomainReuser {
         finally {
           SetStatus(Properties.Resources.Status_Ready);
           FinalizeProgressBar();
-          dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
-          dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new ThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
-          dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new ThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
+          DetachThesaurusRepositoryHandlers();
           System.Windows.Input.Mouse.OverrideCursor = null;
         }
       }
       else {
-        dataStore.Vocabulary.ThesaurusRepository.ProcessFinished -= new EventHandler(ThesaurusRepository_ProcessFinished);
-        dataStore.Vocabulary.ThesaurusRepository.ProcessStarted -= new ThesaurusLibrary.ThesaurusRepository.ProcessStartedEventHandler(ThesaurusRepository_ProcessStarted);
-        dataStore.Vocabulary.ThesaurusRepository.SetStatus -= new ThesaurusLibrary.ThesaurusRepository.SetStatusEventHandler(ThesaurusRepository_SetStatus);
+        DetachThesaurusRepositoryHandlers();
       }
       // The cursor is also reset here because the cancel path never enters the try block.
       System.Windows.Input.Mouse.OverrideCursor = null;
