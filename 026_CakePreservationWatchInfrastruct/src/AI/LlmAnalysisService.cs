@@ -84,15 +84,9 @@ public sealed class LlmAnalysisService : IAiAnalysisService
 
             if (_llmConfig != null)
             {
-                // Connect to LLM engine
-                string error = AlertGeneratorResources.FailedToConnectToLLMServiceErrorMessage;
-                success = _llmController.ConnectToLlmEngine(_llmConfig, ref error);
+                success = ConnectToLlmEngine();
 
-                if (!success)
-                {
-                    _logger.LogError(AlertGeneratorResources.FailedToConnectToLLMServiceWithModelErrorMessage, _options.LlmName, error);
-                }
-                else
+                if (success)
                 {
                     _logger.LogInformation(AlertGeneratorResources.SuccessfullyConnectedToLLMServiceMessage, _options.LlmName);
                 }
@@ -111,6 +105,21 @@ public sealed class LlmAnalysisService : IAiAnalysisService
         }
 
         return Task.FromResult(success);
+    }
+
+    /// <summary>
+    /// Connects the controller to the LLM engine with the stored configuration; a failure is logged
+    /// with the model's name and the engine's error.
+    /// </summary>
+    private bool ConnectToLlmEngine()
+    {
+        string error = AlertGeneratorResources.FailedToConnectToLLMServiceErrorMessage;
+        bool connected = _llmController!.ConnectToLlmEngine(_llmConfig!, ref error);
+        if (!connected)
+        {
+            _logger.LogError(AlertGeneratorResources.FailedToConnectToLLMServiceWithModelErrorMessage, _options.LlmName, error);
+        }
+        return connected;
     }
 
     /// <inheritdoc />
@@ -177,12 +186,7 @@ public sealed class LlmAnalysisService : IAiAnalysisService
         // Reconnect when a previous call disconnected the engine
         if (_llmDisconnected && _llmConfig != null)
         {
-            string connectError = AlertGeneratorResources.FailedToConnectToLLMServiceErrorMessage;
-            _llmDisconnected = !_llmController.ConnectToLlmEngine(_llmConfig, ref connectError);
-            if (_llmDisconnected)
-            {
-                _logger.LogError(AlertGeneratorResources.FailedToConnectToLLMServiceWithModelErrorMessage, _options.LlmName, connectError);
-            }
+            _llmDisconnected = !ConnectToLlmEngine();
         }
 
         // Start or Set Chat
