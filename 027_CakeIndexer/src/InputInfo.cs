@@ -929,19 +929,6 @@ namespace Cake.Indexer
       return Result;
     }
 
-    /// <summary>
-    /// Doubles every brace, so "a{b}" becomes "a{{b}}"; null, empty and whitespace-only text is
-    /// returned unchanged.
-    /// </summary>
-    internal static string EscapeBraces(string text)
-    {
-      var result = text;
-      if (!string.IsNullOrWhiteSpace(result))
-      {
-        result = result.Replace("{", "{{").Replace("}", "}}");
-      }
-      return result;
-    }
     #region(FromXML)
     /// <summary>
     /// Only the document's first child is read; null is returned when parsing gives no document or
