@@ -56,10 +56,7 @@ namespace Quarinor.Authoring.Library.Tests
         {
             using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
             {
-                Assert.True(session.InitProject(DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1", out ErrorCode code), code.ToString());
-                Assert.True(session.InitBlock("M1", "Controller", "requirements.csv", "Controller requirements", "", out code), code.ToString());
-                Assert.True(session.InitRequirement("3", "R3", "The controller shall display", "", "ann", "ann", DateTime.Now, DateTime.Now, "ann", 1,
-                    "R3", new Link[0], 1, 0, 0, "ann@acme", new AdditionalAttribute[0], out code), code.ToString());
+                OpenRequirement(session, "3", "R3", "The controller shall display");
 
                 // Two requirements of the report share one address, which the report can't take.
                 var requirements = new List<ReportRequirementInfo>
@@ -68,7 +65,7 @@ namespace Quarinor.Authoring.Library.Tests
                     new ReportRequirementInfo { AbsoluteNumber = "5", Code = "R5", Header = "R5", Url = "http://rm/R4", Description = GrantedAuthoringSession.GOOD_TEXT }
                 };
 
-                Assert.False(session.GenerateCorrectnessReport(requirements, out string path, out code, true));
+                Assert.False(session.GenerateCorrectnessReport(requirements, out string path, out ErrorCode code, true));
                 Assert.Equal(ErrorCode.ErrorOnQualityReportGeneration, code);
                 Assert.Equal(string.Empty, path);
             }
@@ -79,15 +76,23 @@ namespace Quarinor.Authoring.Library.Tests
         {
             using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
             {
-                Assert.True(session.InitProject(DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1", out ErrorCode code), code.ToString());
-                Assert.True(session.InitBlock("M1", "Controller", "requirements.csv", "Controller requirements", "", out code), code.ToString());
-                Assert.True(session.InitRequirement("2", "R2", "", "", "ann", "ann", DateTime.Now, DateTime.Now, "ann", 1,
-                    "R2", new Link[0], 1, 0, 0, "ann@acme", new AdditionalAttribute[0], out code), code.ToString());
+                OpenRequirement(session, "2", "R2", "");
 
                 Assert.True(session.AuthorText("R2", "alarm alarm quickly", 501, -1, out MatchingState state, out string path, out MatchedPattern[] matched,
-                    out MatchingPattern[] matching, out PossibleElement[] elements, out string v1, out TermsAssistantItem[] terms, out code), code.ToString());
+                    out MatchingPattern[] matching, out PossibleElement[] elements, out string v1, out TermsAssistantItem[] terms, out ErrorCode code), code.ToString());
                 Assert.Equal(MatchingState.UNRECOGNIZED, state);
             }
+        }
+
+        /// <summary>
+        /// Opens the CSV project, its module and a requirement with the given number, code and text.
+        /// </summary>
+        private static void OpenRequirement(TrcAuthoringSession session, string absoluteNumber, string requirementCode, string text)
+        {
+            Assert.True(session.InitProject(DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1", out ErrorCode code), code.ToString());
+            Assert.True(session.InitBlock("M1", "Controller", "requirements.csv", "Controller requirements", "", out code), code.ToString());
+            Assert.True(session.InitRequirement(absoluteNumber, requirementCode, text, "", "ann", "ann", DateTime.Now, DateTime.Now, "ann", 1,
+                requirementCode, new Link[0], 1, 0, 0, "ann@acme", new AdditionalAttribute[0], out code), code.ToString());
         }
     }
 }
