@@ -55,6 +55,7 @@ namespace Cake.RepositoryConnectionManager
             quarinorBanner.Init(logo, background);
 
             this.engine = engine;
+            _unstructuredParsingOptionsFileName = unstructuredParsingOptionsFileName;
 
             ViewModel.IsUseCustomOntologyNameVisible = canUseCustomOntology;
             ViewModel.ConnectedOntologyName = ontologyName;
@@ -207,12 +208,12 @@ namespace Cake.RepositoryConnectionManager
                 row.Type = 1;
                 row.RegExp = regEx;
             }
-            if ((patternGroupsAndPatternUserControl.Patterns == null || patternGroupsAndPatternUserControl.Patterns.Count > 0) || (patternGroupsAndPatternUserControl.PatternGroups == null || patternGroupsAndPatternUserControl.PatternGroups.Count > 0))
+            if ((patternGroupsAndPatternUserControl.Patterns != null && patternGroupsAndPatternUserControl.Patterns.Count > 0) || (patternGroupsAndPatternUserControl.PatternGroups != null && patternGroupsAndPatternUserControl.PatternGroups.Count > 0))
             {
                 row.Type = 2;
                 row.Pattern = SerializePatternGroupsAndPatterns(patternGroupsAndPatternUserControl.PatternGroups, patternGroupsAndPatternUserControl.Patterns);
-                row.AntiPattern = SerializePatternGroupsAndPatterns(antiPatternGroupsAndPatternUserControl.PatternGroups, antiPatternGroupsAndPatternUserControl.Patterns);
             }
+            row.AntiPattern = SerializePatternGroupsAndPatterns(antiPatternGroupsAndPatternUserControl.PatternGroups, antiPatternGroupsAndPatternUserControl.Patterns);
             row.Level = (int)ViewModel.Level;
             row.MatchConfig = (int)ViewModel.MatchType;
             // These two fields are stored as strings holding the enum's integer value, while Level
@@ -258,11 +259,12 @@ namespace Cake.RepositoryConnectionManager
         private string GetStringsToRemove()
         {
             string result = string.Empty;
-            // The token editor's value is cast to List<object>; if the control hands back any
-            // other collection type, this cast throws.
-            if (charactersToRemove.EditValue != null && ((List<object>)charactersToRemove.EditValue).Count > 0)
+            // The token editor's value may be a List<object> after editing or the string array
+            // set on load, so it is read as any enumerable.
+            var values = charactersToRemove.EditValue as System.Collections.IEnumerable;
+            if (values != null && values.Cast<object>().Count() > 0)
             {
-                var characters = ((List<object>)charactersToRemove.EditValue).ToArray();
+                var characters = values.Cast<object>().ToArray();
                 for (int index = 0; index < characters.Length; index++)
                 {
                     var item = characters[index];
@@ -488,6 +490,7 @@ namespace Cake.RepositoryConnectionManager
                 if ((patternGroupsAndPatternUserControl.Patterns == null || patternGroupsAndPatternUserControl.Patterns.Count == 0) & (patternGroupsAndPatternUserControl.PatternGroups == null || patternGroupsAndPatternUserControl.PatternGroups.Count == 0))
                 {
                     messages.AppendLine(UnStructuredInfoMetamodelGeneratorWindowResources.PatternsEmpty);
+                    valid = false;
                 }
             }
 
