@@ -95,7 +95,7 @@ namespace Ralleno.NET.Services.Crawler
             {
                 Ralleno.NET.Core.CrawlerOLD.Crawler crawler = null;
                 crawler = new Ralleno.NET.Core.Configuration.Configuration("RallenoConfiguration.json");
-                if (crawler != null)
+                if (crawler != null && _instanceService != null)
                     _instanceService.Init(crawler);
             }
             catch

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Net.Sockets;
+using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using Ralleno.NET.Services.Core;
@@ -51,6 +52,9 @@ namespace Ralleno.NET.Services.Crawler.Tests
                 service.StopService();
                 turn.Stop();
             }
+
+            // Main goes on after the service host's Run returns, once the service has stopped.
+            typeof(Crawler).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
         }
     }
 }
