@@ -563,10 +563,7 @@ namespace Cake.Indexer.PatternsTree
                             {
                                 // When CreateRSHPSide returns null, this point is still reached
                                 // with oRSHP null if no KE was counted.
-                                this.RemoveKEsFromRSHP(oRSHP);
-
-                                this.RSHPsProducedInternally.Remove(oRSHP);
-                                oRSHP.Remove();
+                                this.DiscardRSHP(oRSHP);
                             }
                         }
                         else
@@ -1628,9 +1625,7 @@ namespace Cake.Indexer.PatternsTree
                     // result is the same as with &&.
                     if ((PatternOfTheVerb != null && PatternOfTheVerb.DoNotFormalizeRSHPsIfNegative) & IsNegativeRSHP)
                     {
-                        this.RemoveKEsFromRSHP(oRSHP);
-                        this.RSHPsProducedInternally.Remove(oRSHP);
-                        oRSHP.Remove();
+                        this.DiscardRSHP(oRSHP);
                     }
                 }
             }
@@ -2185,9 +2180,7 @@ namespace Cake.Indexer.PatternsTree
                         // the RSHP and its InputInfo bookkeeping are removed.
                         if (tLeft != 1 || tRight != 1)
                         {
-                            this.RemoveKEsFromRSHP(oRSHP);
-                            this.RSHPsProducedInternally.Remove(oRSHP);
-                            oRSHP.Remove();
+                            this.DiscardRSHP(oRSHP);
                         }
 
                         if (rememberRshpsByPattern && oRSHP != null && oRSHP.State != CAKEElementState.REMOVED)
@@ -2239,9 +2232,7 @@ namespace Cake.Indexer.PatternsTree
 
                         if (tLeft != 1 || tRight != 1)
                         {
-                            this.RemoveKEsFromRSHP(oRSHP);
-                            this.RSHPsProducedInternally.Remove(oRSHP);
-                            oRSHP.Remove();
+                            this.DiscardRSHP(oRSHP);
                         }
 
                         if (rememberRshpsByPattern && oRSHP != null && oRSHP.State != CAKEElementState.REMOVED)
@@ -2387,6 +2378,17 @@ namespace Cake.Indexer.PatternsTree
             }
 
             return oRSHP;
+        }
+
+        /// <summary>
+        /// Discards a relationship that is not kept: its InputInfos are freed from KEsFromRSHPs, it
+        /// leaves the produced list and is removed.
+        /// </summary>
+        private void DiscardRSHP(RSHP rshp)
+        {
+            this.RemoveKEsFromRSHP(rshp);
+            this.RSHPsProducedInternally.Remove(rshp);
+            rshp.Remove();
         }
 
         private void RemoveKEsFromRSHP(RSHP RSHP)
