@@ -711,10 +711,7 @@ namespace Cake.DomainReuser
             }
             else if (splitButton != null && button == null && !selectedTabChanged && !doesntRebuild)
             {
-                windowToPutInFront.OnRefreshPendingSuggestions -= RefreshPendingSuggestions;
-                windowToPutInFront.needRefreshIntegrity -= NeedsRefreshingIntegrity;
-                windowToPutInFront.OnRefreshPendingSuggestions += RefreshPendingSuggestions;
-                windowToPutInFront.needRefreshIntegrity += NeedsRefreshingIntegrity;
+                // The panel's handlers were subscribed once, when it was created above.
                 windowToPutInFront.Init(dataStore, semanticItem, false);
             }
 
