@@ -62,11 +62,6 @@ namespace Cake.DomainReuser
 			openFileDialog.DereferenceLinks = false;
 			Nullable<Boolean> result = openFileDialog.ShowDialog(this);
 
-			if (result != true) {
-				this.BarVisibilityInThesaurusImport = false;
-				DetachThesaurusRepositoryHandlers();
-			}
-
 			if (result == true) {
 
 				// Only the part before the first dot is kept. For example, "terms.v2.xml" gives
@@ -228,6 +223,9 @@ namespace Cake.DomainReuser
 					DetachThesaurusRepositoryHandlers();
 					Mouse.OverrideCursor = null;
 				}
+			} else {
+				this.BarVisibilityInThesaurusImport = false;
+				DetachThesaurusRepositoryHandlers();
 			}
 		}
 
