@@ -108,10 +108,6 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
                 // DialogResult is set before Close so that ShowDialog returns true to the caller.
                 this.DialogResult = true;
 
-                if (this.Owner != null)
-                {
-                    this.Owner.Show();
-                }
                 this.Close();
             }
         }
@@ -123,10 +119,6 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
         {
             this.DialogResult = false;
 
-            if (this.Owner != null)
-            {
-                this.Owner.Show();
-            }
             this.Close();
         }
 
