@@ -662,41 +662,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 					// CurrentTransformations, which can change the bound selection.
 					foreach (var transformation in this.ViewModel.SelectedTransformations.ToList())
 					{
-						bool deleted = false;
-						// Verificar se é uma transformação do tipo SIP
-						if (_SIMMode && transformation.Artifact.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType)
-						{
-							// Delete returns null on success; anything else is a message listing
-							// what could not be deleted.
-							var Messages = transformation.Delete(_DeleteCustomCodeTransformation);
-							deleted = Messages == null;
-							if(Messages != null)
-							{
-								MessageBox.Show(string.Format("{0}{1}", TransformationResources.CannNotDeleteRules, Messages.ToString()), _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
-							}
-						}
-						else
-						{
-							bool CanDoThis = false;
-							// The save prompt and the change check run once per selected item, so
-							// the user may be asked again for each one.
-							CanDoThis = this.ShowToSaveChangesSIMMode();
-							if (_dataStore.ChangesInEngine(ref NewRBSDataCreatedIn, ref ListUnsavedChangesErrors))
-							{
-								if (!_SIMMode)
-								{
-									Mouse.OverrideCursor = null;
-									MessageBox.Show(TransformationResources.CannotEditTransformation, _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
-								}
-							}
-							else if (CanDoThis)
-							{
-								transformation.Delete(null);
-								deleted = true;
-							}
-						}
 						// The row is removed from the list only when its deletion went ahead.
-						if (deleted && ViewModel.CurrentTransformations.Contains(transformation))
+						if (DeleteTransformation(transformation, ref NewRBSDataCreatedIn, ref ListUnsavedChangesErrors) && ViewModel.CurrentTransformations.Contains(transformation))
 							ViewModel.CurrentTransformations.Remove(transformation);
 
 						AllTransformationsProp = this.ViewModel.CurrentTransformations;
@@ -706,6 +673,49 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 				}
 			}
 			Mouse.OverrideCursor = null;
+		}
+
+		/// <summary>
+		/// Deletes one transformation for the remove commands; true when its deletion went ahead. A
+		/// custom transformation in SIM mode is deleted through _DeleteCustomCodeTransformation; any
+		/// other is deleted only if the engine has no unsaved changes and the save prompt allows it.
+		/// </summary>
+		private bool DeleteTransformation(Transformation transformation, ref List<EntityName> NewRBSDataCreatedIn, ref List<string> ListUnsavedChangesErrors)
+		{
+			bool deleted = false;
+			// Verificar se é uma transformação do tipo SIP
+			if (_SIMMode && transformation.Artifact.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType)
+			{
+				// Delete returns null on success; anything else is a message listing
+				// what could not be deleted.
+				var Messages = transformation.Delete(_DeleteCustomCodeTransformation);
+				deleted = Messages == null;
+				if(Messages != null)
+				{
+					MessageBox.Show(string.Format("{0}{1}", TransformationResources.CannNotDeleteRules, Messages.ToString()), _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
+				}
+			}
+			else
+			{
+				bool CanDoThis = false;
+				// The save prompt and the change check run once per item, so
+				// the user may be asked again for each one.
+				CanDoThis = this.ShowToSaveChangesSIMMode();
+				if (_dataStore.ChangesInEngine(ref NewRBSDataCreatedIn, ref ListUnsavedChangesErrors))
+				{
+					if (!_SIMMode)
+					{
+						Mouse.OverrideCursor = null;
+						MessageBox.Show(TransformationResources.CannotEditTransformation, _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
+					}
+				}
+				else if (CanDoThis)
+				{
+					transformation.Delete(null);
+					deleted = true;
+				}
+			}
+			return deleted;
 		}
 
 		#endregion
@@ -727,35 +737,8 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 					// removed only afterwards, so enumerating it directly is allowed.
 					foreach (var transformation in this.ViewModel.CurrentTransformations)
 					{
-						// Verificar se é uma transformação do tipo SIP
-						if (_SIMMode && transformation.Artifact.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType)
-						{
-							var Messages = transformation.Delete(_DeleteCustomCodeTransformation);
-							if (Messages == null)
-								deletedTransformations.Add(transformation);
-							if (Messages != null)
-							{
-								MessageBox.Show(string.Format("{0}{1}", TransformationResources.CannNotDeleteRules, Messages.ToString()), _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
-							}
-						}
-						else
-						{
-							bool CanDoThis = false;
-							CanDoThis = this.ShowToSaveChangesSIMMode();
-							if (_dataStore.ChangesInEngine(ref NewRBSDataCreatedIn, ref ListUnsavedChangesErrors))
-							{
-								if (!_SIMMode)
-								{
-									Mouse.OverrideCursor = null;
-									MessageBox.Show(TransformationResources.CannotEditTransformation, _AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Information);
-								}
-							}
-							else if (CanDoThis)
-							{
-								transformation.Delete(null);
-								deletedTransformations.Add(transformation);
-							}
-						}
+						if (DeleteTransformation(transformation, ref NewRBSDataCreatedIn, ref ListUnsavedChangesErrors))
+							deletedTransformations.Add(transformation);
 					}
 					// Only items whose deletion went ahead are removed from the list.
 					foreach (var deletedTransformation in deletedTransformations)
