@@ -216,28 +216,24 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaPro
 
                 this.RepetitiveSlot = view.IsRepetitiveSlot;
                 this.attributeSlotTextBox.Text = patternSlot.GetFormattedString();
-                if (this.metaproperty == null)
+                if (this.metaproperty != null)
                 {
-                    this.patternSlot = patternSlot;
-                    return;
+                    // The attribute side leaves ValueType alone. The value side sets the slot type,
+                    // which the other panels test so they can drop VALUE_As_Pattern_SLOT when
+                    // switching away from it.
+                    if (isAttribute)
+                    {
+                        this.metaproperty.ATTRIBUTE_As_Pattern_SLOT = patternSlot;
+                        this.metaproperty.RepetitiveAttribute = view.IsRepetitiveSlot;
+                    }
+                    else
+                    {
+                        this.metaproperty.VALUE_As_Pattern_SLOT = patternSlot;
+                        this.metaproperty.RepetitiveValue = view.IsRepetitiveSlot;
+                        this.metaproperty.ValueType = METAPROPERTIESIndexValueType.Terminology_Element_Bookmark_Enumeration;
+                    }
                 }
-
-                // The attribute side leaves ValueType alone. The value side sets the slot type,
-                // which the other panels test so they can drop VALUE_As_Pattern_SLOT when
-                // switching away from it.
-                if (isAttribute)
-                {
-                    this.metaproperty.ATTRIBUTE_As_Pattern_SLOT = patternSlot;
-                    this.metaproperty.RepetitiveAttribute = view.IsRepetitiveSlot;
-                    this.patternSlot = patternSlot;
-                }
-                else
-                {
-                    this.metaproperty.VALUE_As_Pattern_SLOT = patternSlot;
-                    this.metaproperty.RepetitiveValue = view.IsRepetitiveSlot;
-                    this.metaproperty.ValueType = METAPROPERTIESIndexValueType.Terminology_Element_Bookmark_Enumeration;
-                    this.patternSlot = patternSlot;
-                }
+                this.patternSlot = patternSlot;
             }
             catch (Exception ex)
             {
