@@ -385,6 +385,8 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
 
                                 if (accept)
                                 {
+                                    // On insert EditingTerm is set once the save succeeds, which
+                                    // lets a later Cancel delete the term that was just created.
                                     if (this.EditingTerm == null)
                                     {
                                         this.EditingTerm = newTerm;
@@ -406,12 +408,6 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // the term already saved.
                                 if (accept && !cancel)
                                 {
-                                    // On insert EditingTerm is set once the save succeeds, which
-                                    // lets a later Cancel delete the term that was just created.
-                                    if (this.EditingTerm == null)
-                                    {
-                                        this.EditingTerm = newTerm;
-                                    }
                                     this.Cursor = null;
                                     this.DialogResultHandLer?.Invoke(this, true);
                                 }

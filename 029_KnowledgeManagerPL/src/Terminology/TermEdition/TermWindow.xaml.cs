@@ -340,6 +340,8 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // written only after a successful save, never before.
                                 if (isAccepted)
                                 {
+                                    // Only a new term takes the instance created by the store. An
+                                    // edited term keeps its own reference.
                                     if (this.EditingTerm == null)
                                     {
                                         this.EditingTerm = internalEditingTerm;
@@ -369,13 +371,6 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                                 // translation asked for a cluster update.
                                 if (isAccepted && !updateClusters)
                                 {
-                                    // Only a new term takes the instance created by the store. An
-                                    // edited term keeps its own reference.
-                                    if (this.EditingTerm == null)
-                                    {
-                                        this.EditingTerm = internalEditingTerm;
-                                    }
-
                                     this.Cursor = null;
                                     DialogResultHandLer?.Invoke(this, true);
                                 }
