@@ -200,35 +200,20 @@ namespace KnowledgeManager.PL.PatternGroups.PatternGroupsAndPatternSelector
         {
             var elements = Element.BuildElementsFromPatternGroupsAndPatterns(PatternGroups, Patterns);
 
-            // With no elements, an existing collection is emptied rather than replaced, so a
-            // refresh after everything was removed shows an empty grid.
-            if(elements?.Count > 0)
+            if(ViewModel.Elements == null)
             {
-                if(ViewModel.Elements == null)
-                {
-                    ViewModel.Elements = new System.Collections.ObjectModel.ObservableCollection<Element>(elements);
-                }
-                else
-                {
-                    // The existing collection is refilled instead of replaced so the grid's
-                    // ItemsSource binding keeps the same instance.
-                    ViewModel.Elements.Clear();
-
-                    foreach (Element el in elements)
-                    {
-                        ViewModel.Elements.Add(el);
-                    }
-                }
+                ViewModel.Elements = new System.Collections.ObjectModel.ObservableCollection<Element>(elements);
             }
             else
             {
-                if (ViewModel.Elements == null)
+                // The existing collection is refilled instead of replaced so the grid's
+                // ItemsSource binding keeps the same instance. With no elements it is only
+                // emptied, so a refresh after everything was removed shows an empty grid.
+                ViewModel.Elements.Clear();
+
+                foreach (Element el in elements)
                 {
-                    ViewModel.Elements = new System.Collections.ObjectModel.ObservableCollection<Element>();
-                }
-                else
-                {
-                    ViewModel.Elements.Clear();
+                    ViewModel.Elements.Add(el);
                 }
             }
 
