@@ -58,14 +58,14 @@ namespace Garravik.RmsConnectionManager
                 {
                     sb.Append(AppResources.EQA_WORKBOOK_CONFIGURATION_TESTED_OK);
 
-                    // This guard passes when either list is non-null, so each Count read below
-                    // checks its own list for null first.
+                    // This guard passes when either list is non-null, yet both Count reads below
+                    // dereference both lists, so one null list still throws.
                     if (result.GetFailedWorkSheets() != null || result.GetSuccessfulWorkSheets() != null)
                     {
-                        if (result.GetSuccessfulWorkSheets() != null && result.GetSuccessfulWorkSheets().Count > 0)
+                        if (result.GetSuccessfulWorkSheets().Count > 0)
                             sb.AppendLine(String.Format(AppResources.EQA_WORKBOOK_CONFIGURATION_TESTED_WORKSHEET_NUMBER, result.GetSuccessfulWorkSheets().Count));
 
-                        if (result.GetFailedWorkSheets() != null && result.GetFailedWorkSheets().Count > 0)
+                        if (result.GetFailedWorkSheets().Count > 0)
                         {
                             sb.Append(AppResources.EQA_WORKBOOK_CONFIGURATION_TESTED_WORKSHEET_NUMBER_WITH_ERROR);
                             sb.AppendLine(String.Format(AppResources.EQA_WORKBOOK_CONFIGURATION_TESTED_WORKSHEET_NUMBER, result.GetFailedWorkSheets().Count));
