@@ -249,7 +249,6 @@ namespace Garravik.RmsConnectionManager
                             if (!string.IsNullOrWhiteSpace(passwd))
                                 passwd = RSACryptography.Decrypt(passwd);
                             this.ViewModel.Password = passwd;
-                            requirementRepositoryPasswordTextBox.Password = DummyPassword;
                             this.ViewModel.RememberCredentials = !string.IsNullOrWhiteSpace(this.ViewModel.Password);
 
                             if (!this.ViewModel.RememberCredentials && string.IsNullOrWhiteSpace(this.ViewModel.User))
