@@ -388,13 +388,9 @@ namespace Garravik.RmsConnectionManager
                 SaveProductUser(this.ViewModel.User);
                 if (!string.IsNullOrWhiteSpace(this.ViewModel.User))
                 {
-                    string passwd = this.requirementRepositoryPasswordTextBox.Password;
-                    // An untouched placeholder means the user kept the remembered password, so the
-                    // real one is taken from the view model before encrypting.
-                    if (string.CompareOrdinal(passwd, DummyPassword) == 0)
-                    {
-                        passwd = ViewModel.Password;
-                    }
+                    // An untouched placeholder means the user kept the remembered password, so
+                    // Password gives the real one from the view model before encrypting.
+                    string passwd = this.Password;
 
                     if (!string.IsNullOrWhiteSpace(passwd))
                         passwd = RSACryptography.Encrypt(passwd);
