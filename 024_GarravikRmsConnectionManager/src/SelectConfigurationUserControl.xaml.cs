@@ -60,16 +60,20 @@ namespace Garravik.RmsConnectionManager
             {
                 // Index 0 is a placeholder with no entry in projectAreasByName, so choosing it
                 // clears the grid in the selection handler. Areas without a title are not listed.
-                var projectAreaNames = new List<string> { "[Select a project area]" }.
-                    Concat(from x in projectAreasGC where x.ServiceProvider?.GetTitle() != null select x.ServiceProvider.GetTitle()).ToList();
+                var projectAreaNames = new List<string> { "[Select a project area]" };
                 projectAreasByName = new Dictionary<string, ProjectArea>();
                 foreach (var pag in projectAreasGC)
                 {
-                    // Titles are the dictionary keys; only the first project area with a given
-                    // title is kept, and areas without a title are not indexed.
+                    // Each title goes into the list, repeats included. Titles are also the
+                    // dictionary keys; only the first project area with a given title is kept, and
+                    // areas without a title are not indexed.
                     var title = pag.ServiceProvider?.GetTitle();
-                    if (title != null && !projectAreasByName.ContainsKey(title))
-                        projectAreasByName.Add(title, pag);
+                    if (title != null)
+                    {
+                        projectAreaNames.Add(title);
+                        if (!projectAreasByName.ContainsKey(title))
+                            projectAreasByName.Add(title, pag);
+                    }
                 }
                 projectAreaComboBox.ItemsSource = projectAreaNames;
                 // Setting the index raises SelectionChanged, which empties the grid until a real
