@@ -262,7 +262,7 @@ namespace Cake.RepositoryConnectionManager
             // The token editor's value may be a List<object> after editing or the string array
             // set on load, so it is read as any enumerable.
             var values = charactersToRemove.EditValue as System.Collections.IEnumerable;
-            if (values != null && values.Cast<object>().Count() > 0)
+            if (values != null)
             {
                 var characters = values.Cast<object>().ToArray();
                 for (int index = 0; index < characters.Length; index++)
