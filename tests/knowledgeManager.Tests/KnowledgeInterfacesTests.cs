@@ -85,6 +85,19 @@ namespace knowledgeManager.Tests
         }
 
         [Fact]
+        public void AnOwlConnectorThatParsesIsRecordedAsLoaded()
+        {
+            AddConnector("vehicles.owl", "OWL", "<rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\" xmlns:rdfs=\"http://www.w3.org/2000/01/rdf-schema#\" xmlns:owl=\"http://www.w3.org/2002/07/owl#\">"
+                + "<owl:Class rdf:about=\"http://example.org/v#Vehicle\"/><owl:Class rdf:about=\"http://example.org/v#Truck\"><rdfs:subClassOf rdf:resource=\"http://example.org/v#Vehicle\"/></owl:Class></rdf:RDF>", 1);
+
+            // The connectors loaded at start, as the batch loader records them.
+            KnowledgeInterfaceLoadingResult result = LibrariesUserControl_v17.LoadKnowledgeFromKnowledgeInterfaces(engine, null).Single();
+
+            Assert.True(result.Loaded, result.ErrorMessage);
+            Assert.True(engine.get_ExistATerm("Truck"));
+        }
+
+        [Fact]
         public void ConnectorWithAContainerHangsItsArtifactFromThatContainer()
         {
             Term system = engine.AddTerm("system", engine.NounType);

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Cake.DomainReuser.BLL;
@@ -151,38 +150,6 @@ namespace knowledgeManager.Tests
             // A URI that holds no connection is refused with its reason.
             Assert.False(engine.InsertNewExternalLibraryInDb("not a connection", out connector, out error));
             Assert.NotEmpty(error);
-        }
-
-        [Fact]
-        public void AnOwlConnectorThatParsesIsRecordedAsLoaded()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "km-libraries-" + Guid.NewGuid().ToString("N") + ".owl");
-            File.WriteAllText(file, "<rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\" xmlns:rdfs=\"http://www.w3.org/2000/01/rdf-schema#\" xmlns:owl=\"http://www.w3.org/2002/07/owl#\">"
-                + "<owl:Class rdf:about=\"http://example.org/v#Vehicle\"/><owl:Class rdf:about=\"http://example.org/v#Truck\"><rdfs:subClassOf rdf:resource=\"http://example.org/v#Vehicle\"/></owl:Class></rdf:RDF>");
-            try
-            {
-                SessionEngine engine = new SessionEngine();
-                RmsConnectionsDataTable table = new RmsConnectionsDataTable();
-                RmsConnectionsRow row = table.NewRmsConnectionsRow();
-                row.ConnectionName = "vehicles";
-                row.ConnectionServer = file;
-                row.ConnectionString = "Type=OWL";
-                table.AddRmsConnectionsRow(row);
-                Library connector = engine.AddLibrary("vehicles");
-                connector.External_Uri = file;
-                connector.ExternalConnectorRow = row;
-                connector.RunOrder = 1;
-
-                // The connectors loaded at start, as the batch loader records them.
-                KnowledgeInterfaceLoadingResult result = LibrariesUserControl_v17.LoadKnowledgeFromKnowledgeInterfaces(engine, null).Single();
-
-                Assert.True(result.Loaded, result.ErrorMessage);
-                Assert.True(engine.get_ExistATerm("Truck"));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
         }
     }
 }
