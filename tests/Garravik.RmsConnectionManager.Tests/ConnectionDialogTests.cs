@@ -44,9 +44,9 @@ namespace Garravik.RmsConnectionManager.Tests
         }
 
         /// <summary>
-        /// Types the fields, loads the projects, selects the first and clicks open; the projects listed.
+        /// Shows the dialog, types the fields and then the name, and loads the projects; the projects tree.
         /// </summary>
-        private static string[] FillAndAccept(Form dialog, string name, params (string Field, string Text)[] fields)
+        private static TreeView FillAndLoad(Form dialog, string name, params (string Field, string Text)[] fields)
         {
             dialog.Show();
             foreach ((string field, string text) in fields.Concat(new[] { ("connectionNameTextBox", name) }))
@@ -54,7 +54,15 @@ namespace Garravik.RmsConnectionManager.Tests
                 ((Control)Member(dialog, field)).Text = text;
             }
             ((IButtonControl)Member(dialog, "loadProjectsButton")).PerformClick();
-            TreeView tree = (TreeView)Member(dialog, "projectsTree");
+            return (TreeView)Member(dialog, "projectsTree");
+        }
+
+        /// <summary>
+        /// Types the fields, loads the projects, selects the first and clicks open; the projects listed.
+        /// </summary>
+        private static string[] FillAndAccept(Form dialog, string name, params (string Field, string Text)[] fields)
+        {
+            TreeView tree = FillAndLoad(dialog, name, fields);
             TreeNode[] projects = All(tree.Nodes).Where(node => node.Tag is IProject).ToArray();
             tree.SelectedNode = projects.FirstOrDefault();
             ((IButtonControl)Member(dialog, "openSplitButton")).PerformClick();
@@ -98,13 +106,7 @@ namespace Garravik.RmsConnectionManager.Tests
             using (DoorsConnectionDialog dialog = new DoorsConnectionDialog())
             {
                 dialog.Init(NameExists, RequirementManagementSystem.Doors, null, false);
-                dialog.Show();
-                foreach ((string field, string text) in new[] { ("connectionNameTextBox", "Avionics"), ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret") })
-                {
-                    ((Control)Member(dialog, field)).Text = text;
-                }
-                ((IButtonControl)Member(dialog, "loadProjectsButton")).PerformClick();
-                TreeView tree = (TreeView)Member(dialog, "projectsTree");
+                TreeView tree = FillAndLoad(dialog, "Avionics", ("serverTextbox", "127.0.0.1"), ("portTextbox", server.Port.ToString()), ("loginTextbox", "alice"), ("passwordTextbox", "secret"));
                 All(tree.Nodes).Single(node => node is NotLoadedTreeNode).Expand();
                 tree.SelectedNode = All(tree.Nodes).Single(node => node.Text == "FCS Requirements");
                 ((IButtonControl)Member(dialog, "openSplitButton")).PerformClick();
