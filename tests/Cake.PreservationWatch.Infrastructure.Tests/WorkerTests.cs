@@ -117,13 +117,20 @@ public sealed class WorkerTests : IDisposable
         Assert.Empty(await Wired(p => p.GetRequiredService<IWatchProfileRepository>().GetAllAsync()));
     }
 
+    /// <summary>
+    /// Imports the profile file; the one profile stored.
+    /// </summary>
+    private async Task<WatchProfile> ImportProfile()
+    {
+        Assert.Equal(0, await Start("import-profile", Path.Combine(_folder, "profile.json")));
+        return Assert.Single(await Wired(p => p.GetRequiredService<IWatchProfileRepository>().GetAllAsync()));
+    }
+
     [Fact]
     public async Task ImportProfile_StoresTheFilesScrapersAndProfile_AndAnswersAMissingFile()
     {
         Assert.Equal(1, await Start("import-profile", Path.Combine(_folder, "missing.json")));
-        Assert.Equal(0, await Start("import-profile", Path.Combine(_folder, "profile.json")));
-
-        var profile = Assert.Single(await Wired(p => p.GetRequiredService<IWatchProfileRepository>().GetAllAsync()));
+        var profile = await ImportProfile();
         Assert.Equal(("Archive formats", AlertPriority.High), (profile.Name, profile.NotificationConfig!.MinimumPriority));
         var scrapers = await Wired(p => p.GetRequiredService<IScraperRepository>().GetScrapersByIdsAsync(profile.ScraperPluginIds));
         Assert.Equal(["FolderPages", "FormatRegistryNotes"], scrapers.Select(s => s.Name).Order());
@@ -134,8 +141,7 @@ public sealed class WorkerTests : IDisposable
     /// </summary>
     private async Task<List<PreservationAlert>> RunOneCycle()
     {
-        Assert.Equal(0, await Start("import-profile", Path.Combine(_folder, "profile.json")));
-        var profile = Assert.Single(await Wired(p => p.GetRequiredService<IWatchProfileRepository>().GetAllAsync()));
+        var profile = await ImportProfile();
 
         Assert.Equal(0, await Start($"--Watch:ProfileId={profile.Id}", "--Watch:MaxCycles=1"));
 
@@ -177,8 +183,7 @@ public sealed class WorkerTests : IDisposable
     {
         await Wired(p => Assert.ThrowsAsync<InvalidOperationException>(() => p.GetRequiredService<IPreservationWatchOrchestrator>().InitializeAsync()), "--Watch:ProfileId=404");
 
-        Assert.Equal(0, await Start("import-profile", Path.Combine(_folder, "profile.json")));
-        var profile = Assert.Single(await Wired(p => p.GetRequiredService<IWatchProfileRepository>().GetAllAsync()));
+        var profile = await ImportProfile();
         var (loaded, left, cycle) = await Wired(async p =>
         {
             var orchestrator = p.GetRequiredService<IPreservationWatchOrchestrator>();
