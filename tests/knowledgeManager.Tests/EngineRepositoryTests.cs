@@ -156,7 +156,6 @@ namespace knowledgeManager.Tests
         public void ARename_IsAChangeTheGuardsSee_UntilSaved()
         {
             DataStore store = Start(EmptyRepository(), true);
-            store.Engine.CreateAllKnownAffixes(store.Engine.EnglishLanguage, false);
             Term pump = store.Engine.AddTerm("pump", store.Engine.NounType);
             SaveAsTheMainWindow(store);
             Assert.False(store.ChangesInEngine());
