@@ -67,25 +67,6 @@ namespace User.Stats.BLL.Repository
             return result;
         }
 
-        /// <summary>
-        /// A query failure returns null.
-        /// </summary>
-        private DAL.DataSet.USERDataSet.USERRow GetUserRowByCompanyIdAndUserCode(long companyId, string userCode)
-        {
-            DAL.DataSet.USERDataSet.USERRow result = null;
-
-            try
-            {
-                result = GetTableAdpater().GetUserRowByCompanyIdAndUserCode(companyId, userCode);
-            }
-            catch (Exception)
-            {
-                result = null;
-            }
-
-            return result;
-        }
-
         public override void Dispose()
         {
             if (_adapter != null)
