@@ -113,7 +113,7 @@ namespace User.Stats.BLL.Repository
 
             try
             {
-                row = GetLoginByUserIdMonthId(userId, monthId);
+                row = GetTableAdpater().GetLoginRowByUserIdAndMonthId(userId, monthId);
 
                 if (row == null)
                 {
@@ -126,22 +126,6 @@ namespace User.Stats.BLL.Repository
             catch (Exception)
             {
                 row = null;
-            }
-
-            return row;
-        }
-
-        private DAL.DataSet.LOGINDataSet.LOGINRow GetLoginByUserIdMonthId(long userId, long monthId)
-        {
-            DAL.DataSet.LOGINDataSet.LOGINRow row = null;
-
-            try
-            {
-                row = GetTableAdpater().GetLoginRowByUserIdAndMonthId(userId, monthId);
-            }
-            catch (Exception)
-            {
-                throw;
             }
 
             return row;
