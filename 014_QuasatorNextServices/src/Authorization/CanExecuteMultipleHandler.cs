@@ -63,7 +63,7 @@ public class CanExecuteMultipleHandler : AuthorizationHandler<CanExecuteMultiple
             : null;
 
         // Any refusal fails the requirement, even when the merged message is empty.
-        if (refused || !string.IsNullOrEmpty(mergedMessage))
+        if (refused)
         {
             context.Fail(new AuthorizationFailureReason(this,
                 string.IsNullOrEmpty(mergedMessage) ? "You do not have permission to perform this operation." : mergedMessage));
