@@ -49,7 +49,6 @@ namespace Quarinor.Authoring.Library.WS
         static SessionStorage<PrivaraAuthoringSession> sessionStorage = new SessionStorage<PrivaraAuthoringSession>();
         internal  static LicenseLevel LLevel = Licenses.FullRatLicense;
 
-        static readonly HtmlDocument HtmlDoc = new HtmlDocument();
         static readonly Regex RemoveExtraSpacesRegEx = new Regex(@"\s+", RegexOptions.Compiled);
 
         public PrivaraAPI()
@@ -922,12 +921,10 @@ namespace Quarinor.Authoring.Library.WS
                     }
                     try
                     {
-                        lock (HtmlDoc)
-                        {
-                            HtmlDoc.LoadHtml(plainText);
+                        var htmlDoc = new HtmlDocument();
+                        htmlDoc.LoadHtml(plainText);
 
-                            plainText = HtmlDoc.DocumentNode.SelectSingleNode("//body").InnerText;
-                        }
+                        plainText = htmlDoc.DocumentNode.SelectSingleNode("//body").InnerText;
 
                         textType = "HTML";
                     }
