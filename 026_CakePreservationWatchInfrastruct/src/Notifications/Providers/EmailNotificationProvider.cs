@@ -134,13 +134,13 @@ public sealed class EmailNotificationProvider : INotificationChannelProvider
         var alerts = payload.Alerts?.ToList() ?? [];
 
         // Check which columns have data
-        var hasDescriptions = alerts.Count > 0 && alerts.Any(a => !string.IsNullOrWhiteSpace(a.Description));
-        var hasCurrentVersion = alerts.Count > 0 && alerts.Any(a => !string.IsNullOrWhiteSpace(a.CurrentVersion));
-        var hasRecommendedVersion = alerts.Count > 0 && alerts.Any(a => !string.IsNullOrWhiteSpace(a.RecommendedVersion));
-        var hasAppliedStrategies = alerts.Count > 0 && alerts.Any(a => a.AppliedStrategies is not null && a.AppliedStrategies.Count > 0);
-        var hasStrategyScores = alerts.Count > 0 && alerts.Any(a => a.StrategyScores is not null && a.StrategyScores.Count > 0);
-        var hasRecommendedActions = alerts.Count > 0 && alerts.Any(a => a.RecommendedActions is not null && a.RecommendedActions.Count > 0);
-        var hasSourceUrl = alerts.Count > 0 && alerts.Any(a => !string.IsNullOrWhiteSpace(a.SourceUrl));
+        var hasDescriptions = alerts.Any(a => !string.IsNullOrWhiteSpace(a.Description));
+        var hasCurrentVersion = alerts.Any(a => !string.IsNullOrWhiteSpace(a.CurrentVersion));
+        var hasRecommendedVersion = alerts.Any(a => !string.IsNullOrWhiteSpace(a.RecommendedVersion));
+        var hasAppliedStrategies = alerts.Any(a => a.AppliedStrategies is not null && a.AppliedStrategies.Count > 0);
+        var hasStrategyScores = alerts.Any(a => a.StrategyScores is not null && a.StrategyScores.Count > 0);
+        var hasRecommendedActions = alerts.Any(a => a.RecommendedActions is not null && a.RecommendedActions.Count > 0);
+        var hasSourceUrl = alerts.Any(a => !string.IsNullOrWhiteSpace(a.SourceUrl));
 
         sb.AppendLine("<h3>Alert Details</h3>");
         sb.AppendLine("<table style='border-collapse:collapse;width:100%;font-family:Segoe UI,Arial,sans-serif;'>");
