@@ -86,6 +86,18 @@ public sealed class AlertRepository : IAlertRepository
         _artifactTypeRepository = artifactTypeRepository;
     }
 
+    /// <summary>
+    /// Loads the alert artifact with the given id, tracked, with its metadata and artifact type;
+    /// null when there is none.
+    /// </summary>
+    private Task<Artifact?> FindAlertArtifactAsync(int alertId, CancellationToken cancellationToken)
+    {
+        return _appDbContext.Artifacts
+                            .Include(a => a.Metadatas)
+                            .Include(a => a.ArtifactType)
+                            .FirstOrDefaultAsync(a => a.Cod_artifact == alertId && a.ArtifactType != null && a.ArtifactType.Name == ALERT_ARTIFACT_TYPE_NAME, cancellationToken);
+    }
+
     /// <inheritdoc />
     public async Task<PreservationAlert> SaveAsync(
                                                     PreservationAlert alert, 
@@ -100,10 +112,7 @@ public sealed class AlertRepository : IAlertRepository
         if (!string.IsNullOrEmpty(alert.Id) && int.TryParse(alert.Id, out int alertId) && alertId > 0)
         {
             // Load existing alert
-            existingArtifact = await _appDbContext.Artifacts
-                                                    .Include(a => a.Metadatas)
-                                                    .Include(a => a.ArtifactType)
-                                                    .FirstOrDefaultAsync(a => a.Cod_artifact == alertId && a.ArtifactType != null && a.ArtifactType.Name == ALERT_ARTIFACT_TYPE_NAME, cancellationToken);
+            existingArtifact = await FindAlertArtifactAsync(alertId, cancellationToken);
         }
 
         Artifact artifact;
@@ -209,10 +218,7 @@ public sealed class AlertRepository : IAlertRepository
 
             if (!string.IsNullOrEmpty(alert.Id) && int.TryParse(alert.Id, out int alertId) && alertId > 0)
             {
-                existingArtifact = await _appDbContext.Artifacts
-                                                      .Include(a => a.Metadatas)
-                                                      .Include(a => a.ArtifactType)
-                                                      .FirstOrDefaultAsync(a => a.Cod_artifact == alertId && a.ArtifactType != null && a.ArtifactType.Name == ALERT_ARTIFACT_TYPE_NAME, cancellationToken);
+                existingArtifact = await FindAlertArtifactAsync(alertId, cancellationToken);
             }
 
             if (existingArtifact != null)

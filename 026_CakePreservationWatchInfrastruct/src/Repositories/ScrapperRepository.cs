@@ -31,6 +31,18 @@ public class ScrapperRepository : IScraperRepository
         _artifactTypeRepository = artifactTypeRepository ?? throw new ArgumentNullException(nameof(artifactTypeRepository));
     }
 
+    /// <summary>
+    /// Loads the scraper artifact with the given id, tracked, with its metadata and artifact type;
+    /// null when there is none.
+    /// </summary>
+    private Task<Artifact?> FindScraperArtifactAsync(int scraperId, CancellationToken cancellationToken)
+    {
+        return _appDbContext.Artifacts
+            .Include(a => a.Metadatas)
+            .Include(a => a.ArtifactType)
+            .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
+    }
+
     public async Task<ScraperPlugin> SaveScraperAsync(ScraperPlugin scraper, bool save = true, CancellationToken cancellationToken = default)
     {
         Artifact? existingScraper = null;
@@ -38,10 +50,7 @@ public class ScrapperRepository : IScraperRepository
         // "abc", "0" and "-5" all create a record.
         if (!string.IsNullOrEmpty(scraper.Id) && int.TryParse(scraper.Id, out int scraperId) && scraperId > 0)
         {
-            existingScraper = await _appDbContext.Artifacts
-                .Include(a => a.Metadatas)
-                .Include(a => a.ArtifactType)
-                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
+            existingScraper = await FindScraperArtifactAsync(scraperId, cancellationToken);
         }
 
         Artifact artifact;
@@ -155,10 +164,7 @@ public class ScrapperRepository : IScraperRepository
             // number of ids given.
             if (!string.IsNullOrEmpty(scraper.Id) && int.TryParse(scraper.Id, out int scraperId) && scraperId > 0)
             {
-                existingScraper = await _appDbContext.Artifacts
-                    .Include(a => a.Metadatas)
-                    .Include(a => a.ArtifactType)
-                    .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
+                existingScraper = await FindScraperArtifactAsync(scraperId, cancellationToken);
             }
 
             if (existingScraper is not null)
@@ -204,10 +210,7 @@ public class ScrapperRepository : IScraperRepository
         {
             // Metadatas are loaded so the context tracks them alongside the artifact that is
             // removed.
-            artifact = await _appDbContext.Artifacts
-                .Include(a => a.Metadatas)
-                .Include(a => a.ArtifactType)
-                .FirstOrDefaultAsync(a => a.Cod_artifact == scraperId && a.ArtifactType != null && a.ArtifactType.Name == SCRAPER_ARTIFACT_TYPE_NAME, cancellationToken);
+            artifact = await FindScraperArtifactAsync(scraperId, cancellationToken);
         }
 
         if (artifact is not null)

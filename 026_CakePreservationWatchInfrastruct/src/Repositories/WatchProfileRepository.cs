@@ -37,6 +37,20 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
     }
 
     /// <summary>
+    /// Loads the watch profile artifact with the given id, tracked, with its metadata and artifact
+    /// type; null when there is none.
+    /// </summary>
+    private Task<Artifact?> FindWatchProfileArtifactAsync(int watchProfileId, CancellationToken cancellationToken)
+    {
+        return _appDbContext.Artifacts
+            .Include(a => a.Metadatas)
+            .Include(a => a.ArtifactType)
+            .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId &&
+                a.ArtifactType != null &&
+                a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
+    }
+
+    /// <summary>
     /// save a single watch profiler
     /// </summary>
     public async Task<WatchProfile> SaveWatchProfileAsync(
@@ -55,12 +69,7 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
             watchProfileId > 0)
         {
             // Update existing watch profile
-            artifact = await _appDbContext.Artifacts
-               .Include(a => a.Metadatas)
-               .Include(a => a.ArtifactType)
-               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId &&
-                    a.ArtifactType != null &&
-                    a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
+            artifact = await FindWatchProfileArtifactAsync(watchProfileId, cancellationToken);
         }
 
         // The loaded artifact is tracked by the context, so updating it in place is enough for
@@ -196,12 +205,7 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
                 profileId > 0)
             {
                 // Update existing profile
-                artifact = await _appDbContext.Artifacts
-                    .Include(a => a.Metadatas)
-                    .Include(a => a.ArtifactType)
-                    .FirstOrDefaultAsync(a => a.Cod_artifact == profileId &&
-                        a.ArtifactType != null &&
-                        a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
+                artifact = await FindWatchProfileArtifactAsync(profileId, cancellationToken);
             }
 
             // The update-or-insert rule is the same as in SaveWatchProfileAsync. A positive id
@@ -262,12 +266,7 @@ public sealed class WatchProfileRepository : IWatchProfileRepository
         {
             // Metadatas and ArtifactType are loaded with the artifact, so the context tracks them
             // when it is removed.
-            artifact = await _appDbContext.Artifacts
-               .Include(a => a.Metadatas)
-               .Include(a => a.ArtifactType)
-               .FirstOrDefaultAsync(a => a.Cod_artifact == watchProfileId &&
-                    a.ArtifactType != null &&
-                    a.ArtifactType.Name == WATCH_PROFILE_ARTIFACT_TYPE_NAME, cancellationToken);
+            artifact = await FindWatchProfileArtifactAsync(watchProfileId, cancellationToken);
         }
 
         if (artifact != null)
