@@ -763,13 +763,7 @@ public class MeasureService : IMeasureService
 
         var source = DocumentImageSource.FromStream(ms);
         var img = doc.Images.Insert(doc.Range.End, source);
-        // The image is shrunk when its reported size in document units is larger than maxWidth.
-        if (img.Size.Width > 0 && img.Size.Width > maxWidth)
-        {
-            float scale = maxWidth / img.Size.Width;
-            img.ScaleX = scale;
-            img.ScaleY = scale;
-        }
+        ShrinkToMaxWidth(img, maxWidth);
         doc.InsertText(img.Range.End, "\n");
     }
 
@@ -927,12 +921,7 @@ public class MeasureService : IMeasureService
             var img = doc.Images.Insert(doc.Range.End, source);
             // Charts are drawn at maxWidth pixels; this only shrinks an image whose reported size
             // in document units is larger.
-            if (img.Size.Width > 0 && img.Size.Width > maxWidth)
-            {
-                float scale = maxWidth / img.Size.Width;
-                img.ScaleX = scale;
-                img.ScaleY = scale;
-            }
+            ShrinkToMaxWidth(img, maxWidth);
             doc.InsertText(img.Range.End, "\n");
         }
     }
@@ -1036,13 +1025,22 @@ public class MeasureService : IMeasureService
 
         var source = DocumentImageSource.FromStream(ms);
         var img = doc.Images.Insert(doc.Range.End, source);
+        ShrinkToMaxWidth(img, maxWidth);
+        doc.InsertText(img.Range.End, "\n");
+    }
+
+    /// <summary>
+    /// Shrinks the image, keeping its proportions, when its reported size in document units is
+    /// larger than maxWidth; a smaller image is left as it is.
+    /// </summary>
+    private static void ShrinkToMaxWidth(DocumentImage img, int maxWidth)
+    {
         if (img.Size.Width > 0 && img.Size.Width > maxWidth)
         {
             float scale = maxWidth / img.Size.Width;
             img.ScaleX = scale;
             img.ScaleY = scale;
         }
-        doc.InsertText(img.Range.End, "\n");
     }
 
     // ─────────────────────────────────────────────────────────────────────
