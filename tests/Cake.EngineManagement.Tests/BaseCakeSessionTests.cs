@@ -22,7 +22,7 @@ namespace Cake.EngineManagement.Tests
         public void ConnectIsRefusedWithoutALicence()
         {
             CAKEEngine.SetGlobalLicenseInfo(Licenses.FullRatLicense.Key, "1.0");
-            using ServerSession session = new ServerSession("quality_issue12", "engine12");
+            using ServerSession session = new ServerSession("quality_tests", "engine_reader");
 
             Assert.False(session.Connect(out int errorType, out string errorMessage));
 
@@ -34,18 +34,18 @@ namespace Cake.EngineManagement.Tests
         [Fact]
         public void ConnectReportsADatabaseThatCannotBeReached()
         {
-            using ServerSession session = new ServerSession("no_such_database_issue12", "engine12");
+            using ServerSession session = new ServerSession("no_such_database", "engine_reader");
 
             Assert.False(session.Reload(out int errorType, out string errorMessage));
 
             Assert.Equal(EngineManager.ERROR_CONNECTION, errorType);
-            Assert.Contains("no_such_database_issue12", errorMessage);
+            Assert.Contains("no_such_database", errorMessage);
         }
 
         [Fact]
         public void TheTimeoutFiresOnceWithTheSessionAndCanBeUnset()
         {
-            using ServerSession session = new ServerSession("quality_issue12", "engine12");
+            using ServerSession session = new ServerSession("quality_tests", "engine_reader");
             using ManualResetEventSlim fired = new ManualResetEventSlim();
             object sender = null;
 
@@ -65,8 +65,8 @@ namespace Cake.EngineManagement.Tests
         public void SessionStorageFindsKeptSessionsAndDropsDisposedOnes()
         {
             SessionStorage<BaseCakeSession> storage = new SessionStorage<BaseCakeSession>();
-            ServerSession kept = new ServerSession("quality_issue12", "engine12");
-            ServerSession disposed = new ServerSession("quality_issue12", "engine12");
+            ServerSession kept = new ServerSession("quality_tests", "engine_reader");
+            ServerSession disposed = new ServerSession("quality_tests", "engine_reader");
             string disposedId = disposed.Id;
             storage.Add(kept);
             storage.Add(disposed);

@@ -16,7 +16,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
     /// <summary>
     /// The launcher behind the licence (which the licence stand-in refuses, and whose splash and
     /// editor are WPF): the calls StartAuthoring makes on the quality database (MariaDB
-    /// quality_issue16, see quality_tests.sql) for a sheet's row, then the launcher's own metric
+    /// quality_launcher_tests, see quality_tests.sql) for a sheet's row, then the launcher's own metric
     /// set change and ClearAll, given the engine and database the licence would let it make.
     /// </summary>
     // One at a time with the other tests: the messages are read from the console.
@@ -41,7 +41,7 @@ namespace Quarinor.Authoring.Library.Client.Excel.Tests
 
         public LauncherBehindTheLicenceTests()
         {
-            connections = GrantedEngine.LoadQualityDatabase("quality_issue16", "quality16", 2);
+            connections = GrantedEngine.LoadQualityDatabase("quality_launcher_tests", "quality_launcher", 2);
             indexer = new Indexer(engine, null);
             byte retrievalId = 0;
             retrieval = DataBaseManager.GetSuitableRetrievalConfiguration(engine, ref retrievalId);

@@ -19,7 +19,7 @@ namespace Quarinor.Authoring.Library.Tests
         [Fact]
         public void ARequirementIsAuthoredItsQualityComputedSavedAndReadBack()
         {
-            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
+            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_tests_auth"))
             {
                 Assert.True(session.InitProject(DatabaseType.CSV, "ann", "", "requirements.csv", "requirements.csv", "Cruise control", "P1", out ErrorCode code), code.ToString());
                 Assert.True(session.InitBlock("M1", "Controller", "requirements.csv", "Controller requirements", "", out code), code.ToString());
@@ -47,14 +47,14 @@ namespace Quarinor.Authoring.Library.Tests
                 Assert.True(session.SaveRequirement("R1", GrantedAuthoringSession.GOOD_TEXT, 501, -1, false, out code), code.ToString());
                 Assert.True(session.GetRequirementAttributes(out string reqCode, out string header, out string text, out code), code.ToString());
                 Assert.Equal(new[] { "R1", "R1", "The controller shall display" }, new[] { reqCode, header, text });
-                Assert.Equal("3 " + GrantedAuthoringSession.GOOD_TEXT, GrantedAuthoringSession.SavedQuality("quality_issue12_auth", "R1"));
+                Assert.Equal("3 " + GrantedAuthoringSession.GOOD_TEXT, GrantedAuthoringSession.SavedQuality("quality_tests_auth", "R1"));
             }
         }
 
         [Fact]
         public void AReportThatIsNotWrittenWhileARequirementIsOpenIsAnsweredAsFailed()
         {
-            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
+            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_tests_auth"))
             {
                 OpenRequirement(session, "3", "R3", "The controller shall display");
 
@@ -74,7 +74,7 @@ namespace Quarinor.Authoring.Library.Tests
         [Fact]
         public void ATextThatMatchesNoPatternIsUnrecognized()
         {
-            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_auth"))
+            using (TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_tests_auth"))
             {
                 OpenRequirement(session, "2", "R2", "");
 

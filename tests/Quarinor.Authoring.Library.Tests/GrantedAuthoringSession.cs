@@ -22,11 +22,11 @@ namespace Quarinor.Authoring.Library.Tests
 
         public static TrcAuthoringSession Connect(string database)
         {
-            ICakeConnections connections = GrantedEngine.LoadQualityDatabase(database, "quality12");
+            ICakeConnections connections = GrantedEngine.LoadQualityDatabase(database, "quality_tests");
             CAKEEngine engine = GrantedEngine.Build(out _);
             typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
 
-            TrcAuthoringSession session = new TrcAuthoringSession(CAKEDBConnectionType.MySQL, "127.0.0.1", database, "quality12", "quality12", false, null,
+            TrcAuthoringSession session = new TrcAuthoringSession(CAKEDBConnectionType.MySQL, "127.0.0.1", database, "quality_tests", "quality_tests", false, null,
                 0, 0, FeatureManager.CreateNew(), 1, "ann", "u1", "Acme", "C1");
             // What the engine manager hands a session with its engine: the engine and the lock on its database.
             typeof(BaseCakeSession).GetField("_engine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, engine);
@@ -44,7 +44,7 @@ namespace Quarinor.Authoring.Library.Tests
         public static string SavedQuality(string database, string requirementCode)
         {
             string error = string.Empty;
-            ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", database, "quality12", "quality12", false, null, ref error, true);
+            ICakeConnections connections = Factory.CreateFactory(CAKEDBConnectionType.MySQL, "127.0.0.1", database, "quality_tests", "quality_tests", false, null, ref error, true);
             using (IDbConnection connection = connections.CreateConnection())
             {
                 connection.Open();

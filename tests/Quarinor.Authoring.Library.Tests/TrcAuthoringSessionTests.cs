@@ -21,7 +21,7 @@ namespace Quarinor.Authoring.Library.Tests
         private static TrcAuthoringSession NewSession()
         {
             CAKEEngine.SetGlobalLicenseInfo(Licenses.FullRatLicense.Key, "1.0");
-            return new TrcAuthoringSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue12", "engine12", null, false, null,
+            return new TrcAuthoringSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_tests", "engine_reader", null, false, null,
                 0, 0, FeatureManager.CreateNew(), 1, "ann", "u1", "Acme", "C1");
         }
 

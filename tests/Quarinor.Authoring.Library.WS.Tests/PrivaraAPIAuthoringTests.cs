@@ -19,7 +19,7 @@ namespace Quarinor.Authoring.Library.WS.Tests
     {
         private static string AddGrantedSession()
         {
-            TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_issue12_authws");
+            TrcAuthoringSession session = GrantedAuthoringSession.Connect("quality_tests_authws");
             SessionStorage<TrcAuthoringSession> sessions = (SessionStorage<TrcAuthoringSession>)typeof(PrivaraAPI)
                 .GetField("sessionStorage", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             lock (sessions)

@@ -35,7 +35,7 @@ namespace Quarinor.Bll.Services.Tests
         public void TheWidgetSessionIsRefusedByTheLicence()
         {
             CAKEEngine.SetGlobalLicenseInfo(Licenses.FullQuarinorLicense.Key, "1.0");
-            using (DNGWidgetSession session = new DNGWidgetSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue12", "engine12", null, false, 0, 0,
+            using (DNGWidgetSession session = new DNGWidgetSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_tests", "engine_reader", null, false, 0, 0,
                 FeatureManager.CreateNew(), null, "http://127.0.0.1:1/rm", "http://127.0.0.1:1/jts", "http://127.0.0.1:1/gc", "dnguser", "dngpassword", "k", "s", "Initial", true, RQSApp.DngWidget))
             {
                 Assert.False(session.Connect(out int errorType, out string errorMessage));
@@ -176,11 +176,11 @@ namespace Quarinor.Bll.Services.Tests
         /// </summary>
         private static DNGWidgetSession ConnectBehindTheLicence(DngServerHost server)
         {
-            ICakeConnections connections = GrantedEngine.LoadQualityDatabase("quality_issue14", "quality14");
+            ICakeConnections connections = GrantedEngine.LoadQualityDatabase("quality_widget_tests", "quality_widget");
             CAKEEngine engine = GrantedEngine.Build(out _);
             typeof(CAKEEngine).GetProperty(nameof(CAKEEngine.Connection)).SetValue(engine, connections);
 
-            DNGWidgetSession session = new DNGWidgetSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_issue14", "widget14", null, false, 0, 0, FeatureManager.CreateNew(), null,
+            DNGWidgetSession session = new DNGWidgetSession(CAKEDBConnectionType.MySQL, "127.0.0.1", "quality_widget_tests", "widget", null, false, 0, 0, FeatureManager.CreateNew(), null,
                 server.BaseUrl + "/rm", server.BaseUrl + "/jts", server.BaseUrl + "/gc", "dnguser", "dngpassword", "k", "s", "Initial", true, RQSApp.DngWidget);
             typeof(BaseCakeSession).GetField("_engine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, engine);
             typeof(BaseCakeSession).GetProperty("DatabaseLock", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, new SemaphoreSlim(1));

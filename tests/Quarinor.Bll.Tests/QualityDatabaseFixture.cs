@@ -15,14 +15,14 @@ namespace Quarinor.Bll.Tests
         /// One database per target framework, as both test runs go at once.
         /// </summary>
 #if NETFRAMEWORK
-        private const string DATABASE = "quality_issue12_net48";
+        private const string DATABASE = "quality_tests_net48";
 #else
-        private const string DATABASE = "quality_issue12";
+        private const string DATABASE = "quality_tests";
 #endif
 
         public QualityDatabaseFixture()
         {
-            Connections = GrantedEngine.LoadQualityDatabase(DATABASE, "quality12", 3);
+            Connections = GrantedEngine.LoadQualityDatabase(DATABASE, "quality_tests", 3);
             Engine = GrantedEngine.Build(out Pattern pattern);
             Pattern = pattern;
             Term_Tag system = Engine.Term_TagFromJC(100);
