@@ -29,17 +29,17 @@ namespace Cake.DomainReuser.Converters
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_STRING)
                 {
-                    result = (string)DomainReuser.Properties.Resources.ValueTypeString;
+                    result = DomainReuser.Properties.Resources.ValueTypeString;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_NUMBER)
                 {
-                    result = (string)DomainReuser.Properties.Resources.Number;
+                    result = DomainReuser.Properties.Resources.Number;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_DATE)
                 {
-                    result = (string)DomainReuser.Properties.Resources.Date;
+                    result = DomainReuser.Properties.Resources.Date;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_BOOL)
@@ -47,36 +47,35 @@ namespace Cake.DomainReuser.Converters
                     // Program.Zaldatix switches the boolean label between the yes/no text and the
                     // boolean text.
                     if (Program.Zaldatix)
-                        result = (string)DomainReuser.Properties.Resources.ValueTypeYesNo;
+                        result = DomainReuser.Properties.Resources.ValueTypeYesNo;
                     else
-                        result = (string)DomainReuser.Properties.Resources.ValueTypeBoolean;
+                        result = DomainReuser.Properties.Resources.ValueTypeBoolean;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_TERM)
                 {
-                    result = (string)DomainReuser.Properties.Resources.ValueTypeTerm;
+                    result = DomainReuser.Properties.Resources.ValueTypeTerm;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_CLUSTER)
                 {
-                    result = (string)DomainReuser.Properties.Resources.Cluster;
+                    result = DomainReuser.Properties.Resources.Cluster;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_SLOT)
                 {
-                    result = (string)DomainReuser.Properties.Resources.Slot;
+                    result = DomainReuser.Properties.Resources.Slot;
                 }
 
                 if (metaType == METAPROPERTIESIndexValueType.VT_NONE)
                 {
-                    result = (string)DomainReuser.Properties.Resources.ValueTypeNoValue;
+                    result = DomainReuser.Properties.Resources.ValueTypeNoValue;
                 }
 
-                // The comparison is made on the integer values, and this is the last check, so it
-                // takes effect after all the checks above.
-                if ((int)metaType == (int)METAPROPERTIESIndexValueType.VT_RELATIONSHIP)
+                // This is the last check, so it takes effect after all the checks above.
+                if (metaType == METAPROPERTIESIndexValueType.VT_RELATIONSHIP)
                 {
-                    result = (string)DomainReuser.Properties.Resources.RelationshipTypeText;
+                    result = DomainReuser.Properties.Resources.RelationshipTypeText;
                 }
             }
 
