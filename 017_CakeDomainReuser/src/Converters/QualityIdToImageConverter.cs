@@ -13,8 +13,7 @@ namespace Cake.DomainReuser.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string result = null;
-            result = string.Empty;
+            string result = string.Empty;
             // Unparsable text leaves the id at 0, which maps to no image.
             int id = 0;
             try

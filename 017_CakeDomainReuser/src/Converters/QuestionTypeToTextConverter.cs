@@ -13,8 +13,7 @@ namespace Cake.DomainReuser.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string result = null;
-            result = string.Empty;
+            string result = string.Empty;
             // Text that fails to parse leaves 0, which is still passed on as a question type.
             byte id = 0;
             try
