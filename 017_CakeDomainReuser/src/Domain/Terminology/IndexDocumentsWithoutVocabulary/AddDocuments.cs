@@ -231,7 +231,7 @@ namespace Cake.DomainReuser.Domain.Terminology.IndexDocumentsWithoutVocabulary
             {
                 // New rows start checked, so freshly added documents are indexed unless the user
                 // unchecks them.
-                documentsDataGridView.Rows.Add(new object[] { true, (string)fileName });
+                documentsDataGridView.Rows.Add(new object[] { true, fileName });
             }
         }
 
@@ -254,7 +254,7 @@ namespace Cake.DomainReuser.Domain.Terminology.IndexDocumentsWithoutVocabulary
                     }
                     if (!existDocument)
                     {
-                        documentsDataGridView.Rows.Add(new object[] { true, (string)filename });
+                        documentsDataGridView.Rows.Add(new object[] { true, filename });
                     }
                     else
                     {
