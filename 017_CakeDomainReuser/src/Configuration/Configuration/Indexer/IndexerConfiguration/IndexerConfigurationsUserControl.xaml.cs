@@ -154,7 +154,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.Indexer.IndexerConfigura
                                 // example, identifier 5 keeps only the item whose code is 5.
                                 success = ((configurationType == cake.Type) &&
                                 ((identificator.HasValue == false) ||
-                                (identificator.HasValue && cake.InternalCode == (int)identificator.Value)) &&
+                                (identificator.HasValue && cake.InternalCode == identificator.Value)) &&
                                 (onlySavedConfigurations ? (onlySavedConfigurations && (cake.InternalCode > 0)) : true)
                                 );
 
