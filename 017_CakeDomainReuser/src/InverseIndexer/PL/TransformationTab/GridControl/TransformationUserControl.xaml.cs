@@ -74,7 +74,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 
 		public static readonly DependencyProperty RunSIPMode =
 			 DependencyProperty.Register("RunSIPModeProp", typeof(bool), typeof(TransformationUserControl),
-			 new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnRunSIPModePropChanged));
+			 new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnRunSIPModePropChanged));
 
 		public bool RunSIPModeProp
 		{
@@ -605,8 +605,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.TransformationTab.GridControl
 							}
 							else if (_SIMMode && edTransf.ArtifactType == _dataStore.Engine.CustomTransformationArtifactType && _EditCustomCodeTransformation == null)
 							{
-								ArgumentNullException argumentNullException = new ArgumentNullException("_EditCustomCodeTransformation");
-								throw argumentNullException;
+								throw new ArgumentNullException("_EditCustomCodeTransformation");
 							}
 						}
 						//Model Generation
