@@ -32,8 +32,7 @@ namespace Cake.DomainReuser.CM.Selector
         public bool Init(DataStore dataStore, bool canCreateBaselines)
         {
             this._dataStore = dataStore;
-            bool inited = this.ontologyBaselineDataGrid1.Init(dataStore, canCreateBaselines);
-            return inited;
+            return this.ontologyBaselineDataGrid1.Init(dataStore, canCreateBaselines);
         }
 
         private void OntologyBaselineDataGrid1_OnCreateBaselineRequested(object sender, EventArgs e)

@@ -12,9 +12,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes {
 		/// Returns the base initialisation result unchanged; this form adds no setup of its own.
 		/// </summary>
 		public bool Init( DataStore dataStore ) {
-			bool returnValue = false;
-			returnValue = base.Init( dataStore );
-			return returnValue;
+			return base.Init( dataStore );
 		}
 	}
 }

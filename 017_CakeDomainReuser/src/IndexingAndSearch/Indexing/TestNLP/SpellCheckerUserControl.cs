@@ -29,8 +29,7 @@ namespace Cake.DomainReuser.IndexingAndSearch.Indexing.TestNLP {
         }
 
         public new bool Init(DataStore dataStore) {
-            bool initSucceeded = base.Init(dataStore);
-            return initSucceeded;
+            return base.Init(dataStore);
         }
 
         private void indexActiveConfigurationButton_Click(object sender, System.EventArgs e) {

@@ -258,8 +258,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp
         /// <returns></returns>
         public bool Init(DataStore dataStore)
         {
-            var retValue = base.Init(dataStore);
-            return retValue;
+            return base.Init(dataStore);
         }
         #endregion
 
@@ -1622,8 +1621,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Rshp
         public bool IsEmpty()
         {
             //Nothing is been used
-            var retValue = mySemantic == null && verbTerm == null && !AreThereAnySideSlot();
-            return retValue;
+            return mySemantic == null && verbTerm == null && !AreThereAnySideSlot();
         }
 
         private bool AreThereAnySideSlot()
