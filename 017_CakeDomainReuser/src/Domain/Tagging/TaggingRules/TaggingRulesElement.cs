@@ -338,8 +338,7 @@ namespace Cake.DomainReuser.Domain.Tagging.TaggingRules
         {
             get
             {
-                Cake.Engine.Enums.ClarifierRuleBitKind ret = (Cake.Engine.Enums.ClarifierRuleBitKind)(int)typeComboBox.SelectedValue;
-                return ret;
+                return (Cake.Engine.Enums.ClarifierRuleBitKind)(int)typeComboBox.SelectedValue;
             }
         }
 
