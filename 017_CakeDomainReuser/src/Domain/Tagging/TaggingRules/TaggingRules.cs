@@ -100,8 +100,7 @@ namespace Cake.DomainReuser.Domain.Tagging.TaggingRules
         /// <returns><i>True</i> si todo es correcto, <i>false</i> en caso contrario.</returns>
         public bool Init(DataStore dataStore)
         {
-            bool result = Init(dataStore, false, null);
-            return result;
+            return Init(dataStore, false, null);
         }
 
         /// <summary>
@@ -175,29 +174,29 @@ namespace Cake.DomainReuser.Domain.Tagging.TaggingRules
         private void TaggingRulesDatagridWPF_ContextMenuOpening(object sender, System.Windows.Controls.ContextMenuEventArgs e)
         {
             bool enabled = ElementHostDataGrid.TaggingRulesDatagridWPF.CanChangeSelectedElements_TakingIntoAccountLibrary();
-            bool r = ElementHostDataGrid.TaggingRulesDatagridWPF.Items != null
+            bool listHasRules = ElementHostDataGrid.TaggingRulesDatagridWPF.Items != null
                      && ElementHostDataGrid.TaggingRulesDatagridWPF.Items.Count > 0
                      && enabled;
-            ElementHostDataGrid.SelectAllRows.IsEnabled = r;
-            ElementHostDataGrid.UnselectRows.IsEnabled = r;
-            ElementHostDataGrid.CopyToClipboard.IsEnabled = r;
+            ElementHostDataGrid.SelectAllRows.IsEnabled = listHasRules;
+            ElementHostDataGrid.UnselectRows.IsEnabled = listHasRules;
+            ElementHostDataGrid.CopyToClipboard.IsEnabled = listHasRules;
 
-            bool r2 = r && ElementHostDataGrid.TaggingRulesDatagridWPF.SelectedItems != null
+            bool rowsAreSelected = listHasRules && ElementHostDataGrid.TaggingRulesDatagridWPF.SelectedItems != null
                       && ElementHostDataGrid.TaggingRulesDatagridWPF.SelectedItems.Count > 0;
-            ElementHostDataGrid.EditTaggingRule.IsEnabled = r2;
-            ElementHostDataGrid.RemoveTaggingRules.IsEnabled = r2;
-            ElementHostDataGrid.DuplicateTaggingRule.IsEnabled = r2;
+            ElementHostDataGrid.EditTaggingRule.IsEnabled = rowsAreSelected;
+            ElementHostDataGrid.RemoveTaggingRules.IsEnabled = rowsAreSelected;
+            ElementHostDataGrid.DuplicateTaggingRule.IsEnabled = rowsAreSelected;
 
             List<ClarifierRule> selectedTaggingRules = ElementHostDataGrid.TaggingRulesDatagridWPF.GetSelectedCakeElementsFromDataGrid<ClarifierRule>();
-            bool r3 = r2 && selectedTaggingRules != null && selectedTaggingRules.Count > 0;
-            ElementHostDataGrid.ChangeEnabledTaggingRule.IsEnabled = r3;
+            bool rulesAreSelected = rowsAreSelected && selectedTaggingRules != null && selectedTaggingRules.Count > 0;
+            ElementHostDataGrid.ChangeEnabledTaggingRule.IsEnabled = rulesAreSelected;
             // IsChecked is refreshed only when the toggle is available. It shows checked only when
             // every selected rule is already enabled. With one enabled rule and one disabled rule
             // it shows unchecked.
-            if (r3)
+            if (rulesAreSelected)
             {
-                bool r3Checked = selectedTaggingRules.All(delegate(ClarifierRule ir) { return ir.Enabled; });
-                ElementHostDataGrid.ChangeEnabledTaggingRule.IsChecked = r3Checked;
+                bool allSelectedEnabled = selectedTaggingRules.All(delegate(ClarifierRule ir) { return ir.Enabled; });
+                ElementHostDataGrid.ChangeEnabledTaggingRule.IsChecked = allSelectedEnabled;
             }
         }
 
