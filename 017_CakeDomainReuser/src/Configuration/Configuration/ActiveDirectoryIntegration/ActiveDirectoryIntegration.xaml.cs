@@ -165,8 +165,7 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
 
         private bool ValidateUI()
         {
-            bool isValid = true;
-            return isValid;
+            return true;
         }
 
         #endregion VALIDATE UI
