@@ -811,8 +811,7 @@ namespace Cake.DomainReuser.Libraries
         /// </summary>
         private bool ExternalConnectionNameExists_ValidationFunction(string name, int? id)
         {
-            bool result = false;
-            return result;
+            return false;
         }
 
         /// <summary>
@@ -843,14 +842,12 @@ namespace Cake.DomainReuser.Libraries
             {
                 row.KeId = 0;
             }
-            string result = Library.SerializeExternalUri(dt);
-            return result;
+            return Library.SerializeExternalUri(dt);
         }
 
         private bool CanExecuteEditExternalConnector(object param)
         {
-            Library selectedItem = this.SelectedLibrary;
-            return selectedItem != null;
+            return this.SelectedLibrary != null;
         }
 
         private bool CanExecuteDelete(object param)

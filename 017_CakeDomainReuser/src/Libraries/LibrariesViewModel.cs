@@ -144,8 +144,7 @@ namespace Cake.DomainReuser.Libraries
         {
             get
             {
-                var operator1 = CriteriaOperator.And(new BinaryOperator("IsOslcKmConfiguration", false), new BinaryOperator("IsExternal", DisplayingExternalConnectors));
-                return operator1;
+                return CriteriaOperator.And(new BinaryOperator("IsOslcKmConfiguration", false), new BinaryOperator("IsExternal", DisplayingExternalConnectors));
             }
         }
 
