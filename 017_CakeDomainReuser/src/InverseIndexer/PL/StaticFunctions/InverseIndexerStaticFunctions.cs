@@ -113,8 +113,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
 
         public static DateTime GetConstantTime()
         {
-            DateTime ConstantTime = new DateTime(2001, 01, 01, 00, 00, 00, 000);
-            return ConstantTime;
+            return new DateTime(2001, 01, 01, 00, 00, 00, 000);
         }
 
         /// <summary>
