@@ -2513,8 +2513,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
             {
                 if (ViewModel.CurrentPatternsSource != null && ViewModel.CurrentPatternsSource.Count > 0)
                 {
-                    ObservableCollection<Pattern> _temp = new ObservableCollection<Pattern>(ViewModel.CurrentPatternsSource.ToList());
-                    ViewModel.SelectedPatternsSource = _temp;
+                    ViewModel.SelectedPatternsSource = new ObservableCollection<Pattern>(ViewModel.CurrentPatternsSource.ToList());
                     SourcePatternSlotGridControl.SelectAll();
                 }
             }
@@ -2522,8 +2521,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
             {
                 if (ViewModel.CurrentPatternsTarget != null && ViewModel.CurrentPatternsTarget.Count > 0)
                 {
-                    ObservableCollection<Pattern> _temp = new ObservableCollection<Pattern>(ViewModel.CurrentPatternsTarget.ToList());
-                    ViewModel.SelectedPatternsTarget = _temp;
+                    ViewModel.SelectedPatternsTarget = new ObservableCollection<Pattern>(ViewModel.CurrentPatternsTarget.ToList());
                     TargetPatternSlotGridControl.SelectAll();
                 }
             }
