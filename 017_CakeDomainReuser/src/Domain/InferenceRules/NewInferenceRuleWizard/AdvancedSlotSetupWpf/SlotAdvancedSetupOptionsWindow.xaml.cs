@@ -907,8 +907,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.Advance
             {
                 // Init returning false is reported and logged as a missing dataStore, whatever
                 // made it fail.
-                ArgumentNullException TextGeneration_exception = new ArgumentNullException("dataStore");
-                Cake.Engine.GenericLog.GetInstance().WriteException(TextGeneration_exception);
+                Cake.Engine.GenericLog.GetInstance().WriteException(new ArgumentNullException("dataStore"));
                 MessageBox.Show(Window.GetWindow(this),
                                 Cake.DomainReuser.Properties.Resources.ErrorAddPatternSlotSubstitutes,
                                 Cake.DomainReuser.Properties.Resources.Warning,
