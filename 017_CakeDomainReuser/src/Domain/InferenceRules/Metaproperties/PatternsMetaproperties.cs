@@ -444,7 +444,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.Metaproperties
         private void EditOnlyMetas(object sender, EventArgs e)
         {
             // Opens the wizard only at step 4; F2 in the grid comes here too.
-            EditPatterns(4);
+            EditPatterns((int)KnowledgeManager.PL.Patterns.Wizard.SimpleWizardStep.STEP_4_METAS);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.Formalizations.Relationships
     /// </summary>
     public class PatternRelationships : KnowledgeManagerBaseUserControl
     {
-        private const int RelationshipsStep = 3;
+        private const int RelationshipsStep = (int)KnowledgeManager.PL.Patterns.Wizard.SimpleWizardStep.STEP_3_RSHPS;
 
         private readonly DataGridView relationshipsDataGridView;
 
