@@ -188,14 +188,14 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                 Artifact termArtifact = GetArtifactTerm(_TargetEngine, _Transformation);
                 if(termArtifact!=null && termArtifact.MetaProperties!=null)
                 {
-                    int x, y;
+                    int sourceTermCode, targetTermCode;
                     foreach (Meta meta in termArtifact.MetaProperties)
                     {
                         // In each pair, Value holds the source term code and Tag the target term
                         // code. A duplicate source term makes Add throw.
-                        if (int.TryParse(meta.Value.ToString(), out x) && int.TryParse(meta.Tag.ToString(), out y))
+                        if (int.TryParse(meta.Value.ToString(), out sourceTermCode) && int.TryParse(meta.Tag.ToString(), out targetTermCode))
                         {
-                            _DictionaryTerms.Add(_SourceEngine.TermFromCode(x), _TargetEngine.TermFromCode(y));
+                            _DictionaryTerms.Add(_SourceEngine.TermFromCode(sourceTermCode), _TargetEngine.TermFromCode(targetTermCode));
                         }
                     }
                 }
@@ -204,7 +204,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
 
                 string[] targetSplit, sourceSplit;
                 bool isFirst;
-                int temp;
+                int code;
                 Pattern sourceCurrentPattern, targetCurrentPattern;
                 List<Pattern_SLOT> SourcePatternSLOTsList;
                 List<Pattern_SLOT> TargetPatternSLOTsList;
@@ -235,13 +235,13 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                             {
                                 foreach (string keyLink in sourceSplit)
                                 {
-                                    if (int.TryParse(keyLink, out temp))
+                                    if (int.TryParse(keyLink, out code))
                                     {
                                         if (isFirst == true)
                                         {
                                             try
                                             {
-                                                sourceCurrentPattern = _SourceEngine.PatternFromCode(temp);
+                                                sourceCurrentPattern = _SourceEngine.PatternFromCode(code);
                                                 isFirst = false;
                                             }
                                             catch (Exception ex)
@@ -255,7 +255,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                                         {
                                             try
                                             {
-                                                Pattern_SLOT p_Slot = _SourceEngine.Pattern_SLOTFromCode(temp);
+                                                Pattern_SLOT p_Slot = _SourceEngine.Pattern_SLOTFromCode(code);
                                                 SourcePatternSLOTsList.Add(p_Slot);
                                             }
                                             catch (Exception ex)
@@ -274,13 +274,13 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                                 
                                 foreach (string keyLink in targetSplit)
                                 {
-                                    if (int.TryParse(keyLink, out temp))
+                                    if (int.TryParse(keyLink, out code))
                                     {
                                         if (isFirst == true)
                                         {
                                             try
                                             {
-                                                targetCurrentPattern = _TargetEngine.PatternFromCode(temp);
+                                                targetCurrentPattern = _TargetEngine.PatternFromCode(code);
                                                 isFirst = false;
                                             }
                                             catch (Exception ex)
@@ -292,7 +292,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.StaticFunctions
                                         {
                                             try
                                             {
-                                                Pattern_SLOT p_Slot = _TargetEngine.Pattern_SLOTFromCode(temp);
+                                                Pattern_SLOT p_Slot = _TargetEngine.Pattern_SLOTFromCode(code);
                                                 TargetPatternSLOTsList.Add(p_Slot);
                                             }
                                             catch (Exception ex)
