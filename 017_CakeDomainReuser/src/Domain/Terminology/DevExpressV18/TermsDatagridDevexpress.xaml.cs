@@ -778,7 +778,7 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
         }
         private bool CanExecuteViewTranslationCommand(object a)
         {
-            bool b = false;
+            bool canView = false;
 
             if (this.ViewModel != null && this.dataStore != null && this.dataStore.Engine != null
                 && this.dataStore.Engine.WorkingLanguage != null)
@@ -793,13 +793,13 @@ namespace Cake.DomainReuser.Domain.Terminology.DevExpressV18
                     {
                         if (this.dataStore.Engine.ActiveUser != null)
                         {
-                            b = this.dataStore.Engine.ActiveUser.Privileges.CanManageTranslations;
+                            canView = this.dataStore.Engine.ActiveUser.Privileges.CanManageTranslations;
                         }
                     }
                 }
             }
 
-            return b;
+            return canView;
         }
         private bool CanExecuteAddOrEditCommand(bool isEdit)
         {
