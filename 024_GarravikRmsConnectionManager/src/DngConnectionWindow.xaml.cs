@@ -391,8 +391,7 @@ namespace Garravik.RmsConnectionManager
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
-                Cake.Engine.GenericLog.GetInstance().WriteException(ex);
+                Cake.Engine.GenericLog.GetInstance().WriteException(exception);
                 ProjectData.ClearProjectError();
             }
             finally
@@ -622,7 +621,6 @@ namespace Garravik.RmsConnectionManager
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
                 MessageBox.Show(this, DngConnectionWindowResources.CANNOT_CONNECT, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 ProjectData.ClearProjectError();
             }
@@ -673,8 +671,7 @@ namespace Garravik.RmsConnectionManager
                     catch (Exception exception)
                     {
                         ProjectData.SetProjectError(exception);
-                        Exception ex = exception;
-                        Cake.Engine.GenericLog.GetInstance().WriteException(ex);
+                        Cake.Engine.GenericLog.GetInstance().WriteException(exception);
                         ProjectData.ClearProjectError();
                     }
                     finally
@@ -834,8 +831,7 @@ namespace Garravik.RmsConnectionManager
                             catch (Exception exception)
                             {
                                 ProjectData.SetProjectError(exception);
-                                Exception ex = exception;
-                                Cake.Engine.GenericLog.GetInstance().WriteException(ex);
+                                Cake.Engine.GenericLog.GetInstance().WriteException(exception);
                                 ProjectData.ClearProjectError();
                             }
                             finally
@@ -852,8 +848,7 @@ namespace Garravik.RmsConnectionManager
                 catch (Exception exception)
                 {
                     ProjectData.SetProjectError(exception);
-                    Exception ex = exception;
-                    Cake.Engine.GenericLog.GetInstance().WriteException(ex);
+                    Cake.Engine.GenericLog.GetInstance().WriteException(exception);
                     ProjectData.ClearProjectError();
                 }
                 finally
@@ -1113,8 +1108,7 @@ namespace Garravik.RmsConnectionManager
                 catch (Exception exception)
                 {
                     ProjectData.SetProjectError(exception);
-                    Exception ex = exception;
-                    Cake.Engine.GenericLog.GetInstance().WriteException(ex);
+                    Cake.Engine.GenericLog.GetInstance().WriteException(exception);
                     ProjectData.ClearProjectError();
                 }
                 finally

@@ -1030,8 +1030,7 @@ namespace Garravik.RmsConnectionManager
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception exception = ex;
-                    LogV15.GetInstance().WriteException(exception);
+                    LogV15.GetInstance().WriteException(ex);
                     this.loadingPanel.Visible = false;
                     this.Cursor = Cursors.Default;
                     MessageBox.Show(this, ex.Message, WindowExtension.GetCurrentExeTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1243,8 +1242,7 @@ namespace Garravik.RmsConnectionManager
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
-                LogV15.GetInstance().WriteException(exception);
+                LogV15.GetInstance().WriteException(ex);
                 this.loadingPanel.Visible = false;
                 this.Cursor = Cursors.Default;
                 MessageBox.Show(this, ex.Message, WindowExtension.GetCurrentExeTitle(), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -158,8 +158,7 @@ namespace Garravik.RmsConnectionManager
                 // SetProjectError and ClearProjectError keep the Visual Basic runtime's Err state
                 // matched around the handler.
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                LogV15.GetInstance().WriteException(ex2);
+                LogV15.GetInstance().WriteException(ex);
                 // Resets the cursor before the message box so it does not show a wait cursor while
                 // modal. The finally block resets it again on every path.
                 Cursor = null;

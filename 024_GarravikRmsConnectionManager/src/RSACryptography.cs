@@ -35,10 +35,9 @@ internal sealed class RSACryptography
         {
             // Any failure, including null input, returns null unless throwsExceptions is set.
             ProjectData.SetProjectError(ex);
-            Exception exception = ex;
             if (throwsExceptions)
             {
-                throw new RSACryptographyException(exception);
+                throw new RSACryptographyException(ex);
             }
 
             result = null;
@@ -68,10 +67,9 @@ internal sealed class RSACryptography
         catch (Exception ex)
         {
             ProjectData.SetProjectError(ex);
-            Exception exception = ex;
             if (throwsExceptions)
             {
-                throw new RSACryptographyException(exception);
+                throw new RSACryptographyException(ex);
             }
 
             result = null;
