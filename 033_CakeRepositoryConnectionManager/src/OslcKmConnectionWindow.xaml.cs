@@ -711,9 +711,8 @@ namespace Cake.RepositoryConnectionManager
             }
             catch (Exception ex)
             {
-                Exception ex2 = ex;
                 MessageBox.Show(this, OslcKmConnectionWindowResources.CANNOT_SELECT_FILTER_RBS_RULE, WindowExtension.GetCurrentExeTitle(), MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                GenericLog.GetInstance().WriteException(ex2);
+                GenericLog.GetInstance().WriteException(ex);
             }
             finally
             {

@@ -92,8 +92,7 @@ namespace Cake.RepositoryConnectionManager
                 }
                 catch (Exception ex)
                 {
-                    var jobException = ex;
-                    LogV15.GetInstance().WriteException(jobException);
+                    LogV15.GetInstance().WriteException(ex);
                 }
             }
 

@@ -164,8 +164,7 @@ namespace Cake.RepositoryConnectionManager
                 // Any failure, including one thrown by event handlers, is logged and swallowed so
                 // the UI keeps running.
                 ProjectData.SetProjectError(ex);
-                var exception = ex;
-                GenericLog.GetInstance().WriteException(exception);
+                GenericLog.GetInstance().WriteException(ex);
                 ProjectData.ClearProjectError();
             }
         }
