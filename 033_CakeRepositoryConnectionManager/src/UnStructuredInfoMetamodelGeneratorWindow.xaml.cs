@@ -302,8 +302,7 @@ namespace Cake.RepositoryConnectionManager
                 {
                     foreach (var item in list)
                     {
-                        //numero representa patternType, 1= PatternGroup 2=Pattern
-                        if (item.Type == 2)
+                        if (item.Type == (int)CustomSerializableEnginePatternGroup.PatternType.Pattern)
                         {
                             // Codes that the engine no longer resolves are skipped silently, so a
                             // stored configuration that refers to deleted patterns loads with
@@ -344,8 +343,7 @@ namespace Cake.RepositoryConnectionManager
                 {
                     foreach (var item in list)
                     {
-                        //numero representa patternType, 1= PatternGroup 2=Pattern
-                        if (item.Type == 1)
+                        if (item.Type == (int)CustomSerializableEnginePatternGroup.PatternType.Pattern_Group)
                         {
                             var p = engine.Pattern_GroupFromCode(item.Code);
                             if (p != null)
