@@ -1124,7 +1124,7 @@ namespace Cake.RepositoryConnectionManager
                 // 65 is the code of 'A', so modulo 0..25 maps to 'A'..'Z'; each new letter is
                 // prepended because the least significant digit comes out first.
                 columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
-                dividend = (int)((dividend - modulo) / 26);
+                dividend = (dividend - modulo) / 26;
             }
             return columnName;
         }

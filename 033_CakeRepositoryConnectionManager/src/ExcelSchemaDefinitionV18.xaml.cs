@@ -242,7 +242,7 @@ namespace Cake.RepositoryConnectionManager
                             columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
                             // Subtracting modulo first keeps the division exact, so dividend steps
                             // to the next higher letter without a remainder.
-                            dividend = (int)((dividend - modulo) / 26);
+                            dividend = (dividend - modulo) / 26;
                         }
                         // A column already used by a component is left out, so each sheet column
                         // can be chosen as a component only once.

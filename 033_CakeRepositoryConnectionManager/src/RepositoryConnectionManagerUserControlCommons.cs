@@ -149,7 +149,7 @@ namespace Cake.RepositoryConnectionManager
             // Raising PropertyChanged with a null name tells WPF bindings that every property
             // changed. That re-queries each field's validation, so the errors show even on fields
             // the user never touched.
-            OnPropertyChanged((string)null);
+            OnPropertyChanged(null);
             return base.IsValid();
         }
 
