@@ -1178,7 +1178,7 @@ namespace Garravik.RmsConnectionManager
 
                         if ((dialog.ShowDialog() == true) && (dialog.SelectedAttribute != null))
                         {
-                            this.ViewModel.SelectedArtifactTypeToIdentifyAsWorkproduct = ((OSLC4Net.Core.Model.ResourceShape)(object)dialog.SelectedAttribute).GetTitle();
+                            this.ViewModel.SelectedArtifactTypeToIdentifyAsWorkproduct = ((OSLC4Net.Core.Model.ResourceShape)dialog.SelectedAttribute).GetTitle();
                         }
                         else
                         {

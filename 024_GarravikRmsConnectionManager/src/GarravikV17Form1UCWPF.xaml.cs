@@ -509,7 +509,7 @@ namespace Garravik.RmsConnectionManager
                     db = tup.Item1;
                     // This is an exact type match, so a subclass of Quarinor.Face.Doors.Database is
                     // skipped along with any other database type.
-                    if (((object)db).GetType() == typeof(Quarinor.Face.Doors.Database))
+                    if (db.GetType() == typeof(Quarinor.Face.Doors.Database))
                     {
                         doorsDataBase = (Quarinor.Face.Doors.Database)tup.Item1;
                         modulePath = project.Location;

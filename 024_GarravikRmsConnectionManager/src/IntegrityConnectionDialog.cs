@@ -913,7 +913,7 @@ namespace Garravik.RmsConnectionManager
                                 LicenseChecker.GetConnectionById(licenseServerURL, port, ref customQualityDBRow, Conversions.ToInteger(customQualityDatabaseId));
                                 this.SelectedQualityDataBase = customQualityDBRow;
                                 this.useSpecificQualityDB.Checked = !Conversions.ToBoolean(useActiveQualityDatabaseParameter);
-                                this.txtQualityConnecionDB.Text = this.SelectedQualityDataBase is null ? (string)null : this.SelectedQualityDataBase.ConnectionName;
+                                this.txtQualityConnecionDB.Text = this.SelectedQualityDataBase is null ? null : this.SelectedQualityDataBase.ConnectionName;
                             }
                         }
                     }

@@ -170,7 +170,7 @@ namespace Garravik.RmsConnectionManager
                     {
                         // Matches saved module rows by block code with a case-sensitive compare;
                         // when several match, the first one wins.
-                        var magic = modules.Where(m => Operators.CompareString(m.BlockInternalCode, (string)block.Code, false) == 0).Select(m => m).FirstOrDefault();
+                        var magic = modules.Where(m => Operators.CompareString(m.BlockInternalCode, block.Code, false) == 0).Select(m => m).FirstOrDefault();
                         if (magic != null)
                         {
                             newblock.ModuleRow = magic;

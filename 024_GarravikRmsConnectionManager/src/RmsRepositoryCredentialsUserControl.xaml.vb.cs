@@ -327,7 +327,7 @@ namespace Garravik.RmsConnectionManager
                 {
                     this.ViewModel.User = string.Empty;
                     this.ViewModel.Password = string.Empty;
-                    requirementRepositoryCredentialsGroupBox.Visibility = (System.Windows.Visibility)(object)converter.Convert(true, null, true, System.Threading.Thread.CurrentThread.CurrentCulture);
+                    requirementRepositoryCredentialsGroupBox.Visibility = (System.Windows.Visibility)converter.Convert(true, null, true, System.Threading.Thread.CurrentThread.CurrentCulture);
                     this.ViewModel.ChooseValidationSystemVisible = false;
                 }
             }
