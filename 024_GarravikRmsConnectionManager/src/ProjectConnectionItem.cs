@@ -170,11 +170,11 @@ namespace Garravik.RmsConnectionManager
                     {
                         // Matches saved module rows by block code with a case-sensitive compare;
                         // when several match, the first one wins.
-                        var magic = modules.Where(m => Operators.CompareString(m.BlockInternalCode, block.Code, false) == 0).Select(m => m).FirstOrDefault();
-                        if (magic != null)
+                        var savedModule = modules.Where(m => Operators.CompareString(m.BlockInternalCode, block.Code, false) == 0).Select(m => m).FirstOrDefault();
+                        if (savedModule != null)
                         {
-                            newblock.ModuleRow = magic;
-                            newblock.IsChecked = magic.IsEnabled;
+                            newblock.ModuleRow = savedModule;
+                            newblock.IsChecked = savedModule.IsEnabled;
                         }
                     }
 
