@@ -32,21 +32,19 @@ public class ConnectionTypeToStringConverter : IValueConverter
 
             if (projectManagerID.HasValue)
             {
-                int? num2 = projectManagerID;
-                
-                bool? nullable3;
-                if (!num2.HasValue)
+                bool? isProjectConnection;
+                if (!projectManagerID.HasValue)
                 {
-                    nullable3 = new bool?();
+                    isProjectConnection = new bool?();
                 }
                 else
                 {
-                    nullable3 = new bool?(num2.GetValueOrDefault() == 0);
+                    isProjectConnection = new bool?(projectManagerID.GetValueOrDefault() == 0);
                 }
 
                 // Id 0 is labelled as a project connection; every other id, negative ones
                 // included, is labelled simple.
-                if (nullable3.GetValueOrDefault())
+                if (isProjectConnection.GetValueOrDefault())
                 {
                     result = RmsRepositoryUserControlWPFResources.ProjectConnectionType;
                 }
