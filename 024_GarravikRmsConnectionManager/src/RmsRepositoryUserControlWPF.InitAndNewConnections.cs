@@ -43,11 +43,6 @@ namespace Garravik.RmsConnectionManager
         #region Init
         public bool Init(bool useLocalUserFile, GarravikConnectionWindow.CheckLicenseDelegate checkLicenseFunction, Core.Enums.RQSApp rqsApp, bool includeQualityProjects, BitmapImage bannerImage = null, BitmapImage bannerLogo = null, BitmapImage icon = null, BindingBase isConnectedBinding = null, Privara.Windows.MVVM.Commands.CommandBase connectDisconnectCommand = null, object connectParammeterCommandParameter = null, object disConnectParammeterCommandParameter = null, object switchConnectDisconnectParammeterCommandParameter = null, DevExpress.Xpf.Grid.GridControl detailDescriptor = null, BindingBase detailDescriptorItemSourceBinding = null, ImageSource addMenuItemIcon = null, ImageSource editMenuItemIcon = null, ImageSource deleteMenuItemIcon = null)
         {
-            var connectDisconnectInternalCommand = default(Privara.Windows.MVVM.Commands.CommandBase);
-            // The caller's command is copied to a local so the menu wiring below reads from one
-            // place; null leaves the connect and disconnect items untouched.
-            connectDisconnectInternalCommand = connectDisconnectCommand;
-
             // The app and images are stored before any dialog can be opened, because the
             // add-connection dialogs read bannerImage, bannerLogo and icon from these fields.
             ViewModel.App = rqsApp;
@@ -150,16 +145,16 @@ namespace Garravik.RmsConnectionManager
 
             // Wiring happens only while the connect item is still collapsed, which keeps a second
             // Init from attaching the command again.
-            if (connectDisconnectInternalCommand != null &&  ConnectRepositoryMenuItem.Visibility == System.Windows.Visibility.Collapsed )
+            if (connectDisconnectCommand != null &&  ConnectRepositoryMenuItem.Visibility == System.Windows.Visibility.Collapsed )
             {
                 ConnectRepositoryMenuItem.Visibility = Visibility.Visible;
                 // One command serves both items; the command parameter tells it whether to connect
                 // or disconnect.
                 ConnectRepositoryMenuItem.CommandParameter = connectParammeterCommandParameter;
-                ConnectRepositoryMenuItem.Command = connectDisconnectInternalCommand;
+                ConnectRepositoryMenuItem.Command = connectDisconnectCommand;
                 DisconnectRepositoryMenuItem.Visibility = System.Windows.Visibility.Visible;
                 DisconnectRepositoryMenuItem.CommandParameter = disConnectParammeterCommandParameter;
-                DisconnectRepositoryMenuItem.Command = connectDisconnectInternalCommand;
+                DisconnectRepositoryMenuItem.Command = connectDisconnectCommand;
                 ConnectRepositorySeparator.Visibility = System.Windows.Visibility.Visible;
 
                 availableRequirementRepositoryDataGridView.CurrentItemChanged += delegate
