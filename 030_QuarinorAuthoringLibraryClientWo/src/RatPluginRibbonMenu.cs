@@ -72,10 +72,9 @@ namespace Quarinor.Authoring.Library.Client.Word.Plugin
         /// </summary>
         private void AddAuthoringContextualOption()
         {           
-            MsoControlType objControlType = MsoControlType.msoControlButton;
             // Position 1 puts the entry at the top of the menu. Temporary true keeps it from being
             // saved into Word's customizations.
-            CommandBarButton cmdBarbutton = (Microsoft.Office.Core.CommandBarButton)GetCellContextMenu().Controls.Add(objControlType, Type.Missing, Type.Missing, 1, true);          
+            CommandBarButton cmdBarbutton = (Microsoft.Office.Core.CommandBarButton)GetCellContextMenu().Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, 1, true);          
             cmdBarbutton.Picture = AxHostConverter.ImageToPictureDisp(Resources.logo_RAT);
             cmdBarbutton.Style = Microsoft.Office.Core.MsoButtonStyle.msoButtonIconAndCaption;
             cmdBarbutton.Caption = Resources.CONTEXT_MENU_AUTHORING;
