@@ -971,8 +971,7 @@ namespace Garravik.RmsConnectionManager
 
         private void AttributeManagement(AttributeType type, bool cancel)
         {
-            AttributeType typeCpy = type;
-            switch (typeCpy)
+            switch (type)
             {
                 case AttributeType.Quality:
                     {

@@ -11,8 +11,7 @@ namespace Garravik.RmsConnectionManager
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            string image = string.Empty;
-            return image;
+            return string.Empty;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
