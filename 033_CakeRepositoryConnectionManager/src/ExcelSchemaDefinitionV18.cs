@@ -49,7 +49,7 @@ namespace Cake.RepositoryConnectionManager
         const int PropertyType = 2;
         const int NoParsingType = 3;
 
-        const int ParentgType = 4;
+        const int ParentType = 4;
 
         const int TextualType = 5;
 
@@ -352,7 +352,7 @@ namespace Cake.RepositoryConnectionManager
                         myArtifactColumn = GetExcelColumnName(Convert.ToInt32(Conversion.Val(item[IdFieldName])));
                     }
                     //Search the parent column artifact name
-                    if (Conversion.Val(item[SrlFieldName]) == ParentgType)
+                    if (Conversion.Val(item[SrlFieldName]) == ParentType)
                     {
                         myParentColunmArtifact = GetExcelColumnName(Convert.ToInt32(Conversion.Val(item[IdFieldName])));
                         // Each parent row writes a General row carrying the hierarchical view name
@@ -660,11 +660,11 @@ namespace Cake.RepositoryConnectionManager
                         origInfoMemory.TryGetValue(TrcExcelProcessor.GetColumnNumber(item.ParentColumnArtifact) + 1, out tempInfoMemory);
                         if (!String.IsNullOrEmpty(tempInfoMemory))
                         {
-                            visualizationData.Add(new Tuple<int, string, int, string>(TrcExcelProcessor.GetColumnNumber(item.ParentColumnArtifact) + 1, tempInfoMemory, ParentgType, item.ParentColumnArtifactType));
+                            visualizationData.Add(new Tuple<int, string, int, string>(TrcExcelProcessor.GetColumnNumber(item.ParentColumnArtifact) + 1, tempInfoMemory, ParentType, item.ParentColumnArtifactType));
                         }
                         else if (!String.IsNullOrEmpty(item.ParentColumnArtifact))
                         {
-                            visualizationData.Add(new Tuple<int, string, int, string>(TrcExcelProcessor.GetColumnNumber(item.ParentColumnArtifact) + 1, item.ParentColumnArtifactType, ParentgType, item.ParentColumnArtifactType));
+                            visualizationData.Add(new Tuple<int, string, int, string>(TrcExcelProcessor.GetColumnNumber(item.ParentColumnArtifact) + 1, item.ParentColumnArtifactType, ParentType, item.ParentColumnArtifactType));
                         }
                     }
                 }
@@ -733,7 +733,7 @@ namespace Cake.RepositoryConnectionManager
                     //we check that a type hasn't been selected correctly
                     if (item[SrlFieldName] != DBNull.Value && item[SrlFieldName] != null)
                     {
-                        if (Conversion.Val(item[SrlFieldName].ToString()) != NoParsingType && Conversion.Val(item[SrlFieldName].ToString()) != ParentgType)
+                        if (Conversion.Val(item[SrlFieldName].ToString()) != NoParsingType && Conversion.Val(item[SrlFieldName].ToString()) != ParentType)
                         {
                             item[SrlFieldName] = PropertyType;
                             item[TypeFieldName] = string.Empty;
@@ -837,7 +837,7 @@ namespace Cake.RepositoryConnectionManager
                         }
                     }
                 }
-                xDataRow[SrlFieldName] = ParentgType;
+                xDataRow[SrlFieldName] = ParentType;
                 xDataRow[TypeFieldName] = xDataRow[DescriptionFieldName];
 
                 CheckConfiguration();
@@ -910,7 +910,7 @@ namespace Cake.RepositoryConnectionManager
                 // exists.
                 foreach (var item in visualizationDataTable.Rows)
                 {
-                    if (Conversion.Val(((System.Data.DataRow)item)[SrlFieldName].ToString()) == ParentgType)
+                    if (Conversion.Val(((System.Data.DataRow)item)[SrlFieldName].ToString()) == ParentType)
                     {
                         GridHyerarchical.Visibility = System.Windows.Visibility.Visible;
                     }
@@ -1005,7 +1005,7 @@ namespace Cake.RepositoryConnectionManager
                 {
                     foreach (var item in visualizationDataTable.Rows)
                     {
-                        if (Conversion.Val(((System.Data.DataRow)item)[SrlFieldName].ToString()) == ParentgType)
+                        if (Conversion.Val(((System.Data.DataRow)item)[SrlFieldName].ToString()) == ParentType)
                         {
                             if (string.IsNullOrEmpty(viewModel.HierarchicalViewName))
                             {
@@ -1157,7 +1157,7 @@ namespace Cake.RepositoryConnectionManager
         {
             DataRow xDataRow = (BasicMainGrid.SelectedItem as DataRowView)?.Row;
 
-            if (Conversion.Val(xDataRow?[SrlFieldName]?.ToString()) == ArtifactNameType || Conversion.Val(xDataRow?[SrlFieldName]?.ToString()) == ParentgType)
+            if (Conversion.Val(xDataRow?[SrlFieldName]?.ToString()) == ArtifactNameType || Conversion.Val(xDataRow?[SrlFieldName]?.ToString()) == ParentType)
             {
                 ArtifactTypeMenu.IsEnabled = true;
             }
