@@ -736,8 +736,7 @@ namespace Garravik.RmsConnectionManager
             // Requires QualityProject to be set. Connections without a loaded project are filtered
             // out, and enabled state is not checked. The query is lazy, so each Count or
             // enumeration runs it again.
-            var ret = this.QualityProject.ProjectConnections.Where(cnn => cnn.Project != null);
-            return ret;
+            return this.QualityProject.ProjectConnections.Where(cnn => cnn.Project != null);
         }
 
         public bool IsLoadingLogVerboseLevelEnabled()

@@ -118,8 +118,7 @@ namespace Garravik.RmsConnectionManager
             {
                 connectionFactory = rqsParameters.CreateFactoryFromRqsParameters();
             }
-            DataBaseManager workingDbm = new DataBaseManager(connectionFactory, idxAux, retAux);
-            return workingDbm;
+            return new DataBaseManager(connectionFactory, idxAux, retAux);
         }
 
         private static bool IsQualityDbAccesible(ICakeConnections connectionFactory, ref string errorMessage)
