@@ -74,7 +74,7 @@ namespace Garravik.RmsConnectionManager
             {
                 return this.quarinorBanner.corporativeBanner.BannerImage;
             }
-            set // Set added for bugfixing ALM-298
+            set
             {
                 this.quarinorBanner.corporativeBanner.BannerImage = value;
             }
@@ -89,7 +89,7 @@ namespace Garravik.RmsConnectionManager
             {
                 return this.quarinorBanner.corporativeBanner.BannerBackGroundImage;
             }
-            set // Set added for bugfixing ALM-298
+            set
             {
                 this.quarinorBanner.corporativeBanner.BannerBackGroundImage = value;
             }
