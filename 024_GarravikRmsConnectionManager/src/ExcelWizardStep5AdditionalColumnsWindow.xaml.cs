@@ -68,10 +68,10 @@ namespace Garravik.RmsConnectionManager
 
                 this.additionalColumnsUserControl.Init(remainingAdditionalColumns, optionalAdditionalColums);
 
-                this.ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a0) => this.GoNext());
-                this.ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a0) => this.Cancel());
-                this.ViewModel.BackCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a0) => this.GoBack());
-                this.ViewModel.TestCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((a0) => this.TestConfiguration(true));
+                this.ViewModel.OKCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) => this.GoNext());
+                this.ViewModel.CancelCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) => this.Cancel());
+                this.ViewModel.BackCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) => this.GoBack());
+                this.ViewModel.TestCommand = new Privara.Windows.MVVM.Commands.DelegateCommand<object>((o) => this.TestConfiguration(true));
             }
 
             return retVal;
