@@ -46,7 +46,7 @@ namespace Garravik.RmsConnectionManager
             }
             else if (value is RequirementManagementSystem)
             {
-                if ((RequirementManagementSystem)value == 0)
+                if ((RequirementManagementSystem)value == RequirementManagementSystem.None)
                 {
                     valueRMSType = null;
                 }
