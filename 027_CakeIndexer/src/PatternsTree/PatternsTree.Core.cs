@@ -9,8 +9,8 @@ namespace Cake.Indexer.PatternsTree
     /// <summary>
     /// The primary part of the patterns tree: its state, the build of the tree from the engine's
     /// patterns, and the entry that matches an input phrase against every pattern of the tree.
-    /// PatternsTree.cs (complex patterns, weights), PatternsTree.2.cs (the walk of one pattern)
-    /// and PatternsTree.3.cs (the slot restrictions) are the other pieces.
+    /// PatternsTree.cs (complex patterns, weights), PatternsTree.PatternWalk.cs (the walk of one pattern)
+    /// and PatternsTree.SlotRestrictions.cs (the slot restrictions) are the other pieces.
     /// </summary>
     public partial class PatternsTree
     {
