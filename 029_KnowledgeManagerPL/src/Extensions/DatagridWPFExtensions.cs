@@ -1166,7 +1166,7 @@ namespace KnowledgeManager.PL.Extensions
             {
                 foreach (var item in cakeElements)
                 {
-                    canOpenElement = CanOpenElement_TakingIntoAccountLibrary((CAKEElement)item);
+                    canOpenElement = CanOpenElement_TakingIntoAccountLibrary(item);
                     if (!canOpenElement)
                     {
                         break;
@@ -1216,7 +1216,7 @@ namespace KnowledgeManager.PL.Extensions
             {
                 foreach (var item in cakeElements)
                 {
-                    canChangeElement = CanChangeElement_TakingIntoAccountLibrary((CAKEElement)item);
+                    canChangeElement = CanChangeElement_TakingIntoAccountLibrary(item);
                     if (!canChangeElement)
                     {
                         break;

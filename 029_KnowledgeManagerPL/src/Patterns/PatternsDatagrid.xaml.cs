@@ -992,19 +992,19 @@ namespace KnowledgeManager.PL.Patterns
                     switch (option)
                     {
                         case 0:
-                            selectedPattern.Indexable = (bool)IndexableMenuItem.IsChecked;
+                            selectedPattern.Indexable = IndexableMenuItem.IsChecked;
                             break;
                         case 1:
-                            selectedPattern.Enabled = (bool)EnabledMenuItem.IsChecked;
+                            selectedPattern.Enabled = EnabledMenuItem.IsChecked;
                             break;
                         case 2:
-                            selectedPattern.Revised = (bool)RevisedMenuItem.IsChecked;
+                            selectedPattern.Revised = RevisedMenuItem.IsChecked;
                             break;
                         case 3:
-                            selectedPattern.Flag = (bool)FlagMenuItem.IsChecked;
+                            selectedPattern.Flag = FlagMenuItem.IsChecked;
                             break;
                         case 4:
-                            selectedPattern.DoNotFormalizeRSHPsIfNegative = (bool)IgnoreNegativeRSHPsMenuItem.IsChecked;
+                            selectedPattern.DoNotFormalizeRSHPsIfNegative = IgnoreNegativeRSHPsMenuItem.IsChecked;
                             break;
                         default:
                             break;

@@ -606,7 +606,7 @@ namespace KnowledgeManager.PL.Semantics
           // closing the window keeps the current one.
           if (result == true)
           {
-            SelectedNormalizedSemantic = (SemanticItem)selectSemanticWindow.Semantic;
+            SelectedNormalizedSemantic = selectSemanticWindow.Semantic;
           }
           selectSemanticWindow = null;
         }
@@ -666,7 +666,7 @@ namespace KnowledgeManager.PL.Semantics
           if (dataStore.Semantic.CreateOrUpdateSemanticItem(ref editingSemantic,
             simpleResource, false, mySemanticType, this.nameTextBox.Text,
             this.commentsTextBox.Text, this.selectedNormalizedSemantic,
-            (byte)1, /*character length*/ (Int32)kmCodeNumericUpDown.Value,
+            1, /*character length*/ (Int32)kmCodeNumericUpDown.Value,
             this.roleATextBox.Text, this.roleBTextBox.Text, this.roleAbrATextBox.Text,
             this.roleAbrBTextBox.Text, this.rotateConceptCheckBox.Checked,
             this.reflexiveCheckBox.Checked, this.allowLoopsCheckBox.Checked, this.transitiveCheckBox.Checked,
@@ -1145,12 +1145,12 @@ namespace KnowledgeManager.PL.Semantics
       {
         if (roleA)
         {
-          filterRoleA = (SemanticItem)selectSemanticWindow.Semantic;
+          filterRoleA = selectSemanticWindow.Semantic;
           FilterRoleAtextBox.Text = selectSemanticWindow.Semantic.NameFormat;
         }
         else
         {
-          filterRoleB = (SemanticItem)selectSemanticWindow.Semantic;
+          filterRoleB = selectSemanticWindow.Semantic;
           FilterRoleBtextBox.Text = selectSemanticWindow.Semantic.NameFormat;
         }
       }

@@ -338,7 +338,7 @@ namespace KnowledgeManager.PL.Terminology
             {
                 // The value must lie within the control's Minimum and Maximum, or NumericUpDown
                 // throws.
-                appBaseCorpusNumericUpDown.Value = (decimal)value;
+                appBaseCorpusNumericUpDown.Value = value;
             }
         }
 
@@ -778,7 +778,7 @@ namespace KnowledgeManager.PL.Terminology
                 semanticItemList = new HashSet<SemanticItem>(editingTerm.Clusters);
 
                 // Load term information
-                LoadUI(term.Kind, term.RSHP_Type, term.Language, (GenderKind)term.Gender, term.AllowChangeGender, (NumberKind)term.Number,
+                LoadUI(term.Kind, term.RSHP_Type, term.Language, term.Gender, term.AllowChangeGender, term.Number,
                     term.AllowChangeNumber, term.Synchronize, term.App_BaseCorpus, term.DF_Double,
                     term.TFxDF, term.TF, term.HistoryNote,
                     term.Sources, term.ClassificationCode, term.ScopeNote, term.Flag1, term.Flag2, term.Flag3, term.Revised);

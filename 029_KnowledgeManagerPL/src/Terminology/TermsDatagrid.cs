@@ -2701,7 +2701,7 @@ namespace KnowledgeManager.PL.Terminology
                     }
                     if (SelectedTermInForm != null)
                     {
-                        SelectedTermInForm(sender, (EventArgs)e);
+                        SelectedTermInForm(sender, e);
                     }
                     // This can be raised with a null term when no row is selected, because only
                     // the edit branch checks selectedTerm for null.

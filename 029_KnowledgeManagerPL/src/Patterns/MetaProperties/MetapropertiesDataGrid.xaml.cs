@@ -1996,7 +1996,7 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
                             if (this.fromThesaurus || this.fromTextualGeneration || this.fromNewMeta || this.fromTermEdition)
                             {
                                 // Re-create artifact from (Artifact,Complex|Meta)+
-                                metaToDelete.Add((Meta)meta.OriginalMeta);
+                                metaToDelete.Add(meta.OriginalMeta);
                             }
                         }
                     }

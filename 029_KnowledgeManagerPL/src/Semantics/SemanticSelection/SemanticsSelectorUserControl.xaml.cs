@@ -58,7 +58,7 @@ namespace KnowledgeManager.PL.Semantics.SemanticSelection
 
 			// The context menu lives in its own visual tree. Sharing the control's name scope lets
 			// names inside the menu resolve against this control.
-			NameScope.SetNameScope(this.semanticsGridControlContextMenu, NameScope.GetNameScope(this as DependencyObject));
+			NameScope.SetNameScope(this.semanticsGridControlContextMenu, NameScope.GetNameScope(this));
 		}
 
         private DataStore _dataStore = null;

@@ -43,7 +43,7 @@ namespace KnowledgeManager.PL.Stemming.Affixes
             // name scope to let its ElementName=ThisWindow bindings resolve the view model's
             // commands.
             NameScope.SetNameScope(AffixesContextMenu, NameScope.GetNameScope(this));
-            ((UIElement)this).SetFocusOnUIElement(new Action(() => { SearchControlFocus(null); }));
+            this.SetFocusOnUIElement(new Action(() => { SearchControlFocus(null); }));
         }
 
         /// <summary>

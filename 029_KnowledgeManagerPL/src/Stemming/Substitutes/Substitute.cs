@@ -163,22 +163,22 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
                     this.sourceNumberComboBox.ValueMember = "Id";
                     // Each combo starts at value 0 so that something is selected even when the
                     // fields below are not filled.
-                    this.sourceNumberComboBox.SelectedValue = (int)0;
+                    this.sourceNumberComboBox.SelectedValue = 0;
 
                     this.sourceGendePersonComboBox.DataSource = dataStore.Substitutes.GetPersonTypesForComboBox();
                     this.sourceGendePersonComboBox.DisplayMember = "Name";
                     this.sourceGendePersonComboBox.ValueMember = "Id";
-                    this.sourceGendePersonComboBox.SelectedValue = (int)0;
+                    this.sourceGendePersonComboBox.SelectedValue = 0;
 
                     this.targetNumberComboBox.DataSource = dataStore.Substitutes.GetNumberTypesForComboBox();
                     this.targetNumberComboBox.DisplayMember = "Name";
                     this.targetNumberComboBox.ValueMember = "Id";
-                    this.targetNumberComboBox.SelectedValue = (int)0;
+                    this.targetNumberComboBox.SelectedValue = 0;
 
                     this.targetGendePersonComboBox.DataSource = dataStore.Substitutes.GetPersonTypesForComboBox();
                     this.targetGendePersonComboBox.DisplayMember = "Name";
                     this.targetGendePersonComboBox.ValueMember = "Id";
-                    this.targetGendePersonComboBox.SelectedValue = (int)0;
+                    this.targetGendePersonComboBox.SelectedValue = 0;
 
                     this.types = dataStore.Substitutes.GetAffixTypes();
 

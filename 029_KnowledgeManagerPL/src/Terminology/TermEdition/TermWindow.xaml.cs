@@ -119,7 +119,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 this.domainLabel.IsEnabled = false;
                 if (term != null)
                 {
-                    this.identifierTextBox.Text = ((int)term.InternalCode).ToCounterFormattedLabel();
+                    this.identifierTextBox.Text = term.InternalCode.ToCounterFormattedLabel();
                     this.nameTextBox.Text = term.GetFormattedNormalizedName();
 
                     // The checkbox is enabled only for verb-rooted terms that are not in SCM. For
@@ -519,7 +519,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                 // Relationships and synonyms use the same control type. Synonyms are limited to
                 // the engine's equivalence type, and general relationships get null, meaning no
                 // single type.
-                this.scmRelationshipsUserControl.Init(this.dataStore, (Term)this.EditingTerm, true, null);
+                this.scmRelationshipsUserControl.Init(this.dataStore, this.EditingTerm, true, null);
                 // Unsubscribing before subscribing keeps exactly one handler when Init runs again
                 // on the same panel.
                 this.scmRelationshipsUserControl.UpdateRSHP -= this.ScmRelationshipsUserControl_UpdateRSHP;
@@ -532,7 +532,7 @@ namespace KnowledgeManager.PL.Terminology.TermEdition
                     this.scmRelationshipsUserControl.EnableCreateRshpOption();
                 }
 
-                this.synonymsUserControl.Init(this.dataStore, (Term)this.EditingTerm, true, this.dataStore.Engine.Semantics_EquivalenceType);
+                this.synonymsUserControl.Init(this.dataStore, this.EditingTerm, true, this.dataStore.Engine.Semantics_EquivalenceType);
                 this.synonymsUserControl.UpdateRSHP -= this.SynonymsUserControl_UpdateRSHP;
                 this.synonymsUserControl.UpdateRSHP += this.SynonymsUserControl_UpdateRSHP;
 

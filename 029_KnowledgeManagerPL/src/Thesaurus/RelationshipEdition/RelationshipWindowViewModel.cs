@@ -290,7 +290,7 @@ namespace KnowledgeManager.PL.Thesaurus.RelationshipEdition
                     // Runs before mySelectedSemantic is stored, so the group id check triggered by
                     // this setter still sees the old (null) semantic and
                     // SubSemanticRequiresGroupId is false, skipping the search.
-                    this.SelectedSubSemantic = value.Engine.Semantics_FeatureModel_Mandatory_Type as SemanticItem;
+                    this.SelectedSubSemantic = value.Engine.Semantics_FeatureModel_Mandatory_Type;
                     this.subSemanticGroupIdNumeric = 1;
                 }
 
