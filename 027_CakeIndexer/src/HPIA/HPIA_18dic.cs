@@ -858,7 +858,7 @@ namespace Cake.Indexer.HPIA
                 {
                     TermTagsForCluster = new HashSet<Term_Tag>();
 
-                    CakeIntegerDictionary<Term> TermsForCluster = ((CAKEElement)ClusterRestriction).Engine.get_TermsByCluster(ClusterRestriction);
+                    CakeIntegerDictionary<Term> TermsForCluster = ClusterRestriction.Engine.get_TermsByCluster(ClusterRestriction);
                     if (TermsForCluster != null && TermsForCluster.Count > 0)
                     {
                         foreach (var term in TermsForCluster.Values)
@@ -946,7 +946,7 @@ namespace Cake.Indexer.HPIA
                 {
                     TermTagsForCluster = new HashSet<Term_Tag>();
 
-                    CakeIntegerDictionary<Term> TermsForCluster = ((CAKEElement)ClusterRestriction).Engine.get_TermsByCluster(ClusterRestriction);
+                    CakeIntegerDictionary<Term> TermsForCluster = ClusterRestriction.Engine.get_TermsByCluster(ClusterRestriction);
                     if (TermsForCluster != null && TermsForCluster.Count > 0)
                     {
                         foreach (var term in TermsForCluster.Values)

@@ -313,7 +313,7 @@ namespace Cake.Indexer.PatternsTree
                                 // sub-pattern stack, report the first such path as a partial
                                 // success. ElementAt(Count - 1) on a Stack enumerates from the
                                 // top, so it yields the oldest entry pushed.
-                                if (this.AllValidSLOTNodesForLastPosition.Count > 0 && patternNode == this.SubPatternsStack.ElementAt((int)this.SubPatternsStack.Count - 1).PatternNode)
+                                if (this.AllValidSLOTNodesForLastPosition.Count > 0 && patternNode == this.SubPatternsStack.ElementAt(this.SubPatternsStack.Count - 1).PatternNode)
                                 {
                                     AuthoringInfoToUse = this.FillAuthoringInfo(this.AllValidSLOTNodesForLastPosition.First().ValidSLOTNode, this.AllValidSLOTNodesForLastPosition.First().ValidSLOTNode,
                                         AbsolutePhraseIndex,

@@ -2336,7 +2336,7 @@ namespace Cake.Indexer.PatternsTree
                 }
 
                 // To Create The RSHP
-                oRSHP = new RSHP(oArtifact, true, Kind, SubKind, SubKindGroupId, Negation, Conditional, Perfect_Tense, false, Power, Perfect, Pasive, Question, (byte)100, 0);
+                oRSHP = new RSHP(oArtifact, true, Kind, SubKind, SubKindGroupId, Negation, Conditional, Perfect_Tense, false, Power, Perfect, Pasive, Question, 100, 0);
 
                 // Every RSHP created through here also goes into the shared list that GenerateRSHP
                 // returns, including same-side associations and removed ones.
@@ -2428,7 +2428,7 @@ namespace Cake.Indexer.PatternsTree
         {
             // Every RSHP gets the same rank, the same value that is also passed to the RSHP
             // constructor.
-            oRSHP.Rank = (byte)100;
+            oRSHP.Rank = 100;
         }
 
         private void CleanStackFlags(Stack<SLOTNodeAndInputInfo> ValidSLOTsStack)
