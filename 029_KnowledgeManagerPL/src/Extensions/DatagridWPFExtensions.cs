@@ -134,8 +134,7 @@ namespace KnowledgeManager.PL.Extensions
             }
             catch (Exception ex)
             {
-                LogV15 log = LogV15.GetInstance();
-                log.WriteException(ex);
+                LogV15.GetInstance().WriteException(ex);
             }
             finally
             {
@@ -161,8 +160,7 @@ namespace KnowledgeManager.PL.Extensions
             }
             catch (ExternalException ex)
             {
-                LogV15 log = LogV15.GetInstance();
-                log.WriteException(ex);
+                LogV15.GetInstance().WriteException(ex);
             }
         }
 
@@ -482,8 +480,7 @@ namespace KnowledgeManager.PL.Extensions
             if (isLogeable && stopwatch != null)
             {
                 stopwatch.Stop();
-                GenericLog log = GenericLog.GetInstance();
-                log.WriteEntry(string.Format("Time taken to fill SCM View: {0}", stopwatch.Elapsed));
+                GenericLog.GetInstance().WriteEntry(string.Format("Time taken to fill SCM View: {0}", stopwatch.Elapsed));
                 stopwatch = null;
             }
 

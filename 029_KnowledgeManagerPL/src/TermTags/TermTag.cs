@@ -102,8 +102,7 @@ namespace KnowledgeManager.PL.TermTags
         {
             // Max on an empty sequence of ints throws, so this needs at least one loaded term.
             var max = engine.Term_Tags.Values.Select(tag => tag.JC).Max();
-            Random rndm = new Random();
-            return max + rndm.Next(100);
+            return max + new Random().Next(100);
         }
 
 

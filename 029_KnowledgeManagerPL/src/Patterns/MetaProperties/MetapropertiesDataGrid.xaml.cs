@@ -1191,8 +1191,7 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
                             // When no artifact can be created, the group id is taken at random
                             // from 1 to 1999. It then has no guarantee of being unique among
                             // existing groups.
-                            Random rndM = new Random();
-                            this.ComplexMetaID = rndM.Next(1, 2000);
+                            this.ComplexMetaID = new Random().Next(1, 2000);
                         }
 
                         complexTypeNotAssigned = true;
