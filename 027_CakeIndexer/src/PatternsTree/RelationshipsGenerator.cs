@@ -2509,9 +2509,7 @@ namespace Cake.Indexer.PatternsTree
         {
             if (oTerm != null)
             {
-                KE listaKESPB = new KE(oArtifact, oTerm, ConceptOrder, AbsolutePosition, 0, 0, 0);
-
-                return listaKESPB;
+                return new KE(oArtifact, oTerm, ConceptOrder, AbsolutePosition, 0, 0, 0);
             }
 
             return null;

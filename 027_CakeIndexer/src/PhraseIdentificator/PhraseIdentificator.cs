@@ -175,8 +175,7 @@ namespace Cake.Indexer.PhraseIdentificator
                 LogV15.GetInstance().WriteEntry(SeparateSymbolsRulesSB.ToString());
                 LogV15.GetInstance().WriteException(ex);
                 
-                string separatorsAux = @"([ _;\\&-])";
-                separators = string.Format(separatorsAux);
+                separators = string.Format(@"([ _;\\&-])");
                 SeparatorsRegex = new Regex(separators, RegexOptions.Compiled);
             }
             #region Dispose
@@ -1397,8 +1396,7 @@ namespace Cake.Indexer.PhraseIdentificator
         /// </summary>
         private bool IncludeInputInfoAsSubToken(List<InputInfo> inputInfosToAvoid, InputInfo lastInputInfo)
         {
-            bool value = true;
-            return value;
+            return true;
         }
 
         /// <summary>
