@@ -983,7 +983,6 @@ namespace KnowledgeManager.PL.Terminology
                     // term so later lookups match it.
                     if (MyDataStore.Indexer.IndexerConfiguration != null && MyDataStore.Indexer.IndexerConfiguration.RemoveAccents)
                     {
-                        //Bug #15844: It's necessary to recreate the normalizer
                         MyDataStore.RecreateNormalizer(gtwnd.EditingTerm);
                     }
 
@@ -1140,7 +1139,7 @@ namespace KnowledgeManager.PL.Terminology
                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                 if (MyDataStore.Indexer.IndexerConfiguration != null && MyDataStore.Indexer.IndexerConfiguration.RemoveAccents)
                 {
-                    //Bug #15844: It's necessary to recreate the normalizer
+                    // It's necessary to recreate the normalizer when the indexer strips accents
                     MyDataStore.RecreateNormalizer(gtwnd.EditingTerm);
                 }
 

@@ -2199,7 +2199,6 @@ namespace KnowledgeManager.PL.Patterns.MetaProperties
         }
 
         /// <summary>
-        /// JIRA:AWE-1608
         /// Gets the artifact by reference from selected ke.
         /// </summary>
         /// <returns>The artifact by reference of the selected ke, null if it did not have one and the ke was not an artifact.</returns>
