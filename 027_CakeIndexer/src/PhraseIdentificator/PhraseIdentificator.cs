@@ -151,7 +151,7 @@ namespace Cake.Indexer.PhraseIdentificator
                 {
                     foreach (Abc Abc in engine.Abcs.Values)
                     {
-                        if (Abc.C == 14 && !string.IsNullOrWhiteSpace(Abc.RegularExpression))
+                        if (Abc.C == (int)Cake.Engine.Enums.ABCTypes.SeparatorSymbols && !string.IsNullOrWhiteSpace(Abc.RegularExpression))
                         {
                             SeparateSymbolsTokenizationRules++;                                                        
                             separators_includeTokenizationRules += Abc.RegularExpression;

@@ -104,7 +104,7 @@ namespace Cake.Indexer.WordsToNumbers
                 {
 
                     // Only Abc entries whose C equals 9 are taken as number words.
-                    List<Abc> abcs = (from p in this.engine.Abcs.Values where p.C == 9 select p).ToList();
+                    List<Abc> abcs = (from p in this.engine.Abcs.Values where p.C == (int)Cake.Engine.Enums.ABCTypes.British select p).ToList();
 
                     if (abcs != null && abcs.Count > 0)
                     {
