@@ -103,7 +103,7 @@ namespace Cake.Indexer.PatternsTree
                                 IndexInfoInCaseOfSubPattern: ref currentAuthoringInfo,
                                 AbsolutePhraseIndex: AbsolutePhraseIndex,
                                 currentMatchingLog: ref currentMatchingLog,
-                                pruebaMatchingLog: ref finalMatchingLog);
+                                finalMatchingLog: ref finalMatchingLog);
 
                             minumumSLOTsFulfilled = nextValidSLOTNode != null ? true : false;
 
@@ -408,7 +408,7 @@ namespace Cake.Indexer.PatternsTree
             ref AuthoringInfo IndexInfoInCaseOfSubPattern,
             int AbsolutePhraseIndex,
             ref MatchingLog currentMatchingLog,
-            ref MatchingLog pruebaMatchingLog
+            ref MatchingLog finalMatchingLog
             )
         {
             SLOTNode nextValidSLOTNode = null;
@@ -424,7 +424,7 @@ namespace Cake.Indexer.PatternsTree
                  IndexInfoInCaseOfSubPattern: ref IndexInfoInCaseOfSubPattern,
                  AbsolutePhraseIndex: AbsolutePhraseIndex,
                  currentMatchingLog: ref currentMatchingLog,
-                 finalMatchingLog: ref pruebaMatchingLog);
+                 finalMatchingLog: ref finalMatchingLog);
 
             if (nextValidSLOTNode != null)
             {

@@ -287,7 +287,7 @@
       /// Matches a whole nested pattern starting at the given position. On success the position
       /// moves to the last valid position that the nested match left behind.
       /// </summary>
-      private bool SubPatternRestrictionFulfills(SLOTNode SLOTNode, ref int PositionInPhraseToStart, ref AuthoringInfo SubPatternInfo, int AbsolutePhraseIndex, ref MatchingLog currentMatchingLog, ref MatchingLog pruebaMatchingLog, ref List<SLOTNode> LastLevelValidNodes, ref List<SLOTNode> CurrentValidNodes) {
+      private bool SubPatternRestrictionFulfills(SLOTNode SLOTNode, ref int PositionInPhraseToStart, ref AuthoringInfo SubPatternInfo, int AbsolutePhraseIndex, ref MatchingLog currentMatchingLog, ref MatchingLog finalMatchingLog, ref List<SLOTNode> LastLevelValidNodes, ref List<SLOTNode> CurrentValidNodes) {
         bool result = false;
         // The wildcard state is saved and cleared so a wildcard inside the sub-pattern cannot leak
         // out, and it is put back whatever the outcome.
@@ -295,7 +295,7 @@
         ActiveWildCard = false;
         SubPatternInfo = null;
 
-        if (MatchTextToOnePattern(ref LastLevelValidNodes, ref CurrentValidNodes, true, PositionInPhraseToStart, AbsolutePhraseIndex, SLOTNode.Pattern_SLOT.PatternRestriction, SLOTNode, ref SubPatternInfo, ref currentMatchingLog, ref pruebaMatchingLog)) {
+        if (MatchTextToOnePattern(ref LastLevelValidNodes, ref CurrentValidNodes, true, PositionInPhraseToStart, AbsolutePhraseIndex, SLOTNode.Pattern_SLOT.PatternRestriction, SLOTNode, ref SubPatternInfo, ref currentMatchingLog, ref finalMatchingLog)) {
           result = true;
           PositionInPhraseToStart = LastValidPositionInPhrase;
         }
