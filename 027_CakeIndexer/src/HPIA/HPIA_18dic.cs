@@ -26,9 +26,9 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// Depth cap for the tree. Every traversal stops creating children once a node's level
-        /// reaches MaxAcceptedDepth_Pruebas - 1, so levels run from 0 to 99 at most.
+        /// reaches MaxAcceptedDepth - 1, so levels run from 0 to 99 at most.
         /// </summary>
-        private const int MaxAcceptedDepth_Pruebas = 100;
+        private const int MaxAcceptedDepth = 100;
 
         readonly Dictionary<int, HashSet<Term_Tag>> TermTagsForCluster_Cache = new Dictionary<int, HashSet<Term_Tag>>();
 
@@ -265,7 +265,7 @@ namespace Cake.Indexer.HPIA
                     {
                         // The copy is skipped past the depth cap, so a deeply nested sub-pattern
                         // can end up only partly drawn.
-                        if (ParentTermTagNode == null || ParentTermTagNode.Level < MaxAcceptedDepth_Pruebas - 1)
+                        if (ParentTermTagNode == null || ParentTermTagNode.Level < MaxAcceptedDepth - 1)
                         {
                             bool isAllSubpatternTravelled = false;
 
@@ -325,7 +325,7 @@ namespace Cake.Indexer.HPIA
                         
                         // Children are only created below the cap. With a cap of 100, a node at
                         // level 98 gets no children, so the deepest level is 98.
-                        if (newTermTagNode.Level < MaxAcceptedDepth_Pruebas - 1)
+                        if (newTermTagNode.Level < MaxAcceptedDepth - 1)
                         {
                             TraverseNodes_WeightASC_18dic(false, traversingPatternNode, next.NextNodes, newTermTagNode);
                         }
@@ -367,7 +367,7 @@ namespace Cake.Indexer.HPIA
 
             foreach (var ancestor in SubpatternLeafNodes)
             {
-                if (ancestor.Level < MaxAcceptedDepth_Pruebas - 1)
+                if (ancestor.Level < MaxAcceptedDepth - 1)
                 {
                     TraverseNodes_WeightASC_18dic(false, traversingPatternNode, SLOTNode.NextNodes, ancestor);
                 }
@@ -700,7 +700,7 @@ namespace Cake.Indexer.HPIA
                     // numLevelsBeforeSubpattern + subpatternLevel is the absolute depth. For
                     // example, a parent at level 97 can copy only sub-pattern levels 0 and 1
                     // before the cap is hit.
-                    if (numLevelsBeforeSubpattern + subpatternLevel < MaxAcceptedDepth_Pruebas - 1)
+                    if (numLevelsBeforeSubpattern + subpatternLevel < MaxAcceptedDepth - 1)
                     {
                         DrawSubpattern_Recursive_BreadFirst(numLevelsBeforeSubpattern, subpatternLevel + 1, currentParents, subpatternId, superPatternId, ref leafNodes, ref maxDepthFound, subpatternSlotNode);
                     }
@@ -719,13 +719,13 @@ namespace Cake.Indexer.HPIA
         /// </summary>
         private void DrawSubpattern_Recursive_18dic_DepthFirst(TermTagNode ParentTagNode, TermTagNode Level0Node, int subpatternId, int superPatternId, ref HashSet<TermTagNode> leafNodes, ref int nodesChecked, ref int linksCreated, ref bool maxDepthFound, bool optionalRestriction)
         {
-            if (ParentTagNode == null || ParentTagNode.Level < MaxAcceptedDepth_Pruebas - 1)
+            if (ParentTagNode == null || ParentTagNode.Level < MaxAcceptedDepth - 1)
             {
                 //Creo el enlace entre el ParentNode (o respecto de la raíz) y el nodo de nivel 0 de la subestructura
                 TermTagNode NodeSubPattern00 = CreateLink_18dic(ParentTagNode, RootTermTags_18dic[Level0Node.TermTagId], superPatternId, optionalRestriction, false, null, null, null);
                 linksCreated++;
 
-                if (NodeSubPattern00.Level < MaxAcceptedDepth_Pruebas - 1)
+                if (NodeSubPattern00.Level < MaxAcceptedDepth - 1)
                 {
                     //Sacar todos los que están en el nivel LevelFromNodes + 1 que tienen patrón
                     int childrenLevel = Level0Node.Level + 1;
@@ -739,7 +739,7 @@ namespace Cake.Indexer.HPIA
                         PatternPathsStruct ppStartingSubpattern;
                         foreach (var childNode in childrenNodes.Values)
                         {
-                            if (childNode.Level < MaxAcceptedDepth_Pruebas - 1)
+                            if (childNode.Level < MaxAcceptedDepth - 1)
                             {
                                 if (childNode.Patterns3Dec.TryGetValue(subpatternId, out ppStartingSubpattern))
                                 {

@@ -16,7 +16,7 @@ namespace Cake.Indexer.HPIA
         /// <summary>
         /// For protection against extreme recursion, in case or wrong configuration of the tests
         /// </summary>
-        private const int MaxAcceptedDepth_Pruebas = 100;
+        private const int MaxAcceptedDepth = 100;
 
         private const int WILDCARD_NODE_CODE = 9090;
         private Term_Tag _termTagForWildcardFromEngine;
@@ -220,7 +220,7 @@ namespace Cake.Indexer.HPIA
         /// plain restriction becomes a link under the parent node. A slot restricted to a
         /// subpattern is expanded by copying that subpattern's already-drawn levels, and the walk
         /// then carries on from the subpattern's leaf nodes. The recursion stops short of
-        /// MaxAcceptedDepth_Pruebas levels.
+        /// MaxAcceptedDepth levels.
         /// </summary>
         private void TraverseNodes_WeightASC_18dic(bool patternEntryPoint, PatternsTree.PatternNode traversingPatternNode, HashSet<PatternsTree.SLOTNode> nextNodes, TermTagNode ParentTermTagNode)
         {
@@ -233,7 +233,7 @@ namespace Cake.Indexer.HPIA
                 {
                     if (nextNode.Pattern_SLOT.PatternRestriction != null)
                     {
-                        if (ParentTermTagNode == null || ParentTermTagNode.Level < MaxAcceptedDepth_Pruebas - 1)
+                        if (ParentTermTagNode == null || ParentTermTagNode.Level < MaxAcceptedDepth - 1)
                         {
                             bool maxDepthReached = false;
                             // The subpattern is copied from the tree itself, so it must already
@@ -311,7 +311,7 @@ namespace Cake.Indexer.HPIA
                         link = CreateLink_18dic(ParentTermTagNode, restrictionRootTermTag, traversingPatternNode.Pattern.InternalCode, nextNode.Pattern_SLOT.IsOptional, leafNode, nextNode, null, null);
                         // The check uses the new link's level, so a pattern deeper than the limit
                         // is cut off without error.
-                        if (link.Level < MaxAcceptedDepth_Pruebas - 1)
+                        if (link.Level < MaxAcceptedDepth - 1)
                         {
                             TraverseNodes_WeightASC_18dic(false, traversingPatternNode, nextNode.NextNodes, link);
                         }
@@ -346,7 +346,7 @@ namespace Cake.Indexer.HPIA
             int contadorDebug = 0;
             foreach (var node in SubpatternLeafNodes)
             {
-                if (node.Level < MaxAcceptedDepth_Pruebas - 1)
+                if (node.Level < MaxAcceptedDepth - 1)
                 {
                     TraverseNodes_WeightASC_18dic(false, traversingPatternNode, SLOTNode.NextNodes, node);
                 }
@@ -686,7 +686,7 @@ namespace Cake.Indexer.HPIA
                     // The total depth of the superpattern levels plus the subpattern levels is
                     // bounded. Past the limit the caller is told, through maxDepthFound, to drop
                     // the pattern.
-                    if (numLevelsBeforeSubpattern + subpatternLevel < MaxAcceptedDepth_Pruebas - 1)
+                    if (numLevelsBeforeSubpattern + subpatternLevel < MaxAcceptedDepth - 1)
                     {
                         DrawSubpattern_Recursive_BreadFirst(
                         numLevelsBeforeSubpattern,
@@ -721,12 +721,12 @@ namespace Cake.Indexer.HPIA
             ref bool maxDepthFound,
             bool optionalRestriction)
         {
-            if (ParentTagNode == null || ParentTagNode.Level < MaxAcceptedDepth_Pruebas - 1)
+            if (ParentTagNode == null || ParentTagNode.Level < MaxAcceptedDepth - 1)
             {
                 TermTagNode link = CreateLink_18dic(ParentTagNode, RootTermTags_18dic[Level0Node.TermTagId], superPatternId, optionalRestriction, false, null, null, null);
                 linksCreated++;
 
-                if (link.Level < MaxAcceptedDepth_Pruebas - 1)
+                if (link.Level < MaxAcceptedDepth - 1)
                 {
                     var nextlevel = Level0Node.Level + 1;
 
@@ -737,7 +737,7 @@ namespace Cake.Indexer.HPIA
 
                         foreach (var node in currentLevelNodes.Values)
                         {
-                            if (node.Level < MaxAcceptedDepth_Pruebas - 1 && node.Patterns3Dec.TryGetValue(subpatternId, out PatternPathsStruct patternStruct) && patternStruct.Paths.Contains(Level0Node))
+                            if (node.Level < MaxAcceptedDepth - 1 && node.Patterns3Dec.TryGetValue(subpatternId, out PatternPathsStruct patternStruct) && patternStruct.Paths.Contains(Level0Node))
                             {
                                 nodesChecked++;
                                 pathExists = true;
