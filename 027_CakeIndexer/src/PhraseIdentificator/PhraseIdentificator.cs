@@ -1767,9 +1767,9 @@ namespace Cake.Indexer.PhraseIdentificator
             // The separator regex must exist before any term is tested for separators or split
             // into tokens.
             BuildSeparationSymbolsRegex();                        
-            List<HashSet<string>> secondInputInfoAux = null;
+            List<HashSet<string>> splitCandidates = null;
             Dictionary<string, List<string>> listOfCombinationsThatMeetCondition = null;
-            HashSet<string> secondInputInfoAux2 = null;
+            HashSet<string> tokenCandidates = null;
             HashSet<string> normalizationCandidates = null;
 
             // Caches are cleared so a rebuild after a vocabulary change starts from scratch.
@@ -1826,7 +1826,7 @@ namespace Cake.Indexer.PhraseIdentificator
             //- En primer lugar, crearemos un diccionario con los términos simples que contienen los nombres complejos para evitar ambigüedad en la normalización
             simpleTokensOfCompoundTerms = new Dictionary<string, Term_Tag>();
             normalizationCache = new Dictionary<string, HashSet<string>>();
-            string[] secondInputInfoAux3 = null;
+            string[] termTokens = null;
             Stopwatch GetComponentsStopwatch = new Stopwatch();
             GetComponentsStopwatch.Start();
             List<InputInfo> additionalInputInfoCandidates = null;
@@ -1859,24 +1859,24 @@ namespace Cake.Indexer.PhraseIdentificator
                         {
                             if (additionalInputInfoCandidates != null && additionalInputInfoCandidates.Count > 0)
                             {
-                                secondInputInfoAux3 = GetPhraseAsStringFromInputInfos(additionalInputInfoCandidates);                                
+                                termTokens = GetPhraseAsStringFromInputInfos(additionalInputInfoCandidates);                                
                             }
                             else
                             {
-                                secondInputInfoAux3 = GetTokens(simpleTermNormalizedName);
+                                termTokens = GetTokens(simpleTermNormalizedName);
                             }
-                            if (secondInputInfoAux3 != null && secondInputInfoAux3.Length > 0)
+                            if (termTokens != null && termTokens.Length > 0)
                             {
-                                AddInputInfosToCompoundTermVocalulary(secondInputInfoAux3);
+                                AddInputInfosToCompoundTermVocalulary(termTokens);
                             }
                         }                        
                     }
                 }
             }
-            if(secondInputInfoAux3!=null)
+            if(termTokens!=null)
             {
-                Array.Clear(secondInputInfoAux3, 0, secondInputInfoAux3.Length);
-                secondInputInfoAux3 = null;
+                Array.Clear(termTokens, 0, termTokens.Length);
+                termTokens = null;
             }
             GetComponentsStopwatch.Stop();
             #endregion
@@ -1896,8 +1896,8 @@ namespace Cake.Indexer.PhraseIdentificator
             int it = 0;
             PhraseIdentificatorVerboseItem verboseForTerm = null;
             bool termDebug = false;
-            List<string[]> secondInputInfoAux3_list = null;
-            string[] secondInputInfoAux3_string = null;
+            List<string[]> termTokenSplits = null;
+            string[] splitTokens = null;
 
             foreach (Term term in terms)
             {
@@ -1924,52 +1924,52 @@ namespace Cake.Indexer.PhraseIdentificator
                             {
                                 if (this.CompoundTermsForJP.TryGetValue(term, out inputsABuscar))
                                 {
-                                    secondInputInfoAux3_list = inputsABuscar.Select(c => c.ToArray()).ToList();
+                                    termTokenSplits = inputsABuscar.Select(c => c.ToArray()).ToList();
                                 }
                                 else
                                 {
-                                    secondInputInfoAux3_list = new List<string[]>();
-                                    secondInputInfoAux3_list.Add(new string[] { term.NormalizedNameFormat });
+                                    termTokenSplits = new List<string[]>();
+                                    termTokenSplits.Add(new string[] { term.NormalizedNameFormat });
                                 }
                             }
                             else
                             {
                                 if (additionalInputInfoCandidates != null && additionalInputInfoCandidates.Count > 0)
                                 {
-                                    secondInputInfoAux3_string = GetPhraseAsStringFromInputInfos(additionalInputInfoCandidates);
-                                    secondInputInfoAux3_list  = new List<string[]>();
-                                    secondInputInfoAux3_list.Add(secondInputInfoAux3_string);
+                                    splitTokens = GetPhraseAsStringFromInputInfos(additionalInputInfoCandidates);
+                                    termTokenSplits  = new List<string[]>();
+                                    termTokenSplits.Add(splitTokens);
                                 }
                                 else
                                 {
-                                    secondInputInfoAux3_string = GetTokens(simpleTermNormalizedName);
-                                    secondInputInfoAux3_list  = new List<string[]>();
-                                    secondInputInfoAux3_list.Add(secondInputInfoAux3_string);
+                                    splitTokens = GetTokens(simpleTermNormalizedName);
+                                    termTokenSplits  = new List<string[]>();
+                                    termTokenSplits.Add(splitTokens);
                                 }
                             }                            
-                            foreach (string[] original_secondInputInfoAux3 in secondInputInfoAux3_list)
+                            foreach (string[] split in termTokenSplits)
                             {
-                                secondInputInfoAux3_string = original_secondInputInfoAux3;
+                                splitTokens = split;
 
-                                secondInputInfoAux = new List<HashSet<string>>();
+                                splitCandidates = new List<HashSet<string>>();
                                 string normalizedDebugString = string.Empty;
-                                for (int j = 0; j < secondInputInfoAux3_string.Count(); j++)
+                                for (int j = 0; j < splitTokens.Count(); j++)
                                 {
-                                    if (!string.IsNullOrWhiteSpace(secondInputInfoAux3_string.ElementAt(j)))
+                                    if (!string.IsNullOrWhiteSpace(splitTokens.ElementAt(j)))
                                     {
                                         if (termDebug)
                                         {
                                             verboseForTerm = new PhraseIdentificatorVerboseItem();
                                             VerboseForTerm_LastDictionaryConstruction.AppendItem(verboseForTerm);
-                                            verboseForTerm.IncomingText = secondInputInfoAux3_string.ElementAt(j);
+                                            verboseForTerm.IncomingText = splitTokens.ElementAt(j);
                                         }
-                                        normalizedDebugString = GetCurrentInputInfoTextTakingIntoAccountAccents(secondInputInfoAux3_string.ElementAt(j));
+                                        normalizedDebugString = GetCurrentInputInfoTextTakingIntoAccountAccents(splitTokens.ElementAt(j));
                                         if (termDebug)
                                         {
                                             verboseForTerm.IncomingTextAfterCheckingAccents = normalizedDebugString;
                                         }
-                                        secondInputInfoAux2 = new HashSet<string>();
-                                        secondInputInfoAux.Add(secondInputInfoAux2);
+                                        tokenCandidates = new HashSet<string>();
+                                        splitCandidates.Add(tokenCandidates);
                                         
                                         normalizationCandidates = V17_NormalizeWordAgainstVocabulary(normalizationCache, normalizedDebugString);
                                         
@@ -2002,10 +2002,10 @@ namespace Cake.Indexer.PhraseIdentificator
                                                     Term stopWordTerm;
                                                     if (!alreadyIn || focusedCreation || !AcceptSomeUnionWords || (AcceptSomeUnionWords && !TokenIsStopWord(item, termDebug, verboseForTerm, out stopWordTerm)))
                                                     {                                                            
-                                                        secondInputInfoAux2.Add(item);
+                                                        tokenCandidates.Add(item);
                                                         break;
                                                     }
-                                                    secondInputInfoAux.Remove(secondInputInfoAux2);
+                                                    splitCandidates.Remove(tokenCandidates);
                                                     break;
                                                 }
                                             }
@@ -2014,9 +2014,9 @@ namespace Cake.Indexer.PhraseIdentificator
                                         if (termDebug)
                                         {
                                             verboseForTerm.NormalizedCandidates = normalizationCandidates;
-                                            if (secondInputInfoAux2 != null && secondInputInfoAux2.Count > 0)
+                                            if (tokenCandidates != null && tokenCandidates.Count > 0)
                                             {
-                                                verboseForTerm.NormalizedText = secondInputInfoAux2.First();    
+                                                verboseForTerm.NormalizedText = tokenCandidates.First();    
                                             }                                            
                                         }
                                     }
@@ -2024,14 +2024,14 @@ namespace Cake.Indexer.PhraseIdentificator
                                 
                                 if (hayTerminosComplejosSeparados)
                                 {
-                                    if(secondInputInfoAux3_string!=null && secondInputInfoAux3_string.GetType() == typeof(Array))
+                                    if(splitTokens!=null && splitTokens.GetType() == typeof(Array))
                                     {
-                                        Array.Clear(secondInputInfoAux3_string, 0, secondInputInfoAux3_string.Count());
+                                        Array.Clear(splitTokens, 0, splitTokens.Count());
                                     }
-                                    secondInputInfoAux3_string = null;
+                                    splitTokens = null;
                                     // Japanese terms can have several splits, so each split is
                                     // loaded as soon as its candidates are ready.
-                                    listOfCombinationsThatMeetCondition = Indexer.CalculateCartesianProduct_HashSet_WithBranchAndBound<string>(secondInputInfoAux, hayTerminosComplejosSeparados);
+                                    listOfCombinationsThatMeetCondition = Indexer.CalculateCartesianProduct_HashSet_WithBranchAndBound<string>(splitCandidates, hayTerminosComplejosSeparados);
                                     if (listOfCombinationsThatMeetCondition != null && listOfCombinationsThatMeetCondition.Count > 0 && DictionaryIdentifierTerms != null)
                                     {
                                         foreach (KeyValuePair<string, List<string>> item in listOfCombinationsThatMeetCondition)
@@ -2062,14 +2062,14 @@ namespace Cake.Indexer.PhraseIdentificator
                             }
                         }
 
-                        if (secondInputInfoAux3_string != null && secondInputInfoAux3_string.GetType() == typeof(Array))
+                        if (splitTokens != null && splitTokens.GetType() == typeof(Array))
                         {
-                            Array.Clear(secondInputInfoAux3_string, 0, secondInputInfoAux3_string.Count());
+                            Array.Clear(splitTokens, 0, splitTokens.Count());
                         }
-                        secondInputInfoAux3_string = null;
+                        splitTokens = null;
                         // Loads the combinations for the last candidate list built. For
                         // non-Japanese terms that is the only split.
-                        listOfCombinationsThatMeetCondition = Indexer.CalculateCartesianProduct_HashSet_WithBranchAndBound<string>(secondInputInfoAux, hayTerminosComplejosSeparados);
+                        listOfCombinationsThatMeetCondition = Indexer.CalculateCartesianProduct_HashSet_WithBranchAndBound<string>(splitCandidates, hayTerminosComplejosSeparados);
                         if (listOfCombinationsThatMeetCondition != null && listOfCombinationsThatMeetCondition.Count > 0 && DictionaryIdentifierTerms != null)
                         {
                             foreach (KeyValuePair<string, List<string>> item in listOfCombinationsThatMeetCondition)
@@ -2127,11 +2127,11 @@ namespace Cake.Indexer.PhraseIdentificator
             #endregion
 
             #region Dispose
-            if (secondInputInfoAux3_string != null && secondInputInfoAux3_string.GetType() == typeof(Array))
+            if (splitTokens != null && splitTokens.GetType() == typeof(Array))
             {
-                Array.Clear(secondInputInfoAux3_string, 0, secondInputInfoAux3_string.Count());
+                Array.Clear(splitTokens, 0, splitTokens.Count());
             } 
-            secondInputInfoAux3_string = null;
+            splitTokens = null;
             simpleTermNormalizedName = null;
 
             #region Faster disposing
