@@ -346,8 +346,7 @@ namespace KnowledgeManager.PL.Patterns.Wizard.PatternSlotSelection
         /// </summary>
         private bool ValidateChildren()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
