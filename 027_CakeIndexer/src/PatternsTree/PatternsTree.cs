@@ -898,8 +898,8 @@ namespace Cake.Indexer.PatternsTree
                 }
             }
 
-            PatternNode ppn;
-            if (Patterns.TryGetValue(Pattern.InternalCode, out ppn))
+            PatternNode patternNode;
+            if (Patterns.TryGetValue(Pattern.InternalCode, out patternNode))
             {
                 ///////////////////////////////
                 // Zero the Anti Overflow
@@ -909,9 +909,9 @@ namespace Cake.Indexer.PatternsTree
                 // Check if there are loops
                 // We use a threshold of 50, if a pattern has more than ".cMaxAcceptedLevelsOfSubPatterns" levels of recursive sub-patterns 
                 // we return a loop exists to avoid a Stack Overflow
-                if (ppn != null)
+                if (patternNode != null)
                 {
-                    int count = ppn.AntiLoopControl(Patterns, ref trace);
+                    int count = patternNode.AntiLoopControl(Patterns, ref trace);
                     int tracecount = 0;
                     if (trace != null)
                     {
