@@ -692,14 +692,14 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
                 if (select)
                 {
                     //We are going to search for the stemming rule in order to extract the id to the substitutes.
-                    SelectRuleWindow bsp = new SelectRuleWindow();
+                    SelectRuleWindow selectRuleWindow = new SelectRuleWindow();
                     // On a confirmed pick the rule replaces the current one; closing the picker
                     // any other way keeps the old rule.
-                    bsp.Init(this.dataStore, false, false, true, false);
+                    selectRuleWindow.Init(this.dataStore, false, false, true, false);
 
-                    if (bsp.ShowDialog() == true)
+                    if (selectRuleWindow.ShowDialog() == true)
                     {
-                        this.SelectedRule = bsp.StemmingRule;
+                        this.SelectedRule = selectRuleWindow.StemmingRule;
                     }
                 }
                 else
@@ -735,14 +735,14 @@ namespace KnowledgeManager.PL.Stemming.Substitutes
                 if (select)
                 {
                     //We are going to search for the affix in order to assign it to the substitute.
-                    SelectAffixWindow bsp = new SelectAffixWindow();
+                    SelectAffixWindow selectAffixWindow = new SelectAffixWindow();
                     // Same pattern for the affix: a confirmed pick replaces it, and the setter
                     // also moves the affix-type combo to the affix's type.
-                    bsp.Init(this.dataStore, false, true, false);
+                    selectAffixWindow.Init(this.dataStore, false, true, false);
 
-                    if (bsp.ShowDialog() == true)
+                    if (selectAffixWindow.ShowDialog() == true)
                     {
-                        this.SelectedAffix = bsp.SelectedAffix;
+                        this.SelectedAffix = selectAffixWindow.SelectedAffix;
                     }
                 }
                 else
