@@ -37,7 +37,7 @@ namespace Cake.DomainReuser
             if (complexRules == null)
             {
                 complexRules = new ComplexInferencesRules();
-                complexRules.Init(dataStore, (Pattern)null, false, false, true);
+                complexRules.Init(dataStore, null, false, false, true);
             }
             AddUserControlToStack(FormalizationTBMetapropertiesComplexPatternsViewpoint, complexRules);
             ChangeOption(complexRules, FormalizationTBMetapropertiesComplexPatternsViewpoint, FormalizationRTI);
@@ -448,7 +448,7 @@ namespace Cake.DomainReuser
                 // special sentence sets always have an owner to be written into by reference.
                 if (cmChanges == null)
                 {
-                    cmChanges = new ChangesOnCMElements((Ontology_Baseline)null);
+                    cmChanges = new ChangesOnCMElements(null);
                 }
                 // If either engine is null, the comparison is skipped, cmChanges stays as it is,
                 // and the method returns false. The caller ignores that return value.
@@ -529,8 +529,8 @@ namespace Cake.DomainReuser
                     // ontology is reported as added.
                     if (cmCollection.TryGetValue(current.Key, out cmTypeId))
                     {
-                        HashSet<Special_Sentence> currentSentences = currentEngineSpecialSentencesRepository.GetSpecialSentencesOfType(current.Value, (string)null);
-                        HashSet<Special_Sentence> cmSentences = cmEngineSpecialSentencesRepository.GetSpecialSentencesOfType(cmTypeId, (string)null);
+                        HashSet<Special_Sentence> currentSentences = currentEngineSpecialSentencesRepository.GetSpecialSentencesOfType(current.Value, null);
+                        HashSet<Special_Sentence> cmSentences = cmEngineSpecialSentencesRepository.GetSpecialSentencesOfType(cmTypeId, null);
                         string currentDifferences = string.Empty;
                         string cmDifferences = string.Empty;
                         if (!Special_Sentence.AreThereTheSameSentenceTerms(currentSentences, cmSentences, ref currentDifferences, ref cmDifferences))

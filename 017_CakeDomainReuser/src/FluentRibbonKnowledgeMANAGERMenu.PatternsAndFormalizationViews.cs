@@ -73,7 +73,7 @@ namespace Cake.DomainReuser
                 // The cached control is keyed by the ribbon button. The "as" cast returns null
                 // when nothing is stored or when the stored control is of another type, and both
                 // cases lead to building a new instance.
-                CheckIntegrity checkIntegrity = GetUserControlFromStack<CheckIntegrity>(PatternsTBIntegrity) as CheckIntegrity;
+                CheckIntegrity checkIntegrity = GetUserControlFromStack<CheckIntegrity>(PatternsTBIntegrity);
                 if (checkIntegrity == null)
                 {
                     // Init runs only on first creation. Later clicks go through RefreshPatterns
@@ -110,7 +110,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            InferenceRuleGroups standardPatterns = GetUserControlFromStack<InferenceRuleGroups>(PatternsTBPatternGroup) as InferenceRuleGroups;
+            InferenceRuleGroups standardPatterns = GetUserControlFromStack<InferenceRuleGroups>(PatternsTBPatternGroup);
             if (standardPatterns == null)
             {
                 standardPatterns = new InferenceRuleGroups();
@@ -164,7 +164,7 @@ namespace Cake.DomainReuser
             bool needsReCreation = NeedsUserControlReCreateIndexing(false);
             if (needsReCreation)
             {
-                NLPTesting testNLP = GetUserControlFromStack<NLPTesting>(PatternsTBTest) as NLPTesting;
+                NLPTesting testNLP = GetUserControlFromStack<NLPTesting>(PatternsTBTest);
                 if (testNLP == null)
                 {
                     testNLP = new NLPTesting();
@@ -365,7 +365,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Semantics semantics = GetUserControlFromStack<Semantics>(PatternsTBSemanticClusters) as Semantics;
+            Semantics semantics = GetUserControlFromStack<Semantics>(PatternsTBSemanticClusters);
             if (semantics == null)
             {
                 semantics = new Semantics();
@@ -393,7 +393,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            CakeElementWithSuperTypeUserControl clusters = GetWpfUserControlFromStack<CakeElementWithSuperTypeUserControl>(PatternsTBSemanticClustersWPF) as CakeElementWithSuperTypeUserControl;
+            CakeElementWithSuperTypeUserControl clusters = GetWpfUserControlFromStack<CakeElementWithSuperTypeUserControl>(PatternsTBSemanticClustersWPF);
             if (clusters == null)
             {
                 SemanticsUserControl semanticsUserControl = new SemanticsUserControl();
@@ -432,7 +432,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Clusters patterns = GetUserControlFromStack<Clusters>(PatternsTBClusters) as Clusters;
+            Clusters patterns = GetUserControlFromStack<Clusters>(PatternsTBClusters);
             if (patterns == null)
             {
                 patterns = new Clusters();
@@ -461,7 +461,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Domain.InferenceRules.v17.Patterns_WpfUserControl standardPatterns = GetWpfUserControlFromStack<Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBRelationshipsPatternsViewpoint) as Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl;
+            Domain.InferenceRules.v17.Patterns_WpfUserControl standardPatterns = GetWpfUserControlFromStack<Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBRelationshipsPatternsViewpoint);
             if (standardPatterns == null)
             {
                 standardPatterns = new Domain.InferenceRules.v17.Patterns_WpfUserControl();
@@ -488,7 +488,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            StandardInferencesRules standardPatterns = GetUserControlFromStack<StandardInferencesRules>(FormalizationTBRelationshipsPatternsViewpoint) as StandardInferencesRules;
+            StandardInferencesRules standardPatterns = GetUserControlFromStack<StandardInferencesRules>(FormalizationTBRelationshipsPatternsViewpoint);
             if (standardPatterns == null)
             {
                 standardPatterns = new StandardInferencesRules();
@@ -518,7 +518,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Domain.InferenceRules.v17.Patterns_WpfUserControl complexInferenceRules = GetWpfUserControlFromStack<Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBRelationshipsComplexPatternsViewpoint) as Domain.InferenceRules.v17.Patterns_WpfUserControl;
+            Domain.InferenceRules.v17.Patterns_WpfUserControl complexInferenceRules = GetWpfUserControlFromStack<Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBRelationshipsComplexPatternsViewpoint);
             if (complexInferenceRules == null)
             {
                 complexInferenceRules = new Domain.InferenceRules.v17.Patterns_WpfUserControl();
@@ -539,7 +539,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            ComplexInferencesRules complexRelationships = GetUserControlFromStack<ComplexInferencesRules>(FormalizationTBRelationshipsComplexPatternsViewpoint) as ComplexInferencesRules;
+            ComplexInferencesRules complexRelationships = GetUserControlFromStack<ComplexInferencesRules>(FormalizationTBRelationshipsComplexPatternsViewpoint);
             if (complexRelationships == null)
             {
                 complexRelationships = new ComplexInferencesRules();
@@ -558,7 +558,7 @@ namespace Cake.DomainReuser
             SetBusy();
 
             // A cached relationships view reapplies its view filters rather than being rebuilt.
-            PatternRelationships propertiesPatterns = GetUserControlFromStack<PatternRelationships>(FormalizationTBRelationshipsViewpoint) as PatternRelationships;
+            PatternRelationships propertiesPatterns = GetUserControlFromStack<PatternRelationships>(FormalizationTBRelationshipsViewpoint);
             if (propertiesPatterns == null)
             {
                 propertiesPatterns = new PatternRelationships();
@@ -604,7 +604,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Domain.InferenceRules.v17.Patterns_WpfUserControl standardPatterns = GetWpfUserControlFromStack<Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBMetapropertiesPatternsViewpoint) as Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl;
+            Domain.InferenceRules.v17.Patterns_WpfUserControl standardPatterns = GetWpfUserControlFromStack<Cake.DomainReuser.Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBMetapropertiesPatternsViewpoint);
             if (standardPatterns == null)
             {
                 standardPatterns = new Domain.InferenceRules.v17.Patterns_WpfUserControl();
@@ -627,7 +627,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            StandardInferencesRules standardPatterns = GetUserControlFromStack<StandardInferencesRules>(FormalizationTBMetapropertiesPatternsViewpoint) as StandardInferencesRules;
+            StandardInferencesRules standardPatterns = GetUserControlFromStack<StandardInferencesRules>(FormalizationTBMetapropertiesPatternsViewpoint);
             if (standardPatterns == null)
             {
                 standardPatterns = new StandardInferencesRules();
@@ -656,7 +656,7 @@ namespace Cake.DomainReuser
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             SetBusy();
 
-            Domain.InferenceRules.v17.Patterns_WpfUserControl complexInferenceRules = GetWpfUserControlFromStack<Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBMetapropertiesComplexPatternsViewpoint) as Domain.InferenceRules.v17.Patterns_WpfUserControl;
+            Domain.InferenceRules.v17.Patterns_WpfUserControl complexInferenceRules = GetWpfUserControlFromStack<Domain.InferenceRules.v17.Patterns_WpfUserControl>(FormalizationTBMetapropertiesComplexPatternsViewpoint);
             if (complexInferenceRules == null)
             {
                 complexInferenceRules = new Domain.InferenceRules.v17.Patterns_WpfUserControl();

@@ -798,7 +798,7 @@ namespace Cake.DomainReuser
             SemanticItem semanticItem = null;
             if (selectedMenuItem != null)
             {
-                ((Fluent.DropDownButton)ConceptualModelTBOtherThesaurusViewpoints).Header = string.Format(Properties.RibbonMenuResources.ConceptualModelTBNotSymetricSemantics, selectedMenuItem.Header);
+                ConceptualModelTBOtherThesaurusViewpoints.Header = string.Format(Properties.RibbonMenuResources.ConceptualModelTBNotSymetricSemantics, selectedMenuItem.Header);
                 // The semantic is looked up by the menu item's Description; Header is used only
                 // for the button caption above. The caption is changed before the lookup, so it
                 // updates even when the lookup returns null.
