@@ -466,7 +466,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 {
                     if (window is Window)
                     {
-                        ((Window)window).Close();
+                        window.Close();
                     }
                 }
             }
@@ -490,7 +490,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     {
                         if (window is Window)
                         {
-                            ((Window)window).Close();
+                            window.Close();
                         }
                     }
                 }
@@ -788,8 +788,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             term.Acc_Key,
                             term.Acc_Alias,
                             term.Acc_ShpCode,
-                            (GenderKind)term.Gender,
-                            (NumberKind)term.Number,
+                            term.Gender,
+                            term.Number,
                             term.AllowChangeGender,
                             term.AllowChangeNumber,
                             term.Role,
@@ -1904,8 +1904,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             }
 
             // The translations button needs showTranslations, MultiLanguageConfigurationsIsVisible
-            // equal to 0, and Program.Zaldatix to be false.
-            if (showTranslations && (byte)VisibilityClass.MultiLanguageConfigurationsIsVisible == 0 && !Program.Zaldatix)
+            // Visible, and Program.Zaldatix to be false.
+            if (showTranslations && VisibilityClass.MultiLanguageConfigurationsIsVisible == Visibility.Visible && !Program.Zaldatix)
             {
                 ViewModel.TranslationsCommand = new DelegateCommand<ButtonImage>((x) =>
                 {

@@ -623,7 +623,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 		{
 			// A null argument also triggers a search, so the handler can be called directly from
 			// code.
-			if ((e == null) || (((KeyEventArgs)e).Key == Key.Return))
+			if ((e == null) || (e.Key == Key.Return))
 			{
 				Search();
 			}

@@ -474,7 +474,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         {
             this.Cursor = Cursors.Wait;
             // Normalize format
-            this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = (DataTemplate)GetDataTemplateForHierarchy();
+            this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = GetDataTemplateForHierarchy();
             // Control filter enabled
             this.ThesaurusHierarchy.removeFilter.IsEnabled = false;
             // Delete text of search box

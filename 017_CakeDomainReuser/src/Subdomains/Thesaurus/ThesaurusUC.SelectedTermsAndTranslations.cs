@@ -381,7 +381,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         {
             KE ke = selectedKE;
             //This is required for forcing the ThesaurusTree control to be repainted, since there isn't any binding property to refresh this
-            this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = (DataTemplate)GetDataTemplateForHierarchy();
+            this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = GetDataTemplateForHierarchy();
             ThesaurusRefresh();
             List<KE> pathToSelect = GetCorrectPathToSelectItem(ke, ke);
             this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.SetSelectedTreeViewItem(pathToSelect, ke);

@@ -400,7 +400,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                         ChangeSemanticFromThesaurusLibrary(thesaurusSemantic);
                     }
 
-                    ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = (DataTemplate)this.GetDataTemplateForHierarchy();
+                    ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.ItemTemplate = this.GetDataTemplateForHierarchy();
                     ThesaurusHierarchy.ThesaurusTreeControl.IsReadOnlyTree = (!isReadOnly).ToVisibility();
 
                     ThesaurusHierarchy.ThesaurusTreeControl.PropagateSelectionToUpperLevels = propagateSelectionToUpper;

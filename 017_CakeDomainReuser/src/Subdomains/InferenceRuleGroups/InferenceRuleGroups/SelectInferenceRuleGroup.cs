@@ -459,12 +459,12 @@ namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
             // 
             resources.ApplyResources(this.pattern1, "pattern1");
             this.errorProvider1.SetError(this.pattern1, resources.GetString("pattern1.Error"));
-            ((Ascend.Windows.Forms.GradientLine)this.pattern1).GradientHighColor = Color.Firebrick;
-            ((Ascend.Windows.Forms.GradientLine)this.pattern1).GradientLowColor = Color.White;
-            ((Ascend.Windows.Forms.GradientLine)this.pattern1).GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
+            this.pattern1.GradientHighColor = Color.Firebrick;
+            this.pattern1.GradientLowColor = Color.White;
+            this.pattern1.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.errorProvider1.SetIconAlignment(this.pattern1, ((ErrorIconAlignment)(resources.GetObject("pattern1.IconAlignment"))));
             this.errorProvider1.SetIconPadding(this.pattern1, ((int)(resources.GetObject("pattern1.IconPadding"))));
-            ((Control)this.pattern1).Name = "pattern1";
+            this.pattern1.Name = "pattern1";
             this.toolTip1.SetToolTip(this.pattern1, resources.GetString("pattern1.ToolTip"));
             // 
             // SelectInferenceRuleGroup
@@ -591,7 +591,7 @@ namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
         public override void Refresh()
         {
             base.Refresh();
-            ((Control)this.InferenceRuleGroups).Refresh();
+            this.InferenceRuleGroups.Refresh();
 
         }
 
@@ -694,7 +694,7 @@ namespace Cake.DomainReuser.Subdomains.InferenceRuleGroups.InferenceRuleGroups
             // InferenceRuleGroups
             // 
             resources.ApplyResources(this.InferenceRuleGroups, "InferenceRuleGroups");
-            ((Control)this.InferenceRuleGroups).Name = "InferenceRuleGroups";
+            this.InferenceRuleGroups.Name = "InferenceRuleGroups";
             // 
             // SelectPatternsGroupsForm
             // 

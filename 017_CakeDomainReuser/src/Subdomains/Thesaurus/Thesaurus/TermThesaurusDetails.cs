@@ -924,7 +924,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus
                         // false.
                         result = dataStore.Vocabulary.ThesaurusRepository.Term_Modify(this._selectedKE.Term, termTextBox.Text,
                                                                                         general.Classifier, general.Note, general.HistoricalNote, this._selectedKE.Term.Sources,
-                                                                                        _selectedKE.Term.Acc_Key, _selectedKE.Term.Acc_Alias, _selectedKE.Term.Acc_ShpCode, (GenderKind)_selectedKE.Term.Gender, (NumberKind)_selectedKE.Term.Number,
+                                                                                        _selectedKE.Term.Acc_Key, _selectedKE.Term.Acc_Alias, _selectedKE.Term.Acc_ShpCode, _selectedKE.Term.Gender, _selectedKE.Term.Number,
                                                                                         _selectedKE.Term.AllowChangeGender, _selectedKE.Term.AllowChangeNumber, _selectedKE.Term.Role, out modifierTerm,
                                                                                         _selectedKE.Term.Idiom1, _selectedKE.Term.Idiom2, _selectedKE.Term.Idiom3, _selectedKE.Term.Idiom4, _selectedKE.Term.Kind,
                                                                                         false

@@ -763,8 +763,8 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
                 mySubstituteView.Filter = obj =>
                 {
                     var suggestion = obj as Cake.Engine.Suggestion;
-                    // Only thesaurus suggestions pass. Both enums are compared as int values.
-                    if (suggestion != null && (int)suggestion.Type == (int)SuggestionType.Thesaurus)
+                    // Only thesaurus suggestions pass: the byte Type is compared with the enum's int value.
+                    if (suggestion != null && suggestion.Type == (int)SuggestionType.Thesaurus)
                     {
                         success = ((term1Filter != null && suggestion.Term1 != null && term1Filter.InternalCode == suggestion.Term1.InternalCode) || (term2Filter != null && suggestion.Term2 != null && term2Filter.InternalCode == suggestion.Term2.InternalCode));
                         if (success)
@@ -798,7 +798,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
             {
                 Point dragPoint = new Point(e.X, e.Y);
 
-                dragPoint = ((Control)this.relationshipsTreeListView).PointToClient(dragPoint);
+                dragPoint = this.relationshipsTreeListView.PointToClient(dragPoint);
 
                 // GetItemAt returns null off any item. The node is stored for DragDrop, which uses
                 // the last node the pointer was over.
@@ -910,7 +910,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Relationships
                     {
                         // The dropped-on category is looked up again by Category in the rebuilt
                         // node list so the new node can be expanded.
-                        semanticRelationshipsName = (RelationshipsTreeListViewItem)this.relationshipNodes
+                        semanticRelationshipsName = this.relationshipNodes
                         .Cast<RelationshipsTreeListViewItem>()
                         .Where(relationshipItem => relationshipItem.Category == semanticRelationshipsName.Category)
                         .FirstOrDefault();
