@@ -433,25 +433,25 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 
         private bool relationships_MergeTerms_WithPreview(KE sourceKE, KE destinationKE, out bool cancel)
         {
-            bool s = false;
+            bool merged = false;
             cancel = false;
             // With no subscriber the merge reports false and not cancelled.
             if (MergeTerms_WithPreview != null)
             {
-                s = MergeTerms_WithPreview(sourceKE, destinationKE, out cancel);
+                merged = MergeTerms_WithPreview(sourceKE, destinationKE, out cancel);
             }
-            return s;
+            return merged;
         }
 
         private bool fusionTerms_MergeTerm_FromDragVocabulary(Term draggedTerm, Term selectedTerm, out bool cancel)
         {
-            bool s = false;
+            bool merged = false;
             cancel = false;
             if (MergeTerm_FromDragVocabulary != null)
             {
-                s = MergeTerm_FromDragVocabulary(draggedTerm, selectedTerm, out cancel);
+                merged = MergeTerm_FromDragVocabulary(draggedTerm, selectedTerm, out cancel);
             }
-            return s;
+            return merged;
         }
 
         private void okButton_Click(object sender, RoutedEventArgs e)
@@ -736,7 +736,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         /// </summary>
         private bool Accept(bool closing)
         {
-            bool s = false;
+            bool saved = false;
             this.Cursor = Cursors.Wait;
             string errorMessage = null;
             Term resultTerm = null;
@@ -746,7 +746,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             {
                 // Every element in this control's logical tree must be free of binding validation
                 // errors, and the new name must pass the duplicate check. Otherwise nothing is
-                // saved and s stays false.
+                // saved and the result stays false.
                 if (IsValid(this) && ValidateTermName())
                 {
                     if (selectedKE != null)
@@ -780,7 +780,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             string.Compare(term.HistoryNote, general.HistoricalNote, true) != 0;
                         if (updateStoredSynonyms)
                         {
-                            s = dataStore.Vocabulary.ThesaurusRepository.Term_Modify(term, newTermName,
+                            saved = dataStore.Vocabulary.ThesaurusRepository.Term_Modify(term, newTermName,
                             general.Classifier,
                             general.Note,
                             general.HistoricalNote,
@@ -803,10 +803,10 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                         }
                         else
                         {
-                            s = true;
+                            saved = true;
                         }
                         // The advanced tab only takes part once it has been built and its semantic
-                        // view model is valid. Otherwise s keeps the result of the general save.
+                        // view model is valid. Otherwise saved keeps the result of the general save.
                         if (termEditionUserControl != null && termEditionUserControl.termSemanticControl1.ViewModel.IsValid())
                         {                            
                             // A change to any of these fields sends the term through ValidateTerm
@@ -842,7 +842,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                                 // Validation runs first. CreateOrUpdateTerm is only reached when
                                 // it passes, so a rejected term leaves errorMessage filled and the
                                 // term store untouched.
-                                s = dataStore.Vocabulary.ValidateTerm(term, newTermName,
+                                saved = dataStore.Vocabulary.ValidateTerm(term, newTermName,
             termEditionUserControl.TermTag,
             termEditionUserControl.Clusters,
             false, out patNFills_Suggestion,
@@ -851,11 +851,11 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             termEditionUserControl.EditingTerm.Acc_ShpCode, out resultTerm, out errorMessage);
                                 //esta función crea el término con los mismos datos que recibe de la vista, por eso
                                 //todos los parámetros obligatorios
-                                if (s)
+                                if (saved)
                                 {
                                     // The term is passed by ref, so after this call it may refer
                                     // to a different term object.
-                                    s = dataStore.Vocabulary.CreateOrUpdateTerm(
+                                    saved = dataStore.Vocabulary.CreateOrUpdateTerm(
                                         ref term,                                       
                                         newTermName, termEditionUserControl.TermTag, termEditionUserControl.Clusters,
                                         termEditionUserControl.EditingTerm.Language,
@@ -885,7 +885,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             }
                             else
                             {
-                                s = true;
+                                saved = true;
                             }
                         }
                     }
@@ -894,7 +894,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     // changeTermFromOtherTermInOntology is true when the resulting term's name
                     // differs from the selected one, ignoring case. Example: renaming "car" onto
                     // an existing "automobile".
-                    if (s && UpdateFormAfterEdit != null)
+                    if (saved && UpdateFormAfterEdit != null)
                     {
                         bool changeTermFromOtherTermInOntology = false;
                         if (selectedKE != null)
@@ -909,12 +909,12 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             {
                 // A duplicate classification code fails the save with the exception's message,
                 // without selecting the name text.
-                s = false;
+                saved = false;
                 errorMessage = exx.Message;
             }
             catch (Exception e)
             {
-                s = false;
+                saved = false;
                 errorMessage = e.Message;
                 // For any other failure the whole name is selected, so the user can retype it.
                 TermRichTextBox.SelectAll();
@@ -923,11 +923,11 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             {
                 this.Cursor = null;
             }
-            if (!s && !string.IsNullOrWhiteSpace(errorMessage))
+            if (!saved && !string.IsNullOrWhiteSpace(errorMessage))
             {
                 MessageBox.Show(errorMessage, Program.AssemblyTitle, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
-            return s;
+            return saved;
         }
 
         #endregion Actualizar controles Thesaurus
@@ -941,13 +941,13 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         /// </summary>
         private bool ValidateTermName()
         {
-            bool s = false;
+            bool valid = false;
            string txt = new TextRange(TermRichTextBox.Document.ContentStart, TermRichTextBox.Document.ContentEnd).Text;
             txt = txt.Trim();
             string txt2 = txt.ToLower();
             if (txt.Length == 0 || String.IsNullOrWhiteSpace(txt))
             {
-                s = false;
+                valid = false;
             }
             else
             {
@@ -960,22 +960,22 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             Term newTerm = dataStore.Engine.Term(txt2, selectedKE.Term.Kind, false, null);
                             if (newTerm != null)
                             {
-                                s = false;
+                                valid = false;
 
                             }
                             else
                             {
-                                s = true;
+                                valid = true;
                             }
                     }
-                    else s = true;
+                    else valid = true;
                 }
                 else
                 {
-                    s = true;
+                    valid = true;
                 }
             }
-            return s;
+            return valid;
         }
 
         internal void SetCloseButtonVisibility(bool visibility)
@@ -1762,7 +1762,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         /// </summary>
         private bool ValidateTermName(out string errorMessage)
         {
-            bool s = false;
+            bool valid = false;
             string txt = new TextRange(TermRichTextBox.Document.ContentStart, TermRichTextBox.Document.ContentEnd).Text.ToLower().Replace(Environment.NewLine, String.Empty);
             errorMessage = string.Empty;
             if (txt.Length == 0 || String.IsNullOrWhiteSpace(txt))
@@ -1775,7 +1775,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                 {
                     errorMessage = Cake.DomainReuser.Properties.Resources.EDITING_TERM_CANNOT_BE_LEFT_BLANK;
                 }
-                s = false;
+                valid = false;
             }
             else
             {
@@ -1789,22 +1789,22 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             if (newTerm != null)
                             {
                                 errorMessage = string.Format(Cake.DomainReuser.Properties.Resources.ALREADY_EXIST_TERM_IN_ENGINE, newTerm.NormalizedNameFormat, selectedKE.Term.Kind);
-                                s = false;
+                                valid = false;
 
                             }
                             else
                             {
-                                s = true;
+                                valid = true;
                             }
                     }
-                    else s = true;
+                    else valid = true;
                 }
                 else
                 {
-                    s = true;
+                    valid = true;
                 }
             }
-            return s;
+            return valid;
         }
 
         /// <summary>
