@@ -309,13 +309,13 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 				// url%22a%22%20OR%20%22b%22%20OR%20%22c%22%20.
 				CustomSearch = String.Format("{0}%22{1}%22%20", DefaultUrl, selectedKE.Term.NormalizedNameFormat);
 				CakeIntegerDictionary<Term> children = this.dataStore.Vocabulary.ThesaurusRepository.GetAllChildren(selectedKE.Term);
-				foreach (Term tmp in children.Values)
+				foreach (Term child in children.Values)
 				{
-					if (tmp != selectedKE.Term)
+					if (child != selectedKE.Term)
 					{
 						// Each child is added as " OR \"name\" " using NormalizedName. The
 						// selected term itself is skipped because GetAllChildren may return it.
-						CustomSearch = String.Format("{0}OR%20%22{1}%22%20", CustomSearch, tmp.NormalizedName);
+						CustomSearch = String.Format("{0}OR%20%22{1}%22%20", CustomSearch, child.NormalizedName);
 					}
 				}
 			}
@@ -458,19 +458,19 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 			if ((selectedKE.Term != null))
 			{
 				CakeIntegerDictionary<Term> children = this.dataStore.Vocabulary.ThesaurusRepository.GetAllChildren(selectedKE.Term);
-				foreach (Term tmp in children.Values)
+				foreach (Term child in children.Values)
 				{
-					if (tmp != selectedKE.Term)
+					if (child != selectedKE.Term)
 					{
 						// Same empty check as for parents: the first phrase written takes no OR
 						// prefix.
 						if (string.Compare(CustomSearch, defaultUrl) == 0)
 						{
-							CustomSearch = String.Format("{0}%22{1}%22%20", CustomSearch, tmp.NormalizedNameFormat);
+							CustomSearch = String.Format("{0}%22{1}%22%20", CustomSearch, child.NormalizedNameFormat);
 						}
 						else
 						{
-							CustomSearch = String.Format("{0}OR%20%22{1}%22%20", CustomSearch, tmp.NormalizedNameFormat);
+							CustomSearch = String.Format("{0}OR%20%22{1}%22%20", CustomSearch, child.NormalizedNameFormat);
 						}
 					}
 				}

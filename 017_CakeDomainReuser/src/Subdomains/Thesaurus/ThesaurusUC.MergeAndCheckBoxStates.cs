@@ -535,8 +535,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 			hashSet = dataStore.Engine.SCM_GetAllDescendantsForTermAndRelationshipType(seletedKE.Term, thesaurusSemantic);
 			if (hashSet != null)
 			{
-				bool flag = hashSet.Any((Cake.Engine.KE k) => k.SelectedCakeElement != true);
-				result = !flag;
+				result = !hashSet.Any((Cake.Engine.KE k) => k.SelectedCakeElement != true);
 			}
 			return result;
 		}
