@@ -116,7 +116,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                         // and Drop read these fields.
                         GetSourceParentFromSourceTreeViewItem(e.OriginalSource as UIElement);
                         // returns the current time in ms!!!
-                        this.startTime = System.DateTime.Now.Ticks / 10000;
+                        this.startTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                         // Nothing is dragged when the press was not over a tree item.
                         if (this.sourceKE != null)
                         {
@@ -193,9 +193,9 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     // set this.
                     this.createNewTerm = false;
 
-                    // Ticks / 10000 gives milliseconds (one tick is 100 ns). For example,
+                    // Ticks / TicksPerMillisecond gives milliseconds (one tick is 100 ns). For example,
                     // 12,345,670,000 ticks gives 1,234,567 ms.
-                    this.endTime = System.DateTime.Now.Ticks / 10000;
+                    this.endTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                     double diff = this.endTime - this.startTime;
 
                     // Element that is being dragged
@@ -290,7 +290,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             {
                 Cursor = Cursors.Wait;
 
-                this.endTime = System.DateTime.Now.Ticks / 10000;
+                this.endTime = System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                 double diff = this.endTime - this.startTime;
               
                 // A drop arriving within MIN_TIME ms of the drag start is ignored and not marked

@@ -123,7 +123,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     {
                         htd = (HierarchicalDataTemplate)this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.FindResource("MetadataDataTemplateView_TwoState");
                     }
-                    else if (this.thesaurusSemantic.JC == 1100000)
+                    else if (this.thesaurusSemantic.JC == SemanticItem.FeatureModelJC)
                     {
                         htd = (HierarchicalDataTemplate)this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.FindResource("FeatureModelDataTemplateView_TwoState");
                     }
@@ -144,7 +144,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
 
                 // This case is tested before the semantic comparisons and hides the classification
                 // code again, even if the step above made it visible.
-                if (this.thesaurusSemantic.JC == 1100000)
+                if (this.thesaurusSemantic.JC == SemanticItem.FeatureModelJC)
                 {
                     this.ThesaurusHierarchy.ChangeVisibilityClassificationCode(false);
                     htd = (HierarchicalDataTemplate)this.ThesaurusHierarchy.ThesaurusTreeControl.ThesaurusHierarchyWPF.FindResource("FeatureModelDataTemplateView");

@@ -654,7 +654,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
         private void RefreshExportVelButtonVisibility()
         {
             // The button starts hidden and disabled, and is shown only for a root semantic whose
-            // JC is 1100000. It is enabled only when some RSHP's Kind or SubKind descends from the
+            // JC is FeatureModelJC. It is enabled only when some RSHP's Kind or SubKind descends from the
             // feature-model semantic.
             this.ThesaurusHierarchy.exportToVelButton.Visibility = Visibility.Collapsed;
             this.ThesaurusHierarchy.exportToVelButton.IsEnabled = false;
@@ -662,7 +662,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
             // semantic leaves the button hidden.
             if (this.dataStore?.Vocabulary?.ThesaurusRepository?.SemanticRootsTerms!=null
                 &&
-                this.dataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.JC == 1100000)
+                this.dataStore.Vocabulary.ThesaurusRepository.SemanticRootsTerms.JC == SemanticItem.FeatureModelJC)
             {
                 this.ThesaurusHierarchy.exportToVelButton.Visibility = Visibility.Visible;
 
