@@ -584,7 +584,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                             frm.OnRefreshPendingSuggestions += new TermThesaurusRibbonWindow.RefreshPendingSuggestionsEventHandler(this.OnRefreshPendingSuggestions);
                         }
                         
-                        // Bug 982926: Undo move icon 
+                        // A metaproperty added or deleted in the term window updates the term's sub-artifact and the open windows.
                         frm.AddOrDeleteSubArtifactInTerm += new TermThesaurusRibbonWindow.AddOrDeleteSubArtifactInTermEventHandler(termThesaurusDetails1_AddOrDeleteSubArtifactInTerm);
                         
                         // Init runs before Show so the window appears already loaded with the
