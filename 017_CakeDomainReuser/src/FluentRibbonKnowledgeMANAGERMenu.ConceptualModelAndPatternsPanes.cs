@@ -77,7 +77,7 @@ namespace Cake.DomainReuser {
           logFilePath = System.IO.Path.Combine(GenericLog.GetExecutingAssemblyFolder(), logFilename);
           //We export the cluster and their terms to the given filename
           string errors = string.Empty;
-          bool? error2 = default(bool?);
+          bool? genPredConcExportedToXML = default(bool?);
 
           //We ask whether the terms are also exported in the cluster hierarchy
           DateTime startTime = DateTime.Now;
@@ -87,14 +87,14 @@ namespace Cake.DomainReuser {
 
           // The method fills the counters and the error text even when it returns false, so the
           // log always reports the counts reached.
-          bool result2 = dataStore.Semantic.ExportHierarchicalFileWithTerms(saveFileDialog.FileName, dataStore.Engine, exportTerms, out errors, out error2, out clustersCount, out termsCount);
+          bool exported = dataStore.Semantic.ExportHierarchicalFileWithTerms(saveFileDialog.FileName, dataStore.Engine, exportTerms, out errors, out genPredConcExportedToXML, out clustersCount, out termsCount);
           DateTime endTime = DateTime.Now;
           //We create the log
           String logMessage = string.Empty;
           String separator = "_____________________________________________________________";
           // A failed export is logged with the cluster import error text, and the same text is
           // shown in the failure dialog below.
-          if (! result2) {
+          if (! exported) {
             logMessage += Properties.Resources.ERROR_IMPORTING_CLUSTERS;
           }
           logMessage += string.Format(Properties.Resources.ExportedClusters, clustersCount) + Environment.NewLine;
@@ -117,7 +117,7 @@ namespace Cake.DomainReuser {
 
           SetStatus(string.Format(Properties.Resources.FINISH_EXPORT_PROCESS_ACTIVE));
 
-          if (result2) {
+          if (exported) {
             if (MessageBox.Show(this, string.Format(Properties.Resources.ExportedClusters, clustersCount) + LineFeedCharacter + string.Format(Properties.Resources.IMPORT_QUESTION_LOG, GenericLog.GetExecutingAssemblyFolder()), Program.AssemblyTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes) {
               try {
                 // The log is opened with the default application for its extension. If that fails,

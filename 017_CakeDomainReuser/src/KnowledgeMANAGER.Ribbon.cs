@@ -802,7 +802,7 @@ namespace Cake.DomainReuser
                                     Stopwatch watch = new Stopwatch();
                                     watch.Start();
 
-                                    bool result2 = dataStore.Engine.CopyEntities(ref certificateCakeEngine,
+                                    bool succeeded = dataStore.Engine.CopyEntities(ref certificateCakeEngine,
                                                                                   CopyEntitiesMode.Library,
                                                                                   thingsToCopy,
                                                                                   false,
@@ -818,15 +818,15 @@ namespace Cake.DomainReuser
 
                                     watch.Stop();
 
-                                    if (result2)
+                                    if (succeeded)
                                     {
-                                        result2 = certificateCakeEngine.SetThisLibraryDefinition
+                                        succeeded = certificateCakeEngine.SetThisLibraryDefinition
                                             (myConfigurationAsLibraryWindow.Description,
                                              myConfigurationAsLibraryWindow.LibType,
                                              myConfigurationAsLibraryWindow.LibraryName,
                                              myConfigurationAsLibraryWindow.Version);
 
-                                        if (result2)
+                                        if (succeeded)
                                         {
                                             CFVerbose cfv = null;
                                             FederatedConnectionVerbose fcv = null;
