@@ -124,13 +124,12 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Suggestions {
         }
 
         public bool Init(DataStore dataStore, Engine.Suggestion suggestion, bool answer, bool relationship, bool boilerplate) {
-            bool result = base.Init(dataStore);
+            base.Init(dataStore);
             return Init(dataStore, suggestion);
         }
 
         public bool Init(DataStore dataStore, Engine.Suggestion suggestion) {
-            bool result = base.Init(dataStore);
-            return result;
+            return base.Init(dataStore);
         }
 
         /// <summary>
