@@ -10,8 +10,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Images
     {
         public bool Init(DataStore dataStore, KE selectedKE, bool addingNewImage)
         {
-            bool result = base.Init(dataStore);
-            return result && detail.Init(dataStore, selectedKE, addingNewImage, false);
+            return base.Init(dataStore) && detail.Init(dataStore, selectedKE, addingNewImage, false);
         }
     }
 }

@@ -21,8 +21,7 @@ namespace Cake.DomainReuser.Domain.InferenceRules.NewInferenceRuleWizard.MetaPro
 
         public bool Init(DataStore dataStore, KE selectedKE, bool showTotalRow, bool rtb, bool grid)
         {
-            bool result = base.Init(dataStore);
-            return result && detail.Init(dataStore, selectedKE, showTotalRow, rtb, grid, false);
+            return base.Init(dataStore) && detail.Init(dataStore, selectedKE, showTotalRow, rtb, grid, false);
         }
     }
 }

@@ -11,8 +11,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus.Thesaurus.Models
     {
         public bool Init(DataStore dataStore, KE selectedKE, bool addingNewModel, bool isXQA, bool readOnly)
         {
-            bool result = base.Init(dataStore);
-            return result && detail.Init(dataStore, selectedKE, isXQA, readOnly);
+            return base.Init(dataStore) && detail.Init(dataStore, selectedKE, isXQA, readOnly);
         }
     }
 }
