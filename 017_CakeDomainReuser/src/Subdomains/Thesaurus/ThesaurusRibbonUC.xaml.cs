@@ -615,8 +615,7 @@ namespace Cake.DomainReuser.Subdomains.Thesaurus
                     {
                         if (item.Key != null)
                         {
-                            ButtonImage b = item.Key;
-                            b.ButtonEffect = null;
+                            item.Key.ButtonEffect = null;
                         }
                     }
 
