@@ -69,14 +69,12 @@ public class TechnicalManagementService : ITechnicalManagementService
 
     public async Task<Result<List<TechnicalManagementWorkproductDto>, AppError>> GetByModuleIdAsync(int moduleId, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        var result = await _repository.GetByModuleId(moduleId, moduleAccessLevel);
-        return MapListResult(result);
+        return MapListResult(await _repository.GetByModuleId(moduleId, moduleAccessLevel));
     }
 
     public async Task<Result<List<TechnicalManagementWorkproductDto>, AppError>> GetByModuleIdsAsync(IReadOnlyList<int> moduleIds, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        var result = await _repository.GetByModuleIds(moduleIds.ToList(), moduleAccessLevel);
-        return MapListResult(result);
+        return MapListResult(await _repository.GetByModuleIds(moduleIds.ToList(), moduleAccessLevel));
     }
 
     public async Task<Result<List<ModuleTechnicalManagementWorkproductsDto>, AppError>> GetGroupedByModuleAsync(
@@ -84,20 +82,17 @@ public class TechnicalManagementService : ITechnicalManagementService
         IReadOnlyList<int> moduleIds,
         Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        var result = await _repository.GetGroupedByModule(perimeterId, moduleIds.ToList(), moduleAccessLevel);
-        return MapGroupedResult(result);
+        return MapGroupedResult(await _repository.GetGroupedByModule(perimeterId, moduleIds.ToList(), moduleAccessLevel));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> GetByIdAsync(int id)
     {
-        var result = await _repository.GetById(id);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.GetById(id));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> GetByIdInModuleAsync(int moduleId, int id, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
     {
-        var result = await GetScopedWorkproductAsync(moduleId, id, moduleAccessLevel);
-        return MapSingleResult(result);
+        return MapSingleResult(await GetScopedWorkproductAsync(moduleId, id, moduleAccessLevel));
     }
 
     public async Task<Result<TechnicalManagementAvailableTypesResponseDto, AppError>> GetAvailableTypesAsync(int moduleId)
@@ -140,15 +135,13 @@ public class TechnicalManagementService : ITechnicalManagementService
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> CreateAsync(int moduleId, CreateTechnicalManagementWorkproductDto input, string user)
     {
-        var result = await _repository.Create(MapCreateToCake(input), moduleId, user);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.Create(MapCreateToCake(input), moduleId, user));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> UpdateAsync(int id, TechnicalManagementWorkproductDto input, string user)
     {
         // Unlike UpdateInModuleAsync, this performs no module scope check.
-        var result = await _repository.Update(id, MapToCake(input), user);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.Update(id, MapToCake(input), user));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> UpdateInModuleAsync(int moduleId, int id, TechnicalManagementWorkproductDto input, string user, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
@@ -162,15 +155,13 @@ public class TechnicalManagementService : ITechnicalManagementService
             return Result<TechnicalManagementWorkproductDto, AppError>.Failure(scopeCheck.Error);
         }
 
-        var result = await _repository.Update(id, MapToCake(input), user);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.Update(id, MapToCake(input), user));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> DeleteAsync(int id, string user)
     {
         // Unlike DeleteInModuleAsync, this performs no module scope check.
-        var result = await _repository.Delete(id, user);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.Delete(id, user));
     }
 
     public async Task<Result<TechnicalManagementWorkproductDto, AppError>> DeleteInModuleAsync(int moduleId, int id, string user, Dictionary<int, AccessLevelType>? moduleAccessLevel = null)
@@ -183,22 +174,19 @@ public class TechnicalManagementService : ITechnicalManagementService
             return Result<TechnicalManagementWorkproductDto, AppError>.Failure(scopeCheck.Error);
         }
 
-        var result = await _repository.Delete(id, user);
-        return MapSingleResult(result);
+        return MapSingleResult(await _repository.Delete(id, user));
     }
 
     public async Task<Result<List<TechnicalManagementWorkproductDto>, AppError>> CreateBatchAsync(int moduleId, IReadOnlyList<CreateTechnicalManagementWorkproductDto> inputs, string user)
     {
         var cakeInputs = inputs.Select(MapCreateToCake).ToList();
-        var result = await _repository.CreateBatch(moduleId, cakeInputs, user);
-        return MapListResult(result);
+        return MapListResult(await _repository.CreateBatch(moduleId, cakeInputs, user));
     }
 
     public async Task<Result<List<TechnicalManagementWorkproductDto>, AppError>> UpdateBatchAsync(IReadOnlyList<TechnicalManagementWorkproductDto> inputs, string user)
     {
         var cakeInputs = inputs.Select(MapToCake).ToList();
-        var result = await _repository.UpdateBatch(cakeInputs, user);
-        return MapListResult(result);
+        return MapListResult(await _repository.UpdateBatch(cakeInputs, user));
     }
 
     public async Task<Result<List<int>, AppError>> DeleteBatchAsync(IReadOnlyList<int> ids, string user)

@@ -35,8 +35,7 @@ public class TechnicalManagementController : ControllerBase
     public async Task<ActionResult<List<TechnicalManagementWorkproductDto>>> GetWorkproductsByModule(int moduleId)
     {
         var session = HttpContext.GetSession();
-        var result = await _service.GetByModuleIdAsync(moduleId, session.AccessLevelForCurrentUser);
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetByModuleIdAsync(moduleId, session.AccessLevelForCurrentUser));
     }
 
     /// <summary>
@@ -56,8 +55,7 @@ public class TechnicalManagementController : ControllerBase
         }
 
         var session = HttpContext.GetSession();
-        var result = await _service.GetByModuleIdsAsync(moduleIds, session.AccessLevelForCurrentUser);
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetByModuleIdsAsync(moduleIds, session.AccessLevelForCurrentUser));
     }
 
     /// <summary>
@@ -99,8 +97,7 @@ public class TechnicalManagementController : ControllerBase
     [Authorize(Policy = "Open connection")]
     public async Task<ActionResult<TechnicalManagementWorkproductDto>> GetWorkproductById(int id)
     {
-        var result = await _service.GetByIdAsync(id);
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetByIdAsync(id));
     }
 
     /// <summary>
@@ -114,8 +111,7 @@ public class TechnicalManagementController : ControllerBase
     public async Task<ActionResult<TechnicalManagementWorkproductDto>> GetWorkproductByIdInModule(int moduleId, int id)
     {
         var session = HttpContext.GetSession();
-        var result = await _service.GetByIdInModuleAsync(moduleId, id, session.AccessLevelForCurrentUser);
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetByIdInModuleAsync(moduleId, id, session.AccessLevelForCurrentUser));
     }
 
     /// <summary>
@@ -129,8 +125,7 @@ public class TechnicalManagementController : ControllerBase
     [Authorize(Policy = "Open connection")]
     public async Task<ActionResult<TechnicalManagementAvailableTypesResponseDto>> GetAvailableTypes(int moduleId)
     {
-        var result = await _service.GetAvailableTypesAsync(moduleId);
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetAvailableTypesAsync(moduleId));
     }
 
     /// <summary>
@@ -142,8 +137,7 @@ public class TechnicalManagementController : ControllerBase
     [Authorize(Policy = "Open connection")]
     public async Task<ActionResult<TechnicalManagementAvailableTypesResponseDto>> GetAttributeDefinitions()
     {
-        var result = await _service.GetAttributeDefinitionsAsync();
-        return ResolveResult(result);
+        return ResolveResult(await _service.GetAttributeDefinitionsAsync());
     }
 
     /// <summary>
@@ -170,8 +164,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Message = "Request body is required." });
         }
 
-        var result = await _service.CreateAsync(moduleId, body, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.CreateAsync(moduleId, body, user));
     }
 
     /// <summary>
@@ -198,8 +191,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Message = "Request body is required." });
         }
 
-        var result = await _service.UpdateAsync(id, body, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.UpdateAsync(id, body, user));
     }
 
     /// <summary>
@@ -229,8 +221,7 @@ public class TechnicalManagementController : ControllerBase
         }
 
         var session = HttpContext.GetSession();
-        var result = await _service.UpdateInModuleAsync(moduleId, id, body, user, session.AccessLevelForCurrentUser);
-        return ResolveResult(result);
+        return ResolveResult(await _service.UpdateInModuleAsync(moduleId, id, body, user, session.AccessLevelForCurrentUser));
     }
 
     /// <summary>
@@ -252,8 +243,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Message = "Query parameter 'user' is required." });
         }
 
-        var result = await _service.DeleteAsync(id, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.DeleteAsync(id, user));
     }
 
     /// <summary>
@@ -278,8 +268,7 @@ public class TechnicalManagementController : ControllerBase
         }
 
         var session = HttpContext.GetSession();
-        var result = await _service.DeleteInModuleAsync(moduleId, id, user, session.AccessLevelForCurrentUser);
-        return ResolveResult(result);
+        return ResolveResult(await _service.DeleteInModuleAsync(moduleId, id, user, session.AccessLevelForCurrentUser));
     }
 
     /// <summary>
@@ -312,8 +301,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Code = "BatchTooLarge", Message = $"Items count {body.Items.Count} exceeds the maximum of {200}." });
         }
 
-        var result = await _service.CreateBatchAsync(moduleId, body.Items, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.CreateBatchAsync(moduleId, body.Items, user));
     }
 
     /// <summary>
@@ -344,8 +332,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Code = "BatchTooLarge", Message = $"Items count {body.Items.Count} exceeds the maximum of {200}." });
         }
 
-        var result = await _service.UpdateBatchAsync(body.Items, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.UpdateBatchAsync(body.Items, user));
     }
 
     /// <summary>
@@ -377,8 +364,7 @@ public class TechnicalManagementController : ControllerBase
             return BadRequest(new { Code = "BatchTooLarge", Message = $"Ids count {body.Ids.Count} exceeds the maximum of {200}." });
         }
 
-        var result = await _service.DeleteBatchAsync(body.Ids, user);
-        return ResolveResult(result);
+        return ResolveResult(await _service.DeleteBatchAsync(body.Ids, user));
     }
 
     private ActionResult ResolveResult<T>(Result<T, AppError> result)
