@@ -164,14 +164,12 @@ namespace Quasator.Next.Infrastructure.Services
         /// </summary>
         public async Task<bool> DiscardAlert(string alertId)
         {
-            var result = await _alertRepository.DiscardAlert(alertId);
-            return result is not null;
+            return await _alertRepository.DiscardAlert(alertId) is not null;
         }
 
         public async Task<bool> ResolveAlert(string alertId, string actionPlan)
         {
-            var result = await _alertRepository.ResolveAlert(alertId, actionPlan);
-            return result is not null;
+            return await _alertRepository.ResolveAlert(alertId, actionPlan) is not null;
         }
     }
 }

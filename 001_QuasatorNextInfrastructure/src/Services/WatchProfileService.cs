@@ -94,8 +94,7 @@ public class WatchProfileService : IWatcherProfileService
                 response = "{\"xsd_links\": [[\"mets.xsd\", \"http://www.loc.gov/standards/mets/version111/mets.xsd\", \"111\"], [\"premis.xsd\", \"http://www.loc.gov/standards/premis/v3/premis.xsd\", null]], \"formats\": [[\"tiff\", \"image/tiff\", \"5.0\"], [\"tiff\", \"image/tiff\", \"6.0\"]], \"pronom_fmts\": [[\"353\", \"fmt/353\", null]], \"compression\": [[\"uncompressed\", \"uncompressed\", null]], \"scan_sw\": [[\"BatchScanWizard\", \"BatchScanWizard Version 5.60.116. Jun 10 2022 10:10:40. MSYS2 64 Bit GTK-2 Copyright 2001-2020 by Image Access. Written by: Jane Roe. Documentation: John Doe\", \"5.60.116\"], [\"Adobe\", \"Adobe Photoshop CS5 Windows\", null]], \"digest_alg\": [[\"MD5\", \"MD5\", null]], \"byte_order\": [[\"little-endian\", \"little-endian\", null]], \"external_sw\": [[\"ClamAV\", \"ClamAV\", \"1.4.4\"], [\"BagIt\", \"BagIt\", null], [\"Siegfried\", \"Siegfried\", \"1.11.4\"], [\"JHOVE\", \"JHOVE\", \"1.28.0\"], [\"FastAPI\", \"FastAPI\", \"0.124.4\"], [\"websockets\", \"websockets\", \"15.0.1\"], [\"lxml\", \"lxml\", \"6.0.2\"]]}";
             }
 
-            var technologicalArtifacts = ParseTechnologicalArtifactsFromResponse(response);
-            return technologicalArtifacts;
+            return ParseTechnologicalArtifactsFromResponse(response);
         }
         catch
         {
@@ -158,8 +157,7 @@ public class WatchProfileService : IWatcherProfileService
     /// </summary>
     public async Task<bool> DeleteWatcherProfile(string watcherProfileId)
     {
-        var response = await _watcherProfileRepository.DeleteWatchProfiler(watcherProfileId);
-        return response;
+        return await _watcherProfileRepository.DeleteWatchProfiler(watcherProfileId);
     }
 
     /// <summary>

@@ -27,8 +27,7 @@ public class ScraperController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     public async Task<ActionResult<List<ScraperDto>>> GetAllScrapers()
     {
-        var result = await _scraperManagerService.GetAllScrapers();
-        return Ok(result);
+        return Ok(await _scraperManagerService.GetAllScrapers());
     }
 
     [HttpGet("{scraperId}")]
@@ -139,7 +138,6 @@ public class ScraperController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     public async Task<ActionResult<ScraperStatistics>> GetScraperStatistics()
     {
-        var response = await _scraperManagerService.GetScraperStatistics();
-        return Ok(response);
+        return Ok(await _scraperManagerService.GetScraperStatistics());
     }
 }

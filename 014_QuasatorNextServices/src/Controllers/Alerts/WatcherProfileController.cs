@@ -27,8 +27,7 @@ public class WatcherProfileController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     public async Task<ActionResult<List<WatcherProfileDto>>> GetAllWatcherProfiles()
     {
-        var result = await _watcherProfileService.GetAllWatcherProfiles();
-        return Ok(result);
+        return Ok(await _watcherProfileService.GetAllWatcherProfiles());
     }
 
     /// <summary>
@@ -152,7 +151,6 @@ public class WatcherProfileController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     public async Task<ActionResult<WatcherProfileStatistics>> GetWatcherProfilesStatistics()
     {
-        var response = await _watcherProfileService.GetWatcherProfilesStatistics();
-        return Ok(response);
+        return Ok(await _watcherProfileService.GetWatcherProfilesStatistics());
     }
 }
