@@ -345,8 +345,7 @@ namespace Quasator.Next.Services.Utilities
                 {
                     List<KeyValuePair<string, Quarinor.Face.Attributes.OtherAttributesDefinitions>> otherAttributesDefinitions
                         = otherAttributesSerialized.Where(othAtt => othAtt.Value != null && othAtt.Value.LoadedInWorkproducts).ToList();
-                    var otherAttributeDefinitionsDtos = OtherAttributeDefinitionsDto.ToDto(otherAttributesDefinitions);
-                    return otherAttributeDefinitionsDtos;
+                    return OtherAttributeDefinitionsDto.ToDto(otherAttributesDefinitions);
                 }
             }
 
