@@ -105,16 +105,16 @@ namespace User.Stats.BLL.Repository
 
                     using (StringReader xsltSR    = new StringReader(User_Stats_Resource.MONTHLYbyUserReportPDFTemplate))
                     using (StringReader valueXMLSR = new StringReader(xmlReportStringValue))
-                    using (XmlReader reader1      = XmlReader.Create(xsltSR))
-                    using (XmlReader reader2      = XmlReader.Create(valueXMLSR))
+                    using (XmlReader xsltReader   = XmlReader.Create(xsltSR))
+                    using (XmlReader valueReader  = XmlReader.Create(valueXMLSR))
                     {
                         XslCompiledTransform myXslTrans = new XslCompiledTransform();
-                        myXslTrans.Load(reader1);
+                        myXslTrans.Load(xsltReader);
 
                         using (StringWriter resultado = new StringWriter())
                         using (XmlWriter writer       = XmlWriter.Create(resultado, myXslTrans.OutputSettings))
                         {
-                            myXslTrans.Transform(reader2, writer);
+                            myXslTrans.Transform(valueReader, writer);
                             xmlReportString = resultado.ToString();
                         }
                     }
@@ -178,16 +178,16 @@ namespace User.Stats.BLL.Repository
 
                 using (StringReader xsltSR = new StringReader(User_Stats_Resource.MONTHLYCompanyReportPDFTemplate1))
                 using (StringReader valueXMLSR = new StringReader(xmlReportStringValue))
-                using (XmlReader reader1 = XmlReader.Create(xsltSR))
-                using (XmlReader reader2 = XmlReader.Create(valueXMLSR))
+                using (XmlReader xsltReader = XmlReader.Create(xsltSR))
+                using (XmlReader valueReader = XmlReader.Create(valueXMLSR))
                 {
                     XslCompiledTransform myXslTrans = new XslCompiledTransform();
-                    myXslTrans.Load(reader1);
+                    myXslTrans.Load(xsltReader);
 
                     using (StringWriter resultado = new StringWriter())
                     using (XmlWriter writer = XmlWriter.Create(resultado, myXslTrans.OutputSettings))
                     {
-                        myXslTrans.Transform(reader2, writer);
+                        myXslTrans.Transform(valueReader, writer);
                         xmlReportString = resultado.ToString();
                     }
                 }
