@@ -70,10 +70,7 @@ namespace Ralleno.NET.GUI.CommandPrompt
 
             if (crawler != null)
             {
-                CommandPromptCrawler crawlerCommandPrompt;
-
-                crawlerCommandPrompt = new CommandPromptCrawler();
-                crawlerCommandPrompt.Init2(crawler);
+                new CommandPromptCrawler().InitInPlace(crawler);
             }
         }
     }
