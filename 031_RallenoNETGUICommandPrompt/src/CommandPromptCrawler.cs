@@ -8,7 +8,7 @@ namespace Ralleno.NET.GUI.CommandPrompt
 {
     /// <summary>
     /// Console view of a running crawler: Init reprints the whole worker table every half second,
-    /// while Init2 draws it once and then overwrites each row in place.
+    /// while InitInPlace draws it once and then overwrites each row in place.
     /// </summary>
     public class CommandPromptCrawler
     {
@@ -42,7 +42,7 @@ namespace Ralleno.NET.GUI.CommandPrompt
             }
         }
 
-        public void Init2(Crawler crawler)
+        public void InitInPlace(Crawler crawler)
         {
             List<ThreadRepresentation> threadRepresentations = new List<ThreadRepresentation>();
             var threadRepresentation = new ThreadRepresentation();
