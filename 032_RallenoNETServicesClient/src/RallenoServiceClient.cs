@@ -152,11 +152,7 @@ namespace Ralleno.NET.Services.Client
 
         public string LocationClient()
         {
-            var installPath = string.Empty;
-            installPath =
-                Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
-            return installPath;
+            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
 
         private void InitSkyNetService()
