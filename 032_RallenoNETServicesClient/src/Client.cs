@@ -45,12 +45,12 @@ namespace Ralleno.NET.Services.Client
             try
             {
                 this._instanceService = new RallenoServiceClient();
-                var endpoints = new BasicHttpBinding();
-                endpoints.MaxBufferSize = int.MaxValue;
-                endpoints.MaxReceivedMessageSize = endpoints.MaxBufferSize;
-                endpoints.MaxBufferPoolSize = endpoints.MaxBufferSize;
+                var basicHttpBinding = new BasicHttpBinding();
+                basicHttpBinding.MaxBufferSize = int.MaxValue;
+                basicHttpBinding.MaxReceivedMessageSize = basicHttpBinding.MaxBufferSize;
+                basicHttpBinding.MaxBufferPoolSize = basicHttpBinding.MaxBufferSize;
                 _host = new ServiceHost(this._instanceService, new Uri(_address));
-                _host.AddServiceEndpoint(typeof(IRallenoService), endpoints, _address);
+                _host.AddServiceEndpoint(typeof(IRallenoService), basicHttpBinding, _address);
 
                 ServiceMetadataBehavior serviceBehavior = new ServiceMetadataBehavior();
                 serviceBehavior.HttpGetUrl = new Uri(_address);

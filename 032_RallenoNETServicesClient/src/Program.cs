@@ -15,12 +15,12 @@ namespace Ralleno.NET.Services.Client
         private bool StartService()
         {
             this.instanceService = new RallenoServiceClient();
-            var endpoints = new BasicHttpBinding();
-            endpoints.MaxBufferSize = int.MaxValue;
-            endpoints.MaxReceivedMessageSize = endpoints.MaxBufferSize;
-            endpoints.MaxBufferPoolSize = endpoints.MaxBufferSize;
+            var basicHttpBinding = new BasicHttpBinding();
+            basicHttpBinding.MaxBufferSize = int.MaxValue;
+            basicHttpBinding.MaxReceivedMessageSize = basicHttpBinding.MaxBufferSize;
+            basicHttpBinding.MaxBufferPoolSize = basicHttpBinding.MaxBufferSize;
             _host = new ServiceHost(instanceService, new Uri(address));
-            _host.AddServiceEndpoint(typeof(IRallenoService), endpoints, address);
+            _host.AddServiceEndpoint(typeof(IRallenoService), basicHttpBinding, address);
 
             ServiceMetadataBehavior serviceBehavior = new ServiceMetadataBehavior();
             serviceBehavior.HttpGetUrl = new Uri(address);
