@@ -35,25 +35,25 @@ namespace Ralleno.NET.Services.Crawler
         /// </summary>
         public RallenoCrawler GetSnapShot()
         {
-            var s = new RallenoCrawler();
-            var l = new System.Collections.Generic.List<RallenoThread>();
-            foreach (var t in crawler.Threads)
+            var snapshot = new RallenoCrawler();
+            var threads = new System.Collections.Generic.List<RallenoThread>();
+            foreach (var thread in crawler.Threads)
             {
-                var st = new RallenoThread();
-                st.CurrentUri = t.CurrentUri;
-                st.Name = t.CurrentUriType.Name;
-                st.ProcessorStatus = t.ProcessorStatus;
-                st.ThreadStatus = t.ThreadStatus;
-                l.Add(st);
+                var rallenoThread = new RallenoThread();
+                rallenoThread.CurrentUri = thread.CurrentUri;
+                rallenoThread.Name = thread.CurrentUriType.Name;
+                rallenoThread.ProcessorStatus = thread.ProcessorStatus;
+                rallenoThread.ThreadStatus = thread.ThreadStatus;
+                threads.Add(rallenoThread);
             }
-            s.Threads = l;
-            s.CrawlerSourceHostname = crawler.CrawlerSettings.CrawlerSourceHostname;
-            s.DatabaseHost = crawler.CrawlerSettings.DatabaseHost;
-            s.DatabaseName = crawler.CrawlerSettings.DatabaseName;
-            s.DatabaseType = crawler.CrawlerSettings.DatabaseType;
-            s.DatabaseUser = crawler.CrawlerSettings.DatabaseUser;
+            snapshot.Threads = threads;
+            snapshot.CrawlerSourceHostname = crawler.CrawlerSettings.CrawlerSourceHostname;
+            snapshot.DatabaseHost = crawler.CrawlerSettings.DatabaseHost;
+            snapshot.DatabaseName = crawler.CrawlerSettings.DatabaseName;
+            snapshot.DatabaseType = crawler.CrawlerSettings.DatabaseType;
+            snapshot.DatabaseUser = crawler.CrawlerSettings.DatabaseUser;
 
-            return s;
+            return snapshot;
         }
     }
 }
