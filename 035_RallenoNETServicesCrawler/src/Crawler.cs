@@ -93,8 +93,7 @@ namespace Ralleno.NET.Services.Crawler
 
             try
             {
-                Ralleno.NET.Core.CrawlerOLD.Crawler crawler = null;
-                crawler = new Ralleno.NET.Core.Configuration.Configuration("RallenoConfiguration.json");
+                Ralleno.NET.Core.CrawlerOLD.Crawler crawler = new Ralleno.NET.Core.Configuration.Configuration("RallenoConfiguration.json");
                 if (crawler != null && _instanceService != null)
                     _instanceService.Init(crawler);
             }
