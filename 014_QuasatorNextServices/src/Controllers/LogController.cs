@@ -26,8 +26,7 @@ public class LogController : ControllerBase
     [HttpGet("getElasticLogs")]
     public async Task<IActionResult> GetElasticLogs()
     {
-        List<LogDocument> logs = await _logService.GetElasticLogs(_elasticSettings.LogName);
-        return Ok(logs);
+        return Ok(await _logService.GetElasticLogs(_elasticSettings.LogName));
     }
 
     [HttpGet("getLogsByDateRange")]

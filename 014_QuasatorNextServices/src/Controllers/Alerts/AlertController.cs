@@ -30,8 +30,7 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<IActionResult> GetAllAlerts()
     {
-        List<AlertDto> alerts = await _alertService.GetAllAlerts();
-        return Ok(alerts);
+        return Ok(await _alertService.GetAllAlerts());
     }
     
     [HttpGet]
@@ -85,8 +84,7 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<ActionResult<AlertStatistics>> GetAlertsStatistics()
     {
-        AlertStatistics statistics = await _alertService.GetAlertsStatistics();
-        return Ok(statistics);
+        return Ok(await _alertService.GetAlertsStatistics());
     }
     
     [HttpPatch("{alertId}/discard")]
@@ -131,8 +129,7 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<ActionResult<int>> GetPendingAlertsCount() 
     {
-        int count = await _alertService.GetAllPendingAlertsCount();
-        return Ok(count);
+        return Ok(await _alertService.GetAllPendingAlertsCount());
     }
     
     [HttpGet("resolved/count")]
@@ -140,8 +137,7 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<ActionResult<int>> GetResolvedAlertsCount() 
     {
-        int count = await _alertService.GetAllResolvedAlertsCount();
-        return Ok(count);
+        return Ok(await _alertService.GetAllResolvedAlertsCount());
     }
     
     [HttpGet("discarded/count")]
@@ -149,8 +145,7 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<ActionResult<int>> GetDiscardedAlertsCount() 
     {
-        int count = await _alertService.GetAllDiscardedAlertsCount();
-        return Ok(count);
+        return Ok(await _alertService.GetAllDiscardedAlertsCount());
     }
 
     [HttpGet("all/count")]
@@ -158,7 +153,6 @@ public class AlertController : ControllerBase
     [ProducesResponseType(401)]
     public async Task<ActionResult<int>> GetAllAlertsCount()
     {
-        int count = await _alertService.GetAllAlertsCount();
-        return Ok(count);
+        return Ok(await _alertService.GetAllAlertsCount());
     }
 }

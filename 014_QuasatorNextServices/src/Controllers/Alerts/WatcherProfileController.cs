@@ -39,8 +39,7 @@ public class WatcherProfileController : ControllerBase
     [ProducesResponseType(StatusCodes.Status401Unauthorized)]
     public async Task<ActionResult<List<TechnologicalArtifactDto>>> GetAllTechnologicalArtifacts()
     {
-        var technologicalArtifacts = await _watcherProfileService.GetTechnologicalArtifacts();
-        return Ok(technologicalArtifacts);
+        return Ok(await _watcherProfileService.GetTechnologicalArtifacts());
     }
 
     [HttpGet("{watcherProfileId}")]
