@@ -38,19 +38,19 @@ namespace Quasator.Next.Services.Utilities
         /// </summary>
         internal static async Task<Result<List<DataElementDto>, AppError>> GetAllPropertyDefinitionsByModuleId(SesNextSession session, IDocumentPropertiesService documentPropertiesService, int moduleId)
         {
-            Result<List<DataElementDto>, AppError> definitionsResultV1 = await documentPropertiesService.GetAllPropertyDefinitionsByModuleId(moduleId, session.AccessLevelForCurrentUser);
+            Result<List<DataElementDto>, AppError> definitionsResult = await documentPropertiesService.GetAllPropertyDefinitionsByModuleId(moduleId, session.AccessLevelForCurrentUser);
             {
-                if (definitionsResultV1.IsSuccess)
+                if (definitionsResult.IsSuccess)
                 {
-                    if (definitionsResultV1.Value?.Count > 0)
+                    if (definitionsResult.Value?.Count > 0)
                     {
                         // Both lookup lists are built before the loop so that every attribute can
                         // resolve against the full set of definitions, whatever their order in the
                         // result.
-                        List<DataElementDto> dataElementDtosEnumDefinitions = definitionsResultV1.Value.Where(de => de != null && de.TypeOfDataElement == DataElementType.EnumTypeDefinition).ToList();
-                        List<DataElementDto> dataElementDtosWorkflowDefinitions = definitionsResultV1.Value.Where(de => de != null && de.TypeOfDataElement == DataElementType.SimpleWorkflowDefinition).ToList();
+                        List<DataElementDto> dataElementDtosEnumDefinitions = definitionsResult.Value.Where(de => de != null && de.TypeOfDataElement == DataElementType.EnumTypeDefinition).ToList();
+                        List<DataElementDto> dataElementDtosWorkflowDefinitions = definitionsResult.Value.Where(de => de != null && de.TypeOfDataElement == DataElementType.SimpleWorkflowDefinition).ToList();
 
-                        foreach (var dataElementDto in definitionsResultV1.Value)
+                        foreach (var dataElementDto in definitionsResult.Value)
                         {
                             if (dataElementDto != null)
                             {
@@ -78,7 +78,7 @@ namespace Quasator.Next.Services.Utilities
                 }
             }
 
-            return definitionsResultV1;
+            return definitionsResult;
         }
 
         /// <summary>
