@@ -288,12 +288,12 @@ namespace Quasator.Next.Services.Controllers.Traceability
             // A failed or null repository result falls through to the same permission-based answer
             // as an empty match.
             if (session.SecurityManager.CanExecute(session.UserName ?? session.AdUser,
-                    ServiceConstants.MANAGETRACESMODULESOP, out string? error2))
+                    ServiceConstants.MANAGETRACESMODULESOP, out string? permissionError))
             {
                 return Ok(new List<TraceabilityModule>());
             }
 
-            return NotFound(error2);
+            return NotFound(permissionError);
         }
 
         [HttpGet("traceTypes")]
