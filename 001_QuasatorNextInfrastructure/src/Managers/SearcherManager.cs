@@ -22,17 +22,17 @@ namespace Quasator.Next.Infrastructure.Managers
             SearchResult<ElasticArtifactWithGroupsDto> results = null;
             try
             {
-                var results2 = client.SemanticSearcher.SearchAsync<object>(searchConfiguration).GetAwaiter().GetResult();
+                var rawResults = client.SemanticSearcher.SearchAsync<object>(searchConfiguration).GetAwaiter().GetResult();
 
                 results = new SearchResult<ElasticArtifactWithGroupsDto>();
-                if (results2 != null)
+                if (rawResults != null)
                 {
-                    results.Elapsed = results2.Elapsed;
-                    results.Total = results2.Total;
+                    results.Elapsed = rawResults.Elapsed;
+                    results.Total = rawResults.Total;
                     results.Hits = new List<SearchHit<ElasticArtifactWithGroupsDto>>();
                     // Each hit's document goes through its JSON text into ArtifactDto; a hit that
                     // cannot be converted is dropped, so Hits may hold fewer items than Total.
-                    foreach (var hit in results2.Hits)
+                    foreach (var hit in rawResults.Hits)
                     {
                         ArtifactDto artifact = null;
                         try
