@@ -63,8 +63,8 @@ public class WatchProfileService : IWatcherProfileService
                 var authDict = JsonSerializer.Deserialize<Dictionary<string, string>>(authResult);
                 
                 // A FastAPI pode retornar o token em "token" ou "access_token"
-                var token = authDict!.TryGetValue("token", out var token1) ? token1 : 
-                           authDict.TryGetValue("access_token", out var token2) ? token2 : null;
+                var token = authDict!.TryGetValue("token", out var tokenValue) ? tokenValue : 
+                           authDict.TryGetValue("access_token", out var accessTokenValue) ? accessTokenValue : null;
                 
                 if (string.IsNullOrEmpty(token))
                 {
