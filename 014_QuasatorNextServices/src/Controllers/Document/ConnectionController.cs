@@ -37,7 +37,7 @@ namespace Quasator.Next.Services.Controllers.Document
             return result switch
             {
                 var r when r.IsSuccess => Ok(r.Value),
-                var r => StatusCode(500, new { error = r.Error?.ToString() })
+                var r => StatusCode(StatusCodes.Status500InternalServerError, new { error = r.Error?.ToString() })
             };
         }
 
@@ -88,7 +88,7 @@ namespace Quasator.Next.Services.Controllers.Document
             return result switch
             {
                 var r when r.IsSuccess => Ok(r.Value ?? Enumerable.Empty<int>()),
-                var r => StatusCode(500, new { error = r.Error?.ToString() })
+                var r => StatusCode(StatusCodes.Status500InternalServerError, new { error = r.Error?.ToString() })
             };
         }
 
@@ -120,7 +120,7 @@ namespace Quasator.Next.Services.Controllers.Document
             return result switch
             {
                 var r when r.IsSuccess => Ok(r.Value ?? Enumerable.Empty<ConnectionDto>()),
-                var r => StatusCode(500, new { error = r.Error?.ToString() })
+                var r => StatusCode(StatusCodes.Status500InternalServerError, new { error = r.Error?.ToString() })
             };
         }
 

@@ -144,7 +144,7 @@ public class NotebookController : ControllerBase
 
         var session = HttpContext.GetSession();
         var result = await _chatService.Ask(session, notebookResult.Value, request.Question);
-        return result.IsSuccess ? Ok(result.Value) : StatusCode(500, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
+        return result.IsSuccess ? Ok(result.Value) : StatusCode(StatusCodes.Status500InternalServerError, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
     }
 
     [HttpPost("{notebookId}/executeSkFunction")]
@@ -167,13 +167,13 @@ public class NotebookController : ControllerBase
         
         if (!result.IsSuccess)
         {
-            return StatusCode(500, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
+            return StatusCode(StatusCodes.Status500InternalServerError, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
         }
 
         var functionResult = result.Value?.FirstOrDefault(d => string.Compare(d.FunctionType, request.FunctionName, true) == 0);
         if (string.IsNullOrWhiteSpace(functionResult?.GeneratedText))
         {
-            return StatusCode(500, new { error = "Function executed successfully but no result was generated." });
+            return StatusCode(StatusCodes.Status500InternalServerError, new { error = "Function executed successfully but no result was generated." });
         }
 
         var resultDataJson = functionResult.GeneratedText;
@@ -222,7 +222,7 @@ public class NotebookController : ControllerBase
             return Ok(new { Success = true});
         }
 
-        return StatusCode(500, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
+        return StatusCode(StatusCodes.Status500InternalServerError, new { error = $"{result.Error?.Code}: {result.Error?.Details}" });
     }
 
     [HttpPost("{id}/action")]
