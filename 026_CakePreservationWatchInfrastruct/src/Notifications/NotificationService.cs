@@ -45,7 +45,7 @@ public sealed class NotificationService : INotificationService
         // Compares enum values as integers: with a minimum of 2, alerts at 2 or higher pass and
         // alerts at 1 are dropped.
         var filteredAlerts = payload.Alerts
-            .Where(a => (int)a.Priority >= (int)config.MinimumPriority)
+            .Where(a => a.Priority >= config.MinimumPriority)
             .ToList();
 
         if (filteredAlerts.Count == 0)
