@@ -27,14 +27,14 @@ namespace Itenso.Rtf.Converter.Html {
         /// <summary>Regex used to search any span insert for an specific tag.</summary>
         private const string searchSpanInserted = @"<p><span[^>|>]*>{0}</span></p>";
         /// <summary>Regex used to search any key previously inserted by the tool.</summary>
-        private const string kk = @"(?<span><p><span[^>|>]*>)(?<keys>(?<oneKey>(-*.*{0}\s*)*))(?<endSpan></span></p>)";
+        private const string searchKeysInserted = @"(?<span><p><span[^>|>]*>)(?<keys>(?<oneKey>(-*.*{0}\s*)*))(?<endSpan></span></p>)";
         /// <summary>Format to make a new tag span insert.</summary>
         private const string insertSpan = @"<span>{0}</span>";
         /// <summary>Separator symbol to determine the end of a tag and the beginning of the next tag.</summary>
         private const char separateSymbol = '#';
         /// <summary>To join two strings</summary>
         private const string JOIN2 = @"{0}{1}";
-        /// <summary>To identify any key found searched in searchSpanInserted regex.</summary>
+        /// <summary>To identify any key found searched in searchKeysInserted regex.</summary>
         private const string Keys = "keys";
         /// <summary>Tags that will be swithced with insert marks.</summary>
         private static readonly string[] Tags = new string[] { "table", "th", "tr", "td" };
@@ -282,7 +282,7 @@ namespace Itenso.Rtf.Converter.Html {
                 foreach (string oneKey in NewAndOriginalTag.Keys) {
                     // Matches a paragraph whose single span holds one or more '#'-terminated keys.
                     // The converter may place several markers in one paragraph.
-                    Regex rgx = new Regex(string.Format(kk, separateSymbol));
+                    Regex rgx = new Regex(string.Format(searchKeysInserted, separateSymbol));
                     matchKeysInserted = rgx.Matches(resultHTML);
                     StringBuilder keysFound = new StringBuilder();
                     if (matchKeysInserted != null && matchKeysInserted.Count > 0) {
@@ -327,7 +327,7 @@ namespace Itenso.Rtf.Converter.Html {
         /// <summary>
         /// Regular expression to retrieve any tag IMG with its src.
         /// </summary>
-        private const string searchAnyA = @"<img[^>]*?src\s*=\s*[""']?([^'"" >]+?)[ '""][^>]*?>";
+        private const string searchAnyImgTag = @"<img[^>]*?src\s*=\s*[""']?([^'"" >]+?)[ '""][^>]*?>";
 
         /// <summary>
         /// Format to insert a new paragraph and a tag IMG with a specific SRC defined.
@@ -395,7 +395,7 @@ namespace Itenso.Rtf.Converter.Html {
                     // by position.
                     originalImages = NewAndOriginalSRC.Values.ToList<string>();
                 }                
-                Regex rgx1 = new Regex(searchAnyA);
+                Regex rgx1 = new Regex(searchAnyImgTag);
                 matchToChange = rgx1.Matches(newFormattedText);
                 if (matchToChange != null && matchToChange.Count > 0) {
                     for (int matchIndex = 0; matchIndex < matchToChange.Count; matchIndex++) {
