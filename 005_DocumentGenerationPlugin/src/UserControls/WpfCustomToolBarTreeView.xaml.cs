@@ -122,8 +122,6 @@ namespace Document.Generation.Plugin.UserControls
         /// <returns></returns>
         private IntPtr GetCurrentWindowHandle()
         {
-            IntPtr windowHandle = IntPtr.Zero;
-
             // Each lookup takes the first child of the given class under the previous handle; if
             // any step finds nothing, the rest get IntPtr.Zero as parent and the result is
             // IntPtr.Zero.
@@ -132,9 +130,7 @@ namespace Document.Generation.Plugin.UserControls
 
             IntPtr windowsHandle_child = WinAPI.FindWindowEx(windowHandle_parent, IntPtr.Zero, "_WwF", null);
             IntPtr windowsHandle_child1 = WinAPI.FindWindowEx(windowsHandle_child, IntPtr.Zero, "_WwB", null);
-            IntPtr windowsHandle_child2 = WinAPI.FindWindowEx(windowsHandle_child1, IntPtr.Zero, "_WwG", null);
-
-            return windowsHandle_child2;
+            return WinAPI.FindWindowEx(windowsHandle_child1, IntPtr.Zero, "_WwG", null);
         }
 
         private void treeView_Drop(object sender, System.Windows.DragEventArgs e)
