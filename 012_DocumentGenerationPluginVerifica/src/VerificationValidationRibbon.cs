@@ -315,8 +315,7 @@ namespace Document.Generation.Plugin.VerificationAndValidation
                     // table keeps the default look and the insert goes on.
                     try
                     {
-                        object modelName = DefaultTableStyle;
-                        table.Style = modelName;
+                        table.Style = DefaultTableStyle;
                     }
                     catch { }
                     // The header row has one cell, so this loop writes the title once. Adding
@@ -947,8 +946,7 @@ namespace Document.Generation.Plugin.VerificationAndValidation
                 Table table = vstoDocument.Tables.Add(selection.Range, 2, 10);
                 try
                 {
-                    object modelName = DefaultTableStyle;
-                    table.Style = modelName;
+                    table.Style = DefaultTableStyle;
                 }
                 catch { }
 
