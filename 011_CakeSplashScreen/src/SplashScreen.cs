@@ -41,8 +41,8 @@ namespace Cake.SplashScreen
         /// </summary>
         private double incrementPerTimerInterval = .015;
         private Rectangle progress;
-        private Color progressBarForeColor1;
-        private Color progressBarForeColor2;
+        private Color initialProgressBarForeColor;
+        private Color finalProgressBarForeColor;
         private Color textForeColor;
         private Version myVersion;
         private double lastCompletionFraction;
@@ -361,19 +361,19 @@ namespace Cake.SplashScreen
 
         public Color InitialProgressBarForeColor
         {
-            get { return progressBarForeColor1; }
+            get { return initialProgressBarForeColor; }
             set
             {
-                progressBarForeColor1 = value;
+                initialProgressBarForeColor = value;
             }
         }
 
         public Color FinalProgressBarForeColor
         {
-            get { return progressBarForeColor2; }
+            get { return finalProgressBarForeColor; }
             set
             {
-                progressBarForeColor2 = value;
+                finalProgressBarForeColor = value;
             }
         }
 
@@ -496,8 +496,8 @@ namespace Cake.SplashScreen
             // form.
             timer1.Interval = TimerInterval;
             timer1.Start();
-            progressBarForeColor1 = Color.FromArgb(58, 96, 151);
-            progressBarForeColor2 = Color.FromArgb(181, 237, 254);
+            initialProgressBarForeColor = Color.FromArgb(58, 96, 151);
+            finalProgressBarForeColor = Color.FromArgb(181, 237, 254);
 
             // Sized to the designer background image. A Size passed to ShowSplashScreen replaces
             // this afterwards.
@@ -684,7 +684,7 @@ namespace Cake.SplashScreen
                 if (e.ClipRectangle.Width > 0 && actualTicks > 1 && progress.Width > 0 && progress.Height > 0) //only first time it should be 0
                 {
                     var brush = new System.Drawing.Drawing2D.LinearGradientBrush(progress,
-                                                    progressBarForeColor1, progressBarForeColor2,
+                                                    initialProgressBarForeColor, finalProgressBarForeColor,
                                         System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
                     e.Graphics.FillRectangle(brush, progress);
