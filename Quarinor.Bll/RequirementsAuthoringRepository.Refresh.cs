@@ -3,7 +3,6 @@ using Cake.Indexer;
 using Quarinor.Face;
 using System;
 using System.Collections.ObjectModel;
-using System.Data;
 
 namespace Quarinor.Bll
 {
@@ -48,7 +47,7 @@ namespace Quarinor.Bll
         /// </summary>
         public bool InitRequirement(CAKEEngine engine, IWorkproductInformation workproduct, ObservableCollection<IRequirementQuality> blockRequirementQualities)
         {
-            return InitRequirement(engine, workproduct, (IDbTransaction)null, false);
+            return InitRequirement(engine, workproduct, null, false);
         }
     }
 }
