@@ -400,9 +400,9 @@ namespace Quarinor.Bll.Services.Core.Sessions
                             // AuthorText still lets the quality step below run.
                             errorCode = ErrorCode.NoError;
                         }
-                        catch (Exception exception2)
+                        catch (Exception ex)
                         {
-                            GenericLog.GetInstance().WriteException(exception2);
+                            GenericLog.GetInstance().WriteException(ex);
                             errorCode = ErrorCode.Unknown;
                             authoringPatterns = null;
                         }
@@ -491,12 +491,12 @@ namespace Quarinor.Bll.Services.Core.Sessions
             , int? currentAuthoringPatternCode = null)
         {
             // Guardar el texto editado
-            var unusedOut1 = 0;
-            var unusedOut2 = string.Empty;
-            var unusedOut3 = string.Empty;
-            var unusedOut5 = DateTime.MinValue;
+            var qualityId = 0;
+            var commonProperties = string.Empty;
+            var reqXml = string.Empty;
+            var qualityDate = DateTime.MinValue;
             var globalqualityId = 0;
-            var unusedOut7 = string.Empty;
+            var authoringLog = string.Empty;
             var globalqualityAbsoluteValue = 0.0;            
             errorCode = ErrorCode.NoError;
             if (Disposed())
@@ -592,12 +592,12 @@ namespace Quarinor.Bll.Services.Core.Sessions
                     , currentAuthoringPatternGroupCode.GetValueOrDefault(-1) == -2
                     , _correctnessProcessor // Factoria de probadores
 
-                    , ref unusedOut1
-                    , ref unusedOut2 // Descripción
-                    , ref unusedOut3 // Contenido xml
-                    , ref unusedOut5
+                    , ref qualityId
+                    , ref commonProperties // Descripción
+                    , ref reqXml // Contenido xml
+                    , ref qualityDate
                     , ref globalqualityId
-                    , ref unusedOut7
+                    , ref authoringLog
                     , ref globalqualityAbsoluteValue
 
                     , _rmsUser
@@ -1123,11 +1123,11 @@ namespace Quarinor.Bll.Services.Core.Sessions
         /// <returns>Returns true if it does not exists, false otherwise</returns>
         public bool RemoveNewWorkproduct(IWorkproductInformation workproductToRemove)
         {
-            var aux = true;
+            var notInModule = true;
             // If is NOT null, and it belongs to the new workproducts of this module...
             if (workproductToRemove != null && Module.WorkproductBelongsToNewReqs(workproductToRemove))
             {
-                aux = false;
+                notInModule = false;
                 // Check if is an IRequirement
                 if (workproductToRemove is IRequirement workproduct)
                 {
@@ -1139,10 +1139,10 @@ namespace Quarinor.Bll.Services.Core.Sessions
                 Module.ExcludeWorkproductFromBlock(workproductToRemove);
                 
 
-                // Update the value of aux
-                aux = !Module.Workproducts.Contains(workproductToRemove);
+                // Update the value of notInModule
+                notInModule = !Module.Workproducts.Contains(workproductToRemove);
             }
-            return aux;
+            return notInModule;
         }
 
         #endregion Methods
