@@ -427,7 +427,7 @@ namespace Quarinor.Bll.Services.Controllers
                             if (requirement != null)
                             {
 
-                                if (dngSession.CalculateQualityForCurrentWorkproduct(requirement, out AuthoringMetric[] authoringMetrics, out double authoringControllerQuality, out int qualityWordsCount, out ErrorCode errorCode1, out PossibleElement[] terms, out PossibleElement[] acronyms, out PossibleElement[] abbreviations, out MatchingPattern[] matchingPatterns, out MatchingState matchingState, out TermsAssistantItem[] termsAssistantViewModel, out string termsAssistantSourceWord, out string termsAssistantSourceLetters, out MatchedPattern[] matchedPatterns, currentAuthoringPatternGroupCode: patternGroupCode, currentAuthoringPatternCode: patterCode, saveQuality: saveQuality))
+                                if (dngSession.CalculateQualityForCurrentWorkproduct(requirement, out AuthoringMetric[] authoringMetrics, out double authoringControllerQuality, out int qualityWordsCount, out ErrorCode qualityErrorCode, out PossibleElement[] terms, out PossibleElement[] acronyms, out PossibleElement[] abbreviations, out MatchingPattern[] matchingPatterns, out MatchingState matchingState, out TermsAssistantItem[] termsAssistantViewModel, out string termsAssistantSourceWord, out string termsAssistantSourceLetters, out MatchedPattern[] matchedPatterns, currentAuthoringPatternGroupCode: patternGroupCode, currentAuthoringPatternCode: patterCode, saveQuality: saveQuality))
                                 {
                                     if (requirement.ImplementsIRequirement())
                                     {
@@ -447,7 +447,7 @@ namespace Quarinor.Bll.Services.Controllers
                                 }
                                 else
                                 {
-                                    var errorMessage = ErrorMessage.GetErrorMessage(errorCode1);
+                                    var errorMessage = ErrorMessage.GetErrorMessage(qualityErrorCode);
                                     result = this.StatusCode(500, errorMessage);
                                 }
                             }
