@@ -710,7 +710,7 @@ namespace Quarinor.Authoring.Library
       DateTime qualityDate = DateTime.Now;
       Int32 workproductId = 0;
       String authoringLog = String.Empty;
-      Double p = 0;
+      Double qualityValue = 0;
       // The database user name is the one recorded with the saved quality. It is null when no
       // database manager exists, but that case returns SessionDisposedOrExpired before any use.
       String username = _databaseManager?.DBUser;
@@ -734,7 +734,7 @@ namespace Quarinor.Authoring.Library
               authoringPatternGroupId, authoringPatternId, allAuthoringGroups,
               correctnessProcessor, ref qualityId, ref commonProperties, ref reqXml,
               ref qualityDate, ref workproductId, ref authoringLog,
-              ref p, username, false))
+              ref qualityValue, username, false))
             {
               errorCode = ErrorCode.NoError;
             }
@@ -974,14 +974,14 @@ namespace Quarinor.Authoring.Library
       out AuthoringMetric[] featuresByMetric, out double globalqualityAbsoluteValue, out int globalqualityId,
       out ErrorCode errorCode)
     {
-      Int32 p = 0;
+      Int32 patternsFollowed = 0;
       String clusterLog = string.Empty;
       featuresByMetric = null; ;
       Artifact firstSuccessfullArtifact = null;
       List<AuthoringInfo> authoringInfoList = null;
       MatchingState matchingState = MatchingState.UNRECOGNIZED;
       MatchedPattern[] matchedPatterns = null;
-      MatchedPatternMismatch mpm = null;
+      MatchedPatternMismatch matchedPatternMismatch = null;
       String matchedPath = string.Empty;
       String authoringLog = string.Empty;
       globalqualityId = 0;
@@ -1017,7 +1017,7 @@ namespace Quarinor.Authoring.Library
                   correctnessProcessor, ref matchingState, ref matchedPatterns,
                   ref globalqualityId, ref globalqualityAbsoluteValue, ref featuresByMetric,
                   ref firstSuccessfullArtifact,  ref authoringInfoList,
-                  ref mpm, ref p))
+                  ref matchedPatternMismatch, ref patternsFollowed))
                 {
                   errorCode = ErrorCode.NoError;
                 }
@@ -1251,15 +1251,15 @@ namespace Quarinor.Authoring.Library
             authoringPatterns = _databaseManager.RequirementsAuthoringRepository.GetPatternsByPatternGroup(Engine, group);
             // An "all patterns" entry with code -1 always heads the returned list, even when the
             // group has no patterns. Callers can pass -1 as the pattern code to select it.
-            List<AuthoringPattern> authoringPatterns1 = new List<AuthoringPattern>()
+            List<AuthoringPattern> patternsWithAll = new List<AuthoringPattern>()
             {
               new AuthoringPattern(-1,Properties.Resources.AllPatterns,Properties.Resources.AllPatterns,0,String.Empty,true,new HashSet<string>(),null)
             };
             if (authoringPatterns != null && authoringPatterns.Length > 0)
             {
-              authoringPatterns1.AddRange(authoringPatterns);
+              patternsWithAll.AddRange(authoringPatterns);
             }
-            authoringPatterns = authoringPatterns1.ToArray();
+            authoringPatterns = patternsWithAll.ToArray();
           }
           else
           {
@@ -1347,7 +1347,7 @@ namespace Quarinor.Authoring.Library
       out TermsAssistantItem[] nextPossibleTerms,
       out ErrorCode errorCode)
     {
-      int p = 0;
+      int patternsFollowed = 0;
       matchingState = MatchingState.UNRECOGNIZED;
       matchedPath = string.Empty;
       matchedPatterns = null;
@@ -1400,7 +1400,7 @@ namespace Quarinor.Authoring.Library
                 _rmsUserName, ref user, descriptionText,
                 selectedAuthoringPatternGroup, selectedAuthoringPattern,
                 ref matchingState, ref matchedPath, ref matchedPatterns, ref matchingPatterns, ref nextPossibleElementsByGrammar,
-                ref simplePossibleElementsByGrammar, ref compoundPossibleElementsByGrammar, ref disambiguationReport, ref p, ref nextPossibleTermsCause))
+                ref simplePossibleElementsByGrammar, ref compoundPossibleElementsByGrammar, ref disambiguationReport, ref patternsFollowed, ref nextPossibleTermsCause))
               {
                 errorCode = ErrorCode.NoError;
                 
@@ -1464,7 +1464,7 @@ namespace Quarinor.Authoring.Library
       out AuthoringMetric[] featuresByMetric, out double globalqualityAbsoluteValue, out int globalqualityId,
       out ErrorCode errorCode)
     {
-      int p = 0;
+      int patternsFollowed = 0;
       matchingState = MatchingState.UNRECOGNIZED;
       matchedPath = string.Empty;
       matchedPatterns = null;
@@ -1526,7 +1526,7 @@ namespace Quarinor.Authoring.Library
                 _rmsUserName, ref user, descriptionText,
                 selectedAuthoringPatternGroup, selectedAuthoringPattern,
                 ref matchingState, ref matchedPath, ref matchedPatterns, ref matchingPatterns, ref nextPossibleElementsByGrammar,
-                ref simplePossibleElementsByGrammar, ref compoundPossibleElementsByGrammar, ref disambiguationReport, ref p, ref nextPossibleTermsCause))
+                ref simplePossibleElementsByGrammar, ref compoundPossibleElementsByGrammar, ref disambiguationReport, ref patternsFollowed, ref nextPossibleTermsCause))
               {
                 errorCode = ErrorCode.NoError;
 
@@ -1569,10 +1569,10 @@ namespace Quarinor.Authoring.Library
         if (errorCode == ErrorCode.NoError)
         {
           errorCode = ErrorCode.NoError;
-          p = 0;
+          patternsFollowed = 0;
           Artifact firstSuccessfullArtifact = null;
           List<AuthoringInfo> authoringInfoList = null;
-          MatchedPatternMismatch mpm = null;
+          MatchedPatternMismatch matchedPatternMismatch = null;
           globalqualityId = 0;
           globalqualityAbsoluteValue = 0;
           featuresByMetric = null;
@@ -1598,7 +1598,7 @@ namespace Quarinor.Authoring.Library
                   correctnessProcessor, ref matchingState, ref matchedPatterns,
                   ref globalqualityId, ref globalqualityAbsoluteValue, ref featuresByMetric,
                   ref firstSuccessfullArtifact, ref authoringInfoList,
-                  ref mpm, ref p))
+                  ref matchedPatternMismatch, ref patternsFollowed))
                   {
                     errorCode = ErrorCode.NoError;
                   }
@@ -1860,8 +1860,8 @@ namespace Quarinor.Authoring.Library
                     List<IBlock> modules = new List<IBlock>(1);
                     modules.Add(_module);
                 
-                    HashSet<IBlock> qpsNotFound = null;
-                    StringBuilder nqpNotFound = null;
+                    HashSet<IBlock> blocksNotFound = null;
+                    StringBuilder workproductsNotFound = null;
 
                     List<IRequirementQuality> workproducts = 
                     _databaseManager.RequirementRepository.GetQualityRequirementsFromBlockRequirements_CCCView(
@@ -1871,8 +1871,8 @@ namespace Quarinor.Authoring.Library
                         modules,
                         null, ref moduleAttributesOk, ref moduleAttributesChanged, 
                         ref moduleAttributesObtainedWp, ref _indexer, ref _retrieval, false, 
-                        _databaseManager.ProjectQualityCache, null, ref qpsNotFound, 
-                        ref nqpNotFound, _project.IsLoadingLogVerboseLevelEnabled());
+                        _databaseManager.ProjectQualityCache, null, ref blocksNotFound, 
+                        ref workproductsNotFound, _project.IsLoadingLogVerboseLevelEnabled());
 
                     reportThreadStart = () =>
                     {
@@ -1893,7 +1893,7 @@ namespace Quarinor.Authoring.Library
                 {
                   // Unlike the other cache builds, this one passes true for block-code uniqueness
                   // instead of reading the database capability.
-                  List<ConnectedProjectsInfo> p = new List<ConnectedProjectsInfo>(1)
+                  List<ConnectedProjectsInfo> projects = new List<ConnectedProjectsInfo>(1)
                   {
                     new ConnectedProjectsInfo(
                     projectRow.id,
@@ -1904,7 +1904,7 @@ namespace Quarinor.Authoring.Library
                   };
 
                   qualityCache = _databaseManager.QualityCacheRepository.GetQualityCache(
-                              p, _project.IsLoadingLogVerboseLevelEnabled());
+                              projects, _project.IsLoadingLogVerboseLevelEnabled());
 
                   if (qualityCache != null)
                   {
