@@ -24,8 +24,7 @@ namespace Quarinor.Authoring.Library.Auxiliar
                 // only in such characters produce the same hash.
                 byte[] buffer = System.Text.Encoding.ASCII.GetBytes(source);
                 System.Security.Cryptography.MD5CryptoServiceProvider provider = new System.Security.Cryptography.MD5CryptoServiceProvider();
-                byte[] hashAux = provider.ComputeHash(buffer);
-                result = ByteArrayToString(hashAux);
+                result = ByteArrayToString(provider.ComputeHash(buffer));
             }
             catch { }
             return result;
