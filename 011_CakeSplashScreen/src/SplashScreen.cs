@@ -565,8 +565,7 @@ namespace Cake.SplashScreen
                 ReadIncrements();
             }
 
-            double time = ElapsedMilliSeconds();
-            actualTimes.Add(time);
+            actualTimes.Add(ElapsedMilliSeconds());
             // If the bar had not reached the old target, it jumps there.
             lastCompletionFraction = completionFraction;
             //only proceed if we havent reached the limit yet
