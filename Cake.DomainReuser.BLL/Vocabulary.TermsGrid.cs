@@ -11,14 +11,14 @@ namespace Cake.DomainReuser.BLL
     public partial class Vocabulary
     {
         /// <summary>
-        /// The values of the term that the multi-term edition starts from (flag4 is its fourth flag, Revised); false
+        /// The values of the term that the multi-term edition starts from (revised is its fourth flag); false
         /// for no term.
         /// </summary>
         public bool GetOriginalFieldValuesFromTerm(Term term, out Term_Tag termTag, out Language language, out HashSet<SemanticItem> clusters,
             out SemanticItem relationshipType, out GenderKind gender, out bool allowChangeGender, out NumberKind number, out bool allowChangeNumber,
             out bool synchronize, out long appBaseCorpus, out double df, out double tfxdf, out double tf, out string historyNote, out string sources,
             out string classificationCode, out string scopeNote, out string scopeNoteB, out bool belongsToDomain, out bool flag1, out bool flag2,
-            out bool flag3, out bool flag4, out bool accentsException, out bool customCapitalize)
+            out bool flag3, out bool revised, out bool accentsException, out bool customCapitalize)
         {
             Term t = term ?? new Term();
             termTag = t.Kind;
@@ -43,7 +43,7 @@ namespace Cake.DomainReuser.BLL
             flag1 = t.Flag1;
             flag2 = t.Flag2;
             flag3 = t.Flag3;
-            flag4 = t.Revised;
+            revised = t.Revised;
             accentsException = t.AccentsException;
             customCapitalize = t.CustomCapitalization;
             return term != null;
