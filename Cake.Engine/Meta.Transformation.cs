@@ -88,7 +88,7 @@ namespace Cake.Engine
             {
                 return null;
             }
-            string[] parts = Path.Split('/');
+            string[] parts = Path.Split(InverseIndexerConstants.PathSeparator);
             int code;
             Pattern pattern;
             if (parts.Length < 2 || !int.TryParse(parts[0], out code) || (pattern = Engine.PatternFromCode(code)) == null)

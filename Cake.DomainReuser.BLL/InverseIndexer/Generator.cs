@@ -288,7 +288,7 @@ namespace Cake.DomainReuser.BLL.InverseIndexer
                 {
                     continue;
                 }
-                string[] sourceParts = paths.TagAsString.Split('/');
+                string[] sourceParts = paths.TagAsString.Split(InverseIndexerConstants.PathSeparator);
                 if (sourceParts.Length == 1)
                 {
                     slotLinks.Add(new SlotLink(null, null, targetPattern, targetPath, sourceParts[0]));
@@ -309,7 +309,7 @@ namespace Cake.DomainReuser.BLL.InverseIndexer
         private static List<Pattern_SLOT> ReadPath(CAKEEngine engine, string text, out Pattern pattern)
         {
             pattern = null;
-            string[] parts = text.Split('/');
+            string[] parts = text.Split(InverseIndexerConstants.PathSeparator);
             int code;
             if (parts.Length < 2 || !int.TryParse(parts[0], out code) || (pattern = engine.PatternFromCode(code)) == null)
             {
