@@ -27,7 +27,7 @@ namespace Cake.DomainReuser.BLL
             GrammaticalDataSet.GrammaticalForComboBoxDataTable table = new GrammaticalDataSet.GrammaticalForComboBoxDataTable();
             foreach (SemanticItem item in Find(filter, showDeletions, item => item.Type == SemanticType.Cluster))
             {
-                GrammaticalDataSet.GrammaticalForComboBoxRow row = (GrammaticalDataSet.GrammaticalForComboBoxRow)table.NewRow();
+                GrammaticalDataSet.GrammaticalForComboBoxRow row = table.NewRow();
                 row.Grammatical = item;
                 table.AddGrammaticalForComboBoxRow(row);
             }
@@ -46,7 +46,7 @@ namespace Cake.DomainReuser.BLL
                 : item => item.Type == SemanticType.Cluster;
             foreach (SemanticItem item in Find(filter, showDeletions, kind))
             {
-                GrammaticalDataSet.GrammaticalForThesaurusRow row = (GrammaticalDataSet.GrammaticalForThesaurusRow)table.NewRow();
+                GrammaticalDataSet.GrammaticalForThesaurusRow row = table.NewRow();
                 row.Grammatical = item;
                 table.AddGrammaticalForThesaurusRow(row);
             }
