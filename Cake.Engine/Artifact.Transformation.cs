@@ -12,7 +12,7 @@ namespace Cake.Engine
         public Artifact(CAKEEngine Engine, string Name, ArtifactType ArtifactType, string CodeInSource, string VisualCode,
             Language Language, bool IsTemporal, object Parent, bool IsCompound, object Module, object Version,
             object Author, object Date, byte[] Content)
-            : this(Engine, Name, ArtifactType, CodeInSource, VisualCode, Language, IsTemporal, Parent, IsCompound, Module, Version, Author, Date, Content, (string)null)
+            : this(Engine, Name, ArtifactType, CodeInSource, VisualCode, Language, IsTemporal, Parent, IsCompound, Module, Version, Author, Date, Content, null)
         {
         }
 

@@ -7,7 +7,7 @@ namespace Cake.Engine
         /// </summary>
         public Artifact(CAKEEngine Engine, string Name, ArtifactType ArtifactType, string CodeInSource, string VisualCode,
             Language Language, bool IsTemporal, object Parent, bool IsCompound)
-            : this(Engine, Name, ArtifactType, CodeInSource, VisualCode, Language, IsTemporal, Parent, IsCompound, null, null, null, null, null, (string)null)
+            : this(Engine, Name, ArtifactType, CodeInSource, VisualCode, Language, IsTemporal, Parent, IsCompound, null, null, null, null, null, null)
         {
         }
     }

@@ -75,7 +75,7 @@ namespace Cake.Engine
             Artifact container = Artifacts.Values.FirstOrDefault(a => a.ArtifactType == containerType && a.KEs.Any(ke => ke.Term == term));
             if (container == null)
             {
-                container = new Artifact(this, term.Name, containerType, null, null, term.Language, forceUnvisible, null, false, null, null, null, null, null, (string)null);
+                container = new Artifact(this, term.Name, containerType, null, null, term.Language, forceUnvisible, null, false, null, null, null, null, null, null);
                 AddKE(container, term);
                 newContainerHasBeenCreated = true;
                 if (forceSave)
