@@ -101,11 +101,11 @@ namespace Cake.Engine
         public void CreateAllKnownUsers(ref string newAdminUser, ref string newAdminPassword)
         {
             newAdminUser = "Administrator";
-            AddRepositoryUser(new User(this, newAdminUser, newAdminUser, "Administrator", string.Empty, true, false, false, string.Empty, string.Empty, 0, 0), newAdminPassword);
+            AddRepositoryUser(new User(this, newAdminUser, newAdminUser, "Administrator", string.Empty, true, false, false, string.Empty, string.Empty, 0, (int)Permission.None), newAdminPassword);
             string account = Environment.UserName;
             if (!string.IsNullOrWhiteSpace(account) && !string.Equals(account, newAdminUser, StringComparison.OrdinalIgnoreCase))
             {
-                AddRepositoryUser(new User(this, account, account, account, Environment.UserDomainName, false, true, false, string.Empty, string.Empty, 0, 0), string.Empty);
+                AddRepositoryUser(new User(this, account, account, account, Environment.UserDomainName, false, true, false, string.Empty, string.Empty, 0, (int)Permission.None), string.Empty);
             }
         }
 

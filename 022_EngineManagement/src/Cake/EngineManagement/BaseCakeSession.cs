@@ -627,7 +627,7 @@ namespace Cake.EngineManagement
                     {
                         // A missing user is created in the default DOMAIN, with its login and
                         // names all set to userName, and saved at once.
-                        Engine.ActiveUser = new Cake.Engine.User(Engine, userName, userName, userName, DOMAIN, false, false, false, String.Empty, String.Empty, 0, 0);
+                        Engine.ActiveUser = new Cake.Engine.User(Engine, userName, userName, userName, DOMAIN, false, false, false, String.Empty, String.Empty, 0, (int)Cake.Engine.Permission.None);
                         Engine.ActiveUser.Save(true, null);
                     }
                     // This comparison is case-sensitive and runs against the previously remembered
