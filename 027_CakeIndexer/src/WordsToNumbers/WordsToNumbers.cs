@@ -103,7 +103,7 @@ namespace Cake.Indexer.WordsToNumbers
                 if (this.engine.Abcs != null && this.engine.Abcs.Values != null)
                 {
 
-                    // Only Abc entries whose C equals 9 are taken as number words.
+                    // Only Abc entries of the British class (numbers in words) are taken as number words.
                     List<Abc> abcs = (from p in this.engine.Abcs.Values where p.C == (int)Cake.Engine.Enums.ABCTypes.British select p).ToList();
 
                     if (abcs != null && abcs.Count > 0)
