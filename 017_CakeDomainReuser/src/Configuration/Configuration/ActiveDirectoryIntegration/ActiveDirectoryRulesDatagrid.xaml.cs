@@ -168,10 +168,9 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
                                 Type = pVRW.Type
                             };
 
-                            // The check runs against the whole list, including the rule being
-                            // edited, so saving it unchanged matches itself and is reported as a
-                            // duplicate.
-                            if (this.IsValidRule(tmpRule))
+                            // The check runs against the other rules of the list, so saving the
+                            // rule unchanged or with only its name changed does not match itself.
+                            if (this.IsValidRule(tmpRule, rule2Edit))
                             {
                                 // Fields are copied onto the existing instance rather than
                                 // replacing it, so the rule keeps its place in the collection.
@@ -197,13 +196,13 @@ namespace Cake.DomainReuser.Configuration.Configuration.ActiveDirectoryIntegrati
         #endregion
 
         #region private methods
-        private bool IsValidRule(ADRule rule)
+        private bool IsValidRule(ADRule rule, ADRule editedRule = null)
         {
             bool bRC = false;
 
-            // A rule is a duplicate when ItemKey, Type and Permission all match an existing rule;
-            // ItemName is not compared.
-            bRC = this.viewModel.Rules.Where(r => r.ItemKey == rule.ItemKey && r.Type == rule.Type && r.Permission == rule.Permission).Count() == 0;
+            // A rule is a duplicate when ItemKey, Type and Permission all match an existing rule
+            // other than the one being edited; ItemName is not compared.
+            bRC = this.viewModel.Rules.Where(r => r != editedRule && r.ItemKey == rule.ItemKey && r.Type == rule.Type && r.Permission == rule.Permission).Count() == 0;
             
             if (false== bRC)
             {
