@@ -390,11 +390,11 @@ namespace Cake.DomainReuser.Configuration.Configuration.ArtifactTypes
                                     wasRootSomeTerm = !editingArtifactType.IsChild;
                                 }
 
+                                // The edited type and its current root are read from the dialog after
+                                // it closes, so a change of parent during the edit is taken into
+                                // account.
+                                RefreshTreeAfterOperation(artifactTypeEditionWindow.EditingArtifactType.GenericType_Simple, artifactTypeEditionWindow.EditingArtifactType, wasRootSomeTerm);
                             }
-                            // The edited type and its current root are read from the dialog after
-                            // it closes, so a change of parent during the edit is taken into
-                            // account.
-                            RefreshTreeAfterOperation(artifactTypeEditionWindow.EditingArtifactType.GenericType_Simple, artifactTypeEditionWindow.EditingArtifactType, wasRootSomeTerm);
                         }
                     }
                 }
