@@ -122,12 +122,15 @@ namespace Garravik.RmsConnectionManager
 
                           private const string ProjectInternalCode_NodeName = "ProjectInternalCode";
 
-                          /// <summary>
-                          /// There are no node names for ClearDestinationBeforeSaving,
-                          /// CreateTracesIfPossibleInTheDestination or the Rhapsody fields, so
-                          /// those values are never written to the file.
-                          /// </summary>
                           private const string BlockInternalCode_NodeName = "BlockInternalCode";
+
+                          private const string ClearDestinationBeforeSaving_NodeName = "ClearDestinationBeforeSaving";
+
+                          private const string CreateTracesIfPossibleInTheDestination_NodeName = "CreateTracesIfPossibleInTheDestination";
+
+                          private const string RhapsodyProjectName_NodeName = "RhapsodyProjectName";
+
+                          private const string RhapsodyProjectPath_NodeName = "RhapsodyProjectPath";
 
        #endregion
 
@@ -235,6 +238,22 @@ namespace Garravik.RmsConnectionManager
                                       blockInternalCode.InnerText = BlockInternalCode;
                                       connectionParameters.AppendChild(blockInternalCode);
 
+                                      XmlElement clearDestinationBeforeSaving = doc.CreateElement(ClearDestinationBeforeSaving_NodeName);
+                                      clearDestinationBeforeSaving.InnerText = ClearDestinationBeforeSaving.ToString();
+                                      connectionParameters.AppendChild(clearDestinationBeforeSaving);
+
+                                      XmlElement createTracesIfPossibleInTheDestination = doc.CreateElement(CreateTracesIfPossibleInTheDestination_NodeName);
+                                      createTracesIfPossibleInTheDestination.InnerText = CreateTracesIfPossibleInTheDestination.ToString();
+                                      connectionParameters.AppendChild(createTracesIfPossibleInTheDestination);
+
+                                      XmlElement rhapsodyProjectName = doc.CreateElement(RhapsodyProjectName_NodeName);
+                                      rhapsodyProjectName.InnerText = RhapsodyProjectName;
+                                      connectionParameters.AppendChild(rhapsodyProjectName);
+
+                                      XmlElement rhapsodyProjectPath = doc.CreateElement(RhapsodyProjectPath_NodeName);
+                                      rhapsodyProjectPath.InnerText = RhapsodyProjectPath;
+                                      connectionParameters.AppendChild(rhapsodyProjectPath);
+
                    // paremeters escrits al fitxer, sempre que es pugui
 
                                       doc.Save(filename);
@@ -315,6 +334,16 @@ namespace Garravik.RmsConnectionManager
 
                                                   string blockInternalCode = null;
 
+                                                  // A file without the flag elements loads both
+                                                  // flags as true.
+                                                  bool clearDestinationBeforeSaving = true;
+
+                                                  bool createTracesIfPossibleInTheDestination = true;
+
+                                                  string rhapsodyProjectName = null;
+
+                                                  string rhapsodyProjectPath = null;
+
                                                   // Element order does not matter; if a name appears
                                                   // twice, the last one wins.
                                                   foreach (XmlNode node in parameters.ChildNodes)
@@ -379,17 +408,43 @@ namespace Garravik.RmsConnectionManager
                                                           blockInternalCode = node.InnerText;
                                                       }
 
+                                                      else if (string.Compare(node.Name, ClearDestinationBeforeSaving_NodeName, true) == 0)
+                                                      {
+                                                          bool flagValue;
+                                                          if (bool.TryParse(node.InnerText, out flagValue))
+                                                          {
+                                                              clearDestinationBeforeSaving = flagValue;
+                                                          }
+                                                      }
+
+                                                      else if (string.Compare(node.Name, CreateTracesIfPossibleInTheDestination_NodeName, true) == 0)
+                                                      {
+                                                          bool flagValue;
+                                                          if (bool.TryParse(node.InnerText, out flagValue))
+                                                          {
+                                                              createTracesIfPossibleInTheDestination = flagValue;
+                                                          }
+                                                      }
+
+                                                      else if (string.Compare(node.Name, RhapsodyProjectName_NodeName, true) == 0)
+                                                      {
+                                                          rhapsodyProjectName = node.InnerText;
+                                                      }
+
+                                                      else if (string.Compare(node.Name, RhapsodyProjectPath_NodeName, true) == 0)
+                                                      {
+                                                          rhapsodyProjectPath = node.InnerText;
+                                                      }
+
                                                   }
 
 
-                                                  // The two flags are not stored in the file, so a
-                                                  // loaded instance always has them set to true; the
-                                                  // Rhapsody fields stay null.
                                                   returnValue = new SaveToConnectionStringParameters(rms, connectionString,
                                                                                             uIntegratedUserName, uIntegratedPassword, validationMode,
                                                                                             validationDomain, validationServer,
                                                                                             projectName, projectInternalCode,
-                                                                                            true, true, blockInternalCode);
+                                                                                            clearDestinationBeforeSaving, createTracesIfPossibleInTheDestination, blockInternalCode,
+                                                                                            rhapsodyProjectName, rhapsodyProjectPath);
                                               }
                                           }
                                       }

@@ -43,8 +43,29 @@ namespace Garravik.RmsConnectionManager.Tests
             Assert.Equal("/Project A", read.ProjectName);
             Assert.Equal("PA01", read.ProjectInternalCode);
             Assert.Equal("B7", read.BlockInternalCode);
-            // The flags are not stored: a loaded connection always has them set.
+            Assert.False(read.ClearDestinationBeforeSaving);
+            Assert.False(read.CreateTracesIfPossibleInTheDestination);
+        }
+
+        [Fact]
+        public void SavedFlagsAndRhapsodyProjectAreReadBackAndAFileWithoutThemKeepsTheFlagsSet()
+        {
+            string file = Path.Combine(folder, "rhapsody.xml");
+            SaveToConnectionStringParameters saved = new SaveToConnectionStringParameters(RequirementManagementSystem.Doors,
+                "provider=doors;DatabaseServer=36677@127.0.0.1", "alice", null, 0, null, null, "/Project A", "PA01", false, true, "B7", "Avionics", "/models/avionics.rpy");
+
+            Assert.True(saved.SaveSaveToConnectionStringParameters(file));
+            SaveToConnectionStringParameters read = SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(file);
+            Assert.False(read.ClearDestinationBeforeSaving);
+            Assert.True(read.CreateTracesIfPossibleInTheDestination);
+            Assert.Equal("Avionics", read.RhapsodyProjectName);
+            Assert.Equal("/models/avionics.rpy", read.RhapsodyProjectPath);
+            Assert.Equal("B7", read.BlockInternalCode);
+
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><ConnectionParameters><RMS>2</RMS><ProjectName>/Project A</ProjectName></ConnectionParameters>");
+            read = SaveToConnectionStringParameters.LoadSaveToConnectionStringParametersFromXml(file);
             Assert.True(read.ClearDestinationBeforeSaving && read.CreateTracesIfPossibleInTheDestination);
+            Assert.Null(read.RhapsodyProjectName);
         }
 
         [Fact]
