@@ -150,7 +150,7 @@ namespace Garravik.RmsConnectionManager
 		#region Functions
 
 		/// <summary>
-		/// Returns true only if every step inside the try succeeded; any exception is logged and
+		/// Returns what the repositories control's Init returns; any exception is logged and
 		/// gives false. The command, view model link and DataContext are set after the try, so they
 		/// are wired even when loading fails.
 		/// </summary>
@@ -176,9 +176,6 @@ namespace Garravik.RmsConnectionManager
 				// both edit the same user and password.
 				Credentials.ViewModel = ViewModel;
 				Credentials.Init(useLocalUserFile, canUserRememberCredentials, parentWindow);
-				// This overwrites the result of myRmsRepositories.Init, so a false return from it
-				// still yields true.
-				loadSuccess = true;
 			}
 			catch (Exception ex)
 			{
