@@ -455,7 +455,6 @@ namespace Garravik.RmsConnectionManager
                 // defaultLicenseLevel must not be null; a null value throws here, is logged, and
                 // makes Init return false.
                 this.defaultLicenseLevelKey = defaultLicenseLevel.Key;
-                initOk = true;
 
             }
             catch (Exception ex)
