@@ -115,14 +115,14 @@ namespace Cake.RepositoryConnectionManager
             quarinorBanner.Init(logo, background);
             if (File.Exists(projectConfigPath))
             {
-                // The sheet list has to be filled before the schema is loaded, so that a sheet
-                // name read from the schema can be selected.
-                LoadComboboxSheets();
-                RefreshComponenAfterLoad(projectConfigPath);
                 if (File.Exists(excelFilePath))
                 {
                     viewModel.SrlPath = excelFilePath;
                 }
+                // The sheet list has to be filled before the schema is loaded, so that a sheet
+                // name read from the schema can be selected.
+                LoadComboboxSheets();
+                RefreshComponenAfterLoad(projectConfigPath);
                 FillVisualizationFromParsingStructures();
             }
             else
