@@ -97,7 +97,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer 
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to [v{0:d}.{1:d}.{2:d}.{3:d}] opened on [{4:d} {5:d}].
+        ///   Looks up a localized string similar to [v{0:d}] opened on [{1}].
         /// </summary>
         public static string VersionSelectedHeaderFormat {
             get {

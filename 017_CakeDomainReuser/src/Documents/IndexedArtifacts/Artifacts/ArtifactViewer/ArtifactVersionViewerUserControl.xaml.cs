@@ -105,7 +105,7 @@ namespace Cake.DomainReuser.Documents.IndexedArtifacts.Artifacts.ArtifactViewer
                             versionShown = null;
                         }
 
-                        VersionGroupBox.Header = string.Format(ArtifactVersionViewerResources.VersionSelectedHeaderFormat, row.CT, row.VersionDate.ToString(ArtifactVersionViewerResources.DateTimeFormat));
+                        VersionGroupBox.Header = string.Format(ArtifactVersionViewerResources.VersionSelectedHeaderFormat, row.CT, string.Format(ArtifactVersionViewerResources.DateTimeFormat, row.VersionDate));
                         IDisposable dP = null;
                         try
                         {
