@@ -787,7 +787,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                             {
                                                 _pathSource = GetPathFromPatternSLOTs(_sourcePatternSlots);
                                                 _pathTarget = GetPathFromPatternSLOTs(_targetPatternSlots);
-                                                if (_targetPatternSlots != null && _sourcePatternSlots != null)
+                                                if (_targetPatternSlots != null && (ModelGeneration || _sourcePatternSlots != null))
                                                 {
                                                     if (ModelGeneration)
                                                     {
@@ -834,7 +834,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                         DictionaryPatternsLinked[_targetPattern] = new Dictionary<Pattern, Link>();
                                         _pathSource = GetPathFromPatternSLOTs(_sourcePatternSlots);
                                         _pathTarget = GetPathFromPatternSLOTs(_targetPatternSlots);
-                                        if (_targetPatternSlots != null && _sourcePatternSlots != null)
+                                        if (_targetPatternSlots != null && (ModelGeneration || _sourcePatternSlots != null))
                                         {
                                             if (ModelGeneration)
                                             {
