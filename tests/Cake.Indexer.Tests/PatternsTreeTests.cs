@@ -77,6 +77,24 @@ namespace Cake.Indexer.Tests
         }
 
         [Fact]
+        public void NormalizationRuleFailsAWordWithNoTermAndNamesItInTheLog()
+        {
+            EngineFixture f = new EngineFixture();
+            ClarifierRule rule = f.Engine.AddClarifierRule("plural");
+            f.Object.Tag_Rules.Add(new ClarifierRule_BIT(f.Engine, 1000, rule, rule));
+            bool isMatch, tooManyChildren;
+            string avoided;
+            int avoidedSize;
+
+            MatchingLog log = f.NewIndexer().WhyPatternIsNotMatching("The pump shall supply gasket", f.Requirement, out isMatch, out tooManyChildren, out avoided, out avoidedSize);
+
+            Assert.False(isMatch);
+            MatchingLogItem reason = log.Restrictions.Single(r => r.InputText == "gasket");
+            Assert.False(reason.Success);
+            Assert.Contains("plural", reason.ExpectedText);
+        }
+
+        [Fact]
         public void UserFormalizationIsCalledByReflection()
         {
             EngineFixture f = new EngineFixture();

@@ -55,9 +55,10 @@
             if (!string.IsNullOrWhiteSpace(validNormalizationRules)) {
               expectedText = string.Format("{0} ({1}: {2})", expectedText, Resources.VALID_NORMALIZATION_RULES, validNormalizationRules);
             }
-            // The word's normalized name is the default text shown as the rule used; the rule name
-            // is added only when the chosen candidate carries one.
-            string usedNormalizationRule = inputInfo.InputTerm.NormalizedNameFormat;
+            // The word's normalized name, or its original text when it has no term, is the default
+            // text shown as the rule used; the rule name is added only when the chosen candidate
+            // carries one.
+            string usedNormalizationRule = inputInfo.InputTerm != null ? inputInfo.InputTerm.NormalizedNameFormat : inputInfo.OriginalInputText;
             if (inputInfo.SelectedCandidate != null && inputInfo.SelectedCandidate.NormalizeInfo != null && inputInfo.SelectedCandidate.NormalizeInfo.RuleType != null) {
               usedNormalizationRule = string.Format("{0} ({1}: {2})", usedNormalizationRule, Resources.NORMALIZATION_RULE, inputInfo.SelectedCandidate.NormalizeInfo.RuleType.Name);
             }
