@@ -95,6 +95,22 @@ namespace Cake.Indexer.Tests
         }
 
         [Fact]
+        public void SynonymPropagationLeavesTheSynonymsOwnMeaningGroups()
+        {
+            EngineFixture f = new EngineFixture();
+            Term impeller = f.Engine.AddTerm("impeller", f.Engine.NounType);
+            impeller.AddCluster(f.Person);
+            impeller.HeadTerms.Add(f.Pump);
+            Pattern component = f.Engine.AddPattern("<component>");
+            component.AddSLOT(new Pattern_SLOT { SemanticRestriction = f.Component, Propagate_Synonyms = true });
+            f.Requirement.Indexable = false;
+            Indexer indexer = f.NewIndexer();
+
+            Assert.Single(Occurrences(indexer, "impeller", component));
+            Assert.Equal(new[] { f.Person }, impeller.Clusters);
+        }
+
+        [Fact]
         public void UserFormalizationIsCalledByReflection()
         {
             EngineFixture f = new EngineFixture();

@@ -238,9 +238,9 @@
       private HashSet<SemanticItem> GetSemanticsFromTermAndHeadTermIfSynonym(Term inputTerm, bool propagateSynonyms) {
         HashSet<SemanticItem> UserClusterInput = null;
         if (inputTerm != null) {
-          // This is the term's own set, not a copy, so the head term's clusters are added to the
-          // term itself.
-          UserClusterInput = inputTerm.Clusters;
+          // A copy of the term's own set, so the head term's clusters are not added to the term
+          // itself.
+          UserClusterInput = inputTerm.Clusters == null ? null : new HashSet<SemanticItem>(inputTerm.Clusters);
           if (propagateSynonyms && inputTerm.IsSynonym) {
             Term headTerm = inputTerm.FirstHeadTerm();
             if (headTerm != null && headTerm.Clusters != null) {
