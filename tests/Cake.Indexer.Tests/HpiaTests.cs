@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Cake.Engine;
+using Cake.Indexer.HPIA;
 using Xunit;
 
 namespace Cake.Indexer.Tests
@@ -24,6 +27,42 @@ namespace Cake.Indexer.Tests
             var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("The pump supply fuel").Single()));
 
             Assert.Equal(new[] { statement }, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+        }
+
+        [Fact]
+        public void SubPatternUsedByTwoPatternsKeepsEachPatternsOwnPath()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            Pattern nounOptionalVerb = f.Engine.AddPattern("<noun> [<verb>]");
+            nounOptionalVerb.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            nounOptionalVerb.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.VerbType, Optional_SLOT = true });
+            Pattern verb = f.Engine.AddPattern("<verb>");
+            verb.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.VerbType });
+            Pattern joined = f.Engine.AddPattern("<noun [verb]> <verb>");
+            joined.AddSLOT(new Pattern_SLOT { PatternRestriction = nounOptionalVerb });
+            joined.AddSLOT(new Pattern_SLOT { PatternRestriction = verb });
+            Pattern apart = f.Engine.AddPattern("<noun [verb]> <noun> <verb>");
+            apart.AddSLOT(new Pattern_SLOT { PatternRestriction = nounOptionalVerb });
+            apart.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            apart.AddSLOT(new Pattern_SLOT { PatternRestriction = verb });
+            Indexer indexer = f.NewIndexer();
+            List<Pattern> byWeight = new List<Pattern> { nounOptionalVerb, verb, joined, apart };
+            HPIA_Final hpia = new HPIA_Final();
+            hpia.LoadPatternsStructure_TestByWeightASC(byWeight, indexer.PatternsTree, f.Engine);
+            HPIA_18dic hpia18 = new HPIA_18dic();
+            hpia18.LoadPatternsStructure_TestByWeightASC_18dic(byWeight, indexer.PatternsTree, f.Engine);
+
+            foreach (Func<List<Term_Tag>, HashSet<int>> indexText in new Func<List<Term_Tag>, HashSet<int>>[] { hpia.HPIA_IndexText, hpia18.HPIA_IndexText })
+            {
+                // "noun verb verb" fulfils the first pattern but not the second, which needs a
+                // noun between the two sub-patterns.
+                HashSet<int> candidates = indexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.VerbType });
+
+                Assert.Contains(joined.InternalCode, candidates);
+                Assert.DoesNotContain(apart.InternalCode, candidates);
+                Assert.Contains(apart.InternalCode, indexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.NounType, f.Engine.VerbType }));
+            }
         }
 
         [Fact]

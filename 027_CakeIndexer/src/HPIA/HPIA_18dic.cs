@@ -501,8 +501,8 @@ namespace Cake.Indexer.HPIA
             }
 
             // Copies the SLOT mapping from a sub-pattern node into the super-pattern node. The
-            // HashSet instance is shared, not cloned, so adding subpatternSLOTNode also changes
-            // the sub-pattern's own entry.
+            // HashSet is cloned, so adding subpatternSLOTNode leaves the sub-pattern's own entry
+            // as it was.
             if (slotNodes != null && slotNodes.Count > 0)
             {
                 HashSet<PatternsTree.SLOTNode> nextSlotNodes;
@@ -511,7 +511,7 @@ namespace Cake.Indexer.HPIA
                 {
                     if (!patternPath.SlotNodes.ContainsKey(expectedSlotNode.Key))
                     {
-                        nextSlotNodes = expectedSlotNode.Value;
+                        nextSlotNodes = new HashSet<PatternsTree.SLOTNode>(expectedSlotNode.Value);
 
                         if (subpatternSLOTNode != null)
                         {

@@ -488,9 +488,9 @@ namespace Cake.Indexer.HPIA
                 {
                     if (!patternPathStruct.SlotNodes.ContainsKey(node.Key))
                     {
-                        // The stored set is reused rather than copied, so adding the subpattern
-                        // slot here also changes the set held by the source node.
-                        HashSet<PatternsTree.SLOTNode> subpNodes = node.Value;
+                        // The stored set is copied, so adding the subpattern slot here leaves
+                        // the set held by the source node as it was.
+                        HashSet<PatternsTree.SLOTNode> subpNodes = new HashSet<PatternsTree.SLOTNode>(node.Value);
                         if (subpatternSLOTNode != null)
                         {
                             subpNodes.Add(subpatternSLOTNode);
