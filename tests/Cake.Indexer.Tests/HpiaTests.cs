@@ -30,6 +30,28 @@ namespace Cake.Indexer.Tests
         }
 
         [Fact]
+        public void HpiaPreFilterKeepsAPatternThatStartsWithAOneWordSubPattern()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            Pattern noun = f.Engine.AddPattern("<noun>");
+            noun.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Pattern statement = f.Engine.AddPattern("<<noun>> <verb> <noun>");
+            statement.AddSLOT(new Pattern_SLOT { PatternRestriction = noun });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.VerbType });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+
+            var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("The pump supply fuel").Single()));
+
+            Assert.Contains(statement, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+            HPIA_18dic hpia18 = new HPIA_18dic();
+            hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { noun, statement }, indexer.PatternsTree, f.Engine);
+            Assert.Contains(statement.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.NounType }));
+        }
+
+        [Fact]
         public void SubPatternUsedByTwoPatternsKeepsEachPatternsOwnPath()
         {
             EngineFixture f = new EngineFixture();

@@ -673,7 +673,8 @@ namespace Cake.Indexer.HPIA
                         }
                         else
                         {
-                            TermTagNode newNode = CreateLink_18dic(null, RootTermTags_18dic[node.TermTagId], superPatternId, patternStruct.IsOptional, false, null, patternStruct.SlotNodes, lastSubpatternSLOTNode);
+                            // With no parent this is the sub-pattern's first level, which carries the sub-pattern SLOT.
+                            TermTagNode newNode = CreateLink_18dic(null, RootTermTags_18dic[node.TermTagId], superPatternId, patternStruct.IsOptional, false, null, patternStruct.SlotNodes, subpatternSlotNode);
 
                             if (patternStruct.IsLeafNode)
                             {

@@ -655,7 +655,8 @@ namespace Cake.Indexer.HPIA
                         }
                         else
                         {
-                            TermTagNode link = CreateLink_18dic(null, RootTermTags_18dic[node.TermTagId], superPatternId, patternStruct.IsOptional, false, null, patternStruct.SlotNodes, subpatternSLOTNode);
+                            // With no parent this is the subpattern's first level, which carries the subpattern slot.
+                            TermTagNode link = CreateLink_18dic(null, RootTermTags_18dic[node.TermTagId], superPatternId, patternStruct.IsOptional, false, null, patternStruct.SlotNodes, subpatternSlotNode);
                             if (patternStruct.IsLeafNode)
                             {
                                 leafNodes.Add(link);
