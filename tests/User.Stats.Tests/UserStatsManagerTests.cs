@@ -135,6 +135,41 @@ namespace User.Stats.Tests
             }
         }
 
+        /// <summary>
+        /// The database entry of the backup archive opens only with the database password.
+        /// </summary>
+        private static void AssertBackupEncrypted()
+        {
+            using (ZipFile zip = ZipFile.Read(SHARED.BackupsPath))
+            {
+                ZipEntry entry = Assert.Single(zip.Entries);
+                Assert.Equal(SHARED.SECUREDBNAME, entry.FileName);
+                Assert.Throws<BadPasswordException>(() => entry.Extract(new MemoryStream()));
+                MemoryStream db = new MemoryStream();
+                entry.ExtractWithPassword(db, SHARED.CipheredDBPassword);
+                Assert.NotEqual(0, db.Length);
+            }
+        }
+
+        [Fact]
+        public void BackupArchiveKeepsTheDatabaseEncrypted()
+        {
+            // Written when the manager is disposed.
+            using (UserStatsManager manager = NewManager())
+            {
+                manager.RegisterUserLogin("Ann", "u1", "Acme", "C1");
+            }
+            AssertBackupEncrypted();
+
+            // Written again at start when the working database is newer than the archive.
+            File.SetLastWriteTime(SHARED.BackupsPath, DateTime.Now.AddHours(-1));
+            using (UserStatsManager manager = NewManager())
+            {
+                Assert.True(File.GetLastWriteTime(SHARED.BackupsPath) > DateTime.Now.AddMinutes(-5));
+                AssertBackupEncrypted();
+            }
+        }
+
         [Fact]
         public void DatabaseComesBackFromItsBackupArchive()
         {

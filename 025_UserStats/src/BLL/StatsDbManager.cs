@@ -255,8 +255,8 @@ namespace User.Stats.BLL
                                 // entry path is empty.
                                 using (ZipFile zip = new ZipFile(backupDBFullPath))
                                 {
-                                    zip.AddFile(dbFileFullPath, string.Empty);
                                     zip.Password = SHARED.CipheredDBPassword;
+                                    zip.AddFile(dbFileFullPath, string.Empty);
                                     zip.Save();
                                 }
                             }
@@ -537,8 +537,8 @@ namespace User.Stats.BLL
 
                 using (ZipFile zip = new ZipFile(backupDBFullPath))
                 {
-                    zip.AddFile(dbFileFullPath, string.Empty);
                     zip.Password = SHARED.CipheredDBPassword;
+                    zip.AddFile(dbFileFullPath, string.Empty);
                     zip.Save();
                 }
             }
