@@ -73,6 +73,48 @@ namespace RALRIRO.Core.Tests
             Assert.Equal(string.Empty, new LicenseConfiguration { ServerAddress = "host" }.ToString());
         }
 
+        // Reads the settings in the domain it runs in, keeping the failure's message or the database
+        // name; a class of its own, so that the test class's static constructor does not run there.
+        private static class SettingsReader
+        {
+            public static void Read()
+            {
+                try
+                {
+                    AppDomain.CurrentDomain.SetData("result", ServiceSettings.GetInstance?.ArangoDatabaseConfiguration.DatabaseName ?? "null");
+                }
+                catch (Exception e)
+                {
+                    AppDomain.CurrentDomain.SetData("result", "error: " + e.Message);
+                }
+            }
+        }
+
+        [Fact]
+        public void ServiceSettings_AFailedReadGivesItsCauseAndIsReadAgain()
+        {
+            // A domain of its own reads the settings for the first time, as a new process does.
+            var domain = AppDomain.CreateDomain("settings", null, AppDomain.CurrentDomain.SetupInformation);
+            var json = File.ReadAllText("servicesettings.json");
+            try
+            {
+                File.WriteAllText("servicesettings.json", json.Replace(@"""indexerConfigurationIndex"": 2", @"""indexerConfigurationIndex"": 300"));
+                domain.DoCallBack(SettingsReader.Read);
+                var failure = (string)domain.GetData("result");
+                Assert.StartsWith("error: ", failure);
+                Assert.Contains("indexerConfigurationIndex", failure);
+
+                File.WriteAllText("servicesettings.json", json);
+                domain.DoCallBack(SettingsReader.Read);
+                Assert.Equal("ralriro", domain.GetData("result"));
+            }
+            finally
+            {
+                File.WriteAllText("servicesettings.json", json);
+                AppDomain.Unload(domain);
+            }
+        }
+
         [Fact]
         public void BingWallpaper_ReturnsTheArchiveImageUrls()
         {

@@ -46,8 +46,8 @@ namespace RALRIRO.Core.DataModel
         [JsonProperty("timeOutSeconds")]
         public long DatabaseTimeout { get;  set; }
         /// <summary>
-        /// A byte, so JSON values outside 0 to 255 fail deserialization, which leaves the whole
-        /// settings instance null.
+        /// A byte, so JSON values outside 0 to 255 fail deserialization, which fails the whole
+        /// settings load.
         /// </summary>
         [JsonProperty("indexerConfigurationIndex")]
         public byte IndexerConfigurationIndex { get; set; }

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.IO;
+using System.Threading;
 
 namespace RALRIRO.Core.DataModel
 {
@@ -8,15 +9,16 @@ namespace RALRIRO.Core.DataModel
     {
         /// <summary>
         /// The settings file is read once, on first access, and the result is cached for the life
-        /// of the process; later edits to the file are not picked up until restart.
+        /// of the process; later edits to the file are not picked up until restart. A failed read
+        /// is not cached: its exception reaches the caller and the next access reads the file again.
         /// </summary>
         public static ServiceSettings GetInstance => lazyServiceSettings.Value;
 
         const string SettingsFileName = "servicesettings.json";
 
         /// <summary>
-        /// Any read or parse failure is swallowed, so the cached instance is null and stays null;
-        /// callers must check for null.
+        /// Any read or parse failure is thrown on to the caller and, in PublicationOnly mode, not
+        /// cached.
         /// </summary>
         private static readonly Lazy<ServiceSettings> lazyServiceSettings = new Lazy<ServiceSettings>(() => {
             ServiceSettings serviceSettings = null;
@@ -34,10 +36,11 @@ namespace RALRIRO.Core.DataModel
             }
             catch (Exception)
             {
+                throw;
             }
 
             return serviceSettings;
-        } );
+        }, LazyThreadSafetyMode.PublicationOnly);
 
         /// <summary>
         /// Arango Database configuration
