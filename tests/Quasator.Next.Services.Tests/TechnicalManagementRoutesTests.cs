@@ -86,4 +86,16 @@ public class TechnicalManagementRoutesTests
         Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync($"/technicalmanagement/workproducts/{id}")).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/technicalmanagement/modules/{TestDatabase.ModuleId}/workproducts/{id}?user=bob")).StatusCode);
     }
+
+    [Fact]
+    public async Task Workproduct_of_a_module_without_access_is_not_read_by_its_id()
+    {
+        MeasureRoutesTests.Sql("DELETE FROM tm_workproducts WHERE id = 9001",
+            $"INSERT INTO tm_workproducts (id, module_id, name, description, type_in_source) VALUES (9001, {TestDatabase.OtherModuleId}, 'Design gap', 'Found in review', 'PROBLEM_REPORT')");
+        var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-tm-hidden");
+
+        var hidden = await JsonAsync(await client.GetAsync("/technicalmanagement/workproducts/9001"), HttpStatusCode.NotFound);
+        Assert.Equal("NotFound", hidden.GetProperty("code").GetString());
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/technicalmanagement/modules/{TestDatabase.OtherModuleId}/workproducts/9001")).StatusCode);
+    }
 }

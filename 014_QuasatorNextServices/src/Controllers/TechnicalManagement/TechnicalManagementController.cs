@@ -88,7 +88,8 @@ public class TechnicalManagementController : ControllerBase
     }
 
     /// <summary>
-    /// Returns a single TM workproduct by identifier.
+    /// Returns a single TM workproduct by identifier, when it is in a module the user's access levels grant
+    /// (as the module-scoped reads); any other is answered as not found.
     /// </summary>
     [HttpGet("workproducts/{id:int}")]
     [ProducesResponseType(typeof(TechnicalManagementWorkproductDto), StatusCodes.Status200OK)]
@@ -97,6 +98,18 @@ public class TechnicalManagementController : ControllerBase
     [Authorize(Policy = "Open connection")]
     public async Task<ActionResult<TechnicalManagementWorkproductDto>> GetWorkproductById(int id)
     {
+        var session = HttpContext.GetSession();
+        var visible = await _service.GetByModuleIdsAsync(session!.AccessLevelForCurrentUser.Keys.ToList(), session.AccessLevelForCurrentUser);
+        if (visible.IsFailure)
+        {
+            return ResolveResult(visible);
+        }
+
+        if (visible.Value.All(w => w.Id != id))
+        {
+            return NotFound(new { Code = "NotFound", Message = $"Technical Management workproduct {id} does not exist." });
+        }
+
         return ResolveResult(await _service.GetByIdAsync(id));
     }
 
