@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.AspNetCore.Http.Connections;
+using Microsoft.AspNetCore.SignalR;
 using Microsoft.AspNetCore.SignalR.Client;
 
 namespace Quasator.Next.Services.Tests;
@@ -136,6 +137,26 @@ public class WorkproductRoutesTests
         Assert.Equal("Status", received[1].GetProperty("propertyTag").GetString());
         Assert.Equal("alice", received[1].GetProperty("changedBy").GetString());
         Assert.Equal("Description", received[2].GetProperty("changedField").GetString());
+    }
+
+    [Fact]
+    public async Task Module_view_is_joined_only_with_access_to_the_module()
+    {
+        var client = await SessionRoutesTests.LoginAsync(_host, "alice", "device-v");
+        await using var hub = new HubConnectionBuilder()
+            .WithUrl("http://localhost/hubs/notifications", options =>
+            {
+                options.Transports = HttpTransportType.LongPolling;
+                options.HttpMessageHandlerFactory = _ => _host.CreateHandler();
+                foreach (var header in client.DefaultRequestHeaders)
+                    options.Headers[header.Key] = string.Join("; ", header.Value);
+            })
+            .Build();
+        await hub.StartAsync();
+
+        var refused = await Assert.ThrowsAsync<HubException>(() => hub.InvokeAsync("JoinView", $"DocumentsView_{TestDatabase.OtherModuleId}"));
+        Assert.Contains($"Module {TestDatabase.OtherModuleId}", refused.Message);
+        await hub.InvokeAsync("JoinView", $"DocumentsView_{TestDatabase.ModuleId}");
     }
 
     [Fact]
