@@ -178,6 +178,24 @@ public sealed class WorkerTests : IDisposable
         await RunOneCycle();
     }
 
+    /// <summary>
+    /// An alert saved again without its affected artifact, versions, acknowledgement time and support end reads back without them.
+    /// </summary>
+    [Fact]
+    public async Task AlertRepository_SavingAnAlertAgain_ClearsTheFieldsItNoLongerHas()
+    {
+        var id = await Wired(async p => (await p.GetRequiredService<IAlertRepository>().SaveAsync(new PreservationAlert
+        {
+            Title = "TIFF 5.0 readers discontinued", AffectedFormat = "TIFF", AffectedArtifactId = "42", CurrentVersion = "5.0", RecommendedVersion = "6.0",
+            IsAcknowledged = true, AcknowledgedAt = DateTimeOffset.UtcNow, SupportedUntil = new DateTime(2030, 1, 1)
+        })).Id);
+        await Wired(p => p.GetRequiredService<IAlertRepository>().SaveAsync(new PreservationAlert { Id = id, Title = "TIFF 5.0 readers discontinued", AffectedFormat = "TIFF" }));
+
+        var alert = Assert.Single(await Wired(p => p.GetRequiredService<IAlertRepository>().GetAllAlertsAsync()));
+        Assert.Equal((id, false), (alert.Id, alert.IsAcknowledged));
+        Assert.All(new object?[] { alert.AffectedArtifactId, alert.CurrentVersion, alert.RecommendedVersion, alert.AcknowledgedAt, alert.SupportedUntil }, Assert.Null);
+    }
+
     [Fact]
     public async Task Orchestrator_RefusesAnUnknownProfile_AndAfterShutdownHoldsNoPluginAndRunsNoCycle()
     {

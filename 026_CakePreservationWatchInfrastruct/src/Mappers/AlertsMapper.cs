@@ -34,6 +34,11 @@ public static class AlertsMapper
     private const string TagSupportedUntil = "SupportedUntil";
 
     /// <summary>
+    /// The tags of the nullable fields: written only when the field has a value.
+    /// </summary>
+    private static readonly string[] NullableTags = { TagAffectedArtifactId, TagCurrentVersion, TagRecommendedVersion, TagAcknowledgedAt, TagSupportedUntil };
+
+    /// <summary>
     /// Converts an <see cref="Artifact"/> into a <see cref="PreservationAlert"/>.
     /// </summary>
     public static PreservationAlert MapToAlert(this Artifact artifact)
@@ -109,10 +114,11 @@ public static class AlertsMapper
         artifact.CodeInSource = alert.Id;
         artifact.VisualCode = alert.AffectedFormat;
 
-        // The updated metadata replaces matching tags through the merge. Tags this mapper no
-        // longer emits, such as an AcknowledgedAt that is now null, are not removed by this
-        // method.
+        // The updated metadata replaces matching tags through the merge. The tag of a nullable
+        // field that is now null, such as AcknowledgedAt, is removed, so that it reads back as null.
         var updatedMetadatas = BuildMetadatas(alert, artifact);
+        foreach (var cleared in artifact.Metadatas.Where(m => NullableTags.Contains(m.Tag) && updatedMetadatas.All(u => u.Tag != m.Tag)).ToList())
+            artifact.Metadatas.Remove(cleared);
         // It's necessary to merge the metadatas instead of replacing them, to ensure that any additional metadata that may have been added to the artifact since its creation are preserved
         MappersUtils.MergeMetadatas(artifact, updatedMetadatas);
     }
