@@ -41,8 +41,8 @@ namespace Ralleno.NET.Services.Client
             if (skynet == null || skynet.Status != ServiceControllerStatus.Running)
             {
                 this.InitSkyNetService();
-                machine = this.GetSkynetServiceStatus();
             }
+            machine = this.GetSkynetServiceStatus();
 
             return machine;
         }
