@@ -391,19 +391,25 @@ namespace Itenso.Rtf.Converter.Html {
                 MatchCollection matchToChange = null;
                 List<string> originalImages = null;
                 if (NewAndOriginalSRC.Values != null && NewAndOriginalSRC.Values.Count > 0) {
-                    // The stored originals are taken as a list so they can be paired with img tags
-                    // by position.
+                    // The stored originals are taken as a list so they can be paired, in order, with
+                    // the placeholder img tags.
                     originalImages = NewAndOriginalSRC.Values.ToList<string>();
                 }                
                 Regex rgx1 = new Regex(searchAnyImgTag);
+                // Every placeholder carries the same src, which tells it from an img that was never
+                // swapped.
+                string placeholderSRC = rgx1.Match(insertNewImageFormat).Groups[1].Value;
+                int originalIndex = 0;
                 matchToChange = rgx1.Matches(newFormattedText);
                 if (matchToChange != null && matchToChange.Count > 0) {
                     for (int matchIndex = 0; matchIndex < matchToChange.Count; matchIndex++) {
-                        // The nth img tag in the text is replaced by the nth stored original. Img
-                        // tags beyond the number stored are left unchanged.
-                        if (originalImages != null && matchIndex < originalImages.Count) {
+                        // The nth placeholder img tag in the text is replaced by the nth stored
+                        // original. Other img tags, and placeholders beyond the number stored, are
+                        // left unchanged.
+                        if (originalImages != null && originalIndex < originalImages.Count &&
+                            matchToChange[matchIndex].Groups[1].Value == placeholderSRC) {
                             Regex rgx2 = new Regex(Regex.Escape(matchToChange[matchIndex].Groups[0].Value), RegexOptions.None);
-                            resultHTML = rgx2.Replace(resultHTML, originalImages[matchIndex], 1);
+                            resultHTML = rgx2.Replace(resultHTML, originalImages[originalIndex++], 1);
                         }
                     }
                 }

@@ -83,6 +83,14 @@ namespace Itenso.Rtf.Converter.Html.Tests
         }
 
         [Fact]
+        public void GetHTML32FromHTML_KeepsAnImageOutsideAnIdParagraphBeforeARestoredOne()
+        {
+            const string image = "<p id='i1'><img src='data:image/png;base64,AAECAw=='/></p>";
+            string html32 = ("<p>Logo <img src='data:image/png;base64,CgsM'/></p>" + image + "<p>After</p>").GetHTML32FromHTML();
+            Assert.Equal("<p><span>Logo </span><img src=\"data:image/png;base64,CgsM\"></p>\r\n<p>" + image + "</p>\r\n<p><span>After</span></p>\r\n", html32);
+        }
+
+        [Fact]
         public void GetHTML32FromRTF_AfterAnHtmlWithAnImageKeepsItsOwnImage()
         {
             "<p>Before</p><p id='i1'><img src='data:image/png;base64,AAECAw=='/></p>".GetHTML32FromHTML();
