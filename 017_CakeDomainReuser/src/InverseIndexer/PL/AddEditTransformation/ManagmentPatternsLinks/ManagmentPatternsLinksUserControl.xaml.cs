@@ -2286,13 +2286,14 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                         {
                                             if (_MetaComplex != null && _MetaComplex.Count > 0)
                                             {
-                                                // Complex metas whose Tag path mentions the source
-                                                // pattern code and whose Value path mentions the
-                                                // selected target are queued for deletion, with the
-                                                // pair queued for a counter decrement.
-                                                if (_MetaComplex.First().TagAsString.Contains(p.InternalCode.ToString()))
+                                                // Complex metas whose Tag path names the source
+                                                // pattern and whose Value path names the selected
+                                                // target as their first component are queued for
+                                                // deletion, with the pair queued for a counter
+                                                // decrement.
+                                                if (string.Compare(_MetaComplex.First().TagAsString.Split('/').First(), p.InternalCode.ToString()) == 0)
                                                 {
-                                                    if (_MetaComplex.First().ValueAsString.Contains(ViewModel.SelectedPatternsTarget.Last().InternalCode.ToString()))
+                                                    if (string.Compare(_MetaComplex.First().ValueAsString.Split('/').First(), ViewModel.SelectedPatternsTarget.Last().InternalCode.ToString()) == 0)
                                                     {
                                                         foreach(Meta _meta in _MetaComplex)
                                                         {
@@ -2344,7 +2345,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                         {
                                             if (_MetaComplex != null && _MetaComplex.Count > 0)
                                             {
-                                                if (_MetaComplex.First().ValueAsString.Contains(p.InternalCode.ToString()))
+                                                if (string.Compare(_MetaComplex.First().ValueAsString.Split('/').First(), p.InternalCode.ToString()) == 0)
                                                 {
                                                     foreach (Meta _meta in _MetaComplex)
                                                     {
@@ -2409,9 +2410,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                     {
                                         if (_MetaComplex != null && _MetaComplex.Count > 0)
                                         {
-                                            if (_MetaComplex.First().TagAsString.Contains(p.InternalCode.ToString()))
+                                            if (string.Compare(_MetaComplex.First().TagAsString.Split('/').First(), p.InternalCode.ToString()) == 0)
                                             {
-                                                if (_MetaComplex.First().ValueAsString.Contains(ViewModel.SelectedPatternsTarget.Last().InternalCode.ToString()))
+                                                if (string.Compare(_MetaComplex.First().ValueAsString.Split('/').First(), ViewModel.SelectedPatternsTarget.Last().InternalCode.ToString()) == 0)
                                                 {
                                                     foreach (Meta _meta in _MetaComplex)
                                                     {
@@ -2467,7 +2468,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                     {
                                         if (_MetaComplex != null && _MetaComplex.Count > 0)
                                         {
-                                            if (_MetaComplex.First().ValueAsString.Contains(p.InternalCode.ToString()))
+                                            if (string.Compare(_MetaComplex.First().ValueAsString.Split('/').First(), p.InternalCode.ToString()) == 0)
                                             {
                                                 foreach (Meta _meta in _MetaComplex)
                                                 {
