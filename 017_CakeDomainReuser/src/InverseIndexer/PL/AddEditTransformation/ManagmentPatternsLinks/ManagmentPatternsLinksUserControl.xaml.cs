@@ -1615,9 +1615,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                                 }
                                                 // Counters grow by one per pattern pair, not per
                                                 // slot link, and use the first slot link's patterns.
-                                                // A link saved with no slot links is reported but
-                                                // still reaches First() here.
-                                                IncreaseNumberOfLinks(_DataStore, ViewModel.DictionaryPatternsLinked[pSource][pTarget].LinksPatternSlot.First());
+                                                // A link saved with no slot links has no first one,
+                                                // so no counter grows and it is reported below.
+                                                IncreaseNumberOfLinks(_DataStore, ViewModel.DictionaryPatternsLinked[pSource][pTarget].LinksPatternSlot.FirstOrDefault());
                                                 if (ViewModel.DictionaryPatternsLinked[pSource][pTarget]?.LinksPatternSlot?.Count == 0)
                                                 {
                                                     _missingLinks.AppendFormat(ResourcesManagmentPatternsLinks.SlotLinksDeletedInfo, pTarget.Description, pSource.Description);
@@ -1718,7 +1718,7 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                                             {
                                                 CreateComplexMetaFromSlotLinkedInformation(_DataStore, ref _Transformation, _sl);
                                             }
-                                            IncreaseNumberOfLinks(_DataStore, ViewModel.DictionaryPatternsLinked[pSource][pTarget].LinksPatternSlot.First());
+                                            IncreaseNumberOfLinks(_DataStore, ViewModel.DictionaryPatternsLinked[pSource][pTarget].LinksPatternSlot.FirstOrDefault());
                                         }
                                         else
                                         {
