@@ -920,6 +920,9 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                             }
                             catch (Exception ex)
                             {
+                                // The pattern an earlier meta left in the ref variable is dropped,
+                                // so the fallback below looks this meta's pattern up.
+                                Pattern = null;
                                 Console.WriteLine(string.Format("Pattern with Identifier: {0} not exist in {1} ontology", _out, Ontology));
                                 Console.WriteLine(ex);
                                 GenericLog.GetInstance().WriteException(ex);
