@@ -2526,6 +2526,12 @@ namespace Cake.DomainReuser.InverseIndexer.PL.AddEditTransformation.ManagmentPat
                 if (ViewModel.CurrentPatternsTarget != null && ViewModel.CurrentPatternsTarget.Count > 0)
                 {
                     ViewModel.SelectedPatternsTarget = new ObservableCollection<Pattern>(ViewModel.CurrentPatternsTarget.ToList());
+                    // In model generation the source selection stays the same collection as the
+                    // target selection.
+                    if (ViewModel.ModelGenerationMode)
+                    {
+                        ViewModel.SelectedPatternsSource = ViewModel.SelectedPatternsTarget;
+                    }
                     TargetPatternSlotGridControl.SelectAll();
                 }
             }
