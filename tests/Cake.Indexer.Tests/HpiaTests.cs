@@ -101,5 +101,30 @@ namespace Cake.Indexer.Tests
 
             Assert.Equal(new[] { noun }, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
         }
+
+        [Fact]
+        public void HpiaPreFilterKeepsAPatternWithAWildcardSlot()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            Pattern wildcard = f.Engine.AddPattern("<noun> * <noun>");
+            wildcard.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            wildcard.AddSLOT(new Pattern_SLOT { Wildcard = true });
+            wildcard.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Pattern statement = f.Engine.AddPattern("<noun> <verb> <noun>");
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.VerbType });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+
+            var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("The pump supply fuel").Single()));
+
+            // "supply" fills the wildcard slot as well as the verb slot of the other pattern.
+            Assert.Contains(wildcard, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+            HPIA_18dic hpia18 = new HPIA_18dic();
+            hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { wildcard, statement }, indexer.PatternsTree, f.Engine);
+            Assert.Contains(wildcard.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.NounType }));
+        }
     }
 }

@@ -42,7 +42,8 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// Internal code given to the wildcard Term_Tag. It is added to the root tags as an extra
-        /// level-0 entry and is checked as a fallback key by ExistPath_18dic.
+        /// level-0 entry, is looked up beside the word's root tag by HPIA_ProcessLevel and is
+        /// checked as a fallback key by ExistPath_18dic.
         /// </summary>
         private const int WILDCARD_NODE_CODE = 9090;
 
@@ -1159,9 +1160,58 @@ namespace Cake.Indexer.HPIA
         }
 
         /// <summary>
+        /// The patterns a word can follow on one level: those of the node of the word's root tag
+        /// and those of the level's wildcard node, since a wildcard slot takes a word of any tag.
+        /// A pattern found on both nodes is taken with the slot nodes and parents of both, and is
+        /// a leaf or optional when it is so on either. False when the level has neither node.
+        /// </summary>
+        private bool TryGetPatternsForTermTag(Dictionary<int, TermTagNode> levelStructure, Term_Tag termTag, out Dictionary<int, PatternPathsStruct> patterns)
+        {
+            TermTagNode termTagNode;
+
+            TermTagNode wildcardNode;
+
+            levelStructure.TryGetValue(termTag.RootTermTag().InternalCode, out termTagNode);
+            levelStructure.TryGetValue(WILDCARD_NODE_CODE, out wildcardNode);
+
+            if (termTagNode == null || wildcardNode == null)
+            {
+                patterns = (termTagNode ?? wildcardNode)?.Patterns3Dec;
+
+                return patterns != null;
+            }
+
+            patterns = new Dictionary<int, PatternPathsStruct>(termTagNode.Patterns3Dec);
+
+            foreach (var pattern in wildcardNode.Patterns3Dec)
+            {
+                PatternPathsStruct termTagPaths;
+
+                if (patterns.TryGetValue(pattern.Key, out termTagPaths))
+                {
+                    PatternPathsStruct bothPaths = new PatternPathsStruct(termTagPaths.IsOptional || pattern.Value.IsOptional, termTagPaths.IsLeafNode || pattern.Value.IsLeafNode, new HashSet<TermTagNode>(termTagPaths.Paths.Concat(pattern.Value.Paths)));
+
+                    foreach (var slotNode in termTagPaths.SlotNodes.Concat(pattern.Value.SlotNodes))
+                    {
+                        bothPaths.SlotNodes[slotNode.Key] = slotNode.Value;
+                    }
+
+                    patterns[pattern.Key] = bothPaths;
+                }
+                else
+                {
+                    patterns.Add(pattern.Key, pattern.Value);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
         /// At level 0 every pattern on the first word's node becomes a candidate. At later levels
-        /// each candidate either moves on or is dropped. There is no wildcard fallback here. Once
-        /// all candidates are dropped, the function returns false and matching ends.
+        /// each candidate either moves on or is dropped. The word's node is its root tag node taken
+        /// together with the level's wildcard node. Once all candidates are dropped, the function
+        /// returns false and matching ends.
         /// </summary>
         private bool HPIA_ProcessLevel(int level, Term_Tag termTag, ref List<TestStruct> fulfillingPatterns, ref HashSet<int> fulfilledPatterns)
         {
@@ -1169,11 +1219,11 @@ namespace Cake.Indexer.HPIA
 
             Dictionary<int, TermTagNode> patternStructByLevel;
 
-            TermTagNode patternStructByRootTermTag;
+            Dictionary<int, PatternPathsStruct> patternStructByRootTermTag;
 
             if (TermTagsTree_18dic.TryGetValue(level, out patternStructByLevel))
             {
-                if (patternStructByLevel.TryGetValue(termTag.RootTermTag().InternalCode, out patternStructByRootTermTag))
+                if (TryGetPatternsForTermTag(patternStructByLevel, termTag, out patternStructByRootTermTag))
                 {
                     if (fulfillingPatterns.Count > 0)
                     {
@@ -1183,7 +1233,7 @@ namespace Cake.Indexer.HPIA
                         {
                             PatternPathsStruct ppRootTermTag;
 
-                            if (patternStructByRootTermTag.Patterns3Dec.TryGetValue(testStruct.PatternId, out ppRootTermTag))
+                            if (patternStructByRootTermTag.TryGetValue(testStruct.PatternId, out ppRootTermTag))
                             {
                                 Dictionary<PatternsTree.SLOTNode, HashSet<PatternsTree.SLOTNode>> nextNodes;
 
@@ -1224,9 +1274,9 @@ namespace Cake.Indexer.HPIA
                         // list returns false.
                         if (level == 0)
                         {
-                            if (patternStructByRootTermTag.Patterns3Dec.Count > 0)
+                            if (patternStructByRootTermTag.Count > 0)
                             {
-                                foreach (var pattern in patternStructByRootTermTag.Patterns3Dec)
+                                foreach (var pattern in patternStructByRootTermTag)
                                 {
                                     // Level-0 leaf flags are checked here, so a single-word
                                     // pattern is reported as fulfilled.

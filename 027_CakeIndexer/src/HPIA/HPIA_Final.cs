@@ -1177,14 +1177,49 @@ namespace Cake.Indexer.HPIA
             return result;
         }
 
+        /// <summary>
+        /// The patterns a word can follow on one level: those of the node of the word's root tag
+        /// and those of the level's wildcard node, since a wildcard slot takes a word of any tag.
+        /// A pattern found on both nodes is taken with the slot nodes and parents of both, and is
+        /// a leaf or optional when it is so on either. False when the level has neither node.
+        /// </summary>
+        private bool TryGetPatternsForTermTag(Dictionary<int, TermTagNode> nodesLevel, Term_Tag termTag, out Dictionary<int, PatternPathsStruct> patterns)
+        {
+            nodesLevel.TryGetValue(termTag.RootTermTag().InternalCode, out TermTagNode termTagNode);
+            nodesLevel.TryGetValue(WILDCARD_NODE_CODE, out TermTagNode wildcardNode);
+            if (termTagNode == null || wildcardNode == null)
+            {
+                patterns = (termTagNode ?? wildcardNode)?.Patterns3Dec;
+                return patterns != null;
+            }
+
+            patterns = new Dictionary<int, PatternPathsStruct>(termTagNode.Patterns3Dec);
+            foreach (var pattern in wildcardNode.Patterns3Dec)
+            {
+                if (patterns.TryGetValue(pattern.Key, out PatternPathsStruct termTagPaths))
+                {
+                    var bothPaths = new PatternPathsStruct(termTagPaths.IsOptional || pattern.Value.IsOptional, termTagPaths.IsLeafNode || pattern.Value.IsLeafNode, new HashSet<TermTagNode>(termTagPaths.Paths.Concat(pattern.Value.Paths)));
+                    foreach (var slotNode in termTagPaths.SlotNodes.Concat(pattern.Value.SlotNodes))
+                    {
+                        bothPaths.SlotNodes[slotNode.Key] = slotNode.Value;
+                    }
+                    patterns[pattern.Key] = bothPaths;
+                }
+                else
+                {
+                    patterns.Add(pattern.Key, pattern.Value);
+                }
+            }
+            return true;
+        }
+
         private bool HPIA_ProcessLevel(int level, Term_Tag termTag, ref List<TestStruct> fulfillingPatterns, ref HashSet<int> fulfilledPatterns)
         {
             bool maybe_alternativePathOnSameLevel = false;
 
-            // Only the exact root tag of the word is looked up here; unlike ExistPath there is no
-            // fallback to the wildcard node, so a word only reaches wildcard slots through
-            // ExistPath.
-            if (TermTagsTree_18dic.TryGetValue(level, out Dictionary<int, TermTagNode> nodes) && nodes.TryGetValue(termTag.RootTermTag().InternalCode, out TermTagNode node))
+            // The patterns of the word's root tag node and of the level's wildcard node are taken
+            // together, so a word also reaches the wildcard slots.
+            if (TermTagsTree_18dic.TryGetValue(level, out Dictionary<int, TermTagNode> nodes) && TryGetPatternsForTermTag(nodes, termTag, out Dictionary<int, PatternPathsStruct> levelPatterns))
             {
                 // Candidate patterns are seeded only at level 0; when none survive at a later
                 // level this method returns false and HPIA_IndexText stops walking the words.
@@ -1193,7 +1228,7 @@ namespace Cake.Indexer.HPIA
                     List<TestStruct> removeInThisLevel = new List<TestStruct>();
                     foreach (var pattern in fulfillingPatterns)
                     {
-                        if (node.Patterns3Dec.TryGetValue(pattern.PatternId, out var patternDef))
+                        if (levelPatterns.TryGetValue(pattern.PatternId, out var patternDef))
                         {
                             if (CheckCorrectPath(pattern.LastSlotNodes, patternDef.SlotNodes, out var nodesForNextIteration))
                             {
@@ -1239,9 +1274,9 @@ namespace Cake.Indexer.HPIA
                 }
                 else if (level == 0)
                 {
-                    if (node.Patterns3Dec.Count > 0)
+                    if (levelPatterns.Count > 0)
                     {
-                        foreach (var pattern in node.Patterns3Dec)
+                        foreach (var pattern in levelPatterns)
                         {
                             if (pattern.Value.IsLeafNode) { fulfilledPatterns.Add(pattern.Key); }
 
