@@ -126,5 +126,31 @@ namespace Cake.Indexer.Tests
             hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { wildcard, statement }, indexer.PatternsTree, f.Engine);
             Assert.Contains(wildcard.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.NounType }));
         }
+
+        [Fact]
+        public void HpiaPathThroughAWildcardSlotIsFoundWhereTheWordsTagHasANode()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            Pattern wildcard = f.Engine.AddPattern("<noun> * <noun>");
+            wildcard.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            wildcard.AddSLOT(new Pattern_SLOT { Wildcard = true });
+            wildcard.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Pattern statement = f.Engine.AddPattern("<noun> <verb> <noun>");
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.VerbType });
+            statement.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+            List<Pattern> byWeight = new List<Pattern> { wildcard, statement };
+            List<Term_Tag> nounVerbNoun = new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType, f.Engine.NounType };
+
+            HPIA_Final hpia = new HPIA_Final();
+            HPIA_18dic hpia18 = new HPIA_18dic();
+
+            // The second level has a verb node (of the other pattern) beside the wildcard node.
+            Assert.True(hpia.ExistPath(hpia.LoadPatternsStructure_TestByWeightASC(byWeight, indexer.PatternsTree, f.Engine), wildcard.InternalCode, nounVerbNoun));
+            Assert.True(hpia18.ExistPath_18dic(hpia18.LoadPatternsStructure_TestByWeightASC_18dic(byWeight, indexer.PatternsTree, f.Engine), wildcard.InternalCode, nounVerbNoun));
+        }
     }
 }

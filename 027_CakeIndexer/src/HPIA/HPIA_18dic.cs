@@ -42,8 +42,8 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// Internal code given to the wildcard Term_Tag. It is added to the root tags as an extra
-        /// level-0 entry, is looked up beside the word's root tag by HPIA_ProcessLevel and is
-        /// checked as a fallback key by ExistPath_18dic.
+        /// level-0 entry and is looked up beside the word's root tag by HPIA_ProcessLevel and
+        /// ExistPath_18dic.
         /// </summary>
         private const int WILDCARD_NODE_CODE = 9090;
 
@@ -1077,7 +1077,7 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// Checks whether path, one tag per level starting at level 0, is a continuous route for
-        /// patternId. The exact root tag is preferred, and the wildcard node is used otherwise. It
+        /// patternId. The exact root tag node and the wildcard node are taken together. It
         /// returns the result of the last position checked, so a path longer than the tree fails.
         /// It does not test whether the last node is a leaf.
         /// </summary>
@@ -1089,7 +1089,7 @@ namespace Cake.Indexer.HPIA
 
             Dictionary<int, TermTagNode> levelStructure;
 
-            TermTagNode node;
+            Dictionary<int, PatternPathsStruct> levelPatterns;
 
             PatternPathsStruct patternPath;
 
@@ -1100,9 +1100,9 @@ namespace Cake.Indexer.HPIA
             {
                 if (patternsStructure.TryGetValue(iteration, out levelStructure))
                 {
-                    if (levelStructure.TryGetValue(path[iteration].RootTermTag().InternalCode, out node) || levelStructure.TryGetValue(WILDCARD_NODE_CODE, out node))
+                    if (TryGetPatternsForTermTag(levelStructure, path[iteration], out levelPatterns))
                     {
-                        if (node.Patterns3Dec.TryGetValue(patternId, out patternPath))
+                        if (levelPatterns.TryGetValue(patternId, out patternPath))
                         {
                             //Utilizamos un método para comprobar si existe el path correcto de slots
                             Dictionary<PatternsTree.SLOTNode, HashSet<PatternsTree.SLOTNode>> currentNodes;

@@ -988,13 +988,11 @@ namespace Cake.Indexer.HPIA
             {
                 if (patternsStructure.TryGetValue(i, out Dictionary<int, TermTagNode> nodesLevel))
                 {
-                    // The exact root tag of the word is tried first and the wildcard node only
-                    // when the level has no node for that root tag, so a wildcard path is never
-                    // tried when an exact node exists.
-                    if (nodesLevel.TryGetValue(path[i].RootTermTag().InternalCode, out TermTagNode nodeWithPatterns) ||
-                        nodesLevel.TryGetValue(WILDCARD_NODE_CODE, out nodeWithPatterns))
+                    // The node of the word's root tag and the wildcard node of the level are taken
+                    // together, so a wildcard path is tried also when an exact node exists.
+                    if (TryGetPatternsForTermTag(nodesLevel, path[i], out Dictionary<int, PatternPathsStruct> levelPatterns))
                     {
-                        if (nodeWithPatterns.Patterns3Dec.TryGetValue(patternId, out PatternPathsStruct pattern))
+                        if (levelPatterns.TryGetValue(patternId, out PatternPathsStruct pattern))
                         {
                             // On the first level slotsNodeChecked is null, so CheckCorrectPath
                             // accepts any node and only seeds the slot nodes for the next level.
