@@ -152,5 +152,21 @@ namespace Cake.Indexer.Tests
             Assert.True(hpia.ExistPath(hpia.LoadPatternsStructure_TestByWeightASC(byWeight, indexer.PatternsTree, f.Engine), wildcard.InternalCode, nounVerbNoun));
             Assert.True(hpia18.ExistPath_18dic(hpia18.LoadPatternsStructure_TestByWeightASC_18dic(byWeight, indexer.PatternsTree, f.Engine), wildcard.InternalCode, nounVerbNoun));
         }
+
+        [Fact]
+        public void HpiaPreFilterKeepsAPatternWithAWordSlot()
+        {
+            EngineFixture f = new EngineFixture();
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+
+            var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("The pump shall supply fuel").Single()));
+
+            // "shall" has no term and is read as an unclassified noun; its slot asks only for the word.
+            Assert.Contains(f.Requirement, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+            HPIA_18dic hpia18 = new HPIA_18dic();
+            hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { f.Requirement }, indexer.PatternsTree, f.Engine);
+            Assert.Contains(f.Requirement.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.Unclassified_NounType, f.Engine.VerbType, f.Engine.NounType }));
+        }
     }
 }

@@ -917,11 +917,11 @@ namespace Cake.Indexer.HPIA
                 }
             }
 
-            // A SLOT with no usable restriction falls back to the last non-wildcard root tag. This
-            // throws if only the wildcard is present.
+            // A SLOT with no usable restriction (a name restriction, for example) takes a word of
+            // any tag, so it falls back to the wildcard tag.
             if (rootTermTag == null)
             {
-                rootTermTag = RootTermTags_18dic.Values.Where(t => t.InternalCode != WILDCARD_NODE_CODE).Last();
+                rootTermTag = TermTagForWildcardFromEngine;
             }
 
             return rootTermTag;

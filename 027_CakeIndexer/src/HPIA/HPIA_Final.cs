@@ -271,9 +271,8 @@ namespace Cake.Indexer.HPIA
                     else
                     {
                         Debug_NumberOfTraversedFinalNodes++;
-                        // A slot with no usable restriction falls back to the last non-wildcard
-                        // root tag, so a root tag is always found while the engine supplies at
-                        // least one root tag.
+                        // A slot with no usable restriction takes a word of any tag and falls back
+                        // to the wildcard tag, so a root tag is always found.
                         restrictionRootTermTag = GetRootTerm_Tag_3dic(nextNode);
                         if (restrictionRootTermTag == null)
                         {
@@ -908,8 +907,9 @@ namespace Cake.Indexer.HPIA
 
             if (result == null)
             {
-                // This throws when the dictionary holds nothing besides the wildcard tag.
-                result = RootTermTags_18dic.Values.Where(t => t.InternalCode != WILDCARD_NODE_CODE).Last();
+                // A slot with no tag, cluster or term restriction (a name restriction, for
+                // example) takes a word of any tag, so it is drawn under the wildcard tag.
+                result = TermTagForWildcardFromEngine;
             }
 
             return result;
