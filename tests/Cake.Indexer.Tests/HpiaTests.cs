@@ -168,5 +168,29 @@ namespace Cake.Indexer.Tests
             hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { f.Requirement }, indexer.PatternsTree, f.Engine);
             Assert.Contains(f.Requirement.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.Unclassified_NounType, f.Engine.VerbType, f.Engine.NounType }));
         }
+
+        [Fact]
+        public void HpiaPreFilterKeepsAPatternWhoseClusterHoldsNounsAndVerbs()
+        {
+            EngineFixture f = new EngineFixture();
+            f.Requirement.Indexable = false;
+            SemanticItem action = f.Engine.AddSemanticItem("Action", null);
+            f.Supply.AddCluster(action);
+            f.Engine.AddTerm("delivery", f.Engine.NounType).AddCluster(action);
+            Pattern pattern = f.Engine.AddPattern("<noun> <action>");
+            pattern.AddSLOT(new Pattern_SLOT { TermTagRestriction = f.Engine.NounType });
+            pattern.AddSLOT(new Pattern_SLOT { SemanticRestriction = action });
+            Indexer indexer = new Indexer(f.Engine, new IndexerConfiguration(f.Engine) { UseHPIA = true });
+            indexer.RefreshPatternsTreeWithAllIndexablePatterns();
+
+            var info = indexer.PatternsTree.MatchPhrase(indexer.ProcessSentence(indexer.TokenizeText("The pump delivery").Single()));
+
+            // "delivery" is a noun of the cluster, whose other term "supply" is a verb.
+            Assert.Contains(pattern, info.ValidPatterns.Values.SelectMany(v => v).Select(o => o.PatternFulfilled));
+            HPIA_18dic hpia18 = new HPIA_18dic();
+            hpia18.LoadPatternsStructure_TestByWeightASC_18dic(new List<Pattern> { pattern }, indexer.PatternsTree, f.Engine);
+            Assert.Contains(pattern.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.NounType }));
+            Assert.Contains(pattern.InternalCode, hpia18.HPIA_IndexText(new List<Term_Tag> { f.Engine.NounType, f.Engine.VerbType }));
+        }
     }
 }

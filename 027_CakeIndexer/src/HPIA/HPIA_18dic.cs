@@ -938,6 +938,11 @@ namespace Cake.Indexer.HPIA
             return rootTermTermRestriction;
         }
 
+        /// <summary>
+        /// The root tag shared by the tags of the cluster's terms. A cluster whose terms have
+        /// several different root tags takes words of each of them, so it gets none and its SLOT
+        /// falls back to the wildcard tag.
+        /// </summary>
         private Term_Tag GetRootTerm_Tag_3dic(SemanticItem ClusterRestriction)
         {
             Term_Tag rootTermTerm = null;
@@ -960,7 +965,7 @@ namespace Cake.Indexer.HPIA
                     TermTagsForCluster_Cache.Add(ClusterRestriction.InternalCode, TermTagsForCluster);
                 }
 
-                if (TermTagsForCluster != null && TermTagsForCluster.Count > 0)
+                if (TermTagsForCluster != null && TermTagsForCluster.Select(t => GetRootTerm_Tag_3dic(t)).Distinct().Count() == 1)
                 {
                     return GetRootTerm_Tag_3dic(TermTagsForCluster.First());
                 }

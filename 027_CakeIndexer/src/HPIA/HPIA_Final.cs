@@ -928,8 +928,9 @@ namespace Cake.Indexer.HPIA
         }
 
         /// <summary>
-        /// Only the first tag found for the cluster is used, so a cluster whose terms have several
-        /// different root tags is placed under just one of them.
+        /// The root tag shared by the tags of the cluster's terms. A cluster whose terms have
+        /// several different root tags takes words of each of them, so it gets none and its slot
+        /// falls back to the wildcard tag.
         /// </summary>
         private Term_Tag GetRootTerm_Tag_3dic(SemanticItem ClusterRestriction)
         {
@@ -952,7 +953,7 @@ namespace Cake.Indexer.HPIA
                     termTagsForCluster_Cache.Add(ClusterRestriction.InternalCode, clusterTermTags);
                 }
 
-                if (clusterTermTags != null && clusterTermTags.Count > 0)
+                if (clusterTermTags != null && clusterTermTags.Select(t => GetRootTerm_Tag_3dic(t)).Distinct().Count() == 1)
                 {
                     result = GetRootTerm_Tag_3dic(clusterTermTags.First());
                 }
