@@ -1166,9 +1166,8 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// The patterns a word can follow on one level: those of the node of the word's root tag
-        /// and those of the level's wildcard node, since a wildcard slot takes a word of any tag.
-        /// A pattern found on both nodes is taken with the slot nodes and parents of both, and is
-        /// a leaf or optional when it is so on either. False when the level has neither node.
+        /// and those of the level's wildcard node (TermTagNode.PatternsTogether). False when the
+        /// level has neither node.
         /// </summary>
         private bool TryGetPatternsForTermTag(Dictionary<int, TermTagNode> levelStructure, Term_Tag termTag, out Dictionary<int, PatternPathsStruct> patterns)
         {
@@ -1179,37 +1178,9 @@ namespace Cake.Indexer.HPIA
             levelStructure.TryGetValue(termTag.RootTermTag().InternalCode, out termTagNode);
             levelStructure.TryGetValue(WILDCARD_NODE_CODE, out wildcardNode);
 
-            if (termTagNode == null || wildcardNode == null)
-            {
-                patterns = (termTagNode ?? wildcardNode)?.Patterns3Dec;
+            patterns = TermTagNode.PatternsTogether(termTagNode, wildcardNode);
 
-                return patterns != null;
-            }
-
-            patterns = new Dictionary<int, PatternPathsStruct>(termTagNode.Patterns3Dec);
-
-            foreach (var pattern in wildcardNode.Patterns3Dec)
-            {
-                PatternPathsStruct termTagPaths;
-
-                if (patterns.TryGetValue(pattern.Key, out termTagPaths))
-                {
-                    PatternPathsStruct bothPaths = new PatternPathsStruct(termTagPaths.IsOptional || pattern.Value.IsOptional, termTagPaths.IsLeafNode || pattern.Value.IsLeafNode, new HashSet<TermTagNode>(termTagPaths.Paths.Concat(pattern.Value.Paths)));
-
-                    foreach (var slotNode in termTagPaths.SlotNodes.Concat(pattern.Value.SlotNodes))
-                    {
-                        bothPaths.SlotNodes[slotNode.Key] = slotNode.Value;
-                    }
-
-                    patterns[pattern.Key] = bothPaths;
-                }
-                else
-                {
-                    patterns.Add(pattern.Key, pattern.Value);
-                }
-            }
-
-            return true;
+            return patterns != null;
         }
 
         /// <summary>

@@ -1178,38 +1178,15 @@ namespace Cake.Indexer.HPIA
 
         /// <summary>
         /// The patterns a word can follow on one level: those of the node of the word's root tag
-        /// and those of the level's wildcard node, since a wildcard slot takes a word of any tag.
-        /// A pattern found on both nodes is taken with the slot nodes and parents of both, and is
-        /// a leaf or optional when it is so on either. False when the level has neither node.
+        /// and those of the level's wildcard node (TermTagNode.PatternsTogether). False when the
+        /// level has neither node.
         /// </summary>
         private bool TryGetPatternsForTermTag(Dictionary<int, TermTagNode> nodesLevel, Term_Tag termTag, out Dictionary<int, PatternPathsStruct> patterns)
         {
             nodesLevel.TryGetValue(termTag.RootTermTag().InternalCode, out TermTagNode termTagNode);
             nodesLevel.TryGetValue(WILDCARD_NODE_CODE, out TermTagNode wildcardNode);
-            if (termTagNode == null || wildcardNode == null)
-            {
-                patterns = (termTagNode ?? wildcardNode)?.Patterns3Dec;
-                return patterns != null;
-            }
-
-            patterns = new Dictionary<int, PatternPathsStruct>(termTagNode.Patterns3Dec);
-            foreach (var pattern in wildcardNode.Patterns3Dec)
-            {
-                if (patterns.TryGetValue(pattern.Key, out PatternPathsStruct termTagPaths))
-                {
-                    var bothPaths = new PatternPathsStruct(termTagPaths.IsOptional || pattern.Value.IsOptional, termTagPaths.IsLeafNode || pattern.Value.IsLeafNode, new HashSet<TermTagNode>(termTagPaths.Paths.Concat(pattern.Value.Paths)));
-                    foreach (var slotNode in termTagPaths.SlotNodes.Concat(pattern.Value.SlotNodes))
-                    {
-                        bothPaths.SlotNodes[slotNode.Key] = slotNode.Value;
-                    }
-                    patterns[pattern.Key] = bothPaths;
-                }
-                else
-                {
-                    patterns.Add(pattern.Key, pattern.Value);
-                }
-            }
-            return true;
+            patterns = TermTagNode.PatternsTogether(termTagNode, wildcardNode);
+            return patterns != null;
         }
 
         private bool HPIA_ProcessLevel(int level, Term_Tag termTag, ref List<TestStruct> fulfillingPatterns, ref HashSet<int> fulfilledPatterns)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Cake.Indexer.HPIA
 {
@@ -26,6 +27,39 @@ namespace Cake.Indexer.HPIA
         public string Description { get; private set; }
 
         public Dictionary<int, PatternPathsStruct> Patterns3Dec { get; private set; }
+
+        /// <summary>
+        /// The patterns of a word's root tag node and of its level's wildcard node taken together,
+        /// since a wildcard slot takes a word of any tag; either node may be null. A pattern found on
+        /// both is taken with the slot nodes and parents of both, and is a leaf or optional when it
+        /// is so on either. Null when both nodes are null.
+        /// </summary>
+        public static Dictionary<int, PatternPathsStruct> PatternsTogether(TermTagNode termTagNode, TermTagNode wildcardNode)
+        {
+            if (termTagNode == null || wildcardNode == null)
+            {
+                return (termTagNode ?? wildcardNode)?.Patterns3Dec;
+            }
+
+            var patterns = new Dictionary<int, PatternPathsStruct>(termTagNode.Patterns3Dec);
+            foreach (var pattern in wildcardNode.Patterns3Dec)
+            {
+                if (patterns.TryGetValue(pattern.Key, out PatternPathsStruct termTagPaths))
+                {
+                    var bothPaths = new PatternPathsStruct(termTagPaths.IsOptional || pattern.Value.IsOptional, termTagPaths.IsLeafNode || pattern.Value.IsLeafNode, new HashSet<TermTagNode>(termTagPaths.Paths.Concat(pattern.Value.Paths)));
+                    foreach (var slotNode in termTagPaths.SlotNodes.Concat(pattern.Value.SlotNodes))
+                    {
+                        bothPaths.SlotNodes[slotNode.Key] = slotNode.Value;
+                    }
+                    patterns[pattern.Key] = bothPaths;
+                }
+                else
+                {
+                    patterns.Add(pattern.Key, pattern.Value);
+                }
+            }
+            return patterns;
+        }
 
         public override string ToString()
         {
